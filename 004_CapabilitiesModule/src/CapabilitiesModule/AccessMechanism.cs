@@ -1,0 +1,12 @@
+namespace CapabilitiesModule
+{
+    /// <summary>
+    /// Values are explicit; keep these numbers fixed when adding members.
+    /// </summary>
+    public enum AccessMechanism
+    {
+        None = 0,
+        SimplePassword = 1,
+        ExtendedPassword = 2,
+    }
+}

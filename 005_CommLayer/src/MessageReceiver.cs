@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+using CommLayerInterface;
+using Utility;
+
+namespace CommLayer
+{
+    public class MessageReceiver
+    {
+        private readonly Queue<CommunicationMessage> _messageQue;
+        private readonly WaitPulse _waitPulse;
+        private readonly ICommHandler _commHandler;
+        private bool _run;
+
+        public MessageReceiver(ICommHandler commHandler)
+        {
+            _waitPulse = new WaitPulse();
+            _run = false;
+            _commHandler = commHandler;
+            _commHandler.MessageReceivedEvent += CommHandlerOnMessageReceivedEvent;
+            _messageQue = new Queue<CommunicationMessage>();
+            Running = false;
+            // The loop starts on its own thread while Running is still false, so it exits at once
+            // unless Running was set true first.
+            Threading.ThreadedExecution(Start, "MessageReceiver");
+        }
+
+        public event System.EventHandler<MessageReceivedEventArgs> MessageReceived;
+
+        public bool Running
+        {
+            get { return _run; }
+            set
+            {
+                _run = value;
+                // Pulse wakes a waiting loop so a change to Running takes effect without a new
+                // message.
+                _waitPulse.Pulse();
+            }
+        }
+
+        public void Start()
+        {
+            while (_run)
+            {
+                var queue = _messageQue;
+
+                CommunicationMessage message;
+
+                lock (queue)
+                {
+                    // Only the dequeue is done under the lock; dispatch happens after it is
+                    // released so the handler can keep enqueuing.
+                    message = _messageQue.Count > 0 ? _messageQue.Dequeue() : null;
+                }
+
+                if (message != null)
+                {
+                    // Each message gets its own thread, so subscribers may see messages out of
+                    // order and concurrently.
+                    Threading.ThreadedExecution(() => { OnMessageReceived(message); }, "OnMessageReceived");
+                }
+                else
+                {
+                    _waitPulse.Wait();
+                }
+
+                System.Threading.Thread.Sleep(0);
+            }
+        }
+
+        private void CommHandlerOnMessageReceivedEvent(object sender, System.EventArgs eventArgs)
+        {
+            var queue = _messageQue;
+            lock (queue)
+            {
+                _messageQue.Enqueue(_commHandler.GetLastMessage());
+            }
+
+            // Pulse after releasing the lock so the woken loop can take the queue immediately.
+            _waitPulse.Pulse();
+        }
+
+        private void OnMessageReceived(CommunicationMessage message)
+        {
+            MessageReceived?.Invoke(this, new MessageReceivedEventArgs {Message = message});
+        }
+    }
+}

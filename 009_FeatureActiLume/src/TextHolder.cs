@@ -1,0 +1,21 @@
+internal class TextHolder
+{
+    private string text;
+
+    public string Text
+    {
+        get
+        {
+            return this.text;
+        }
+        set
+        {
+            this.text = value;
+        }
+    }
+
+    public TextHolder(string text)
+    {
+        this.text = text;
+    }
+}

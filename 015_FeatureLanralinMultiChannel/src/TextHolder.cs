@@ -1,0 +1,18 @@
+/// <summary>
+/// Mutable holder for a single string that can be replaced after construction.
+/// </summary>
+internal class TextHolder
+{
+    private string _text;
+
+    public string Text
+    {
+        get { return _text; }
+        set { _text = value; }
+    }
+
+    public TextHolder(string text)
+    {
+        _text = text;
+    }
+}

@@ -1,0 +1,24 @@
+/// <summary>
+/// Holds one string, which can be replaced through Text.
+/// </summary>
+internal class TextHolder
+{
+    private string _text;
+
+    public string Text
+    {
+        get
+        {
+            return _text;
+        }
+        set
+        {
+            _text = value;
+        }
+    }
+
+    public TextHolder(string text)
+    {
+        _text = text;
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Adds nothing, so it behaves exactly as ActualPowerReader.
+/// </summary>
+class PowerMeterReader : ActualPowerReader
+{
+	public PowerMeterReader(CommLayer.ICommunicationManager commManager)
+		: base( commManager )
+	{
+	}
+}

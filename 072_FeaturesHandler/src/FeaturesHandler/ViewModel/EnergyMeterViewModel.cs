@@ -1,0 +1,29 @@
+using FeatureGenerics;
+using FeatureGenerics.ViewModel;
+
+namespace FeaturesHandler.ViewModel
+{
+    public sealed class EnergyMeterViewModel : EnergyMeterViewModelData
+    {
+        #region Public Constructors
+
+        public EnergyMeterViewModel( string featureId, string readableName, int featureVersion = 0x01, int? featureIdExtension = null )
+            : base( featureId, readableName, featureVersion, featureIdExtension )
+        {
+            SubscribeEvents();
+        }
+        #endregion
+
+        /// <summary>
+        /// Same order as the lightweight network feature: unsubscribe, copy, notify once,
+        /// resubscribe.
+        /// </summary>
+        public override void Copy(FeatureViewModel model)
+        {
+            UnsubscribeEvents();
+            base.Copy(model);
+            InvokeViewModelChanged();
+            SubscribeEvents();    
+        }
+    }
+}

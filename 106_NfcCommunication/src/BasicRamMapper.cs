@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds no members; behaves exactly like RamMapper.
+/// </summary>
+internal class BasicRamMapper : RamMapper
+{
+}

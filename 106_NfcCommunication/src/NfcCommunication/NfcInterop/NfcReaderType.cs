@@ -1,0 +1,9 @@
+namespace NfcCommunication.NfcInterop
+{
+    public enum NfcReaderType
+    {
+        Feig,
+        St,
+        EnumEnd
+    }
+}

@@ -1,0 +1,184 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Windows.Forms;
+using Utility;
+using FeatureGenerics;
+
+namespace LordeMex.Features
+{
+    public partial class ZentevikDali102DCControl : UserControl
+    {
+        /// <summary>
+        /// Each of the five events stores its handlers in its own backing field, csf through csj,
+        /// so the host can listen for one setting without getting the others. All five use the same
+        /// lock-free add and remove pattern.
+        /// </summary>
+        public event EventHandler ChangedPowerOnLevel2
+        {
+            add
+            {
+                // Take a snapshot of the current handler list. Delegates are immutable, so Combine
+                // builds a new list and never changes the snapshot.
+                EventHandler eventHandler = this.csf;
+                EventHandler eventHandler2;
+                do
+                {
+                    eventHandler2 = eventHandler;
+                    EventHandler value2 = (EventHandler)System.Delegate.Combine(eventHandler2, value);
+                    // Publish the new list only if the field still holds the snapshot.
+                    // CompareExchange returns whatever the field held, and the loop retries when
+                    // another thread got there first. A plain assignment here could silently drop
+                    // a handler added at the same moment.
+                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.csf, value2, eventHandler2);
+                }
+                while (eventHandler != eventHandler2);
+            }
+            // Removal follows the same retry loop as add. Remove returns the list unchanged when
+            // the handler was never added. It returns null once the last handler goes, so a raiser
+            // must allow for a null field.
+            remove
+            {
+                EventHandler eventHandler = this.csf;
+                EventHandler eventHandler2;
+                do
+                {
+                    eventHandler2 = eventHandler;
+                    // Delegate.Remove takes out only the last matching entry, so a handler
+                    // subscribed twice has to be removed twice.
+                    EventHandler value2 = (EventHandler)System.Delegate.Remove(eventHandler2, value);
+                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.csf, value2, eventHandler2);
+                }
+                while (eventHandler != eventHandler2);
+            }
+        }
+
+
+        /// <summary>
+        /// The system-failure level event uses csg in the same way as the power-on event.
+        /// </summary>
+        public event EventHandler ChangedSystemFailureLevel2
+        {
+            add
+            {
+                EventHandler eventHandler = this.csg;
+                EventHandler eventHandler2;
+                do
+                {
+                    eventHandler2 = eventHandler;
+                    EventHandler value2 = (EventHandler)System.Delegate.Combine(eventHandler2, value);
+                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.csg, value2, eventHandler2);
+                }
+                while (eventHandler != eventHandler2);
+            }
+            remove
+            {
+                EventHandler eventHandler = this.csg;
+                EventHandler eventHandler2;
+                do
+                {
+                    eventHandler2 = eventHandler;
+                    EventHandler value2 = (EventHandler)System.Delegate.Remove(eventHandler2, value);
+                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.csg, value2, eventHandler2);
+                }
+                while (eventHandler != eventHandler2);
+            }
+        }
+
+
+        /// <summary>
+        /// The minimum level event uses csh.
+        /// </summary>
+        public event EventHandler ChangedMinLevel2
+        {
+            add
+            {
+                EventHandler eventHandler = this.csh;
+                EventHandler eventHandler2;
+                do
+                {
+                    eventHandler2 = eventHandler;
+                    EventHandler value2 = (EventHandler)System.Delegate.Combine(eventHandler2, value);
+                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.csh, value2, eventHandler2);
+                }
+                while (eventHandler != eventHandler2);
+            }
+            remove
+            {
+                EventHandler eventHandler = this.csh;
+                EventHandler eventHandler2;
+                do
+                {
+                    eventHandler2 = eventHandler;
+                    EventHandler value2 = (EventHandler)System.Delegate.Remove(eventHandler2, value);
+                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.csh, value2, eventHandler2);
+                }
+                while (eventHandler != eventHandler2);
+            }
+        }
+
+
+        /// <summary>
+        /// The maximum level event uses csi.
+        /// </summary>
+        public event EventHandler ChangedMaxLevel2
+        {
+            add
+            {
+                EventHandler eventHandler = this.csi;
+                EventHandler eventHandler2;
+                do
+                {
+                    eventHandler2 = eventHandler;
+                    EventHandler value2 = (EventHandler)System.Delegate.Combine(eventHandler2, value);
+                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.csi, value2, eventHandler2);
+                }
+                while (eventHandler != eventHandler2);
+            }
+            remove
+            {
+                EventHandler eventHandler = this.csi;
+                EventHandler eventHandler2;
+                do
+                {
+                    eventHandler2 = eventHandler;
+                    EventHandler value2 = (EventHandler)System.Delegate.Remove(eventHandler2, value);
+                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.csi, value2, eventHandler2);
+                }
+                while (eventHandler != eventHandler2);
+            }
+        }
+
+
+        /// <summary>
+        /// The fade time event uses csj. Changing any one of the five accessors without the others
+        /// would leave the events behaving differently under concurrent subscription.
+        /// </summary>
+        public event EventHandler ChangedFadeTime2
+        {
+            add
+            {
+                EventHandler eventHandler = this.csj;
+                EventHandler eventHandler2;
+                do
+                {
+                    eventHandler2 = eventHandler;
+                    EventHandler value2 = (EventHandler)System.Delegate.Combine(eventHandler2, value);
+                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.csj, value2, eventHandler2);
+                }
+                while (eventHandler != eventHandler2);
+            }
+            remove
+            {
+                EventHandler eventHandler = this.csj;
+                EventHandler eventHandler2;
+                do
+                {
+                    eventHandler2 = eventHandler;
+                    EventHandler value2 = (EventHandler)System.Delegate.Remove(eventHandler2, value);
+                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.csj, value2, eventHandler2);
+                }
+                while (eventHandler != eventHandler2);
+            }
+        }
+    }
+}

@@ -1,0 +1,232 @@
+using Components;
+using ZentevikIcons;
+using Shared;
+using Shared.Shared;
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Utility;
+
+namespace LordeMex.Features
+{
+	[ComVisible(false)]
+	public partial class ZentevikDali102MC4Control : UserControl
+	{
+		public event EventHandler ChangedShortAddress4
+		{
+			// This is a lock-free add. Delegates are immutable, so each pass builds a new
+			// invocation list and swaps it in.
+			add
+			{
+				EventHandler current = enb;
+				EventHandler previous;
+				do
+				{
+					previous = current;
+					EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
+					// Publishes the combined list only if the field still holds the delegate that
+					// was read; if another thread changed it first, the loop retries with the
+					// newer list.
+					current = System.Threading.Interlocked.CompareExchange(ref enb, combined, previous);
+				}
+				while (!ReferenceEquals(current, previous));
+			}
+			// Removing a handler that is not subscribed leaves the list unchanged, and the loop
+			// still ends after one exchange.
+			remove
+			{
+				EventHandler current = enb;
+				EventHandler previous;
+				do
+				{
+					previous = current;
+					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
+					current = System.Threading.Interlocked.CompareExchange(ref enb, reduced, previous);
+				}
+				while (!ReferenceEquals(current, previous));
+			}
+		}
+
+		/// <summary>
+		/// This uses the same compare-and-swap pattern as ChangedShortAddress4, on enc.
+		/// </summary>
+		public event EventHandler<PropertyEventArgs> ChangedScenes4
+		{
+			add
+			{
+				EventHandler<PropertyEventArgs> current = enc;
+				EventHandler<PropertyEventArgs> previous;
+				do
+				{
+					previous = current;
+					EventHandler<PropertyEventArgs> combined = (EventHandler<PropertyEventArgs>)Delegate.Combine(previous, value);
+					current = System.Threading.Interlocked.CompareExchange(ref enc, combined, previous);
+				}
+				while (!ReferenceEquals(current, previous));
+			}
+			remove
+			{
+				EventHandler<PropertyEventArgs> current = enc;
+				EventHandler<PropertyEventArgs> previous;
+				do
+				{
+					previous = current;
+					EventHandler<PropertyEventArgs> reduced = (EventHandler<PropertyEventArgs>)Delegate.Remove(previous, value);
+					current = System.Threading.Interlocked.CompareExchange(ref enc, reduced, previous);
+				}
+				while (!ReferenceEquals(current, previous));
+			}
+		}
+
+		/// <summary>
+		/// This uses the same compare-and-swap pattern as ChangedShortAddress4, on end.
+		/// </summary>
+		public event EventHandler<PropertyEventArgs> ChangedGearGroups4
+		{
+			add
+			{
+				EventHandler<PropertyEventArgs> current = end;
+				EventHandler<PropertyEventArgs> previous;
+				do
+				{
+					previous = current;
+					EventHandler<PropertyEventArgs> combined = (EventHandler<PropertyEventArgs>)Delegate.Combine(previous, value);
+					current = System.Threading.Interlocked.CompareExchange(ref end, combined, previous);
+				}
+				while (!ReferenceEquals(current, previous));
+			}
+			remove
+			{
+				EventHandler<PropertyEventArgs> current = end;
+				EventHandler<PropertyEventArgs> previous;
+				do
+				{
+					previous = current;
+					EventHandler<PropertyEventArgs> reduced = (EventHandler<PropertyEventArgs>)Delegate.Remove(previous, value);
+					current = System.Threading.Interlocked.CompareExchange(ref end, reduced, previous);
+				}
+				while (!ReferenceEquals(current, previous));
+			}
+		}
+
+		public int PowerOnLevel
+		{
+			get
+			{
+				enf();
+				// A checked box is reported as dcq.pji(33), so the slider position is ignored
+				// while it is checked.
+				return chkPowerOnLevel.Checked
+					? dcq.pji(33)
+					: slPowerOnLevel.Value;
+			}
+			set
+            {
+                int localValue = value;
+                enf();
+                // The dcq.pji(33) value only checks the box. The slider and _powerOnLevel keep
+                // their earlier level, which the getter returns again once the box is cleared.
+                if (localValue == dcq.pji(33))
+                {
+                    Utility.Threading.ExecuteAction(delegate { chkPowerOnLevel.Checked = true; }, this);
+                    return;
+                }
+                // The slider is written only when the value differs from the last one stored here,
+                // so repeated sets of the same level skip it.
+                if (_powerOnLevel != localValue)
+                {
+                    _powerOnLevel = localValue;
+                    Utility.Threading.ExecuteAction(delegate { slPowerOnLevel.Value = localValue; }, this);
+                }
+                // This runs for every other value, including an unchanged one, so any real level
+                // clears the box.
+                Utility.Threading.ExecuteAction(delegate { chkPowerOnLevel.Checked = false; }, this);
+            }
+		}
+
+		/// <summary>
+		/// PowerOnLevel2 to PowerOnLevel4 follow PowerOnLevel, each with its own checkbox, slider
+		/// and stored field.
+		/// </summary>
+		public int PowerOnLevel2
+		{
+			get
+			{
+				enf();
+				return chkPowerOnLevel2.Checked
+					? dcq.pji(33)
+					: slPowerOnSlider2.Value;
+			}
+			set
+			{
+                int localValue = value;
+                enf();
+                if (localValue == dcq.pji(33))
+                {
+                    Utility.Threading.ExecuteAction(delegate { chkPowerOnLevel2.Checked = true; }, this);
+                    return;
+                }
+                if (_powerOnLevel2 != localValue)
+                {
+                    _powerOnLevel2 = localValue;
+                    Utility.Threading.ExecuteAction(delegate { slPowerOnSlider2.Value = localValue; }, this);
+                }
+                Utility.Threading.ExecuteAction(delegate { chkPowerOnLevel2.Checked = false; }, this);
+            }
+		}
+
+		public int PowerOnLevel3
+		{
+			get
+			{
+				enf();
+				return chkPowerOnLevel3.Checked
+					? dcq.pji(33)
+					: slPowerOnSlider3.Value;
+			}
+			set
+			{
+                int localValue = value;
+                enf();
+                if (localValue == dcq.pji(33))
+                {
+                    Utility.Threading.ExecuteAction(delegate { chkPowerOnLevel3.Checked = true; }, this);
+                    return;
+                }
+                if (_powerOnLevel3 != localValue)
+                {
+                    _powerOnLevel3 = localValue;
+                    Utility.Threading.ExecuteAction(delegate { slPowerOnSlider3.Value = localValue; }, this);
+                }
+                Utility.Threading.ExecuteAction(delegate { chkPowerOnLevel3.Checked = false; }, this);
+            }
+		}
+
+		public int PowerOnLevel4
+        {
+			get
+			{
+				enf();
+				return chkPowerOnLevel4.Checked
+					? dcq.pji(33)
+					: slPowerOnSlider4.Value;
+			}
+			set
+			{
+                int localValue = value;
+                enf();
+                if (localValue == dcq.pji(33))
+                {
+                    Utility.Threading.ExecuteAction(delegate { chkPowerOnLevel4.Checked = true; }, this);
+                    return;
+                }
+                if (_powerOnLevel4 != localValue)
+                {
+                    _powerOnLevel4 = localValue;
+                    Utility.Threading.ExecuteAction(delegate { slPowerOnSlider4.Value = localValue; }, this);
+                }
+                Utility.Threading.ExecuteAction(delegate { chkPowerOnLevel4.Checked = false; }, this);
+            }
+        }
+	}
+}

@@ -1,0 +1,197 @@
+using System.Windows.Forms;
+
+namespace LordeMex.Features
+{
+    public partial class ZentevikDali102MC4Control : UserControl
+    {
+        /// <summary>
+        /// Status text for the fourth channel's maximum level. The getter reads the decorator
+        /// itself, while the setter compares against its own cached copy of the last value
+        /// assigned.
+        /// </summary>
+        public string MaxLevelStatusMessage4
+        {
+            get
+            {
+                enf();
+                return _decoratorMaxLevel_4.StatusMessage;
+            }
+            set
+            {
+                enf();
+                // Skips only when the value equals the last one assigned here. A change made to
+                // the decorator by other code does not count.
+                if (_maxLevelStatusMessage4 == value)
+                    return;
+                _maxLevelStatusMessage4 = value;
+                // The lambda reads the field when it runs, not when it is queued. If it runs
+                // later, it applies whatever value was stored last.
+                Utility.Threading.ExecuteAction(() =>
+                    _decoratorMaxLevel_4.StatusMessage = _maxLevelStatusMessage4, (Control)this);
+            }
+        }
+
+        /// <summary>
+        /// The getters return the slider's live state. The setters store the value first, then hand
+        /// the control update to ExecuteAction with this control.
+        /// </summary>
+        public int MinLevel
+        {
+            get
+            {
+                enf();
+                return slMinLevel.Value;
+            }
+            set
+            {
+                enf();
+                // Compared with the last value assigned, not with slMinLevel.Value. Repeating that
+                // value is skipped even if the slider has moved since.
+                if (_minLevel == value)
+                    return;
+                _minLevel = value;
+                Utility.Threading.ExecuteAction(() => slMinLevel.Value = _minLevel, (Control)this);
+            }
+        }
+
+        public int MinLevel2
+        {
+            get
+            {
+                enf();
+                return slMinLevel2.Value;
+            }
+            set
+            {
+                enf();
+                if (_minLevel2 == value)
+                    return;
+                _minLevel2 = value;
+                Utility.Threading.ExecuteAction(() => slMinLevel2.Value = _minLevel2, (Control)this);
+            }
+        }
+
+        public int MinLevel3
+        {
+            get
+            {
+                enf();
+                return slMinLevel3.Value;
+            }
+            set
+            {
+                enf();
+                if (_minLevel3 == value)
+                    return;
+                _minLevel3 = value;
+                Utility.Threading.ExecuteAction(() => slMinLevel3.Value = _minLevel3, (Control)this);
+            }
+        }
+
+        public int MinLevel4
+        {
+            get
+            {
+                enf();
+                return slMinLevel4.Value;
+            }
+            set
+            {
+                enf();
+                if (_minLevel4 == value)
+                    return;
+                _minLevel4 = value;
+                Utility.Threading.ExecuteAction(() => slMinLevel4.Value = _minLevel4, (Control)this);
+            }
+        }
+
+        /// <summary>
+        /// Only the first slider's lower limit is exposed. The other channels expose just their
+        /// value and upper limit.
+        /// </summary>
+        public int MinLevelMax
+        {
+            get
+            {
+                enf();
+                return slMinLevel.Maximum;
+            }
+            set
+            {
+                enf();
+                if (_minLevelMax == value)
+                    return;
+                _minLevelMax = value;
+                Utility.Threading.ExecuteAction(() => slMinLevel.Maximum = _minLevelMax, (Control)this);
+            }
+        }
+
+        public int MinLevelMax2
+        {
+            get
+            {
+                enf();
+                return slMinLevel2.Maximum;
+            }
+            set
+            {
+                enf();
+                if (_minLevelMax2 == value)
+                    return;
+                _minLevelMax2 = value;
+                Utility.Threading.ExecuteAction(() => slMinLevel2.Maximum = _minLevelMax2, (Control)this);
+            }
+        }
+
+        public int MinLevelMax3
+        {
+            get
+            {
+                enf();
+                return slMinLevel3.Maximum;
+            }
+            set
+            {
+                enf();
+                if (_minLevelMax3 == value)
+                    return;
+                _minLevelMax3 = value;
+                Utility.Threading.ExecuteAction(() => slMinLevel3.Maximum = _minLevelMax3, (Control)this);
+            }
+        }
+
+        public int MinLevelMax4
+        {
+            get
+            {
+                enf();
+                return slMinLevel4.Maximum;
+            }
+            set
+            {
+                enf();
+                if (_minLevelMax4 == value)
+                    return;
+                _minLevelMax4 = value;
+                Utility.Threading.ExecuteAction(() => slMinLevel4.Maximum = _minLevelMax4, (Control)this);
+            }
+        }
+
+        public int MinLevelMin
+        {
+            get
+            {
+                enf();
+                return slMinLevel.Minimum;
+            }
+            set
+            {
+                enf();
+                if (_minLevelMin == value)
+                    return;
+                _minLevelMin = value;
+                Utility.Threading.ExecuteAction(() => slMinLevel.Minimum = _minLevelMin, (Control)this);
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using DDDALI50Lib;
+using DDDCtrlLib;
+using DDDD65Lib;
+using DDDEB101Lib;
+using DDDHETLib;
+using DDDLBW602Lib;
+using DDDM04GLib;
+using DDDMC4Lib;
+using DDDRBU533Lib;
+using DDDSLO02Lib;
+using DDDSLO05Lib;
+using DDDSLO80Lib;
+using DDMesDemoLib;
+using DDMesLib;
+using FeatureGenerics.DDM.Dmx;
+using FeatureGenerics.DDM.Zentevik.DALI_1_0_2;
+using ZentevikPopupWindows;
+using System;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using Utility;
+namespace LordeMex.Features {
+  public partial class ZentevikDali102MC4Control : UserControl {
+    /// <summary>
+    /// Each event reports a change to one setting of the third channel; handlers get the standard
+    /// EventHandler arguments, so they must read the new value back from the control.
+    /// </summary>
+    public event EventHandler ChangedSystemFailureLevel3;
+    public event EventHandler ChangedMinLevel3;
+    public event EventHandler ChangedMaxLevel3;
+    public event EventHandler ChangedFadeTime3;
+    public event EventHandler ChangedFadeRate3;
+  }
+}

@@ -1,0 +1,269 @@
+using Utility;
+using System;
+using System.Resources;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+namespace LordeMex.Features
+{
+	public partial class ZentevikDali102MCControl : UserControl
+	{
+		/// <summary>
+		/// Gets or sets the widget value
+		/// </summary>
+		public Byte OperatingMode3
+		{
+			get
+			{
+				CheckAccess();
+				// The decimal-to-byte conversion drops any fractional part and throws
+				// OverflowException above 255, so OperatingModeMax3 should stay at or below 255.
+				return (Byte)nudOperatingMode3.Value;
+			}
+			set
+			{
+				CheckAccess();
+				// The comparison is with the last value set through this property, while the
+				// getter reads the control, so a user edit makes the two differ.
+				if (_operatingMode3 != value)
+				{
+					_operatingMode3 = value;
+					var value2 = value;
+					Threading.ExecuteAction(() => {
+						// NumericUpDown throws if this lies outside the control's Minimum..Maximum
+						// range, so raise OperatingModeMax3 before setting a larger value here.
+						nudOperatingMode3.Value = value2;
+					}, this);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets the maximum value which can be set
+		/// </summary>
+		public Decimal OperatingModeMax
+		{
+			get
+			{
+				CheckAccess();
+				return nudOperatingMode.Maximum;
+			}
+			set
+			{
+				CheckAccess();
+				if (_operatingModeMax != value)
+				{
+					_operatingModeMax = value;
+					var value2 = value;
+					Threading.ExecuteAction(() =>
+					{
+						// NumericUpDown pulls Value down to a lower Maximum, and lowers Minimum to
+						// match if the new Maximum falls below it.
+						nudOperatingMode.Maximum = value2;
+					}, this);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets the maximum value which can be set
+		/// </summary>
+		public Decimal OperatingModeMax2
+		{
+			get
+			{
+				CheckAccess();
+				return nudOperatingMode2.Maximum;
+			}
+			set
+			{
+				CheckAccess();
+				if (_operatingModeMax2 != value)
+				{
+					_operatingModeMax2 = value;
+					var value2 = value;
+					Threading.ExecuteAction(() =>
+					{
+						// Lowering this clamps the second control's Value and Minimum, as with
+						// OperatingModeMax.
+						nudOperatingMode2.Maximum = value2;
+					}, this);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets the maximum value which can be set
+		/// </summary>
+		public Decimal OperatingModeMax3
+		{
+			get
+			{
+				CheckAccess();
+				return nudOperatingMode3.Maximum;
+			}
+			set
+			{
+				CheckAccess();
+				if (_operatingModeMax3 != value)
+				{
+					_operatingModeMax3 = value;
+					var value2 = value;
+					Threading.ExecuteAction(() =>
+					{
+						// Lowering this clamps OperatingMode3 too, which changes what its getter
+						// returns.
+						nudOperatingMode3.Maximum = value2;
+					}, this);
+				}
+			}
+		}
+
+
+		/// <summary>
+		/// Gets or sets the border color which can be set
+		/// </summary>
+		public BorderStatus OperatingModeStatus
+		{
+			get
+			{
+				CheckAccess();
+				return nudOperatingMode.WidgetStatus;
+			}
+			set
+			{
+				CheckAccess();
+				if (_operatingModeStatus != value)
+				{
+					_operatingModeStatus = value;
+					var value2 = value;
+					Threading.ExecuteAction(() => {
+						nudOperatingMode.WidgetStatus = value2;
+					}, this);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets the border color which can be set
+		/// </summary>
+		public BorderStatus OperatingModeStatus2
+		{
+			get
+			{
+				CheckAccess();
+				return nudOperatingMode2.WidgetStatus;
+			}
+			set
+			{
+				CheckAccess();
+				if (_operatingModeStatus2 != value)
+				{
+					_operatingModeStatus2 = value;
+					var value2 = value;
+					Threading.ExecuteAction(() => {
+						nudOperatingMode2.WidgetStatus = value2;
+					}, this);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets the border color which can be set
+		/// </summary>
+		public BorderStatus OperatingModeStatus3
+		{
+			get
+			{
+				CheckAccess();
+				return nudOperatingMode3.WidgetStatus;
+			}
+			set
+			{
+				CheckAccess();
+				if (_operatingModeStatus3 != value)
+				{
+					_operatingModeStatus3 = value;
+					var value2 = value;
+					Threading.ExecuteAction(() => {
+						nudOperatingMode3.WidgetStatus = value2;
+					}, this);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets the status message
+		/// </summary>
+		public String OperatingModeStatusMessage
+		{
+			get
+			{
+				CheckAccess();
+				// Reads the decorator, not the value stored by the setter.
+				return _decoratorOperatingMode.StatusMessage;
+			}
+			set
+			{
+				CheckAccess();
+				if (_operatingModeStatusMessage != value)
+				{
+					_operatingModeStatusMessage = value;
+					var value2 = value;
+					Threading.ExecuteAction(() => {
+						_decoratorOperatingMode.StatusMessage = value2;
+					}, this);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets the status message
+		/// </summary>
+		public String OperatingModeStatusMessage2
+		{
+			get
+			{
+				CheckAccess();
+				return _decoratorOperatingMode_2.StatusMessage;
+			}
+			set
+			{
+				CheckAccess();
+				if (_operatingModeStatusMessage2 != value)
+				{
+					_operatingModeStatusMessage2 = value;
+					var value2 = value;
+					Threading.ExecuteAction(() =>
+					{
+						_decoratorOperatingMode_2.StatusMessage = value2;
+					}, this);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets the status message
+		/// </summary>
+		public String OperatingModeStatusMessage3
+		{
+			get
+			{
+				CheckAccess();
+				return _decoratorOperatingMode_3.StatusMessage;
+			}
+			set
+			{
+				CheckAccess();
+				if (_operatingModeStatusMessage3 != value)
+				{
+					_operatingModeStatusMessage3 = value;
+					var value2 = value;
+					Threading.ExecuteAction(() => {
+						_decoratorOperatingMode_3.StatusMessage = value2;
+					}, this);
+				}
+			}
+		}
+	}
+}

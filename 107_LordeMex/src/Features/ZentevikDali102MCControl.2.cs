@@ -1,0 +1,165 @@
+namespace LordeMex.Features
+{
+    using System;
+    using System.Runtime.InteropServices;
+    using System.Threading;
+    using System.Windows.Forms;
+    
+    [ComVisible(false)]
+    public partial class ZentevikDali102MCControl : UserControl
+    {
+        #region ZentevikDali102MC public interface
+        /* no triple-slash comments (///) in this region */
+
+        public event EventHandler ChangedSystemFailureLevel
+        {
+            // Subscribing uses a compare-and-swap loop rather than a lock, so concurrent adds and
+            // removes from several threads never overwrite each other's change.
+            add
+            {
+                EventHandler handler;
+                EventHandler observed = fqx;
+                do
+                {
+                    handler = observed;
+                    // Delegates are immutable, so Combine builds a new invocation list. When fqx
+                    // is null the result is just value, and adding the same handler twice makes it
+                    // run twice.
+                    EventHandler combined = (EventHandler)Delegate.Combine(handler, value);
+                    // The exchange succeeds only if fqx still holds the list read into handler.
+                    // Otherwise observed receives the newer list and the loop retries against it,
+                    // ending once the returned value equals the one compared.
+                    observed = Interlocked.CompareExchange(ref fqx, combined, handler);
+                } while (observed != handler);
+            }
+
+            remove
+            {
+                EventHandler handler;
+                EventHandler observed = fqx;
+                do
+                {
+                    handler = observed;
+                    // Remove drops only the last matching entry. Removing the sole handler leaves
+                    // null, and removing a handler that is not subscribed leaves the list
+                    // unchanged.
+                    EventHandler combined = (EventHandler)Delegate.Remove(handler, value);
+                    observed = Interlocked.CompareExchange(ref fqx, combined, handler);
+                } while (observed != handler);
+            }
+        }
+
+        /// <summary>
+        /// The remaining events repeat the same retry pattern, each on its own field, so a
+        /// subscription to one never touches another's list.
+        /// </summary>
+        public event EventHandler ChangedMinLevel
+        {
+            add
+            {
+                EventHandler handler;
+                EventHandler observed = fqy;
+                do
+                {
+                    handler = observed;
+                    EventHandler combined = (EventHandler)Delegate.Combine(handler, value);
+                    observed = Interlocked.CompareExchange(ref fqy, combined, handler);
+                } while (observed != handler);
+            }
+
+            remove
+            {
+                EventHandler handler;
+                EventHandler observed = fqy;
+                do
+                {
+                    handler = observed;
+                    EventHandler combined = (EventHandler)Delegate.Remove(handler, value);
+                    observed = Interlocked.CompareExchange(ref fqy, combined, handler);
+                } while (observed != handler);
+            }
+        }
+
+        public event EventHandler ChangedMaxLevel
+        {
+            add
+            {
+                EventHandler handler;
+                EventHandler observed = fqz;
+                do
+                {
+                    handler = observed;
+                    EventHandler combined = (EventHandler)Delegate.Combine(handler, value);
+                    observed = Interlocked.CompareExchange(ref fqz, combined, handler);
+                } while (observed != handler);
+            }
+
+            remove
+            {
+                EventHandler handler;
+                EventHandler observed = fqz;
+                do
+                {
+                    handler = observed;
+                    EventHandler combined = (EventHandler)Delegate.Remove(handler, value);
+                    observed = Interlocked.CompareExchange(ref fqz, combined, handler);
+                } while (observed != handler);
+            }
+        }
+
+        public event EventHandler ChangedFadeTime
+        {
+            add
+            {
+                EventHandler handler;
+                EventHandler observed = fra;
+                do
+                {
+                    handler = observed;
+                    EventHandler combined = (EventHandler)Delegate.Combine(handler, value);
+                    observed = Interlocked.CompareExchange(ref fra, combined, handler);
+                } while (observed != handler);
+            }
+
+            remove
+            {
+                EventHandler handler;
+                EventHandler observed = fra;
+                do
+                {
+                    handler = observed;
+                    EventHandler combined = (EventHandler)Delegate.Remove(handler, value);
+                    observed = Interlocked.CompareExchange(ref fra, combined, handler);
+                } while (observed != handler);
+            }
+        }
+
+        public event EventHandler ChangedFadeRate
+        {
+            add
+            {
+                EventHandler handler;
+                EventHandler observed = frb;
+                do
+                {
+                    handler = observed;
+                    EventHandler combined = (EventHandler)Delegate.Combine(handler, value);
+                    observed = Interlocked.CompareExchange(ref frb, combined, handler);
+                } while (observed != handler);
+            }
+
+            remove
+            {
+                EventHandler handler;
+                EventHandler observed = frb;
+                do
+                {
+                    handler = observed;
+                    EventHandler combined = (EventHandler)Delegate.Remove(handler, value);
+                    observed = Interlocked.CompareExchange(ref frb, combined, handler);
+                } while (observed != handler);
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,706 @@
+using System;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace LordeMex.Features
+{
+
+	#region Classes
+
+#pragma warning disable 1591
+
+	public partial class ZentevikDali102MCControl : UserControl
+	{
+		#region Control Methods
+
+		/// <summary>
+		/// Walks the whole tree depth-first, applying the action to each child before descending
+		/// into it; the parent itself is not visited.
+		/// </summary>
+		static void InspectControl( Control parent, Action< Control > action )
+		{
+			foreach ( Control control in parent.Controls )
+			{
+				action( control );
+				InspectControl( control, action );
+			}
+		}
+		#endregion
+
+		#region Utilities
+		void ThrowIfDisposed()
+		{
+			// Guards members that touch child controls after the panel has been disposed.
+			if ( this.IsDisposed ) throw new ObjectDisposedException( this.GetType().Name );
+		}
+
+		#endregion
+
+		#region ComboBox Helpers
+		// Populate ComboBoxe items with content from the dictionary passed as an argument
+		private void Setup( ComboBox comboBox, Dictionary< int , string > dataSource )
+		{
+			if ( dataSource == null ) throw new ArgumentNullException( nameof( dataSource ) );
+			// An empty source is refused so the selection below always has a first item to fall
+			// back to.
+			if ( dataSource.Count == 0 ) throw new ArgumentOutOfRangeException( nameof( dataSource ), nameof ( dataSource.Count ) );
+
+			// ToList copies the pairs, so later edits to the dictionary do not reach the combo
+			// box. The pairs keep dictionary enumeration order, which decides the first, default
+			// item.
+			var listSource = dataSource.ToList();
+			comboBox.DataSource = listSource;
+			// Binds to KeyValuePair's property names; display shows the text, SelectedValue
+			// carries the int key.
+			comboBox.DisplayMember = "Value";
+			comboBox.ValueMember = "Key";
+			// The first pair is always present, so this selects it.
+			SelectComboBoxItem( comboBox, listSource[0].Key );
+		}
+		// Keep the selection of the combobox if the item is valid; select the first item of the comboBox otherwise
+		private void SelectComboBoxItem( ComboBox comboBox, int value )
+		{
+			Func< KeyValuePair< int, string >, bool > predicate = p => p.Key == value;
+			// The cast assumes DataSource is the List built in Setup; any other binding source
+			// throws InvalidCastException here.
+			if ( ((List< KeyValuePair< int, string > >) comboBox.DataSource).Any( predicate ) )
+			{
+				comboBox.SelectedValue = value;
+			}
+			else
+			{
+				// First() throws on an empty list; Setup rejects an empty dictionary, so a list
+				// set through it always has an item.
+				comboBox.SelectedValue = ((List<KeyValuePair<int, string>>)comboBox.DataSource).First().Key;
+			}
+		}
+		#endregion
+
+		#region Event Helpers
+		private void OnBtnReadOperatingModeClick()
+		{
+			// While _holdEvents is set, no notification reaches the host, so values set by code
+			// are not reported as user changes. Every raiser below follows the same rule.
+			if ( _holdEvents ) return;
+
+			// The delegate is copied to a local first, so a handler removed between the null check
+			// and the call cannot cause a NullReferenceException.
+			EventHandler handler = fqw;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnBtnReadOperatingMode2Click()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = fri;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnBtnReadOperatingMode3Click()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = fru;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnBtnReadShortAddressClick()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = fqx;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnBtnReadShortAddress2Click()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frj;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnBtnReadShortAddress3Click()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frv;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnBtnWriteOperatingModeClick()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = fqy;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnBtnWriteOperatingMode2Click()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frk;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnBtnWriteOperatingMode3Click()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frw;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnBtnWriteShortAddressClick()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = fqz;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnBtnWriteShortAddress2Click()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frl;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnBtnWriteShortAddress3Click()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frx;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudOperatingModeClick()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = fra;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudOperatingMode2Click()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frm;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudOperatingMode3Click()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = fry;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudShortAddressClick()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frb;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudShortAddress2Click()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frn;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudShortAddress3Click()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frz;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudOperatingModeEnter()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frc;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudOperatingMode2Enter()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = fro;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudOperatingMode3Enter()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = fsa;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudShortAddressEnter()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frd;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudShortAddress2Enter()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frp;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudShortAddress3Enter()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = fsb;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudOperatingModeValueChanged()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = fre;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudOperatingMode2ValueChanged()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frq;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudOperatingMode3ValueChanged()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = fsc;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudShortAddressValueChanged()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frf;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudShortAddress2ValueChanged()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = frr;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		private void OnNudShortAddress3ValueChanged()
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler handler = fsd;
+
+			if ( handler == null ) return;
+			handler( this, EventArgs.Empty );
+		}
+
+		/// <summary>
+		/// Carries the name of the input whose help was asked for, so one subscriber can serve
+		/// every input of the first channel.
+		/// </summary>
+		private void OnHelp( PropertyEventArgs e )
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler< PropertyEventArgs > handler = frg;
+
+			if ( handler == null ) return;
+			handler( this, e );
+		}
+
+		private void OnHelp2( PropertyEventArgs e )
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler< PropertyEventArgs > handler = frs;
+
+			if ( handler == null ) return;
+			handler( this, e );
+		}
+
+		private void OnHelp3( PropertyEventArgs e )
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler< PropertyEventArgs > handler = fse;
+
+			if ( handler == null ) return;
+			handler( this, e );
+		}
+
+		/// <summary>
+		/// Forwards the check box name so the host can tell which property changed.
+		/// </summary>
+		private void OnCheckBoxCheckedChanged( PropertyEventArgs e )
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler< PropertyEventArgs > handler = frh;
+
+			if ( handler == null ) return;
+			handler( this, e );
+		}
+
+		private void OnCheckBox2CheckedChanged( PropertyEventArgs e )
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler< PropertyEventArgs > handler = frt;
+
+			if ( handler == null ) return;
+			handler( this, e );
+		}
+
+		private void OnCheckBox3CheckedChanged( PropertyEventArgs e )
+		{
+			if ( _holdEvents ) return;
+
+			EventHandler< PropertyEventArgs > handler = fsf;
+
+			if ( handler == null ) return;
+			handler( this, e );
+		}
+		#endregion
+
+		#region Control Event Handlers
+		private void BtnReadOperatingMode_OnClick( object sender, EventArgs e )
+		{
+			// Prepare runs before the host is told about the button, so it completes before any
+			// read or write handler runs.
+			Prepare();
+
+			OnBtnReadOperatingModeClick();
+		}
+
+		private void BtnReadOperatingMode2_OnClick( object sender, EventArgs e )
+		{
+			Prepare();
+
+			OnBtnReadOperatingMode2Click();
+		}
+
+		private void BtnReadOperatingMode3_OnClick( object sender, EventArgs e )
+		{
+			Prepare();
+
+			OnBtnReadOperatingMode3Click();
+		}
+
+		private void BtnReadShortAddress_OnClick( object sender, EventArgs e )
+		{
+			Prepare();
+
+			OnBtnReadShortAddressClick();
+		}
+
+		private void BtnReadShortAddress2_OnClick( object sender, EventArgs e )
+		{
+			Prepare();
+
+			OnBtnReadShortAddress2Click();
+		}
+
+		private void BtnReadShortAddress3_OnClick( object sender, EventArgs e )
+		{
+			Prepare();
+
+			OnBtnReadShortAddress3Click();
+		}
+
+		private void BtnWriteOperatingMode_OnClick( object sender, EventArgs e )
+		{
+			Prepare();
+
+			OnBtnWriteOperatingModeClick();
+		}
+
+		private void BtnWriteOperatingMode2_OnClick( object sender, EventArgs e )
+		{
+			Prepare();
+
+			OnBtnWriteOperatingMode2Click();
+		}
+
+		private void BtnWriteOperatingMode3_OnClick( object sender, EventArgs e )
+		{
+			Prepare();
+
+			OnBtnWriteOperatingMode3Click();
+		}
+
+		private void BtnWriteShortAddress_OnClick( object sender, EventArgs e )
+		{
+			Prepare();
+
+			OnBtnWriteShortAddressClick();
+		}
+
+		private void BtnWriteShortAddress2_OnClick( object sender, EventArgs e )
+		{
+			Prepare();
+
+			OnBtnWriteShortAddress2Click();
+		}
+
+		private void BtnWriteShortAddress3_OnClick( object sender, EventArgs e )
+		{
+			Prepare();
+
+			OnBtnWriteShortAddress3Click();
+		}
+
+		/// <summary>
+		/// Clicks and focus entries on the inputs go straight to the host without Prepare.
+		/// </summary>
+		private void NudOperatingModeOnClick( object sender, EventArgs e )
+		{
+			OnNudOperatingModeClick();
+		}
+
+		private void NudOperatingMode2OnClick( object sender, EventArgs e )
+		{
+			OnNudOperatingMode2Click();
+		}
+
+		private void NudOperatingMode3OnClick( object sender, EventArgs e )
+		{
+			OnNudOperatingMode3Click();
+		}
+
+		private void NudOperatingModeOnEnter( object sender, EventArgs e )
+		{
+			OnNudOperatingModeEnter();
+		}
+
+		private void NudOperatingMode2OnEnter( object sender, EventArgs e )
+		{
+			OnNudOperatingMode2Enter();
+		}
+
+		private void NudOperatingMode3OnEnter( object sender, EventArgs e )
+		{
+			OnNudOperatingMode3Enter();
+		}
+
+		private void NudShortAddressOnClick( object sender, EventArgs e )
+		{
+			OnNudShortAddressClick();
+		}
+
+		private void NudShortAddress2OnClick( object sender, EventArgs e )
+		{
+			OnNudShortAddress2Click();
+		}
+
+		private void NudShortAddress3OnClick( object sender, EventArgs e )
+		{
+			OnNudShortAddress3Click();
+		}
+
+		private void NudShortAddressOnEnter( object sender, EventArgs e )
+		{
+			OnNudShortAddressEnter();
+		}
+
+		private void NudShortAddress2OnEnter( object sender, EventArgs e )
+		{
+			OnNudShortAddress2Enter();
+		}
+
+		private void NudShortAddress3OnEnter( object sender, EventArgs e )
+		{
+			OnNudShortAddress3Enter();
+		}
+
+		private void NudOperatingMode_OnValueChanged( object sender, EventArgs e )
+		{
+			// The step jumps over the gap between 0 and 128: stepping up from 0 lands on 1 and is
+			// moved to 128, stepping down from 128 lands on 127 and is moved to 0. Any other value
+			// typed inside the gap falls to 0 on the next line. Setting Value here raises
+			// ValueChanged again, so this handler re-enters once with an allowed value; the host
+			// is then notified for both the corrected value and the original change.
+			if ( nudOperatingMode.Value == 1 ) nudOperatingMode.Value = 128;
+			if ( nudOperatingMode.Value == 127 ) nudOperatingMode.Value = 0;
+			// Must run after the two step checks: if it came first, 1 would become 0 instead of
+			// 128.
+			if ( nudOperatingMode.Value > 0 && nudOperatingMode.Value < 128 ) nudOperatingMode.Value = 0;
+
+			OnNudOperatingModeValueChanged();
+		}
+
+		private void NudOperatingMode2_OnValueChanged( object sender, EventArgs e )
+		{
+			if ( nudOperatingMode2.Value == 1 ) nudOperatingMode2.Value = 128;
+			if ( nudOperatingMode2.Value == 127 ) nudOperatingMode2.Value = 0;
+			if ( nudOperatingMode2.Value > 0 && nudOperatingMode2.Value < 128 ) nudOperatingMode2.Value = 0;
+
+			OnNudOperatingMode2ValueChanged();
+		}
+
+		private void NudOperatingMode3_OnValueChanged( object sender, EventArgs e )
+		{
+			if ( nudOperatingMode3.Value == 1 ) nudOperatingMode3.Value = 128;
+			if ( nudOperatingMode3.Value == 127 ) nudOperatingMode3.Value = 0;
+			if ( nudOperatingMode3.Value > 0 && nudOperatingMode3.Value < 128 ) nudOperatingMode3.Value = 0;
+
+			OnNudOperatingMode3ValueChanged();
+		}
+
+		private void NudShortAddress_OnValueChanged( object sender, EventArgs e )
+		{
+			// Short addresses run 0..63 with 255 as the only value above. Stepping up from 63
+			// gives 64, which becomes 255; stepping down from 255 gives 254, which becomes 63. A
+			// typed value from 64 to 254 falls to 63. Each correction re-raises ValueChanged, so
+			// the host sees more than one notification per user change.
+			if ( nudShortAddress.Value == 64 ) nudShortAddress.Value = 255;
+			if ( nudShortAddress.Value == 254 ) nudShortAddress.Value = 63;
+			// Must follow the step checks, or stepping up from 63 would snap back to 63 and 255
+			// could never be reached.
+			if ( nudShortAddress.Value > 63 && nudShortAddress.Value < 255 ) nudShortAddress.Value = 63;
+
+			OnNudShortAddressValueChanged();
+		}
+
+		private void NudShortAddress2_OnValueChanged( object sender, EventArgs e )
+		{
+			if ( nudShortAddress2.Value == 64 ) nudShortAddress2.Value = 255;
+			if ( nudShortAddress2.Value == 254 ) nudShortAddress2.Value = 63;
+			if ( nudShortAddress2.Value > 63 && nudShortAddress2.Value < 255 ) nudShortAddress2.Value = 63;
+
+			OnNudShortAddress2ValueChanged();
+		}
+
+		private void NudShortAddress3_OnValueChanged( object sender, EventArgs e )
+		{
+			if ( nudShortAddress3.Value == 64 ) nudShortAddress3.Value = 255;
+			if ( nudShortAddress3.Value == 254 ) nudShortAddress3.Value = 63;
+			if ( nudShortAddress3.Value > 63 && nudShortAddress3.Value < 255 ) nudShortAddress3.Value = 63;
+
+			OnNudShortAddress3ValueChanged();
+		}
+
+		private void OnHelpClick( object sender, EventArgs e )
+		{
+			// Only help requests from a ZentevikNumericUpDown are forwarded; other senders are
+			// ignored, as they have no input name to pass on.
+			if ( !( sender is ZentevikNumericUpDown source ) ) return;
+
+			OnHelp( new PropertyEventArgs( source.Name ) );
+		}
+
+		private void OnHelp2Click( object sender, EventArgs e )
+		{
+			if ( !( sender is ZentevikNumericUpDown source ) ) return;
+
+			OnHelp2( new PropertyEventArgs( source.Name ) );
+		}
+
+		private void OnHelp3Click( object sender, EventArgs e )
+		{
+			if ( !( sender is ZentevikNumericUpDown source ) ) return;
+
+			OnHelp3( new PropertyEventArgs( source.Name ) );
+		}
+
+		private void CheckBox_OnCheckedChanged( object sender, EventArgs e )
+		{
+			// Senders that are not a ZentevikCheckBox are ignored.
+			if ( !( sender is ZentevikCheckBox source ) ) return;
+
+			OnCheckBoxCheckedChanged( new PropertyEventArgs( source.Name ) );
+		}
+		#endregion
+	}
+
+#pragma warning restore 1591
+
+	#endregion
+}

@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace LordeMex.Features
+{
+    public partial class ZentevikDali102MCControl : System.Windows.Forms.UserControl
+    {
+        /// <summary>
+        /// Add and remove are lock-free, so subscriptions from any thread stay consistent without a
+        /// lock object.
+        /// </summary>
+        public event System.EventHandler<PropertyEventArgs> ChangedGearGroups
+        {
+            add
+            {
+                System.EventHandler<PropertyEventArgs> current = frh;
+                System.EventHandler<PropertyEventArgs> previous;
+                do
+                {
+                    previous = current;
+                    // Delegate lists are immutable, so this builds a new list and leaves untouched
+                    // the one a raiser may be invoking. Combining with a null field yields just
+                    // the new handler; adding the same handler twice makes it run twice.
+                    System.EventHandler<PropertyEventArgs> combined = (System.EventHandler<PropertyEventArgs>)Delegate.Combine(previous, value);
+                    // CompareExchange stores the new list only if the field still holds the list
+                    // this pass started from, and returns what it found there; if another thread
+                    // subscribed or unsubscribed in between, the loop retries against that newer
+                    // list so neither change is lost.
+                    current = Interlocked.CompareExchange(ref frh, combined, previous);
+                }
+                while (!ReferenceEquals(current, previous));
+            }
+            remove
+            {
+                System.EventHandler<PropertyEventArgs> current = frh;
+                System.EventHandler<PropertyEventArgs> previous;
+                do
+                {
+                    previous = current;
+                    // Remove drops only the last matching occurrence; an unsubscribed handler
+                    // leaves the list unchanged, and removing the only handler leaves the field
+                    // null.
+                    System.EventHandler<PropertyEventArgs> reduced = (System.EventHandler<PropertyEventArgs>)Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange(ref frh, reduced, previous);
+                }
+                while (!ReferenceEquals(current, previous));
+            }
+        }
+
+        /// <summary>
+        /// Same retry pattern as the group event, against fri; the level events below use frj, frk
+        /// and frl.
+        /// </summary>
+        public event EventHandler ChangedPowerOnLevel2
+        {
+            add
+            {
+                EventHandler current = fri;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
+                    current = Interlocked.CompareExchange(ref fri, combined, previous);
+                }
+                while (!ReferenceEquals(current, previous));
+            }
+            remove
+            {
+                EventHandler current = fri;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange(ref fri, reduced, previous);
+                }
+                while (!ReferenceEquals(current, previous));
+            }
+        }
+
+        public event EventHandler ChangedSystemFailureLevel2
+        {
+            add
+            {
+                EventHandler current = frj;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
+                    current = Interlocked.CompareExchange(ref frj, combined, previous);
+                }
+                while (!ReferenceEquals(current, previous));
+            }
+            remove
+            {
+                EventHandler current = frj;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange(ref frj, reduced, previous);
+                }
+                while (!ReferenceEquals(current, previous));
+            }
+        }
+
+        public event EventHandler ChangedMinLevel2
+        {
+            add
+            {
+                EventHandler current = frk;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
+                    current = Interlocked.CompareExchange(ref frk, combined, previous);
+                }
+                while (!ReferenceEquals(current, previous));
+            }
+            remove
+            {
+                EventHandler current = frk;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange(ref frk, reduced, previous);
+                }
+                while (!ReferenceEquals(current, previous));
+            }
+        }
+
+        public event EventHandler ChangedMaxLevel2
+        {
+            add
+            {
+                EventHandler current = frl;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
+                    current = Interlocked.CompareExchange(ref frl, combined, previous);
+                }
+                while (!ReferenceEquals(current, previous));
+            }
+            remove
+            {
+                EventHandler current = frl;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange(ref frl, reduced, previous);
+                }
+                while (!ReferenceEquals(current, previous));
+            }
+        }
+    }
+}

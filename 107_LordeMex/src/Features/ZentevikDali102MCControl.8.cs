@@ -1,0 +1,194 @@
+using System.Windows.Forms;
+using Utility;
+using LordeMex.Language;
+using FeatureGenerics.Features.Dali;
+using System.Drawing.Drawing2D;
+using System.Drawing.Text;
+
+namespace LordeMex.Features {
+    public partial class ZentevikDali102MCControl : UserControl {
+        #region PowerOnLevel
+
+        /// <summary>
+        /// Reports NotApplicable while the box is checked, otherwise the slider position.
+        /// CheckRestricted runs before every read and write of these properties.
+        /// </summary>
+        public int PowerOnLevel {
+            get {
+                CheckRestricted();
+                return chkPowerOnLevel.Checked
+                    ? SpecialConstants.Dali103LogicalLevel.NotApplicable
+                    : slPowerOnLevel.Value;
+            }
+            set {
+                CheckRestricted();
+                // A NotApplicable value only changes the box. The slider and the cached
+                // _powerOnLevel are left as they were.
+                if (value == SpecialConstants.Dali103LogicalLevel.NotApplicable) {
+                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel.Checked = false, this);
+                } else {
+                    // The comparison is against the last value set through this property, not the
+                    // slider's current position. If the user has moved the slider since, setting
+                    // the same value again does not move it back.
+                    if (_powerOnLevel != value) {
+                        _powerOnLevel = value;
+                        Utility.Threading.ExecuteAction(() => slPowerOnLevel.Value = value, this);
+                    }
+                    // Runs on every call that is not NotApplicable, even when the level is
+                    // unchanged.
+                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel.Checked = true, this);
+                }
+            }
+        }
+
+        public int PowerOnLevelMin {
+            get {
+                CheckRestricted();
+                // Reads the slider's limit directly, while the setter compares against the cached
+                // _powerOnLevelMin.
+                return slPowerOnLevel.Minimum;
+            }
+            set {
+                CheckRestricted();
+                if (_powerOnLevelMin != value) {
+                    _powerOnLevelMin = value;
+                    // The slider is assigned through Utility.Threading.ExecuteAction with this
+                    // control rather than directly.
+                    Utility.Threading.ExecuteAction(() => slPowerOnLevel.Minimum = value, this);
+                }
+            }
+        } 
+
+        public int PowerOnLevelMax {
+            get {
+                CheckRestricted();
+                return slPowerOnLevel.Maximum;
+            }
+            set {
+                CheckRestricted();
+                // Same caching rule as the minimum. A repeated value is skipped without touching
+                // the slider.
+                if (_powerOnLevelMax != value) {
+                    _powerOnLevelMax = value;
+                    Utility.Threading.ExecuteAction(() => slPowerOnLevel.Maximum = value, this);
+                }
+            }
+        } 
+        
+        #endregion
+
+        #region PowerOnLevel2
+
+        /// <summary>
+        /// Same rules as PowerOnLevel, applied to chkPowerOnLevel2 and slPowerOnSlider2.
+        /// </summary>
+        public int PowerOnLevel2 {
+            get {
+                CheckRestricted();
+                return chkPowerOnLevel2.Checked
+                    ? SpecialConstants.Dali103LogicalLevel.NotApplicable
+                    : slPowerOnSlider2.Value;
+            }
+            set {
+                CheckRestricted();
+                if (value == SpecialConstants.Dali103LogicalLevel.NotApplicable) {
+                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel2.Checked = false, this);
+                } else {
+                    // Compares against _powerOnLevel2, the last value set here.
+                    if (_powerOnLevel2 != value) {
+                        _powerOnLevel2 = value;
+                        Utility.Threading.ExecuteAction(() => slPowerOnSlider2.Value = value, this);
+                    }
+                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel2.Checked = true, this);
+                }
+            }
+        }
+
+        public int PowerOnLevelMin2 {
+            get {
+                CheckRestricted();
+                return slPowerOnSlider2.Minimum;
+            }
+            set {
+                CheckRestricted();
+                if (_powerOnLevelMin2 != value) {
+                    _powerOnLevelMin2 = value;
+                    Utility.Threading.ExecuteAction(() => slPowerOnSlider2.Minimum = value, this);
+                }
+            }
+        }
+
+        public int PowerOnLevelMax2 {
+            get {
+                CheckRestricted();
+                return slPowerOnSlider2.Maximum;
+            }
+            set {
+                CheckRestricted();
+                if (_powerOnLevelMax2 != value) {
+                    _powerOnLevelMax2 = value;
+                    Utility.Threading.ExecuteAction(() => slPowerOnSlider2.Maximum = value, this);
+                }
+            }
+        } 
+        
+        #endregion
+
+        #region PowerOnLevel3
+
+        /// <summary>
+        /// Same rules as PowerOnLevel, applied to chkPowerOnLevel3 and slPowerOnSlider3.
+        /// </summary>
+        public int PowerOnLevel3 {
+            get {
+                CheckRestricted();
+                return chkPowerOnLevel3.Checked
+                    ? SpecialConstants.Dali103LogicalLevel.NotApplicable
+                    : slPowerOnSlider3.Value;
+            }
+            set {
+                CheckRestricted();
+                if (value == SpecialConstants.Dali103LogicalLevel.NotApplicable) {
+                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel3.Checked = false, this);
+                } else {
+                    // Compares against _powerOnLevel3, the last value set here.
+                    if (_powerOnLevel3 != value) {
+                        _powerOnLevel3 = value;
+                        Utility.Threading.ExecuteAction(() => slPowerOnSlider3.Value = value, this);
+                    }
+                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel3.Checked = true, this);
+                }
+            }
+        }
+
+        public int PowerOnLevelMin3 {
+            get {
+                CheckRestricted();
+                return slPowerOnSlider3.Minimum;
+            }
+            set {
+                CheckRestricted();
+                if (_powerOnLevelMin3 != value) {
+                    _powerOnLevelMin3 = value;
+                    Utility.Threading.ExecuteAction(() => slPowerOnSlider3.Minimum = value, this);
+                }
+            }
+        }
+
+        public int PowerOnLevelMax3 {
+            get {
+                CheckRestricted();
+                return slPowerOnSlider3.Maximum;
+            }
+            set {
+                CheckRestricted();
+                if (_powerOnLevelMax3 != value) {
+                    _powerOnLevelMax3 = value;
+                    Utility.Threading.ExecuteAction(() => slPowerOnSlider3.Maximum = value, this);
+                }
+            }
+        } 
+        
+        #endregion
+    }
+}

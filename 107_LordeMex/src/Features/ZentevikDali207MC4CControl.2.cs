@@ -1,0 +1,241 @@
+using System.Windows.Forms;
+namespace LordeMex.Features
+{
+    public partial class ZentevikDali207MC4CControl : UserControl
+    {
+        /// <summary>
+        /// Each channel property follows one pattern: the getter reads a combo box, and the setter
+        /// stores a backing field and raises a change notice.
+        /// </summary>
+        public int DimmingCurve2
+        {
+            get
+            {
+                EnsureInitializeComplete();
+                // Unboxing SelectedValue throws when nothing is selected (null) or when the
+                // selected value is not a boxed int.
+                return (int)cboDimmingCurve2.SelectedValue;
+            }
+
+            set
+            {
+                System.Int32 val = value;
+                {
+                    // EnsureInitializeComplete runs first in every accessor, before any field or
+                    // control is read.
+                    EnsureInitializeComplete();
+                    // A notice is raised only on a real change. Assigning the value the field
+                    // already holds does nothing.
+                    if (_dimmingCurve2 != val)
+                    {
+                        _dimmingCurve2 = val;
+                        // The control is passed along so the notice is raised on its thread,
+                        // whichever thread calls the setter.
+                        Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
+                    }
+                }
+            }
+        }
+
+        public int FastFadeTime3
+        {
+            get
+            {
+                EnsureInitializeComplete();
+                return (int)cboFastFadeTimeMC2.SelectedValue;
+            }
+
+            set
+            {
+                System.Int32 val = value;
+                {
+                    EnsureInitializeComplete();
+                    if (_fastfadeTimeMC3 != val)
+                    {
+                        _fastfadeTimeMC3 = val;
+                        Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
+                    }
+                }
+            }
+        }
+
+        public int DimmingCurve3
+        {
+            get
+            {
+                EnsureInitializeComplete();
+                return (int)cboDimmingCurveMC2.SelectedValue;
+            }
+
+            set
+            {
+                System.Int32 val = value;
+                {
+                    EnsureInitializeComplete();
+                    if (_dimmingCurveMC3 != val)
+                    {
+                        _dimmingCurveMC3 = val;
+                        Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
+                    }
+                }
+            }
+        }
+        public int FastFadeTime4
+        {
+            get
+            {
+                EnsureInitializeComplete();
+                return (int)cboFastFadeTimeMC4.SelectedValue;
+            }
+
+            set
+            {
+                System.Int32 val = value;
+                {
+                    EnsureInitializeComplete();
+                    if (_fastfadeTimeMC4 != val)
+                    {
+                        _fastfadeTimeMC4 = val;
+                        Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
+                    }
+                }
+            }
+        }
+
+        public int DimmingCurve4
+        {
+            get
+            {
+                EnsureInitializeComplete();
+                return (int)cboDimmingCurveMC4.SelectedValue;
+            }
+
+            set
+            {
+                System.Int32 val = value;
+                {
+                    EnsureInitializeComplete();
+                    if (_dimmingCurveMC4 != val)
+                    {
+                        _dimmingCurveMC4 = val;
+                        Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Unlike the channel values, this flag is read and written through the same field, so a
+        /// value that is set reads back unchanged.
+        /// </summary>
+        public bool ConfiguringAllowed
+        {
+            get
+            {
+                EnsureInitializeComplete();
+                return _configuringAllowed;
+            }
+
+            set
+            {
+                System.Boolean val = value;
+                {
+                    EnsureInitializeComplete();
+                    if (_configuringAllowed != val)
+                    {
+                        _configuringAllowed = val;
+                        Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// The status getters return the border status shown by a combo box, while the setters only
+        /// update a field and raise a notice.
+        /// </summary>
+        public BorderStatus FastFadeTimeStatus
+        {
+            get
+            {
+                EnsureInitializeComplete();
+                return cboFastFadeTime.WidgetStatus;
+            }
+
+            set
+            {
+                BorderStatus val = value;
+                {
+                    EnsureInitializeComplete();
+                    if (_fastfadeTimeStatus != val)
+                    {
+                        _fastfadeTimeStatus = val;
+                        Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
+                    }
+                }
+            }
+        }
+
+        public BorderStatus FastFadeTimeStatus2
+        {
+            get
+            {
+                EnsureInitializeComplete();
+                return cboFastFadeTime.WidgetStatus;
+            }
+
+            set
+            {
+                BorderStatus val = value;
+                {
+                    EnsureInitializeComplete();
+                    if (_fastfadeTimeStatus2 != val)
+                    {
+                        _fastfadeTimeStatus2 = val;
+                        Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
+                    }
+                }
+            }
+        }
+        public BorderStatus FastFadeTimeStatus3
+        {
+            get
+            {
+                EnsureInitializeComplete();
+                return cboFastFadeTimeMC2.WidgetStatus;
+            }
+
+            set
+            {
+                BorderStatus val = value;
+                {
+                    EnsureInitializeComplete();
+                    if (_fastfadeTimeStatusMC3 != val)
+                    {
+                        _fastfadeTimeStatusMC3 = val;
+                        Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
+                    }
+                }
+            }
+        }
+        public BorderStatus FastFadeTimeStatus4
+        {
+            get
+            {
+                EnsureInitializeComplete();
+                return cboFastFadeTimeMC4.WidgetStatus;
+            }
+
+            set
+            {
+                BorderStatus val = value;
+                {
+                    EnsureInitializeComplete();
+                    if (_fastfadeTimeStatusMC4 != val)
+                    {
+                        _fastfadeTimeStatusMC4 = val;
+                        Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
+                    }
+                }
+            }
+        }
+    }
+}

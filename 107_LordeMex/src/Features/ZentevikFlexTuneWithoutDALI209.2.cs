@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+using Utility.SpecificTools;
+
+namespace LordeMex.Features
+{
+    public partial class ZentevikFlexTuneWithoutDALI209 : UserControl
+    {
+        /// <summary>
+        /// Each event below keeps its handlers in its own field through a lock-free
+        /// compare-and-swap loop, so handlers can be attached or detached from any thread without a
+        /// lock. This event uses dms, and the four after it use dmt, dmu, dmv and dmw, in that
+        /// order.
+        /// </summary>
+        public event EventHandler ChangedWarmX
+        {
+            add
+            {
+                // The field is read only once here. Each later pass takes the value that
+                // CompareExchange returns.
+                EventHandler current = dms;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    // Delegate.Combine always builds a new delegate and leaves the old one
+                    // untouched, so a reader that already holds the old list keeps a complete,
+                    // unchanged list. Adding the same handler twice makes it run twice.
+                    EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
+                    // The new list is written only if the field still holds the snapshot taken
+                    // above. If another thread changed it in between, the loop rebuilds from that
+                    // thread's result rather than overwriting it, so no concurrent add is lost.
+                    current = Interlocked.CompareExchange(ref dms, combined, previous);
+                }
+                while (current != previous);
+            }
+            remove
+            {
+                EventHandler current = dms;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    // Delegate.Remove drops only the last occurrence of the handler. Removing a
+                    // handler that was never added, or passing null, leaves the list as it was, so
+                    // the swap succeeds without changing anything. When the last handler is
+                    // removed, the field becomes null.
+                    EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
+                    // The same compare-and-retry applies as in add, so a concurrent add is not
+                    // undone by this remove.
+                    current = Interlocked.CompareExchange(ref dms, reduced, previous);
+                }
+                while (current != previous);
+            }
+        }
+
+        public event EventHandler ChangedCoolY
+        {
+            add
+            {
+                EventHandler current = dmt;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
+                    current = Interlocked.CompareExchange(ref dmt, combined, previous);
+                }
+                while (current != previous);
+            }
+            remove
+            {
+                EventHandler current = dmt;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange(ref dmt, reduced, previous);
+                }
+                while (current != previous);
+            }
+        }
+
+        public event EventHandler ChangedWarmY
+        {
+            add
+            {
+                EventHandler current = dmu;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
+                    current = Interlocked.CompareExchange(ref dmu, combined, previous);
+                }
+                while (current != previous);
+            }
+            remove
+            {
+                EventHandler current = dmu;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange(ref dmu, reduced, previous);
+                }
+                while (current != previous);
+            }
+        }
+
+        public event EventHandler ChangedCoolTc
+        {
+            add
+            {
+                EventHandler current = dmv;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
+                    current = Interlocked.CompareExchange(ref dmv, combined, previous);
+                }
+                while (current != previous);
+            }
+            remove
+            {
+                EventHandler current = dmv;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange(ref dmv, reduced, previous);
+                }
+                while (current != previous);
+            }
+        }
+
+        public event EventHandler ChangedWarmTc
+        {
+            add
+            {
+                EventHandler current = dmw;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
+                    current = Interlocked.CompareExchange(ref dmw, combined, previous);
+                }
+                while (current != previous);
+            }
+            remove
+            {
+                EventHandler current = dmw;
+                EventHandler previous;
+                do
+                {
+                    previous = current;
+                    EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange(ref dmw, reduced, previous);
+                }
+                while (current != previous);
+            }
+        }
+    }
+}

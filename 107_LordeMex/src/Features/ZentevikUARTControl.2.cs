@@ -1,0 +1,177 @@
+using System;
+using Utility;
+
+using System.Windows.Forms;
+
+namespace LordeMex.Features
+{
+    public partial class ZentevikUARTControl : UserControl
+	{
+		public event EventHandler ChangedSlaveAddress
+		{
+			add
+			{
+				EventHandler current = this.dnr, previous;
+				do
+				{
+					previous = current;
+					// If another thread changed dnr after it was read, the exchange returns that
+					// newer value and the loop retries, so no concurrent subscription is lost. The
+					// other three events use the same loop.
+					current = System.Threading.Interlocked.CompareExchange(ref this.dnr, (EventHandler)Delegate.Combine(previous, value), previous);
+				} while (current != previous);
+			}
+			remove
+			{
+				EventHandler current = this.dnr, previous;
+				do
+				{
+					previous = current;
+					current = System.Threading.Interlocked.CompareExchange(ref this.dnr, (EventHandler)Delegate.Remove(previous, value), previous);
+				} while (current != previous);
+			}
+		}
+
+		public event EventHandler PowerOnLevelSliderValueChanged
+		{
+			add
+			{
+				EventHandler current = this.dns, previous;
+				do
+				{
+					previous = current;
+					current = System.Threading.Interlocked.CompareExchange(ref this.dns, (EventHandler)Delegate.Combine(previous, value), previous);
+				} while (current != previous);
+			}
+			remove
+			{
+				EventHandler current = this.dns, previous;
+				do
+				{
+					previous = current;
+					current = System.Threading.Interlocked.CompareExchange(ref this.dns, (EventHandler)Delegate.Remove(previous, value), previous);
+				} while (current != previous);
+			}
+		}
+
+		public event EventHandler SystemFailureSliderValueChanged
+		{
+			add
+			{
+				EventHandler current = this.dnt, previous;
+				do
+				{
+					previous = current;
+					current = System.Threading.Interlocked.CompareExchange(ref this.dnt, (EventHandler)Delegate.Combine(previous, value), previous);
+				} while (current != previous);
+			}
+			remove
+			{
+				EventHandler current = this.dnt, previous;
+				do
+				{
+					previous = current;
+					current = System.Threading.Interlocked.CompareExchange(ref this.dnt, (EventHandler)Delegate.Remove(previous, value), previous);
+				} while (current != previous);
+			}
+		}
+
+		public event EventHandler ChannelAddressValueChanged
+		{
+			add
+			{
+				EventHandler current = this.dnu, previous;
+				do
+				{
+					previous = current;
+					current = System.Threading.Interlocked.CompareExchange(ref this.dnu, (EventHandler)Delegate.Combine(previous, value), previous);
+				} while (current != previous);
+			}
+			remove
+			{
+				EventHandler current = this.dnu, previous;
+				do
+				{
+					previous = current;
+					current = System.Threading.Interlocked.CompareExchange(ref this.dnu, (EventHandler)Delegate.Remove(previous, value), previous);
+				} while (current != previous);
+			}
+		}
+
+		public int ControlProtocol
+		{
+			get
+			{
+				this.doc();
+				// Reads the combo box rather than _configMode, so a selection made in the view is
+				// returned too.
+				return (int)this.cboControlProtocol.SelectedValue;
+			}
+			set
+			{
+				this.doc();
+				// Skips the view update when the value is unchanged.
+				if (this._configMode != value)
+                {
+					this._configMode = value;
+					Threading.ExecuteAction(new Action(() =>
+					{
+						this.cboControlProtocol.SelectedValue = value;
+						// Called directly with null sender and args, so the handler must not rely
+						// on either.
+						this.cboControlProtocol_SelectedIndexChanged((object)null, (EventArgs)null);
+					}), (Control)this);
+				}
+			}
+		}
+
+		public int NumberOfActiveChannels
+		{
+			get
+			{
+				this.doc();
+				return this._numberOfActiveChannels;
+			}
+			set
+			{
+				this.doc();
+				this._numberOfActiveChannels = value;
+				Threading.ExecuteAction(new Action(this.dog), (Control)this);
+			}
+		}
+
+		public int MaxNumberOfChannels
+		{
+			get
+			{
+				this.doc();
+				return this._maxNumberOfChannels;
+			}
+			set
+			{
+				this.doc();
+				this._maxNumberOfChannels = value;
+				// Clamps through the property so the active-count refresh also runs. Example: max
+				// 8 with 12 active sets active to 8.
+				if (this._maxNumberOfChannels < this.NumberOfActiveChannels)
+					this.NumberOfActiveChannels = this._maxNumberOfChannels;
+				Threading.ExecuteAction(new Action(this.dof), (Control)this);
+			}
+		}
+
+		public int MinNumberOfChannels
+		{
+			get
+			{
+				this.doc();
+				return this._minNumberOfChannels;
+			}
+			set
+			{
+				this.doc();
+				// Only stored; unlike the other setters, no view refresh follows.
+				this._minNumberOfChannels = value;
+			}
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using CommLayer;
+using CommLayerInterface;
+
+internal static class ProgrammerFactory
+{
+    internal static TraceabilitySessionBase Create(ICommunicationManager commManager)
+    {
+        // Only Bluetooth connections get a TraceabilityHandler; every other kind gets the stub
+        // controller.
+        return commManager.CurrentCommType == CommType.Bluetooth ? (TraceabilitySessionBase)new TraceabilityHandler() : new TraceabilityStubController();
+    }
+}
