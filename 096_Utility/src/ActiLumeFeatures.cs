@@ -4,7 +4,7 @@ namespace Utility
     /// All three names resolve to the same resource entry, so the identifier doubles as both
     /// display names.
     /// </summary>
-    public class ActiLumeFeatures : IFeatures
+    public class ActiLumeFeatures : BaseFeatures, IFeatures
     {
         public string FeatureId
         {

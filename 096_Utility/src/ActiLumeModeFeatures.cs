@@ -119,6 +119,22 @@ namespace Utility
         }
 
         /// <summary>
+        /// Names of the modes that extend a mode feature's identifier.
+        /// </summary>
+        public Modes Mode
+        {
+            get { return new Modes(); }
+        }
+
+        public class Modes
+        {
+            public string RS485
+            {
+                get { return "RS485"; }
+            }
+        }
+
+        /// <summary>
         /// Maps a one-based mode code to a name; valid codes run from 1 to 16, and anything outside
         /// throws ArgumentException.
         /// </summary>

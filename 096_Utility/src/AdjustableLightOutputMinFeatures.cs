@@ -26,5 +26,15 @@ namespace Utility
         {
             get { return "27010"; }
         }
+
+        public string MinBriretecDim
+        {
+            get { return "MinBriretecDim"; }
+        }
+
+        public string MaxBriretecDim
+        {
+            get { return "MaxBriretecDim"; }
+        }
     }
 }

@@ -1,6 +1,6 @@
 namespace Utility
 {
-    public class CctFeatures : IFeatures
+    public class CctFeatures : BaseFeatures, IFeatures
     {
         public string FeatureId
         {

@@ -580,6 +580,41 @@ namespace Utility
         {
             get { return new WorkingHoursFeatures(); }
         }
+
+        public static CctFeatures Cct
+        {
+            get { return new CctFeatures(); }
+        }
+
+        public static LumenSelectionFeatures LumenSelection
+        {
+            get { return new LumenSelectionFeatures(); }
+        }
+
+        public static Dali102MCFeatures Dali102MC
+        {
+            get { return new Dali102MCFeatures(); }
+        }
+
+        public static Dali207MCFeatures Dali207MC
+        {
+            get { return new Dali207MCFeatures(); }
+        }
+
+        public static DipswitchFeatures Dipswitch
+        {
+            get { return new DipswitchFeatures(); }
+        }
+
+        public static UARTFeatures UART
+        {
+            get { return new UARTFeatures(); }
+        }
+
+        public static CalvetoFeatures Calveto
+        {
+            get { return new CalvetoFeatures(); }
+        }
         /// <summary>
         /// The property and type names differ here. The list below refers to this group as
         /// LedIndoorProp.

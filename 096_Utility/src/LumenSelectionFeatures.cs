@@ -1,6 +1,6 @@
 namespace Utility
 {
-    public class LumenSelectionFeatures : IFeatures
+    public class LumenSelectionFeatures : BaseFeatures, IFeatures
     {
         /// <summary>
         /// These extra properties are not part of the shared feature identity; each returns a

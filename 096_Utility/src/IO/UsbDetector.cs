@@ -179,13 +179,13 @@ namespace Utility.IO
             // Copying the delegate first means a handler removed on another thread cannot make it
             // null between the check and the call.
             var deviceInserted = UsbDeviceInserted;
-            deviceInserted?.Invoke(this, new EventArgs());
+            deviceInserted?.Invoke(this, new System.EventArgs());
         }
 
         private void OnUsbDeviceRemoved()
         {
             var deviceRemoved = UsbDeviceRemoved;
-            deviceRemoved?.Invoke(this, new EventArgs());
+            deviceRemoved?.Invoke(this, new System.EventArgs());
         }
 
 

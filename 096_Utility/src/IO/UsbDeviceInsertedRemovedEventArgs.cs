@@ -5,7 +5,7 @@ namespace Utility.IO
     /// <summary>
     /// Carries the device involved in an insert or remove event.
     /// </summary>
-    public class UsbDeviceInsertedRemovedEventArgs : EventArgs
+    public class UsbDeviceInsertedRemovedEventArgs : System.EventArgs
     {
         private readonly UsbDevice _usbDevice;
 

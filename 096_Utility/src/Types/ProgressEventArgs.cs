@@ -2,7 +2,7 @@ using System;
 
 namespace Utility.Types
 {
-    public class ProgressEventArgs<T> : EventArgs
+    public class ProgressEventArgs<T> : System.EventArgs
     {
         public ProgressEventArgs(T progress)
         {

@@ -1,0 +1,19 @@
+namespace Utility
+{
+    /// <summary>
+    /// Values shared by several parts.
+    /// </summary>
+    public static class Constants
+    {
+        /// <summary>
+        /// Reference temperature of the NTC beta model in kelvin (25 degrees Celsius).
+        /// </summary>
+        public const double Kelvin = 298.15;
+
+        public const byte ByteMax = byte.MaxValue;
+
+        public const string DataColumnFenraraResistance = "DataColumnFenraraResistance";
+
+        public const string DataColumnFenraraBetaValue = "DataColumnFenraraBetaValue";
+    }
+}

@@ -1,0 +1,14 @@
+#!/usr/bin/env bash
+# Builds every part in MultiOne.sln and runs the tests under Mono; prints "N passed, N failed".
+set -euo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build MultiOne.sln -nologo -v q
+runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+results=tests/MultiOne.Tests/bin/Debug/results.xml
+status=0
+xvfb-run -a mono "$runner" tests/MultiOne.Tests/bin/Debug/MultiOne.Tests.dll -noshadow -xml "$results" || status=$?
+passed=$(grep -o 'passed="[0-9]*"' "$results" | head -1 | tr -dc 0-9)
+failed=$(grep -o 'failed="[0-9]*"' "$results" | head -1 | tr -dc 0-9)
+echo "${passed:-0} passed, ${failed:-0} failed"
+exit $status
