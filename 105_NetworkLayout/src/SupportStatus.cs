@@ -1,0 +1,12 @@
+namespace NetworkLayout
+{
+	/// <summary>
+	/// Whether the program supports a device.
+	/// </summary>
+	public enum SupportStatus
+	{
+		Supported,
+		NotSupported,
+		NotSupportedByProfile
+	}
+}
