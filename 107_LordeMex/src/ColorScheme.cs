@@ -61,21 +61,21 @@ namespace LordeMex
     private static readonly Color _brightYellow = Color.FromArgb(33, 33, 2);
     private static readonly Color _someKindOfGray = Color.FromArgb(58, 58, 58);
     // United fonts
-    private static readonly Font _defaultFont = new Font(Reslt.User_Interface_Font, 8.25F, FontStyle.Regular);
-    private static readonly Font _defaultFontBold = new Font(Reslt.User_Interface_Font, 8.25F, FontStyle.Bold);
-    private static readonly Font _defaultFontLarge = new Font(Reslt.User_Interface_Font, 9.00F, FontStyle.Regular);
-    private static readonly Font _defaultFontLargeBold = new Font(Reslt.User_Interface_Font, 9.00F, FontStyle.Bold);
+    private static readonly Font _defaultFont = new Font(Properties.Resources.User_Interface_Font, 8.25F, FontStyle.Regular);
+    private static readonly Font _defaultFontBold = new Font(Properties.Resources.User_Interface_Font, 8.25F, FontStyle.Bold);
+    private static readonly Font _defaultFontLarge = new Font(Properties.Resources.User_Interface_Font, 9.00F, FontStyle.Regular);
+    private static readonly Font _defaultFontLargeBold = new Font(Properties.Resources.User_Interface_Font, 9.00F, FontStyle.Bold);
     /// <summary>
     /// These settings match _defaultFontLarge (9 pt, regular) but make a separate Font object.
     /// Changing the size here affects only the labels that use Font12, not DefaultFontLarge.
     /// </summary>
-    private static readonly Font _defaultFont12 = new Font(Reslt.User_Interface_Font, 9.00F, FontStyle.Regular);
+    private static readonly Font _defaultFont12 = new Font(Properties.Resources.User_Interface_Font, 9.00F, FontStyle.Regular);
     /// <summary>
     /// _defaultFont16 and _defaultFont18 are built with identical settings, 10 pt regular, as two
     /// separate Font objects.
     /// </summary>
-    private static readonly Font _defaultFont16 = new Font(Reslt.User_Interface_Font, 10.00F, FontStyle.Regular);
-    private static readonly Font _defaultFont18 = new Font(Reslt.User_Interface_Font, 10.00F, FontStyle.Regular);
+    private static readonly Font _defaultFont16 = new Font(Properties.Resources.User_Interface_Font, 10.00F, FontStyle.Regular);
+    private static readonly Font _defaultFont18 = new Font(Properties.Resources.User_Interface_Font, 10.00F, FontStyle.Regular);
 
     #endregion
 

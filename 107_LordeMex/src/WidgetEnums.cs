@@ -12,6 +12,38 @@ namespace LordeMex
         Busy = 1,
         Valid = 2,
         Invalid = 3,
+        // The statuses below are the further names the widgets and feature views set.
+        Normal = 4,
+        Disabled = 5,
+        None = 6,
+        Enabled = 7,
+        Configuration = 8,
+        Undefined = 9,
+        Default = 10,
+        NORMAL = 11,
+        Error = 12,
+        Editable = 13,
+        Warning = 14,
+        Information = 15,
+        OK = 16,
+        Inactive = 17,
+        InActive = 18,
+        UnconfirmedError = 19,
+        Success = 20,
+        On = 21,
+        NoBorder = 22,
+        M = 23,
+        Clean = 24,
+        Active = 25,
+        Mandatory = 26,
+        Status = 27,
+        Static = 28,
+        Selected = 29,
+        Recommended = 30,
+        Focused = 31,
+        FixedWidget = 32,
+        Deselected = 33,
+        AdditionalHighlighted = 34,
     }
 
     [ComVisible(false)]
@@ -32,6 +64,14 @@ namespace LordeMex
         None = 1,
         UpDown = 2,
         LeftRight = 3,
+        Vertical = 4,
+        Free = 5,
+        Horizontal = 6,
+        Left = 7,
+        Down = 8,
+        Neither = 9,
+        All = 10,
+        NONE = 11,
     }
 
     [ComVisible(false)]
@@ -49,6 +89,11 @@ namespace LordeMex
         Both = 1,
         NextPoint = 2,
         PrevPoint = 3,
+        PointRight = 4,
+        PointLeft = 5,
+        Next = 6,
+        Previous = 7,
+        Neither = 8,
     }
 
     [ComVisible(false)]
@@ -58,6 +103,13 @@ namespace LordeMex
         ConnectDots = 1,
         Line = 2,
         Bar = 3,
+        LinesAndPoints = 4,
+        Lines = 5,
+        Dot = 6,
+        Points = 7,
+        Step = 8,
+        Plot = 9,
+        BarsUp = 10,
     }
 
     [ComVisible(false)]
@@ -73,5 +125,8 @@ namespace LordeMex
         None = 0,
         Foreground = 1,
         Background = 2,
+        Back = 3,
+        Front = 4,
+        Unchanged = 5,
     }
 }

@@ -660,6 +660,7 @@ namespace LordeMex
       Bright, //bright!
       Dark,   //dark!!
       Transparent,
+      CheckBoxWithoutIcon,
     };
 
     #endregion Nested DisplayStyle type

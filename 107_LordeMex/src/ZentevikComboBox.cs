@@ -156,7 +156,7 @@ namespace LordeMex
                         // which a client DC from CreateGraphics cannot reach.
                         var DC = GetWindowDC(Handle);
                         using (var g = Graphics.FromHdc(DC)) 
-                            DrawingHelpers.DrawBorder(g, DisplayRectangle, _borderStatus);
+                            WidgetBorderPainter.PaintBorder(g, DisplayRectangle, _borderStatus);
 
                         ReleaseDC(m.HWnd, DC);
                         return;

@@ -179,9 +179,9 @@ namespace LordeMex
             Utility.Threading.ExecuteAction(()=>comboBox1.DataSource = null,this); //It is necessary to clear previous bind of a new combo box.
             // ValueMember is set before DataSource is assigned and DisplayMember after it; both
             // are set on the calling thread, not through ExecuteAction.
-            comboBox1.ValueMember = Literal.ValueMemberStr;
+            comboBox1.ValueMember = Properties.Resources.ValueMemberStr;
             Utility.Threading.ExecuteAction(() => comboBox1.DataSource = new BindingSource(dataSource, null),this);
-            comboBox1.DisplayMember = Literal.DisplayMemberStr;
+            comboBox1.DisplayMember = Properties.Resources.DisplayMemberStr;
          }
          finally
          {

@@ -28,7 +28,7 @@ namespace LordeMex
         private int _innerRangeMin;
         private double _value;
         private bool _hasDecimalMultiplyFactor;
-        private string _unit = Messages.Slider_Default_Unit;
+        private string _unit = Properties.Resources.Slider_Default_Unit;
         private double _multiplyFactor = 1;
         private BorderStatus _borderStatus = BorderStatus.Normal;
 
@@ -64,7 +64,7 @@ namespace LordeMex
                 ThrowIfDisposed();
                 if (value == 0)
                 {
-                    throw new ArgumentException(Messages.Slider_MultiplyFactor_ArgEx);
+                    throw new ArgumentException(Properties.Resources.Slider_MultiplyFactor_ArgEx);
                 }
                 _multiplyFactor = value;
                 // In adjustable mode the factor is the step size and the text shows the raw value,
@@ -88,7 +88,7 @@ namespace LordeMex
                 ThrowIfDisposed();
                 if (value <= 0)
                 {
-                    throw new ArgumentException(Messages.Slider_MultiplyFactor_ArgEx);
+                    throw new ArgumentException(Properties.Resources.Slider_MultiplyFactor_ArgEx);
                 }
                 // Enables typing '.' in the text box.
                 _hasDecimalMultiplyFactor = true;
@@ -350,7 +350,7 @@ namespace LordeMex
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            WidgetRenderer.DrawBorders(e.Graphics, DisplayRectangle, _borderStatus);
+            WidgetBorderPainter.PaintBorder(e.Graphics, DisplayRectangle, _borderStatus);
         }
 
         protected override void OnLayout(LayoutEventArgs e)

@@ -4,8 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using LordeMex.WidgetConstants;
-using LordeMex.ColorScheme;
+using static LordeMex.ColorScheme;
 
 
 namespace LordeMex
@@ -170,7 +169,7 @@ namespace LordeMex
                         using (Graphics graphics = Graphics.FromHdc(hdc))
                         {
                             Rectangle rect = DisplayRectangle; //Retangulo da área de trabalho
-                            GraphicUserInterfaceWidgetConstants.DrawControlBorder(graphics, rect, _borderStatus);
+                            WidgetBorderPainter.PaintBorder(graphics, rect, _borderStatus);
                         }
                         ReleaseDC(m.HWnd, hdc);
                         return;

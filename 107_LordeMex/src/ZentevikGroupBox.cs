@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using UtilityResources;
 namespace LordeMex
 {
     /// <summary>
@@ -111,7 +110,7 @@ namespace LordeMex
                 // of font size.
                 graphics.DrawString(sentBox.Text, sentBox.Font, caption, 11, 11);
             }
-            Drawer.DrawBorder(graphics, ClientRectangle, _borderStatus);
+            WidgetBorderPainter.PaintBorder(graphics, ClientRectangle, _borderStatus);
         }
     }
 }

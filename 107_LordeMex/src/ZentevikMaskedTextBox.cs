@@ -76,7 +76,7 @@ namespace LordeMex
                     {
                         // The window DC covers the non-client area, so the status background is
                         // painted over the frame after the base control has drawn it.
-                        ZentevikPaintMethods.PaintBackGround(graphics, DisplayRectangle, _borderStatus);
+                        WidgetBorderPainter.PaintBorder(graphics, DisplayRectangle, _borderStatus);
                     }
 
                     ReleaseDC(m.HWnd, frameDC);

@@ -68,7 +68,7 @@ namespace LordeMex
 
             // The border is drawn after base painting so that it lies on top of the control's own
             // drawing.
-            ZentevikHelperFunctions.DrawControlBorder(e.Graphics, DisplayRectangle, _borderStatus);
+            WidgetBorderPainter.PaintBorder(e.Graphics, DisplayRectangle, _borderStatus);
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-using ColorScheme = Zentevik.CommunicationHub.Languages.ColorScheme;
 
 namespace LordeMex
 {

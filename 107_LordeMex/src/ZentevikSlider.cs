@@ -473,7 +473,7 @@ namespace LordeMex
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            DrawBorder.PaintBorder(e.Graphics, this.DisplayRectangle, _borderStatus);
+            WidgetBorderPainter.PaintBorder(e.Graphics, this.DisplayRectangle, _borderStatus);
         }
         /// <summary>
         /// The whole control is repainted on layout so the border drawn in OnPaint follows size

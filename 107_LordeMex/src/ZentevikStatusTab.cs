@@ -382,7 +382,7 @@ namespace LordeMex {
 
             // The truncation is given _labelSuffix so the modified marker stays visible when the
             // label is shortened to fit textWidth.
-            var truncatedString = Utility.String.Truncate(_label, g, font, textWidth, _labelSuffix);
+            var truncatedString = TextTruncation.Truncate(_label, g, font, textWidth, _labelSuffix);
 
             var textHeight = (int) g.MeasureString(truncatedString, font) .Height;
 

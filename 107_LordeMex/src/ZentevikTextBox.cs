@@ -32,7 +32,7 @@ namespace LordeMex
         /// <summary>
         /// Starts Inactive; the non-client paint handler passes it to Utility.DrawBorder.
         /// </summary>
-        private Utility.BorderStatus _borderStatus = Utility.BorderStatus.Inactive;
+        private BorderStatus _borderStatus = BorderStatus.Inactive;
         #endregion
 
         #region Message Handling
@@ -114,7 +114,7 @@ namespace LordeMex
         /// <summary>
         /// Widget status defines border
         /// </summary>
-        public Utility.BorderStatus WidgetStatus
+        public BorderStatus WidgetStatus
         {
             get
             {
@@ -163,7 +163,7 @@ namespace LordeMex
 
                     using (Graphics g = Graphics.FromHdc(dc))
                     {
-                        Utility.DrawBorder(g, DisplayRectangle, _borderStatus);
+                        WidgetBorderPainter.PaintBorder(g, DisplayRectangle, _borderStatus);
                     }
 
                     // Every GetWindowDC must be paired with ReleaseDC, or the device context

@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.ComponentModel;
 using LordeMex;
-using FeatureGenerics;
 
 namespace LordeMex
 {

@@ -419,7 +419,7 @@ namespace LordeMex
           extension = page.Modified ? HEADER_PANEL_MODIFIED_SUFFIX : string.Empty;
           // The modified suffix is passed separately so it is kept when the long name is cut to
           // fit.
-          longName = Utility.String.Truncate(page.LongName, graphics, ColorScheme.ZentevikVerticalTabControlColors.HeaderFont, rightX, extension);
+          longName = TextTruncation.Truncate(page.LongName, graphics, ColorScheme.ZentevikVerticalTabControlColors.HeaderFont, rightX, extension);
           longNameSize = graphics.MeasureString(longName, ColorScheme.ZentevikVerticalTabControlColors.HeaderFont);
           // The text is centred in the header. For example, text 60 wide in a header 149 wide
           // starts at (int)(74.5 - 30) = 44.

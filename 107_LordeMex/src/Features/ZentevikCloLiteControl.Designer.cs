@@ -1,6 +1,5 @@
 namespace LordeMex.Features
 {
-  [global::System.Runtime.InteropServices.ComVisible(false)]
   public partial class ZentevikCloLiteControl
   {
     private void InitializeComponents()

@@ -1,10 +1,8 @@
-using FeatureGenerics;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
 using LordeMex;
 using System.ComponentModel;
-using Utility.Enums;
 using Utility;
 
 namespace LordeMex.Features

@@ -5,7 +5,6 @@ namespace LordeMex.Features
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
-    using Zentevik.AviewPC.Features.FeatureDataTypes;
     using Utility;
 
     /// <summary>

@@ -558,17 +558,17 @@ namespace MelriVo
 
             var contextMenu = new ContextMenu();
 
-            var itemText = new MenuItem { Text = ML.Zentevik.Language.LanguageTableStatusControl.STR_TEXT};
+            var itemText = new MenuItem { Text = LordeMex.Properties.Resources.STR_TEXT};
             itemText.Tag = DisplayStyle.Text.ToString();
             itemText.Click += OnContextMenuItemClicked;
             contextMenu.MenuItems.Add(itemText);
 
-            var itemDec = new MenuItem { Text = ML.Zentevik.Language.LanguageTableStatusControl.STR_DEC};
+            var itemDec = new MenuItem { Text = LordeMex.Properties.Resources.STR_DEC};
             itemDec.Tag = DisplayStyle.Dec.ToString();
             itemDec.Click += OnContextMenuItemClicked;
             contextMenu.MenuItems.Add(itemDec);
 
-            var itemHex = new MenuItem { Text = ML.Zentevik.Language.LanguageTableStatusControl.STR_HEX};
+            var itemHex = new MenuItem { Text = LordeMex.Properties.Resources.STR_HEX};
             itemHex.Tag = DisplayStyle.Hex.ToString();
             itemHex.Click += OnContextMenuItemClicked;
             contextMenu.MenuItems.Add(itemHex);

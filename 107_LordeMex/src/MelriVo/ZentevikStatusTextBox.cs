@@ -197,7 +197,7 @@ namespace MelriVo
             // DisplayValue validates the new text before SetMaxLength runs, so in Ascii style that
             // validation compares against the MaxLength from before this update.
             DisplayValue();
-            kru();
+            Invalidate();
             SetMaxLength();
         }
 
@@ -285,7 +285,7 @@ namespace MelriVo
             {
                 // The hex/decimal summary tooltip is shown only for a single interval value.
                 if (_count == 1)
-                    _toolTip.SetToolTip(_textBox, string.Format(ZentevikStrings.mdp, Utilities.ToHexString(Value), Utilities.ToDecimalString(Value)));
+                    _toolTip.SetToolTip(_textBox, string.Format(ZentevikStrings.String04, Utilities.ToHexString(Value), Utilities.ToDecimalString(Value)));
                 _textBox.ForeColor = ColorScheme.GeneralColors.TextColor;
             }
             else if (_valueStatus == ValueStatus.Warning)
@@ -694,7 +694,7 @@ namespace MelriVo
                     // SetMaxLength sets to NumberOfBytes.
                     if (_textBox.TextLength != _textBox.MaxLength)
                     {
-                        SetValueStatus(ZentevikStrings.mdp, ValueStatus.Error);
+                        SetValueStatus(ZentevikStrings.String04, ValueStatus.Error);
                         valid = false;
                     }
                     // The ASCII bytes are checked as one number, so the text is limited by
@@ -738,7 +738,7 @@ namespace MelriVo
             // Validate that the new number is greater than the min if min is available.
             if (minNullable != null && newValue < minNullable)
             {
-                SetValueStatus(string.Format(ZentevikStrings.mdx, countstr, FormatLimit(minNullable)), ValueStatus.Error);
+                SetValueStatus(string.Format(ZentevikStrings.String12, countstr, FormatLimit(minNullable)), ValueStatus.Error);
                 return false;
             }
 
@@ -746,7 +746,7 @@ namespace MelriVo
 
             if (maxNullable != null && newValue > maxNullable)
             {
-                SetValueStatus(string.Format(ZentevikStrings.mdw, countstr, FormatLimit(maxNullable)), ValueStatus.Error);
+                SetValueStatus(string.Format(ZentevikStrings.String11, countstr, FormatLimit(maxNullable)), ValueStatus.Error);
                 return false;
             }
 
@@ -826,7 +826,7 @@ namespace MelriVo
                     valid = false;
                     // The reported count ignores a trailing empty interval. For example, "12_34_"
                     // counts as 2, not 3.
-                    SetValueStatus(string.Format(ZentevikStrings.mds, (inputString[inputString.Count() - 1] != string.Empty ? (inputString.Count()) : (inputString.Count() - 1)), Count), ValueStatus.Error);
+                    SetValueStatus(string.Format(ZentevikStrings.String07, (inputString[inputString.Count() - 1] != string.Empty ? (inputString.Count()) : (inputString.Count() - 1)), Count), ValueStatus.Error);
                 }
 
                 // Process each seperation.
@@ -845,7 +845,7 @@ namespace MelriVo
                         valid = false;
                         // An empty interval stops checking at once, so later intervals are not
                         // compared against the limits.
-                        SetValueStatus(ZentevikStrings.mdq, ValueStatus.Error);
+                        SetValueStatus(ZentevikStrings.String05, ValueStatus.Error);
                         return valid;
                     }
                 }
@@ -861,7 +861,7 @@ namespace MelriVo
             if (size.Count() > 2)
             {
                 valid = false;
-                SetValueStatus(ZentevikStrings.mdr, ValueStatus.Error);
+                SetValueStatus(ZentevikStrings.String06, ValueStatus.Error);
             }
 
             try
@@ -882,28 +882,28 @@ namespace MelriVo
                 if (lvalue < 0)
                 {
                     valid = false;
-                    SetValueStatus(ZentevikStrings.mdm, ValueStatus.Warning);
+                    SetValueStatus(ZentevikStrings.String01, ValueStatus.Warning);
                 }
             }
             catch (OverflowException)
             {
                 valid = false;
-                SetValueStatus(ZentevikStrings.mdv, ValueStatus.Error);
+                SetValueStatus(ZentevikStrings.String10, ValueStatus.Error);
             }
             catch (DivideByZeroException)
             {
                 valid = false;
-                SetValueStatus(ZentevikStrings.mdn, ValueStatus.Error);
+                SetValueStatus(ZentevikStrings.String02, ValueStatus.Error);
             }
             catch (InvalidCastException)
             {
                 valid = false;
-                SetValueStatus(ZentevikStrings.mdt, ValueStatus.Error);
+                SetValueStatus(ZentevikStrings.String08, ValueStatus.Error);
             }
             catch (FormatException)
             {
                 valid = false;
-                SetValueStatus(ZentevikStrings.mdu, ValueStatus.Error);
+                SetValueStatus(ZentevikStrings.String09, ValueStatus.Error);
             }
             return valid;
         }
@@ -934,7 +934,7 @@ namespace MelriVo
             if (!regex.IsMatch(inputStringToCheck))
             {
                 valid = false;
-                SetValueStatus(string.Format(ZentevikStrings.mdo, Count, NumberOfBytes), ValueStatus.Error);
+                SetValueStatus(string.Format(ZentevikStrings.String03, Count, NumberOfBytes), ValueStatus.Error);
             }
             return valid;
         }
