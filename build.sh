@@ -4,6 +4,10 @@ set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build MultiOne.sln -nologo -v q
+# The licence library's stand-in (always "not activated") goes beside the assemblies that load it.
+for dir in tests/MultiOne.Tests/bin/Debug; do
+	gcc -shared -fPIC -o "$dir/libPrivilegesWin32.so" stubs/PrivilegesWin32/PrivilegesWin32.c
+done
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 results=tests/MultiOne.Tests/bin/Debug/results.xml
 status=0
