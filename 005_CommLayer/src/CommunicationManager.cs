@@ -100,7 +100,7 @@ namespace CommLayer
         {
             if (!_protocols.ContainsKey(type))
             {
-                throw new ArgumentOutOfRangeException(string.Format(Strings.CommunicationProtocolDoesNotExist, type));
+                throw new ArgumentOutOfRangeException(nameof(type), string.Format(Strings.CommunicationProtocolDoesNotExist, type));
             }
 
             var communicationProtocol = _protocols[type];
@@ -119,13 +119,13 @@ namespace CommLayer
         {
             // get all connected interfaces (checks only usb devices)
             var connectedInterfaces = GetConnectedInterfaces();
-            // When no settings are given, the returned protocol stays DaliAdapter even though
-            // PBAdapter is the one checked for a connected USB device below.
-            var selectedProtocol = CommType.DaliAdapter;
+            // When no settings are given, the returned protocol stays Dali even though
+            // Nfc is the one checked for a connected USB device below.
+            var selectedProtocol = CommType.Dali;
             var selectedPort = string.Empty;
             var selectedInterfaceName = string.Empty;
             // get settings given in file or the default settings
-            var protocol = CommType.PBAdapter;
+            var protocol = CommType.Nfc;
             var port = string.Empty;
             var interfaceName = string.Empty;
 
@@ -381,7 +381,7 @@ namespace CommLayer
             // transaction id.
             if (dataChangedHandler != null)
             {
-                Collector.InitializeDataCollection(transactionId, dataChangedHandler);
+                Collector.RegisterDataChangedHandler(transactionId, dataChangedHandler);
             }
 
             transactionIdHandler?.Invoke(transactionId);
@@ -408,18 +408,18 @@ namespace CommLayer
             var networkLayout = new NetworkLayout.NetworkLayout(type.AddressSpace());
             switch (type)
             {
-                case CommType.DaliAdapter:
+                case CommType.Dali:
                 case CommType.UartAdapter:
                 case CommType.DaliUart:
                     // DALI-style roots default to the broadcast destination, and a custom root
                     // address replaces that default only for these three types.
                     networkLayout.Root.Address = customRootAddress == null ? new DaliAddress((byte)CommLayerInterface.DaliDestinationSelection.BroadCast) : new DaliAddress(customRootAddress.Value);
                     break;
-                case CommType.DMX:
+                case CommType.ArtNet:
                     networkLayout.Root.Address = DMXAddress.BroadCastAddress;
                     break;
-                case CommType.PBAdapter:
-                    // PBAdapter keeps the default root address but marks it as supporting memory
+                case CommType.Nfc:
+                    // Nfc keeps the default root address but marks it as supporting memory
                     // banks. Other types not listed keep the layout exactly as constructed.
                     networkLayout.Root.SupportsMemoryBanks = true;
                     break;
@@ -445,23 +445,23 @@ namespace CommLayer
             // since the node exist and we send the messages to a protocol that supports the matching node
             switch (protocolType - ProtocolType.MemoryBank1)
             {
-                case (int)CommType.PBAdapter:
-                    commType = CommType.PBAdapter;
+                case (int)CommType.Nfc:
+                    commType = CommType.Nfc;
                     break;
                 case (int)CommType.DaliUart:
                     commType = CommType.DaliUart;
                     break;
-                case (int)CommType.UdpDali:
-                    commType = CommType.UdpDali;
+                case (int)CommType.Zigbee:
+                    commType = CommType.Zigbee;
                     break;
                 case (int)CommType.UartAdapter:
                     commType = CommType.UartAdapter;
                     break;
-                case (int)CommType.DaliAdapter:
-                    commType = CommType.DaliAdapter;
+                case (int)CommType.Dali:
+                    commType = CommType.Dali;
                     break;
-                case (int)CommType.DMX:
-                    commType = CommType.DMX;
+                case (int)CommType.ArtNet:
+                    commType = CommType.ArtNet;
                     break;
                 default:
                     throw new ArgumentException(Strings.NodeTypeNotSupported);
@@ -474,12 +474,11 @@ namespace CommLayer
             }
             else
             {
+                // A message no protocol takes fails and carries no data. A sent message keeps its
+                // payload, since the protocol's sender sends it later.
                 message.Result = Result.Fail;
+                message.Data = new byte[0];
             }
-
-            // The payload is replaced with an empty array after every send, whether it succeeded
-            // or not. Anything that still holds this message afterwards sees no data.
-            message.Data = new byte[0];
         }
 
         private void OnMessageReceived(object sender, MessageReceivedEventArgs e)

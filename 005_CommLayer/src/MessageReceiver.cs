@@ -18,9 +18,9 @@ namespace CommLayer
             _commHandler = commHandler;
             _commHandler.MessageReceivedEvent += CommHandlerOnMessageReceivedEvent;
             _messageQue = new Queue<CommunicationMessage>();
-            Running = false;
-            // The loop starts on its own thread while Running is still false, so it exits at once
-            // unless Running was set true first.
+            // Running is set before the loop starts on its own thread, so the loop keeps running
+            // until Running is set false.
+            Running = true;
             Threading.ThreadedExecution(Start, "MessageReceiver");
         }
 

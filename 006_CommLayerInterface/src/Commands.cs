@@ -20,6 +20,14 @@ namespace CommLayerInterface
             #endregion
         }
 
+        /// <summary>
+        /// Same as the default constructor, but with the given command table.
+        /// </summary>
+        public Commands(DataTable commands) : this()
+        {
+            CommandsTable = commands;
+        }
+
 
         public DataTable CommandsTable { get; set; }
 

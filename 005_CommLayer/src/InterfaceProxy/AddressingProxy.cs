@@ -1,4 +1,5 @@
 using System;
+using CommLayerInterface;
 
 namespace CommLayer.InterfaceProxy
 {
@@ -25,7 +26,7 @@ namespace CommLayer.InterfaceProxy
 
         public void ResetAllAddresses(NetworkLayout.NetworkNode rootNode)
         {
-            var handler = _commManager.GetCommunicationHandler(rootNode.Type);
+            var handler = _commManager.GetCommunicationHandler(rootNode.Type.ToCommDevice());
 
             // Throws when the handler for this node type does not support addressing; nothing is
             // subscribed in that case.
@@ -44,7 +45,7 @@ namespace CommLayer.InterfaceProxy
 
         public void ResetAddress(NetworkLayout.NetworkNode nodeToReset)
         {
-            var handler = _commManager.GetCommunicationHandler(nodeToReset.Type);
+            var handler = _commManager.GetCommunicationHandler(nodeToReset.Type.ToCommDevice());
 
             if (!(handler is CommLayerInterface.IAddressing addressingHandler))
             {
@@ -57,7 +58,7 @@ namespace CommLayer.InterfaceProxy
 
         public void SetAddress(NetworkLayout.NetworkNode nodeToSet, NetworkLayout.NetworkAddress addressToSet)
         {
-            var handler = _commManager.GetCommunicationHandler(nodeToSet.Type);
+            var handler = _commManager.GetCommunicationHandler(nodeToSet.Type.ToCommDevice());
 
             if (!(handler is CommLayerInterface.IAddressing addressingHandler))
             {

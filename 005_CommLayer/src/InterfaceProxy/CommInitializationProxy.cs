@@ -23,17 +23,17 @@ namespace CommLayer.InterfaceProxy
             header = string.Empty;
             text = string.Empty;
             // A missing handler counts as false, as does any other result that is not true.
-            return (_commManager.GetCommunicationHandler(node.Type) as ICommInitialization)?.InitializationRequiresUserAction(node, out header, out text) == true;
+            return (_commManager.GetCommunicationHandler(node.Type.ToCommDevice()) as ICommInitialization)?.InitializationRequiresUserAction(node, out header, out text) == true;
         }
 
         public bool InitializationRequired(NetworkNode node)
         {
-            return (_commManager.GetCommunicationHandler(node.Type) as ICommInitialization)?.InitializationRequired(node) == true;
+            return (_commManager.GetCommunicationHandler(node.Type.ToCommDevice()) as ICommInitialization)?.InitializationRequired(node) == true;
         }
 
         public void InitializeCommunication(NetworkNode node, ReadWriteStatus status, bool setFactoryMode = true)
         {
-            var commInitClass = _commManager.GetCommunicationHandler(node.Type) as ICommInitialization;
+            var commInitClass = _commManager.GetCommunicationHandler(node.Type.ToCommDevice()) as ICommInitialization;
             // A node type without an initialization handler still gets a CommInitializationDone,
             // raised at once on the caller's thread with both flags false.
             if (commInitClass == null)
@@ -63,14 +63,14 @@ namespace CommLayer.InterfaceProxy
 
         public bool AbortInitializationSupported(NetworkNode node)
         {
-            return (_commManager.GetCommunicationHandler(node.Type) as ICommInitialization)?.AbortInitializationSupported == true;
+            return (_commManager.GetCommunicationHandler(node.Type.ToCommDevice()) as ICommInitialization)?.AbortInitializationSupported == true;
         }
 
         public void FinalizeCommunication(NetworkNode node)
         {
             // Finalization always runs on a background thread, even for Canweb; a missing handler
             // reports failure at once.
-            if (_commManager.GetCommunicationHandler(node.Type) is ICommInitialization commInitClass)
+            if (_commManager.GetCommunicationHandler(node.Type.ToCommDevice()) is ICommInitialization commInitClass)
             {
                 commInitClass.CommFinalizationDone += ICommInitializationFinalizationDoneHandler;
                 Utility.Threading.ThreadedExecution(() => commInitClass.FinalizeCommunication(node), "CommFinalization");

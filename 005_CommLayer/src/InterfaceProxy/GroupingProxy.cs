@@ -32,7 +32,7 @@ namespace CommLayer.InterfaceProxy
 
             // Has a side effect. It stores the handler in `_grouping`, which `QueryGroups` and the
             // event handlers depend on.
-            var handler = _commManager.GetCommunicationHandler(node.Type.ConvertToProtocolConnection());
+            var handler = _commManager.GetCommunicationHandler(node.Type.ToCommDevice());
             _grouping = handler as IGrouping;
             if (_grouping == null) return false;
 
@@ -56,7 +56,7 @@ namespace CommLayer.InterfaceProxy
             // Nodes of different types belong to different protocol handlers. The method returns
             // false without contacting any handler.
             if (network.Type != device.Type) return false;
-            var handler = _commManager.GetCommunicationHandler(device.Type.ConvertToProtocolConnection());
+            var handler = _commManager.GetCommunicationHandler(device.Type.ToCommDevice());
             _grouping = handler as IGrouping;
             if (_grouping == null) return false;
 
@@ -70,7 +70,7 @@ namespace CommLayer.InterfaceProxy
         public bool AddToGroup(NetworkNode device, NetworkNode group)
         {
             if (device.Type != group.Type) return false;
-            var handler = _commManager.GetCommunicationHandler(device.Type.ConvertToProtocolConnection());
+            var handler = _commManager.GetCommunicationHandler(device.Type.ToCommDevice());
             _grouping = handler as IGrouping;
             if (_grouping == null) return false;
 
@@ -82,7 +82,7 @@ namespace CommLayer.InterfaceProxy
         public bool RemoveFromGroup(NetworkNode node, NetworkNode group)
         {
             if (node.Type != group.Type) return false;
-            var handler = _commManager.GetCommunicationHandler(node.Type.ConvertToProtocolConnection());
+            var handler = _commManager.GetCommunicationHandler(node.Type.ToCommDevice());
             _grouping = handler as IGrouping;
             if (_grouping == null) return false;
 
@@ -97,7 +97,7 @@ namespace CommLayer.InterfaceProxy
             // whole operation.
             if (node.Type != originGroup.Type) return false;
             if (originGroup.Type != destinationGroup.Type) return false;
-            var handler = _commManager.GetCommunicationHandler(node.Type.ConvertToProtocolConnection());
+            var handler = _commManager.GetCommunicationHandler(node.Type.ToCommDevice());
             _grouping = handler as IGrouping;
             if (_grouping == null) return false;
 
@@ -115,7 +115,7 @@ namespace CommLayer.InterfaceProxy
             if (network == null || group == null) throw new ArgumentNullException(Strings.NetworkNodeNull);
             if (network.Type != group.Type) return false;
 
-            var handler = _commManager.GetCommunicationHandler(network.Type.ConvertToProtocolConnection());
+            var handler = _commManager.GetCommunicationHandler(network.Type.ToCommDevice());
             _grouping = handler as IGrouping;
             if (_grouping == null) return false;
 
@@ -129,7 +129,7 @@ namespace CommLayer.InterfaceProxy
         /// </summary>
         public void ClearGroups(NetworkNode network)
         {
-            var handler = _commManager.GetCommunicationHandler(network.Type.ConvertToProtocolConnection());
+            var handler = _commManager.GetCommunicationHandler(network.Type.ToCommDevice());
             _grouping = handler as IGrouping;
             if (_grouping == null) return;
 

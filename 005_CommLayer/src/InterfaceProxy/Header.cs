@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using CommLayerInterface;
 using NetworkLayout;
 
-using Common;
 using Utility;
 
 #endregion

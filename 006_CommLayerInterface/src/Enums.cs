@@ -1,0 +1,172 @@
+namespace CommLayerInterface
+{
+    /// <summary>
+    /// Outcome of a message or a status check. Success and Failed are the names the handlers use
+    /// for Ok and Fail.
+    /// </summary>
+    public enum Result
+    {
+        Error,
+        Ok,
+        NoStatusAvailable,
+        Fail,
+        TimeOut,
+        Busy,
+        NoData,
+        Collision,
+        ProtocolError,
+        DirtyBitError,
+        ConnectionError,
+        ErrorWithResponse,
+        Success = Ok,
+        Failed = Fail
+    }
+
+    /// <summary>
+    /// What a feature or a communication session is doing with a device.
+    /// </summary>
+    public enum ReadWriteStatus
+    {
+        Idle,
+        Read,
+        Write,
+        Reset,
+        Reading,
+        Writing,
+        Resetting,
+        Verifying,
+        WritingAndVerifying,
+        Recovering,
+        WritingNetwork,
+        Ready,
+        StandAlone
+    }
+
+    public enum InterfaceConnectionStatus
+    {
+        NotConnected,
+        Connected,
+        Disconnected,
+        ConnectionFailed,
+        FirmwareVersionMissMatchTooLow
+    }
+
+    /// <summary>
+    /// Outcome of a discovery or an identification.
+    /// </summary>
+    public enum Status
+    {
+        Ok,
+        Failed,
+        Aborted
+    }
+
+    /// <summary>
+    /// Outcome of initializing or finalizing the communication with a device.
+    /// </summary>
+    public enum StatusResultValue
+    {
+        Success,
+        InitializeSuccessful,
+        MaxOneBytesAreUsed,
+        PartialWriteProtected,
+        DeviceNotResponding,
+        DeviceAlreadyInitialized,
+        UserActionRequired,
+        DeviceMismatchConfirmed,
+        StatusServiceToolIncompleted,
+        InitializeFinalizeUnexpectedTransactionFinalize
+    }
+
+    /// <summary>
+    /// Outcome of a commissioning run; the DALI handler reports a finished run as Done.
+    /// </summary>
+    public enum CommissioningStatus
+    {
+        Success,
+        Failed,
+        Aborted,
+        Done = Success,
+        Failure = Failed
+    }
+
+    /// <summary>
+    /// How many devices answered on one address.
+    /// </summary>
+    public enum NumberOfDevices
+    {
+        None,
+        One,
+        MoreThanOne,
+        Single = One,
+        Multiple = MoreThanOne
+    }
+
+    /// <summary>
+    /// The device type DALI(0) or OWP(1) or None(2); Undefined is None.
+    /// </summary>
+    public enum DeviceInfo
+    {
+        DALI,
+        OWP,
+        None,
+        Undefined = None
+    }
+
+    /// <summary>
+    /// Kind of a CommunicationMessage. DataRead and DataWrite are the handlers' names for DcRead
+    /// and DcWrite.
+    /// </summary>
+    public enum MessageType
+    {
+        DcRead,
+        DcWrite,
+        CmdRead,
+        CmdWrite,
+        Control,
+        ReadRequest,
+        ReadResponse,
+        WriteRequest,
+        GetHWRequest,
+        GetSWRequest,
+        ExGetHWRequest,
+        ExGetSWRequest,
+        DataRead = DcRead,
+        DataWrite = DcWrite
+    }
+
+    public enum GroupType
+    {
+        Occupancy,
+        MultiWay
+    }
+
+    /// <summary>
+    /// How a settings item is edited.
+    /// </summary>
+    public enum SettingsType
+    {
+        SingleValue,
+        ValueList,
+        SelectEditMultipleChoice,
+        Text,
+        Int
+    }
+
+    /// <summary>
+    /// The step adding a device to an open network had reached.
+    /// </summary>
+    public enum AddedToNetworkStep
+    {
+        None,
+        Connection,
+        GetInfo,
+        Discover,
+        FatalConnectionError
+    }
+
+    public enum DaliDestinationSelection : byte
+    {
+        BroadCast = 255
+    }
+}

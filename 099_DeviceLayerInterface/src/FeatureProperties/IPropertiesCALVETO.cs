@@ -1,0 +1,7 @@
+namespace DeviceLayerInterface.FeatureProperties {
+    public interface IPropertiesCALVETO {
+        int? CALVETOMinPower { get; set; }
+        int? CALVETOMaxPower { get; set; }
+        int? CALVETODefaultValue { get; set; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace DeviceLayerInterface.FeatureProperties {
+    public interface IPropertiesDali102 {
+        int? MinimumDimLevel { get; set; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace DeviceLayerInterface.FeatureProperties {
+    public interface IPropertiesDriverAddressing {
+        byte? NrOfDmxPersonalities { get; set; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace DeviceLayerInterface.FeatureProperties {
+    public interface IPropertiesTouchAndDim {
+        bool? TouchDimEnabled { get; set; }
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using CommLayerInterface;
+using NetworkLayout;
+using Utility;
+
+namespace DeviceLayerInterface {
+    /// <summary>
+    /// A device on a network node: its identification, properties and features, and the
+    /// initialization and finalization of the communication with it.
+    /// </summary>
+    public interface IDevice {
+        event EventHandler<StatusEventArgs> CommInitializationDone;
+        event EventHandler<StatusEventArgs> CommFinalizationDone;
+        event EventHandler DeviceInitializedEvent;
+        event EventHandler FinalizeMemorybankWriteDone;
+        event EventHandler AccessLevelSet;
+        event EventHandler<DataChangedEventArgs> DiagnosticsReadDone;
+
+        NetworkNode Node { get; }
+        IDeviceProperties DeviceProperties { get; }
+        List<IFeatureSettings> Features { get; }
+        string DisplayName { get; }
+        string Version { get; }
+        string TwelveNC { get; }
+        string MbContent { get; }
+        string DiagnosticsFileContent { get; }
+        bool IsVirtualDevice { get; }
+        bool AbortInitializationSupported { get; }
+        DeviceInitStatus InitStatus { get; }
+
+        /// <summary>
+        /// The id of the script that handles the feature on this device.
+        /// </summary>
+        string GetFeatureScriptId(string featureId, int? featureIdExtension = null);
+        bool HasFeature(string featureId, int? featureIdExtension = null);
+        void LoadDeviceValues(bool isAborted);
+        void AbortLoadDevices();
+        void SetDeviceNode(DeviceNode node);
+
+        void InitializeCommunication(ReadWriteStatus status, List<ushort> featuresToWrite = null, List<ushort> writableMemoryBanks = null);
+        void FinalizeCommunication();
+        bool InitializationRequiresUserAction(out string header, out string text);
+        bool InitializationRequired();
+        bool FinalizeMemorybankWriteRequired();
+        void FinalizeMemorybankWrite();
+
+        void SetAccessLevelsInAccessControl();
+        void SetDefaultAccessLevel();
+    }
+}
