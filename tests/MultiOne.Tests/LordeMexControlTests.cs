@@ -1,0 +1,142 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using LordeMex;
+using LordeMex.Features;
+using Xunit;
+
+namespace MultiOne.Tests
+{
+	public class LordeMexControlTests
+	{
+		private class NumericBox : ZentevikNumericTextbox
+		{
+			public bool Refuses(char key) { var e = new KeyPressEventArgs(key); OnKeyPress(e); return e.Handled; }
+		}
+
+		private class SignedNumericBox : ZentevikNumericWithSpecialCharacterTextbox
+		{
+			public bool Refuses(char key) { var e = new KeyPressEventArgs(key); OnKeyPress(e); return e.Handled; }
+		}
+
+		/// <summary>Creates the control on an STA thread, shows it in a Form (under Xvfb) and runs the check there.</summary>
+		private static void ShowInForm<T>(Func<T> create, Action<T> check) where T : Control
+		{
+			Exception error = null;
+			var thread = new Thread(() =>
+			{
+				try
+				{
+					using (var form = new Form { Size = new Size(500, 400) })
+					{
+						T control = create();
+						form.Controls.Add(control);
+						form.Show();
+						Application.DoEvents();
+						Assert.True(control.Visible);
+						check(control);
+						form.Close();
+					}
+				}
+				catch (Exception e)
+				{
+					error = e;
+				}
+			});
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			Assert.True(thread.Join(60000));
+			if (error != null)
+				ExceptionDispatchInfo.Capture(error).Throw();
+		}
+
+		[Fact]
+		public void NumericTextBoxesRefuseKeysOutsideTheirCharacterSet()
+		{
+			var numeric = new NumericBox();
+			var signed = new SignedNumericBox();
+			foreach (char key in "0729.")
+			{
+				Assert.False(numeric.Refuses(key));
+				Assert.False(signed.Refuses(key));
+			}
+			foreach (char key in "a,+ e")
+			{
+				Assert.True(numeric.Refuses(key));
+				Assert.True(signed.Refuses(key));
+			}
+			Assert.True(numeric.Refuses('-'));
+			Assert.False(signed.Refuses('-'));
+		}
+
+		[Fact]
+		public void StatusDecoratorShowsMessageOnControlAndChildrenAndBlankMessageClearsIt()
+		{
+			var panel = new Panel();
+			var child = new Label();
+			panel.Controls.Add(child);
+			var decorator = new ZentevikStatusDecorator(panel) { StatusMessage = "Value out of range" };
+			var toolTip = (ToolTip)typeof(ZentevikStatusDecorator).GetField("_toolTip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(decorator);
+
+			Assert.Equal("Value out of range", toolTip.GetToolTip(panel));
+			Assert.Equal("Value out of range", toolTip.GetToolTip(child));
+
+			decorator.StatusMessage = "  ";
+			Assert.Equal("", toolTip.GetToolTip(panel));
+			Assert.Equal("", toolTip.GetToolTip(child));
+		}
+
+		[Fact]
+		public void WidgetBorderColourFollowsWidgetStatus()
+		{
+			ShowInForm(() => new ZentevikCheckBox { LabelText = "Enabled", Size = new Size(120, 30) }, checkBox =>
+			{
+				void AssertBorder(BorderStatus status, Color expected)
+				{
+					checkBox.WidgetStatus = status;
+					using (var bitmap = new Bitmap(checkBox.Width, checkBox.Height))
+					{
+						checkBox.DrawToBitmap(bitmap, new Rectangle(Point.Empty, checkBox.Size));
+						Assert.Equal(expected.ToArgb(), bitmap.GetPixel(0, 0).ToArgb());
+						Assert.Equal(expected.ToArgb(), bitmap.GetPixel(checkBox.Width - 1, checkBox.Height / 2).ToArgb());
+					}
+				}
+
+				AssertBorder(BorderStatus.Error, ColorScheme.GeneralColors.StatusBorderError);
+				AssertBorder(BorderStatus.Invalid, ColorScheme.GeneralColors.StatusBorderError);
+				AssertBorder(BorderStatus.UnconfirmedError, ColorScheme.GeneralColors.StatusBorderError);
+				AssertBorder(BorderStatus.Warning, ColorScheme.GeneralColors.StatusBorderWarning);
+				AssertBorder(BorderStatus.Unknown, ColorScheme.GeneralColors.StatusBorderWarning);
+				AssertBorder(BorderStatus.Busy, ColorScheme.GeneralColors.StatusBorderBusy);
+				AssertBorder(BorderStatus.Normal, ColorScheme.GeneralColors.StatusBorderNoBorder);
+			});
+		}
+
+		[Fact]
+		public void DtlLockControlShownInFormFollowsFeatureEnabledAndEnablingAllowed()
+		{
+			ShowInForm(() => new ZentevikDtlLockControl(), control =>
+			{
+				var checkBox = (ZentevikCheckBox)control.Controls.Find("enableCheckBoxDtlLock", true)[0];
+				int raised = 0;
+				control.FeatureEnabledChanged += (s, e) => raised++;
+
+				control.FeatureEnabled = true;
+				Assert.True(checkBox.Checked);
+				Assert.True(control.FeatureEnabled);
+				Assert.Equal(1, raised);
+				control.FeatureEnabled = true;
+				Assert.Equal(1, raised);
+
+				control.EnablingAllowed = true;
+				Assert.True(checkBox.Enabled);
+				control.EnablingAllowed = false;
+				Assert.False(checkBox.Enabled);
+				Assert.True(control.FeatureEnabled);
+			});
+		}
+	}
+}
