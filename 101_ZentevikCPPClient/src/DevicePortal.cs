@@ -1,3 +1,5 @@
+using Zentevik.CPP.Client.Common;
+
 namespace Zentevik.CPP.Client
 {
     /// <summary>

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using NVMModule;
+using static Zentevik.CPP.Client.NVMModule;
 using System.Threading;
 
 namespace Zentevik.CPP.Client
@@ -9,7 +9,7 @@ namespace Zentevik.CPP.Client
   /// Class is responsible for processing data related to Non-volatile memory, contains
   /// methods that will be invoked for synchronization.
   /// </summary>
-  internal class NVMHandler
+  internal partial class NVMHandler
   {
     /// <summary>
     /// The lock object used as storage mechanism by the non volatile 
@@ -78,7 +78,7 @@ namespace Zentevik.CPP.Client
     /// </summary>
     /// <param name="nvmObj">Holds the data to be written into NVM, read from NVM if not valid data is provided</param>
     /// <param name="certificate">The certificate passed, this argument can be null in case of TLS based connections</param>
-    internal void UpdateNVMDetails(NVMModule.NVMModule nvmObj, Byte[] certificate)
+    internal void UpdateNVMDetails(NVMModule nvmObj, Byte[] certificate)
     {
       // Update all the static variables used by the NVM objects.
       if (null != nvmObj)

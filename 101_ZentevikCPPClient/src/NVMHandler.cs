@@ -3,12 +3,12 @@ using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using System.Net.Sockets;
 using System.Xml.Serialization;
-using Zentevik.CPP.Client.NVMModule;
+using static Zentevik.CPP.Client.NVMModule;
 
 
 namespace Zentevik.CPP.Client
 {
-    public partial class NVMHandler
+    internal partial class NVMHandler
     {
         /// <summary>
         /// Set the private key.
