@@ -1,12 +1,12 @@
 namespace ZigbeeIoLib.ConnectionController
 {
-    using ZigbeeIoLib.DongleCommandHandler;
-    using ZigbeeIoLib.Proxies;
-    using ZigbeeIoLib.Actions;
+    using global::ZigbeeIoLib.DongleCommandHandler;
+    using global::ZigbeeIoLib.Proxies;
+    using global::ZigbeeIoLib.Actions;
 
     using ZigBee;
 
-    using Error = ZigbeeIoLib.Proxies.Error;
+    using Error = global::ZigbeeIoLib.Error;
 
     /// <summary>
     /// Keeps at most one cached connection handle, for the last extended PAN id that was asked for.

@@ -47,7 +47,7 @@ namespace ZigbeeIoLib.DongleCommandHandler
             // otherwise command stays null, the count stays 0 and the error stays at its default.
             if ((cmd.Arguments.Count > 2) && (byte.Parse(cmd.Arguments[1]) == sequenceNr))
             {
-                command = global::ZigbeeIoLib.Operations.AbstractDeviceMonitor.MakeCopyOfCommand(cmd);
+                command = global::ZigbeeIoLib.DongleCommandHandler.AbstractDeviceMonitor.MakeCopyOfCommand(cmd);
                 // Arguments[2] is the result byte cast straight to Error; byte.Parse throws on
                 // text outside 0 to 255.
                 errorResult = (Error)byte.Parse(cmd.Arguments[2]);

@@ -5,10 +5,9 @@ namespace ZigbeeIoLib.Operations
     using ZigBee.Zcl;
     using ZigBee.Zcl.Foundation;
     using ZigBee.Zcl.CommissioningCluster;
-    using ZigbeeIoLib.Actions;
-    using ZigbeeIoLib.Devices;
-    using ZigbeeIoLib.ConnectionController;
-    using ZigbeeIoLib.Proxies;
+    using global::ZigbeeIoLib.Actions;
+    using global::ZigbeeIoLib.ConnectionController;
+    using global::ZigbeeIoLib.Proxies;
 
     /// <summary>
     /// Operation for adding to control area
@@ -285,7 +284,7 @@ namespace ZigbeeIoLib.Operations
 
             this.SendZclCommand(Address.Short(this.deviceNetworkAddress, this.targetCommissioningEndpoint), zclCommand);
 
-            this.Timer.Start(this.HandleZclTimeout, this.ZclTimeout);
+            this.Timer.Start(this.HandleZclTimeout, ZclTimeout);
         }
 
         private void SendRestartDevice()
@@ -301,7 +300,7 @@ namespace ZigbeeIoLib.Operations
 
             this.SendZclCommand(Address.Short(this.deviceNetworkAddress, this.targetCommissioningEndpoint), zclCommand);
 
-            this.Timer.Start(this.HandleZclTimeout, this.ZclTimeout);
+            this.Timer.Start(this.HandleZclTimeout, ZclTimeout);
         }
 
         private void ConcludeOperation(OperationEventType eventType)

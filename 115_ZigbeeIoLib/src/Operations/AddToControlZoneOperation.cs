@@ -8,10 +8,9 @@ namespace ZigbeeIoLib.Operations
     using ZigBee.Zcl.AreaAssignmentCluster;
     using ZigBee.Zcl.CommissioningCluster;
     using ZigBee.Zcl.MonitorConfigurationCluster;
-    using ZigbeeIoLib.Actions;
-    using ZigbeeIoLib.Devices;
-    using ZigbeeIoLib.ConnectionController;
-    using ZigbeeIoLib.Proxies;
+    using global::ZigbeeIoLib.Actions;
+    using global::ZigbeeIoLib.ConnectionController;
+    using global::ZigbeeIoLib.Proxies;
 
     /// <summary>
     /// Operation for adding to control zone
@@ -509,7 +508,7 @@ namespace ZigbeeIoLib.Operations
 
             this.SendZclCommand(Address.Short(this.deviceNetworkAddress, this.targetCommissioningEndpoint), zclCommand);
 
-            this.Timer.Start(this.HandleZclTimeout, this.ZclTimeout);
+            this.Timer.Start(this.HandleZclTimeout, ZclTimeout);
         }
 
         private void GetAreaAssignment()
@@ -557,7 +556,7 @@ namespace ZigbeeIoLib.Operations
 
             this.SendZclCommand(Address.Short(this.deviceNetworkAddress, this.targetCommissioningEndpoint), zclCommand);
 
-            this.Timer.Start(this.HandleZclTimeout, this.ZclTimeout);
+            this.Timer.Start(this.HandleZclTimeout, ZclTimeout);
         }
 
         private void WriteMonitorConfiguration()
@@ -587,7 +586,7 @@ namespace ZigbeeIoLib.Operations
 
             this.SendZclCommand(Address.Short(this.deviceNetworkAddress, this.targetCommissioningEndpoint), zclCommand);
 
-            this.Timer.Start(this.HandleZclTimeout, this.ZclTimeout);
+            this.Timer.Start(this.HandleZclTimeout, ZclTimeout);
         }
 
         private void ConcludeOperation(OperationEventType eventType)

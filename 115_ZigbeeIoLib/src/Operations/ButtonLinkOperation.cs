@@ -175,7 +175,7 @@ namespace ZigbeeIoLib.Operations {
 
 		private void ZclResultCallback(object sender, ZclResultCallbackEventArgs e) {
 			if (state == State.WriteControlAreaAttributes || state == State.SendRestartDevice) {
-				if (e.zclStatus != ZclFrameControlStatus.Success) {
+				if (e.zclStatus != ZclStatus.SUCCESS) {
 					deviceButtonLinkedCallback.Invoke(this, new DeviceButtonLinkedEventArgs(0, false, Error.ERR_FAILED));
 					evaluateStartStopButtonLink();
 				}
@@ -205,7 +205,7 @@ namespace ZigbeeIoLib.Operations {
 				case State.SendRestartDevice:
 					var restartResponse = e.zclCommand.As<RestartDeviceResponse>();
 					if (restartResponse != null && e.zclCommand.SequenceNumber == sequenceNumber) {
-						if (restartResponse.Status == RestartDevice.StatusOption.Success) {
+						if (restartResponse.Status == (byte)ZclCommissioningRestartDeviceResponseStatus.Success) {
 							deviceButtonLinkedCallback.Invoke(this, new DeviceButtonLinkedEventArgs(deviceIeeeAddress, false, Error.ERR_OK));
 						}
 						else {

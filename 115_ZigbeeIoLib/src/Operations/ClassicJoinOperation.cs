@@ -123,7 +123,7 @@ namespace ZigbeeIoLib.Operations {
 			if (state != State.SendWakeUpCommand) {
 				return;
 			}
-			if (e.zclStatus == ZclFrameControlStatus.Success) {
+			if (e.zclStatus == ZclStatus.SUCCESS) {
 				// Completion comes from this timer, not from any reply, giving devices 3 s to
 				// wake.
 				Timer.Start(WakeUpTimerExpired, 3000);

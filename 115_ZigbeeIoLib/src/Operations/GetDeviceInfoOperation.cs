@@ -180,7 +180,7 @@ namespace ZigbeeIoLib.Operations
             // ReadAttributes is caught by the timeout instead.
             if (state == State.GetQueryDeviceInfo || state == State.GetHighestDeviceCount)
             {
-                if (e.zclStatus != Status.SUCCESS)
+                if (e.zclStatus != ZclStatus.SUCCESS)
                 {
                     ConcludeOperation(OperationEventType.OperationFailed);
                 }

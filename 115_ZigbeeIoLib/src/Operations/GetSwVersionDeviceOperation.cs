@@ -90,9 +90,9 @@ namespace ZigbeeIoLib.Operations {
 			}
 		}
 
-		private void ZclResultCallback(object sender, ZigbeeIoLib.Proxies.ZclResultCallbackEventArgs e) {
+		private void ZclResultCallback(object sender, global::ZigbeeIoLib.Proxies.ZclResultCallbackEventArgs e) {
 			if (state == State.GetSwVersion) {
-				if (e.zclStatus != ZclFrameControlStatus.Success) {
+				if (e.zclStatus != ZclStatus.SUCCESS) {
 					ConcludeOperation(OperationEventType.OperationFailed);
 				}
 			}
@@ -105,7 +105,7 @@ namespace ZigbeeIoLib.Operations {
 				if (readResponse != null && getSwVersionCallback != null && e.zclCommand.SequenceNumber == sequenceNumber) {
 					Timer.Stop(HandleZclTimeout);
 					foreach (var zclAttribute in readResponse.Attributes) {
-						if (zclAttribute.Value != null && zclAttribute.ClusterId == (ushort)ClusterId.Basic) {
+						if (zclAttribute.Value != null && zclAttribute.ClusterId == ZclClusterId.Basic) {
 							var attributeId = zclAttribute.AttributeId;
 							// Only attribute 0x4000 of the Basic cluster sets the version; a
 							// response without it still completes the operation but keeps the
@@ -154,7 +154,7 @@ namespace ZigbeeIoLib.Operations {
 
 		private void SendZclCommand(ZigBee.Address destAddr, ZclCommand zclCommand) {
 			ConnectionHandle.Dongle.Zcl.SendZclCommand(destAddr, ClassicJoinOperation.ZclEndpointUserControlMultione, zclCommand,
-				ActionRunner.EventActionDelegate<ZigbeeIoLib.Proxies.ZclResultCallbackEventArgs>(ZclResultCallback));
+				ActionRunner.EventActionDelegate<global::ZigbeeIoLib.Proxies.ZclResultCallbackEventArgs>(ZclResultCallback));
 		}
 
 		private void ConcludeOperation(OperationEventType eventType) {

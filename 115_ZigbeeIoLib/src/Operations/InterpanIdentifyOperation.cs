@@ -2,8 +2,8 @@ namespace ZigbeeIoLib.Operations
 {
     using System;
 
-    using ZigbeeIoLib.Actions;
-    using ZigbeeIoLib.ConnectionController;
+    using global::ZigbeeIoLib.Actions;
+    using global::ZigbeeIoLib.ConnectionController;
 
     /// <summary>
     /// Makes one device identify itself over inter-PAN, without it joining a network.
@@ -48,7 +48,7 @@ namespace ZigbeeIoLib.Operations
         protected override void OnStart()
         {
             this.connectionHandle = this.ConnectionController.GetConnectionHandleNetwork(0);
-            this.connectionHandle.Dongle.Commissioning.InterpanIdentify(this.target, this.identifyTimeout, this.ActionRunner.EventActionDelegate<Proxies.ResultEventArgs>(this.InterpanIdentifyCallback));
+            this.connectionHandle.Dongle.Commissioning.InterpanIdentify(this.target, this.identifyTimeout, this.ActionRunner.EventActionDelegate<ResultEventArgs>(this.InterpanIdentifyCallback));
         }
 
         protected override void OnCleanup()
@@ -65,7 +65,7 @@ namespace ZigbeeIoLib.Operations
         {
         }
 
-        private void InterpanIdentifyCallback(object sender, Proxies.ResultEventArgs e)
+        private void InterpanIdentifyCallback(object sender, ResultEventArgs e)
         {
             // A late reply that comes after cleanup has cleared the callback is ignored.
             if (this.identifiedCallback != null)

@@ -95,7 +95,7 @@ namespace ZigbeeIoLib.Operations
                     deviceNetworkAddress = e.networkAddress;
                     // Asks the device itself which endpoint offers the commissioning cluster under
                     // profile 0xC05F.
-                    MatchDescReq(Address.Short(deviceNetworkAddress), deviceNetworkAddress, 0xC05F, (ushort)ClusterId.Commissioning);
+                    MatchDescReq(Address.Short(deviceNetworkAddress), deviceNetworkAddress, 0xC05F, (ushort)ZclClusterId.Commissioning);
                     state = State.FindCommissioingEndpoint;
                 }
                 else

@@ -1,13 +1,9 @@
 using System.Linq;
 using ZigBee;
-using ZigBee.Device;
 using ZigBee.Zcl;
-using ZigBee.Zcl.Clusters;
-using ZigBee.Zcl.HueCluster;
 using ZigbeeIoLib.Actions;
 using ZigbeeIoLib.ConnectionController;
 using ZigbeeIoLib.Proxies;
-using ZigBee.Zcl.GroupingCluster;
 
 namespace ZigbeeIoLib.Operations
 {
@@ -194,7 +190,7 @@ namespace ZigbeeIoLib.Operations
     /// <param name="e">The ZclResultCallbackEventArgs containing the reply from the wakeup command.</param>
     private void WakeUpCallback(object sender, ZclResultCallbackEventArgs e)
     {
-      if (e.zclStatus == ZclReply.Success)
+      if (e.zclStatus == ZclStatus.SUCCESS)
       {
         // Wait a "long" time in case another broadcast wakeup is being sent
         Timer.Start(ConnectedTimerExpired, ConnectedTimeout);

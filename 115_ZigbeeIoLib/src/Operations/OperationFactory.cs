@@ -3,8 +3,8 @@ namespace ZigbeeIoLib.Operations
     using System;
     using System.Collections.Generic;
 
-    using ZigbeeIoLib.Actions;
-    using ZigbeeIoLib.ConnectionController;
+    using global::ZigbeeIoLib.Actions;
+    using global::ZigbeeIoLib.ConnectionController;
 
     /// <summary>
     /// Builds every operation on the same action runner and connection controller, so all of them

@@ -181,7 +181,7 @@ namespace ZigbeeIoLib.Operations
 
         private void ZclResultCallback(object sender, ZclResultCallbackEventArgs e)
         {
-            if (e.zclStatus != Status.SUCCESS)
+            if (e.zclStatus != ZclStatus.SUCCESS)
             {
                 ConcludeOperation(OperationEventType.OperationFailed);
             }

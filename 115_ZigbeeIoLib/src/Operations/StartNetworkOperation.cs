@@ -2,10 +2,10 @@ namespace ZigbeeIoLib.Operations
 {
     using System;
 
-    using ZigbeeIoLib.Actions;
-    using ZigbeeIoLib.ConnectionController;
+    using global::ZigbeeIoLib.Actions;
+    using global::ZigbeeIoLib.ConnectionController;
 
-    using Error = ZigbeeIoLib.Proxies.Error;
+    using Error = global::ZigbeeIoLib.Error;
 
     /// <summary>
     /// Starts a network on the dongle and reports the extended PAN id it got through the caller's
@@ -28,7 +28,7 @@ namespace ZigbeeIoLib.Operations
             // Extended PAN id 0 is asked for because no network exists yet; the real id is stored
             // on the node once the start succeeds.
             this.connectionHandle = this.ConnectionController.GetConnectionHandleNetwork(0);
-            this.connectionHandle.Dongle.Commissioning.StartNetwork(this.ActionRunner.EventActionDelegate<Proxies.NetworkStartedEventArgs>(this.StartNetworkCallback));
+            this.connectionHandle.Dongle.Commissioning.StartNetwork(this.ActionRunner.EventActionDelegate<NetworkStartedEventArgs>(this.StartNetworkCallback));
         }
 
         protected override void OnCleanup()
@@ -43,9 +43,9 @@ namespace ZigbeeIoLib.Operations
             }
         }
 
-        private void StartNetworkCallback(object sender, Proxies.NetworkStartedEventArgs e)
+        private void StartNetworkCallback(object sender, NetworkStartedEventArgs e)
         {
-            if (e.Errorcode == Proxies.Error.ERR_OK)
+            if (e.Errorcode == Error.ERR_OK)
             {
                 this.connectionHandle.Node.ExtendedPanId = e.extendedPanId;
                 // The ZDP cache is cleared because entries from an earlier network no longer apply

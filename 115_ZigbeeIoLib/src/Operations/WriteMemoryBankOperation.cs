@@ -2,9 +2,9 @@ namespace ZigbeeIoLib.Operations
 {
     using System;
 
-    using ZigbeeIoLib.Actions;
-    using ZigbeeIoLib.ConnectionController;
-    using ZigbeeIoLib.Proxies;
+    using global::ZigbeeIoLib.Actions;
+    using global::ZigbeeIoLib.ConnectionController;
+    using global::ZigbeeIoLib.Proxies;
 
     using ZigBee;
     using ZigBee.Zcl.TunnelCluster;
@@ -175,7 +175,7 @@ namespace ZigbeeIoLib.Operations
         {
             // Only send errors are handled here. A successful send still waits for the tunnel
             // response or the timeout.
-            if (e.zclStatus != Error.ERR_OK)
+            if (e.zclStatus != ZigBee.Zcl.ZclStatus.SUCCESS)
             {
                 this.ConcludeOperation(OperationEventType.OperationFailed);
             }

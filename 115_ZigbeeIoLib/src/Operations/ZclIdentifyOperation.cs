@@ -7,10 +7,10 @@ namespace ZigbeeIoLib.Operations
     using ZigBee.Zcl;
     using ZigBee.Zcl.IdentifyCluster;
 
-    using ZigbeeIoLib.Actions;
-    using ZigbeeIoLib.ConnectionController;
-    using ZigbeeIoLib.Proxies;
-    using Error = ZigbeeIoLib.Proxies.Error;
+    using global::ZigbeeIoLib.Actions;
+    using global::ZigbeeIoLib.ConnectionController;
+    using global::ZigbeeIoLib.Proxies;
+    using Error = global::ZigbeeIoLib.Error;
 
     /// <summary>
     /// Makes devices identify with one ZCL Identify sent to a group or as a broadcast. If the group
@@ -134,7 +134,7 @@ namespace ZigbeeIoLib.Operations
         {
             if (this.state == State.ZclIdentifying)
             {
-                if (e.zclStatus != Error.ERR_OK)
+                if (e.zclStatus != ZclStatus.SUCCESS)
                 {
                     this.ConcludeOperation(OperationEventType.OperationFailed);
                 }

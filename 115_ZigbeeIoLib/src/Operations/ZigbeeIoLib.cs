@@ -7,9 +7,9 @@ namespace ZigbeeIoLib.Operations
     using ZigBee.Zcl.CommissioningCluster;
     using ZigBee.Zcl.Foundation;
     using ZigBee.Zcl.GroupsCluster;
-    using ZigbeeIoLib.Actions;
-    using ZigbeeIoLib.ConnectionController;
-    using ZigbeeIoLib.Proxies;
+    using global::ZigbeeIoLib.Actions;
+    using global::ZigbeeIoLib.ConnectionController;
+    using global::ZigbeeIoLib.Proxies;
 
     internal class ObtainControlZoneIdOperation : NetworkOperation
     {
@@ -86,7 +86,7 @@ namespace ZigbeeIoLib.Operations
         {
             if (state == State.ResolveNetworkAddress)
             {
-                if (e.Errorcode == StatusCode.Success)
+                if (e.Errorcode == Error.ERR_OK)
                 {
                     this.deviceNetworkAddress = e.NetworkAddressRemoteDevice;
                     // Asks the device itself which of its endpoints match this profile id and
@@ -106,7 +106,7 @@ namespace ZigbeeIoLib.Operations
             {
                 // An empty match list counts as failure, because without an endpoint there is
                 // nothing to read.
-                if (e.Errorcode == StatusCode.Success && e.MatchList.Count >= 1)
+                if (e.Errorcode == Error.ERR_OK && e.MatchList.Count >= 1)
                 {
                     this.targetCommissioningEndpoint = e.MatchList[0];
                     // The read is sent before state becomes ReadAttribute. This is done inside a
@@ -127,7 +127,7 @@ namespace ZigbeeIoLib.Operations
             {
                 // A failed send ends the operation at once. A successful send result does nothing
                 // here, and the reply or timeout decides the outcome.
-                if (e.zclStatus != ZclStatusCode.Success)
+                if (e.zclStatus != ZclStatus.SUCCESS)
                 {
                     this.ConcludeOperation(OperationEventType.OperationFailed);
                 }
@@ -331,7 +331,7 @@ namespace ZigbeeIoLib.Operations
         {
             if (state == State.ResolveNetworkAddress)
             {
-                if (e.Errorcode == StatusCode.Success)
+                if (e.Errorcode == Error.ERR_OK)
                 {
                     this.deviceNetworkAddress = e.NetworkAddressRemoteDevice;
                     MatchDescReq(Address.Short(this.deviceNetworkAddress), this.deviceNetworkAddress, 0xC05F, 0x0015);
@@ -347,7 +347,7 @@ namespace ZigbeeIoLib.Operations
         {
             if (state == State.FindEndpoint)
             {
-                if (e.Errorcode == StatusCode.Success && e.MatchList.Count >= 1)
+                if (e.Errorcode == Error.ERR_OK && e.MatchList.Count >= 1)
                 {
                     this.targetCommissioningEndpoint = e.MatchList[0];
                     ReadControlAreaConfigurationAttributes();
@@ -364,7 +364,7 @@ namespace ZigbeeIoLib.Operations
         {
             if (state == State.ReadAttributes)
             {
-                if (e.zclStatus != ZclStatusCode.Success)
+                if (e.zclStatus != ZclStatus.SUCCESS)
                 {
                     this.ConcludeOperation(OperationEventType.OperationFailed);
                 }
@@ -584,7 +584,7 @@ namespace ZigbeeIoLib.Operations
             Console.WriteLine("ZclResultCallback; state = " + state + "; zclStatus = " + e.zclStatus);
             if (state == State.TryNewGroupIds)
             {
-                if (e.zclStatus != ZclStatusCode.Success)
+                if (e.zclStatus != ZclStatus.SUCCESS)
                 {
                     this.ConcludeOperation(OperationEventType.OperationFailed);
                 }

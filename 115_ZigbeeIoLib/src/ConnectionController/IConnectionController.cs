@@ -1,0 +1,15 @@
+namespace ZigbeeIoLib.ConnectionController
+{
+    internal interface IConnectionController
+    {
+        ConnectionHandle GetConnectionHandleNetwork(ulong extendedPanId);
+        void Release(ConnectionHandle handle);
+        IStopwatch CreateStopwatch();
+    }
+
+    internal interface IStopwatch
+    {
+        long GetElapsedMilliseconds();
+        void Restart();
+    }
+}
