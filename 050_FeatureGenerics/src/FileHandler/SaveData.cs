@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Serialization;
 using FeatureGenerics.DataHandler;
 
@@ -10,6 +11,22 @@ namespace FeatureGenerics.FileHandler
     /// </summary>
     public class SaveData
     {
+        public SaveData() { }
+
+        /// <summary>
+        /// Copy constructor
+        /// </summary>
+        /// <param name="saveData">SaveData to copy</param>
+        public SaveData(SaveData saveData)
+        {
+            ToolType = saveData.ToolType;
+            ToolVersion = saveData.ToolVersion;
+            DeviceInfo = new DeviceInfo(saveData.DeviceInfo);
+            OemWriteProtection = new OemWriteProtection(saveData.OemWriteProtection);
+            Features = saveData.Features.Select(f => new FeatureData(f)).ToList();
+            Version = saveData.Version;
+        }
+
         [XmlAttribute(AttributeName = "ToolType")]
         public string ToolType { get; set; } = "OEM";
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using CommLayer;
-using CommLayer.DataCollector;
+using static CommLayer.DataCollector;
 using CommLayerInterface;
 using FeatureGenerics.Interfaces;
 using NetworkLayout;
@@ -344,7 +344,7 @@ namespace FeatureGenerics.Scripts
                 // Combines results with AND, so one failed reply marks the whole action as failed
                 // until SetupNextAction resets it. The caller's function runs before
                 // UpdateFeature, so it still sees the action as current.
-                _readWriteResult = _readWriteResult && message1.Result == CommunicationResult.Success;
+                _readWriteResult = _readWriteResult && message1.Result == Result.Success;
                 function(message1);
                 UpdateFeature(message1);
             };
@@ -369,7 +369,7 @@ namespace FeatureGenerics.Scripts
         /// <param name="message">The message.</param>
         private void UpdateReadWriteResult(CommunicationMessage message)
         {
-            _readWriteResult &= message.Result == CommunicationResult.Success;
+            _readWriteResult &= message.Result == Result.Success;
             UpdateFeature(message);
         }
 

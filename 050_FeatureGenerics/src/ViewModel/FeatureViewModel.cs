@@ -1,4 +1,4 @@
-using FeatureGenerics.Validator;
+using FeatureGenerics.Validator.ViewModelValidator;
 using System.Linq;
 using System;
 using System.Collections.Generic;
@@ -17,7 +17,7 @@ namespace FeatureGenerics.ViewModel
 		protected bool _enabled;
 		public bool FireEvents { get; private set; } = true;
 
-		private readonly ViewModelValidator _validator;
+		private readonly ViewModelValidator _validator = new ViewModelValidator();
 
 		public event EventHandler FeatureEnabledChanged;
 		public event EventHandler ViewModelReplaced;
@@ -290,13 +290,13 @@ namespace FeatureGenerics.ViewModel
 
 		public abstract void InitializeParameterDictionary();
 
-		protected ViewModelValidator.ValidateModel ValidateModelDelegate
+		protected ValidateModel ValidateModelDelegate
 		{
 			set
 			{ this._validator.SetValidateModelDelegate(value); }
 		}
 
-		protected ViewModelValidator.CorrectModel CorrectModelDelegate
+		protected CorrectModel CorrectModelDelegate
 		{
 			set
 			{ this._validator.SetCorrectModelDelegate(value); }

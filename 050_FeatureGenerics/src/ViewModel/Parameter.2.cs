@@ -136,6 +136,16 @@ namespace FeatureGenerics.ViewModel
             return new Parameter<T>(this);
         }
 
+        /// <summary>
+        /// Equal when the other is a Parameter&lt;T&gt; holding the same value; limits, status and
+        /// names are not compared.
+        /// </summary>
+        public override bool Equals(Parameter other)
+        {
+            var otherParam = other as Parameter<T>;
+            return otherParam != null && System.Collections.Generic.EqualityComparer<T>.Default.Equals(Value, otherParam.Value);
+        }
+
         public override string ToString()
         {
             return Value.ToString();

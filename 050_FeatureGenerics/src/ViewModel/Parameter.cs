@@ -15,10 +15,9 @@ namespace FeatureGenerics.ViewModel
 		{
 			get
 			{
-				// Any stored status other than Empty, or a failed IsValid check, reads as
-				// InvalidValue, so the getter returns only Empty or InvalidValue and never the
-				// stored value when it is non-Empty.
-				bool flag = this._status != ParameterStatus.Empty || !this.IsValid;
+				// A parameter that has no status yet and is not valid reads as InvalidValue;
+				// otherwise the stored status is returned.
+				bool flag = this._status == ParameterStatus.Empty && !this.IsValid;
 				if (flag)
 				{
 					return ParameterStatus.InvalidValue;

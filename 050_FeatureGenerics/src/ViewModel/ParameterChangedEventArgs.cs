@@ -48,7 +48,12 @@ namespace FeatureGenerics.ViewModel
             /// <summary>
             /// Any property changed
             /// </summary>
-            Any
+            Any,
+
+            /// <summary>
+            /// The limits and the value changed together.
+            /// </summary>
+            LimitsAndValue
         }
 
         #endregion

@@ -1,0 +1,19 @@
+namespace FeatureGenerics.ViewModel
+{
+    /// <summary>
+    /// Outcome of a parameter's last check; only Valid counts as valid.
+    /// </summary>
+    public enum ParameterStatus
+    {
+        /// <summary>No status has been set yet.</summary>
+        Empty,
+        /// <summary>Value or limits changed since the last check.</summary>
+        Unchecked,
+        Valid,
+        Invalid,
+        /// <summary>Read through Status when no status was set and the parameter is not valid.</summary>
+        InvalidValue,
+        Warning,
+        Error
+    }
+}
