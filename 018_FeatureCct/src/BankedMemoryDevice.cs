@@ -12,7 +12,7 @@ internal class BankedMemoryDevice : CctScriptBase
         return new List<ushort> { (ushort)BankConstants.bb(5) };
     }
 
-    protected override void OnNodeRead(NetworkNode node)
+    protected override void ReadCctValue(NetworkNode node)
     {
         ReadMemoryBank((ushort)BankConstants.bb(5), (byte)BankConstants.bb(6),
             (byte)BankConstants.bb(2), OnMessageReceived, node);
@@ -33,7 +33,7 @@ internal class BankedMemoryDevice : CctScriptBase
         LockMemoryBank((ushort)BankConstants.bb(5), node);
     }
 
-    protected override void ParseReceivedValue(CommunicationMessage message)
+    protected override void OnMessageReceived(CommunicationMessage message)
     {
         var b = message.Data;
         var bf = BitConverter.IsLittleEndian ? 1 : 0;

@@ -15,7 +15,7 @@ using Utility.Types;
 /// </summary>
 internal abstract class CctScriptBase : FeatureScript
 {
-    protected CctScriptBase(ICommunicationManager commManager) : base(commManager, (CancellationToken)null)
+    protected CctScriptBase(ICommunicationManager commManager) : base(commManager)
     {
         DataTable communicationDataCct = new DataTable(FeatureSet.Cct.Values);
 

@@ -32,9 +32,9 @@ internal static class CctValidator
     {
         switch (cctMode)
         {
-            case DeviceLayerInterface.CctMode.Default:
+            case DeviceLayerInterface.CctMode.List:
                 return FeatureCct.CctMode.Default;
-            case DeviceLayerInterface.CctMode.TotalCct:
+            case DeviceLayerInterface.CctMode.Flex:
                 return FeatureCct.CctMode.TotalCct;
             default:
                 throw new ArgumentException("Can't determine feature CCT mode!");

@@ -22,7 +22,7 @@ namespace FeatureCct
         /// <summary>
         /// Only the CCT values script id gets a script; any other id returns null.
         /// </summary>
-        public FeatureScript GetScript(string scriptId, ICommunicationManager commManager)
+        public FeatureScript GetScript(string scriptId, ICommunicationManager commManager, object specialParametersObject = null)
         {
             if (scriptId == FeatureSet.Cct.Values)
             {
@@ -36,7 +36,7 @@ namespace FeatureCct
         /// The featureId and readableName arguments are ignored; the id and short name always come
         /// from FeatureSet.Cct.
         /// </summary>
-        public FeatureViewModel GetViewModel(int featureVersion, string featureId = null, string readableName = null)
+        public FeatureViewModel GetViewModel(int featureVersion, string featureId = null, string readableName = null, object specialParametersObject = null)
         {
             return new CctViewModel(FeatureSet.Cct.FeatureId, FeatureSet.Cct.ShortName, featureVersion);
         }
