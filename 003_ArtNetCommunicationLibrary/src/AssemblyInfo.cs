@@ -20,3 +20,5 @@ using System.Runtime.CompilerServices;
 
 // The assembly version has the form {Major}.{Minor}.{Build}.{Revision}
 [assembly: AssemblyVersion("1.0.*")]
+
+[assembly: InternalsVisibleTo("MultiOne.Tests")]

@@ -111,7 +111,7 @@ internal static class PacketCodec
     /// <returns></returns>
     internal static RdmDataPacket WrapRdmPacket(RdmMessage rdmPacket, int universe)
     {
-        var tmp = rdmPacket.ToArray();
+        var tmp = rdmPacket.GetData();
         // A 14-byte prefix, then the message, then one trailing zero byte left by array
         // initialisation.
         var bytes = new byte[14 + tmp.Length + 1];

@@ -139,7 +139,7 @@ internal class RdmDataPacket
 
     #endregion
 
-    internal override byte[] GetBytes()
+    internal override byte[] GetData()
     {
         byte[] rdmData = RdmPayload.GetData();
         byte[] rdm = Payload;

@@ -47,5 +47,14 @@ namespace Languages
 
             return resource;
         }
+
+        /// <summary>
+        /// The text as it is shown for a failed step: no error numbers for these texts are part of
+        /// this program, so the text comes back unchanged.
+        /// </summary>
+        public static string PrefixWithErrorNumber(string text)
+        {
+            return text;
+        }
     }
 }
