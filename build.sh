@@ -4,9 +4,11 @@ set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build MultiOne.sln -nologo -v q
-# The licence library's stand-in (always "not activated") goes beside the assemblies that load it.
+# The native stand-ins (licence library, NFC reader) go beside the assemblies that load them.
 for dir in tests/MultiOne.Tests/bin/Debug; do
 	gcc -shared -fPIC -o "$dir/libPrivilegesWin32.so" stubs/PrivilegesWin32/PrivilegesWin32.c
+	gcc -shared -fPIC -o "$dir/libNfcNativeApi.so" stubs/NfcNativeApi/NfcNativeApi.c
+	cp stubs/NfcNativeApi/NfcNativeApi.tag "$dir/"
 done
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 results=tests/MultiOne.Tests/bin/Debug/results.xml

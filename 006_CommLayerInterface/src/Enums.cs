@@ -18,6 +18,8 @@ namespace CommLayerInterface
         DirtyBitError,
         ConnectionError,
         ErrorWithResponse,
+        Unknown,
+        NotProcessed,
         Success = Ok,
         Failed = Fail
     }
@@ -131,8 +133,11 @@ namespace CommLayerInterface
         GetSWRequest,
         ExGetHWRequest,
         ExGetSWRequest,
+        Delay,
         DataRead = DcRead,
-        DataWrite = DcWrite
+        DataWrite = DcWrite,
+        Read = DcRead,
+        Write = DcWrite
     }
 
     public enum GroupType
@@ -150,7 +155,8 @@ namespace CommLayerInterface
         ValueList,
         SelectEditMultipleChoice,
         Text,
-        Int
+        Int,
+        SelectionList
     }
 
     /// <summary>

@@ -25,8 +25,8 @@ internal class DaliBusController
     public bool CheckBusReady()
     {
         // The handler is picked again on every call; First throws InvalidOperationException if no
-        // handler has xi set.
-        if (!_daliIoHandlers.First(x => x.xi).xe)
+        // handler has IsActive set.
+        if (!_daliIoHandlers.First(x => x.IsActive).IsConnected)
             return ConstantTable.td(2) != 0;
 
         // Both commands are always sent, and the reset result is checked first, so a failed reset
@@ -40,7 +40,7 @@ internal class DaliBusController
 
     public NumberOfDevices CountDevices(byte customAddress = BROADCAST_ADDRESS)
     {
-        if (!_daliIoHandlers.First(x => x.xi).xe)
+        if (!_daliIoHandlers.First(x => x.IsActive).IsConnected)
             return (NumberOfDevices)ConstantTable.td(2);
 
         RaiseDeviceDiscovered(ConstantTable.td(2));
@@ -132,9 +132,9 @@ internal class DaliBusController
 
     private DiscoveredDevices DiscoverDevices(CancellationToken cancellationToken, bool stopAfterOneDevice)
     {
-        var daliIoHandler = _daliIoHandlers.First(x => x.xi);
+        var daliIoHandler = _daliIoHandlers.First(x => x.IsActive);
 
-        if (!daliIoHandler.xe)
+        if (!daliIoHandler.IsConnected)
             return DiscoveredDevices.None;
 
         RaiseDeviceDiscovered(ConstantTable.td(2));
@@ -149,7 +149,7 @@ internal class DaliBusController
                 break;
 
             byte random_address = (byte)ConstantTable.td(2);
-            DaliResults daliResult = daliIoHandler.__n8b9794607bbcacfe485db95b(address, new Dali_QUERY_CONTROL_GEAR(), ref random_address);
+            DaliResults daliResult = daliIoHandler.DaliRead(address, new Dali_QUERY_CONTROL_GEAR(), ref random_address);
             if ((int)daliResult == ConstantTable.td(71) || daliResult == default(DaliResults))
             {
                 numberOfDevicesFound += ConstantTable.td(1);
@@ -181,7 +181,7 @@ internal class DaliBusController
             return new DiscoveredDevices(new Dictionary<byte, NumberOfDevices>(), (NumberOfDevices)ConstantTable.td(2));
 
         byte random_address1 = (byte)ConstantTable.td(2);
-        DaliResults res = daliIoHandler.__n8b9794607bbcacfe485db95b((byte)ConstantTable.td(16), new Dali_QUERY_MISSING_SHORT_ADDRESS(), ref random_address1);
+        DaliResults res = daliIoHandler.DaliRead((byte)ConstantTable.td(16), new Dali_QUERY_MISSING_SHORT_ADDRESS(), ref random_address1);
         NumberOfDevices numberOfDevices;
         if ((int)res == ConstantTable.td(71))
             numberOfDevices = (NumberOfDevices)ConstantTable.td(3);
@@ -207,35 +207,35 @@ internal class DaliBusController
 
     private List<byte> CommissionDevices(bool stopAfterCommissioningOneDevice, bool keepExistingShortAddresses = false)
     {
-        var daliIoHandler = _daliIoHandlers.First(x => x.xi);
-        if (!daliIoHandler.xe)
+        var daliIoHandler = _daliIoHandlers.First(x => x.IsActive);
+        if (!daliIoHandler.IsConnected)
             return new List<byte>();
 
         // Every return after this line detaches the handler, so repeated calls do not stack
         // subscriptions.
-        daliIoHandler.xl += HandleCommissioningProgress;
+        daliIoHandler.CommissioningEvent += HandleCommissioningProgress;
         List<byte> shortAddresses;
         if (stopAfterCommissioningOneDevice)
         {
             DaliResults daliResult = ResetShortAddress((byte)ConstantTable.td(16));
             if (daliResult != default(DaliResults))
             {
-                daliIoHandler.xl -= HandleCommissioningProgress;
+                daliIoHandler.CommissioningEvent -= HandleCommissioningProgress;
                 return new List<byte>();
             }
-            shortAddresses = daliIoHandler.__n2ea3194cddcc1440ce9a69e7();
+            shortAddresses = daliIoHandler.GetShortAddresses();
         }
         else
-            shortAddresses = daliIoHandler.__nf5f5dfa21fe4b9119a22ef64(keepExistingShortAddresses, ConstantTable.td(1) != 0);
-        daliIoHandler.xl -= HandleCommissioningProgress;
+            shortAddresses = daliIoHandler.StartCommissioning(keepExistingShortAddresses, ConstantTable.td(1) != 0);
+        daliIoHandler.CommissioningEvent -= HandleCommissioningProgress;
         return shortAddresses;
     }
 
     private DaliResults RandomiseAddress(byte address)
     {
-        var daliIoHandler = _daliIoHandlers.First(x => x.xi);
+        var daliIoHandler = _daliIoHandlers.First(x => x.IsActive);
 
-        var randomizeResult = daliIoHandler.__n54f6c2c8befae0d0c8ac7725(address, new Dali_RANDOMISE(), (byte)ConstantTable.td(2));
+        var randomizeResult = daliIoHandler.DaliWrite(address, new Dali_RANDOMISE(), (byte)ConstantTable.td(2));
         // The wait runs even when RANDOMISE failed, before the random address is queried.
         Wait();
 
@@ -253,10 +253,10 @@ internal class DaliBusController
     /// </summary>
     private DaliResults QueryRandomAddress(byte daliAddress)
     {
-        var daliIoHandler = _daliIoHandlers.First(x => x.xi);
+        var daliIoHandler = _daliIoHandlers.First(x => x.IsActive);
 
         byte random_address_h = (byte)ConstantTable.td(2);
-        var resultH = daliIoHandler.__n8b9794607bbcacfe485db95b(daliAddress, new Dali_QUERY_RANDOM_ADDRESS_H(), ref random_address_h);
+        var resultH = daliIoHandler.DaliRead(daliAddress, new Dali_QUERY_RANDOM_ADDRESS_H(), ref random_address_h);
         if (resultH == DaliResults.NoDataAvail)
             return DaliResults.NoDataAvail;
         if ((int)resultH == ConstantTable.td(71))
@@ -265,14 +265,14 @@ internal class DaliBusController
             return (DaliResults)ConstantTable.td(0);
 
         byte random_address_m = (byte)ConstantTable.td(2);
-        var resultM = daliIoHandler.__n8b9794607bbcacfe485db95b(daliAddress, new Dali_QUERY_RANDOM_ADDRESS_M(), ref random_address_m);
+        var resultM = daliIoHandler.DaliRead(daliAddress, new Dali_QUERY_RANDOM_ADDRESS_M(), ref random_address_m);
         if ((int)resultM == ConstantTable.td(71))
             return (DaliResults)ConstantTable.td(71);
         if ((int)resultM == ConstantTable.td(0) || (int)resultM == ConstantTable.td(72) || (int)resultM == ConstantTable.td(73))
             return (DaliResults)ConstantTable.td(0);
 
         byte random_address_l = (byte)ConstantTable.td(2);
-        var resultL = daliIoHandler.__n8b9794607bbcacfe485db95b(daliAddress, new Dali_QUERY_RANDOM_ADDRESS_L(), ref random_address_l);
+        var resultL = daliIoHandler.DaliRead(daliAddress, new Dali_QUERY_RANDOM_ADDRESS_L(), ref random_address_l);
 
         if (resultH != default(DaliResults) || resultM != default(DaliResults) || resultL != default(DaliResults))
             return (DaliResults)ConstantTable.td(0);
@@ -282,11 +282,11 @@ internal class DaliBusController
 
     private bool CheckMemoryBank()
     {
-        var res = _memoryBankModule.__n50a0f223bb57b1cd177bbcc7((byte)ConstantTable.td(16), (ushort)ConstantTable.td(2), (byte)ConstantTable.td(2), (byte)ConstantTable.td(1));
+        var res = _memoryBankModule.ReadMemoryLocation((byte)ConstantTable.td(16), (ushort)ConstantTable.td(2), (byte)ConstantTable.td(2), (byte)ConstantTable.td(1));
 
         // A td(11) result gets exactly one retry with the same arguments.
         if ((int)res.Result == ConstantTable.td(11))
-            res = _memoryBankModule.__n50a0f223bb57b1cd177bbcc7((byte)ConstantTable.td(16), (ushort)ConstantTable.td(2), (byte)ConstantTable.td(2), (byte)ConstantTable.td(1));
+            res = _memoryBankModule.ReadMemoryLocation((byte)ConstantTable.td(16), (ushort)ConstantTable.td(2), (byte)ConstantTable.td(2), (byte)ConstantTable.td(1));
         return (int)res.Result == ConstantTable.td(2);
     }
 
@@ -343,12 +343,12 @@ internal class DaliBusController
 
     private DaliResults ResetShortAddress(byte shortAddressToReset)
     {
-        var daliIoHandler = _daliIoHandlers.First(x => x.xi);
+        var daliIoHandler = _daliIoHandlers.First(x => x.IsActive);
 
         // DTR0 is loaded first because DALI SET SHORT ADDRESS takes its new value from DTR0. Both
         // commands are always sent, and a DTR0 failure is reported ahead of the second result.
-        var dtrRes = daliIoHandler.__n54f6c2c8befae0d0c8ac7725(shortAddressToReset, new Dali_DTR0(), (byte)ConstantTable.td(16));
-        var res = daliIoHandler.__n54f6c2c8befae0d0c8ac7725(shortAddressToReset, new Dali_SET_SHORT_ADDRESS(), (byte)ConstantTable.td(2));
+        var dtrRes = daliIoHandler.DaliWrite(shortAddressToReset, new Dali_DTR0(), (byte)ConstantTable.td(16));
+        var res = daliIoHandler.DaliWrite(shortAddressToReset, new Dali_SET_SHORT_ADDRESS(), (byte)ConstantTable.td(2));
 
         if (dtrRes != default(DaliResults))
             return (DaliResults)ConstantTable.td(0);
@@ -359,9 +359,9 @@ internal class DaliBusController
 
     private DaliResults SendReset(byte shortAddress)
     {
-        var daliIoHandler = _daliIoHandlers.First(x => x.xi);
+        var daliIoHandler = _daliIoHandlers.First(x => x.IsActive);
 
-        var tempRes = daliIoHandler.__n54f6c2c8befae0d0c8ac7725(shortAddress, new Dali_RESET(), (byte)ConstantTable.td(2));
+        var tempRes = daliIoHandler.DaliWrite(shortAddress, new Dali_RESET(), (byte)ConstantTable.td(2));
         // The wait runs after RESET whatever its result, and the send result is returned
         // unchanged.
         Wait();

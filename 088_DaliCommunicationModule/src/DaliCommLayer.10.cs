@@ -63,7 +63,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
                                   CommLayerInterface.MemoryBankConverter.ConvertMemorybankNumber((ushort)ConstantTable.td(22), addressed, node.SupportsSubMemoryBanks),
                                   Convert.ToByte(parameterValues.Offset),
                                   Convert.ToByte(parameterValues.BytesToRead));
-            if (response.Result == Shared.Constants.Result.Success)
+            if (response.Result == CommunicationResult.Success)
             {
                 nodeInfo.TwelveNumberedCode = response.Data;
             }
@@ -79,7 +79,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
                                   (byte)ConstantTable.td(25));
             // On success the bytes are reversed before hex formatting, so the last byte read comes
             // first. For example, 0x12 then 0xAB gives "AB12".
-            if (response.Result == Shared.Constants.Result.Success)
+            if (response.Result == CommunicationResult.Success)
             {
                 // Parse Device Identifier.
                 nodeInfo.DeviceIdentifier = response.Data.Reverse().Aggregate(string.Empty, (current, data) => current + data.ToString("X2"));
@@ -98,7 +98,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
                                   CommLayerInterface.MemoryBankConverter.ConvertMemorybankNumber(0x00, addressed, node.SupportsSubMemoryBanks),
                                   (byte)ConstantTable.td(24),
                                   (byte)ConstantTable.td(4));
-            if (response.Result == Shared.Constants.Result.Success)
+            if (response.Result == CommunicationResult.Success)
             {
                 // Parse Device Identifier.
                 nodeInfo.DeviceIdentifier = response.Data.Reverse().Aggregate(string.Empty, (current, data) => current + data.ToString("X2"));
@@ -116,7 +116,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
                               CommLayerInterface.MemoryBankConverter.ConvertMemorybankNumber((ushort)ConstantTable.td(22), addressed, node.SupportsSubMemoryBanks),
                               Convert.ToByte(parameterValues.Offset),
                               Convert.ToByte(parameterValues.BytesToRead));
-            if (response.Result == Shared.Constants.Result.Success)
+            if (response.Result == CommunicationResult.Success)
             {
                 // The first byte goes into the upper bits and the second is ORed into the lower
                 // ones.

@@ -88,7 +88,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
     /// Set is used once to set the application parameters.
     /// E.g.: Time between messages, retries, adress, etc.
     /// </summary>
-    public CommunicationSetting Settings { get => GetSettings(); set => SetSettings(value); }
+    public CommunicationSetting Settings { get => GetSettings(); set => ApplySettings(value); }
 
     /// <summary>
     /// Indicates if a HW sniffing is available with the connected HW.
@@ -150,7 +150,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         // failed.
         if (a == null)
         {
-            CompleteInitialization(false);
+            SignalDiscoverResult(false);
             return;
         }
 
@@ -161,7 +161,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
             _comm.CommandSend(a.Address, ConstantTable.Get(5), 0);
             _comm.CommandSend(a.Address, ConstantTable.Get(5), 0);
         }
-        else if (RequiresMasterSetup(dn))
+        else if (IsLcpDevice(dn))
         {
             _comm.Read(a.Address, 0, 0, 1);
         }
@@ -179,7 +179,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
             ((NetworkLayout.NetworkNode)dn).MemorybankType = ResultConverter.ToMemorybankType(DeviceInfoReader.ReadSupportedDaliVersion(dn, _comm).Item1);
         }
 
-        CompleteInitialization(true);
+        SignalDiscoverResult(true);
     }
 
     /// <summary>
@@ -199,7 +199,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         var a = node.Address as NetworkLayout.DaliAddress;
         if (a == null)
         {
-            CompleteFinalization(false);
+            SignalDiscoverFailed(false);
             return;
         }
         // The same command is sent twice in a row. If the node has no DALI address, nothing is
@@ -207,7 +207,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         _comm.CommandSend(a.Address, ConstantTable.Get(9), 0);
         _comm.CommandSend(a.Address, ConstantTable.Get(9), 0);
 
-        CompleteFinalization(true);
+        SignalDiscoverFailed(true);
     }
 
     /// <summary>

@@ -75,22 +75,22 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
 
     public string GetApplication()
     {
-        return !IsInterfaceConnected() ? null : _comm.GetApplication();
+        return !CheckIfConnected() ? null : _comm.GetApplication();
     }
 
     public string GetApplicationUniqueId()
     {
-        return !IsInterfaceConnected() ? null : _comm.GetApplicationUniqueId();
+        return !CheckIfConnected() ? null : _comm.GetApplicationUniqueId();
     }
 
     public string GetVersion()
     {
-        return !IsInterfaceConnected() ? null : _comm.GetVersion();
+        return !CheckIfConnected() ? null : _comm.GetVersion();
     }
 
     public byte? GetHardwareVersion()
     {
-        return IsInterfaceConnected() ? _comm.GetHardwareVersion() : null;
+        return CheckIfConnected() ? _comm.GetHardwareVersion() : null;
     }
 
     public void AbortCommunication()
@@ -171,13 +171,13 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         // here.
         InitializeCommunication(node, ReadWriteStatus.Write, true);
 
-        IdentifyDevices(devices, node);
+        InitializeDiscover(devices, node);
 
-        ExecuteInitializationCommands(node.Nodes.First());
+        Initialize(node.Nodes.First());
 
         FinalizeCommunication(node);
 
-        FinishIdentification();
+        OnDeviceInitDone();
     }
 
     public void Dispose()
@@ -263,7 +263,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
 
     private bool IsMemoryBankMatch(DeviceNode node)
     {
-        return node.MemorybankType == DaliMemoryBank.WetterBus;
+        return node.MemorybankType == MemorybankType.Type2_Bit;
     }
 
     private void EnqueueMessage(CommunicationMessage message)
@@ -276,7 +276,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         commissioningDoneHandler?.Invoke(this, new CommissioningResultEventArgs(commissionedDevices, success));
         // Cancellation is reset only after handlers have run, so a later run can be cancelled
         // again.
-        ResetCancellation();
+        CancellationTokenAllocation();
     }
 
     private void RaiseStatusChanged()

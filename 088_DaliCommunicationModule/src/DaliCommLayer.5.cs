@@ -244,11 +244,11 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
     /// <param name="node">network node that contains all found lights</param>
     private void Initialize(NetworkNode node)
     {
-        // Cancellation is checked before, between and after device reads. fm() runs once and the
-        // remaining lights stay unread.
+        // Cancellation is checked before, between and after device reads. A fresh token is then
+        // allocated once and the remaining lights stay unread.
         if (_cancellationToken.IsCancellationRequested)
         {
-            fm();
+            CancellationTokenAllocation();
             return;
         }
 
@@ -256,7 +256,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         {
             if (_cancellationToken.IsCancellationRequested)
             {
-                fm();
+                CancellationTokenAllocation();
                 return;
             }
 
@@ -269,7 +269,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
 
         // Catches a cancellation that arrived during the last read.
         if (_cancellationToken.IsCancellationRequested)
-            fm();
+            CancellationTokenAllocation();
     }
 
     /// <summary>

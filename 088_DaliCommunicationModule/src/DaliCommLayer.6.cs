@@ -79,7 +79,7 @@ internal sealed partial class DaliCommLayer : ICommissioning
     {
         // Always clear the cancellation source
         // when a scan operation is beginning.
-        ClearCancellationSource();
+        CancellationTokenAllocation();
 
         var numberOfDevices = _comm.ScanByRandomAddress(customAddress);
 
@@ -147,7 +147,7 @@ internal sealed partial class DaliCommLayer : ICommissioning
     {
         // Always clear the cancellation source
         // when a scan operation is beginning.
-        ClearCancellationSource();
+        CancellationTokenAllocation();
 
         var discoveredDevices = _comm
             .ScanByShortAddress(_cancellationToken);
@@ -159,7 +159,7 @@ internal sealed partial class DaliCommLayer : ICommissioning
     {
         // Always clear the cancellation source
         // when a scan operation is beginning.
-        ClearCancellationSource();
+        CancellationTokenAllocation();
 
         // Scan for a single device that already has a short address.
         var shortAddress = _comm.ScanSingleDeviceByShortAddress(_cancellationToken);
@@ -189,7 +189,7 @@ internal sealed partial class DaliCommLayer : ICommissioning
     {
         // Always clear the cancellation source
         // when a scan operation is beginning.
-        ClearCancellationSource();
+        CancellationTokenAllocation();
 
         var success = _comm.CompleteReset();
         OnCompleteResetDone(success);
@@ -271,6 +271,6 @@ internal sealed partial class DaliCommLayer : ICommissioning
     private void OnDeviceInitDone()
     {
         deviceInitDoneHandler?.Invoke(this, new EventArgs { });
-        ClearCancellationSource();
+        CancellationTokenAllocation();
     }
 }

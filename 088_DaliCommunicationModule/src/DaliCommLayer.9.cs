@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
 using Utility;
-using Utility.CommunicationData;
 using Utility.EventArgs;
 using Interfaces = CommLayerInterface;
 
@@ -61,16 +60,16 @@ internal sealed partial class DaliCommLayer : Interfaces.ICommissioning, Interfa
 				byte[] groupBits = new byte[2];
 
 				CommunicationData status = _comm.CommandSend(deviceShortAddress, ConstantTable.td(19), parameter);
-				if (status.Result == ResultDisplay.SUCCESS)
+				if (status.Result == CommunicationResult.Success)
 					groupBits[0] = status.Data[0];
 				// A failed query leaves that byte at zero, so the device shows in none of those
 				// eight groups and the whole call returns false.
-				result &= status.Result == ResultDisplay.SUCCESS;
+				result &= status.Result == CommunicationResult.Success;
 
 				status = _comm.CommandSend(deviceShortAddress, ConstantTable.td(20), parameter);
-				if (status.Result == ResultDisplay.SUCCESS)
+				if (status.Result == CommunicationResult.Success)
 					groupBits[1] = status.Data[0];
-				result &= status.Result == ResultDisplay.SUCCESS;
+				result &= status.Result == CommunicationResult.Success;
 
 				int groupStart = 0;
 				BitArray bitArray = new BitArray(groupBits);
@@ -100,7 +99,7 @@ internal sealed partial class DaliCommLayer : Interfaces.ICommissioning, Interfa
 
 		// All sixteen keys must exist because AssignGroupMembership indexes them by bit position.
 		for (int i = 0; i < 16; i++)
-			result.Add(i, new NetworkNode(NetworkLayout.ProtocolType.Dali) { Address = new DaliAddress(GetShortAddressFromGroupNumber(i)), Name = "Group " + i });
+			result.Add(i, new NetworkNode(NetworkLayout.ProtocolType.Dali) { Address = new DaliAddress(GetInternalGroupAddress(i)), Name = "Group " + i });
 
 		return result;
 	}
@@ -110,7 +109,7 @@ internal sealed partial class DaliCommLayer : Interfaces.ICommissioning, Interfa
 		foreach (NetworkNode node in network.Groups)
 		{
 			DaliAddress groupAddress = node.Address as DaliAddress;
-			if (groupAddress != null && groupAddress.Address == GetShortAddressFromGroupNumber(groupNumber))
+			if (groupAddress != null && groupAddress.Address == GetInternalGroupAddress(groupNumber))
 				return node;
 		}
 
@@ -121,18 +120,18 @@ internal sealed partial class DaliCommLayer : Interfaces.ICommissioning, Interfa
 	{
 		byte deviceShortAddress = deviceAddress.Address;
 		byte groupShortAddress = groupAddress.Address;
-		int groupNumber = GetGroupNumberFromShortAddress(groupShortAddress);
+		int groupNumber = GetFromInternalGroupAddress(groupShortAddress);
 		CommunicationData result = _comm.AddToGroup(deviceShortAddress, groupNumber);
-		return result.Result == ResultDisplay.SUCCESS;
+		return result.Result == CommunicationResult.Success;
 	}
 
 	private bool RemoveDeviceFromGroup(DaliAddress deviceAddress, DaliAddress groupAddress)
 	{
 		byte deviceShortAddress = deviceAddress.Address;
 		byte groupShortAddress = groupAddress.Address;
-		int groupNumber = GetGroupNumberFromShortAddress(groupShortAddress);
+		int groupNumber = GetFromInternalGroupAddress(groupShortAddress);
 		CommunicationData result = _comm.RemoveFromGroup(deviceShortAddress, groupNumber);
-		return result.Result == ResultDisplay.SUCCESS;
+		return result.Result == CommunicationResult.Success;
 	}
 
 	private int GetDeviceAddress(NetworkNode node)
@@ -140,14 +139,14 @@ internal sealed partial class DaliCommLayer : Interfaces.ICommissioning, Interfa
 		DaliAddress groupAddress = node.Address as DaliAddress;
 		// Throws when the node's address is not a DaliAddress.
 		if (groupAddress == null) throw new ArgumentNullException();
-		return GetGroupNumberFromShortAddress(groupAddress.Address);
+		return GetFromInternalGroupAddress(groupAddress.Address);
 	}
 
 	private bool TryFindGroupNumber(out int groupNumber)
 	{
 		for (int i = 0; i < 16; i++)
 		{
-			byte shortGroupAddress = GetShortAddressFromGroupNumber(i);
+			byte shortGroupAddress = GetInternalGroupAddress(i);
 			CommunicationData result = _comm.CommandSend(shortGroupAddress, ConstantTable.td(18), (byte)0);
 			// Stops at the first group giving this result; on no match groupNumber is 0, so
 			// callers must check the return value.

@@ -271,15 +271,15 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         _memoryBanksDatabaseHandler = memoryBanksDatabaseHandler;
 
         _comm = commModule;
-        // Handlers are attached before InitializeComm runs, so events the module raises during
-        // initialization already reach this layer.
-        _comm.OnDiscoverEvent += OnDiscover;
+        // Discovery events from the module reach DiscoverStatusEvent; the first cancellation source
+        // is allocated once the handlers are attached.
+        _comm.OnDiscoverEvent += CommHandler_DiscoverStatus;
         _comm.OnSniffingDataEvent += OnSnifferEvent;
         // Commissioning events from the module are routed to OnDiscoverEvent, the same kind of
         // status path as discovery.
         _comm.OnCommissioningEvent += OnDiscoverEvent;
         _comm.OnLoggingEvent += OnLogMessage;
-        InitializeComm();
+        CancellationTokenAllocation();
     }
 
     #endregion Constructor

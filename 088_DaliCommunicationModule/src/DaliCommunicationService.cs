@@ -33,6 +33,26 @@ class DaliCommunicationService : IDaliCommunicationModule
     private Thread _blinkThread;
     #endregion
 
+    #region constructor
+
+    internal DaliCommunicationService(List<DaliIoHandler> daliIoHandlers, DaliModule mbModule, DaliBusController discovery, CommandSender command)
+    {
+        _daliIoHandlers = daliIoHandlers;
+        _mbModule = mbModule;
+        _discovery = discovery;
+        _command = command;
+
+        _discovery.DeviceDiscovered += Command_OnDiscoverEvent;
+        _discovery.CommissioningProgressed += Command_OnCommissioningEvent;
+        foreach (var daliIoHandler in _daliIoHandlers)
+        {
+            daliIoHandler.LoggingEvent += OnDaliIoHandler_LoggingEvent;
+            daliIoHandler.SniffingDataEvent += OnDaliIoHandler_SniffingEvent;
+        }
+    }
+
+    #endregion
+
     #region public events
 
     public event EventHandler<LoggingEventArgs> OnLoggingEvent;
@@ -110,19 +130,19 @@ class DaliCommunicationService : IDaliCommunicationModule
 
     public CommunicationData Read(byte shortAddress, ushort memoryBank, byte address, byte nrOfBytes)
     {
-        CommunicationData result = _mbModule.Read(shortAddress, memoryBank, address, nrOfBytes);
+        CommunicationData result = _mbModule.ReadMemoryLocation(shortAddress, memoryBank, address, nrOfBytes);
         return result;
     }
 
     public CommunicationData Write(byte shortAddress, ushort memoryBank, byte address, byte[] data)
     {
-        CommunicationData result = _mbModule.Write(shortAddress, memoryBank, address, data);
+        CommunicationData result = _mbModule.WriteMemoryLocation(shortAddress, memoryBank, address, data);
         return result;
     }
 
     public void ResetDtr()
     {
-        _mbModule.ResetDtr();
+        _mbModule.ResetTransferRegisters();
     }
 
     /// <summary>
@@ -171,7 +191,7 @@ class DaliCommunicationService : IDaliCommunicationModule
 
     public Commands GetCommands()
     {
-        return _daliIoHandlers.First(x => x.IsActive).GetCommands();
+        return _daliIoHandlers.First(x => x.IsActive).GetAllCommands();
     }
 
     public bool StartSniffing()

@@ -92,15 +92,15 @@ internal class DaliCommunicator : DaliModule
         IOLab.Dali.DaliResults daliResult = IOLab.Dali.DaliResults.OK;
         byte[] returnBuffer = new byte[nrOfBytes];
         byte data = 0;
-        // First throws if no handler has xi set.
-        DaliIoHandler handler = _comm.First(x => x.xi);
+        // First throws if no handler has IsActive set.
+        DaliIoHandler handler = _comm.First(x => x.IsActive);
 
         // Stops at the first failed read; later slots stay zero. With nrOfBytes 0 the result is OK
         // with an empty buffer.
         for (int counter = 0; daliResult == IOLab.Dali.DaliResults.OK && counter < nrOfBytes; counter++)
         {
             IOLab.Dali.IDaliObject daliCommand = new IOLab.Dali.Dali_READ_MEMORY_LOCATION();
-            daliResult = handler.__n8b9794607bbcacfe485db95b(shortAddress, daliCommand, ref data);
+            daliResult = handler.DaliRead(shortAddress, daliCommand, ref data);
             returnBuffer[counter] = data;
         }
 
@@ -115,10 +115,10 @@ internal class DaliCommunicator : DaliModule
     {
         IOLab.Dali.IDaliObject daliCommand;
         IOLab.Dali.DaliResults daliResult;
-        DaliIoHandler handler = _comm.First(x => x.xi);
+        DaliIoHandler handler = _comm.First(x => x.IsActive);
 
         daliCommand = new IOLab.Dali.Dali_ENABLE_WRITE_MEMORY();
-        daliResult = handler.__n54f6c2c8befae0d0c8ac7725(shortAddress, daliCommand, 0);
+        daliResult = handler.DaliWrite(shortAddress, daliCommand, 0);
 
         if (daliResult != IOLab.Dali.DaliResults.OK)
         {
@@ -130,7 +130,7 @@ internal class DaliCommunicator : DaliModule
         foreach (byte value in data)
         {
             daliCommand = new IOLab.Dali.Dali_WRITE_MEMORY_LOCATION();
-            daliResult = handler.__n54f6c2c8befae0d0c8ac7725(shortAddress, daliCommand, value);
+            daliResult = handler.DaliWrite(shortAddress, daliCommand, value);
         }
 
         return new DaliCommunicationModule.CommunicationData(ResultConverter.jh(daliResult), data);
@@ -160,7 +160,7 @@ internal class DaliCommunicator : DaliModule
             || _shortAddress != shortAddress
             || (setDtr1 && memoryBankLSB != 0x00)
             || (_dtr >= addressWithinMemoryBank && memoryBankLSB > 0x00);
-        DaliIoHandler handler = _comm.First(x => x.xi);
+        DaliIoHandler handler = _comm.First(x => x.IsActive);
 
         // Go to bank and location
         if (setDtr1 || setDtr2)
@@ -168,14 +168,14 @@ internal class DaliCommunicator : DaliModule
             _dtr1 = memoryBankMSB;
             _shortAddress = shortAddress;
             daliCommand = new IOLab.Dali.Dali_DATA_TRANSFER_REGISTER_1();
-            res = handler.__n54f6c2c8befae0d0c8ac7725(shortAddress, daliCommand, memoryBankMSB);
+            res = handler.DaliWrite(shortAddress, daliCommand, memoryBankMSB);
         }
 
         if (setDtr2 && res == IOLab.Dali.DaliResults.OK)
         {
             _dtr2 = memoryBankLSB;
             daliCommand = new IOLab.Dali.Dali_DATA_TRANSFER_REGISTER_2();
-            res = handler.__n54f6c2c8befae0d0c8ac7725(shortAddress, daliCommand, memoryBankLSB);
+            res = handler.DaliWrite(shortAddress, daliCommand, memoryBankLSB);
         }
 
         // DTR is always sent, even when both bank registers are skipped.
@@ -183,7 +183,7 @@ internal class DaliCommunicator : DaliModule
         {
             _dtr = addressWithinMemoryBank;
             daliCommand = new IOLab.Dali.Dali_DATA_TRANSFER_REGISTER();
-            res = handler.__n54f6c2c8befae0d0c8ac7725(shortAddress, daliCommand, addressWithinMemoryBank);
+            res = handler.DaliWrite(shortAddress, daliCommand, addressWithinMemoryBank);
         }
 
         return res;

@@ -76,6 +76,27 @@ internal class DaliController : DaliIoHandler
 	public event EventHandler<SniffingEventArgs> SniffingDataEvent;
 	public event EventHandler<DiscoverEventArgs> CommissioningEvent;
 
+	/// <summary>
+	/// The module's only interface handler, so it is always the active one.
+	/// </summary>
+	public bool IsActive => true;
+
+	public bool IsConnected => _isConnected;
+
+	public bool SniffingAvailable => IsInterfaceFaulted;
+
+	/// <summary>
+	/// The DaliBuster2 has no bus power supply that can be switched.
+	/// </summary>
+	public bool PowerSwitchable => false;
+
+	/// <summary>
+	/// Dropped, as PowerSwitchable tells.
+	/// </summary>
+	public void SwitchPowerSupply(bool on)
+	{
+	}
+
 	public bool BusFailed
 	{
 		get { return _isConnected; }

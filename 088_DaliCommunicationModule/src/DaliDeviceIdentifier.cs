@@ -42,7 +42,7 @@ internal static class DaliDeviceIdentifier
         // Only a successful one-byte read from the outdoor identification bank marks an outdoor
         // unit. Any other result, including a failed read on an indoor unit, sends the node down
         // the indoor path. The initial true is always overwritten.
-        retVal = (data.Result == DaliResult.Success);
+        retVal = (data.Result == CommunicationResult.Success);
         return retVal;
     }
 
@@ -55,23 +55,23 @@ internal static class DaliDeviceIdentifier
         int familyType = recData.Data[0];
         // Each read's result is folded into success, so one failed read among the first five is
         // enough to mark the node unknown. The bytes are still used for naming before that check.
-        success = success && recData.Result == DaliResult.Success;
+        success = success && recData.Result == CommunicationResult.Success;
 
         recData = comm.Read(shortAddress, DALIMB0, FAMILY_SUB_TYPE_ADDRESS, 1);
         int subFamilyType = recData.Data[0];
-        success = success && recData.Result == DaliResult.Success;
+        success = success && recData.Result == CommunicationResult.Success;
 
         recData = comm.Read(shortAddress, DALIMB0, VERSION_MAJOR_ADDRESS, 1);
         int majorVersion = recData.Data[0];
-        success = success && recData.Result == DaliResult.Success;
+        success = success && recData.Result == CommunicationResult.Success;
 
         recData = comm.Read(shortAddress, DALIMB0, VERSION_MINOR_ADDRESS, 1);
         int minorVesion = recData.Data[0];
-        success = success && recData.Result == DaliResult.Success;
+        success = success && recData.Result == CommunicationResult.Success;
 
         recData = comm.Read(shortAddress, DALIMB0, REVISION_ADDRESS, 4);
         string revision = string.Empty + (char)recData.Data[0] + (char)recData.Data[1] + (char)recData.Data[2] + (char)recData.Data[3];
-        success = success && recData.Result == DaliResult.Success;
+        success = success && recData.Result == CommunicationResult.Success;
 
         // The full string joins major, minor and four revision characters, and only the name
         // lookup uses it. node.Version keeps just major.minor: major 1 and minor 0 give "1.0".
@@ -106,11 +106,11 @@ internal static class DaliDeviceIdentifier
         // prefix is stripped before catalogue names are shortened.
         var name = Encoding.Default.GetString(data.Data).Replace("Download only:", string.Empty);
         name = ProcessName(name);
-        success = success && data.Result == DaliResult.Success;
+        success = success && data.Result == CommunicationResult.Success;
 
         data = comm.Read(shortAddress, OUTDOOR_IDENTIFICATION_MB, OUTDOOR_VERSION_MB_OFFSET, OUTDOOR_VERSION_MB_LENGTH);
         string version = Encoding.Default.GetString(data.Data);
-        success = success && data.Result == DaliResult.Success;
+        success = success && data.Result == CommunicationResult.Success;
 
         node.Version = version;
         // "Outdoor" is joined directly to the translated name, with nothing in between.

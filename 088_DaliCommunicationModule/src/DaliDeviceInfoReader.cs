@@ -1,9 +1,7 @@
 using System;
 using Utility;
-using Utility.DatasetUtilities;
 using DatabaseHandler;
 using System.Data.SqlClient;
-using CommunicationLayer;
 using DaliCommunicationModule;
 using NetworkLayout;
 using System.Windows.Forms;

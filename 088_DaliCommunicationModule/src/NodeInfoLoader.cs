@@ -1,8 +1,5 @@
 using DaliCommunicationModule;
 using DaliCommunicationModuleTypes;
-using DraviRix.DaliBuster2;
-using DraviRix.DaliBuster2Driver;
-using Logger;
 using NetworkLayout;
 using System;
 

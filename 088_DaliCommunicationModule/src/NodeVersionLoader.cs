@@ -1,7 +1,5 @@
 using DaliCommunicationModule;
 using DaliCommunicationModuleTypes;
-using DraviRix.DaliBuster2;
-using DraviRix.UI_Elements.Data;
 using NetworkLayout;
 using System;
 

@@ -62,13 +62,18 @@ internal abstract class CommandHandler : IDisposable
             this.firstAddress = value;
         }
     }
+
+    /// <summary>
+    /// Gets or sets the number of dirty bit buckets the layout allows.
+    /// </summary>
+    protected int MaxNumberOfBuckets { get; set; }
     #endregion
 
     #region Methods
 
-    internal abstract NfcCommunication.CommunicationResult LockMemoryBanks(List<ushort> memoryBankIds);
+    internal abstract NfcCommunication.CommunicationResult WriteMemoryBanks(List<ushort> memoryBankIds);
 
-    internal abstract NfcCommunication.CommunicationResult GetDirtyBitIndices(IEnumerable<ushort> memoryBankIds, out List<int> indices);
+    internal abstract NfcCommunication.CommunicationResult GetDirtyIndices(IEnumerable<ushort> memoryBankIds, out List<int> indices);
 
     public virtual void HandleNodeStatus(NetworkLayout.NetworkNode node, CommLayerInterface.ReadWriteStatus status)
     {
@@ -354,7 +359,7 @@ internal abstract class CommandHandler : IDisposable
 
         List<int> dirtyBitIndices;
 
-        NfcCommunication.CommunicationResult determinationResult = this.GetDirtyBitIndices(
+        NfcCommunication.CommunicationResult determinationResult = this.GetDirtyIndices(
             consistentMemoryBanksToWriteForMultiOneDirtyBits,
             out dirtyBitIndices);
 

@@ -41,7 +41,7 @@ class DeviceDetailsPopulator : IDeviceDetailsPopulator
 
     public void PopulateDevice(DeviceNode device)
     {
-        if (device.Type != ProtocolType.NFC)
+        if (device.Type != ProtocolType.Nfc)
         {
             throw new ArgumentException(Strings.LocalizedString13);
         }

@@ -39,12 +39,12 @@ internal class DeviceDiscovery : DiscoverService
     /// <summary>
     /// Occurs when discovering is done
     /// </summary>
-    public event EventHandler DiscoverCompleted;
+    public event EventHandler DiscoverDone;
 
     /// <summary>
     /// Occurs when identification is done
     /// </summary>
-    public event EventHandler IdentifyCompleted;
+    public event EventHandler IdentifyDone;
 
     /// <summary>
     /// Initialized a new instance of the <see cref="DeviceDiscovery" /> class.
@@ -63,7 +63,7 @@ internal class DeviceDiscovery : DiscoverService
     /// <param name="rootNode">The root node of the network to add device node to.</param>
     /// <exception cref="System.ArgumentException">
     /// </exception>
-    public void BuildDeviceTree(NetworkLayout.NetworkNode rootNode)
+    public void Discover(NetworkLayout.NetworkNode rootNode)
     {
         // Remove all nodes from root node for fresh network
         rootNode.ClearNodes();
@@ -96,7 +96,7 @@ internal class DeviceDiscovery : DiscoverService
             _device.MemorybankType = (MemorybankType)ProtocolConstants.qx(6);
 
             // Select RF
-            var resultRfRead = _adapter.SelectRf(ProtocolConstants.qx(RF_BLOCK_ADDRESS_SECTOR_1), out var uidSectorOne);
+            var resultRfRead = _adapter.ReadBlock(ProtocolConstants.qx(RF_BLOCK_ADDRESS_SECTOR_1), out var uidSectorOne);
 
             // The && stops uidSectorOne from being indexed when the select fails. In that case the
             // default memory bank type set above is kept.
@@ -128,7 +128,7 @@ internal class DeviceDiscovery : DiscoverService
         }
 
         // Identify the tag via NFC
-        _identification.Identify(_device);
+        _identification.PopulateDevice(_device);
 
         // Fire Event
         OnIdentifyDone();
@@ -140,11 +140,11 @@ internal class DeviceDiscovery : DiscoverService
     /// </summary>
     private void OnDiscoverDone()
     {
-        DiscoverCompleted?.Invoke(this, new EventArgs());
+        DiscoverDone?.Invoke(this, new EventArgs());
     }
 
     private void OnIdentifyDone()
     {
-        IdentifyCompleted?.Invoke(this, new EventArgs());
+        IdentifyDone?.Invoke(this, new EventArgs());
     }
 }

@@ -13,7 +13,7 @@ internal class MemoryBankLayoutReader : MemoryBankReaderBase
         this.Storage = new BasicRamMapper();
     }
 
-    protected override void ParseMemoryBankResponse(byte[] receivedData)
+    protected override void ParseMemoryBankVersions(byte[] receivedData)
     {
         BasicRamMapper mapper = (BasicRamMapper)this.Storage;
 

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using NfcCommunication;
 using Utility;
+using NfcInterop = NfcCommunication.NfcInterop;
 
 /// <summary>
 /// Exposes an NFC reader as a communication layer. It handles memory bank reads and writes,
@@ -279,12 +280,12 @@ internal class NfcCommLayer : CommLayerInterface.ICommHandler, IDisposable, Comm
                MAX_RETRY_TIMEOUT_IN_MS)
         {
             if (message.Type ==
-                CommLayerInterface.MeasurementParameterType.Read)
+                CommLayerInterface.MessageType.DcRead)
             {
                 ReadHandling();
             }
             else if (message.Type ==
-                    CommLayerInterface.MeasurementParameterType.Write)
+                    CommLayerInterface.MessageType.DcWrite)
             {
                 WriteHandling();
             }

@@ -53,7 +53,7 @@ internal class NfcReaderAdapter : CommAdapter
     /// Gets the device UID that was last read from the reader
     /// </summary>
     /// <returns>The device UID as string</returns>
-    public string GetDeviceUid()
+    public string GetUniqueChipId()
     {
         return _deviceUid;
     }
@@ -73,7 +73,7 @@ internal class NfcReaderAdapter : CommAdapter
     /// Determines whether the reader has data
     /// </summary>
     /// <returns><c>true</c> if the reader has data, otherwise <c>false</c></returns>
-    public bool HasReaderData()
+    public bool IsTagPresent()
     {
         return _readerSelected ? NfcNativeApi.IsSampleOnReaderAntenna() > 0 : false;
     }
@@ -82,7 +82,7 @@ internal class NfcReaderAdapter : CommAdapter
     /// Determines whether the reader is idle
     /// </summary>
     /// <returns><c>true</c> if the reader is idle, otherwise <c>false</c></returns>
-    public bool IsReaderIdle()
+    public bool IsReaderReady()
     {
         return _readerSelected ? NfcNativeApi.IsSampleOnReaderAntennaMifareClassicOriginal() > 0 : false;
     }
@@ -91,7 +91,7 @@ internal class NfcReaderAdapter : CommAdapter
     /// Determines whether the reader is connected
     /// </summary>
     /// <returns><c>true</c> if the reader is connected, otherwise <c>false</c></returns>
-    public bool IsReaderConnected()
+    public bool IsConnected()
     {
         return _readerSelected ? NfcNativeApi.IsSampleOnReaderAntennaNTag() > 0 : false;
     }
@@ -100,9 +100,9 @@ internal class NfcReaderAdapter : CommAdapter
     /// Reads the device UID from the reader and stores it
     /// </summary>
     /// <returns><c>true</c> if the reader reported success, otherwise <c>false</c></returns>
-    public bool ReadDeviceUid()
+    public bool InventoryIso144443A()
     {
-        // When no reader is selected, any UID stored earlier is kept and returned by GetDeviceUid.
+        // When no reader is selected, any UID stored earlier is kept and returned by GetUniqueChipId.
         if (!_readerSelected)
             return false;
 
@@ -138,7 +138,7 @@ internal class NfcReaderAdapter : CommAdapter
     /// Gets the reader name
     /// </summary>
     /// <returns>The reader name as string</returns>
-    public string GetReaderName()
+    public string GetApplication()
     {
         if (!_readerSelected)
             return string.Empty;
@@ -154,7 +154,7 @@ internal class NfcReaderAdapter : CommAdapter
     /// Gets the reader id byte
     /// </summary>
     /// <returns>Byte value reported by the reader, or <c>null</c> if no reader is selected</returns>
-    public byte? GetReaderIdByte()
+    public byte? GetHardwareVersion()
     {
         if (!_readerSelected)
             return null;
@@ -169,7 +169,7 @@ internal class NfcReaderAdapter : CommAdapter
     /// Gets the reader version
     /// </summary>
     /// <returns>The reader version as string</returns>
-    public string GetReaderVersion()
+    public string GetVersion()
     {
         if (!_readerSelected)
             return string.Empty;
@@ -185,7 +185,7 @@ internal class NfcReaderAdapter : CommAdapter
     /// Gets the status of the reader
     /// </summary>
     /// <returns>One from defined enum values that represents a status of the reader</returns>
-    public NfcResult GetReaderStatus()
+    public NfcResult ConfigureReaderMode()
     {
         return _readerSelected ? (NfcResult)NfcNativeApi.StartReaderSelectionDialog() : NfcResult.NoData;
     }
@@ -282,10 +282,10 @@ internal class NfcReaderAdapter : CommAdapter
     /// </summary>
     /// <param name="reader">The instance of <see cref="NfcReader"/> class that contains the information
     /// for the reader that is selected to the system</param>
-    public void SelectReader(NfcReader reader)
+    public void Connect(NfcReader reader)
     {
         // The flag is set only after the native call returns, so an exception there leaves the
-        // adapter unselected. Nothing in this class clears the flag afterwards.
+        // adapter unselected. Disconnect clears it.
         NfcNativeApi.SelectReaderFromList(reader.UniqueId, reader.ReaderName);
 
         _readerSelected = true;
@@ -308,6 +308,56 @@ internal class NfcReaderAdapter : CommAdapter
     {
         if (_readerSelected)
             NfcNativeApi.ResetReader();
+    }
+
+    /// <summary>
+    /// Resets the selected reader and leaves it
+    /// </summary>
+    /// <returns><c>true</c> if a reader was selected, otherwise <c>false</c></returns>
+    public bool Disconnect()
+    {
+        bool wasSelected = _readerSelected;
+
+        ResetReader();
+
+        _readerSelected = false;
+
+        return wasSelected;
+    }
+
+    /// <summary>
+    /// Switches the RF field of the selected reader on
+    /// </summary>
+    /// <returns><c>true</c> if the reader reported success, otherwise <c>false</c></returns>
+    public bool WriteRfSwitchOn()
+    {
+        return _readerSelected && (NfcResult)NfcNativeApi.SwitchRfOn() == NfcResult.Ok;
+    }
+
+    /// <summary>
+    /// Gives access to the tag memory past sector 1
+    /// </summary>
+    /// <returns>Result value instance that represents the status of the operation</returns>
+    public ResultValue EnableExtendedMemoryAccess()
+    {
+        return _readerSelected ? ((NfcResult)NfcNativeApi.EnableExtendedMemoryAccess()).ToResultValue() : ResultValue.NoData;
+    }
+
+    /// <summary>
+    /// Starts a new read of the tag memory from sector 1: the reader is reset, so access past
+    /// sector 1 must be enabled again
+    /// </summary>
+    public void PrepareMemoryRead()
+    {
+        ResetReader();
+    }
+
+    /// <summary>
+    /// Prepares the reader for memory bank reads and writes anywhere in the tag memory
+    /// </summary>
+    public void Initialize()
+    {
+        EnableExtendedMemoryAccess();
     }
 
     #endregion CommAdapter Interface Implementation

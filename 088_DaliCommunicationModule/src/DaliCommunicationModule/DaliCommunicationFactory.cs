@@ -53,18 +53,18 @@ namespace DaliCommunicationModule
         private static IDaliCommunicationModule CreateDaliCommunicationModuleInstance()
         {
             // A single adapter list is shared by all four modules, so they all work through the
-            // same ModuleComponent.
-            List<IModuleComponent> daliAdapters = new List<IModuleComponent>
+            // same DaliController.
+            List<DaliIoHandler> daliAdapters = new List<DaliIoHandler>
             {
-                new ModuleComponent()
+                new DaliController()
             };
 
-            DaliModuleContext serialModule = new DaliSerialModule(daliAdapters);
-            DaliModuleState legacyModule = new DaliLegacyModule(daliAdapters);
-            // The memory module takes the legacy module as well, so the legacy module must be
+            CommandSender serialModule = new CommandSender(daliAdapters);
+            DaliModule memoryModule = new DaliCommunicator(daliAdapters);
+            // The bus controller takes the memory module as well, so the memory module must be
             // created first.
-            DaliMemoryModule memoryModule = new DaliMemoryModule(daliAdapters, legacyModule);
-            IDaliCommunicationModule daliCommunicationModule = new CompositeDaliModule(daliAdapters, serialModule, legacyModule, memoryModule);
+            DaliBusController legacyModule = new DaliBusController(daliAdapters, memoryModule);
+            IDaliCommunicationModule daliCommunicationModule = new DaliCommunicationService(daliAdapters, memoryModule, legacyModule, serialModule);
 
             return daliCommunicationModule;
         }

@@ -32,6 +32,12 @@ namespace NfcCommunication
         CommunicationResult GetMemoryBankVersions(NetworkNode node, ushort dc, out byte majorVersion, out byte minorVersion);
     }
 
+    /// <summary>
+    /// Outcome of a memory bank operation. The bank handlers, the memory manager and the discovery
+    /// name some values otherwise: SUCCESS, Succeeded, success and SUCCESSFULLY_EXECUTED for
+    /// Success, DeviceGeneralError (no tag layout read yet) and Unsupported (no such bank or
+    /// address) for Failed, NotPossible (a bank without a dirty bit) for DirtyBitError.
+    /// </summary>
     public enum ResultValue
     {
         Success = 0,
@@ -39,6 +45,13 @@ namespace NfcCommunication
         CommunicationError = 2,
         ConnectionError = 3,
         DirtyBitError = 4,
-        NoData = 5
+        NoData = 5,
+        DeviceGeneralError = Failed,
+        Unsupported = Failed,
+        NotPossible = DirtyBitError,
+        SUCCESS = Success,
+        Succeeded = Success,
+        success = Success,
+        SUCCESSFULLY_EXECUTED = Success
     }
 }

@@ -181,7 +181,7 @@ namespace NfcCommunication
             var result = new CommunicationResult(ResultValue.Success, null);
 
             if (_nfcMemoryBankHandler != null)
-                result = _nfcMemoryBankHandler.LockMemoryBanks(_modifiedMemoryBanksInThisWriteSession.ToList());
+                result = _nfcMemoryBankHandler.WriteMemoryBanks(_modifiedMemoryBanksInThisWriteSession.ToList());
 
             // The set is emptied even when there is no handler or locking fails. Without a handler
             // the result stays Success.

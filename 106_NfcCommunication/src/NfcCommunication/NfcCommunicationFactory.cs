@@ -53,7 +53,7 @@ namespace NfcCommunication
 
 
             // Only memoryModule leaves this method. The comm layer is disposed when this block
-            // ends, after it has connected and initialised the node as READ_ONLY.
+            // ends, after it has connected and initialised the node for reading.
             using (NfcCommLayer module = new NfcCommLayer(
                 MemoryBanksDatabaseHandler.Instance, utilities, configurationModule,
                 memoryModule, useSupportedReadersOnly, reader))
@@ -62,7 +62,7 @@ namespace NfcCommunication
 
                 // Connect runs before InitializeCommunication opens the node.
                 comm.Connect();
-                comm.InitializeCommunication(node, ReadWriteStatus.READ_ONLY);
+                module.InitializeCommunication(node, ReadWriteStatus.Read);
             }
 
             return memoryModule;

@@ -10,7 +10,7 @@ namespace NfcCommunication
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal class Strings
+    internal partial class Strings
     {
 
         private static global::System.Resources.ResourceManager resourceMan;

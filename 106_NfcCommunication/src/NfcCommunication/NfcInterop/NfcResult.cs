@@ -1,5 +1,8 @@
 namespace NfcCommunication.NfcInterop
 {
+    /// <summary>
+    /// Result of a call into the native reader library. Success is the comm layer's name for Ok.
+    /// </summary>
     public enum NfcResult
     {
         Ok,
@@ -9,6 +12,10 @@ namespace NfcCommunication.NfcInterop
         DataError,
         ConnectionError,
         FirmwareMismatch,
-        Unknown
+        Unknown,
+        NoData,
+        NotConnected,
+        NoReaderFound,
+        Success = Ok
     }
 }

@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Threading;
+using CommLayer;
+using CommLayerInterface;
+using DaliCommunicationModule;
+using NetworkLayout;
+using Xunit;
+
+namespace MultiOne.Tests
+{
+	/// <summary>
+	/// The DALI module against the stand-in interface; each test gives the stand-in its own bus file.
+	/// </summary>
+	public class DaliTests
+	{
+		private static ICommHandler ConnectToBus(string busFile)
+		{
+			Environment.SetEnvironmentVariable("DALIBUSTER2_BUS", busFile);
+			ICommHandler handler = DaliCommunicationFactory.CreateDaliCommHandler();
+			handler.ShowSettingsWindow();
+			handler.Connect();
+			return handler;
+		}
+
+		private static string CopyOfBus()
+		{
+			string busFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bus.json"), busFile);
+			return busFile;
+		}
+
+		private static NetworkNode Driver(byte shortAddress)
+		{
+			return new NetworkNode(ProtocolType.Dali) { Address = new DaliAddress(shortAddress) };
+		}
+
+		[Fact]
+		public void MemoryBankWrittenIsReadBack()
+		{
+			ICommHandler handler = ConnectToBus(CopyOfBus());
+			Assert.Equal(InterfaceConnectionStatus.Connected, handler.GetConnectionStatus().InterfaceConnectionStatus);
+
+			handler.Send(new CommunicationMessage { Type = MessageType.Write, Node = Driver(0), DC = 0x0100, Addr = 2, Data = new byte[] { 0x55, 0x11, 0x22, 0x33 } });
+			var read = new CommunicationMessage { Type = MessageType.Read, Node = Driver(0), DC = 0x0100, Addr = 0, NrOfBytes = 6 };
+			handler.Send(read);
+
+			Assert.Equal(Result.Ok, read.Result);
+			Assert.Equal(new byte[] { 0x10, 0x00, 0x55, 0x11, 0x22, 0x33 }, read.Data);
+		}
+
+		[Fact]
+		public void WithoutInterfaceReadsFail()
+		{
+			ICommHandler handler = ConnectToBus(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".missing"));
+
+			Assert.NotEqual(InterfaceConnectionStatus.Connected, handler.GetConnectionStatus().InterfaceConnectionStatus);
+			handler.Send(new CommunicationMessage { Type = MessageType.Read, Node = Driver(0), DC = 0, Addr = 0, NrOfBytes = 3 });
+			Assert.NotEqual<Result>(Result.Ok, handler.GetLastMessage().Result);
+		}
+
+		[Fact]
+		public void CommunicationManagerRoutesBankReadToTheRegisteredProtocolAndRefusesAnUnknownOne()
+		{
+			ICommunicationManager manager = CommunicationManager.Instance;
+			manager.InitProtocol(CommType.Dali, ConnectToBus(CopyOfBus()));
+			var replied = new ManualResetEventSlim();
+			CommunicationMessage reply = null;
+
+			manager.DataContainerRead(Driver(1), 0x0000, 0, 3, message => { reply = message; replied.Set(); });
+
+			Assert.True(replied.Wait(10000));
+			Assert.Equal(Result.Ok, reply.Result);
+			Assert.Equal(new byte[] { 0x1A, 0x00, 0x5E }, reply.Data);
+			Assert.Throws<ArgumentOutOfRangeException>(() => manager.GetCommunicationHandler(CommType.Nfc));
+		}
+	}
+}
