@@ -1,5 +1,5 @@
 using GenFeature = FeatureGenerics.Scripts.FeatureScript;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -61,10 +61,10 @@ namespace FeatureDali202
             this.FeatureData[Dali202.EmergencyLevel].Clear();
 
             // Both reads are queued together in this order, under Dali202.Values and marked
-            // UPDATING, so the second read runs as part of the same request.
+            // Read, so the second read runs as part of the same request.
             this.QueueActions(new List<Action>() { () => this._DatabaseQuery(node),
                                                    () => this._DatabaseQuery2(node)},
-                                                    Dali202.Values, ReadWriteStatus.UPDATING, node);
+                                                    Dali202.Values, ReadWriteStatus.Read, node);
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace FeatureDali202
         /// </summary>
         internal void SetAutoTest(byte[] firstValues,byte[] secondValues,NetworkNode node)
         {
-            this.QueueAction(() => this._SetAutoTest(firstValues, secondValues, node), Dali202.Values, ReadWriteStatus.WAITFORRESPONSE,node);
+            this.QueueAction(() => this._SetAutoTest(firstValues, secondValues, node), Dali202.Values, ReadWriteStatus.Write,node);
         }
 
         protected abstract void _DatabaseQuery(NetworkNode node);

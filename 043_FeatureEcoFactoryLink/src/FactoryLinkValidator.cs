@@ -11,7 +11,7 @@ internal static class FactoryLinkValidator
 
         if (concreteViewModel == null)
         {
-            throw new ArgumentException(string.Format(FeatureGenerics.FeatureGenericStrings.Validator_IncorrectModelProvided, nameof(FactoryLinkTestModelData)));
+            throw new ArgumentException(string.Format(FeatureGenerics.FeatureGenericStrings.Validator_IncorrectModelProvided, nameof(FactoryLinkViewModelData)));
         }
 
         // Models already marked invalid are left as they are and not checked further.

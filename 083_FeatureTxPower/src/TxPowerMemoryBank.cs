@@ -24,7 +24,7 @@ class TxPowerMemoryBank : TxPowerScriptBase
         LockMemoryBank((ushort)ResourceStrings.kz(4), node);
     }
 
-    protected override void AppendTxPowerRow(CommLayerInterface.CommunicationMessage message)
+    protected override void ProcessMessage(CommLayerInterface.CommunicationMessage message)
     {
         // Each reported message adds one row and never replaces an existing one.
         DataRowCollection rows = FeatureData[Utility.FeatureSet.TxPower.TxPower].Rows;

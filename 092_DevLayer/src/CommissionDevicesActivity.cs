@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using ActivitiesInterface;
-using ActivitiesInterface.LoggableEventArgs;
+using static ActivitiesInterface.LoggableEventArgs;
 using CommLayer.InterfaceProxy;
 using CommLayerInterface;
 

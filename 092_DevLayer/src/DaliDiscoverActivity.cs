@@ -2,7 +2,6 @@ using ActivitiesInterface;
 using CommLayer;
 using CommLayer.InterfaceProxy;
 using CommLayerInterface;
-using DeviceLayerInterface.Events;
 using NetworkLayout;
 using System;
 using System.Collections.Generic;

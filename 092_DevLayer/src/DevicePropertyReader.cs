@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DeviceLayerInterface;
-using Utility;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 internal static class DevicePropertyReader
 {

@@ -2,9 +2,7 @@ using CommLayer;
 using CommLayer.InterfaceProxy;
 using NetworkLayout;
 using CommLayerInterface;
-using DevLayer.IdentifyDevice;
 using ActivitiesInterface;
-using DeviceLayerInterface.Events;
 
 /// <summary>
 /// Runs discovery on the node and then identification, and reports success only when identification
@@ -38,6 +36,6 @@ internal class DiscoverActivity : ActivityBase
     private void IdentifyDoneCommand(object sender, IdentifyResultEventArgs e)
     {
         _discoverProxy.IdentifyDone -= IdentifyDoneCommand;
-        base.OnFindDevicesDone((e.Status) == IdentifyStatus.Success);
+        base.OnFindDevicesDone((e.Status) == Status.Ok);
     }
 }

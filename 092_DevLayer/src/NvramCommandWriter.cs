@@ -17,7 +17,7 @@ internal class NvramCommandWriter : HandlerBase
 
     private const byte STORE_TO_EEPROM_COMMAND = 1;
 
-    internal override void StoreToNVRAM(NetworkNode node)
+    internal override void StoreData(NetworkNode node)
     {
         Store(node);
     }

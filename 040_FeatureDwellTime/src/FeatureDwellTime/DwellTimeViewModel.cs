@@ -1,5 +1,4 @@
 using FeatureGenerics.ViewModel;
-using NetworkLayout.Model;
 
 namespace FeatureDwellTime
 {
@@ -23,7 +22,7 @@ namespace FeatureDwellTime
 
             base.Copy(model);
             // Listeners get one change notification after the copy finishes.
-            InvokeViewModelChanged(AutoUpdate);
+            InvokeViewModelChanged(true);
 
             // Handlers are reattached so later edits raise events again.
             SubscribeEvents();

@@ -1,5 +1,4 @@
 using System;
-using FeatureGenerics.Network;
 using FeatureGenerics.ViewModel;
 
 namespace FeatureEcoFactoryLink
@@ -25,7 +24,7 @@ namespace FeatureEcoFactoryLink
             UnsubscribeEvents();
             base.Copy(model);
             // One change notice is raised after the copy, before events are attached again.
-            InvokeViewModelChanged(propertyMemberChanged: true);
+            InvokeViewModelChanged(forceFireEvent: true);
             SubscribeEvents();
         }
     }

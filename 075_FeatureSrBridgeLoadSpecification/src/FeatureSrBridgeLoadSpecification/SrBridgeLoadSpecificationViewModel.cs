@@ -18,7 +18,7 @@ namespace FeatureSrBridgeLoadSpecification
 			UnsubscribeEvents();
 
 			base.Copy(model);
-			InvokeViewModelChanged(hasChanged: true);
+			InvokeViewModelChanged(forceFireEvent: true);
 
 			SubscribeEvents();
 		}

@@ -47,6 +47,39 @@ namespace DevLayer
 
         public event EventHandler<AddressSetEventArgs> DeviceAddressChanged;
 
+        /// <summary>
+        /// Opens the local database first: a database that cannot be opened ends construction with
+        /// a DatabaseException. Devices are kept for the Nfc, Dali, Zigbee and ArtNet comm types.
+        /// </summary>
+        private DeviceLayer()
+        {
+            try
+            {
+                SqliteDatabaseHandler.Instance.ValidateDatabaseConnection();
+            }
+            catch (FileNotFoundException e)
+            {
+                throw new DatabaseException($"{Localization.StringTable.ErrFailedLoadDeviceDatabase}", e);
+            }
+            catch (System.Data.Common.DbException e)
+            {
+                throw new DatabaseException($"{Localization.StringTable.ErrFailedLoadDeviceDatabase}", e);
+            }
+
+            CommManager = CommunicationManager.Instance;
+            MemBankLoader = new MemoryBankLoader(CommManager);
+            _shortAddressHandler = new DeviceAddressSetter(CommManager);
+            _physicalDevices = new Dictionary<CommType, Dictionary<NetworkNode, IDevice>>();
+            _virtualDevices = new Dictionary<CommType, Dictionary<NetworkNode, IDevice>>();
+            _selectedDevice = new Dictionary<CommType, IDevice>();
+            foreach (var commType in new[] { CommType.Nfc, CommType.Dali, CommType.Zigbee, CommType.ArtNet })
+            {
+                _physicalDevices.Add(commType, new Dictionary<NetworkNode, IDevice>());
+                _virtualDevices.Add(commType, new Dictionary<NetworkNode, IDevice>());
+            }
+            _fireEvents = true;
+        }
+
         // Singleton class added with double check lock
         public static DeviceLayer GetInstance
         {
@@ -217,7 +250,7 @@ namespace DevLayer
         {
             // A reset writes the broadcast address as the short address, so the device no longer
             // has its own address.
-            ChangeAddressHelper(node, DaliAddress<DaliAddressType>.BROADCAST_ADDRESS);
+            ChangeAddressHelper(node, DaliAddress.BroadCastAddress.Address);
             if (node is DeviceNode deviceNode)
             {
                 deviceNode.IsCommissioned = false;
@@ -379,7 +412,7 @@ namespace DevLayer
                 DeviceSelectedEvent(this, new DeviceEventArgs
                 {
                     PreviousDevice = _previousDevice,
-                    CommType = _previousDevice.Node.Type
+                    CommType = _previousDevice.Node.Type.ToCommDevice()
                 });
             }
         }

@@ -247,5 +247,13 @@ namespace DevLayer
                 return Manager.GetString("SensTPFlag", resourceCulture);
             }
         }
+
+        internal static string SingleDeviceInitialization
+        {
+            get
+            {
+                return Manager.GetString("SingleDeviceInitialization", resourceCulture);
+            }
+        }
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using ActivitiesInterface;
 using CommLayer;
-using CommLayer.DataCollector;
+using static CommLayer.DataCollector;
 using CommLayerInterface;
 using Languages;
 using Languages.Resources;
@@ -65,7 +65,7 @@ namespace DevLayer.Activity
         {
             // Both values are cast to int, so only the numeric values of the two result enums are
             // compared.
-            if ((int) message.Result == (int) CommunicationMessage.Results.Success)
+            if ((int) message.Result == (int) Result.Success)
             {
                 FinishAsSuccessful();
             }

@@ -3,6 +3,7 @@ using ActivitiesInterface;
 using CommLayer;
 using CommLayer.InterfaceProxy;
 using CommLayerInterface;
+using NetworkLayout;
 
 namespace DevLayer.Activity
 {

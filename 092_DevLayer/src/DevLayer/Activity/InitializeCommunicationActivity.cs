@@ -4,7 +4,6 @@ using System.Net.NetworkInformation;
 using ActivitiesInterface;
 using CommLayer.InterfaceProxy;
 using CommLayerInterface;
-using DeviceLayerInterface.Activity;
 using Languages;
 using Languages.Resources;
 

@@ -4,7 +4,6 @@ using ActivitiesInterface;
 using CommLayer.InterfaceProxy;
 using CommLayerInterface;
 using DeviceLayerInterface;
-using DeviceLayerInterface.Activity;
 using NetworkLayout;
 using Languages;
 

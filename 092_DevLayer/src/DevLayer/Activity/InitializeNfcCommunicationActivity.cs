@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ActivitiesInterface;
 using CommLayer.InterfaceProxy;
 using CommLayerInterface;
-using DeviceLayerInterface.Activity;
 using NetworkLayout;
 using Languages;
 

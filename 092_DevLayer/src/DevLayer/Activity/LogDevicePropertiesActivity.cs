@@ -2,7 +2,6 @@ using System;
 using ActivitiesInterface;
 using CommLayer.InterfaceProxy;
 using DeviceLayerInterface;
-using DeviceLayerInterface.Activity;
 using NetworkLayout;
 using Languages;
 using Languages.Resources;

@@ -1,6 +1,6 @@
 using System;
 using System.Threading;
-using ActivitiesInterface.LoggableEventArgs;
+using static ActivitiesInterface.LoggableEventArgs;
 using ActivitiesInterface;
 
 namespace DevLayer.Activity
@@ -24,7 +24,7 @@ namespace DevLayer.Activity
         public WaitForDeviceActivity(IWaitForDeviceActivityBaseContent activityContent, bool waitForUserInput, bool ignoreWarnings)
             : base(activityContent, waitForUserInput, ignoreWarnings)
         {
-            // Subscribes so that a user "get out" action in storage can set Canceling and end the
+            // Subscribes so that a user "give up" action in storage can set Canceling and end the
             // wait loop in RunActivity.
             ActivityContent.StorageChangedEvent += OnStorageChanged;
         }
@@ -112,12 +112,12 @@ namespace DevLayer.Activity
         #region Eventhandlers
 
         /// <summary>
-        /// Raised on any storage change; only the GetOut user action cancels, and other changes are
+        /// Raised on any storage change; only the GiveUp user action cancels, and other changes are
         /// ignored.
         /// </summary>
         private void OnStorageChanged(object sender, EventArgs eventArgs)
         {
-            if (ActivityContent.UserAction == IWaitForDeviceActivityBaseContent.UserActions.GetOut)
+            if (ActivityContent.UserAction == UserAction.GiveUp)
             {
                 Canceling = true;
             }

@@ -1,5 +1,5 @@
 using ActivitiesInterface;
-using ActivitiesInterface.LoggableEventArgs;
+using static ActivitiesInterface.LoggableEventArgs;
 using CommLayer.InterfaceProxy;
 using CommLayerInterface;
 
