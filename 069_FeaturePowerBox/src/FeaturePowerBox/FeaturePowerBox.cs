@@ -23,7 +23,7 @@ namespace FeaturePowerBox
         {
             switch (scriptId)
             {
-                case Utility.FeatureSet.PowerBox.FeatureId:
+                case string id when id == Utility.FeatureSet.PowerBox.FeatureId:
                     return new PowerBoxDeviceInfoScript(commManager);
                 default:
                     // Any other script id gets no script, so the caller has to handle null.
@@ -113,7 +113,7 @@ internal abstract class PowerBoxScriptBase : FeatureScript
         // Old rows are cleared so that row 0, which the data handler reads, belongs to this read
         // and not an earlier one.
         FeatureData[FeatureSet.PowerBox.DeviceInfo].Clear();
-        QueueAction(() => ReadDeviceInfo(node), FeatureSet.PowerBox.DeviceInfo, ReadWriteStatus.SchedulerClientEnqueue, node);
+        QueueAction(() => ReadDeviceInfo(node), FeatureSet.PowerBox.DeviceInfo, ReadWriteStatus.Read, node);
     }
 
     protected void AddDeviceInfoRow(string serialNumber, string commercialDesignation10Nc, string commercialDesignationLlc, string swVersion)
