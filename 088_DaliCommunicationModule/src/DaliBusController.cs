@@ -319,8 +319,8 @@ internal class DaliBusController
         return (byte)shortAddress;
     }
 
-    public event EventHandler<DiscoverEventArgs> DeviceDiscovered;
-    private void HandleCommissioningProgress(object sender, DiscoverEventArgs args)
+    public event EventHandler<DiscoverStatusEventArgs> DeviceDiscovered;
+    private void HandleCommissioningProgress(object sender, DiscoverStatusEventArgs args)
     {
         // The delegate is copied first, so a handler removed after the null check is not invoked
         // as null.
@@ -330,7 +330,7 @@ internal class DaliBusController
         handler(this, args);
     }
 
-    public event EventHandler<DiscoverEventArgs> CommissioningProgressed;
+    public event EventHandler<DiscoverStatusEventArgs> CommissioningProgressed;
 
     private void RaiseDeviceDiscovered(int numberOfDevicesFound)
     {
@@ -338,7 +338,7 @@ internal class DaliBusController
         if (handler == null)
             return;
 
-        handler(this, new DiscoverEventArgs("DiscoverResult", numberOfDevicesFound));
+        handler(this, new DiscoverStatusEventArgs("DiscoverResult", numberOfDevicesFound));
     }
 
     private DaliResults ResetShortAddress(byte shortAddressToReset)

@@ -348,7 +348,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         RaiseSniffingData(sa);
     }
 
-    private void OnDiscoverEvent(object sender, DiscoverEventArgs e)
+    private void OnDiscoverEvent(object sender, DiscoverStatusEventArgs e)
     {
         if (commissioningStatusHandler == null)
         {

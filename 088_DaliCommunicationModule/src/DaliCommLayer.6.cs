@@ -249,8 +249,8 @@ internal sealed partial class DaliCommLayer : ICommissioning
     /// Handles the status event.
     /// </summary>
     /// <param name="sender">The sender.</param>
-    /// <param name="e">The <see cref="DiscoverEventArgs"/> instance containing the event data.</param>
-    private void CommHandler_DiscoverStatus(object sender, DiscoverEventArgs e)
+    /// <param name="e">The <see cref="DiscoverStatusEventArgs"/> instance containing the event data.</param>
+    private void CommHandler_DiscoverStatus(object sender, DiscoverStatusEventArgs e)
     {
         // Re-raised with this layer as sender, not the underlying comm object.
         discoverStatusHandler?.Invoke(this, new DiscoverStatusEventArgs(e.StatusMessage, e.NumberOfDevicesFound));

@@ -58,8 +58,8 @@ class DaliCommunicationService : IDaliCommunicationModule
     public event EventHandler<LoggingEventArgs> OnLoggingEvent;
     public event EventHandler<SniffingEventArgs> OnSniffingDataEvent;
 
-    public event EventHandler<DiscoverEventArgs> OnDiscoverEvent;
-    public event EventHandler<DiscoverEventArgs> OnCommissioningEvent;
+    public event EventHandler<DiscoverStatusEventArgs> OnDiscoverEvent;
+    public event EventHandler<DiscoverStatusEventArgs> OnCommissioningEvent;
     #endregion
 
     #region public properties
@@ -344,12 +344,12 @@ class DaliCommunicationService : IDaliCommunicationModule
     /// Re-raises the event with this service as the sender, so subscribers never see the inner
     /// component.
     /// </summary>
-    private void Command_OnDiscoverEvent(object sender, DiscoverEventArgs args)
+    private void Command_OnDiscoverEvent(object sender, DiscoverStatusEventArgs args)
     {
         OnDiscoverEvent?.Invoke(this, args);
     }
 
-    private void Command_OnCommissioningEvent(object sender, DiscoverEventArgs args)
+    private void Command_OnCommissioningEvent(object sender, DiscoverStatusEventArgs args)
     {
         OnCommissioningEvent?.Invoke(this, args);
     }

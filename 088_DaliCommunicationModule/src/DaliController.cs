@@ -74,7 +74,7 @@ internal class DaliController : DaliIoHandler
 	///  Sniffing related
 	/// </summary>
 	public event EventHandler<SniffingEventArgs> SniffingDataEvent;
-	public event EventHandler<DiscoverEventArgs> CommissioningEvent;
+	public event EventHandler<CommLayerInterface.DiscoverStatusEventArgs> CommissioningEvent;
 
 	/// <summary>
 	/// The module's only interface handler, so it is always the active one.
@@ -856,7 +856,7 @@ internal class DaliController : DaliIoHandler
 	void OnCommissioningLoop(int numberOfDevices)
 	{
 		var commissioningEvent = CommissioningEvent;
-		commissioningEvent?.Invoke(this, new DiscoverEventArgs("Progress", numberOfDevices));
+		commissioningEvent?.Invoke(this, new CommLayerInterface.DiscoverStatusEventArgs("Progress", numberOfDevices));
 	}
 
 	void LogMsg(Severity severity, string origin, string msg)

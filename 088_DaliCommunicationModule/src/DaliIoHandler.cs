@@ -12,7 +12,7 @@ internal interface DaliIoHandler
 {
     event EventHandler<LoggingEventArgs> LoggingEvent;
     event EventHandler<SniffingEventArgs> SniffingDataEvent;
-    event EventHandler<DiscoverEventArgs> CommissioningEvent;
+    event EventHandler<CommLayerInterface.DiscoverStatusEventArgs> CommissioningEvent;
 
     bool IsActive { get; }
     bool IsConnected { get; }

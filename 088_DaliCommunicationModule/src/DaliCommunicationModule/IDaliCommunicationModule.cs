@@ -13,8 +13,8 @@ namespace DaliCommunicationModule
     {
         event EventHandler<LoggingEventArgs> OnLoggingEvent;
         event EventHandler<SniffingEventArgs> OnSniffingDataEvent;
-        event EventHandler<DiscoverEventArgs> OnDiscoverEvent;
-        event EventHandler<DiscoverEventArgs> OnCommissioningEvent;
+        event EventHandler<DiscoverStatusEventArgs> OnDiscoverEvent;
+        event EventHandler<DiscoverStatusEventArgs> OnCommissioningEvent;
 
         string SelectedInterface { get; set; }
         bool IsConnected { get; }
