@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using CommLayer;
 
-internal class BankAccessor : MemoryBankAccess
+internal class BankAccessor : MemoryBankAccessBase
 {
     public BankAccessor(ICommunicationManager commManager) : base(commManager) { }
 
@@ -12,16 +12,16 @@ internal class BankAccessor : MemoryBankAccess
     /// Must list 0x2B, the bank read and written below.
     /// </summary>
     public override List<ushort> UsedMemoryBanks() { return new List<ushort> { 0x2B }; }
-    protected override void Read(NetworkNode node)
+    protected override void ReadBriretecMin_Internal(NetworkNode node)
     {
-        ReadMemoryBank(0x2B, 0xFC, 1, Read, node);
+        ReadMemoryBank(0x2B, 0xFC, 1, ProcessMessage, node);
     }
-    protected override void HandleReply(CommunicationMessage message)
+    protected override void ProcessMessage(CommunicationMessage message)
     {
         byte responseByte = message.Data[0];
-        Read((Int32)responseByte);
+        AddValueRow((Int32)responseByte);
     }
-    protected override void WriteValue(Int32 value, NetworkNode node)
+    protected override void OnWriteNode(Int32 value, NetworkNode node)
     {
         // The bank is unlocked only for this write and locked again straight after.
         UnlockMemoryBank(0x2B, node);

@@ -8,7 +8,6 @@ using FeatureBriretecMin;
 
 using FeatureGenerics;
 using FeatureGenerics.DataHandler;
-using FeatureGenerics.Items;
 using FeatureGenerics.Scripts;
 using FeatureGenerics.ViewModel;
 

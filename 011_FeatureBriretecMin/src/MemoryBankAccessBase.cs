@@ -35,7 +35,7 @@ internal abstract class MemoryBankAccessBase
         QueueAction(() =>
         {
             ReadBriretecMin_Internal(node);
-        }, FeatureSet.BriretecMin.BriretecMinValue, ReadWriteStatus.Queued, node);
+        }, FeatureSet.BriretecMin.BriretecMinValue, ReadWriteStatus.Read, node);
     }
 
     protected abstract void ReadBriretecMin_Internal(NetworkNode node);
@@ -52,14 +52,14 @@ internal abstract class MemoryBankAccessBase
             throw new ArgumentException(
                 string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,
                 nameof (value),
-                nameof (DefaultParameters.ADDRESS_45056_MIN)));
+                "ADDRESS_45056_MIN"));
         }
 
         FeatureData[FeatureSet.BriretecMin.BriretecMinValue].Clear();
         QueueAction(() =>
         {
             OnWriteNode(value, node);
-        }, FeatureSet.BriretecMin.BriretecMinValue, ReadWriteStatus.Set, node);
+        }, FeatureSet.BriretecMin.BriretecMinValue, ReadWriteStatus.Write, node);
     }
     protected abstract void OnWriteNode(int value, NetworkNode node);
     /// <summary>

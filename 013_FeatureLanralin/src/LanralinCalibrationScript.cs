@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using CommLayer;
+using FeatureLanralin;
 using Utility;
 
 class LanralinCalibrationScript : LanralinFeatureScript
@@ -46,7 +47,7 @@ class LanralinCalibrationScript : LanralinFeatureScript
         LockMemoryBank((UInt16)ConstantTable.ol(18), node);
     }
 
-    protected override void HandleStatusMessage(CommLayerInterface.CommunicationMessage message)
+    protected override void OnCommandMessage(CommLayerInterface.CommunicationMessage message)
     {
         AddEnabledRow(message.Data[ConstantTable.ol(1)] == ConstantTable.ol(0));
     }

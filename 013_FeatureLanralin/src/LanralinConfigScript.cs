@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using CommLayer;
+using FeatureLanralin;
 using Utility;
 
 class LanralinConfigScript : LanralinFeatureScript
@@ -47,7 +48,7 @@ class LanralinConfigScript : LanralinFeatureScript
         LockMemoryBank((UInt16)ConstantTable.ol(7), node);
     }
 
-    protected override void HandleStatusMessage(CommLayerInterface.CommunicationMessage message)
+    protected override void OnCommandMessage(CommLayerInterface.CommunicationMessage message)
     {
         bool matches = BitConverter.ToUInt16(message.Data, ConstantTable.ol(1)) == ConstantTable.ol(2);
         AddEnabledRow((matches ? 1 : 0) == ConstantTable.ol(1));

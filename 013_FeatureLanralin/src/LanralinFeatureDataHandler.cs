@@ -154,9 +154,9 @@ class LanralinFeatureDataHandler : FeatureDataHandlerBase, IFileDataHandler
             {
                 if (Script is LanralinFeatureDevice lanralinPwmScriptV2)
                 {
-                    ExecuteReadWriteFunction(() => lanralinPwmScriptV2.GetLanralinLevel(ReadNode), FeatureSet.Lanralin.Value);
+                    ExecuteReadWriteFunction(() => lanralinPwmScriptV2.GetPwmValue(ReadNode), FeatureSet.Lanralin.Value);
                     ExecuteReadWriteFunction(() => lanralinPwmScriptV2.QueueBriretecReads(ReadNode), FeatureSet.Lanralin.BriretecEnabled);
-                    ExecuteReadWriteFunction(() => lanralinPwmScriptV2.GetPwmCtrl(ReadNode), FeatureSet.Lanralin.PwmCtrl);
+                    ExecuteReadWriteFunction(() => lanralinPwmScriptV2.GetPwmConfig(ReadNode), FeatureSet.Lanralin.PwmCtrl);
                 }
             }
         }
@@ -186,7 +186,7 @@ class LanralinFeatureDataHandler : FeatureDataHandlerBase, IFileDataHandler
         {
             if (Model.FeatureEnabled)
             {
-                ExecuteReadWriteFunction(() => scriptLsb.SetLanralinLevel(ModelData.LanralinValue.Value, WriteNode), FeatureSet.Lanralin.Value);
+                ExecuteReadWriteFunction(() => scriptLsb.SetValue(ModelData.LanralinValue.Value, WriteNode), FeatureSet.Lanralin.Value);
             }
         }
         else
@@ -208,7 +208,7 @@ class LanralinFeatureDataHandler : FeatureDataHandlerBase, IFileDataHandler
                 {
                     if (Script is LanralinFeatureDevice lanralinPwmScriptV2)
                     {
-                        ExecuteReadWriteFunction(() => lanralinPwmScriptV2.SetLanralinLevel(ModelData.LanralinValue.Value, WriteNode), FeatureSet.Lanralin.Value);
+                        ExecuteReadWriteFunction(() => lanralinPwmScriptV2.SetPwmValue(ModelData.LanralinValue.Value, WriteNode), FeatureSet.Lanralin.Value);
                         ExecuteReadWriteFunction(() => lanralinPwmScriptV2.SetPwmConfig(ModelData.FeatureEnabled, ModelData.PwmWidth, WriteNode), FeatureSet.Lanralin.PwmCtrl);
                     }
                 }

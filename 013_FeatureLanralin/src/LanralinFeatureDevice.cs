@@ -19,23 +19,23 @@ internal class LanralinFeatureDevice : LanralinPwmScript2
 		return new List<ushort> { (ushort)ConstantTable.ol(6), (ushort)ConstantTable.ol(7) };
 	}
 
-	protected override void ReadStartupBanks(NetworkNode node)
+	protected override void ReadFeatureBanks(NetworkNode node)
 	{
-		ReadMemoryBank((ushort) ConstantTable.ol(7), (byte) ConstantTable.ol(8), 1, OnEnabledMessage, node);
-		ReadMemoryBank((ushort) ConstantTable.ol(7), (byte) ConstantTable.ol(9), 2, OnEnabledMessage, node);
+		ReadMemoryBank((ushort) ConstantTable.ol(7), (byte) ConstantTable.ol(8), 1, HandleEnabledMessage, node);
+		ReadMemoryBank((ushort) ConstantTable.ol(7), (byte) ConstantTable.ol(9), 2, HandleEnabledMessage, node);
 	}
 
-	protected override void _briretecValueQueryQueue(NetworkNode node)
+	protected override void PrepareToAqData(NetworkNode node)
 	{
-		ReadMemoryBank((ushort) ConstantTable.ol(7), (byte) ConstantTable.ol(9), 2, OnValueMessage, node);
+		ReadMemoryBank((ushort) ConstantTable.ol(7), (byte) ConstantTable.ol(9), 2, HandleValueMessage, node);
 	}
 
-	protected override void _pwmQueryQueue(NetworkNode node)
+	protected override void PerformFeatureAQ(NetworkNode node)
 	{
-		ReadMemoryBank((ushort) ConstantTable.ol(6), (byte) ConstantTable.ol(5), (byte) ConstantTable.ol(5), OnPwmMessage, node);
+		ReadMemoryBank((ushort) ConstantTable.ol(6), (byte) ConstantTable.ol(5), (byte) ConstantTable.ol(5), HandlePwmStatusMessage, node);
 	}
 
-    protected override void _enabledSendQueue(bool enabled, NetworkNode node)
+    protected override void SetFeatureEnabled(bool enabled, NetworkNode node)
     {
         var value = (byte) (enabled ? 2 : 0);
 
@@ -46,7 +46,7 @@ internal class LanralinFeatureDevice : LanralinPwmScript2
         LockMemoryBank((ushort) ConstantTable.ol(7), node);
     }
 
-    protected override void WriteValueToBank(Int32 value, NetworkNode node)
+    protected override void WriteValueBank(Int32 value, NetworkNode node)
     {
         // Convert.ToUInt16 throws OverflowException for values below 0 or above 65535, before the
         // bank is unlocked. The bytes are reversed on little-endian hosts, so the setpoint is
@@ -64,7 +64,7 @@ internal class LanralinFeatureDevice : LanralinPwmScript2
         LockMemoryBank((ushort) ConstantTable.ol(7), node);
     }
 
-    protected override void WritePwmConfiguration(bool featureEnabled, int pwmWidthValue, NetworkNode node)
+    protected override void WritePwmSettings(bool featureEnabled, int pwmWidthValue, NetworkNode node)
     {
         byte[]  pwmPeriodBytes = BitConverter.GetBytes(Convert.ToUInt16(ConstantTable.ol(4)));
         // Unlike the setpoint, the PWM period and width go out low byte first, so the reversal
@@ -88,7 +88,7 @@ internal class LanralinFeatureDevice : LanralinPwmScript2
         LockMemoryBank((ushort) ConstantTable.ol(6), node);
     }
 
-	protected override void OnEnabledMessage(CommunicationMessage message)
+	protected override void HandleEnabledMessage(CommunicationMessage message)
 	{
 		if (message.DC == ConstantTable.ol(7))
 		{
@@ -98,12 +98,12 @@ internal class LanralinFeatureDevice : LanralinPwmScript2
 			}
 			else if (message.Addr == ConstantTable.ol(9))
 			{
-				// This setpoint is decoded in host order without the reversal that OnValueMessage
+				// This setpoint is decoded in host order without the reversal that HandleValueMessage
 				// applies, so here it is compared as raw bytes.
 				var lanralinValue = BitConverter.ToUInt16(message.Data, 0);
 			    // The alarm counts as enabled only when the enable byte was read as 2 and the
 			    // setpoint is not the sentinel value. This relies on the address-8 read from
-			    // ReadStartupBanks arriving before the address-9 read.
+			    // ReadFeatureBanks arriving before the address-9 read.
 			    var b = _enabledValue && lanralinValue != ConstantTable.ol(2);
 
 				FeatureData[FeatureSet.Lanralin.Enabled].Rows.Add(b);
@@ -111,7 +111,7 @@ internal class LanralinFeatureDevice : LanralinPwmScript2
 		}
 	}
 
-	protected override void OnValueMessage(CommunicationMessage message)
+	protected override void HandleValueMessage(CommunicationMessage message)
 	{
 		byte[] data = message.Data;
 		// Reverses message.Data in place, so the message buffer itself is left reordered
@@ -122,7 +122,7 @@ internal class LanralinFeatureDevice : LanralinPwmScript2
 		FeatureData[FeatureSet.Lanralin.Value].Rows.Add(value);
 	}
 
-	protected override void OnPwmMessage(CommunicationMessage message)
+	protected override void HandlePwmStatusMessage(CommunicationMessage message)
 	{
 		var bytes = message.Data;
         var modeRegister = new byte[2];

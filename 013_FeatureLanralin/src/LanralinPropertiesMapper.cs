@@ -24,7 +24,7 @@ static class LanralinPropertiesMapper
             var defaultMode = LanralinDefaultMode.Off;
             // Starts from the model's current enabling mode, so a device that does not report one
             // keeps EnabledWithDmx if set, otherwise Enabled.
-            var enablingMode = model.EnablingMode == LanralinViewModelData.LanralinEnablingMode.EnabledWithDmx
+            var enablingMode = model.EnablingMode == LanralinViewModelData.LanralinEnablingMode.ExternalRSet
                 ? LanralinEnablingMode.EnabledWithDmx
                 : LanralinEnablingMode.Enabled;
 
@@ -139,10 +139,10 @@ static class LanralinPropertiesMapper
             switch (enablingMode)
             {
                 case LanralinEnablingMode.EnabledWithDmx:
-                    return LanralinViewModelData.LanralinEnablingMode.EnabledWithDmx;
+                    return LanralinViewModelData.LanralinEnablingMode.ExternalRSet;
                 case LanralinEnablingMode.Enabled:
                 case LanralinEnablingMode.Disabled:
-                    return LanralinViewModelData.LanralinEnablingMode.Enabled;
+                    return LanralinViewModelData.LanralinEnablingMode.Enable;
                 default:
                     throw new ArgumentException(StringLookup.oi(25691));
             }
@@ -172,11 +172,11 @@ static class LanralinPropertiesMapper
             {
                 // Ntc has no matching view model value and shows as On.
                 case LanralinDefaultMode.Ntc:
-                    return LanralinViewModelData.LanralinDefaultMode.On;
+                    return LanralinViewModelData.LanralinDefaultMode.FixedValue;
                 case LanralinDefaultMode.Off:
-                    return LanralinViewModelData.LanralinDefaultMode.Off;
+                    return LanralinViewModelData.LanralinDefaultMode.MinimumValue;
                 case LanralinDefaultMode.OnDali:
-                    return LanralinViewModelData.LanralinDefaultMode.OnDali;
+                    return LanralinViewModelData.LanralinDefaultMode.DefaultValue;
                 default:
                     throw new ArgumentException(StringLookup.oi(26027));
             }

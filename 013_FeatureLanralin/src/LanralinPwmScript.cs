@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
 using CommLayer;
+using FeatureLanralin;
 using Utility;
 
 class LanralinPwmScript : LanralinFeatureScript
 {
+    private bool _enabledValue;
+
     public LanralinPwmScript(ICommunicationManager commManager) : base(commManager) { }
 
     public override List<UInt16> UsedMemoryBanks()
@@ -48,7 +51,7 @@ class LanralinPwmScript : LanralinFeatureScript
         LockMemoryBank((UInt16)ConstantTable.ol(7), node);
     }
 
-    protected override void HandleStatusMessage(CommLayerInterface.CommunicationMessage message)
+    protected override void OnCommandMessage(CommLayerInterface.CommunicationMessage message)
     {
         if (message.DC == ConstantTable.ol(7) && message.Addr == ConstantTable.ol(8))
         {

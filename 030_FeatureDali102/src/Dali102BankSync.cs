@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Utility;
-using Utility.ExtensionMethods;
 using NetworkLayout;
 using CommLayerInterface;
 using CommLayer;
-using Utility.ObjectSupport;
-using Utility.SupportClasses;
 
 /// <summary>
 /// This class is used to read the DALI parameters specific to a DALI device.
@@ -27,7 +24,7 @@ class Dali102BankSync : Dali102FeatureScript
         return new List<ushort>() { FEATURE_MB };
     }
 
-    protected override void ReadParameters(NetworkNode node)
+    protected override void UpdateAllValues(NetworkNode node)
     {
         // Reads NUMBER_OF_BYTES bytes starting at FIRST_ADDRESS; Response fills one row per table
         // from the returned data.

@@ -38,14 +38,14 @@ internal abstract class MaintenanceScript : FeatureScript
 
     /// <summary>
     /// Clearing the tables first means a read that fails leaves no stale rows from an earlier node.
-    /// The actual read runs later from the queue, and a failure is reported as FailedRead.
+    /// The actual read runs later from the queue, under the Read status.
     /// </summary>
     internal void RequestNode(NetworkNode node)
     {
         FeatureData[FeatureSet.DiiADiagnosticsLuminaireMaintenance.RatedMedianUsefulLifeOfLuminaire].Clear();
         FeatureData[FeatureSet.DiiADiagnosticsLuminaireMaintenance.InternalControlGearReferenceTemperature].Clear();
         FeatureData[FeatureSet.DiiADiagnosticsLuminaireMaintenance.RatedMedianUsefulLightSourceStarts].Clear();
-        QueueAction(() => OnNodeRequested(node), FeatureSet.DiiADiagnosticsLuminaireMaintenance.Values, ReadWriteStatus.FailedRead, node);
+        QueueAction(() => OnNodeRequested(node), FeatureSet.DiiADiagnosticsLuminaireMaintenance.Values, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
@@ -54,6 +54,6 @@ internal abstract class MaintenanceScript : FeatureScript
     /// </summary>
     internal void RequestWrite(byte[] values, NetworkNode node)
     {
-        QueueAction(() => OnWriteRequested(values, node), FeatureSet.DiiADiagnosticsLuminaireMaintenance.Values, ReadWriteStatus.FailedWrite, node);
+        QueueAction(() => OnWriteRequested(values, node), FeatureSet.DiiADiagnosticsLuminaireMaintenance.Values, ReadWriteStatus.Write, node);
     }
 }

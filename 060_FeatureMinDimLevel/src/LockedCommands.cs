@@ -13,12 +13,12 @@ internal class LockedCommands : PrimaryCommands
     {
     }
 
-    protected override void ReadPrimaryBank(NetworkNode node)
+    protected override void ResetNode(NetworkNode node)
     {
-        ReadMemoryBank((ushort)ConstantTable.ci(5), (byte)ConstantTable.ci(13), (byte)ConstantTable.ci(0), bf, node);
+        ReadMemoryBank((ushort)ConstantTable.ci(5), (byte)ConstantTable.ci(13), (byte)ConstantTable.ci(0), HandleDeviceMessage, node);
     }
 
-    protected override void __n5af0acca57065538ce20fc86(bool enabled, NetworkNode node)
+    protected override void SendEnabledToDevice(bool enabled, NetworkNode node)
     {
         // The lock call always follows the write, so the bank is left locked once the call
         // returns.
@@ -29,15 +29,15 @@ internal class LockedCommands : PrimaryCommands
         LockMemoryBank((ushort)ConstantTable.ci(5), node);
     }
 
-    protected override void ParseStatusMessage(CommunicationMessage message)
+    protected override void HandleDeviceMessage(CommunicationMessage message)
     {
         // Unlike the base class, the whole data byte is compared with no mask or shift, since this
         // device stores the flag in a byte of its own.
         bool val = message.Data[ConstantTable.ci(1)] == ConstantTable.ci(0);
-        bf(val);
+        AddEnabledRow(val);
     }
 
-    protected override void WriteLevel(int value, NetworkNode node)
+    protected override void SendValueToDevice(int value, NetworkNode node)
     {
         UnlockMemoryBank((ushort)ConstantTable.ci(5), node);
         var content = new byte[ConstantTable.ci(0)];
@@ -48,19 +48,19 @@ internal class LockedCommands : PrimaryCommands
         LockMemoryBank((ushort)ConstantTable.ci(5), node);
     }
 
-    protected override void ReadDetailBank(NetworkNode node)
+    protected override void ReadPhysicalValueFromDevice(NetworkNode node)
     {
-        ReadMemoryBank((ushort)ConstantTable.ci(14), (byte)ConstantTable.ci(3), (byte)ConstantTable.ci(0), m => __n8b9794607bbcacfe485db95b(m, node), node);
+        ReadMemoryBank((ushort)ConstantTable.ci(14), (byte)ConstantTable.ci(3), (byte)ConstantTable.ci(0), m => HandleDeviceResponse(m, node), node);
     }
 
     /// <summary>
     /// Same conversion as the base class, kept as an override so this variant can read it from its
     /// own detail bank.
     /// </summary>
-    protected override void __n8b9794607bbcacfe485db95b(CommunicationMessage message, NetworkNode node)
+    protected override void HandleDeviceResponse(CommunicationMessage message, NetworkNode node)
     {
         int value = message.Data[ConstantTable.ci(1)];
         value = Dali.ArcPowerToLightLevel(value);
-        bg(value);
+        AddPhysicalValueRow(value);
     }
 }

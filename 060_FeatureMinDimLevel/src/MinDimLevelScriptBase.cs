@@ -4,7 +4,7 @@ using FeatureGenerics.Scripts;
 using NetworkLayout;
 using System;
 using System.Data;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 /// <summary>
 /// Base for device-specific scripts. Each setting lives in its own single-column DataTable in
@@ -59,7 +59,7 @@ internal abstract class MinDimLevelScriptBase : FeatureScript
         base.FeatureData[MinDimLevel.Enabled].Clear();
         // Clearing first means the table stays empty until the queued read completes; readers must
         // treat an empty table as "not yet read".
-        base.QueueAction(() => ResetNode(node), MinDimLevel.Enabled, ReadWriteStatus.Reading, node);
+        base.QueueAction(() => ResetNode(node), MinDimLevel.Enabled, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
@@ -69,7 +69,7 @@ internal abstract class MinDimLevelScriptBase : FeatureScript
     internal void ApplyEnabledState(bool enabled, NetworkNode node)
     {
         base.FeatureData[MinDimLevel.Enabled].Clear();
-        base.QueueAction(() => SendEnabledToDevice(enabled, node), MinDimLevel.Enabled, ReadWriteStatus.Writing, node);
+        base.QueueAction(() => SendEnabledToDevice(enabled, node), MinDimLevel.Enabled, ReadWriteStatus.Write, node);
     }
 
     /// <summary>
@@ -81,7 +81,7 @@ internal abstract class MinDimLevelScriptBase : FeatureScript
         // Despite the method name, this clears and reads the configured level, not the physical
         // minimum.
         base.FeatureData[MinDimLevel.Value].Clear();
-        base.QueueAction(() => ReadValueFromDevice(node), MinDimLevel.Value, ReadWriteStatus.Reading, node);
+        base.QueueAction(() => ReadValueFromDevice(node), MinDimLevel.Value, ReadWriteStatus.Read, node);
     }
 
     internal void ReadMinDimLevelState(NetworkNode node)
@@ -89,7 +89,7 @@ internal abstract class MinDimLevelScriptBase : FeatureScript
         // Despite the method name, this clears and reads the physical minimum, not the enabled
         // state.
         base.FeatureData[MinDimLevel.PhysicalMinDimLevel].Clear();
-        base.QueueAction(() => ReadPhysicalValueFromDevice(node), MinDimLevel.PhysicalMinDimLevel, ReadWriteStatus.Reading, node);
+        base.QueueAction(() => ReadPhysicalValueFromDevice(node), MinDimLevel.PhysicalMinDimLevel, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
@@ -111,7 +111,7 @@ internal abstract class MinDimLevelScriptBase : FeatureScript
             base.FeatureData[MinDimLevel.Value].Clear();
             // The value is captured in the closure, so the queued write sends the level checked
             // here.
-            base.QueueAction(() => SendValueToDevice(minDimLevelValue, node), MinDimLevel.Value, ReadWriteStatus.Writing, node);
+            base.QueueAction(() => SendValueToDevice(minDimLevelValue, node), MinDimLevel.Value, ReadWriteStatus.Write, node);
         }
     }
 

@@ -7,7 +7,7 @@ using Utility;
 /// Reads and writes the minimum dimming level and its active flag through memory banks and command
 /// entries.
 /// </summary>
-internal class PrimaryCommands : BankCommandBase
+internal class PrimaryCommands : MinDimLevelScriptBase
 {
     public PrimaryCommands(CommLayer.ICommunicationManager commManager) : base(commManager)
     {
@@ -18,41 +18,41 @@ internal class PrimaryCommands : BankCommandBase
         return new List<ushort> { (ushort)ConstantTable.ci(5) };
     }
 
-    protected override void ParseStatusMessage(CommunicationMessage message)
+    protected override void HandleDeviceMessage(CommunicationMessage message)
     {
         // Only some bits of the status byte carry the flag: they are masked, shifted down and
         // compared, and any other bits are ignored.
         bool val = (((message.Data[ConstantTable.ci(1)] & ConstantTable.ci(3)) >> ConstantTable.ci(2)) == ConstantTable.ci(0));
-        bf(val);
+        AddEnabledRow(val);
     }
 
-    protected override void ParseLevelMessage(CommunicationMessage message)
+    protected override void HandleDeviceAcknowledge(CommunicationMessage message)
     {
         // The stored byte is twice the level, so a byte of 40 gives 20; integer division drops an
         // odd remainder.
-        bf(message.Data[ConstantTable.ci(1)] / ConstantTable.ci(2));
+        AddValueRow(message.Data[ConstantTable.ci(1)] / ConstantTable.ci(2));
     }
 
-    protected override void __n8b9794607bbcacfe485db95b(CommunicationMessage message, NetworkNode node)
+    protected override void HandleDeviceResponse(CommunicationMessage message, NetworkNode node)
     {
         int value = message.Data[ConstantTable.ci(1)];
         // The detail bank holds an arc power value, which is turned into a light level before bg
         // is called.
         value = Dali.ArcPowerToLightLevel(value);
-        bg(value);
+        AddPhysicalValueRow(value);
     }
 
-    protected override void ReadPrimaryBank(NetworkNode node)
+    protected override void ResetNode(NetworkNode node)
     {
-        ReadMemoryBank((ushort)ConstantTable.ci(6), (byte)ConstantTable.ci(7), (byte)ConstantTable.ci(0), bf, node);
+        ReadMemoryBank((ushort)ConstantTable.ci(6), (byte)ConstantTable.ci(7), (byte)ConstantTable.ci(0), HandleDeviceMessage, node);
     }
 
-    protected override void ReadSecondaryBank(NetworkNode node)
+    protected override void ReadValueFromDevice(NetworkNode node)
     {
-        ReadMemoryBank((ushort)ConstantTable.ci(5), (byte)ConstantTable.ci(3), (byte)ConstantTable.ci(0), ParseLevelMessage, node);
+        ReadMemoryBank((ushort)ConstantTable.ci(5), (byte)ConstantTable.ci(3), (byte)ConstantTable.ci(0), HandleDeviceAcknowledge, node);
     }
 
-    protected override void __n5af0acca57065538ce20fc86(bool enabled, NetworkNode node)
+    protected override void SendEnabledToDevice(bool enabled, NetworkNode node)
     {
         byte cmd = (byte)(enabled ? ConstantTable.ci(0) : ConstantTable.ci(1));
         byte[] data;
@@ -64,7 +64,7 @@ internal class PrimaryCommands : BankCommandBase
     }
 
 
-    protected override void WriteLevel(int value, NetworkNode node)
+    protected override void SendValueToDevice(int value, NetworkNode node)
     {
         var content = new byte[ConstantTable.ci(2)];
         // The level is doubled before storing, so 20 is written as 40; a level above 127 overflows
@@ -74,9 +74,9 @@ internal class PrimaryCommands : BankCommandBase
         WriteCommandEntry((ushort)ConstantTable.ci(9), (byte)ConstantTable.ci(10), content, node, ConstantTable.ci(0) != 0);
     }
 
-    protected override void ReadDetailBank(NetworkNode node)
+    protected override void ReadPhysicalValueFromDevice(NetworkNode node)
     {
-        ReadMemoryBank((ushort)ConstantTable.ci(11), (byte)ConstantTable.ci(12), (byte)ConstantTable.ci(0), m => __n8b9794607bbcacfe485db95b(m, node), node);
+        ReadMemoryBank((ushort)ConstantTable.ci(11), (byte)ConstantTable.ci(12), (byte)ConstantTable.ci(0), m => HandleDeviceResponse(m, node), node);
     }
 
     /// <summary>

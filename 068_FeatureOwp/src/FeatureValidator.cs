@@ -22,14 +22,14 @@ internal static class FeatureValidator
 
       // Every status is reset before any check runs, so errors from an earlier pass do not linger
       // on fields that are now valid or no longer checked.
-      concreteViewModel.Password0.Status = ParameterStatus.Normal;
-      concreteViewModel.Password1.Status = ParameterStatus.Normal;
-      concreteViewModel.Password2.Status = ParameterStatus.Normal;
-      concreteViewModel.Password3.Status = ParameterStatus.Normal;
-      concreteViewModel.Verify0.Status = ParameterStatus.Normal;
-      concreteViewModel.Verify1.Status = ParameterStatus.Normal;
-      concreteViewModel.Verify2.Status = ParameterStatus.Normal;
-      concreteViewModel.Verify3.Status = ParameterStatus.Normal;
+      concreteViewModel.Password0.Status = ParameterStatus.Valid;
+      concreteViewModel.Password1.Status = ParameterStatus.Valid;
+      concreteViewModel.Password2.Status = ParameterStatus.Valid;
+      concreteViewModel.Password3.Status = ParameterStatus.Valid;
+      concreteViewModel.Verify0.Status = ParameterStatus.Valid;
+      concreteViewModel.Verify1.Status = ParameterStatus.Valid;
+      concreteViewModel.Verify2.Status = ParameterStatus.Valid;
+      concreteViewModel.Verify3.Status = ParameterStatus.Valid;
 
       // Which switch gates the checks depends on FeatureVersion. Above pn(8), any selected entry
       // in Features enables them. At or below pn(8), FeatureEnabled does. When the feature is off,
@@ -116,42 +116,42 @@ internal static class FeatureValidator
 
       if (string.IsNullOrEmpty(model.Password0.Value))
       {
-         model.Password0.Status = ParameterStatus.ErrorEmptySelection;
+         model.Password0.Status = ParameterStatus.Error;
       }
 
       if (string.IsNullOrEmpty(model.Password1.Value))
       {
-         model.Password1.Status = ParameterStatus.ErrorEmptySelection;
+         model.Password1.Status = ParameterStatus.Error;
       }
 
       if (string.IsNullOrEmpty(model.Password2.Value))
       {
-         model.Password2.Status = ParameterStatus.ErrorEmptySelection;
+         model.Password2.Status = ParameterStatus.Error;
       }
 
       if (string.IsNullOrEmpty(model.Password3.Value))
       {
-         model.Password3.Status = ParameterStatus.ErrorEmptySelection;
+         model.Password3.Status = ParameterStatus.Error;
       }
 
       if (string.IsNullOrEmpty(model.Verify0.Value))
       {
-         model.Verify0.Status = ParameterStatus.ErrorEmptySelection;
+         model.Verify0.Status = ParameterStatus.Error;
       }
 
       if (string.IsNullOrEmpty(model.Verify1.Value))
       {
-         model.Verify1.Status = ParameterStatus.ErrorEmptySelection;
+         model.Verify1.Status = ParameterStatus.Error;
       }
 
       if (string.IsNullOrEmpty(model.Verify2.Value))
       {
-         model.Verify2.Status = ParameterStatus.ErrorEmptySelection;
+         model.Verify2.Status = ParameterStatus.Error;
       }
 
       if (string.IsNullOrEmpty(model.Verify3.Value))
       {
-         model.Verify3.Status = ParameterStatus.ErrorEmptySelection;
+         model.Verify3.Status = ParameterStatus.Error;
       }
    }
 
@@ -164,29 +164,29 @@ internal static class FeatureValidator
    {
       if (model.Password0.Value != model.Verify0.Value)
       {
-         model.Password0.Status = ParameterStatus.ErrorEmptySelection;
-         model.Verify0.Status = ParameterStatus.ErrorEmptySelection;
+         model.Password0.Status = ParameterStatus.Error;
+         model.Verify0.Status = ParameterStatus.Error;
          model.Verify0.StatusMessage = Strings.DisplayText5;
       }
 
       if (model.Password1.Value != model.Verify1.Value)
       {
-         model.Password1.Status = ParameterStatus.ErrorEmptySelection;
-         model.Verify1.Status = ParameterStatus.ErrorEmptySelection;
+         model.Password1.Status = ParameterStatus.Error;
+         model.Verify1.Status = ParameterStatus.Error;
          model.Verify1.StatusMessage = Strings.DisplayText5;
       }
 
       if (model.Password2.Value != model.Verify2.Value)
       {
-         model.Password2.Status = ParameterStatus.ErrorEmptySelection;
-         model.Verify2.Status = ParameterStatus.ErrorEmptySelection;
+         model.Password2.Status = ParameterStatus.Error;
+         model.Verify2.Status = ParameterStatus.Error;
          model.Verify2.StatusMessage = Strings.DisplayText5;
       }
 
       if (model.Password3.Value != model.Verify3.Value)
       {
-         model.Password3.Status = ParameterStatus.ErrorEmptySelection;
-         model.Verify3.Status = ParameterStatus.ErrorEmptySelection;
+         model.Password3.Status = ParameterStatus.Error;
+         model.Verify3.Status = ParameterStatus.Error;
          model.Verify3.StatusMessage = Strings.DisplayText5;
       }
    }
@@ -200,25 +200,25 @@ internal static class FeatureValidator
    {
       if (!string.IsNullOrEmpty(model.Password0.Value) && int.Parse(model.Password0.Value) > IntegerConstants.pn(16))
       {
-         model.Password0.Status = ParameterStatus.ErrorEmptySelection;
+         model.Password0.Status = ParameterStatus.Error;
          model.Password0.StatusMessage = Strings.DisplayText6;
       }
 
       if (!string.IsNullOrEmpty(model.Password1.Value) && int.Parse(model.Password1.Value) > IntegerConstants.pn(16))
       {
-         model.Password1.Status = ParameterStatus.ErrorEmptySelection;
+         model.Password1.Status = ParameterStatus.Error;
          model.Password1.StatusMessage = Strings.DisplayText6;
       }
 
       if (!string.IsNullOrEmpty(model.Password2.Value) && int.Parse(model.Password2.Value) > IntegerConstants.pn(16))
       {
-         model.Password2.Status = ParameterStatus.ErrorEmptySelection;
+         model.Password2.Status = ParameterStatus.Error;
          model.Password2.StatusMessage = Strings.DisplayText6;
       }
 
       if (!string.IsNullOrEmpty(model.Password3.Value) && int.Parse(model.Password3.Value) > IntegerConstants.pn(16))
       {
-         model.Password3.Status = ParameterStatus.ErrorEmptySelection;
+         model.Password3.Status = ParameterStatus.Error;
          model.Password3.StatusMessage = Strings.DisplayText6;
       }
    }
@@ -231,25 +231,25 @@ internal static class FeatureValidator
    {
       if (!string.IsNullOrEmpty(model.Verify0.Value) && int.Parse(model.Verify0.Value) > IntegerConstants.pn(16))
       {
-         model.Verify0.Status = ParameterStatus.ErrorEmptySelection;
+         model.Verify0.Status = ParameterStatus.Error;
          model.Verify0.StatusMessage = Strings.DisplayText6;
       }
 
       if (!string.IsNullOrEmpty(model.Verify1.Value) && int.Parse(model.Verify1.Value) > IntegerConstants.pn(16))
       {
-         model.Verify1.Status = ParameterStatus.ErrorEmptySelection;
+         model.Verify1.Status = ParameterStatus.Error;
          model.Verify1.StatusMessage = Strings.DisplayText6;
       }
 
       if (!string.IsNullOrEmpty(model.Verify2.Value) && int.Parse(model.Verify2.Value) > IntegerConstants.pn(16))
       {
-         model.Verify2.Status = ParameterStatus.ErrorEmptySelection;
+         model.Verify2.Status = ParameterStatus.Error;
          model.Verify2.StatusMessage = Strings.DisplayText6;
       }
 
       if (!string.IsNullOrEmpty(model.Verify3.Value) && int.Parse(model.Verify3.Value) > IntegerConstants.pn(16))
       {
-         model.Verify3.Status = ParameterStatus.ErrorEmptySelection;
+         model.Verify3.Status = ParameterStatus.Error;
          model.Verify3.StatusMessage = Strings.DisplayText6;
       }
    }
@@ -263,10 +263,10 @@ internal static class FeatureValidator
    {
       if (NewSubscriberWasCreated(IntegerConstants.pn(10), model))
       {
-         model.Password0.Status = ParameterStatus.ErrorEmptySelection;
-         model.Password1.Status = ParameterStatus.ErrorEmptySelection;
-         model.Password2.Status = ParameterStatus.ErrorEmptySelection;
-         model.Password3.Status = ParameterStatus.ErrorEmptySelection;
+         model.Password0.Status = ParameterStatus.Error;
+         model.Password1.Status = ParameterStatus.Error;
+         model.Password2.Status = ParameterStatus.Error;
+         model.Password3.Status = ParameterStatus.Error;
 
          model.Password0.StatusMessage = Strings.DisplayText1;
          model.Password1.StatusMessage = Strings.DisplayText1;
@@ -276,10 +276,10 @@ internal static class FeatureValidator
 
       if (NewSubscriberWasCreated(IntegerConstants.pn(16), model))
       {
-         model.Password0.Status = ParameterStatus.ErrorEmptySelection;
-         model.Password1.Status = ParameterStatus.ErrorEmptySelection;
-         model.Password2.Status = ParameterStatus.ErrorEmptySelection;
-         model.Password3.Status = ParameterStatus.ErrorEmptySelection;
+         model.Password0.Status = ParameterStatus.Error;
+         model.Password1.Status = ParameterStatus.Error;
+         model.Password2.Status = ParameterStatus.Error;
+         model.Password3.Status = ParameterStatus.Error;
 
          model.Password0.StatusMessage = Strings.DisplayText2;
          model.Password1.StatusMessage = Strings.DisplayText2;
@@ -291,10 +291,10 @@ internal static class FeatureValidator
       // flagged in the same pass.
       if (ExistingSubscriberWasSelected(IntegerConstants.pn(10), model))
       {
-         model.Verify0.Status = ParameterStatus.ErrorEmptySelection;
-         model.Verify1.Status = ParameterStatus.ErrorEmptySelection;
-         model.Verify2.Status = ParameterStatus.ErrorEmptySelection;
-         model.Verify3.Status = ParameterStatus.ErrorEmptySelection;
+         model.Verify0.Status = ParameterStatus.Error;
+         model.Verify1.Status = ParameterStatus.Error;
+         model.Verify2.Status = ParameterStatus.Error;
+         model.Verify3.Status = ParameterStatus.Error;
 
          model.Verify0.StatusMessage = Strings.DisplayText1;
          model.Verify1.StatusMessage = Strings.DisplayText1;
@@ -304,10 +304,10 @@ internal static class FeatureValidator
 
       if (ExistingSubscriberWasSelected(IntegerConstants.pn(16), model))
       {
-         model.Verify0.Status = ParameterStatus.ErrorEmptySelection;
-         model.Verify1.Status = ParameterStatus.ErrorEmptySelection;
-         model.Verify2.Status = ParameterStatus.ErrorEmptySelection;
-         model.Verify3.Status = ParameterStatus.ErrorEmptySelection;
+         model.Verify0.Status = ParameterStatus.Error;
+         model.Verify1.Status = ParameterStatus.Error;
+         model.Verify2.Status = ParameterStatus.Error;
+         model.Verify3.Status = ParameterStatus.Error;
 
          model.Verify0.StatusMessage = Strings.DisplayText2;
          model.Verify1.StatusMessage = Strings.DisplayText2;

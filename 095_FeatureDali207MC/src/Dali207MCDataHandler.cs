@@ -338,7 +338,7 @@ internal class Dali207MCDataHandler : FeatureDataHandlerBase, IFileDataHandler
         var arr = new string[] { Utility.FeatureSet.Dali207MC.ChannelOneSettingsMC,
                                  Utility.FeatureSet.Dali207MC.ChannelTwoSettingsMC,
                                  Utility.FeatureSet.Dali207MC.ChannelThreeSettingsMC,
-                                 Utility.FeatureSet.Dali102MC.ChannelFourSettings_MC};
+                                 Utility.FeatureSet.Dali207MC.ChannelFourSettingsMC};
         return arr.All(data.ItemData.ContainsKey);
     }
 }

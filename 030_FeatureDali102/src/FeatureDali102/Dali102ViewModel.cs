@@ -1,7 +1,6 @@
 using FeatureGenerics.ViewModel;
 using System.Windows;
 using Utility;
-using Utility.ExtensionMethods;
 
 namespace FeatureDali102
 {

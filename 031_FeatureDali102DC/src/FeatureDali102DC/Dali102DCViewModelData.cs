@@ -2,7 +2,7 @@ using FeatureGenerics.Validator;
 using FeatureGenerics.ViewModel;
 using System;
 using System.Collections.Generic;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 namespace FeatureDali102DC
 {

@@ -1,6 +1,6 @@
 using FeatureGenerics.ViewModel;
 using System.Linq;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 namespace FeatureDali102DC
 {

@@ -222,11 +222,26 @@ namespace FeatureDiagnostics
             base.Copy(diagnosticsModel);
             // The change event is raised once, after both the list and the base state are in
             // place.
-            this.FireViewModelChanged();
+            this.InvokeViewModelChanged();
         }
 
         public override void InitializeParameterDictionary()
         {
+        }
+
+        /// <summary>
+        /// Other model types never compare equal; otherwise the base state is compared, as this
+        /// model has no parameters.
+        /// </summary>
+        public override bool EqualsViewModelFromDevice(FeatureViewModel other, bool compareEnable, bool compareConfiguration)
+        {
+            var model = other as DiagnosticsViewModel;
+            if (model == null)
+            {
+                return false;
+            }
+
+            return EqualsWithParams(model, compareEnable, compareConfiguration);
         }
 
         #endregion

@@ -1,6 +1,6 @@
 using FeatureGenerics.ViewModel;
 using System.Collections.Generic;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 namespace FeatureMinDimLevel
 {

@@ -6,7 +6,6 @@ using FeatureGenerics.Scripts;
 using Utility;
 using ConversionWrapper;
 using NetworkLayout;
-using Utility.CustomLogging;
 
 
 namespace FeatureOwp

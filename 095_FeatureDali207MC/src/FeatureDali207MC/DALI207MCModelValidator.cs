@@ -7,7 +7,7 @@ namespace FeatureDali207MC
     public static class Dali207MCModelValidator
     {
         /// <summary>
-        /// Only marks parameters by setting Status to Fixed and clearing StatusMessage; no Value is
+        /// Only marks parameters by setting Status to Warning and clearing StatusMessage; no Value is
         /// ever changed.
         /// </summary>
         public static void ValidateModel(FeatureViewModel viewModel)
@@ -18,7 +18,7 @@ namespace FeatureDali207MC
                 throw new ArgumentException(string.Format(FeatureGenericStrings.Validator_IncorrectModelProvided, "Dali207McModelValidator"));
 
             // A model already flagged invalid is left untouched, so none of its parameters get
-            // marked Fixed.
+            // marked Warning.
             if (!model.IsValid)
                 return;
 
@@ -26,7 +26,7 @@ namespace FeatureDali207MC
             // example, 6 is marked and 255 is not.
             if (model.FastFadeTime.Value > 5 && model.FastFadeTime.Value != 255)
             {
-                model.FastFadeTime.Status = ParameterStatus.Fixed;
+                model.FastFadeTime.Status = ParameterStatus.Warning;
                 model.FastFadeTime.StatusMessage = string.Empty;
             }
            
@@ -36,35 +36,35 @@ namespace FeatureDali207MC
             {
                 if(model.DimmingCurve.Value != 0)
                 {
-                    model.DimmingCurve.Status = ParameterStatus.Fixed;
+                    model.DimmingCurve.Status = ParameterStatus.Warning;
                     model.DimmingCurve.StatusMessage = string.Empty;
                 }
             }
 
             if (model.FastFadeTime2.Value > 5 && model.FastFadeTime2.Value != 255)
             {
-                model.FastFadeTime2.Status = ParameterStatus.Fixed;
+                model.FastFadeTime2.Status = ParameterStatus.Warning;
                 model.FastFadeTime2.StatusMessage = string.Empty;
             }
             if (model.DimmingCurve2.Value < 2)
             {
                 if (model.DimmingCurve2.Value != 0)
                 {
-                    model.DimmingCurve2.Status = ParameterStatus.Fixed;
+                    model.DimmingCurve2.Status = ParameterStatus.Warning;
                     model.DimmingCurve2.StatusMessage = string.Empty;
                 }
             }
 
             if (model.FastFadeTime3.Value > 5 && model.FastFadeTime3.Value != 255)
             {
-                model.FastFadeTime3.Status = ParameterStatus.Fixed;
+                model.FastFadeTime3.Status = ParameterStatus.Warning;
                 model.FastFadeTime3.StatusMessage = string.Empty;
             }
             if (model.DimmingCurve3.Value < 2)
             {
                 if (model.DimmingCurve3.Value != 0)
                 {
-                    model.DimmingCurve3.Status = ParameterStatus.Fixed;
+                    model.DimmingCurve3.Status = ParameterStatus.Warning;
                     model.DimmingCurve3.StatusMessage = string.Empty;
                 }
             }
@@ -75,14 +75,14 @@ namespace FeatureDali207MC
             {
                 if (model.FastFadeTime4.Value > 5 && model.FastFadeTime4.Value != 255)
                 {
-                    model.FastFadeTime4.Status = ParameterStatus.Fixed;
+                    model.FastFadeTime4.Status = ParameterStatus.Warning;
                     model.FastFadeTime4.StatusMessage = string.Empty;
                 }
                 if (model.DimmingCurve4.Value < 2)
                 {
                     if (model.DimmingCurve4.Value != 0)
                     {
-                        model.DimmingCurve4.Status = ParameterStatus.Fixed;
+                        model.DimmingCurve4.Status = ParameterStatus.Warning;
                         model.DimmingCurve4.StatusMessage = string.Empty;
                     }
                 }

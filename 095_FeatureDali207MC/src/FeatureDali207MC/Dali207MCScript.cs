@@ -113,7 +113,7 @@ namespace FeatureDali207MC
             // ReadValuesData fills them. Code that looks at FeatureData right after this call sees
             // no curve or fade rows.
             QueueAction(() => ReadValuesData(node),
-                FeatureSet.Dali207MC.Values, ReadWriteStatus.READ_INCOMMING, node);
+                FeatureSet.Dali207MC.Values, ReadWriteStatus.Read, node);
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace FeatureDali207MC
             // The values array is captured by the queued lambda, not copied. Changing it after
             // this call and before the queued action runs alters what gets written.
             QueueAction(() => WriteValuesData(values, node),
-                FeatureSet.Dali207MC.Values, ReadWriteStatus.SAVE, node);
+                FeatureSet.Dali207MC.Values, ReadWriteStatus.Write, node);
 
         }
 
@@ -140,21 +140,21 @@ namespace FeatureDali207MC
             // as the other writes. The queued entries are told apart only by the delegate they
             // carry.
             QueueAction(() => WriteSecondChannelValuesData(values, node),
-                FeatureSet.Dali207MC.Values, ReadWriteStatus.SAVE, node);
+                FeatureSet.Dali207MC.Values, ReadWriteStatus.Write, node);
 
         }
 
         public void Write3rdChannelValues(byte[] values, NetworkNode node)
         {
             QueueAction(() => WriteThirdChannelValuesData(values, node),
-                FeatureSet.Dali207MC.Values, ReadWriteStatus.SAVE, node);
+                FeatureSet.Dali207MC.Values, ReadWriteStatus.Write, node);
 
         }
 
         public void Write4thChannelValues(byte[] values, NetworkNode node)
         {
             QueueAction(() => WriteFourthChannelValuesData(values, node),
-                FeatureSet.Dali207MC.Values, ReadWriteStatus.SAVE, node);
+                FeatureSet.Dali207MC.Values, ReadWriteStatus.Write, node);
 
         }
         #endregion

@@ -6,7 +6,7 @@ using CommLayerInterface;
 using DeviceLayerInterface;
 using NetworkLayout;
 using Utility;
-using Dali207MC = Utility.FeatureSet.Dali207MC;
+using static Utility.FeatureSet;
 
 namespace FeatureDali207MC
 {

@@ -3,7 +3,7 @@ namespace FeatureDali207MC
     using System;
     using System.Collections.Generic;
     using FeatureGenerics.ViewModel;
-    using Utility.FeatureSet;
+    using static Utility.FeatureSet;
     using FeatureGenerics.Validator;
 
     /// <summary>
@@ -181,18 +181,18 @@ namespace FeatureDali207MC
             // indexes it directly and a missing key throws KeyNotFoundException.
             this.Parameters = new Dictionary<string, Parameter>
             {
-                {Dali207MC.Channel1FastFadeTimeMC, new Parameter<byte>(Dali207MC.Channel1FastFadeTimeMC, Strings.FastFadeTime, true, RequirementState.MANDATORY,false)},
-                {Dali207MC.Channel1DimmingCurveMC, new Parameter<byte>(Dali207MC.Channel1DimmingCurveMC, Strings.DimmingCurve, true, RequirementState.MANDATORY,false)},
-                {Dali207MC.Channel2FastFadeTimeMC, new Parameter<byte>(Dali207MC.Channel2FastFadeTimeMC, Strings.FastFadeTime, true, RequirementState.MANDATORY,false)},
-                {Dali207MC.Channel2DimmingCurveMC, new Parameter<byte>(Dali207MC.Channel2DimmingCurveMC, Strings.DimmingCurve, true, RequirementState.MANDATORY,false)},
-                {Dali207MC.Channel3FastFadeTimeMC, new Parameter<byte>(Dali207MC.Channel3FastFadeTimeMC, Strings.FastFadeTime, true, RequirementState.MANDATORY,false)},
-                {Dali207MC.Channel3DimmingCurveMC, new Parameter<byte>(Dali207MC.Channel3DimmingCurveMC, Strings.DimmingCurve, true, RequirementState.MANDATORY,false)},
-                {Dali207MC.Channel4FastFadeTimeMC, new Parameter<byte>(Dali207MC.Channel4FastFadeTimeMC, Strings.FastFadeTime, true, RequirementState.MANDATORY,false)},
-                {Dali207MC.Channel4DimmingCurveMC, new Parameter<byte>(Dali207MC.Channel4DimmingCurveMC, Strings.DimmingCurve, true, RequirementState.MANDATORY,false)},
-                {Dali207MC.ChannelOneSettingsMC, new Parameter<byte>(Dali207MC.ChannelOneSettingsMC, "Channel Settings", true, RequirementState.MANDATORY,false)},
-                {Dali207MC.ChannelTwoSettingsMC, new Parameter<byte>(Dali207MC.ChannelTwoSettingsMC, "Channel Settings", true, RequirementState.MANDATORY,false)},
-                {Dali207MC.ChannelThreeSettingsMC, new Parameter<byte>(Dali207MC.ChannelThreeSettingsMC, "Channel Settings", true, RequirementState.MANDATORY,false)},
-                {Dali207MC.ChannelFourSettingsMC, new Parameter<byte>(Dali207MC.ChannelFourSettingsMC, "Channel Settings", true, RequirementState.MANDATORY,false)},
+                {Dali207MC.Channel1FastFadeTimeMC, new Parameter<byte>(Dali207MC.Channel1FastFadeTimeMC, Strings.FastFadeTime, true)},
+                {Dali207MC.Channel1DimmingCurveMC, new Parameter<byte>(Dali207MC.Channel1DimmingCurveMC, Strings.DimmingCurve, true)},
+                {Dali207MC.Channel2FastFadeTimeMC, new Parameter<byte>(Dali207MC.Channel2FastFadeTimeMC, Strings.FastFadeTime, true)},
+                {Dali207MC.Channel2DimmingCurveMC, new Parameter<byte>(Dali207MC.Channel2DimmingCurveMC, Strings.DimmingCurve, true)},
+                {Dali207MC.Channel3FastFadeTimeMC, new Parameter<byte>(Dali207MC.Channel3FastFadeTimeMC, Strings.FastFadeTime, true)},
+                {Dali207MC.Channel3DimmingCurveMC, new Parameter<byte>(Dali207MC.Channel3DimmingCurveMC, Strings.DimmingCurve, true)},
+                {Dali207MC.Channel4FastFadeTimeMC, new Parameter<byte>(Dali207MC.Channel4FastFadeTimeMC, Strings.FastFadeTime, true)},
+                {Dali207MC.Channel4DimmingCurveMC, new Parameter<byte>(Dali207MC.Channel4DimmingCurveMC, Strings.DimmingCurve, true)},
+                {Dali207MC.ChannelOneSettingsMC, new Parameter<byte>(Dali207MC.ChannelOneSettingsMC, "Channel Settings", true)},
+                {Dali207MC.ChannelTwoSettingsMC, new Parameter<byte>(Dali207MC.ChannelTwoSettingsMC, "Channel Settings", true)},
+                {Dali207MC.ChannelThreeSettingsMC, new Parameter<byte>(Dali207MC.ChannelThreeSettingsMC, "Channel Settings", true)},
+                {Dali207MC.ChannelFourSettingsMC, new Parameter<byte>(Dali207MC.ChannelFourSettingsMC, "Channel Settings", true)},
             };
         }
 

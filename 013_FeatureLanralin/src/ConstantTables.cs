@@ -1,0 +1,20 @@
+using System.Globalization;
+
+// The tables behind these numbered entries are not part of this source tree, and nothing here
+// decodes them: an entry's number stands as its value (as a number) or as its text (as a string).
+
+/// <summary>Numbered constants of the LANRALIN feature.</summary>
+internal static class ConstantTable
+{
+    internal static int ol(int key) { return key; }
+
+    internal static int nm(int key) { return key; }
+
+    internal static int GetValue(int key) { return key; }
+}
+
+/// <summary>Numbered strings of the LANRALIN feature.</summary>
+internal static class StringLookup
+{
+    internal static string oi(int key) { return key.ToString(CultureInfo.InvariantCulture); }
+}

@@ -1,0 +1,1 @@
+namespace FeatureOwp { static class Constants { public const int Password_Length = 3; } }
