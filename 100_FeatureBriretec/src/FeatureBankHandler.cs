@@ -43,6 +43,8 @@ internal class FeatureBankHandler : PwmLanralinScriptBase
     private static readonly int PWM_PERIOD_START = ConstantTable.nc(4);
     private static readonly int PWM_ENABLE_MASK_CONFIG = ConstantTable.nc(2);
 
+    bool _LANRALIN_ENABLED_VALUE = false;
+
     public FeatureBankHandler(CommLayer.ICommunicationManager commManager)
         : base(commManager)
     {
@@ -64,7 +66,7 @@ internal class FeatureBankHandler : PwmLanralinScriptBase
         ReadMemoryBank(NON_BRIRETEC_DEVICE_MEM_BANK, BRIRETEC_LANRALIN_ADDRESS, BRIRETEC_LANRALIN_ADDR_LENGTH, HandleLanralinReadResponse, node);
     }
 
-    protected override void HandleLanralinEnabledMessage(CommunicationMessage message)
+    protected override void HandleLanralinReadResponse(CommunicationMessage message)
     {
         if (message.DC == NON_BRIRETEC_DEVICE_MEM_BANK)
         {
@@ -91,7 +93,7 @@ internal class FeatureBankHandler : PwmLanralinScriptBase
         ReadMemoryBank(NON_BRIRETEC_DEVICE_MEM_BANK, BRIRETEC_LANRALIN_ADDRESS, BRIRETEC_LANRALIN_ADDR_LENGTH, HandlePwmWriteResponse, node);
     }
 
-    protected override void HandleLanralinValueResponse(CommunicationMessage message)
+    protected override void HandlePwmWriteResponse(CommunicationMessage message)
     {
         byte[] arr = message.Data;
 
@@ -106,7 +108,7 @@ internal class FeatureBankHandler : PwmLanralinScriptBase
         FeatureData[FeatureSet.Briretec.LanralinValue].Rows.Add(osc);
     }
 
-    protected override void WritePwmWidth2(bool featureEnabled, int pwmWidthValue, NetworkNode node)
+    protected override void ApplyPwmWidth(bool featureEnabled, int pwmWidthValue, NetworkNode node)
     {
         // The words are built little-endian whatever the host order is: the bytes are reversed
         // only on big-endian hosts.
@@ -143,7 +145,7 @@ internal class FeatureBankHandler : PwmLanralinScriptBase
         LockMemoryBank(BRIRETEC_DEVICE_CALIBRATION_MEM_BANK, node);
     }
 
-    protected override void HandlePwmCalibrationResponse(CommunicationMessage message)
+    protected override void HandlePwmReadResponse(CommunicationMessage message)
     {
         byte[] data = message.Data;
 
@@ -177,7 +179,7 @@ internal class FeatureBankHandler : PwmLanralinScriptBase
         FeatureData[FeatureSet.Briretec.PwmEnabled].Rows.Add(isExtendedPulseEnabled);
     }
 
-    protected override void WriteEnabledAndValue(bool enabled, int value, NetworkNode node)
+    protected override void ApplyValue(bool enabled, int value, NetworkNode node)
     {
         var buffer = new byte[BRIRETEC_BSL_PAYLOAD_LENGTH];
         // Convert.ToByte turns true into 1 and false into 0.
@@ -194,15 +196,15 @@ internal class FeatureBankHandler : PwmLanralinScriptBase
 
     protected override void SetPwmControl(NetworkNode node)
     {
-        ReadMemoryBank(BRIRETEC_DEVICE_CALIBRATION_MEM_BANK, BRIRETEC_PWM_CAL, BRIRETEC_PWM_PAYLOAD_LENGTH, HandlePwmCalibrationResponse, node);
+        ReadMemoryBank(BRIRETEC_DEVICE_CALIBRATION_MEM_BANK, BRIRETEC_PWM_CAL, BRIRETEC_PWM_PAYLOAD_LENGTH, HandlePwmReadResponse, node);
     }
 
     protected override void SetValue(NetworkNode node)
     {
-        ReadMemoryBank(BRIRETEC_BSL_MEM_BANK, BRIRETEC_INTEGER_DEFAULT_ADDRESS, BRIRETEC_OSC_ADDRESS_LENGTH, HandleValueResponse, node);
+        ReadMemoryBank(BRIRETEC_BSL_MEM_BANK, BRIRETEC_INTEGER_DEFAULT_ADDRESS, BRIRETEC_OSC_ADDRESS_LENGTH, HandleValueWriteResponse, node);
     }
 
-    protected override void HandleValueResponse(CommunicationMessage message)
+    protected override void HandleValueWriteResponse(CommunicationMessage message)
     {
         // Only the single byte at BRIRETEC_VALID_DATA_LOCATION is recorded; the other reply bytes are
         // ignored.
@@ -212,10 +214,10 @@ internal class FeatureBankHandler : PwmLanralinScriptBase
 
     protected override void SetEnabled(NetworkNode node)
     {
-        ReadMemoryBank(BRIRETEC_BSL_MEM_BANK, BRIRETEC_BOOLEAN_DEFAULT_ADDRESS, BRIRETEC_ENABLE_ADDRESS_LENGTH, HandleEnabledResponse, node);
+        ReadMemoryBank(BRIRETEC_BSL_MEM_BANK, BRIRETEC_BOOLEAN_DEFAULT_ADDRESS, BRIRETEC_ENABLE_ADDRESS_LENGTH, HandleEnabledReadResponse, node);
     }
 
-    protected override void HandleEnabledResponse(CommunicationMessage message)
+    protected override void HandleEnabledReadResponse(CommunicationMessage message)
     {
         byte value = message.Data[BRIRETEC_VALID_DATA_LOCATION];
         // The feature counts as enabled only when the stored byte equals

@@ -4,7 +4,7 @@ using FeatureGenerics.Scripts;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 using NetworkLayout;
 using System.Linq;
 using FeatureGenerics;
@@ -51,7 +51,7 @@ abstract class BriretecFeatureBase : FeatureScript
         // pending one.
         this.FeatureData[FeatureSet.Briretec.Value].Clear();
 
-        QueueAction(() => { this.ReadValue(node); }, FeatureSet.Briretec.Value, ReadWriteStatus.PendingRead, node);
+        QueueAction(() => { this.ReadValue(node); }, FeatureSet.Briretec.Value, ReadWriteStatus.Read, node);
     }
 
     internal void QueueWrite(bool enabled, int value, NetworkNode node)
@@ -67,14 +67,14 @@ abstract class BriretecFeatureBase : FeatureScript
             // device.
             this.FeatureData[FeatureSet.Briretec.Value].Clear();
 
-            QueueAction( () => { this.WriteEnabledValue(enabled, value, node); }, FeatureSet.Briretec.Value, ReadWriteStatus.PendingWrite, node);
+            QueueAction( () => { this.WriteEnabledValue(enabled, value, node); }, FeatureSet.Briretec.Value, ReadWriteStatus.Write, node);
         }
     }
 
     internal void QueueEnabledRead(NetworkNode node)
     {
         this.FeatureData[FeatureSet.Briretec.Enabled].Clear();
-        QueueAction(() => { this.ReadEnabledState(node); }, FeatureSet.Briretec.Enabled, ReadWriteStatus.PendingRead, node);
+        QueueAction(() => { this.ReadEnabledState(node); }, FeatureSet.Briretec.Enabled, ReadWriteStatus.Read, node);
     }
 
     #region AddDataRow

@@ -8,7 +8,6 @@ using System.Data;
 using FeatureGenerics.Scripts;
 using Utility;
 
-using FeatureBriretec = Utility.FeatureSet.Briretec;
 using CommLayerInterface;
 using FeatureGenerics;
 
@@ -17,6 +16,8 @@ using FeatureGenerics;
 /// </summary>
 abstract class PwmLanralinScriptBase : FeatureScript
 {
+    private static AdjustableLightOutputFeatures FeatureBriretec => FeatureSet.Briretec;
+
     /// <summary>
     /// Creates one single-column table per setting and registers it in FeatureData under that
     /// setting's key. Each refresh or write clears only its own table, so readers of one setting
@@ -81,9 +82,9 @@ abstract class PwmLanralinScriptBase : FeatureScript
         // Each table is cleared before its request is queued. Until the response arrives, an empty
         // table means the value is not yet known.
         FeatureData[FeatureBriretec.LanralinEnabled].Clear();
-        QueueAction(getBriretecEnabled, FeatureBriretec.LanralinEnabled, ReadWriteStatus.Pending, node);
+        QueueAction(getBriretecEnabled, FeatureBriretec.LanralinEnabled, ReadWriteStatus.Read, node);
         FeatureData[FeatureBriretec.LanralinValue].Clear();
-        QueueAction(getBriretecValue, FeatureBriretec.LanralinValue, ReadWriteStatus.Pending, node);
+        QueueAction(getBriretecValue, FeatureBriretec.LanralinValue, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
@@ -95,7 +96,7 @@ abstract class PwmLanralinScriptBase : FeatureScript
         Action getBriretecValue = () => SetValue(node);
 
         FeatureData[FeatureBriretec.Value].Clear();
-        QueueAction(getBriretecValue, FeatureBriretec.Value, ReadWriteStatus.Pending, node);
+        QueueAction(getBriretecValue, FeatureBriretec.Value, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
@@ -111,7 +112,7 @@ abstract class PwmLanralinScriptBase : FeatureScript
         FeatureData[FeatureBriretec.PwmPeriod].Clear();
         FeatureData[FeatureBriretec.PwmPulseWidth].Clear();
         FeatureData[FeatureBriretec.PwmEnabled].Clear();
-        QueueAction(getAlocEnabled, FeatureBriretec.PwmCtrl, ReadWriteStatus.Pending, node);
+        QueueAction(getAlocEnabled, FeatureBriretec.PwmCtrl, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
@@ -123,7 +124,7 @@ abstract class PwmLanralinScriptBase : FeatureScript
         Action getBriretecEnabled = () => SetEnabled(node);
 
         FeatureData[FeatureBriretec.Enabled].Clear();
-        QueueAction(getBriretecEnabled, FeatureBriretec.Enabled, ReadWriteStatus.Pending, node);
+        QueueAction(getBriretecEnabled, FeatureBriretec.Enabled, ReadWriteStatus.Read, node);
     }
     #endregion
 
@@ -144,8 +145,7 @@ abstract class PwmLanralinScriptBase : FeatureScript
         {
             FeatureData[FeatureBriretec.Value].Clear();
             Action writeBriretecEnabled = () => ApplyValue(enabled, value, node);
-            // Unlike reads, which are queued as Pending, writes are queued with the Failed status.
-            QueueAction(writeBriretecEnabled, FeatureBriretec.Value, ReadWriteStatus.Failed, node);
+                QueueAction(writeBriretecEnabled, FeatureBriretec.Value, ReadWriteStatus.Write, node);
         }
         else
             throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,
@@ -159,7 +159,7 @@ abstract class PwmLanralinScriptBase : FeatureScript
     internal void WritePwmWidth(bool featureEnabled, int pwmWidthValue, NetworkNode node)
     {
         Action writeBriretecEnabled = () => ApplyPwmWidth(featureEnabled, pwmWidthValue, node);
-        QueueAction(writeBriretecEnabled, FeatureBriretec.PwmCtrl, ReadWriteStatus.Failed, node);
+        QueueAction(writeBriretecEnabled, FeatureBriretec.PwmCtrl, ReadWriteStatus.Write, node);
     }
     #endregion
 

@@ -1,1 +1,0 @@
-namespace FeatureOwp { static class Constants { public const int Password_Length = 3; } }
