@@ -372,7 +372,7 @@ internal class Dali102DataHandler : FeatureDataHandlerBase, IFileDataHandler
         data[27] = ViewModelData.Scene14.Value;
         data[28] = ViewModelData.Scene15.Value;
 
-        ExecuteReadWriteFunction(() => daliScript.WriteFeatureValues(data, WriteNode), Utility.FeatureSet.ActiLumeGeneral.Values);
+        ExecuteReadWriteFunction(() => daliScript.WriteFeatureValues(data, WriteNode), Utility.FeatureSet.Dali102.Values);
     }
 
     /// <summary>

@@ -193,7 +193,7 @@ internal abstract class Dali102FeatureScript : FeatureScript
         // The tables are emptied before the read is queued, so values from the previous read never
         // mix with the new one. The read runs later through QueueAction under the shared Values
         // key, marked as a start, rather than immediately.
-        QueueAction(() => UpdateAllValues(node), FeatureSet.Dali102.Values, ReadWriteStatus.IsStart, node);
+        QueueAction(() => UpdateAllValues(node), FeatureSet.Dali102.Values, ReadWriteStatus.Read, node);
     }
     #endregion
 
@@ -208,7 +208,7 @@ internal abstract class Dali102FeatureScript : FeatureScript
         // The lambda captures the array reference, not a copy. Changes the caller makes to the
         // array before the queued action runs are what HandleValues receives. Reads and writes
         // share the Values key and differ only in the ReadWriteStatus flag.
-        QueueAction(() => HandleValues(values, node), FeatureSet.Dali102.Values, ReadWriteStatus.IsWrite, node);
+        QueueAction(() => HandleValues(values, node), FeatureSet.Dali102.Values, ReadWriteStatus.Write, node);
     }
     #endregion
 }

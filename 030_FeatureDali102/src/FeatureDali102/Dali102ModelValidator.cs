@@ -38,7 +38,7 @@ namespace FeatureDali102
             if (!dali102Model.IsValid)
             {
                 // Check the Parameter property values against the valid max and min value
-                if (dali102Model.ShortAddress.Value > dali102Model.ShortAddress.Maximum &&
+                if (dali102Model.ShortAddress.Value > dali102Model.ShortAddress.Max &&
                     dali102Model.ShortAddress.Value != 255)
                 {
                     // The value 255 is exempt from the range check, so it stays accepted even
@@ -48,7 +48,7 @@ namespace FeatureDali102
                 }
 
                 // An operating mode of 0 is exempt from the minimum check, so it is never flagged.
-                if (dali102Model.OperatingMode.Value < dali102Model.OperatingMode.Minimum &&
+                if (dali102Model.OperatingMode.Value < dali102Model.OperatingMode.Min &&
                     dali102Model.OperatingMode.Value != 0)
                 {
                     dali102Model.OperatingMode.Status = ParameterStatus.Error;
@@ -74,7 +74,7 @@ namespace FeatureDali102
 
         /// <summary>
         /// Method that will clip the parameter values within its max and min range value and set the parameter 
-        /// status value to None 
+        /// status value to Valid 
         /// </summary>
         /// <param name="viewModel">Feature specific model object</param>
         /// <exception cref="ArgumentException">Exception is thrown when the model is not of the correct type
@@ -98,23 +98,23 @@ namespace FeatureDali102
             if (!dali102Model.IsValid)
             {
                 // Clip the Parameter property values to valid max and min value
-                if (dali102Model.ShortAddress.Value > dali102Model.ShortAddress.Maximum &&
+                if (dali102Model.ShortAddress.Value > dali102Model.ShortAddress.Max &&
                     dali102Model.ShortAddress.Value != 255)
                 {
                     // This uses the same exemption as ValidateModel: 255 is left untouched, and
                     // any other value above the maximum is lowered to it.
-                    dali102Model.ShortAddress.Value = (byte)dali102Model.ShortAddress.Maximum;
-                    dali102Model.ShortAddress.Status = ParameterStatus.None;
+                    dali102Model.ShortAddress.Value = (byte)dali102Model.ShortAddress.Max;
+                    dali102Model.ShortAddress.Status = ParameterStatus.Valid;
                     dali102Model.ShortAddress.StatusMessage = string.Empty;
                 }
 
                 // A mode of 0 passes through unchanged, matching the exemption in ValidateModel.
-                if (dali102Model.OperatingMode.Value < dali102Model.OperatingMode.Minimum)
+                if (dali102Model.OperatingMode.Value < dali102Model.OperatingMode.Min)
                 {
                     if (dali102Model.OperatingMode.Value != 0)
                     {
-                        dali102Model.OperatingMode.Value = (byte)dali102Model.OperatingMode.Minimum;
-                        dali102Model.OperatingMode.Status = ParameterStatus.None;
+                        dali102Model.OperatingMode.Value = (byte)dali102Model.OperatingMode.Min;
+                        dali102Model.OperatingMode.Status = ParameterStatus.Valid;
                         dali102Model.OperatingMode.StatusMessage = string.Empty;
                     }
                 }

@@ -203,20 +203,19 @@ namespace FeatureDali102
 		public ParameterStatus SceneParameterStatus()
 		{
 			// Scenes are picked by parameter name rather than by key, so any other parameter whose
-			// name contains "Scene" would also be counted. The result is Received as soon as at
-			// least one scene has been read back, not only when all sixteen have; otherwise it is
-			// Unknown.
+			// name contains "Scene" would also be counted. The result is Invalid as soon as at
+			// least one scene is invalid; otherwise it is Valid.
 			return Parameters.Where(keyValuePair => keyValuePair.Value.Name.Contains("Scene")).
-				Any(keyValuePair => keyValuePair.Value.Status == ParameterStatus.Received) ? ParameterStatus.Received : ParameterStatus.Unknown;
+				Any(keyValuePair => keyValuePair.Value.Status == ParameterStatus.Invalid) ? ParameterStatus.Invalid : ParameterStatus.Valid;
 		}
 
 		public string SceneStatusMessage()
 		{
-			// Only the messages of scenes whose status is Received are joined. Each message is
+			// Only the messages of scenes whose status is Invalid are joined. Each message is
 			// preceded by a newline, so a non-empty result starts with a line break. When no scene
-			// has been received the result is an empty string.
+			// is invalid the result is an empty string.
 			var list = Parameters.Where(keyValuePair => keyValuePair.Value.Name.Contains("Scene")).
-				Where(keyValuePair => keyValuePair.Value.Status == ParameterStatus.Received);
+				Where(keyValuePair => keyValuePair.Value.Status == ParameterStatus.Invalid);
 			return list.Aggregate(string.Empty, (current, keyValuePair) => current + Environment.NewLine + keyValuePair.Value.StatusMessage);
 		}
 
