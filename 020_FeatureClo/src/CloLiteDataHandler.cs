@@ -3,7 +3,6 @@ using System.Data;
 using FeatureClo;
 using FeatureGenerics;
 using FeatureGenerics.DataHandler;
-using FeatureGenerics.Extensions;
 using FeatureGenerics.ViewModel;
 using Utility;
 

@@ -2,7 +2,7 @@
 /// Parameter dictionary keys for the schedule feature. The values are used as keys, so changing one
 /// breaks lookups such as the schedule cast.
 /// </summary>
-internal static class ParameterKeys
+internal static partial class ParameterKeys
 {
     /// <summary>
     /// Get parameter readable name.

@@ -99,7 +99,7 @@ internal class InterfaceSelectionDataHandler : FeatureDataHandlerBase, IFileData
     {
         // The value is copied into a local before the lambda, so the write uses the selection as
         // it is now.
-        InterfacesRosemont selectedInterface = (InterfacesRosemont)ModelData.SelectedInterface.Value;
+        InterfacesBrividex selectedInterface = (InterfacesBrividex)ModelData.SelectedInterface.Value;
         ExecuteReadWriteFunction(() => ((InterfaceSelectionScript)Script).SaveSelectedInterface(selectedInterface, WriteNode), FeatureSet.InterfaceSelection.SelectedInterface);
 
         // The dimming curve is written only when the interface value is 0. For any other interface
@@ -120,7 +120,7 @@ internal class InterfaceSelectionDataHandler : FeatureDataHandlerBase, IFileData
 
         if (featureName == FeatureSet.InterfaceSelection.SelectedInterface)
         {
-            InterfacesRosemont dataReceived = dt.Rows[0].Field<InterfacesRosemont>(FeatureSet.InterfaceSelection.SelectedInterface);
+            InterfacesBrividex dataReceived = dt.Rows[0].Field<InterfacesBrividex>(FeatureSet.InterfaceSelection.SelectedInterface);
             TModel.SelectedInterface.Value = (int)dataReceived;
         }
 

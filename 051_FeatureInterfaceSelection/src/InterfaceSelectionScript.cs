@@ -11,6 +11,10 @@ using Utility;
 
 internal class InterfaceSelectionScript : FeatureScript
 {
+	// The device data that names this script is not in this source tree; the feature's id
+	// (FeatureSet.InterfaceSelection.FeatureId) stands as the script id.
+	internal const string ScriptId = "InterfaceSelection";
+
 	private const ushort INTERFACE_SELECTION_MB = 52074;
 	private const byte INTERFACE_SELECTION_ADDR = 13;
 	private const int SET_DTR_CMD = 257;

@@ -22,14 +22,14 @@ internal static class InterfaceSelectionValidator
         {
             if (model.SelectedInterface.Value == 1)
             {
-                model.SelectedInterface.Status = ParameterStatus.WrongInput;
+                model.SelectedInterface.Status = ParameterStatus.Error;
                 model.SelectedInterface.StatusMessage = Strings.LocalizedStringOne;
             }
         }
 
         if (!model.HasAmpDim && model.SelectedInterface.Value == 3)
         {
-            model.SelectedInterface.Status = ParameterStatus.WrongInput;
+            model.SelectedInterface.Status = ParameterStatus.Error;
             model.SelectedInterface.StatusMessage = Strings.LocalizedStringTwo;
         }
 
@@ -37,7 +37,7 @@ internal static class InterfaceSelectionValidator
         {
             if (model.SelectedInterface.Value == 4)
             {
-                model.SelectedInterface.Status = ParameterStatus.WrongInput;
+                model.SelectedInterface.Status = ParameterStatus.Error;
 
                 model.SelectedInterface.StatusMessage = Strings.LocalizedStringThree;
             }
@@ -46,7 +46,7 @@ internal static class InterfaceSelectionValidator
         // Any value above 4 is marked wrong regardless of the capability flags.
         if (model.SelectedInterface.Value > 4)
         {
-            model.SelectedInterface.Status = ParameterStatus.WrongInput;
+            model.SelectedInterface.Status = ParameterStatus.Error;
             model.SelectedInterface.StatusMessage = Strings.LocalizedStringFour;
         }
         #endregion

@@ -3,8 +3,6 @@ using System.Data;
 
 using FeatureGenerics;
 using FeatureGenerics.DataHandler;
-using FeatureGenerics.Helpers;
-using FeatureGenerics.Commands;
 using FeatureGenerics.ViewModel;
 
 using Utility;

@@ -1,11 +1,9 @@
 using FeatureGenerics;
 using FeatureGenerics.ViewModel;
-using FeatureGenerics.Helpers;
 
 using Utility;
 using NetworkLayout;
 
-using FeatureGenerics.CommonViewModels;
 using System.Windows;
 
 

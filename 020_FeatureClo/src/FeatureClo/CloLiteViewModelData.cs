@@ -189,7 +189,7 @@ namespace FeatureClo
     }
 }
 
-internal static class ParameterKeys
+internal static partial class ParameterKeys
 {
     public static string MaximumWorkingHoursKey => "Maximum Working Hours";
     public static string InitialPowerLevelKey => "Initial Power Level";

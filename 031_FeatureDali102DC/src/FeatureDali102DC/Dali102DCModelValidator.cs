@@ -112,7 +112,7 @@ namespace FeatureDali102DC
                     if (data.ShortAddress.Value != ConstantTable.nf(30))
                     {
                         data.ShortAddress.Value = (byte)ConstantTable.nf(29);
-                        data.ShortAddress.Status = ParameterStatus.Clipped;
+                        data.ShortAddress.Status = ParameterStatus.Valid;
                         data.ShortAddress.StatusMessage = string.Empty;
                     }
                 }
@@ -123,7 +123,7 @@ namespace FeatureDali102DC
                     data.OperatingMode.Value != 0)
                 {
                     data.OperatingMode.Value = (byte)ConstantTable.nf(31);
-                    data.OperatingMode.Status = ParameterStatus.Clipped;
+                    data.OperatingMode.Status = ParameterStatus.Valid;
                     data.OperatingMode.StatusMessage = string.Empty;
                 }
 
@@ -149,7 +149,7 @@ namespace FeatureDali102DC
                     if (data.ShortAddress_2.Value != ConstantTable.nf(30))
                     {
                         data.ShortAddress_2.Value = (byte)ConstantTable.nf(29);
-                        data.ShortAddress_2.Status = ParameterStatus.Clipped;
+                        data.ShortAddress_2.Status = ParameterStatus.Valid;
                         data.ShortAddress_2.StatusMessage = string.Empty;
                     }
                 }
@@ -158,7 +158,7 @@ namespace FeatureDali102DC
                     data.OperatingMode_2.Value != 0)
                 {
                     data.OperatingMode_2.Value = (byte)ConstantTable.nf(31);
-                    data.OperatingMode_2.Status = ParameterStatus.Clipped;
+                    data.OperatingMode_2.Status = ParameterStatus.Valid;
                     data.OperatingMode_2.StatusMessage = string.Empty;
                 }
 

@@ -792,19 +792,19 @@ namespace FeatureDali102DC
         }
 
         /// <summary>
-        /// This returns Fail if any scene parameter on either channel has failed, and Pass
+        /// This returns Invalid if any scene parameter on either channel is invalid, and Valid
         /// otherwise.
         /// </summary>
         public ParameterStatus SceneParameterStatus()
         {
             // Matching on Name.Contains("Scene") picks up both channels and any other parameter
-            // whose name contains that text. With no scene parameters, or none failing, Any is
-            // false and the result is Pass.
+            // whose name contains that text. With no scene parameters, or none invalid, Any is
+            // false and the result is Valid.
             return
                 Parameters.Where(keyValuePair => keyValuePair.Value.Name.Contains("Scene"))
-                    .Any(keyValuePair => keyValuePair.Value.Status == ParameterStatus.Fail)
-                    ? ParameterStatus.Fail
-                    : ParameterStatus.Pass;
+                    .Any(keyValuePair => keyValuePair.Value.Status == ParameterStatus.Invalid)
+                    ? ParameterStatus.Invalid
+                    : ParameterStatus.Valid;
         }
         /// <summary>
         /// This joins the status messages of all failed scene parameters on both channels. It
@@ -818,7 +818,7 @@ namespace FeatureDali102DC
             // enumeration order.
             return
                 Parameters.Where(keyValuePair => keyValuePair.Value.Name.Contains("Scene"))
-                    .Where(keyValuePair => keyValuePair.Value.Status == ParameterStatus.Fail)
+                    .Where(keyValuePair => keyValuePair.Value.Status == ParameterStatus.Invalid)
                     .Aggregate(string.Empty,
                         (current, keyValuePair) =>
                             current + System.Environment.NewLine + keyValuePair.Value.StatusMessage);

@@ -30,7 +30,7 @@ namespace FeatureDali102DC
             switch (scriptId)
             {
                 case "Dali102DC":
-                    return new Dali102DCScript(commManager);
+                    return new Dali102DcChannelSettings(commManager);
             }
 
             return null;

@@ -155,8 +155,8 @@ namespace FeatureInterfaceSelection
         {
             Parameters = new Dictionary<String, Parameter>
                 {
-                    { InterfaceSelectionParameters.SelectedDimmingCurve, new Parameter<int>( InterfaceSelectionParameters.SelectedDimmingCurve, Strings.DimmingCurveLabel, isVisible:true, step:10, isEnabled: false ) },
-                    {InterfaceSelectionParameters.SelectedInterface , new Parameter<int>(InterfaceSelectionParameters.SelectedInterface, Strings.InterfaceLabel, isVisible:true, step:10, isEnabled: false) },
+                    { InterfaceSelectionParameters.SelectedDimmingCurve, new Parameter<int>( InterfaceSelectionParameters.SelectedDimmingCurve, Strings.DimmingCurveLabel, canClip: true, maskValue: 10, checkMaskMinus1: false ) },
+                    {InterfaceSelectionParameters.SelectedInterface , new Parameter<int>(InterfaceSelectionParameters.SelectedInterface, Strings.InterfaceLabel, canClip: true, maskValue: 10, checkMaskMinus1: false) },
                 };
                 
         }

@@ -164,5 +164,13 @@ namespace Utility
         {
             get { return ushort.MaxValue; }
         }
+
+        /// <summary>
+        /// Operating mode 0 is DALI's standard mode (IEC 62386-102); the others are the maker's.
+        /// </summary>
+        public byte OperatingModeDisplayDefault
+        {
+            get { return 0; }
+        }
     }
 }
