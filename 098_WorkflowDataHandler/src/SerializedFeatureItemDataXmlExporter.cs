@@ -162,13 +162,13 @@ namespace WorkflowDataHandler
       string[] splitName = name.Split(' ');
       foreach (var word in splitName)
       {
-        if (string.IsNullOrEmpty(name))
+        if (string.IsNullOrEmpty(word))
         {
           continue;
         }
 
         // Digit-leading words are appended unchanged because upper-casing has no effect on them.
-        if (Char.IsDigit(name[0])) // no need to apply ToUpperFirstLetter on numbers
+        if (Char.IsDigit(word[0])) // no need to apply ToUpperFirstLetter on numbers
         {
           builder.Append(word);
         }

@@ -14,9 +14,9 @@ namespace WorkflowDataHandler
 		{
 			switch (commType)
 			{
-				case CommType.DALI:
+				case CommType.Dali:
 					return new DaliWorkflowFileValidatorStrategy();
-				case CommType.NFC:
+				case CommType.Nfc:
 					return new NfcWorkflowFileValidatorStrategy();
 				default:
 					return new NullWorkflowFileValidatorStrategy();

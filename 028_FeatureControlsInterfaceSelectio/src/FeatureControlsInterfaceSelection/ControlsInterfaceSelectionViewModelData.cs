@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FeatureGenerics.ViewModel;
-using Utility.GeneralFunctions;
-using Utility.FeatureAttributes;
 using Utility;
 
 namespace FeatureControlsInterfaceSelection

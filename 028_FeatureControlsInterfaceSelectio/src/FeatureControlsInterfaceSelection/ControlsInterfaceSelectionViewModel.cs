@@ -1,0 +1,23 @@
+using FeatureGenerics.ViewModel;
+
+namespace FeatureControlsInterfaceSelection
+{
+    /// <summary>
+    /// The view model the plug-in hands out; events are detached while a copy is made.
+    /// </summary>
+    public sealed class ControlsInterfaceSelectionViewModel : ControlsInterfaceSelectionViewModelData
+    {
+        public ControlsInterfaceSelectionViewModel(string featureId, string readableName, int featureVersion = 1, int? featureIdExtension = null)
+            : base(featureId, readableName, featureVersion, featureIdExtension)
+        {
+            SubscribeEvents();
+        }
+
+        public override void Copy(FeatureViewModel model)
+        {
+            UnsubscribeEvents();
+            base.Copy(model);
+            SubscribeEvents();
+        }
+    }
+}
