@@ -1,5 +1,3 @@
-using Utility.Strings;
-
 /// <summary>
 /// Each entry looks its text up from StringTable by a fixed numeric key, so the text lives in that
 /// table, not here.

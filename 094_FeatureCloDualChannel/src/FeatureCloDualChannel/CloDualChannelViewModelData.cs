@@ -2,11 +2,11 @@ using FeatureClo;
 using Utility;
 using FeatureGenerics.ViewModel;
 using FeatureGenerics.Validator.ViewModelValidator;
-using Utility.Conversion;
+using static Utility.Conversion;
 using System.Collections.Generic;
 using System;
 using FeatureGenerics.Validator;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 namespace FeatureCloDualChannel
 {

@@ -1,5 +1,3 @@
-using Utility.Strings;
-
 namespace FeatureActiLume.ViewModel
 {
     /// <summary>
