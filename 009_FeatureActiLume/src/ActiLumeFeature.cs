@@ -9,7 +9,6 @@ using FeatureActiLume.Scripts;
 using FeatureGenerics.Scripts;
 using FeatureGenerics;
 using NetworkLayout;
-using NetworkLayout.DeviceLayer.CommInterface;
 
 using Utility;
 

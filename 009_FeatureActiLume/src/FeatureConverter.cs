@@ -3,7 +3,7 @@ using System.Data;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.Interfaces;
 using Utility;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 internal class FeatureConverter : IFeatureConversion
 {

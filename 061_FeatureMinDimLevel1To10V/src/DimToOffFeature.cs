@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
    using CommLayer;
 using CommLayerInterface;
-using DeviceLayerInterface.CppInteropInterface;
 using System.Data;
 using NetworkLayout;
 using Utility;

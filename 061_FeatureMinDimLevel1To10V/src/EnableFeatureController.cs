@@ -37,18 +37,18 @@ internal class EnableFeatureController : MinDimLevelScript
     internal void QueueEnabledWrite(bool enabled, NetworkNode node)
     {
         FeatureData[FeatureSet.MinDimLevelOneToTenVolt.Enabled].Clear();
-        QueueAction(() => WriteEnabledBank(enabled, node), FeatureSet.MinDimLevelOneToTenVolt.Enabled, ReadWriteStatus.Ack, node);
+        QueueAction(() => WriteEnabledBank(enabled, node), FeatureSet.MinDimLevelOneToTenVolt.Enabled, ReadWriteStatus.Write, node);
     }
 
     /// <summary>
     /// Unlike the other setters, this one queues the raw level with no scaling.
     /// </summary>
-    internal override void QueueMinDimLevel(int minDimLevel, NetworkNode node)
+    internal override void SetMinDimLevel(int minDimLevel, NetworkNode node)
     {
         if (minDimLevel >= ConstantLookup.oe(2) && minDimLevel <= ConstantLookup.oe(6))
         {
             FeatureData[FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel].Clear();
-            QueueAction(() => OnMinDimLevelChanged(minDimLevel, node), FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel, ReadWriteStatus.Ack, node);
+            QueueAction(() => OnMinDimLevelChanged(minDimLevel, node), FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel, ReadWriteStatus.Write, node);
         }
         else
         {

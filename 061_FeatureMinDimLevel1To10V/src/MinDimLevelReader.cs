@@ -27,7 +27,7 @@ internal class MinDimLevelReader : MinDimLevelScript
     /// Range is checked before anything is queued, so an out-of-range level throws without touching
     /// the device.
     /// </summary>
-    internal override void SetMinDimLevel2(int minDimLevel, NetworkNode node)
+    internal override void SetMinDimLevel(int minDimLevel, NetworkNode node)
     {
         if (minDimLevel < ConstantLookup.oe(9) || minDimLevel > ConstantLookup.oe(6))
         {
@@ -35,7 +35,7 @@ internal class MinDimLevelReader : MinDimLevelScript
         }
         var minDimLevelData = (int)Math.Round(minDimLevel * ConstantLookup.ut(0));
         FeatureData[FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel].Clear();
-        QueueAction(() => OnMinDimLevelChanged(minDimLevelData, node), FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel, ReadWriteStatus.Ack, node);
+        QueueAction(() => OnMinDimLevelChanged(minDimLevelData, node), FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel, ReadWriteStatus.Write, node);
     }
 
     protected override void ReadMinDimLevel(NetworkNode node)

@@ -41,8 +41,8 @@ internal abstract class MinDimLevelScript: FeatureScript
     }
 
     /// <summary>
-    /// Clears pending min dim levels, then queues the write; subclasses are expected to add the new
-    /// row in WriteMinDimLevel.
+    /// Clears pending min dim levels, then queues the read; subclasses are expected to add the new
+    /// row in ReadMinDimLevel.
     /// </summary>
     internal void ApplyDeviceState(NetworkNode node)
     {
@@ -60,9 +60,9 @@ internal abstract class MinDimLevelScript: FeatureScript
         // once this action is complete
         // when it is next in the queue
         // it will call the child action
-        QueueAction(() => WriteMinDimLevel(node),
+        QueueAction(() => ReadMinDimLevel(node),
         Utility.FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel,
-        ReadWriteStatus.Write,
+        ReadWriteStatus.Read,
         node);
     }
 
@@ -111,7 +111,7 @@ internal abstract class MinDimLevelScript: FeatureScript
                 });
     }
 
-    protected abstract void WriteMinDimLevel(NetworkNode node);
+    protected abstract void ReadMinDimLevel(NetworkNode node);
 
     protected abstract void OnMinDimLevelChanged(int minDimLevel,
                                                  NetworkNode node);

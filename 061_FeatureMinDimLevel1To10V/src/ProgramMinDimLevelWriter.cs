@@ -14,7 +14,7 @@ internal class ProgramMinDimLevelWriter : MinDimLevelReader
     /// Overrides the reader's setter with a different lower bound; the error text still reports the
     /// range as 2 - 10.
     /// </summary>
-    internal override void SetMinDimLevel2(int minDimLevel, NetworkNode node)
+    internal override void SetMinDimLevel(int minDimLevel, NetworkNode node)
     {
         if (minDimLevel < ConstantLookup.oe(0) || minDimLevel > ConstantLookup.oe(6))
         {
@@ -26,6 +26,6 @@ internal class ProgramMinDimLevelWriter : MinDimLevelReader
         // Earlier results for this feature are cleared before the write is queued, so only the
         // outcome of this request is recorded.
         FeatureData[FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel].Clear();
-        QueueAction(() => OnMinDimLevelChanged(minDimLevelData, node), FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel, ReadWriteStatus.Ack, node);
+        QueueAction(() => OnMinDimLevelChanged(minDimLevelData, node), FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel, ReadWriteStatus.Write, node);
     }
 }

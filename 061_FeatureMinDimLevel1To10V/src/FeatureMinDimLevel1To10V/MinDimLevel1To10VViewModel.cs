@@ -1,7 +1,6 @@
 using System.CodeDom.Compiler;
 using System.Resources;
 using System.Runtime.CompilerServices;
-using FeatureGenerics.Communication.ComModel;
 using FeatureGenerics.ViewModel;
 using FeatureMinDimLevel1To10V;
 using System.Runtime.Versioning;

@@ -285,7 +285,7 @@ namespace FeatureSoftwareUpdateDali
             byte[] uuType = new byte[4];
             switch (message.Result)
             {
-                case CommunicationResult.Success:
+                case Result.Ok:
                     // The loop maps bytes 0 to 2 to the single-byte parameters and bytes 3 to 6 to
                     // the four UU type bytes. It assumes the reply holds at least seven bytes.
                     for (byte i = 0; i < UPDATE_PARAMS_DATA_LENGTH; ++i)
@@ -328,7 +328,7 @@ namespace FeatureSoftwareUpdateDali
             byte status = STATUS_NONE, command = STATUS_NONE;
             switch (message.Result)
             {
-                case CommunicationResult.Success:
+                case Result.Ok:
                     status = message.Data[0];
                     command = message.Data[1];
                     break;
@@ -349,7 +349,7 @@ namespace FeatureSoftwareUpdateDali
 
             switch (message.Result)
             {
-                case CommunicationResult.Success:
+                case Result.Ok:
                     status = message.Data[0];
                     lastPerformedCommand = message.Data[1];
                     fileTransferComplete = message.Data[2];

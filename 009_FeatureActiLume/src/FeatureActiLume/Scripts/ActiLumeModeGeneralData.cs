@@ -3,7 +3,6 @@ using CommLayerInterface;
 using FeatureGenerics.Scripts;
 using FeatureGenerics;
 using NetworkLayout;
-using NetworkLayout.DeviceLayer.CommInterface;
 
 using Utility;
 

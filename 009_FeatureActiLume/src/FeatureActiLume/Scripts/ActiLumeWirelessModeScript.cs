@@ -9,7 +9,6 @@ using NetworkLayout;
 using Utility;
 using CommLayer;
 using DeviceLayerInterface;
-using FeatureActiLume.Common;
 
 namespace FeatureActiLume.Scripts
 {

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 
-using FeatureActiLume.DeviceSettings;
-using FeatureActiLume.Utilities;
 using FeatureActiLume.ViewModelDefaults;
 using FeatureActiLume.ViewModelDefaults.DeviceSpecificDefaults;
 using FeatureGenerics;
