@@ -61,7 +61,7 @@ internal static class FeatureViewModelValidator
         // selects curve 3 or higher.
         if (model.AvailableCurves == null || !model.AvailableCurves.ContainsKey(model.CurveSelection.Value) || (model.FeatureVersion < 1 && model.CurveSelection.Value >= 3))
         {
-            model.CurveSelection.Status = ParameterStatus.UserInputRequired;
+            model.CurveSelection.Status = ParameterStatus.Invalid;
             model.CurveSelection.StatusMessage = Strings.LabelSa;
         }
     }
@@ -79,12 +79,12 @@ internal static class FeatureViewModelValidator
         {
             if (!MinDimLevel1To10VViewModelDefaults.FadeTimeDefaults.ContainsKey(model.FadeOnTime.Value))
             {
-                model.FadeOnTime.Status = ParameterStatus.UserInputRequired;
+                model.FadeOnTime.Status = ParameterStatus.Invalid;
                 model.FadeOnTime.StatusMessage = Strings.LabelRv;
             }
             if (!MinDimLevel1To10VViewModelDefaults.FadeTimeDefaults.ContainsKey(model.FadeOffTime.Value))
             {
-                model.FadeOffTime.Status = ParameterStatus.UserInputRequired;
+                model.FadeOffTime.Status = ParameterStatus.Invalid;
                 model.FadeOffTime.StatusMessage = Strings.LabelRv;
             }
         }

@@ -23,8 +23,7 @@ namespace FeatureMinDimLevel1To10V
             base.Copy(model);
 
             SubscribeEvents();
-            // Reported without errors or warnings, as no validation runs here.
-            InvokeViewModelChanged(hasErrorsOrWarnings: false);
+            InvokeViewModelChanged(false);
         }
     }
 }
