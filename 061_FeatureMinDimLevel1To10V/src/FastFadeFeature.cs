@@ -3,7 +3,7 @@ using CommLayerInterface;
 using NetworkLayout;
 using System;
 using Utility;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 using System.Data;
 
 /// <summary>

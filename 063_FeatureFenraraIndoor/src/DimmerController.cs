@@ -91,7 +91,7 @@ internal class DimmerController : FenraraIndoorScript
     /// <summary>
     /// Same as the two-value overload, plus the switch-off level written under the same unlock.
     /// </summary>
-    protected override void ApplyTempRange(int dimStart, int dimStop, int switchOff, NetworkLayout.NetworkNode node)
+    protected override void ApplyTempSwitchRange(int dimStart, int dimStop, int switchOff, NetworkLayout.NetworkNode node)
     {         
         var dimStartWave = BitConverter.GetBytes(Convert.ToUInt16(dimStart));
         var dimStopWave = BitConverter.GetBytes(Convert.ToUInt16(dimStop));
@@ -159,7 +159,7 @@ internal class DimmerController : FenraraIndoorScript
     /// <param name="message">
     /// The message.
     /// </param>
-    protected override void ParseDimmerMessage(CommunicationMessage message)
+    protected override void HandleMessage(CommunicationMessage message)
     {
         if (message.Addr == StatusCodes.tb(7))
         {

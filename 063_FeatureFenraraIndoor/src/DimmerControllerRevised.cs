@@ -96,7 +96,7 @@ internal class DimmerControllerRevised : FenraraIndoorScript
     /// Adds the switch-off level to the same unlocked write sequence, stored in the same big-endian
     /// order.
     /// </summary>
-    protected override void ApplyTempRange(int dimStart, int dimStop, int switchOff, NetworkLayout.NetworkNode node)
+    protected override void ApplyTempSwitchRange(int dimStart, int dimStop, int switchOff, NetworkLayout.NetworkNode node)
     {
         var dimStartWave = BitConverter.GetBytes(Convert.ToUInt16(dimStart));
         var dimStopWave = BitConverter.GetBytes(Convert.ToUInt16(dimStop));
@@ -171,7 +171,7 @@ internal class DimmerControllerRevised : FenraraIndoorScript
     /// <param name="message">
     /// The message.
     /// </param>
-    protected override void ParseDimmerMessage(CommunicationMessage message)
+    protected override void HandleMessage(CommunicationMessage message)
     {
         if (message.Addr == StatusCodes.tb(7))
         {

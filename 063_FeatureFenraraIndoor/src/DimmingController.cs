@@ -53,12 +53,12 @@ internal class DimmingController : FenraraOutdoorFeatureScript
         ReadMemoryBank(FEATURE_MB, NTC_WARN_ADDR, 0x01, OnValuesReceived, node);
     }
 
-    protected override void ReadEnabledState(NetworkLayout.NetworkNode node)
+    protected override void ApplyEnabled(NetworkLayout.NetworkNode node)
     {
         ReadMemoryBank(FEATURE_MB, ENABLED_ADDR, 0x01, OnEnabledReceived, node);
     }
 
-    protected override void DoReadHasFenraraExtend(bool hasFenraraExtend, NetworkLayout.NetworkNode node)
+    protected override void ApplyExtend(bool hasFenraraExtend, NetworkLayout.NetworkNode node)
     {
         // This is set before the reads because OnResistanceReceived decides from it whether to
         // wait for the extend reply.
@@ -92,7 +92,7 @@ internal class DimmingController : FenraraOutdoorFeatureScript
         LockMemoryBank(FEATURE_MB, node);
     }
 
-    protected override void DoReloadNtcValue(int selectedResistance, bool hasFenraraExtend, NetworkLayout.NetworkNode node)
+    protected override void ApplyResistance(int selectedResistance, bool hasFenraraExtend, NetworkLayout.NetworkNode node)
     {
         _hasFenraraExtend = hasFenraraExtend;
         // StatusCodes.tb(3) is stored as resistance 1 plus extend byte 10. Every other selection
@@ -157,7 +157,7 @@ internal class DimmingController : FenraraOutdoorFeatureScript
         {
             var extendValue = message.Data[1];
             // The extend byte 10 together with stored resistance 1 is read back as
-            // StatusCodes.tb(3), undoing the mapping in DoReloadNtcValue. Any other extend value
+            // StatusCodes.tb(3), undoing the mapping in ApplyResistance. Any other extend value
             // leaves the raw resistance byte as it is.
             if (extendValue == NTC_EXTEND_LIGHT_ENGINE_VALUE && _selectedResistance == 1)
             {
