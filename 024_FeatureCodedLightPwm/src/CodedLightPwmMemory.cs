@@ -13,6 +13,19 @@ using Utility;
 /// </summary>
 internal class CodedLightPwmMemory : CodedLightPwmScript
 {
+	// One running byte list per bank checksum, filled in write order.
+	private List<byte> _calculateConfigurationCrc;
+	private List<byte> _calculateOffset10To50Crc;
+	private List<byte> _calculateOffset60To100Crc;
+
+	public CodedLightPwmMemory(CommLayer.ICommunicationManager commManager)
+		: base(commManager)
+	{
+		_calculateConfigurationCrc = new List<byte>();
+		_calculateOffset10To50Crc = new List<byte>();
+		_calculateOffset60To100Crc = new List<byte>();
+	}
+
 	public override List<ushort> UsedMemoryBanks() => new List<ushort>
 	{
 		(ushort)ConstantTable.sb(24),
@@ -20,7 +33,7 @@ internal class CodedLightPwmMemory : CodedLightPwmScript
 		(ushort)ConstantTable.sb(26)
 	};
 
-	protected override void WriteDutyCycles(List<DutyCycle> dutyCycles, NetworkNode node)
+	protected override void QueueOffsetValuesSync(List<DutyCycle> dutyCycles, NetworkNode node)
 	{
 		UnlockMemoryBank((ushort)ConstantTable.sb(24), node);
 
@@ -51,7 +64,7 @@ internal class CodedLightPwmMemory : CodedLightPwmScript
 	/// last entry only, so a list should not mix entries from both banks. An empty list throws in
 	/// Last().
 	/// </summary>
-	protected override void WritePwmOffsets(List<CodedLightTables> offsets, NetworkNode node)
+	protected override void WriteOffsetValues(List<CodedLightTables> offsets, NetworkNode node)
 	{
 		byte address;
 		byte threshold = (byte)ConstantTable.sb(2);
@@ -99,7 +112,7 @@ internal class CodedLightPwmMemory : CodedLightPwmScript
 	/// <summary>
 	/// A percent that matches none of the branches reads nothing and adds no row.
 	/// </summary>
-	protected override void ReadOffsetBankForPercent(NetworkNode node, int percent)
+	protected override void ApplyOffsetPercent(NetworkNode node, int percent)
 	{
 		var messageLength = (byte)ConstantTable.sb(2);
 		var address = (byte)(ConstantTable.sb(15) + (percent / ConstantTable.sb(4) - ConstantTable.sb(1)) * messageLength);
@@ -130,9 +143,9 @@ internal class CodedLightPwmMemory : CodedLightPwmScript
 	}
 
 	/// <summary>
-	/// Same as ReadOffsetBankForPercent, but for the upper offset bank with its own address base.
+	/// Same as ApplyOffsetPercent, but for the upper offset bank with its own address base.
 	/// </summary>
-	protected override void ReadOffsetBank26ForPercent(NetworkNode node, int percent)
+	protected override void ApplyPercentOffsets(NetworkNode node, int percent)
 	{
 		var messageLength = (byte)ConstantTable.sb(2);
 		var address = (byte)(ConstantTable.sb(15) + (percent / ConstantTable.sb(4) - ConstantTable.sb(17)) * messageLength);
@@ -162,7 +175,7 @@ internal class CodedLightPwmMemory : CodedLightPwmScript
 		}
 	}
 
-	protected override void ApplyConfigurationBank(ushort data, NetworkNode node)
+	protected override void WriteCalibratedLedCurrent(ushort data, NetworkNode node)
 	{
 		var configurationArray = UtcsMask(data);
 
@@ -177,7 +190,7 @@ internal class CodedLightPwmMemory : CodedLightPwmScript
 	protected override void ReadCalibratedLedCurrent(NetworkNode node)
 		=> ReadMemoryBank((ushort)ConstantTable.sb(24), (byte)ConstantTable.sb(27), (byte)ConstantTable.sb(12), PrepareFetchingDataForCalibratedCurrent, node);
 
-	protected override void ApplyStatusBank(ushort data, NetworkNode node)
+	protected override void WriteReferenceVoltage(ushort data, NetworkNode node)
 	{
 		var configurationArray = UtcsMask(data);
 
@@ -197,7 +210,7 @@ internal class CodedLightPwmMemory : CodedLightPwmScript
 	/// Replaces the list rather than clearing it. Call this before the writes whose bytes the next
 	/// checksum must cover.
 	/// </summary>
-	protected override void ResetConfigurationCrc()
+	protected override void ResetDutyCycleTables()
 		=> _calculateConfigurationCrc = new List<byte>();
 
 	/// <summary>
@@ -218,7 +231,7 @@ internal class CodedLightPwmMemory : CodedLightPwmScript
 	protected override void ReadOffset10To50Crc(NetworkNode node)
 		=> ReadMemoryBank((ushort)ConstantTable.sb(25), (byte)ConstantTable.sb(30), (byte)ConstantTable.sb(1), PrepareFetchingDataForOffsets10To50Crc, node);
 
-	protected override void ResetOffset10To50Crc()
+	protected override void ResetOffsetTables()
 		=> _calculateOffset10To50Crc = new List<byte>();
 
 	protected override void WriteOffset10To50Crc(NetworkNode node)
@@ -235,7 +248,7 @@ internal class CodedLightPwmMemory : CodedLightPwmScript
 	protected override void ReadOffset60To100Crc(NetworkNode node)
 		=> ReadMemoryBank((ushort)ConstantTable.sb(26), (byte)ConstantTable.sb(30), (byte)ConstantTable.sb(1), PrepareFetchingDataForOffsets60To100Crc, node);
 
-	protected override void ResetOffset60To100Crc()
+	protected override void ResetFeatureValues()
 		=> _calculateOffset60To100Crc = new List<byte>();
 
 	protected override void WriteOffset60To100Crc(NetworkNode node)
@@ -405,7 +418,7 @@ internal class CodedLightPwmMemory : CodedLightPwmScript
 	}
 
 	/// <summary>
-	/// Each field is read from the same relative start that WritePwmOffsets uses when writing it.
+	/// Each field is read from the same relative start that WriteOffsetValues uses when writing it.
 	/// The percent is only a label here.
 	/// </summary>
 	private CodedLightTables Offsets(CommunicationMessage message, int percent)

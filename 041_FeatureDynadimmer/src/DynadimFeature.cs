@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
+using FeatureDynadimmer;
 using NetworkLayout;
 using CommLayerInterface;
 using Utility;
@@ -49,7 +50,7 @@ internal class DynadimFeature : DynadimScript
     /// <param name="scenes">List of scenes to write to the device</param>
     /// <param name="node">Network layout node receiving the command</param>
     /// <param name="maxNumberOfScenes">The maximum number of scenes</param>
-    public override void QueryScenes(List<DynadimScriptScene> scenes, NetworkLayout.NetworkNode node, int maxNumberOfScenes)
+    public override void ApplyScenes(List<DynadimScriptScene> scenes, NetworkLayout.NetworkNode node, int maxNumberOfScenes)
     {
         // Initialize the list of actions
         List<System.Action> actions = new List<System.Action> { };
@@ -104,7 +105,7 @@ internal class DynadimFeature : DynadimScript
     /// <param name="sceneNumber">The scene number to write to. Zero-based</param>
     /// <param name="node">Network layout node receiving the command</param>
     /// <param name="maxNumberOfScenes">The maximum number of scenes</param>
-    public override void WriteSceneEntry(DynadimScriptScene scene, int sceneNumber, NetworkLayout.NetworkNode node, int maxNumberOfScenes)
+    public override void ApplyScene(DynadimScriptScene scene, int sceneNumber, NetworkLayout.NetworkNode node, int maxNumberOfScenes)
     {
         byte[] rawData = new byte[ChangeFlags.vc(15)];
         rawData[ChangeFlags.vc(13)] = (byte)(sceneNumber & ChangeFlags.vc(90));
@@ -262,7 +263,7 @@ internal class DynadimFeature : DynadimScript
     /// </summary>
     /// <param name="midnightLine">Time of midnight</param>
     /// <param name="node">Network layout node receiving the command</param>
-    protected override void GenWriteMidnightLine(int midnightLine, NetworkLayout.NetworkNode node)
+    protected override void WriteMidnightLineValue(int midnightLine, NetworkLayout.NetworkNode node)
     {
         byte highByte = (byte)((midnightLine >> ChangeFlags.vc(14)) & ChangeFlags.vc(90));
         // The cast keeps only the low 8 bits.
@@ -279,7 +280,7 @@ internal class DynadimFeature : DynadimScript
     /// </summary>
     /// <param name="timeBased">Whether dimming is time based</param>
     /// <param name="node">Network layout node receiving the command</param>
-    protected override void GenWriteTimeBased(bool timeBased, NetworkLayout.NetworkNode node)
+    protected override void WriteTimeBasedFlag(bool timeBased, NetworkLayout.NetworkNode node)
     {
         // The payload is one byte: 1 for time based, 0 otherwise.
         byte[] data = timeBased ? new byte[] { 1 } : new byte[1];
@@ -344,7 +345,7 @@ internal class DynadimFeature : DynadimScript
         minute = message.Data[ChangeFlags.vc(2)];
         // The scene index is assembled from a high and a low byte.
         sceneIndex = (message.Data[ChangeFlags.vc(4)] << ChangeFlags.vc(14)) + message.Data[ChangeFlags.vc(13)];
-        // The stored level is divided by the same factor WriteSceneEntry multiplies by, so a write
+        // The stored level is divided by the same factor ApplyScene multiplies by, so a write
         // followed by a read returns the level in the caller's units. Integer division drops any
         // remainder.
         dimLevel = ((message.Data[ChangeFlags.vc(6)] << ChangeFlags.vc(14)) + message.Data[ChangeFlags.vc(3)]) / ChangeFlags.vc(86);

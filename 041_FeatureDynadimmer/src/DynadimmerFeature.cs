@@ -14,11 +14,11 @@ internal class DynadimmerFeature : DynadimOverrideHandler {
 
    protected System.Int32 SceneCount { get; set; }
 
-   public override void __n5af0acca57065538ce20fc86(System.Collections.Generic.List<FeatureDynadimmer.DynadimScriptScene> scenes, NetworkLayout.NetworkNode node, int maxNumberOfScenes) {
+   public override void ApplyScenes(System.Collections.Generic.List<FeatureDynadimmer.DynadimScriptScene> scenes, NetworkLayout.NetworkNode node, int maxNumberOfScenes) {
       QueueAction(() => WriteSceneList(scenes, node, maxNumberOfScenes), FeatureSet.Dynadim.Scenes, (CommLayerInterface.ReadWriteStatus)ChangeFlags.vc(3), node);
    }
 
-   public override void QueueTimeBasedScenes(System.Boolean timeBased, NetworkLayout.NetworkNode node) {
+   public override void QueueTimeBasedFlagWrite(System.Boolean timeBased, NetworkLayout.NetworkNode node) {
       FeatureData[FeatureSet.Dynadim.TimeBased].Clear();
       var actions = new List<Action>();
       actions.Add(() => ReadModeFlags(node));
@@ -32,7 +32,7 @@ internal class DynadimmerFeature : DynadimOverrideHandler {
    /// Each scene takes a fixed-size block after a base address, so the address grows linearly with
    /// the scene number. The number has to keep the result within a byte, or the cast wraps.
    /// </summary>
-   public override void WriteSceneEntry(FeatureDynadimmer.DynadimScriptScene scene, System.Int32 sceneNumber, NetworkLayout.NetworkNode node, System.Int32 maxNumberOfScenes) {
+   public override void ApplyScene(FeatureDynadimmer.DynadimScriptScene scene, System.Int32 sceneNumber, NetworkLayout.NetworkNode node, System.Int32 maxNumberOfScenes) {
       Byte address = (Byte)(ChangeFlags.vc(18) + sceneNumber * ChangeFlags.vc(4));
       Byte[] Data = new Byte[ChangeFlags.vc(4)];
       Data[ChangeFlags.vc(1)] = (Byte)(scene.Hour & ChangeFlags.vc(90));
@@ -85,7 +85,7 @@ internal class DynadimmerFeature : DynadimOverrideHandler {
       ReadSceneSlots(node, maxNumberOfScenes);
    }
 
-   protected override void __n8b9794607bbcacfe485db95b(System.Int32 midnightLine, NetworkLayout.NetworkNode node) {
+   protected override void WriteMidnightLineValue(System.Int32 midnightLine, NetworkLayout.NetworkNode node) {
       UnlockMemoryBank((System.UInt16)ChangeFlags.vc(99), node);
       WriteMemoryBank((System.UInt16)ChangeFlags.vc(99), (Byte)ChangeFlags.vc(4), ShortToBytes((System.Int16)midnightLine), node);
       LockMemoryBank((System.UInt16)ChangeFlags.vc(99), node);
@@ -102,7 +102,7 @@ internal class DynadimmerFeature : DynadimOverrideHandler {
    }
 
    protected override void WriteTimeBased(NetworkLayout.NetworkNode node) {
-      ReadMemoryBank((System.UInt16)ChangeFlags.vc(99), (Byte)ChangeFlags.vc(15), (Byte)ChangeFlags.vc(0), __nbc07fdc0d074166add6118ab, node);
+      ReadMemoryBank((System.UInt16)ChangeFlags.vc(99), (Byte)ChangeFlags.vc(15), (Byte)ChangeFlags.vc(0), HandleTimeBasedMessage, node);
    }
 
    protected override void ApplyEnabledReply(CommunicationMessage message) {
@@ -117,7 +117,7 @@ internal class DynadimmerFeature : DynadimOverrideHandler {
       ReadMemoryBank((System.UInt16)ChangeFlags.vc(99), (Byte)ChangeFlags.vc(14), (Byte)ChangeFlags.vc(0), message => ProcessSceneMessage(message, maxNumberOfScenes), node);
    }
 
-   protected override void __nbc07fdc0d074166add6118ab(CommunicationMessage message) {
+   protected override void HandleTimeBasedMessage(CommunicationMessage message) {
       AddTimeBasedRow(Convert.ToBoolean(message.Data[ChangeFlags.vc(1)] & ChangeFlags.vc(0)));
    }
 

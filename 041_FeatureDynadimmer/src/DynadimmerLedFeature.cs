@@ -15,7 +15,7 @@ internal class DynadimmerLedFeature : DynadimScript
         return new List<ushort> { 95, 96, 97 };
     }
 
-    public override void QueueSceneWrites(List<DynadimScriptScene> scenes, NetworkNode node, int maxNumberOfScenes)
+    public override void ApplyScenes(List<DynadimScriptScene> scenes, NetworkNode node, int maxNumberOfScenes)
     {
         var actions = new List<Action>();
         var sceneIndex = 0;
@@ -57,7 +57,7 @@ internal class DynadimmerLedFeature : DynadimScript
         QueueActions(actions, FeatureSet.DynadimLed.Scenes, ReadWriteStatus.AwaitingBatchComplete, node);
     }
 
-    public override void EncodeAndWriteScene(DynadimScriptScene scene, int sceneNumber, NetworkNode node, int maxNumberOfScenes)
+    public override void ApplyScene(DynadimScriptScene scene, int sceneNumber, NetworkNode node, int maxNumberOfScenes)
     {
         var data = new byte[6];
         data[0] = (byte)scene.Hour;
@@ -149,7 +149,7 @@ internal class DynadimmerLedFeature : DynadimScript
         }
     }
 
-    protected override void WriteMidnightLineSetting(int midnightLine, NetworkNode node)
+    protected override void WriteMidnightLineValue(int midnightLine, NetworkNode node)
     {
         // The midnight offset is stored big-endian. For example, 300 is written as bytes 0x01,
         // 0x2C.
@@ -181,7 +181,7 @@ internal class DynadimmerLedFeature : DynadimScript
         AddMidnightLineRow(BitConverter.ToInt16(data, 0));
     }
 
-    protected override void WriteTimeBasedSetting(bool timeBased, NetworkNode node)
+    protected override void WriteTimeBasedFlag(bool timeBased, NetworkNode node)
     {
         var data = new byte[1];
         data[0] = (byte)(timeBased ? 1 : 0);
@@ -213,7 +213,7 @@ internal class DynadimmerLedFeature : DynadimScript
         {
             var scene = new DynadimScriptScene(0, scenePWMSetting, sceneMinut, sceneHour);
             // A scene is added only when it differs from the previous one. This removes the
-            // padding written by QueueSceneWrites, and it also drops real consecutive scenes that
+            // padding written by ApplyScenes, and it also drops real consecutive scenes that
             // are identical.
             if (!_scenes[_scenes.Count - 1].Equals(scene))
             {

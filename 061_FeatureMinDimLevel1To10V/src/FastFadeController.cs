@@ -2,7 +2,7 @@ using System.Data;
 using CommLayer;
 using CommLayerInterface;
 using NetworkLayout;
-using static Utility.FeatureSet;
+using Utility.FeatureSet;
 
 /// <summary>
 /// Feature for 0-10V fast fade with enable fast fade and dim-to-off threshold.

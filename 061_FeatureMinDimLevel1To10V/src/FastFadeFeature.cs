@@ -3,7 +3,7 @@ using CommLayerInterface;
 using NetworkLayout;
 using System;
 using Utility;
-using static Utility.FeatureSet;
+using Utility.FeatureSet;
 using System.Data;
 
 /// <summary>

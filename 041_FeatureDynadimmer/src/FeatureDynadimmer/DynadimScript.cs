@@ -167,7 +167,7 @@ namespace FeatureDynadimmer
         protected abstract void WriteTimeBasedFlag(bool timeBased, NetworkNode node);
         protected abstract void ProcessMessageWithNode(CommunicationMessage message, NetworkNode node);
         protected abstract void HandleMessage(CommunicationMessage message);
-        protected abstract void ProcessMessage(CommunicationMessage message);
+        protected abstract void HandleTimeBasedMessage(CommunicationMessage message);
         protected abstract void HandleSceneMessage(CommunicationMessage message, int maxNumberOfScenes);
     }
 }

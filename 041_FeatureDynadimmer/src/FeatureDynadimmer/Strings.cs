@@ -1,5 +1,6 @@
 namespace FeatureDynadimmer
 {
+    using System.CodeDom.Compiler;
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
     using System.Globalization;

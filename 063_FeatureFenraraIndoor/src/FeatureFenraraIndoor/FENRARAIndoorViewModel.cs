@@ -1,5 +1,5 @@
 using System;
-using FeatureGenerics.Validator;
+using ViewModelValidator = FeatureGenerics.Validator.ViewModelValidator;
 using FeatureGenerics.ViewModel;
 
 namespace FeatureFenraraIndoor

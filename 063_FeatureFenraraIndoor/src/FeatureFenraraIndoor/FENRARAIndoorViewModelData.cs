@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using FeatureGenerics.Validator;
+using ViewModelValidator = FeatureGenerics.Validator.ViewModelValidator;
 using FeatureGenerics.ViewModel;
 using SharedStrings = FeatureGenerics.FeatureGenericStrings;
 using Utility;

@@ -6,7 +6,6 @@ using DeviceLayerInterface;
 using NetworkLayout;
 using Utility;
 using CommLayer;
-using CommLayer.CommData;
 
 namespace FeatureFenraraIndoor
 {

@@ -1,5 +1,4 @@
 using CommLayer;
-using CommLayer.CommData;
 using DeviceLayerInterface;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.Interfaces;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using FeatureGenerics.ViewModel;
-using Utility.ExtensionMethods;
-using Utility.Filter;
 
 namespace FeatureFenraraIndoor.Outdoor
 {
