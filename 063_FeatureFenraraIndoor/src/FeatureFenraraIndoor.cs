@@ -4,12 +4,8 @@ using System.Linq;
 using System.Text;
 
 using Utility;
-using Utility.PropertyGridControl;
 
-using ReadableMemoryBank = Utility.FeatureSet.FenraraIndoor.ReadableMemoryBanks;
-using WritableMemoryBank = Utility.FeatureSet.FenraraIndoor.WritableMemoryBanks;
 
-using AbstractMemoryBank = FeatureGenerics.AbstractMemoryBank;
 
 using CommunicationManager = CommLayer.ICommunicationManager;
 using CommunicationMessage = CommLayerInterface.CommunicationMessage;
@@ -18,12 +14,10 @@ using CommunicationMessageAction = System.Action<CommLayerInterface.Communicatio
 using ReadWriteStatus = CommLayerInterface.ReadWriteStatus;
 using NetworkNode = NetworkLayout.NetworkNode;
 
-using DiagnosticCodes = Utility.DiagnosticCodes.DiagnosticCodesEnum;
 
 using FeatureGenericStrings = FeatureGenerics.FeatureGenericStrings;
 using STS = FeatureGenerics.FeatureGenericStrings;
 using AR = FeatureGenerics.FeatureGenericAttributes;
-using IC = DeviceLayerInterface.Interfaces.IDeviceConstant;
 
 // Read-Feature Class
 #region Read_Feature_Class

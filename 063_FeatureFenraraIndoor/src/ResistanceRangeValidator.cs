@@ -97,11 +97,11 @@ internal static class ResistanceRangeValidator
         }
 
         // clear status of the main params first       
-        concreteViewModel.ResistanceStartDim.Status = ParameterStatus.OK;
+        concreteViewModel.ResistanceStartDim.Status = ParameterStatus.Valid;
         // Statuses are cleared before the reset so that Validate starts from OK and reports only
         // what is still wrong.
         concreteViewModel.ResistanceStartDim.StatusMessage = string.Empty;
-        concreteViewModel.ResistanceStopDim.Status = ParameterStatus.OK;
+        concreteViewModel.ResistanceStopDim.Status = ParameterStatus.Valid;
         concreteViewModel.ResistanceStopDim.StatusMessage = string.Empty;
 
         // Start takes its maximum and stop its minimum, the widest possible gap. This satisfies

@@ -54,7 +54,7 @@ internal static class ScheduleRules
         }
 
         // if everything is good, set all warnings to OK
-        model.Schedule.Status = ParameterStatus.OK;
+        model.Schedule.Status = ParameterStatus.Valid;
         // Only the schedule status is reset here; the start and stop statuses keep whatever was
         // set before.
         model.Schedule.StatusMessage = string.Empty;
@@ -101,7 +101,7 @@ internal static class ScheduleRules
         }
 
         // set standard statuses
-        preVal.Schedule.Status = ParameterStatus.OK;
+        preVal.Schedule.Status = ParameterStatus.Valid;
         // After correction the gap holds, so the schedule status is reset to OK.
         preVal.Schedule.StatusMessage = string.Empty;
 

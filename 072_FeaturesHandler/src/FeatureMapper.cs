@@ -1,4 +1,4 @@
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 /// <summary>
 /// Maps textual feature identifiers to FeatureCode values. The class holds no state, so it can be

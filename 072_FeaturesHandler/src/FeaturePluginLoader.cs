@@ -114,19 +114,14 @@ internal static class FeaturePluginLoader
 
                 if (!string.IsNullOrEmpty(pluginFilename.ToString()))
                 {
-                    // Any file whose path contains the FeatureLanralin name is skipped and never loaded
-                    // as a plugin here.
-                    if (!pluginFilename.Contains(Features.FeatureLanralin.ToString()))
-                    {
-                        List<IFeaturePlugin> plugins = LoadPluginFromFile(pluginFilename);
+                    List<IFeaturePlugin> plugins = LoadPluginFromFile(pluginFilename);
 
-                        if (plugins.Any())
-                        {
-                            // Plugins are added in the order Directory.GetFiles returns the files,
-                            // and that order decides which one FindPlugin returns for a duplicate
-                            // id.
-                            Plugins.AddRange(plugins.Where(CheckIfPluginLoaded));
-                        }
+                    if (plugins.Any())
+                    {
+                        // Plugins are added in the order Directory.GetFiles returns the files,
+                        // and that order decides which one FindPlugin returns for a duplicate
+                        // id.
+                        Plugins.AddRange(plugins.Where(CheckIfPluginLoaded));
                     }
                 }
             }

@@ -116,13 +116,13 @@ internal class ScriptDataHandler : IScriptDataHandler
     public bool CanRead()
     {
         // Either read privilege is enough for the feature to be readable.
-        return _privileges.IsInPrivilege(_privilegesFeature, PrivilegeKind.CanRead_ConnectedState) || _privileges.IsInPrivilege(_privilegesFeature, PrivilegeKind.CanRead_DisconnectedState);
+        return _privileges.IsOperationAllowedOnFeature(_privilegesFeature, PrivilegeKind.CanRead_ConnectedState) || _privileges.IsOperationAllowedOnFeature(_privilegesFeature, PrivilegeKind.CanRead_DisconnectedState);
     }
 
     public bool CanWrite()
     {
         // Either write privilege is enough for the feature to be writable.
-        return _privileges.IsInPrivilege(_privilegesFeature, PrivilegeKind.CanWrite_ConnectedState) || _privileges.IsInPrivilege(_privilegesFeature, PrivilegeKind.CanWrite_DisconnectedState);
+        return _privileges.IsOperationAllowedOnFeature(_privilegesFeature, PrivilegeKind.CanWrite_ConnectedState) || _privileges.IsOperationAllowedOnFeature(_privilegesFeature, PrivilegeKind.CanWrite_DisconnectedState);
     }
 
     public bool CanReset()
@@ -134,22 +134,22 @@ internal class ScriptDataHandler : IScriptDataHandler
 
     public bool PrivilegesAllowSaving()
     {
-        return _privileges.IsInPrivilege(_privilegesFeature, PrivilegeKind.CanSaveToFile);
+        return _privileges.IsOperationAllowedOnFeature(_privilegesFeature, PrivilegeKind.CanSaveToFile);
     }
 
     public bool PrivilegesAllowLoadingEnabled()
     {
-        return _privileges.IsInPrivilege(_privilegesFeature, PrivilegeKind.CanOpenFile_Value);
+        return _privileges.IsOperationAllowedOnFeature(_privilegesFeature, PrivilegeKind.CanOpenFile_Value);
     }
 
     public bool PrivilegesAllowLoadingConfiguration()
     {
-        return _privileges.IsInPrivilege(_privilegesFeature, PrivilegeKind.CanOpenFile_Configuration);
+        return _privileges.IsOperationAllowedOnFeature(_privilegesFeature, PrivilegeKind.CanOpenFile_Configuration);
     }
 
     public bool PrivilegesShowAllowedOnFeature()
     {
-        return _privileges.IsAnyInPrivilege(_privilegesFeature);
+        return _privileges.IsShowAllowedOnFeature(_privilegesFeature);
     }
 
     #endregion
@@ -181,7 +181,7 @@ internal class ScriptDataHandler : IScriptDataHandler
 
             // With both read privileges, the enabled read and the configuration read are both
             // issued. An exception in the first returns before the second is attempted.
-            if (_privileges.IsInPrivilege(_privilegesFeature, PrivilegeKind.CanRead_DisconnectedState))
+            if (_privileges.IsOperationAllowedOnFeature(_privilegesFeature, PrivilegeKind.CanRead_DisconnectedState))
                 try
                 {
                     _dataHandler.ReadEnabled();
@@ -198,7 +198,7 @@ internal class ScriptDataHandler : IScriptDataHandler
                     return;
                 }
 
-            if (_privileges.IsInPrivilege(_privilegesFeature, PrivilegeKind.CanRead_ConnectedState))
+            if (_privileges.IsOperationAllowedOnFeature(_privilegesFeature, PrivilegeKind.CanRead_ConnectedState))
                 try
                 {
                     _dataHandler.ReadConfiguration();
@@ -260,7 +260,7 @@ internal class ScriptDataHandler : IScriptDataHandler
 
             // With both write privileges, both writes are issued. A failure in the first returns
             // before the configuration write.
-            if (_privileges.IsInPrivilege(_privilegesFeature, PrivilegeKind.CanWrite_DisconnectedState))
+            if (_privileges.IsOperationAllowedOnFeature(_privilegesFeature, PrivilegeKind.CanWrite_DisconnectedState))
                 try
                 {
                     _dataHandler.WriteEnabled();
@@ -277,7 +277,7 @@ internal class ScriptDataHandler : IScriptDataHandler
                     return;
                 }
 
-            if (_privileges.IsInPrivilege(_privilegesFeature, PrivilegeKind.CanWrite_ConnectedState))
+            if (_privileges.IsOperationAllowedOnFeature(_privilegesFeature, PrivilegeKind.CanWrite_ConnectedState))
                 try
                 {
                     _dataHandler.WriteConfiguration();
@@ -324,7 +324,7 @@ internal class ScriptDataHandler : IScriptDataHandler
 
         // Reset needs both the disconnected and the connected write privileges, while Write needs
         // only one of them.
-        if (_privileges.IsInPrivilege(_privilegesFeature, PrivilegeKind.CanWrite_DisconnectedState) && _privileges.IsInPrivilege(_privilegesFeature, PrivilegeKind.CanWrite_ConnectedState))
+        if (_privileges.IsOperationAllowedOnFeature(_privilegesFeature, PrivilegeKind.CanWrite_DisconnectedState) && _privileges.IsOperationAllowedOnFeature(_privilegesFeature, PrivilegeKind.CanWrite_ConnectedState))
             try
             {
                 _dataHandler.ResetConfiguration();

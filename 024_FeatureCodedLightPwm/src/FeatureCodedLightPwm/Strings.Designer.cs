@@ -238,5 +238,68 @@ namespace FeatureCodedLightPwm {
                 return Resources.GetString(ResourceLookup.ry(34916), resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Channel.
+        /// </summary>
+        internal static string PwmDutyCycleIndex {
+            get {
+                return Resources.GetString("PwmDutyCycleIndex", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to PWM Duty Cycle.
+        /// </summary>
+        internal static string PwmDutyCycleValue {
+            get {
+                return Resources.GetString("PwmDutyCycleValue", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Offset @- 1 Hz.
+        /// </summary>
+        internal static string OffsetValueIndex {
+            get {
+                return Resources.GetString("OffsetValueIndex", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Offset @- H.
+        /// </summary>
+        internal static string PowerIndex {
+            get {
+                return Resources.GetString("PowerIndex", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Offset @ 0 Hz.
+        /// </summary>
+        internal static string WidthIndex {
+            get {
+                return Resources.GetString("WidthIndex", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Offset @ + H.
+        /// </summary>
+        internal static string LdrIndex {
+            get {
+                return Resources.GetString("LdrIndex", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Offset @ + 1 Hz.
+        /// </summary>
+        internal static string FallDelayIndex {
+            get {
+                return Resources.GetString("FallDelayIndex", resourceCulture);
+            }
+        }
     }
 }

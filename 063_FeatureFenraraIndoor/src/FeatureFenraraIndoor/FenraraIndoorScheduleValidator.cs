@@ -136,7 +136,7 @@ namespace FeatureFenraraIndoor
                 }
             }
             else
-                model.Schedule.RTurnOff.Status = ParameterStatus.Correct;
+                model.Schedule.RTurnOff.Status = ParameterStatus.Valid;
         }
         #endregion
 

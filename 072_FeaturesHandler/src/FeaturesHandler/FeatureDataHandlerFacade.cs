@@ -618,37 +618,37 @@ namespace FeaturesHandler
 
         private bool CanReadInternalAux(FeatureCode privilegesFeature)
         {
-            return _privileges.HasPrivilege(privilegesFeature, PrivilegeKind.Read);
+            return _privileges.IsOperationAllowedOnFeature(privilegesFeature, PrivilegeKind.Read);
         }
 
         private bool CanWriteInternalAux(FeatureCode privilegesFeature)
         {
-            return _privileges.HasPrivilege(privilegesFeature, PrivilegeKind.Write);
+            return _privileges.IsOperationAllowedOnFeature(privilegesFeature, PrivilegeKind.Write);
         }
 
         private bool CanVerifyInternalAux(FeatureCode privilegesFeature)
         {
-            return _privileges.HasPrivilege(privilegesFeature, PrivilegeKind.Verify);
+            return _privileges.IsOperationAllowedOnFeature(privilegesFeature, PrivilegeKind.Verify);
         }
 
         private bool CanResetInternalAux(FeatureCode privilegesFeature)
         {
-            return _privileges.HasPrivilege(privilegesFeature, PrivilegeKind.Reset);
+            return _privileges.IsOperationAllowedOnFeature(privilegesFeature, PrivilegeKind.Reset);
         }
 
         private bool CanLoadInternalAux(FeatureCode privilegesFeature)
         {
-            return _privileges.HasPrivilege(privilegesFeature, PrivilegeKind.Load);
+            return _privileges.IsOperationAllowedOnFeature(privilegesFeature, PrivilegeKind.Load);
         }
 
         private bool CanLoadFromFileInternalAux(FeatureCode privilegesFeature)
         {
-            return _privileges.HasPrivilege(privilegesFeature, PrivilegeKind.LoadFromFile);
+            return _privileges.IsOperationAllowedOnFeature(privilegesFeature, PrivilegeKind.LoadFromFile);
         }
 
         private bool CanSaveInternalAux(FeatureCode privilegesFeature)
         {
-            return _privileges.HasPrivilege(privilegesFeature, PrivilegeKind.Save);
+            return _privileges.IsOperationAllowedOnFeature(privilegesFeature, PrivilegeKind.Save);
         }
 
         /// <summary>

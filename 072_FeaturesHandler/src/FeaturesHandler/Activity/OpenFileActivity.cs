@@ -6,7 +6,7 @@ using FeatureGenerics.DataHandler;
 using FeaturesHandler.FileHandler;
 using Languages;
 using Languages.Resources;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 namespace FeaturesHandler.Activity
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using FeaturesHandler.MasterFeatureHandler.FeatureSet;
 using Utility;
 namespace FeaturesHandler.MasterFeatureHandler
 {
