@@ -16,6 +16,12 @@ using DynadimScriptScene = FeatureDynadimmer.DynadimScriptScene;
 /// </summary>
 internal class DynadimFeature : DynadimScript
 {
+    protected List<DynadimScriptScene> _scenes;
+
+    protected int _numberOfScenes;
+
+    protected int _numberOfScenesRetrieved;
+
     /// <summary>
     /// Constructor, called by the framework
     /// </summary>
@@ -423,7 +429,7 @@ internal class DynadimFeature : DynadimScript
     {
         // A successful reply whose result is not 1 does not hold the level, so a memory bank read
         // is queued instead. Its reply comes back into this same method.
-        if ((int)message.Result != 1 && message.Type == MessageType.Success)
+        if ((int)message.Result != 1 && message.Type == MessageType.DcRead)
         {
             // The read/write status is set before the fallback read is queued.
             base.SetReadWriteStatus(true);
@@ -439,7 +445,7 @@ internal class DynadimFeature : DynadimScript
 
         // Only successful replies are converted from arc power to light level. Otherwise the raw
         // first byte is stored as is.
-        if (message.Type == MessageType.Success)
+        if (message.Type == MessageType.DcRead)
         {
             minDimLevel = Dali.ArcPowerToLightLevel(minDimLevel);
         }

@@ -10,6 +10,9 @@ using FeatureDynadimmer;
 using FeatureSet = Utility.FeatureSet;
 
 internal class DynadimmerFeature : DynadimOverrideHandler {
+   protected bool _timeBasedBuffer = false;
+   protected bool _overrideModeBuffer = false;
+
    internal DynadimmerFeature(ICommunicationManager commManager) : base(commManager) { }
 
    protected System.Int32 SceneCount { get; set; }

@@ -26,7 +26,7 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
 
     protected int SceneCount { get; set; }
 
-    public override void QueueChannelOneScenes(List<DynadimmerDualChannelScriptScene> scenes, NetworkNode node, int maxNumberOfScenes)
+    public override void ApplyChannelOneScenes(List<DynadimmerDualChannelScriptScene> scenes, NetworkNode node, int maxNumberOfScenes)
     {
         base.QueueAction(new Action(() => this.SaveChannelOneScenes(scenes, node, maxNumberOfScenes)), FeatureSet.DynadimmerDualChannel.ChannelOneScenes, ReadWriteStatus.Write, node);
     }
@@ -52,7 +52,7 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
         base.QueueActions(actions, FeatureSet.DynadimmerDualChannel.TimeBased, ReadWriteStatus.Write, node);
     }
 
-    public override void BuildSceneRecord(DynadimmerDualChannelScriptScene scene, int sceneNumber, NetworkNode node, int maxNumberOfScenes)
+    public override void ApplyChannelOneScene(DynadimmerDualChannelScriptScene scene, int sceneNumber, NetworkNode node, int maxNumberOfScenes)
     {
         // Each record is a fixed-size block. A scene's address is the channel base offset plus
         // sceneNumber times the record size. The fade is stored high byte first.
@@ -66,7 +66,7 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
         base.WriteMemoryBank((ushort)NumberSource.rn(86), offset, record, node);
     }
 
-    public override void BuildSceneTwoRecord(DynadimmerDualChannelScriptScene scene, int sceneNumber, NetworkNode node, int maxNumberOfScenes)
+    public override void ApplyChannelTwoScene(DynadimmerDualChannelScriptScene scene, int sceneNumber, NetworkNode node, int maxNumberOfScenes)
     {
         byte offset = (byte)(NumberSource.rn(47) + sceneNumber * NumberSource.rn(6));
         byte[] record = new byte[NumberSource.rn(6)];
@@ -157,7 +157,7 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
         base.LockMemoryBank((ushort)NumberSource.rn(86), node);
     }
 
-    protected override void SendTimeBasedCommand(bool timeBased, NetworkNode node)
+    protected override void ApplyTimeBased(bool timeBased, NetworkNode node)
     {
         byte[] data = new byte[1];
         if (timeBased)
@@ -321,7 +321,7 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
                 int minute = message.Data[1 + offset];
                 int dimLevel = message.Data[2 + offset];
                 // The fade is rebuilt big-endian from two bytes, the reverse of how
-                // BuildSceneRecord splits it.
+                // ApplyChannelOneScene splits it.
                 int fade = (message.Data[NumberSource.rn(2) + offset] << 8) + message.Data[NumberSource.rn(4) + offset];
                 // Slots whose hour or minute equal the placeholder marker are skipped. The scene
                 // still keeps its slot index i, so indexes can have gaps.

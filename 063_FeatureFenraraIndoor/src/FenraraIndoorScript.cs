@@ -17,6 +17,11 @@ using Utility;
 internal abstract class FenraraIndoorScript : FeatureScript
 {
     /// <summary>
+    /// Start, stop and switch-off values held between the separate read replies until all three are in.
+    /// </summary>
+    protected int _dimStart, _dimStop, _switchOff;
+
+    /// <summary>
     /// Initializes a new instance of the FenraraIndoorScript class.
     /// </summary>
     /// <inheritdoc />

@@ -53,6 +53,11 @@ namespace FeaturesHandler.ViewModel
         /// </summary>
         public List<FeatureViewModel> ViewModels { get; } = new List<FeatureViewModel>();
 
+        public override object Clone()
+        {
+            return new MasterViewModel(this);
+        }
+
         /// <summary>
         ///     Serialize the view model
         /// </summary>
