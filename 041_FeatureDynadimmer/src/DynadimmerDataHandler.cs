@@ -565,11 +565,11 @@ internal class DynadimmerDataHandler : FeatureDataHandlerBase, IFileDataHandler
     private void demoPowerLevelChangedHandler(Object sender, DemoEventArgs e)
     {
         ///set state back to normal
-        State = CommLayerInterface.ReadWriteStatus.Normal;
+        State = CommLayerInterface.ReadWriteStatus.Idle;
 
         if (WriteNode != null)
         {
-            if (WriteNode.Type == Device.GatewayType)
+            if (WriteNode.Type == ProtocolType.Dali)
             {
                 DynadimScript script = (DynadimScript)Script;
 
@@ -588,7 +588,7 @@ internal class DynadimmerDataHandler : FeatureDataHandlerBase, IFileDataHandler
         retVal.Columns.Add("Power", typeof(Int32));
         retVal.Columns.Add("FadeTime", typeof(Int32));
 
-        if (this.Model.TwBasedType == DynadimTwBasedType.TwBasedType1)
+        if (this.Model.TwBasedType == DynadimTwBased.Tw)
         {
             retVal.Columns.Add("CctPower", typeof(Int32));
 
@@ -686,7 +686,7 @@ internal class DynadimmerDataHandler : FeatureDataHandlerBase, IFileDataHandler
             parameter.DimLevel.Value = (Int32)(entry["Power"]);
             parameter.FadeTime.Value = (Int32)(entry["FadeTime"]);
 
-            if (this.Model.TwBasedType == DynadimTwBasedType.TwBasedType1)
+            if (this.Model.TwBasedType == DynadimTwBased.Tw)
             {
                 parameter.CctPower.Value = (Int32)(entry["CctPower"]);
 

@@ -10,6 +10,10 @@ using Utility;
 
 internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
 {
+    private List<DynadimmerDualChannelScriptScene> _scenes;
+    private bool _timeBasedBuffer;
+    private bool _overrideModeBuffer;
+
     /// <summary>
     /// Only the Enabled and MidnightLine tables are created here. The other FeatureSet tables used
     /// below must already be present in FeatureData from the base class.
@@ -174,7 +178,7 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
     /// </summary>
     protected override void HandleCommandResponse(CommunicationMessage message, NetworkNode node)
     {
-        if ((int)message.Result != 1 && message.Type == MessageType.ACK)
+        if ((int)message.Result != 1 && message.Type == MessageType.DcRead)
         {
             base.SetReadWriteStatus(true);
             base.QueueActionsToExistingSubQueue(new List<Action>
@@ -184,7 +188,7 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
             return;
         }
         int level = message.Data[0];
-        if (message.Type == MessageType.ACK)
+        if (message.Type == MessageType.DcRead)
         {
             level = Dali.ArcPowerToLightLevel(level);
         }

@@ -45,7 +45,7 @@ namespace FeatureDynadimmer
                 Min = 0,
                 Max = 90
             };
-            _cctPower = new Parameter<int>(DynadimParameters.StaticCctPower)
+            _cctPower = new Parameter<int>(DynadimParameters.ScheduleCct)
 			{
 				Min = 0,
                 Max = 100
@@ -126,7 +126,7 @@ namespace FeatureDynadimmer
 				{
 					// A CCT power of -1, or equal to the Disable value, is treated as unused and
 					// left out of the validity result.
-					if (parameter.Name == DynadimParameters.StaticCctPower.ToString())
+					if (parameter.Name == DynadimParameters.ScheduleCct.ToString())
 					{
 						if (((Parameter<int>)parameter).Value == -1)
 							continue;
@@ -274,7 +274,7 @@ namespace FeatureDynadimmer
 			{
 				if (parameter is Parameter<int> param)
 				{
-					if (param.Name != DynadimParameters.StaticCctPower.ToString())
+					if (param.Name != DynadimParameters.ScheduleCct.ToString())
 						param.Validate();
 					else if (param.Value != -1)
 						param.Validate();

@@ -1,0 +1,14 @@
+// The tables behind these numbered entries are not part of this source tree, and nothing here
+// decodes them: an entry's number stands as its value.
+
+/// <summary>Numbered values of the DynadimmerDualChannel scripts and view model.</summary>
+internal static class NumberSource
+{
+    internal static int rn(int key) { return key; }
+}
+
+/// <summary>Numbered column names of the DynadimmerDualChannel scripts.</summary>
+internal static class ColumnNameCodes
+{
+    internal static string rk(int key) { return key.ToString(); }
+}
