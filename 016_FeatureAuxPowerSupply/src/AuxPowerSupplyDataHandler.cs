@@ -143,7 +143,7 @@ internal class AuxPowerSupplyDataHandler : FeatureDataHandlerBase, IFileDataHand
     {
         switch (featureName)
         {
-            case FeatureSet.AuxPowerSupply.Values:
+            case string id when id == FeatureSet.AuxPowerSupply.Values:
                 // Expects at least one row in the table, which was cleared when the read was
                 // queued. The result goes to the temporary model, not Model.
                 var itemTable = Script.GetData(FeatureSet.AuxPowerSupply.AuxSupplyVoltage);

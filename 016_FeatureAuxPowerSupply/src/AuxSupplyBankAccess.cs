@@ -23,12 +23,12 @@ internal class AuxSupplyBankAccess : MemoryBankDevice
         return new List<ushort>{(ushort)ConstantTable.kv(4)};
     }
 
-    protected override void ReadConfigAndFillCache(NetworkNode node)
+    protected override void ReadNodeValues(NetworkNode node)
     {
-        ReadMemoryBank((ushort)ConstantTable.kv(4), (byte)ConstantTable.kv(3), (byte)ConstantTable.kv(1), cn, node);
+        ReadMemoryBank((ushort)ConstantTable.kv(4), (byte)ConstantTable.kv(3), (byte)ConstantTable.kv(1), ProcessMessage, node);
     }
 
-    protected override void WriteBankSequence(byte[] values, NetworkNode node)
+    protected override void WriteNodeValues(byte[] values, NetworkNode node)
     {
         // The bank is unlocked before the write and locked again afterwards, so the write lands
         // inside that window and the bank is left locked once the sequence finishes.
@@ -44,7 +44,7 @@ internal class AuxSupplyBankAccess : MemoryBankDevice
     ///     Adds a row holding the aux supply voltage from the reply
     /// </summary>
     /// <param name="message"> Reply message </param>
-    protected override void AppendAuxVoltageRow(CommunicationMessage message)
+    protected override void ProcessMessage(CommunicationMessage message)
     {
         DataRowCollection rows = FeatureData[FeatureSet.AuxPowerSupply.AuxSupplyVoltage].Rows;
         // The row has exactly one column, filled from the first byte of the reply data.

@@ -129,7 +129,7 @@ namespace FeatureDynadimmer
             else
             {
                 throw new ArgumentException(String.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,
-                    FeatureDynadimAttributes.MidnightLine, FeatureGenericsDeviceParameters.PirDelay));
+                    FeatureDynadimAttributes.MidnightLine, midnightLineMax));
             }
         }
 

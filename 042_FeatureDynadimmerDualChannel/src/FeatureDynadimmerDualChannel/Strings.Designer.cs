@@ -141,5 +141,14 @@ namespace FeatureDynadimmerDualChannel {
                 return ResourceManagerInstance.GetString("LocalizedText16", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The view model is not a {0}..
+        /// </summary>
+        internal static string WrongViewModelType {
+            get {
+                return ResourceManagerInstance.GetString("WrongViewModelType", resourceCulture);
+            }
+        }
     }
 }
