@@ -281,7 +281,7 @@ internal class LanralinDualChannelDataHandler : FeatureDataHandlerBase, IFileDat
                 // The shifted part of the current goes first, then the unshifted part, at offsets
                 // 1 and 2 past the channel's start.
                 channelData[currIndex + 1] = (byte)((currentToSend >> FIRST_BYTE_SHIFT) & 0x0F);
-                channelData[currIndex + 2] = (byte)(currentToSend & 0x0F);
+                channelData[currIndex + 2] = (byte)(currentToSend & 0xFF);
             
             // Each channel takes two bytes, so channel i starts at byte 1 + 2 * i.
             currIndex += 2;

@@ -202,8 +202,8 @@ namespace FeatureActiveCooling
             // or subscribed twice.
             WireParameterEvents();
 
-            // A single ParameterValue notification covers all five copied values.
-            InvokeParameterChanged(ParameterChangedEventArgs.PropertyName.ParameterValue);
+            // A single Value notification covers all five copied values.
+            InvokeParameterChanged(ParameterChangedEventArgs.PropertyName.Value);
         }
 
         /// <summary>

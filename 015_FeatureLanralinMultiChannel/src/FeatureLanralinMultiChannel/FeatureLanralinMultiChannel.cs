@@ -4,7 +4,6 @@ using DeviceLayerInterface.FeatureProperties;
 using FeatureGenerics.Interfaces;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.Scripts;
-using FeatureGenerics.Utilities;
 using FeatureGenerics.ViewModel;
 using NetworkLayout;
 using Utility;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using FeatureGenerics.Utilities;
 using FeatureGenerics.ViewModel;
 
 namespace FeatureLanralinMultiChannel
@@ -18,6 +17,7 @@ namespace FeatureLanralinMultiChannel
 
         public LanralinChannel(int minValue, int maxValue, int value) : base(LanralinMultiChannelParameters.LanralinChannel, "")
         {
+            _channel = new Parameter<int>(LanralinMultiChannelParameters.LanralinChannel, "");
             _parameters.Add(LanralinMultiChannelParameters.LanralinChannel, _channel);
 
             _channel.Value = value;
@@ -135,7 +135,7 @@ namespace FeatureLanralinMultiChannel
         /// </summary>
         private void OnChildrenParameterChanged(object sender, ParameterChangedEventArgs parameterChangedEventArgs)
         {
-            InvokeParameterChanged(ParameterChangedEventArgs.PropertyName.ParameterStatus);
+            InvokeParameterChanged(ParameterChangedEventArgs.PropertyName.Status);
         }
     }
 }

@@ -33,8 +33,8 @@ namespace FeatureLanralinMultiChannel
                 || model.NumberOfActiveChannels.Value > model.MaxNumberOfChannels
                 || model.NumberOfActiveChannels.Value > model.Currents.Parameters.Count)
             {
-                model.Currents.StatusMessage = FeatureLanralinMultiChannel.Strings.ResourceStringOne;
-                model.Currents.Status = ParameterStatus.Faulty;
+                model.Currents.StatusMessage = Strings.ResourceStringOne;
+                model.Currents.Status = ParameterStatus.Warning;
             }
 
             // Runs even after a count fault, so a faulty status set here can be overwritten with a
@@ -67,7 +67,7 @@ namespace FeatureLanralinMultiChannel
                 // Assumes the maximum itself does not exceed the number of current parameters;
                 // otherwise the loops below index past the list.
                 model.NumberOfActiveChannels.Value = model.MaxNumberOfChannels;
-                model.NumberOfActiveChannels.Status = ParameterStatus.Ok;
+                model.NumberOfActiveChannels.Status = ParameterStatus.Valid;
                 model.NumberOfActiveChannels.StatusMessage = string.Empty;
             }
 
@@ -85,7 +85,7 @@ namespace FeatureLanralinMultiChannel
                 for (var index = 0; index < model.NumberOfActiveChannels.Value; index++)
                 {
                     model.Currents.Parameters[index].Channel.Value = model.Currents.Parameters[index].Channel.Min;
-                    model.Currents.Parameters[index].Channel.Status = ParameterStatus.Ok;
+                    model.Currents.Parameters[index].Channel.Status = ParameterStatus.Valid;
                     model.Currents.Parameters[index].Channel.StatusMessage = string.Empty;
                 }
             }
@@ -93,7 +93,7 @@ namespace FeatureLanralinMultiChannel
             // The group status is cleared even when no limit was applied, so faults from earlier
             // validation are dropped.
             model.Currents.StatusMessage = string.Empty;
-            model.Currents.Status = ParameterStatus.Ok;
+            model.Currents.Status = ParameterStatus.Valid;
         }
 
         /// <summary>
@@ -121,7 +121,7 @@ namespace FeatureLanralinMultiChannel
             if (sumOfCurrents > viewModel.SumMaxValue)
             {
                 dependencyFault = true;
-                dependecyFaultMessage = FeatureLanralinMultiChannel.Strings.ResourceStringTwo;
+                dependecyFaultMessage = Strings.ResourceStringTwo;
             }
 
             // Checked after the maximum, so if the minimum exceeds the maximum the below-minimum
@@ -129,7 +129,7 @@ namespace FeatureLanralinMultiChannel
             if (sumOfCurrents < viewModel.SumMinValue)
             {
                 dependencyFault = true;
-                dependecyFaultMessage = FeatureLanralinMultiChannel.Strings.ResourceStringThree;
+                dependecyFaultMessage = Strings.ResourceStringThree;
             }
 
             if (!dependencyFault) return;
@@ -138,11 +138,11 @@ namespace FeatureLanralinMultiChannel
             foreach (var lanralinChannel in viewModel.Currents.Parameters)
             {
                 lanralinChannel.StatusMessage = dependecyFaultMessage;
-                lanralinChannel.Status = ParameterStatus.Faulty;
+                lanralinChannel.Status = ParameterStatus.Warning;
             }
 
             viewModel.Currents.StatusMessage = dependecyFaultMessage;
-            viewModel.Currents.Status = ParameterStatus.Faulty;
+            viewModel.Currents.Status = ParameterStatus.Warning;
         }
     }
 }

@@ -51,7 +51,7 @@ namespace FeatureLanralinMultiChannel
 
             // Reads are queued with the executing status and writes with the scheduled status;
             // both use the enabled key.
-            QueueAction(() => this.ReadEnabledData(node), Utility.FeatureSet.LanralinMultiChannel.Enabled, ReadWriteStatus.Executing, node);
+            QueueAction(() => this.ReadEnabledData(node), Utility.FeatureSet.LanralinMultiChannel.Enabled, ReadWriteStatus.Read, node);
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace FeatureLanralinMultiChannel
 
             // The value is captured by the lambda, so the write uses the value given at call time
             // even if it runs later.
-            QueueAction(() => this.WriteEnabledData(enabled, node), Utility.FeatureSet.LanralinMultiChannel.Enabled, ReadWriteStatus.Scheduled, node);
+            QueueAction(() => this.WriteEnabledData(enabled, node), Utility.FeatureSet.LanralinMultiChannel.Enabled, ReadWriteStatus.Write, node);
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace FeatureLanralinMultiChannel
             this.FeatureData[Utility.FeatureSet.LanralinMultiChannel.Channels].Clear();
 
             // Queued under the values key rather than under either table's key.
-            QueueAction(() => this.ReadValuesData(node), Utility.FeatureSet.LanralinMultiChannel.Values, ReadWriteStatus.Executing, node);
+            QueueAction(() => this.ReadValuesData(node), Utility.FeatureSet.LanralinMultiChannel.Values, ReadWriteStatus.Read, node);
         }
 
         /// <summary>
@@ -95,7 +95,7 @@ namespace FeatureLanralinMultiChannel
 
             // The byte array is captured by reference, so changes the caller makes before the
             // queued write runs will be written.
-            QueueAction(() => this.WriteValuesData(values, node), Utility.FeatureSet.LanralinMultiChannel.Values, ReadWriteStatus.Scheduled, node);
+            QueueAction(() => this.WriteValuesData(values, node), Utility.FeatureSet.LanralinMultiChannel.Values, ReadWriteStatus.Write, node);
         }
 
         /// <summary>

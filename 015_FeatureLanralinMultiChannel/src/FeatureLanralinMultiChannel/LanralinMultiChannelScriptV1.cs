@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using FeatureGenerics.Comm;
 using CommLayer;
 using NetworkLayout;
 using Utility;
@@ -19,6 +18,9 @@ namespace FeatureLanralinMultiChannel
         private const byte CHANNELS_ADDR_START = 0x05;
 
         private const byte NUMBER_MAX_CHANNELS = 0x06;
+
+        // Read length of the channel block: one count byte, then two bytes per channel.
+        private const byte MaxChannels = 2 * NUMBER_MAX_CHANNELS + 1;
 
         private const int FIRST_BYTE_SHIFT = 8;
 

@@ -6,7 +6,6 @@ namespace FeatureLanralinMultiChannel
     using CommLayerInterface;
     using NetworkLayout;
     using Utility;
-    using FeatureGenerics.Comm;
 
     /// <summary>
     /// Version 2 layout: flag and channel block share one bank, the flag at 0x22 after the
@@ -21,6 +20,9 @@ namespace FeatureLanralinMultiChannel
 
         private const byte NUMBER_MIN_CHANNELS = 0x01;
         private const byte NUMBER_MAX_CHANNELS = 0x06;
+
+        // Read length of the channel block: one count byte, then two bytes per channel.
+        private const byte MaxChannels = 2 * NUMBER_MAX_CHANNELS + 1;
 
         private const int FIRST_BYTE_SHIFT = 8;
 
