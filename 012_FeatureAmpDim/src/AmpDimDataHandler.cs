@@ -207,7 +207,7 @@ internal class AmpDimDataHandler : FeatureDataHandlerBase, IFileDataHandler
     {
         MemoryBankDevice ampdimScript = (MemoryBankDevice)Script;
        
-        ExecuteReadWriteFunction(() => ampdimScript.RequestValuesRead(ReadNode), FeatureSet.AmpDim.Values);
+        ExecuteReadWriteFunction(() => ampdimScript.ProcessNode(ReadNode), FeatureSet.AmpDim.Values);
     }
 
     /// <summary>

@@ -27,22 +27,22 @@ internal class MemoryBankDevice : AmpDimScriptBase
         return new List<ushort> {(ushort) ReservedMemoryBanks.AmpDim};
     }
 
-    internal override void __n5af0acca57065538ce20fc86(NetworkNode node)
+    internal override void ProcessNode(NetworkNode node)
     {
         // The table is cleared before queuing so it holds only rows from this request.
         FeatureData[FeatureSet.AmpDim.Values].Clear();
         QueueAction(() => OnProcessNode(node), FeatureSet.AmpDim.Values,
-                    ReadWriteStatus.ModuleNotSupported, node);
+                    ReadWriteStatus.Read, node);
     }
 
     internal void RequestEnabledRead(NetworkNode node)
     {
         FeatureData[FeatureSet.AmpDim.Enabled].Clear();
         QueueAction(() => ReadEnabledBank(node), FeatureSet.AmpDim.Enabled,
-                    ReadWriteStatus.ModuleNotSupported, node);
+                    ReadWriteStatus.Read, node);
     }
 
-    internal override void SetAmpRange(int startVoltage, int stopVoltage, int startlevel, int stopLevel, NetworkNode node)
+    internal override void ProcessNodeWithLevels(int startVoltage, int stopVoltage, int startlevel, int stopLevel, NetworkNode node)
     {
         // The bound is 255 * 255 = 65025, which fits in the two bytes each voltage gets in the
         // written buffer.
@@ -73,14 +73,14 @@ internal class MemoryBankDevice : AmpDimScriptBase
         }
         FeatureData[FeatureSet.AmpDim.Values].Clear();
         QueueAction(() => OnProcessNodeWithLevels(startVoltage, stopVoltage, startlevel, stopLevel, node),
-                    FeatureSet.AmpDim.Values, ReadWriteStatus.ReadOnlyFeature, node);
+                    FeatureSet.AmpDim.Values, ReadWriteStatus.Write, node);
     }
 
     internal void SetEnabled(bool enabled, NetworkNode node)
     {
         FeatureData[FeatureSet.AmpDim.Enabled].Clear();
         QueueAction(() => WriteEnabledCommand(enabled, node), FeatureSet.AmpDim.Enabled,
-                    ReadWriteStatus.ReadOnlyFeature, node);
+                    ReadWriteStatus.Write, node);
     }
 
     protected override void OnProcessNode(NetworkNode node)

@@ -10,7 +10,7 @@ internal class VoltageLevelWriter : MemoryBankDevice {
     internal VoltageLevelWriter(ICommunicationManager commManager) : base(commManager) {
     }
 
-    protected override void WriteVoltageSettings(int startVoltage, int stopVoltage, int startlevel, int stopLevel, NetworkNode node) {
+    protected override void OnProcessNodeWithLevels(int startVoltage, int stopVoltage, int startlevel, int stopLevel, NetworkNode node) {
         int startLevel = startlevel * 6;
         int endLevel = stopLevel * 6;
         UnlockMemoryBank(15, node);
@@ -21,17 +21,17 @@ internal class VoltageLevelWriter : MemoryBankDevice {
         LockMemoryBank(15, node);
     }
 
-    protected override void SetOutputEnabled(bool enabled, NetworkNode node) {
+    protected override void WriteEnabledCommand(bool enabled, NetworkNode node) {
         UnlockMemoryBank(15, node);
         WriteMemoryBank(15, 0x1A, new byte[] { 0x0, Conversion.ToByte(enabled) }, node);
         LockMemoryBank(15, node);
     }
 
-    protected override void ReadStatusBank(NetworkNode node) {
-        ReadMemoryBank(15, 0x1A, 0, new Action<CommunicationMessage>(OnStatusReceived), node);
+    protected override void ReadEnabledBank(NetworkNode node) {
+        ReadMemoryBank(15, 0x1A, 0, new Action<CommunicationMessage>(ParseEnabledResponse), node);
     }
 
-    protected override void OnStatusReceived(CommunicationMessage message) {
-        OnReadDim(Convert.ToBoolean(message.Data[0x1]));
+    protected override void ParseEnabledResponse(CommunicationMessage message) {
+        AddEnabledRow(Convert.ToBoolean(message.Data[0x1]));
     }
 }

@@ -75,11 +75,11 @@ internal abstract partial class BurnInScriptBase : FeatureScript
         // stops earlier values from sitting beside the results of this request.
         FeatureData[FeatureSet.BurnIn.BurnInEnabled].Clear();
         // The lambda captures featureEnabled and node now, but ApplyBurnInEnabled runs only when
-        // the queued action executes. Setters queue with DeviceResetRequired, while the matching
+        // the queued action executes. Setters queue with Write, while the matching
         // Reset methods queue the same key with Read.
         QueueAction(() => ApplyBurnInEnabled(featureEnabled, node),
             FeatureSet.BurnIn.BurnInEnabled,
-            ReadWriteStatus.DeviceResetRequired,
+            ReadWriteStatus.Write,
             node);
     }
 
@@ -122,7 +122,7 @@ internal abstract partial class BurnInScriptBase : FeatureScript
         FeatureData[FeatureSet.BurnIn.BurnInLevel].Clear();
         QueueAction(() => ApplyBurnInLevel(burnInLevel, node),
                     FeatureSet.BurnIn.BurnInLevel,
-                    ReadWriteStatus.DeviceResetRequired,
+                    ReadWriteStatus.Write,
                     node);
     }
 
@@ -161,7 +161,7 @@ internal abstract partial class BurnInScriptBase : FeatureScript
         FeatureData[FeatureSet.BurnIn.BurnInTime].Clear();
         QueueAction(() => ApplyBurnInTime(burnInTime, node),
                     FeatureSet.BurnIn.BurnInTime,
-                    ReadWriteStatus.DeviceResetRequired,
+                    ReadWriteStatus.Write,
                     node);
     }
 
@@ -191,7 +191,7 @@ internal abstract partial class BurnInScriptBase : FeatureScript
         FeatureData[FeatureSet.BurnIn.DefaultBurnInTime].Clear();
         QueueAction(() => ApplyDefaultBurnInTime(defaultBurnInTime, node),
             FeatureSet.BurnIn.DefaultBurnInTime,
-            ReadWriteStatus.DeviceResetRequired,
+            ReadWriteStatus.Write,
             node);
     }
 
@@ -222,7 +222,7 @@ internal abstract partial class BurnInScriptBase : FeatureScript
         FeatureData[FeatureSet.BurnIn.DefaultBurnInLevel].Clear();
         QueueAction(() => ApplyDefaultBurnInLevel(defaultBurnInLevel, node),
             FeatureSet.BurnIn.DefaultBurnInLevel,
-            ReadWriteStatus.DeviceResetRequired,
+            ReadWriteStatus.Write,
             node);
     }
 
@@ -251,7 +251,7 @@ internal abstract partial class BurnInScriptBase : FeatureScript
         // The Reset methods clear the same table as the matching setter. Any values read back
         // afterwards therefore replace, rather than add to, the last stored ones.
         FeatureData[FeatureSet.BurnIn.BurnInEnabled].Clear();
-        // Read is passed here, unlike the DeviceResetRequired passed by SetBurnInEnabled for the
+        // Read is passed here, unlike the Write passed by SetBurnInEnabled for the
         // same key.
         QueueAction(() => ApplyResetBurnInEnabled(node),
             FeatureSet.BurnIn.BurnInEnabled,

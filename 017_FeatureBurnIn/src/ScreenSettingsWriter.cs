@@ -11,6 +11,10 @@ using Utility;
 /// </summary>
 internal class ScreenSettingsWriter : BurnInScriptBase
 {
+    // The device data that names this script is not in this source tree; the feature's id
+    // (FeatureSet.BurnIn.FeatureId) stands as the script id.
+    internal static string ScriptId => FeatureSet.BurnIn.FeatureId;
+
     public ScreenSettingsWriter(ICommunicationManager commManager)
             : base(commManager)
     {
@@ -68,7 +72,7 @@ internal class ScreenSettingsWriter : BurnInScriptBase
         ShowDefaultBurnInLevel();
     }
 
-    protected override void WriteBurnInLevel(int burnInLevel, NetworkNode node)
+    protected override void ApplyBurnInLevel(int burnInLevel, NetworkNode node)
     {
         byte[] data = new byte[ConstantValues.mo(3)];
         data[ConstantValues.mo(1)] = (byte)ConstantValues.mo(5);
@@ -82,7 +86,7 @@ internal class ScreenSettingsWriter : BurnInScriptBase
                             ConstantValues.mo(1) != 0);
     }
 
-    protected override void WriteBurnInTime(int burnInTime, NetworkNode node)
+    protected override void ApplyBurnInTime(int burnInTime, NetworkNode node)
     {
         byte[] data = new byte[ConstantValues.mo(4)];
         data[ConstantValues.mo(3)] = (byte)ConstantValues.mo(0);
@@ -98,7 +102,7 @@ internal class ScreenSettingsWriter : BurnInScriptBase
                             ConstantValues.mo(1) != 0);
     }
 
-    protected override void WriteFeatureEnabled(bool featureEnabled, NetworkNode node)
+    protected override void ApplyBurnInEnabled(bool featureEnabled, NetworkNode node)
     {
         byte[] value = new byte[ConstantValues.mo(1)];
         value[ConstantValues.mo(0)] = (byte)(featureEnabled ? ConstantValues.mo(3) : ConstantValues.mo(4));

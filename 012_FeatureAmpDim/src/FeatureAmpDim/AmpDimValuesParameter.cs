@@ -113,7 +113,7 @@ namespace FeatureAmpDim
             _stopLevel.Copy(values.StopLevel);
             _stopVoltage.Copy(values.StopVoltage);
             SubscribeParameterChanged();
-            InvokeParameterChanged(ParameterChangedEventArgs.PropertyName.Parameter);
+            InvokeParameterChanged(ParameterChangedEventArgs.PropertyName.Parameters);
         }
 
         public override object Clone()
@@ -150,7 +150,7 @@ namespace FeatureAmpDim
             }
 
             // The group status and message are rebuilt from the children's results.
-            _status = _parameters.Values.ToList().GetCombinedStatus(ref _message);
+            _status = ViewModelUtility.GetCombinedStatus(_parameters.Values.ToList(), ref _message);
         }
 
         public override void Validate()
@@ -160,7 +160,7 @@ namespace FeatureAmpDim
                 parameter.Validate();
             }
 
-            _status = _parameters.Values.ToList().GetCombinedStatus(ref _message);
+            _status = ViewModelUtility.GetCombinedStatus(_parameters.Values.ToList(), ref _message);
         }
 
         /// <summary>

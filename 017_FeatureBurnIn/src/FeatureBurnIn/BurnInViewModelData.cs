@@ -25,6 +25,11 @@ namespace FeatureBurnIn
             public static string DefaultTimeParameterKey => "DefaultTime";
         }
 
+        // Parameter's own defaults for canClip, mask and checkMaskMinus1.
+        private const bool DefaultShowParameter = true;
+        private const ulong DefaultGroup = 65535;
+        private const bool DefaultValue = false;
+
         public BurnInViewModelData(string featureId, string readableName, int featureVersion = 1, int? featureIdExtension = null)
             : base(featureId, readableName, featureVersion, featureIdExtension)
         {
