@@ -41,7 +41,11 @@ namespace CommLayerInterface
         Recovering,
         WritingNetwork,
         Ready,
-        StandAlone
+        StandAlone,
+        /// <summary>Writing the selected features, verified when asked for.</summary>
+        Validating,
+        /// <summary>Resetting the selected features to their defaults.</summary>
+        Purging
     }
 
     public enum InterfaceConnectionStatus

@@ -31,7 +31,7 @@ internal class TemperatureProtectionPrimary : DriverTemperatureProtectionScript 
             node);
     }
 
-    protected override void Write(bool enabled, NetworkNode node)
+    protected override void ApplyEnabled(bool enabled, NetworkNode node)
     {
         // A single byte holding mm(1) for on or mm(0) for off, the same encoding the read above
         // expects.
@@ -74,7 +74,7 @@ internal class TemperatureProtectionPrimary : DriverTemperatureProtectionScript 
     /// are written as mm(0) rather than preserved, and each setting goes to the same index it is
     /// read from.
     /// </summary>
-    protected override void WriteSettings(Dictionary<string, byte> values, NetworkNode node)
+    protected override void ApplyValueMap(Dictionary<string, byte> values, NetworkNode node)
     {
         byte[] data = new byte[ConfigValues.mm(2)];
         data[ConfigValues.mm(0)] = values[FeatureSet.DriverTemperatureProtection.DimLevel];

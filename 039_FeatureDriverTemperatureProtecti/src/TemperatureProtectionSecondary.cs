@@ -27,7 +27,7 @@ internal class TemperatureProtectionSecondary : TemperatureProtectionPrimary
                 node);
     }
 
-    protected override void Write(bool enabled, NetworkNode node)
+    protected override void ApplyEnabled(bool enabled, NetworkNode node)
     {
         byte[] data = new byte[ConfigValues.mm(1)];
         data[ConfigValues.mm(0)] = (byte)(enabled ? ConfigValues.mm(1) : ConfigValues.mm(0));
@@ -54,7 +54,7 @@ internal class TemperatureProtectionSecondary : TemperatureProtectionPrimary
                 node);
     }
 
-    protected override void WriteSettings(Dictionary<string, byte> values, NetworkNode node)
+    protected override void ApplyValueMap(Dictionary<string, byte> values, NetworkNode node)
     {
         // Any byte not assigned below keeps the array's default of zero when the block is written.
         byte[] dataFeatures_Set_TemperatureChannel = new byte[ConfigValues.mm(5)];

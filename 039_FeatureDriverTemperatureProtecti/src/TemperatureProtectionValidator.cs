@@ -3,7 +3,7 @@ using FeatureDriverTemperatureProtection;
 using FeatureGenerics;
 using FeatureGenerics.ViewModel;
 using Utility;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 /// <summary>
 /// Contains methods that validate and standardize the objects in the view model.

@@ -37,7 +37,7 @@ internal class FeatureBankReader : FccRedFeatureScript
         LockMemoryBank(MemoryBank, node);
     }
 
-    protected override void StoreFeatureRecords(CommLayerInterface.CommunicationMessage message)
+    protected override void HandleMessage(CommLayerInterface.CommunicationMessage message)
     {
         FeatureData[FeatureSet.FccRed.FRTExecutionState].Rows.Add(message.Data[0]);
         FeatureData[FeatureSet.FccRed.FRTTestId].Rows.Add(message.Data[1]);

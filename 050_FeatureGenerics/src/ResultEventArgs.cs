@@ -16,7 +16,10 @@ namespace FeatureGenerics
         /// <summary>A feature the action can do without failed.</summary>
         OptionalFailed,
         /// <summary>Failed, but a retry can recover it.</summary>
-        RecoverableFailed
+        RecoverableFailed,
+        /// <summary>Other names the handlers use for Ok and Failed.</summary>
+        OK = Ok,
+        Failure = Failed
     }
 
     /// <summary>

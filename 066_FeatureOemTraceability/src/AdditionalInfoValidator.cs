@@ -5,7 +5,7 @@ using FeatureOemTraceability;
 /// </summary>
 internal class AdditionalInfoValidator : ParameterValidator, IFormatValidator
 {
-    public void ValidateAdditionalInfo(OemTraceabilityViewModelData model)
+    public void ValidateModel(OemTraceabilityViewModelData model)
     {
         // Additional info is checked only through ValidateMaxAcVoltage.
         this.ValidateMaxAcVoltage(model.AdditionalInfo);

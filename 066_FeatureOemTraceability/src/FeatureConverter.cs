@@ -4,12 +4,18 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using static Utility.FeatureSet.OemTraceability;
+using Utility;
 
 internal class FeatureConverter : IFeatureConversion
 {
     const bool USE_DEVICE_UID_DEFAULT = false;
     const bool USE_DYNAMIC_DATE_DEFAULT = false;
+
+    // FeatureSet.OemTraceability is a property, so its item names are read through it.
+    static string OemGtin => FeatureSet.OemTraceability.OemGtin;
+    static string OemIdentificationNumber => FeatureSet.OemTraceability.OemIdentificationNumber;
+    static string UseDeviceUid => FeatureSet.OemTraceability.UseDeviceUid;
+    static string UseDynamicDateIndicator => FeatureSet.OemTraceability.UseDynamicDateIndicator;
     const bool USE_DEFAULT_CCT_PART_209 = false;
 
     const int MIN_VERSION = 1;

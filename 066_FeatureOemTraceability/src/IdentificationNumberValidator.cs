@@ -5,7 +5,7 @@ class IdentificationNumberValidator : ParameterValidator, IFormatValidator
 {
     public const string MASK_IDENTIFICATION_VALUE = "18446744073709551615";
 
-    public void ValidateIdentificationNumber(OemTraceabilityViewModelData model)
+    public void ValidateModel(OemTraceabilityViewModelData model)
     {
         ValidateMaxAcVoltage(model.AdditionalInfo);
         ValidateMinAcVoltage(model.ServiceTag);

@@ -7,7 +7,7 @@ using FeatureOemTraceability;
 /// </summary>
 class LuminaireDataApplier : ParameterValidator, IFormatValidator
 {
-    public void ApplyLuminaireFields(OemTraceabilityViewModelData model)
+    public void ValidateModel(OemTraceabilityViewModelData model)
     {
         ValidateMinAcVoltage(model.LuminaireIdentification);
         ValidateMinAcVoltage(model.LuminaireManufacturerName);

@@ -4,7 +4,7 @@ using CommLayer;
 using CommLayerInterface;
 using FeatureGenerics.Scripts;
 using NetworkLayout;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 /// <summary>
 /// Base class of the traceability functions.

@@ -11,7 +11,7 @@ internal class OemTraceabilityValidator : ParameterValidator, IFormatValidator
     /// Every field is checked in one pass so that each parameter gets a status, not only the first
     /// one that fails.
     /// </summary>
-    public void ValidateFields(OemTraceabilityViewModelData model)
+    public void ValidateModel(OemTraceabilityViewModelData model)
     {
         // The text fields are passed to the voltage validators as given, so their limits come from
         // those validators.

@@ -117,7 +117,7 @@ class TagLayoutDefault : OemTraceabilityScript
         base.LockMemoryBank((ushort)CodeSource.qj(39), node);
     }
 
-    protected override void WriteAdditionalInformationValue(byte[] value, NetworkNode node)
+    protected override void WriteAdditionalInfoValue(byte[] value, NetworkNode node)
     {
         base.UnlockMemoryBank((ushort)CodeSource.qj(39), node);
         base.WriteMemoryBank((ushort)CodeSource.qj(39), (byte)CodeSource.qj(20), value, node);

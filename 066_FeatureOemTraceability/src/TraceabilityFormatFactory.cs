@@ -8,7 +8,7 @@ internal static class TraceabilityFormatFactory
     /// </summary>
     /// <param name="formatIdentifier">Identifies the implementation of the serial number to use</param>
     /// <returns>Instance implementing the correct formatter</returns>
-    internal static TraceabilityFormatBase CreateFormat(ushort formatIdentifier)
+    internal static TraceabilityFormat CreateFormat(ushort formatIdentifier)
     {
         // Any identifier other than 1, 38 or 3, including zero, falls back to AdditionalInfoCodec
         // instead of failing, so an unknown format still yields a formatter.

@@ -10,7 +10,6 @@ using FeatureActiLume.ViewModelDefaults.DeviceSpecificDefaults.ActiLumeWiredDefa
 
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.FileHandler;
-using FeatureGenerics.FileHandler.FileHandlerData;
 
 internal static class SaveDataUpgrader
 {

@@ -421,7 +421,7 @@ internal class ScriptDataHandler : IScriptDataHandler
                 }
                 else
                 {
-                    OnWriteDone(Success.Success, _dataHandler.StatusMessage);
+                    OnWriteDone(Success.Ok, _dataHandler.StatusMessage);
                 }
             }
         }

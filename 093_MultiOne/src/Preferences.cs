@@ -120,21 +120,21 @@ namespace MultiOne
             switch (mode)
             {
                 case CommunicationMode.DALI:
-                    return CommType.DALI;
+                    return CommType.Dali;
 
                 case CommunicationMode.ZigBee:
-                    return CommType.ZigBee;
+                    return CommType.Zigbee;
 
                 case CommunicationMode.ArtNet:
                     return CommType.ArtNet;
 
                 case CommunicationMode.NFC:
-                    return CommType.NFC;
+                    return CommType.Nfc;
 
                 // Unmapped modes fall back to DALI, so the conversion never fails; an unknown
                 // value becomes DALI both ways.
                 default:
-                    return CommType.DALI;
+                    return CommType.Dali;
             }
         }
 
@@ -142,16 +142,16 @@ namespace MultiOne
         {
             switch (commType)
             {
-                case CommType.DALI:
+                case CommType.Dali:
                     return CommunicationMode.DALI;
 
-                case CommType.ZigBee:
+                case CommType.Zigbee:
                     return CommunicationMode.ZigBee;
 
                 case CommType.ArtNet:
                     return CommunicationMode.ArtNet;
 
-                case CommType.NFC:
+                case CommType.Nfc:
                     return CommunicationMode.NFC;
 
                 default:

@@ -27,7 +27,7 @@ internal abstract class TraceabilitySessionBase
         string orderString,
         bool verifySessionData);
 
-    internal abstract void EndSessionInternal(ICommunicationManager commManager, NetworkNode node);
+    internal abstract void ReadTraceabilityLog(ICommunicationManager commManager, NetworkNode node);
 
     // http://stackoverflow.com/questions/786383/c-sharp-events-and-thread-safety
     protected void RaiseSessionStarted(TraceabilitySessionMode sessionMode, bool success)

@@ -1,4 +1,3 @@
-using FeatureGenerics.QueryValidations;
 using FeatureGenerics.ViewModel;
 using System;
 using Utility;

@@ -2,7 +2,6 @@ using FeatureGenerics.ViewModel;
 using System.ComponentModel;
 using System.Collections.Generic;
 using FeatureGenerics.Validator.ViewModelValidator;
-using FeatureGenerics.ViewModel.LayoutViewModel;
 using Utility;
 
 namespace FeatureFccRed

@@ -1,6 +1,4 @@
 using FeatureGenerics;
-using FeatureGenerics.MessageManager;
-using FeatureGenerics.P2pUtility;
 
 namespace FeatureOemTraceability
 {

@@ -44,6 +44,12 @@ namespace FeaturesHandler.DataHandler
 
         bool PrivilegesShowAllowedOnFeature();
 
+        bool PrivilegesAllowSaving();
+
+        bool PrivilegesAllowLoadingEnabled();
+
+        bool PrivilegesAllowLoadingConfiguration();
+
         void SetActionResultStatus(bool result, string message);
 
         void Read();

@@ -38,9 +38,9 @@ namespace FeaturesHandler.MasterFeatureHandler
                 return;
             }
 
-            if (Status == CommLayerInterface.ReadWriteStatus.Succeded ||
+            if (Status == CommLayerInterface.ReadWriteStatus.Validating ||
                 Status == CommLayerInterface.ReadWriteStatus.Writing ||
-                Status == CommLayerInterface.ReadWriteStatus.Verifing)
+                Status == CommLayerInterface.ReadWriteStatus.Resetting)
             {
                 // The partial-write path applies only to the Dali102 feature itself, and First
                 // below relies on Any having found one.
@@ -71,12 +71,12 @@ namespace FeaturesHandler.MasterFeatureHandler
                     HandleNextFeatureInfoAgain(featureInfo);
                 }
             }
-            else if (Status == CommLayerInterface.ReadWriteStatus.Verified)
+            else if (Status == CommLayerInterface.ReadWriteStatus.Verifying)
             {
                 // The Verified status starts a verify pass.
                 CurrentFeatureInfoHandled.DataHandlerFacade.Verify();
             }
-            else if (Status == CommLayerInterface.ReadWriteStatus.Writen)
+            else if (Status == CommLayerInterface.ReadWriteStatus.Purging)
             {
                 CurrentFeatureInfoHandled.DataHandlerFacade.Reset();
             }
@@ -96,7 +96,7 @@ namespace FeaturesHandler.MasterFeatureHandler
 
             // On a failed read the write is skipped and the result goes through the normal
             // completion path.
-            if (e.Success != CommLayerInterface.ReadWriteStatus.Succeded)
+            if (e.Success != Success.Ok)
             {
                 CommunicationDone(this, e);
                 return;
@@ -112,7 +112,7 @@ namespace FeaturesHandler.MasterFeatureHandler
         {
             // Write-and-verify is used only when verification is requested, no recovery is running
             // and this is not already a verify pass; otherwise a plain write is done.
-            if (Status != CommLayerInterface.ReadWriteStatus.Verifing && WriteAndVerify && !RecoveryExecuting)
+            if (Status != CommLayerInterface.ReadWriteStatus.Resetting && WriteAndVerify && !RecoveryExecuting)
             {
                 featureInfo.DataHandlerFacade.WriteAndVerify();
             }

@@ -36,9 +36,9 @@ namespace FeaturesHandler.MasterFeatureHandler
                 return;
             }
 
-            if (Status == CommLayerInterface.ReadWriteStatus.Succeded ||
+            if (Status == CommLayerInterface.ReadWriteStatus.Validating ||
                 Status == CommLayerInterface.ReadWriteStatus.Writing ||
-                Status == CommLayerInterface.ReadWriteStatus.Verifing)
+                Status == CommLayerInterface.ReadWriteStatus.Resetting)
             {
                 // The partial-write path is taken when the handled feature's id equals
                 // FeatureSet.Dali207 and a Dali207MC feature exists; First below relies on that
@@ -68,11 +68,11 @@ namespace FeaturesHandler.MasterFeatureHandler
                     HandleNextFeatureInfoAgain(featureInfo);
                 }
             }
-            else if (Status == CommLayerInterface.ReadWriteStatus.Verified)
+            else if (Status == CommLayerInterface.ReadWriteStatus.Verifying)
             {
                 CurrentFeatureInfoHandled.DataHandlerFacade.Verify();
             }
-            else if (Status == CommLayerInterface.ReadWriteStatus.Writen)
+            else if (Status == CommLayerInterface.ReadWriteStatus.Purging)
             {
                 CurrentFeatureInfoHandled.DataHandlerFacade.Reset();
             }
@@ -91,7 +91,7 @@ namespace FeaturesHandler.MasterFeatureHandler
             _dali207MCFeatureInfo.DataHandlerFacade.ReadDone += CommunicationDone;
 
             // A failed read reports through the normal completion path, and nothing is written.
-            if (e.Success != CommLayerInterface.ReadWriteStatus.Succeded)
+            if (e.Success != Success.Ok)
             {
                 CommunicationDone(this, e);
                 return;
@@ -106,7 +106,7 @@ namespace FeaturesHandler.MasterFeatureHandler
         {
             // Write-and-verify is used only when requested, outside recovery and not during a
             // verify pass; otherwise a plain write is done.
-            if (Status != CommLayerInterface.ReadWriteStatus.Verifing && WriteAndVerify && !RecoveryExecuting)
+            if (Status != CommLayerInterface.ReadWriteStatus.Resetting && WriteAndVerify && !RecoveryExecuting)
             {
                 featureInfo.DataHandlerFacade.WriteAndVerify();
             }

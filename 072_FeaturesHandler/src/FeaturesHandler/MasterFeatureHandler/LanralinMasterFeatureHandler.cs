@@ -40,13 +40,13 @@ namespace FeaturesHandler.MasterFeatureHandler
             CurrentFeatureInfoHandled = featureInfo;
             switch (Status)
             {
-                case ReadWriteStatus.StartRead:
+                case ReadWriteStatus.Reading:
                     featureInfo.DataHandlerFacade.Read();
                     break;
 
-                case ReadWriteStatus.StartWrite:
-                case ReadWriteStatus.StartWriteAndVerify:
-                case ReadWriteStatus.StartVerify:
+                case ReadWriteStatus.Writing:
+                case ReadWriteStatus.Validating:
+                case ReadWriteStatus.Resetting:
                     // Features other than adjustable output current are skipped on write,
                     // write-and-verify and verify.
                     if (featureInfo.FeatureSettings.FeatureId != FeatureSet.Lanralin.FeatureId)
@@ -77,11 +77,11 @@ namespace FeaturesHandler.MasterFeatureHandler
                         return;
                     }
 
-                case ReadWriteStatus.StartRecovery:
+                case ReadWriteStatus.Verifying:
                     featureInfo.DataHandlerFacade.Verify();
                     return;
 
-                case ReadWriteStatus.StartReset:
+                case ReadWriteStatus.Purging:
                     featureInfo.DataHandlerFacade.Reset();
                     break;
             }
@@ -101,7 +101,7 @@ namespace FeaturesHandler.MasterFeatureHandler
         {
             _lanralinFeatureInfo.DataHandlerFacade.ReadDone -= LanralinReadDone;
             _lanralinFeatureInfo.DataHandlerFacade.ReadDone += CommunicationDone;
-            if (e.Success == true)
+            if (e.Success == Success.Ok)
             {
                 var lanralinViewModel = (LanralinViewModel)CurrentFeatureInfoHandled.ViewModel;
                 lanralinViewModel.IsLanralinWrite = false;
@@ -120,7 +120,7 @@ namespace FeaturesHandler.MasterFeatureHandler
         {
             // A plain verify pass never uses WriteAndVerify. Otherwise verification is used when
             // it was requested or a recovery is running.
-            if (Status != ReadWriteStatus.StartVerify && (WriteAndVerify || RecoveryExecuting))
+            if (Status != ReadWriteStatus.Resetting && (WriteAndVerify || RecoveryExecuting))
             {
                 featureInfo.DataHandlerFacade.WriteAndVerify();
                 return;
