@@ -27,12 +27,12 @@ class RelaySwitchedOutputBankHandler : FeatureMemoryBankBase
 		};
 	}
 
-	protected override void ReadFeatureData(NetworkNode node)
+	protected override void OnReadRelayBehavior(NetworkNode node)
 	{
 		this.ReadMemoryBank((ushort)ConstantLookup.Value(4), (byte)ConstantLookup.Value(3), (byte)ConstantLookup.Value(0), MessageCallback, node);
 	}
 
-	protected override void WriteRelayBehavior(byte[] relayBehavior, NetworkNode node)
+	protected override void OnWriteRelayBehavior(byte[] relayBehavior, NetworkNode node)
 	{
 		// The bank is unlocked before the write and locked straight after it, so it stays locked
 		// except while this write runs.
