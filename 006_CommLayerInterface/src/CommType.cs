@@ -15,7 +15,20 @@ namespace CommLayerInterface
         ArtNet,
         DaliUart,
         UartAdapter,
-        Canweb
+        Canweb,
+        Internet,
+        SerialPort,
+        USB,
+        Bootloader,
+        Wireless,
+        Invalid,
+        View,
+        Interpreter,
+        Bluetooth,
+        Tcp,
+        DaliMesh,
+        None,
+        DataHandler
     }
 
     /// <summary>

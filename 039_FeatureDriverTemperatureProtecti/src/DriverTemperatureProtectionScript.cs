@@ -73,13 +73,13 @@ using Utility;
       // Despite the name, this queues a read of the Enabled flag; clearing first drops the old
       // value so only the fresh read fills the table.
       FeatureData[FeatureSet.DriverTemperatureProtection.Enabled].Clear();
-      QueueAction(() => ApplyStartDim(node), FeatureSet.DriverTemperatureProtection.Enabled, ReadWriteStatus.Get, node);
+      QueueAction(() => ApplyStartDim(node), FeatureSet.DriverTemperatureProtection.Enabled, ReadWriteStatus.Read, node);
     }
 
     internal void QueueEnabledApply( bool enabled, NetworkNode node )
     {
       // A write leaves the cache alone, so Enabled keeps its old value until the next read.
-      QueueAction(() => ApplyEnabled(enabled, node), FeatureSet.DriverTemperatureProtection.Enabled, ReadWriteStatus.Set, node);
+      QueueAction(() => ApplyEnabled(enabled, node), FeatureSet.DriverTemperatureProtection.Enabled, ReadWriteStatus.Write, node);
     }
 
     /// <summary>
@@ -92,7 +92,7 @@ using Utility;
       FeatureData[FeatureSet.DriverTemperatureProtection.StopDim].Clear();
       FeatureData[FeatureSet.DriverTemperatureProtection.ShutDown].Clear();
       FeatureData[FeatureSet.DriverTemperatureProtection.DimLevel].Clear();
-      QueueAction(() => ApplyValues(node), FeatureSet.DriverTemperatureProtection.Values, ReadWriteStatus.Get, node);
+      QueueAction(() => ApplyValues(node), FeatureSet.DriverTemperatureProtection.Values, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
@@ -103,7 +103,7 @@ using Utility;
       FeatureData[FeatureSet.DriverTemperatureProtection.TMaxStart].Clear();
       FeatureData[FeatureSet.DriverTemperatureProtection.TMaxStop].Clear();
       FeatureData[FeatureSet.DriverTemperatureProtection.TMaxShutdown].Clear();
-      QueueAction(() => ApplyTemperatureValues(node), FeatureSet.DriverTemperatureProtection.TemperatureValues, ReadWriteStatus.Get, node);
+      QueueAction(() => ApplyTemperatureValues(node), FeatureSet.DriverTemperatureProtection.TemperatureValues, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
@@ -112,7 +112,7 @@ using Utility;
     /// </summary>
     internal void QueueValueMapApply( Dictionary<string, byte> values, NetworkNode node )
     {
-      QueueAction(() => ApplyValueMap(values, node), FeatureSet.DriverTemperatureProtection.Values, ReadWriteStatus.Set, node);
+      QueueAction(() => ApplyValueMap(values, node), FeatureSet.DriverTemperatureProtection.Values, ReadWriteStatus.Write, node);
     }
 
 	}

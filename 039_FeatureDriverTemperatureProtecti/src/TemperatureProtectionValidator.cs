@@ -3,7 +3,6 @@ using FeatureDriverTemperatureProtection;
 using FeatureGenerics;
 using FeatureGenerics.ViewModel;
 using Utility;
-using static Utility.FeatureSet;
 
 /// <summary>
 /// Contains methods that validate and standardize the objects in the view model.
@@ -81,7 +80,7 @@ internal static class TemperatureProtectionValidator
                 // The shutdown feature is not available when the device max is below the minimum.
                 if (concreteViewModel.ShutDown.Max < DEVICE_MINIMUM_SHUTDOWN_MAX_VALUE)
                 {
-                    concreteViewModel.ShutDown.Status = ParameterStatus.ERROR;
+                    concreteViewModel.ShutDown.Status = ParameterStatus.Error;
                     concreteViewModel.ShutDown.StatusMessage = string.Format(Strings.LocalizedText04, Strings.LocalizedText06);
                 }
             }
@@ -92,7 +91,7 @@ internal static class TemperatureProtectionValidator
                 // A device whose stop dimming max is below 5 cannot support stop dimming.
                 if (concreteViewModel.StopDim.Max < DEVICE_MINIMUM_STOPDIM_MAX_VALUE)
                 {
-                    concreteViewModel.StopDim.Status = ParameterStatus.ERROR;
+                    concreteViewModel.StopDim.Status = ParameterStatus.Error;
                     concreteViewModel.StopDim.StatusMessage = string.Format(Strings.LocalizedText04, Strings.LocalizedText05);
                 }
             }
@@ -100,7 +99,7 @@ internal static class TemperatureProtectionValidator
             // The startDim feature is not available when the device max is zero.
             if (concreteViewModel.StartDim.Max == DEVICE_MINIMUM_STARTDIM_MAX_VALUE)
             {
-                concreteViewModel.StartDim.Status = ParameterStatus.ERROR;
+                concreteViewModel.StartDim.Status = ParameterStatus.Error;
                 concreteViewModel.StartDim.StatusMessage = string.Format(Strings.LocalizedText04, Strings.LocalizedText07);
             }
         }
@@ -137,7 +136,7 @@ internal static class TemperatureProtectionValidator
             {
                 if (concreteViewModel.StopDim.Value > concreteViewModel.StopDimMaxValue)
                 {
-                    concreteViewModel.StopDim.Status = ParameterStatus.ERROR;
+                    concreteViewModel.StopDim.Status = ParameterStatus.Error;
                     concreteViewModel.StopDim.StatusMessage = string.Format(Strings.LocalizedText04, Strings.LocalizedText05);
                 }
 
@@ -145,7 +144,7 @@ internal static class TemperatureProtectionValidator
                 // 60, distance 10, stop 65 fails because 70 > 65.
                 if (concreteViewModel.StartDim.Value + concreteViewModel.DimDistance > concreteViewModel.StopDim.Value)
                 {
-                    concreteViewModel.StartDim.Status = ParameterStatus.ERROR;
+                    concreteViewModel.StartDim.Status = ParameterStatus.Error;
                     concreteViewModel.StartDim.StatusMessage = string.Format(Strings.LocalizedText02, concreteViewModel.DimDistance);
                 }
             }
@@ -168,19 +167,19 @@ internal static class TemperatureProtectionValidator
             {
                 if (concreteViewModel.ShutDown.Value > concreteViewModel.ShutDownMaxValue)
                 {
-                    concreteViewModel.ShutDown.Status = ParameterStatus.ERROR;
+                    concreteViewModel.ShutDown.Status = ParameterStatus.Error;
                     concreteViewModel.ShutDown.StatusMessage = string.Format(Strings.LocalizedText04, Strings.LocalizedText06);
                 }
 
                 // With the DtlLock exchange tag present, the stop dimming to shutdown margin is
                 // not enforced.
-                if (!FeatureViewModel.ExchangeTags.ContainsKey(DtlLock.FeatureId))
+                if (!FeatureViewModel.ExchangeTags.ContainsKey(FeatureSet.DtlLock.FeatureId))
                 {
                     // Example: stop dimming 78, margin 5, shutdown 80 gives 83 > 80, so stop
                     // dimming is flagged.
                     if (concreteViewModel.StopDim.Value + concreteViewModel.StopDimShutdownMinimumMargin > concreteViewModel.ShutDown.Value)
                     {
-                        concreteViewModel.StopDim.Status = ParameterStatus.ERROR;
+                        concreteViewModel.StopDim.Status = ParameterStatus.Error;
                         concreteViewModel.StopDim.StatusMessage = string.Format(Strings.LocalizedText03, concreteViewModel.StopDimShutdownMinimumMargin);
                     }
                 }
@@ -206,7 +205,7 @@ internal static class TemperatureProtectionValidator
                     // The status is reset to OK because the value was just replaced by a value the
                     // code sets itself.
                     tempModel.StopDim.Value = tempModel.ShutDownMaxValue;
-                    tempModel.StopDim.Status = ParameterStatus.OK;
+                    tempModel.StopDim.Status = ParameterStatus.Valid;
                     tempModel.StopDim.StatusMessage = string.Empty;
                 }
             }
@@ -236,7 +235,7 @@ internal static class TemperatureProtectionValidator
                     // When stop dimming is above its max, start dimming, not stop dimming, is set
                     // to StopDimMaxValue, and its error state is cleared.
                     tempModel.StartDim.Value = minStopDim;
-                    tempModel.StartDim.Status = ParameterStatus.OK;
+                    tempModel.StartDim.Status = ParameterStatus.Valid;
                     tempModel.StartDim.StatusMessage = string.Empty;
                 }
             }
@@ -244,7 +243,7 @@ internal static class TemperatureProtectionValidator
 
         // This second step also runs when stop dimming is disabled, since only HasStopDim and the
         // DtlLock tag are checked here.
-        if (!FeatureViewModel.ExchangeTags.ContainsKey(DtlLock.FeatureId) && tempModel.HasStopDim)
+        if (!FeatureViewModel.ExchangeTags.ContainsKey(FeatureSet.DtlLock.FeatureId) && tempModel.HasStopDim)
         {
             byte shutdownValue = tempModel.ShutDown.Value;
 
@@ -262,7 +261,7 @@ internal static class TemperatureProtectionValidator
                 // moved.
                 if (tempModel.StopDim.Value == tempModel.ShutDown.Value)
                 {
-                    tempModel.StopDim.Status = ParameterStatus.ERROR;
+                    tempModel.StopDim.Status = ParameterStatus.Error;
                     tempModel.StopDim.StatusMessage = string.Format(Strings.LocalizedText03, tempModel.StopDimShutdownMinimumMargin);
                 }
                 else
@@ -271,7 +270,7 @@ internal static class TemperatureProtectionValidator
                     // never goes below zero and Convert.ToByte never throws. Example: shutdown 80,
                     // margin 5 gives stop dimming 75.
                     tempModel.StopDim.Value = Convert.ToByte(tempModel.ShutDown.Value - tempModel.StopDimShutdownMinimumMargin);
-                    tempModel.StopDim.Status = ParameterStatus.OK;
+                    tempModel.StopDim.Status = ParameterStatus.Valid;
                     tempModel.StopDim.StatusMessage = string.Empty;
                 }
             }
@@ -304,7 +303,7 @@ internal static class TemperatureProtectionValidator
                     // byte range. Example: start 60, distance 10, stop 65 gives excess 5 and a new
                     // start dimming value of 55.
                     tempModel.StartDim.Value = Convert.ToByte(tempModel.StartDim.Value - shutdownMinusStopDimMarginMinusThermalGap);
-                    tempModel.StartDim.Status = ParameterStatus.OK;
+                    tempModel.StartDim.Status = ParameterStatus.Valid;
                     tempModel.StartDim.StatusMessage = string.Empty;
                 }
             }

@@ -72,7 +72,7 @@ internal class DeviceMemoryReader : EmergencyFeatureScript
     /// </summary>
     /// <param name="emergencyLevel">Emergency level to set.</param>
     /// <param name="node">Node on which the emergency level should be set.</param>
-    protected override void SetEmergencyLevel(int emergencyLevel, NetworkNode node)
+    protected override void ApplyLevelUpdate(int emergencyLevel, NetworkNode node)
     {
         byte[] data = new byte[2];
         // Convert.ToByte throws OverflowException for levels outside 0..255, so such a level is
@@ -92,7 +92,7 @@ internal class DeviceMemoryReader : EmergencyFeatureScript
     /// </summary>
     /// <param name="dimmingEnabled">State to set the dimming feature to.</param>
     /// <param name="node">Node on which the dimming feature state should be set.</param>
-    protected override void WriteDimmingState(bool dimmingEnabled, NetworkNode node)
+    protected override void ApplyDimmingUpdate(bool dimmingEnabled, NetworkNode node)
     {
         // A single payload byte: 2 when enabling, mb(10) when disabling.
         byte[] data = new byte[1] { (dimmingEnabled ? (byte)2 : (byte)DataRowHelper.mb(10)) };

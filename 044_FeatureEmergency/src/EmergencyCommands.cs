@@ -22,7 +22,7 @@ internal class EmergencyCommands : DeviceMemoryReader
     /// </summary>
     /// <param name="emergencyLevel">Emergency level to set.</param>
     /// <param name="node">Node on which the emergency level should be set.</param>
-    protected override void SetEmergencyLevel(int emergencyLevel, NetworkNode node)
+    protected override void ApplyLevelUpdate(int emergencyLevel, NetworkNode node)
     {
         byte[] data = new byte[1];
         // Convert.ToByte throws for levels outside 0..255 before the bank is unlocked, so a bad
@@ -42,7 +42,7 @@ internal class EmergencyCommands : DeviceMemoryReader
     /// </summary>
     /// <param name="dimmingEnabled">State to set the dimming feature to.</param>
     /// <param name="node">Node on which the dimming feature state should be set.</param>
-    protected override void WriteDimmingState(bool dimmingEnabled, NetworkNode node)
+    protected override void ApplyDimmingUpdate(bool dimmingEnabled, NetworkNode node)
     {
         byte[] data = new byte[1];
         // 1 for enabled and 0 for disabled matches the dimming report handler, which treats only 1

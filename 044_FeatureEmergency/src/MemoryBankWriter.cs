@@ -22,7 +22,7 @@ internal class MemoryBankWriter : DeviceMemoryReader
     /// </summary>
     /// <param name="emergencyLevel">Emergency level to set.</param>
     /// <param name="node">Node on which the emergency level should be set.</param>
-    protected override void SetEmergencyLevel(int emergencyLevel, NetworkNode node)
+    protected override void ApplyLevelUpdate(int emergencyLevel, NetworkNode node)
     {
         // The bank is unlocked, written, then locked again, so it is left locked after each
         // setter.
@@ -38,7 +38,7 @@ internal class MemoryBankWriter : DeviceMemoryReader
     /// </summary>
     /// <param name="dimmingEnabled">State to set the dimming feature to.</param>
     /// <param name="node">Node on which the dimming feature state should be set.</param>
-    protected override void WriteDimmingState(bool dimmingEnabled, NetworkNode node)
+    protected override void ApplyDimmingUpdate(bool dimmingEnabled, NetworkNode node)
     {
         UnlockMemoryBank((ushort)DataRowHelper.mb(5), node);
         // Offset mb(6), the offset ApplyClearState reads. The byte comes from Conversion.ToByte.

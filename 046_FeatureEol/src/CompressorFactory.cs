@@ -76,7 +76,7 @@ internal class PrimaryMemoryDevice : EolFeatureScript
     /// <summary>
     /// Handles the enable flag response
     /// </summary>
-    protected override void OnFlagReceived(CommLayerInterface.CommunicationMessage message)
+    protected override void ProcessMessage(CommLayerInterface.CommunicationMessage message)
     {
         var value = message.Data[NumericConstants.lt(1)] == NumericConstants.lt(0);
 
@@ -165,7 +165,7 @@ internal class SecondaryMemoryDevice : EolFeatureScript
     /// <summary>
     /// Handles the enable flag response
     /// </summary>
-    protected override void OnFlagReceived(CommLayerInterface.CommunicationMessage message)
+    protected override void ProcessMessage(CommLayerInterface.CommunicationMessage message)
     {
         var value = (message.Data[NumericConstants.lt(1)] & NumericConstants.lt(0)) == NumericConstants.lt(0);
 

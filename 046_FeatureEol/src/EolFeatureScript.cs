@@ -6,7 +6,7 @@ using NetworkLayout;
 using System;
 using System.Data;
 using Utility;
-using Eol = Utility.FeatureSet.Eol;
+using static Utility.FeatureSet;
 
 /// <summary>
 /// Base for the end-of-line scripts: queues reads and writes of the on/off flag and the value, and

@@ -4,9 +4,7 @@ using System.Linq;
 using FeatureFcc;
 using FeatureGenerics;
 using FeatureGenerics.DataHandler;
-using FeatureGenerics.Features;
 using FeatureGenerics.ViewModel;
-using NetworkLayout.Devices;
 using Utility;
 
 internal class FccDataHandler : FeatureDataHandlerBase, IFileDataHandler

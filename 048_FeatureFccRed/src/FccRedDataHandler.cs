@@ -160,7 +160,7 @@ internal class FccRedDataHandler : FeatureDataHandlerBase, IFileDataHandler
     {
         switch (featureName)
         {
-            case FeatureSet.FccRed.Values:
+            case string id when id == FeatureSet.FccRed.Values:
             {
                 var frtExecutionStateData = Script.GetData(FeatureSet.FccRed.FRTExecutionState);
                 // Field<byte> throws on a DBNull cell, and Rows[0] throws on an empty table.

@@ -47,7 +47,7 @@ internal abstract class FccRedFeatureScript : FeatureScript
         FeatureData[Utility.FeatureSet.FccRed.FRTTestId].Clear();
         FeatureData[Utility.FeatureSet.FccRed.LightLevel].Clear();
         FeatureData[Utility.FeatureSet.FccRed.Channel].Clear();
-        QueueAction(() => ReadNodeValues(node), Utility.FeatureSet.FccRed.Values, ReadWriteStatus.ReadWrite, node);
+        QueueAction(() => ReadNodeValues(node), Utility.FeatureSet.FccRed.Values, ReadWriteStatus.Read, node);
 
     }
 

@@ -97,7 +97,7 @@ internal class LampSelectionFeature : LampSelectionScript
         return new List<ushort> { (ushort)ConstantProvider.my(44) };
     }
 
-    internal override void SendRetrieveLampTypes(NetworkLayout.NetworkNode node)
+    internal override void OnReadPressed(NetworkLayout.NetworkNode node)
     {
         // Cleared before queuing so rows from a previous node are not mixed with the new list.
         FeatureData[FeatureSet.LampSelection.AvailableLamps].Clear();
@@ -125,7 +125,7 @@ internal class LampSelectionFeature : LampSelectionScript
         // back only through OnSelectedLampChanged.
         FeatureData[FeatureSet.LampSelection.SelectedLamp].Clear();
 
-        QueueAction(() => SendSetLampNumber(selectedLampId, selectedLampVersion, node), FeatureSet.LampSelection.SelectedLamp, (CommLayerInterface.ReadWriteStatus)ConstantProvider.my(4), node);
+        QueueAction(() => OnWriteStatusSend(selectedLampId, selectedLampVersion, node), FeatureSet.LampSelection.SelectedLamp, (CommLayerInterface.ReadWriteStatus)ConstantProvider.my(4), node);
     }
 
     protected override void OnLampAdded(int lampNumber, string lampType, int lampVersion)
@@ -154,7 +154,7 @@ internal class LampSelectionFeature : LampSelectionScript
         ReadMemoryBank((ushort)ConstantProvider.my(44), (byte)ConstantProvider.my(31), (byte)ConstantProvider.my(0), RetrieveLampType, node);
     }
 
-    protected override void SendSetLampNumber(int lampId, int lampVersion, NetworkLayout.NetworkNode node)
+    protected override void OnWriteStatusSend(int lampId, int lampVersion, NetworkLayout.NetworkNode node)
     {
         byte[] senddata = new byte[ConstantProvider.my(0)];
         // Convert.ToByte throws OverflowException for a version outside 0–255, before anything is

@@ -81,7 +81,7 @@ class LampSelectionFeature2 : LampSelectionScript
     #endregion
 
     #region Feature Actions
-    internal override void ReadAllAvailableLampsAction(NetworkNode node)
+    internal override void OnReadPressed(NetworkNode node)
     {
         //Clear lamp data before sending command, as there might be data that will not get overwritten
         FeatureData[FeatureSet.GenericLampSelection.AvailableLamps].Clear();
@@ -105,7 +105,7 @@ class LampSelectionFeature2 : LampSelectionScript
 
         //Clear data before write actions
         FeatureData[FeatureSet.GenericLampSelection.SelectedLamp].Clear();
-        QueueAction(() => SendValueCommand(selectedLampId, selectedLampVersion, node), FeatureSet.GenericLampSelection.SelectedLamp, ReadWriteStatus.Write, node);
+        QueueAction(() => OnWriteStatusSend(selectedLampId, selectedLampVersion, node), FeatureSet.GenericLampSelection.SelectedLamp, ReadWriteStatus.Write, node);
     }
 
     protected override void OnLampAdded(int lampNumber, string lampType, int lampVersion)
@@ -167,7 +167,7 @@ class LampSelectionFeature2 : LampSelectionScript
     }
 
     /// <summary>
-    /// Byte 0 is the lamp number and byte 1 the version, the reverse of the order SendValueCommand
+    /// Byte 0 is the lamp number and byte 1 the version, the reverse of the order OnWriteStatusSend
     /// writes.
     /// </summary>
     private void ProcessSelectedLampMessage(CommunicationMessage message)
@@ -191,7 +191,7 @@ class LampSelectionFeature2 : LampSelectionScript
     /// The bytes are swapped before sending, so the version goes first and the lamp id second. For
     /// example, id 0x0C with version 3 is sent as { 0x03, 0x0C }.
     /// </summary>
-    protected override void SendValueCommand(int lampId, int lampVersion, NetworkNode node)
+    protected override void OnWriteStatusSend(int lampId, int lampVersion, NetworkNode node)
     {
         byte[] message = new byte[2] { default, default };
 

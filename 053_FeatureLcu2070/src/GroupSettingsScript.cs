@@ -5,7 +5,7 @@ using NetworkLayout;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 /// <summary>
 /// Base for features that keep four single-byte group settings, one table per colour, filled by one

@@ -3,7 +3,7 @@ using CommLayerInterface;
 using NumericalControllerFeature.Features;
 using System;
 using System.Collections.Generic;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 internal class PbuSettingsFeature : GroupSettingsScript
 {

@@ -18,14 +18,14 @@ internal class LumenMemoryBanks : LumenSelectionScriptBase {
     }
 
     protected override void ClearLumenLevel(NetworkNode node) {
-        ReadMemoryBank((ushort)FeatureConfig.cf(6), (byte)FeatureConfig.cf(4), (byte)FeatureConfig.cf(3), LumenConfigReload, node);
+        ReadMemoryBank((ushort)FeatureConfig.cf(6), (byte)FeatureConfig.cf(4), (byte)FeatureConfig.cf(3), OnLevelMessage, node);
     }
 
     protected override void ClearLuminaireOutputRatio(NetworkNode node) {
-        ReadMemoryBank((ushort)FeatureConfig.cf(6), (byte)FeatureConfig.cf(8), 1, LumenIndexedReload, node);
+        ReadMemoryBank((ushort)FeatureConfig.cf(6), (byte)FeatureConfig.cf(8), 1, OnRatioMessage, node);
     }
 
-    protected override void LumenCorrection(bool lumenCorrectionEnabled, NetworkNode node) {
+    protected override void SetLumenCorrection(bool lumenCorrectionEnabled, NetworkNode node) {
         byte correctionValue = (byte)(lumenCorrectionEnabled ? 1 : 0);
 
         UnlockMemoryBank((ushort)FeatureConfig.cf(6), node);
@@ -34,7 +34,7 @@ internal class LumenMemoryBanks : LumenSelectionScriptBase {
         LockMemoryBank((ushort)FeatureConfig.cf(6), node);
     }
 
-    protected override void WriteWordBank(int value, NetworkNode node) {
+    protected override void SetLumenLevel(int value, NetworkNode node) {
         // Convert.ToUInt16 throws OverflowException for values below 0 or above 65535, so
         // out-of-range levels never reach the bank.
         byte[] newValue = BitConverter.GetBytes(Convert.ToUInt16(value));
@@ -58,14 +58,14 @@ internal class LumenMemoryBanks : LumenSelectionScriptBase {
         LockMemoryBank((ushort)FeatureConfig.cf(6), node);
     }
 
-    protected override void OnFlagRead(CommunicationMessage message) {
+    protected override void OnCorrectionMessage(CommunicationMessage message) {
         byte[] value = new byte[]{ message.Data[0] };
 
         // Any nonzero byte reads as true.
         AddCorrectionRow((BitConverter.ToBoolean(value, 0)));
     }
 
-    protected override void LumenConfigReload(CommunicationMessage message) {
+    protected override void OnLevelMessage(CommunicationMessage message) {
         // The bytes are swapped because the bank sends the high byte first. On a little-endian
         // host, { 0x01, 0x2C } reads as 300.
         byte[] value = new byte[]{ message.Data[1], message.Data[0] };
@@ -73,7 +73,7 @@ internal class LumenMemoryBanks : LumenSelectionScriptBase {
         AddLevelRow((int)BitConverter.ToUInt16(value, 0));
     }
 
-    protected override void LumenIndexedReload(CommunicationMessage message) {
+    protected override void OnRatioMessage(CommunicationMessage message) {
         AddRatioRow((int)message.Data[0]);
     }
 }

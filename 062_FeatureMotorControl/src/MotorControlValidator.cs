@@ -157,9 +157,9 @@ static class MotorControlValidator
             // The step count is overwritten together with the range even when the steps themselves
             // were valid, and it is flagged WrongValue with them.
             viewModel.TiltFullRangeSteps.Value = 19;
-            viewModel.MinTiltRange.Status = ParameterStatus.WrongValue;
-            viewModel.MaxTiltRange.Status = ParameterStatus.WrongValue;
-            viewModel.TiltFullRangeSteps.Status = ParameterStatus.WrongValue;
+            viewModel.MinTiltRange.Status = ParameterStatus.InvalidValue;
+            viewModel.MaxTiltRange.Status = ParameterStatus.InvalidValue;
+            viewModel.TiltFullRangeSteps.Status = ParameterStatus.InvalidValue;
         }
     }
 
@@ -174,9 +174,9 @@ static class MotorControlValidator
             viewModel.MinPanRange.Value = 10;
             viewModel.MaxPanRange.Value = 13;
             viewModel.PanFullRangeSteps.Value = 19;
-            viewModel.MinPanRange.Status = ParameterStatus.WrongValue;
-            viewModel.MaxPanRange.Status = ParameterStatus.WrongValue;
-            viewModel.PanFullRangeSteps.Status = ParameterStatus.WrongValue;
+            viewModel.MinPanRange.Status = ParameterStatus.InvalidValue;
+            viewModel.MaxPanRange.Status = ParameterStatus.InvalidValue;
+            viewModel.PanFullRangeSteps.Status = ParameterStatus.InvalidValue;
         }
     }
 
@@ -189,9 +189,9 @@ static class MotorControlValidator
             viewModel.MinZoomRange.Value = 10;
             viewModel.MaxZoomRange.Value = 13;
             viewModel.ZoomFullRangeSteps.Value = 19;
-            viewModel.MinZoomRange.Status = ParameterStatus.WrongValue;
-            viewModel.MaxZoomRange.Status = ParameterStatus.WrongValue;
-            viewModel.ZoomFullRangeSteps.Status = ParameterStatus.WrongValue;
+            viewModel.MinZoomRange.Status = ParameterStatus.InvalidValue;
+            viewModel.MaxZoomRange.Status = ParameterStatus.InvalidValue;
+            viewModel.ZoomFullRangeSteps.Status = ParameterStatus.InvalidValue;
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using FeatureGenerics.ViewModel;
-using FeatureGenerics.Validation;
 using FeatureGenerics;
 using Utility;
 

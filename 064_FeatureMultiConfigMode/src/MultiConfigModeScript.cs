@@ -5,7 +5,6 @@ using FeatureGenerics.Scripts;
 using NetworkLayout;
 using System.Data;
 using Utility;
-using Utility.Extensions;
 
 namespace FeatureMultiConfigMode
 {
@@ -89,7 +88,7 @@ namespace FeatureMultiConfigMode
         public void ReadValues(NetworkNode node)
         {
             this.FeatureData[FeatureSet.MultiConfigMode.ConfigurationMode].Clear();
-            this.QueueAction(() => this.ReadValuesData(node), FeatureSet.MultiConfigMode.ConfigurationMode, ReadWriteStatus.Default, node);
+            this.QueueAction(() => this.ReadValuesData(node), FeatureSet.MultiConfigMode.ConfigurationMode, ReadWriteStatus.Read, node);
         }
         /// <summary>
         /// Clears all nine bit tables, because one read refills each of them with exactly one row;
@@ -107,14 +106,14 @@ namespace FeatureMultiConfigMode
             this.FeatureData[FeatureSet.MultiConfigMode.FourOf207].Clear();
             this.FeatureData[FeatureSet.MultiConfigMode.OneOf207PlusOneOf209TC].Clear();
             // Queued under MultiConfigValues, which is a different key from the tables it fills.
-            this.QueueAction(() => this.ReadConfiguraionValuesData(node), FeatureSet.MultiConfigMode.MultiConfigValues, ReadWriteStatus.Default, node);                               
+            this.QueueAction(() => this.ReadConfiguraionValuesData(node), FeatureSet.MultiConfigMode.MultiConfigValues, ReadWriteStatus.Read, node);                               
         }
         /// <summary>
-        /// The write is queued with Immediate status, while reads use Default.
+        /// The write is queued with Write status, while reads use Read.
         /// </summary>
         public void WriteValues(Byte[] values, NetworkNode node)
         {            
-            this.QueueAction(() => this.WriteValuesData(values, node), FeatureSet.MultiConfigMode.ConfigurationMode, ReadWriteStatus.Immediate, node);           
+            this.QueueAction(() => this.WriteValuesData(values, node), FeatureSet.MultiConfigMode.ConfigurationMode, ReadWriteStatus.Write, node);           
 
         }
         #endregion

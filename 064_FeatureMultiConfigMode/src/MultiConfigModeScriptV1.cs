@@ -5,7 +5,6 @@ using CommLayerInterface;
 using FeatureGenerics.Scripts;
 using Utility;
 using NetworkLayout;
-using Utility.Extensions;
 
 namespace FeatureMultiConfigMode
 {

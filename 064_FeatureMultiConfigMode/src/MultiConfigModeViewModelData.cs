@@ -226,7 +226,7 @@ namespace FeatureMultiConfigMode
                         Strings.Config_Three,
                         true,
                         9,
-                        isEnabled: false
+                        checkMaskMinus1: false
                     )
                 },
                 {
@@ -237,7 +237,7 @@ namespace FeatureMultiConfigMode
                         Strings.OneOf207,
                         true,
                         9,
-                        isEnabled: false
+                        checkMaskMinus1: false
                     )
                 },
                 {
@@ -248,7 +248,7 @@ namespace FeatureMultiConfigMode
                         Strings.OneOf207,
                         true,
                         9,
-                        isEnabled: false
+                        checkMaskMinus1: false
                     )
                 },
                 {
@@ -259,7 +259,7 @@ namespace FeatureMultiConfigMode
                         Strings.OneOf207,
                         true,
                         9,
-                        isEnabled: false
+                        checkMaskMinus1: false
                     )
                 },
                 {
@@ -270,7 +270,7 @@ namespace FeatureMultiConfigMode
                         Strings.OneOf207,
                         true,
                         9,
-                        isEnabled: false
+                        checkMaskMinus1: false
                     )
                 },
                 {
@@ -281,7 +281,7 @@ namespace FeatureMultiConfigMode
                         Strings.OneOf207,
                         true,
                         9,
-                        isEnabled: false
+                        checkMaskMinus1: false
                     )
                 },
                 {
@@ -292,7 +292,7 @@ namespace FeatureMultiConfigMode
                         Strings.OneOf207,
                         true,
                         9,
-                        isEnabled: false
+                        checkMaskMinus1: false
                     )
                 },
                 {
@@ -303,7 +303,7 @@ namespace FeatureMultiConfigMode
                         Strings.OneOf207,
                         true,
                         9,
-                        isEnabled: false
+                        checkMaskMinus1: false
                     )
                 },
                 {
@@ -314,7 +314,7 @@ namespace FeatureMultiConfigMode
                         Strings.OneOf207,
                         true,
                         9,
-                        isEnabled: false
+                        checkMaskMinus1: false
                     )
                 },
                 {
@@ -325,7 +325,7 @@ namespace FeatureMultiConfigMode
                         Strings.OneOf207,
                         true,
                         9,
-                        isEnabled: false
+                        checkMaskMinus1: false
                     )
                 },
                 {
@@ -336,7 +336,7 @@ namespace FeatureMultiConfigMode
                         "Default Configuration",
                         true,
                         9,
-                        isEnabled: false
+                        checkMaskMinus1: false
                     )
                 }
             };

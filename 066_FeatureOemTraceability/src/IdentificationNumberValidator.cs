@@ -16,7 +16,7 @@ class IdentificationNumberValidator : ParameterValidator, IFormatValidator
         if (model.UseDeviceUid.Value || string.IsNullOrEmpty(model.IdentificationNumber.Value))
         {
             model.IdentificationNumber.Value = MASK_IDENTIFICATION_VALUE;
-            model.IdentificationNumber.Status = ParameterStatus.Waiting;
+            model.IdentificationNumber.Status = ParameterStatus.Unchecked;
             model.IdentificationNumber.StatusMessage = string.Empty;
             return;
         }
@@ -26,7 +26,7 @@ class IdentificationNumberValidator : ParameterValidator, IFormatValidator
         // text and is marked with an error status.
         if (!ulong.TryParse(model.IdentificationNumber.Value, out uidValue))
         {
-            model.IdentificationNumber.Status = ParameterStatus.Crc;
+            model.IdentificationNumber.Status = ParameterStatus.Error;
             model.IdentificationNumber.StatusMessage = FeatureOemTraceability.Strings.InvalidHexStringCharacter;
             return;
         }
@@ -35,7 +35,7 @@ class IdentificationNumberValidator : ParameterValidator, IFormatValidator
         char[] trimChars = new char[CodeSource.qj(3)];
         trimChars[CodeSource.qj(2)] = (char)CodeSource.qj(8);
         model.IdentificationNumber.Value = model.IdentificationNumber.Value.TrimStart(trimChars);
-        model.IdentificationNumber.Status = ParameterStatus.Waiting;
+        model.IdentificationNumber.Status = ParameterStatus.Unchecked;
         model.IdentificationNumber.StatusMessage = string.Empty;
     }
 }

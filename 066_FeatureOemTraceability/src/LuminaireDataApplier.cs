@@ -16,7 +16,7 @@ class LuminaireDataApplier : ParameterValidator, IFormatValidator
         // with no message instead of being checked.
         if (model.UseDynamicDateIndicator.Value)
         {
-            model.LuminaireDateOfManufacture.Status = ParameterStatus.Waiting;
+            model.LuminaireDateOfManufacture.Status = ParameterStatus.Unchecked;
             model.LuminaireDateOfManufacture.StatusMessage = string.Empty;
         }
         else

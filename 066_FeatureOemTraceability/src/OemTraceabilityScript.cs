@@ -64,9 +64,9 @@ internal abstract class OemTraceabilityScript : FeatureScript
         // Old rows are cleared before the queued action runs, so a reset leaves the table empty
         // until the device answers.
         FeatureData[OemTraceability.OemGtin].Clear();
-        // Reset is queued as read-write, unlike Set, which is write only and leaves the table
+        // Reset is queued as a reset, unlike Set, which is write only and leaves the table
         // untouched.
-        QueueAction(() => WriteGtin(node), OemTraceability.OemGtin, CommLayerInterface.ReadWriteStatus.RW, node);
+        QueueAction(() => WriteGtin(node), OemTraceability.OemGtin, CommLayerInterface.ReadWriteStatus.Reset, node);
     }
     protected abstract void WriteGtin(NetworkNode node);
 
@@ -79,7 +79,7 @@ internal abstract class OemTraceabilityScript : FeatureScript
     internal void ResetIdentificationNumber(NetworkNode node)
     {
         FeatureData[OemTraceability.OemIdentificationNumber].Clear();
-        QueueAction(() => WriteIdentificationNumber(node), OemTraceability.OemIdentificationNumber, CommLayerInterface.ReadWriteStatus.RW, node);
+        QueueAction(() => WriteIdentificationNumber(node), OemTraceability.OemIdentificationNumber, CommLayerInterface.ReadWriteStatus.Reset, node);
     }
     protected abstract void WriteIdentificationNumber(NetworkNode node);
 
@@ -92,7 +92,7 @@ internal abstract class OemTraceabilityScript : FeatureScript
     internal void ResetFormatIdentifier(NetworkNode node)
     {
         FeatureData[OemTraceability.FormatIdentifier].Clear();
-        QueueAction(() => WriteFormatIdentifier(node), OemTraceability.FormatIdentifier, CommLayerInterface.ReadWriteStatus.RW, node);
+        QueueAction(() => WriteFormatIdentifier(node), OemTraceability.FormatIdentifier, CommLayerInterface.ReadWriteStatus.Reset, node);
     }
     protected abstract void WriteFormatIdentifier(NetworkNode node);
 
@@ -107,7 +107,7 @@ internal abstract class OemTraceabilityScript : FeatureScript
         FeatureData[OemTraceability.AdditionalInfo].Clear();
         // Unlike the other resets, additional info is re-read from device memory at
         // ADD_INFO_START_ADDR in FEATURE_MB instead of being written.
-        QueueAction(() => ReadAdditionalInfo(node), OemTraceability.AdditionalInfo, CommLayerInterface.ReadWriteStatus.RW, node);
+        QueueAction(() => ReadAdditionalInfo(node), OemTraceability.AdditionalInfo, CommLayerInterface.ReadWriteStatus.Reset, node);
     }
 
     protected void ReadAdditionalInfo(NetworkNode node)

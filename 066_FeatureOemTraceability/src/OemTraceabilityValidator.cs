@@ -13,8 +13,7 @@ internal class OemTraceabilityValidator : ParameterValidator, IFormatValidator
     /// </summary>
     public void ValidateModel(OemTraceabilityViewModelData model)
     {
-        // The text fields are passed to the voltage validators as given, so their limits come from
-        // those validators.
+        // The text fields go to the text overloads of these validators.
         ValidateMaxAcVoltage(model.AdditionalInfo);
         ValidateMinAcVoltage(model.LuminaireColor);
         ValidateMinAcVoltage(model.LuminaireIdentification);

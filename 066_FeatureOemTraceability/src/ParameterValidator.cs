@@ -359,7 +359,7 @@ internal class ParameterValidator
         } while ( false );
     }
 
-    protected void ValidateLampSupplier(Parameter<string> parameter)
+    protected void ValidateMinAcVoltage(Parameter<string> parameter)
     {
         do
         {
@@ -376,7 +376,7 @@ internal class ParameterValidator
         } while ( false );
     }
 
-    protected void ValidateProductIdentifier(Parameter<string> parameter)
+    protected void ValidateMaxAcVoltage(Parameter<string> parameter)
     {
         do
         {

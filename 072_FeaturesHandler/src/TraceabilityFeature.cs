@@ -108,7 +108,7 @@ internal class TraceabilityFeature : TraceabilityScript
         QueueAction(() =>
         {
             ConfigureTracingByNode(node, userId, (byte)programmerType, (byte)interfaceType, programmerVersion.Major, programmerVersion.Minor, programmerVersion.Micro, programmerVersion.Update, timeStamp);
-        }, FEATURE_NAME, CommLayerInterface.ReadWriteStatus.WRITE, node);
+        }, FEATURE_NAME, CommLayerInterface.ReadWriteStatus.Write, node);
     }
 
     /// <summary>
@@ -122,7 +122,7 @@ internal class TraceabilityFeature : TraceabilityScript
         QueueAction(() =>
         {
             ReadTraceabilityDataByNode(node);
-        }, FEATURE_NAME, CommLayerInterface.ReadWriteStatus.READ, node);
+        }, FEATURE_NAME, CommLayerInterface.ReadWriteStatus.Read, node);
     }
 
     /// <summary>

@@ -114,7 +114,7 @@ internal class TraceabilityFeature2 : TraceabilityFeatureBase
 
         _currentAddress = 0;
 
-        QueueAction(CheckRecordTimeStamp, FEATURE_NAME_RECORD_INDEX, restart: ReadWriteStatus.NEVER, node: node);
+        QueueAction(CheckRecordTimeStamp, FEATURE_NAME_RECORD_INDEX, readWriteStatus: ReadWriteStatus.Read, node: node);
     }
 
     /// <summary>
@@ -137,7 +137,7 @@ internal class TraceabilityFeature2 : TraceabilityFeatureBase
         // their defaults.
         _recordDataReadBuffer = new TraceabilityRecordData();
 
-        QueueAction(() => ReadRecordData(recordIndex, node), FEATURE_NAME_RECORD_DATA, restart: ReadWriteStatus.NEVER, node: node);
+        QueueAction(() => ReadRecordData(recordIndex, node), FEATURE_NAME_RECORD_DATA, readWriteStatus: ReadWriteStatus.Read, node: node);
     }
 
     private void ReadRecordData(int recordIndex, NetworkNode node)
@@ -179,14 +179,14 @@ internal class TraceabilityFeature2 : TraceabilityFeatureBase
             //After checking address with current timestamp Byte, check next timestamp byte
             _currentAddress++;
             // Matching continues with the next byte of the same record.
-            QueueActionsToExistingSubQueue(new List<Action> { CheckRecordTimeStamp }, FEATURE_NAME_RECORD_INDEX, ReadWriteStatus.NEVER, message.Node);
+            QueueActionsToExistingSubQueue(new List<Action> { CheckRecordTimeStamp }, FEATURE_NAME_RECORD_INDEX, ReadWriteStatus.Read, message.Node);
             return;
         }
 
         // A timeout re-reads the same byte. It does not move on to another record.
-        if (message.Result == ReadWriteStatus.TIMEOUT)
+        if (message.Result == Result.TimeOut)
         {
-            QueueActionsToExistingSubQueue(new List<Action> { CheckRecordTimeStamp }, FEATURE_NAME_RECORD_INDEX, ReadWriteStatus.NEVER, message.Node);
+            QueueActionsToExistingSubQueue(new List<Action> { CheckRecordTimeStamp }, FEATURE_NAME_RECORD_INDEX, ReadWriteStatus.Read, message.Node);
             return;
         }
 
@@ -196,7 +196,7 @@ internal class TraceabilityFeature2 : TraceabilityFeatureBase
         {
             NextRecord();
             _currentAddress = 0;
-            QueueActionsToExistingSubQueue(new List<Action> { CheckRecordTimeStamp }, FEATURE_NAME_RECORD_INDEX, ReadWriteStatus.NEVER, message.Node);
+            QueueActionsToExistingSubQueue(new List<Action> { CheckRecordTimeStamp }, FEATURE_NAME_RECORD_INDEX, ReadWriteStatus.Read, message.Node);
         }
         else
         {
@@ -229,7 +229,7 @@ internal class TraceabilityFeature2 : TraceabilityFeatureBase
 
     private void ReadRecordDataMessage(CommunicationMessage message)
     {
-        var success = message.Result == ReadWriteStatus.OK;
+        var success = message.Result == Result.Ok;
 
         // Reports the outcome to the waiting RetryHandler, so a failed read can be retried up to
         // MAX_RETRY times.

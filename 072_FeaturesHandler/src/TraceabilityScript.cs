@@ -37,5 +37,5 @@ internal abstract class TraceabilityScript : FeatureGenerics.Scripts.FeatureScri
     /// Read the traceability data
     /// </summary>
     /// <param name="node">Dali device</param>
-    internal abstract void ReadTraceability(NetworkNode node);
+    internal abstract void ReadTraceabilityData(NetworkNode node);
 }

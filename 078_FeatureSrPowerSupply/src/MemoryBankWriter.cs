@@ -6,6 +6,8 @@ using NetworkLayout;
 
 internal class MemoryBankWriter : PowerSupplyScript
 {
+    private readonly CommunicationInterfaceProxy _commInterfaceProxy;
+
     public MemoryBankWriter(ICommunicationManager commManager) : base(commManager)
     {
         _commInterfaceProxy = new CommunicationInterfaceProxy(commManager);
@@ -16,12 +18,12 @@ internal class MemoryBankWriter : PowerSupplyScript
         return new List<ushort> {(ushort) ArrayIndex.lw(5)};
     }
 
-    protected override void GetPowerEnable(NetworkNode node)
+    protected override void PerformReadFromDevice(NetworkNode node)
     {
         ReadMemoryBank((ushort) ArrayIndex.lw(5), (byte) ArrayIndex.lw(3), (byte) ArrayIndex.lw(0), HandleMessage, node);
     }
 
-    protected override void HandleReadResponse(CommunicationMessage message)
+    protected override void HandleMessage(CommunicationMessage message)
     {
         var status = message.Data[ArrayIndex.lw(2)];
         // The supply counts as on only when the status byte equals the on value; any other byte

@@ -1,5 +1,4 @@
 using FeatureGenerics.ViewModel;
-using Generics;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -2,7 +2,7 @@ using System.Data;
 using CommLayer;
 using CommLayerInterface;
 using FeatureGenerics.Scripts;
-using Utility.FeatureSet;
+using Utility;
 using NetworkLayout;
 
 namespace FeatureCctMultiChannel
@@ -69,7 +69,7 @@ namespace FeatureCctMultiChannel
             FeatureData[FeatureSet.CctMultiChannel.CurveRecords].Clear();
             // Read and write queue under the same Values key and differ only in the pending
             // status.
-            QueueAction(() => ReadValuesData(node), FeatureSet.CctMultiChannel.Values, ReadWriteStatus.ReadPending, node);
+            QueueAction(() => ReadValuesData(node), FeatureSet.CctMultiChannel.Values, ReadWriteStatus.Read, node);
         }
 
         public void WriteValues(byte[] values, NetworkNode node)
@@ -81,7 +81,7 @@ namespace FeatureCctMultiChannel
             FeatureData[FeatureSet.CctMultiChannel.CurveRecords].Clear();
             // The lambda holds the array reference, not a copy, so the caller must leave values
             // unchanged until the queued write has run.
-            QueueAction(() => WriteValuesData(values, node), FeatureSet.CctMultiChannel.Values, ReadWriteStatus.WritePending, node);
+            QueueAction(() => WriteValuesData(values, node), FeatureSet.CctMultiChannel.Values, ReadWriteStatus.Write, node);
         }
     }
 }

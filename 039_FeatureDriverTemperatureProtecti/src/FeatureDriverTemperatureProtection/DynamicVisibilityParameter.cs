@@ -11,6 +11,13 @@ namespace FeatureDriverTemperatureProtection
         private readonly T _disabledValue;
         private bool _hasParameter;
 
+        public DynamicVisibilityParameter(string valueName, string readableValueName, T disabledValue) : base(valueName, readableValueName)
+        {
+            // Starts out available, as ShutDownParameter does; SetHasParameter switches it off.
+            _hasParameter = true;
+            _disabledValue = disabledValue;
+        }
+
         public override T Value
         {
             get => _hasParameter ? base.Value : _disabledValue;

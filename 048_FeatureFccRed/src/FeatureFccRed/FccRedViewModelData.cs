@@ -20,14 +20,14 @@ namespace FeatureFccRed
             // through the typed accessors.
             InitializeParameterDictionary();
             InitializeDefaults();
-            ValidateModelDelegate = FccRedModelValidator.Validate;
-            CorrectModelDelegate = FccRedModelValidator.Correct;
+            ValidateModelDelegate = FccRedModelValidator.ValidateFccRedModel;
+            CorrectModelDelegate = FccRedModelValidator.ValidateModel;
         }
 
         private FccRedViewModelData(FccRedViewModelData model) : base(model.FeatureId, model.ReadableName, model.FeatureVersion, model.FeatureIdExtension)
         {
-            ValidateModelDelegate = FccRedModelValidator.Validate;
-            CorrectModelDelegate = FccRedModelValidator.Correct;
+            ValidateModelDelegate = FccRedModelValidator.ValidateFccRedModel;
+            CorrectModelDelegate = FccRedModelValidator.ValidateModel;
             InitializeParameterDictionary();
             SupportedTestMaskIds = model.SupportedTestMaskIds;
             SupportedWirelessInterfaces = model.SupportedWirelessInterfaces;

@@ -233,7 +233,7 @@ namespace FeatureLampSelection
 
             void ReadAllLamps()
             {
-                lampScript.AllLamps_getv1(this.ReadNode);
+                lampScript.OnReadPressed(this.ReadNode);
             }
 
             // The available lamps are requested first because the selected lamp is looked up in
@@ -251,7 +251,7 @@ namespace FeatureLampSelection
 
             void WriteLampSelection()
             {
-                lampScript.AllLamps_getv1(this.ReadNode);
+                lampScript.OnReadPressed(this.ReadNode);
             }
 
             // The write starts by reading the available lamps. The actual write happens in

@@ -1,4 +1,3 @@
-using FeatureLampSelection.FeatureImplementation.ViewModel;
 using FeatureGenerics;
 using FeatureGenerics.ViewModel;
 using System;

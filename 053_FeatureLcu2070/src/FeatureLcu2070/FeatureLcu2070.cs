@@ -3,7 +3,6 @@ using System.Data;
 using FeatureGenerics;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.Scripts;
-using FeatureGenerics.SSCOMDataDictionary;
 using FeatureGenerics.ViewModel;
 using FeatureGenerics.Interfaces;
 using NetworkLayout;

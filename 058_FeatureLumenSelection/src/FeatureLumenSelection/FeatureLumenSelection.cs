@@ -26,7 +26,7 @@ namespace FeatureLumenSelection
         /// Only the script id equal to this class name yields a script; any other id gets null, so
         /// callers must handle a missing script.
         /// </summary>
-        public FeatureScript GetScript(string scriptId, ICommunicationManager commManager)
+        public FeatureScript GetScript(string scriptId, ICommunicationManager commManager, object specialParametersObject = null)
         {
             if (scriptId ==nameof(FeatureLumenSelection))
             {
@@ -40,7 +40,7 @@ namespace FeatureLumenSelection
         /// The featureId and readableName arguments are ignored; the view model always takes the
         /// lumen selection id and short name.
         /// </summary>
-        public FeatureViewModel GetViewModel(int featureVersion, String featureId = null, String readableName = null)
+        public FeatureViewModel GetViewModel(int featureVersion, String featureId = null, String readableName = null, object specialParametersObject = null)
         {
             return new LumenSelectionViewModel(FeatureSet.LumenSelection.FeatureId, FeatureSet.LumenSelection.ShortName, featureVersion);
         }

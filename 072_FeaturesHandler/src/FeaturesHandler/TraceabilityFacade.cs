@@ -78,7 +78,7 @@ namespace FeaturesHandler
         public void ReadTraceabilityLog(NetworkNode node)
         {
             this._traceabilityScript.FeatureReceived += this.OnTraceabilityLogRead;
-            this._traceabilityScript.ReadTraceabilityLog(node);
+            this._traceabilityScript.ReadTraceabilityData(node);
         }
 
         void OnTraceabilityLogRead(object sender, FeatureEventArgs featureEventArgs)

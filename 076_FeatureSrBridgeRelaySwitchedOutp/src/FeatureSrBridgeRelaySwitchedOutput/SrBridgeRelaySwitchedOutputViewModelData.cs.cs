@@ -74,9 +74,9 @@ namespace FeatureSrBridgeRelaySwitchedOutput
             this.HasEnabled = true;
 
             // The range follows the known behaviours, e.g. keys 0, 1 and 4 give Min 0 and Max 4.
-            this.Parameters[Utility.FeatureSet.SrBridgeRelaySwitchedOutput.RelayBehavior].Min = SrBridgeRelaySwitchedOutputViewModelDefaults.RelayBehavior.Keys.Min();
-            this.Parameters[Utility.FeatureSet.SrBridgeRelaySwitchedOutput.RelayBehavior].Max = SrBridgeRelaySwitchedOutputViewModelDefaults.RelayBehavior.Keys.Max();
-            this.Parameters[Utility.FeatureSet.SrBridgeRelaySwitchedOutput.RelayBehavior].Value = 0;
+            this.RelayBehavior.Min = SrBridgeRelaySwitchedOutputViewModelDefaults.RelayBehavior.Keys.Min();
+            this.RelayBehavior.Max = SrBridgeRelaySwitchedOutputViewModelDefaults.RelayBehavior.Keys.Max();
+            this.RelayBehavior.Value = 0;
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace FeatureSrPowerSupply
             SubscribeEvents();
 
             // One change notification is raised after the copy and resubscription are complete.
-            InvokeViewModelChanged(suppressPropertyChanged : false);
+            InvokeViewModelChanged(false);
         }
     }
 }
