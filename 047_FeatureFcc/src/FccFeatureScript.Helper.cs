@@ -76,7 +76,7 @@ internal abstract partial class FccTestScript : FeatureScript
     protected abstract void ReadFccTestId(NetworkNode node);
     protected abstract void ProcessFccTestIdMessage(CommunicationMessage message);
 
-    internal void setFccTestId(byte fccTestId, NetworkNode node)
+    internal void SendFccTestId(byte fccTestId, NetworkNode node)
     {
         FeatureData[FeatureSet.Fcc.TestId].Clear();
         QueueAction(() => this.WriteFccTestId(fccTestId, node),

@@ -15,7 +15,7 @@ internal class BankNineHandler : StartFadeUpTimeScriptBase
 		return new List<ushort> { (ushort)ConfigValues.Get(9) };
 	}
 	
-	protected override void ReadValue(NetworkNode node)
+	protected override void WriteToDevice(NetworkNode node)
 	{
 		ReadMemoryBank(
 			(ushort)ConfigValues.Get(9),
@@ -35,7 +35,7 @@ internal class BankNineHandler : StartFadeUpTimeScriptBase
 		WriteCommandEntry((ushort)ConfigValues.Get(11), (byte)ConfigValues.Get(12), empty, node, ConfigValues.Get(2) != 0);
 	}
 
-	protected override void HandleMessage(CommunicationMessage message)
+	protected override void ProcessMessage(CommunicationMessage message)
 	{
 		byte[] data = message.Data;
 		Array.Reverse(data);

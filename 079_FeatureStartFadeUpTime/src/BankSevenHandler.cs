@@ -18,7 +18,7 @@ internal class BankSevenHandler : StartFadeUpTimeScriptBase
 		};
 	}
 	
-	protected override void ReadValue(NetworkNode node)
+	protected override void WriteToDevice(NetworkNode node)
 	{
 		ReadMemoryBank((ushort)ConfigValues.Get(7), (byte)ConfigValues.Get(8), (byte)ConfigValues.Get(5), ProcessMessage, node);
 	}
@@ -32,7 +32,7 @@ internal class BankSevenHandler : StartFadeUpTimeScriptBase
 		LockMemoryBank((ushort)ConfigValues.Get(7), node);
 	}
 
-	protected override void HandleMessage(CommunicationMessage message)
+	protected override void ProcessMessage(CommunicationMessage message)
 	{
 		byte[] data = message.Data;
 		Array.Reverse(data);
