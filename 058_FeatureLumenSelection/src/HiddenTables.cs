@@ -6,3 +6,9 @@ internal static class FeatureConfig
 {
     internal static int cf(int key) { return key; }
 }
+
+/// <summary>Numbered messages of the lumen selection view model.</summary>
+internal static class EmbeddedStringLoader
+{
+    internal static string LookupString(int key) { return key.ToString(); }
+}

@@ -17,7 +17,7 @@ using static FeatureGenerics.FeatureGenericStrings;
 /// </summary>
 internal abstract class LumenSelectionScriptBase : FeatureScript
 {
-    protected LumenSelectionScriptBase(ICommunicationManager commManager) : base(commManager, null)
+    protected LumenSelectionScriptBase(ICommunicationManager commManager) : base(commManager)
     {
         // Each table name, its one column and its FeatureData key all use the same setting name,
         // so lookups by that name always find the matching table.

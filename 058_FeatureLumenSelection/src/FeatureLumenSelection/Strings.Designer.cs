@@ -69,5 +69,11 @@ namespace FeatureLumenSelection {
                 return ResourceStore.GetString("ViewModel_LuminaireOutputRatioName", resourceCulture);
             }
         }
+        
+        internal static string ErrorWhileSavingFeatureValues {
+            get {
+                return ResourceStore.GetString("DataHandler_Error_WhileSavingFeatureValues", resourceCulture);
+            }
+        }
     }
 }
