@@ -49,7 +49,7 @@ class StepDimmingFeature : StepDimmingScript
     /// </summary>
     /// <param name="enabled">True to enable step dimming.</param>
     /// <param name="node">Node to write to.</param>
-    protected override void __n5af0acca57065538ce20fc86(bool enabled, NetworkNode node)
+    protected override void SetEnabled(bool enabled, NetworkNode node)
     {
         // The enabling and disabling values must stay in step with the test in EnabledStatusFill.
         byte value = (byte)(enabled ? ValueTable.lq(1) : ValueTable.lq(0));

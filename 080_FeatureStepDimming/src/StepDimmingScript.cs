@@ -50,7 +50,7 @@ internal abstract class StepDimmingScript : FeatureScript
     internal void RefreshDimming(NetworkNode node)
     {
         FeatureData[FeatureSet.StepDimming.Enabled].Clear();
-        QueueAction(() => ApplyStepDimming(node), FeatureSet.StepDimming.Enabled, ReadWriteStatus.Pending, node);
+        QueueAction(() => ApplyStepDimming(node), FeatureSet.StepDimming.Enabled, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
@@ -59,7 +59,7 @@ internal abstract class StepDimmingScript : FeatureScript
     /// </summary>
     internal void WriteEnabled(bool enabled, NetworkNode node)
     {
-        QueueAction(() => SetEnabled(enabled, node), FeatureSet.StepDimming.Enabled, ReadWriteStatus.PendingWrite, node);
+        QueueAction(() => SetEnabled(enabled, node), FeatureSet.StepDimming.Enabled, ReadWriteStatus.Write, node);
     }
 
     /// <summary>
@@ -72,7 +72,7 @@ internal abstract class StepDimmingScript : FeatureScript
         FeatureData[FeatureSet.StepDimming.BiLevelActiveDimLevel].Clear();
         FeatureData[FeatureSet.StepDimming.TriLevelLine1ActiveDimLevel].Clear();
         FeatureData[FeatureSet.StepDimming.TriLevelLine2ActiveDimLevel].Clear();
-        QueueAction(() => ReloadValues(node), FeatureSet.StepDimming.Values, ReadWriteStatus.Pending, node);
+        QueueAction(() => ReloadValues(node), FeatureSet.StepDimming.Values, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
@@ -81,7 +81,7 @@ internal abstract class StepDimmingScript : FeatureScript
     /// </summary>
     internal void WriteValues(Dictionary<string, byte> values, NetworkNode node)
     {
-        QueueAction(() => ApplyValues(values, node), FeatureSet.StepDimming.Values, ReadWriteStatus.PendingWrite, node);
+        QueueAction(() => ApplyValues(values, node), FeatureSet.StepDimming.Values, ReadWriteStatus.Write, node);
     }
 
     protected abstract void ApplyStepDimming(NetworkNode node);

@@ -2,7 +2,6 @@ using DeviceLayerInterface;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.Interfaces;
 using FeatureGenerics.Scripts;
-using FeatureGenerics.UserControls;
 using FeatureGenerics.ViewModel;
 using NetworkLayout;
 using Utility;

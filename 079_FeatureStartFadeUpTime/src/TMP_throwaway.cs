@@ -1,3 +1,0 @@
-namespace CommunicationLayerInterface { public static class CommunicationLayerConstants { public static class FeatureStartUpFadeTime { public const int NvMaxAdjustableFadeTime = 1; } } }
-namespace DataGenerics { class X {} } namespace FeatureGenerics.Permissions { class X {} }
-namespace FeatureStartFadeUpTime { class StartFadeUpTimeDataHandler : FeatureGenerics.DataHandler.FeatureDataHandlerBase { public StartFadeUpTimeDataHandler(AdjustableStartupTimeViewModel m):base(m, Utility.FeatureSet.StartUpFadeTime){} public override void HandleFeatureDataReceived(string s){} } static class ScriptIds { public const string Read="", Write="", WriteToFlash=""; } }
