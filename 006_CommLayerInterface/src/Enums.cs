@@ -45,7 +45,8 @@ namespace CommLayerInterface
         /// <summary>Writing the selected features, verified when asked for.</summary>
         Validating,
         /// <summary>Resetting the selected features to their defaults.</summary>
-        Purging
+        Purging,
+        ReadWrite
     }
 
     public enum InterfaceConnectionStatus
@@ -54,7 +55,8 @@ namespace CommLayerInterface
         Connected,
         Disconnected,
         ConnectionFailed,
-        FirmwareVersionMissMatchTooLow
+        FirmwareVersionMissMatchTooLow,
+        Running
     }
 
     /// <summary>

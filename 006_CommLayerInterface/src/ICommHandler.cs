@@ -223,6 +223,13 @@ namespace CommLayerInterface
     }
 
     /// <summary>
+    /// Marks a handler whose communication can be aborted; no caller uses members of it.
+    /// </summary>
+    public interface ICommAbortControl
+    {
+    }
+
+    /// <summary>
     /// A handler serving ArtNet universes.
     /// </summary>
     public interface IUniverse

@@ -34,7 +34,7 @@ internal abstract class WorkingHoursScript : FeatureScript
   public void RefreshWorkingHours(NetworkNode node)
   {
     FeatureData[FeatureSet.WorkingHours.Value].Clear();
-    QueueAction(() => HandleGetWorkingHours(node), FeatureSet.WorkingHours.Value, ReadWriteStatus.GetValue, node);
+    QueueAction(() => HandleGetWorkingHours(node), FeatureSet.WorkingHours.Value, ReadWriteStatus.Read, node);
   }
 
   #endregion

@@ -18,7 +18,7 @@ class WorkingHoursWriter : WorkingHoursScript
     public WorkingHoursWriter(ICommunicationManager commManager)
         : base(commManager) { }
 
-    public override void ScheduleWorkingHours(int workingHours, NetworkNode node)
+    public override void ApplyWorkingHours(int workingHours, NetworkNode node)
     {
 
         // Accepts 0 to 3 hours; anything else throws before any stored feature data is cleared.
@@ -51,7 +51,7 @@ class WorkingHoursWriter : WorkingHoursScript
         return new List<ushort> { User };
     }
 
-    protected override void ReadWorkingHours(NetworkNode node)
+    protected override void HandleGetWorkingHours(NetworkNode node)
     {
         ReadMemoryBank(User, MemoryWorkingHoursStart, DataLenWorkingHours, HandleMessage, node);
     }

@@ -17,7 +17,7 @@ class WorkingMinutesWriter : WorkingHoursScript
     public WorkingMinutesWriter(ICommunicationManager commManager)
         : base(commManager) { }
 
-    public override void ScheduleWorkingHours(int workingHours, NetworkNode node)
+    public override void ApplyWorkingHours(int workingHours, NetworkNode node)
     {
         // 3 hours becomes 180 minutes, so the 0-180 check matches the 0-3 hour message.
         int workingHoursInMinutes = workingHours * 60;
@@ -37,7 +37,7 @@ class WorkingMinutesWriter : WorkingHoursScript
     {
         return new List<ushort> { Reserved };
     }
-    protected override void ReadWorkingHours(NetworkNode node)
+    protected override void HandleGetWorkingHours(NetworkNode node)
     {
         ReadMemoryBank(Reserved, MemoryWorkingHoursStart, DataLenWorkingHours, HandleMessage, node);
     }

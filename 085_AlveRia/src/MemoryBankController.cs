@@ -16,7 +16,7 @@ class MemoryBankController : CalvetoScriptBase
         return new List<ushort>() {(ushort)ConstantValues.le(4)};
     }
 
-    protected override void DoGetStoredValue(NetworkNode node)
+    protected override void ExecuteNodeAction(NetworkNode node)
     {
         ReadMemoryBank((ushort)ConstantValues.le(4), (byte)ConstantValues.le(3), (byte)ConstantValues.le(2),
             ProcessMessage, node);
@@ -37,7 +37,7 @@ class MemoryBankController : CalvetoScriptBase
         WriteMemoryBank((ushort)ConstantValues.le(4), (byte)ConstantValues.le(3), newValue, node);
         LockMemoryBank((ushort)ConstantValues.le(4), node);
     }
-    protected override void HandleMessage(CommunicationMessage message)
+    protected override void ProcessMessage(CommunicationMessage message)
     {      
         byte[] data = message.Data;
 

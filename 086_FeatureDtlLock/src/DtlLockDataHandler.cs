@@ -1,7 +1,6 @@
 using FeatureDtlLock;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.ViewModel;
-using Interface.Protocol;
 using System.Data;
 using Utility;
 
@@ -81,7 +80,7 @@ class DtlLockDataHandler : FeatureDataHandlerBase, IFileDataHandler
 
         switch (featureName)
         {
-            case FeatureSet.DtlLock.Enabled:
+            case string id when id == FeatureSet.DtlLock.Enabled:
                 if (m_tempModel.HasEnabled)
                 {
                     DataTable dt_dpscCtrlEnabled = this.Script.GetData(FeatureSet.DtlLock.Enabled);

@@ -29,7 +29,7 @@ internal abstract class DtlLockScriptBase : FeatureScript
     /// <param name="node">Device to read feature value.</param>
     internal void RefreshLock(NetworkNode node)
     {
-        QueueAction(() => UpdateEnableDtlLockValue(node), FeatureSet.DtlLock.Enabled, ReadWriteStatus.ReadOnly, node);
+        QueueAction(() => UpdateEnableDtlLockValue(node), FeatureSet.DtlLock.Enabled, ReadWriteStatus.Read, node);
         // The cached table is emptied right after queuing the read, so stale rows from an earlier
         // read are not taken for the new result.
         FeatureData[FeatureSet.DtlLock.Enabled].Clear();
@@ -44,7 +44,7 @@ internal abstract class DtlLockScriptBase : FeatureScript
     {
         // The flag is sent to the device as one byte, 1 for enabled and 0 for disabled.
         QueueAction(() => ApplyLockValue((byte)(enabled ? 1 : 0), node),
-            FeatureSet.DtlLock.Enabled, ReadWriteStatus.WriteOnly, node);
+            FeatureSet.DtlLock.Enabled, ReadWriteStatus.Write, node);
     }
 
     protected abstract void ApplyLockValue(byte value, NetworkNode node);

@@ -1,6 +1,5 @@
 using FeatureDtlLock;
 using FeatureGenerics.ViewModel;
-using FeatureGenerics.Validation;
 using System;
 
 internal static class DtlLockValidator

@@ -22,7 +22,7 @@ internal class FeatureLockBankHandler : DtlLockScriptBase {
     });
   }
 
-  protected override void __n5af0acca57065538ce20fc86(NetworkNode node) {
+  protected override void UpdateEnableDtlLockValue(NetworkNode node) {
     ReadMemoryBank((ushort)BankIdTable.lj(4),
                    (byte)BankIdTable.lj(3),
                    (byte)BankIdTable.lj(1),
@@ -30,7 +30,7 @@ internal class FeatureLockBankHandler : DtlLockScriptBase {
                    node);
   }
 
-  protected override void ExecuteBankCommands(byte value, NetworkNode node) {
+  protected override void ApplyLockValue(byte value, NetworkNode node) {
     byte[] message = new byte[BankIdTable.lj(1)];
 
     message[BankIdTable.lj(0)] = value;

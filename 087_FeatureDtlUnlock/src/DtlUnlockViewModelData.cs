@@ -126,7 +126,7 @@ namespace FeatureDtlUnlock
 
         void CorrectModel()
         {
-            Enable = true;
+            FeatureEnabled = true;
             ((Parameter<byte>)Parameters[FeatureSet.DtlUnlock.UnlockCommand]).Min = UNLOCK_COMMAND_DISABLED;
             ((Parameter<byte>)Parameters[FeatureSet.DtlUnlock.UnlockCommand]).Max = UNLOCK_COMMAND_ENABLED;
             ((Parameter<byte>)Parameters[FeatureSet.DtlUnlock.UnlockCommand]).Value = UNLOCK_COMMAND_DISABLED;

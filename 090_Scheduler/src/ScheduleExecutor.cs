@@ -586,7 +586,7 @@ namespace Scheduler
                         _dataToCopy, null);
                     break;
 
-                case DcItem.DcItemType.VerifyString:
+                case DcItem.DcItemType.Verify:
                     // The expected bytes are stored before the read is started, because
                     // OnVerifyDataRead compares against them.
                     _dataToVerify = item.DataArray;

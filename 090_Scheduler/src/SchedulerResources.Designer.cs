@@ -12,7 +12,7 @@ namespace Scheduler {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class SchedulerResources {
+    internal partial class SchedulerResources {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -191,7 +191,7 @@ namespace AlveRia
             {
                 // DefaultMode is compared here as well as the value parameter, even though it is
                 // not part of Parameters.
-                if (!CALVETOValue.IsEqual(current.CALVETOValue) ||
+                if (!CALVETOValue.Equals(current.CALVETOValue) ||
                     DefaultMode != current.DefaultMode)
                 {
                     return true;

@@ -1,0 +1,9 @@
+namespace Scheduler
+{
+    public enum ScheduleExecutorState
+    {
+        Stopped,
+        Running,
+        Paused
+    }
+}
