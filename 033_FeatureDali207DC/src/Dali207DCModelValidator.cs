@@ -26,7 +26,7 @@ namespace FeatureDali207DC
         if (vm.FastFadeTime.Value > (int)FastFadeTimeValues.NoFade &&
             vm.FastFadeTime.Value != (int)FastFadeTimeValues.Nonimplemented)
         {
-          vm.FastFadeTime.Status    = ParameterStatus.Incorrect;
+          vm.FastFadeTime.Status    = ParameterStatus.Invalid;
           vm.FastFadeTime.StatusMessage = string.Empty;
         }
 
@@ -35,7 +35,7 @@ namespace FeatureDali207DC
         {
           if (vm.DimmingCurve.Value != 0)
           {
-            vm.DimmingCurve.Status    = ParameterStatus.Incorrect;
+            vm.DimmingCurve.Status    = ParameterStatus.Invalid;
             vm.DimmingCurve.StatusMessage = string.Empty;
           }
         }
@@ -43,7 +43,7 @@ namespace FeatureDali207DC
         if (vm.FastFadeTime2.Value > (int)FastFadeTimeValues.NoFade &&
             vm.FastFadeTime2.Value != (int)FastFadeTimeValues.Nonimplemented)
         {
-          vm.FastFadeTime2.Status = ParameterStatus.Incorrect;
+          vm.FastFadeTime2.Status = ParameterStatus.Invalid;
           vm.FastFadeTime2.StatusMessage = string.Empty;
         }
 
@@ -51,7 +51,7 @@ namespace FeatureDali207DC
         {
           if (vm.DimmingCurve2.Value != 0)
           {
-            vm.DimmingCurve2.Status = ParameterStatus.Incorrect;
+            vm.DimmingCurve2.Status = ParameterStatus.Invalid;
             vm.DimmingCurve2.StatusMessage = string.Empty;
           }
         }

@@ -65,7 +65,7 @@ namespace FeatureDali207DC
       FeatureData[FeatureSet.Dali207DC.Channel2DimmingCurve].Clear();
       // The read runs later on the queue under the Values key, marked as requested with no valid
       // data until it completes.
-      QueueAction(() => ReadValuesData(node), FeatureSet.Dali207DC.Values, ReadWriteStatus.ReadRequestedNoValidData, node);
+      QueueAction(() => ReadValuesData(node), FeatureSet.Dali207DC.Values, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
@@ -74,7 +74,7 @@ namespace FeatureDali207DC
     /// </summary>
     public void WriteValues(byte[] values, NetworkNode node)
     {
-      QueueAction(() => WriteValuesData(values, node), FeatureSet.Dali207DC.Values, ReadWriteStatus.WriteRequestedNoValidData, node);
+      QueueAction(() => WriteValuesData(values, node), FeatureSet.Dali207DC.Values, ReadWriteStatus.Write, node);
     }
 
     /// <summary>
@@ -83,7 +83,7 @@ namespace FeatureDali207DC
     /// </summary>
     public void WriteChannelValues(byte[] values, NetworkNode node)
     {
-      QueueAction(() => WriteSecondChannelValuesData(values, node), FeatureSet.Dali207DC.Dali207DCChannelValues, ReadWriteStatus.WriteRequestedNoValidData, node);
+      QueueAction(() => WriteSecondChannelValuesData(values, node), FeatureSet.Dali207DC.Dali207DCChannelValues, ReadWriteStatus.Write, node);
     }
 
     #endregion FeatureScript methods

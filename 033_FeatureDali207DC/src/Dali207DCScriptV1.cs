@@ -4,7 +4,7 @@ using CommLayerInterface;
 using FeatureGenerics.ViewModel;
 using NetworkLayout;
 using Utility;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 namespace FeatureDali207DC
 {

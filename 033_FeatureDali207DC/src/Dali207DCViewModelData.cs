@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Utility;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 namespace FeatureDali207DC
 {

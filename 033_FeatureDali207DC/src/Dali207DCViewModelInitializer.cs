@@ -2,9 +2,7 @@ using System;
 using DeviceLayerInterface;
 using FeatureGenerics.ViewModel;
 using FeatureGenerics;
-using Feature.Dali207DC.Properties;
 using DeviceLayerInterface.FeatureProperties;
-using DeviceLayerInterface.DataContracts.DALI;
 
 namespace FeatureDali207DC
 {

@@ -63,5 +63,14 @@ namespace FeatureDali207DC {
                 return ResourceManager.GetString("SecondResourceText", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up the localized name of a channel assignment parameter.
+        /// </summary>
+        internal static string Dali207DCChannel {
+            get {
+                return ResourceManager.GetString("Dali207DCChannel", resourceCulture);
+            }
+        }
     }
 }

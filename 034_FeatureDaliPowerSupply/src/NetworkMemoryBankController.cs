@@ -11,6 +11,8 @@ using NetworkLayout;
  */
 internal class NetworkMemoryBankController : MemoryBankControllerBase
 {   
+    private readonly CommunicationInterfaceProxy _commInterfaceProxy;
+
     /**
      * Constructor
      * 
@@ -36,13 +38,13 @@ internal class NetworkMemoryBankController : MemoryBankControllerBase
      * 
      * @param[in] node - The node to read from
      */
-    protected override void BeginRead(NetworkNode node)
+    protected override void ReadEnabledNode(NetworkNode node)
     {        
         ReadMemoryBank(
             (ushort)ProtocolConstants.GetValue(4),
             (byte)ProtocolConstants.GetValue(3),
             (byte)ProtocolConstants.GetValue(0),
-            FinishRead,
+            SendMessage,
             node);
     }
 
@@ -51,12 +53,12 @@ internal class NetworkMemoryBankController : MemoryBankControllerBase
      * 
      * @param[in] message Memory read result form target node
      */
-    protected override void HandleReadResponse(CommunicationMessage message)
+    protected override void SendMessage(CommunicationMessage message)
     {
         // The flag is on only when the byte at index GetValue(1) equals GetValue(0), the same
-        // value SetMemoryBankState writes for true.
+        // value WriteEnabledNode writes for true.
         bool enabled = message.Data[ProtocolConstants.GetValue(1)] == ProtocolConstants.GetValue(0);
-        FinishRead(enabled);
+        AddEnabledRow(enabled);
     }
 
     /**
@@ -65,7 +67,7 @@ internal class NetworkMemoryBankController : MemoryBankControllerBase
      * @param[in] enabled The power state to set the target to. True is on, false is off.
      * @param[in] node    The node to write to
      */
-    protected override void SetMemoryBankState(bool enabled, NetworkNode node)
+    protected override void WriteEnabledNode(bool enabled, NetworkNode node)
     {
         if (!enabled)
         {            

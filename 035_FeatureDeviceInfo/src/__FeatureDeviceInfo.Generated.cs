@@ -102,7 +102,7 @@ internal abstract class DeviceInfoScript : FeatureScript
         this.FeatureData[Utility.FeatureSet.DeviceInfo.DeviceModel].Clear();
 
         // Pre-Action QueueAction
-        this.QueueAction(() => OnNodeRefreshed(node), Utility.FeatureSet.DeviceInfo.DeviceModel, ReadWriteStatus.READ, node);
+        this.QueueAction(() => OnNodeRefreshed(node), Utility.FeatureSet.DeviceInfo.DeviceModel, ReadWriteStatus.Read, node);
     }
 
     internal void ReadDeviceLabel(NetworkNode node)
@@ -111,7 +111,7 @@ internal abstract class DeviceInfoScript : FeatureScript
         this.FeatureData[Utility.FeatureSet.DeviceInfo.DeviceLabel].Clear();
 
         // Pre-Action QueueAction
-        this.QueueAction(() => OnNodeSynced(node), Utility.FeatureSet.DeviceInfo.DeviceLabel, ReadWriteStatus.READ, node);
+        this.QueueAction(() => OnNodeSynced(node), Utility.FeatureSet.DeviceInfo.DeviceLabel, ReadWriteStatus.Read, node);
     }
 
     internal void ReadOrderCode(NetworkNode node)
@@ -120,7 +120,7 @@ internal abstract class DeviceInfoScript : FeatureScript
         this.FeatureData[Utility.FeatureSet.DeviceInfo.OrderCode].Clear();
 
         // Pre-Action QueueAction
-        this.QueueAction(() => OnNodeCommitted(node), Utility.FeatureSet.DeviceInfo.OrderCode, ReadWriteStatus.READ, node);
+        this.QueueAction(() => OnNodeCommitted(node), Utility.FeatureSet.DeviceInfo.OrderCode, ReadWriteStatus.Read, node);
     }
 
     internal void ReadLedRefBin(NetworkNode node)
@@ -129,7 +129,7 @@ internal abstract class DeviceInfoScript : FeatureScript
         this.FeatureData[Utility.FeatureSet.DeviceInfo.LedReferenceBinCode].Clear();
 
         // Pre-Action QueueAction
-        this.QueueAction(() => OnNodeValidated(node), Utility.FeatureSet.DeviceInfo.LedReferenceBinCode, ReadWriteStatus.READ, node);
+        this.QueueAction(() => OnNodeValidated(node), Utility.FeatureSet.DeviceInfo.LedReferenceBinCode, ReadWriteStatus.Read, node);
     }
 
     internal void ReadLedColor(NetworkNode node)
@@ -138,7 +138,7 @@ internal abstract class DeviceInfoScript : FeatureScript
         this.FeatureData[Utility.FeatureSet.DeviceInfo.LedColorCode].Clear();
 
         // Pre-Action QueueAction
-        this.QueueAction(() => OnNodeColorChanged(node), Utility.FeatureSet.DeviceInfo.LedColorCode, ReadWriteStatus.READ, node);
+        this.QueueAction(() => OnNodeColorChanged(node), Utility.FeatureSet.DeviceInfo.LedColorCode, ReadWriteStatus.Read, node);
     }
 
     internal void ReadLedBin(NetworkNode node)
@@ -147,12 +147,12 @@ internal abstract class DeviceInfoScript : FeatureScript
         this.FeatureData[Utility.FeatureSet.DeviceInfo.LedBinCode].Clear();
 
         // Pre-Action QueueAction
-        this.QueueAction(() => OnNodeBinChanged(node), Utility.FeatureSet.DeviceInfo.LedBinCode, ReadWriteStatus.READ, node);
+        this.QueueAction(() => OnNodeBinChanged(node), Utility.FeatureSet.DeviceInfo.LedBinCode, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
-    /// Writes are queued as READ_WRITE rather than WRITE, and clear the same table a read uses, so
-    /// a write's echoed reply lands in that table too.
+    /// Writes are queued as Write, and clear the same table a read uses, so a write's echoed
+    /// reply lands in that table too.
     /// </summary>
     internal void WriteDeviceModel(String deviceModel, NetworkLayout.NetworkNode node)
     {
@@ -160,7 +160,7 @@ internal abstract class DeviceInfoScript : FeatureScript
         this.FeatureData[Utility.FeatureSet.DeviceInfo.DeviceModel].Clear();
 
         // Pre-Action QueueAction
-        this.QueueAction(() => OnDeviceModelChanged(deviceModel, node), Utility.FeatureSet.DeviceInfo.DeviceModel, ReadWriteStatus.READ_WRITE, node);
+        this.QueueAction(() => OnDeviceModelChanged(deviceModel, node), Utility.FeatureSet.DeviceInfo.DeviceModel, ReadWriteStatus.Write, node);
     }
 
     internal void WriteDeviceLabel(String deviceLabel, NetworkLayout.NetworkNode node)
@@ -169,7 +169,7 @@ internal abstract class DeviceInfoScript : FeatureScript
         this.FeatureData[Utility.FeatureSet.DeviceInfo.DeviceLabel].Clear();
 
         // Pre-Action QueueAction
-        this.QueueAction(() => OnDeviceLabelChanged(deviceLabel, node), Utility.FeatureSet.DeviceInfo.DeviceLabel, ReadWriteStatus.READ_WRITE, node);
+        this.QueueAction(() => OnDeviceLabelChanged(deviceLabel, node), Utility.FeatureSet.DeviceInfo.DeviceLabel, ReadWriteStatus.Write, node);
     }
 
     internal void WriteOrderCode(String orderCode, NetworkLayout.NetworkNode node)
@@ -192,7 +192,7 @@ internal abstract class DeviceInfoScript : FeatureScript
         }
 
         // Pre-Action QueueAction
-        this.QueueAction(() => OnOrderCodeChanged(orderCodeNumber, node), Utility.FeatureSet.DeviceInfo.OrderCode, ReadWriteStatus.READ_WRITE, node);
+        this.QueueAction(() => OnOrderCodeChanged(orderCodeNumber, node), Utility.FeatureSet.DeviceInfo.OrderCode, ReadWriteStatus.Write, node);
     }
 
     /// <summary>
@@ -204,7 +204,7 @@ internal abstract class DeviceInfoScript : FeatureScript
         this.FeatureData[Utility.FeatureSet.DeviceInfo.LedReferenceBinCode].Clear();
 
         // Pre-Action QueueAction
-        this.QueueAction(() => OnLedRefBinChanged(ledBinCode, node), Utility.FeatureSet.DeviceInfo.LedReferenceBinCode, ReadWriteStatus.READ_WRITE, node);
+        this.QueueAction(() => OnLedRefBinChanged(ledBinCode, node), Utility.FeatureSet.DeviceInfo.LedReferenceBinCode, ReadWriteStatus.Write, node);
     }
 
     internal void WriteLedColor(String ledColorCode, NetworkLayout.NetworkNode node)
@@ -213,7 +213,7 @@ internal abstract class DeviceInfoScript : FeatureScript
         this.FeatureData[Utility.FeatureSet.DeviceInfo.LedColorCode].Clear();
 
         // Pre-Action QueueAction
-        this.QueueAction(() => OnLedColorChanged(ledColorCode, node), Utility.FeatureSet.DeviceInfo.LedColorCode, ReadWriteStatus.READ_WRITE, node);
+        this.QueueAction(() => OnLedColorChanged(ledColorCode, node), Utility.FeatureSet.DeviceInfo.LedColorCode, ReadWriteStatus.Write, node);
     }
 
     internal void WriteLedBin(String ledBinCode, NetworkLayout.NetworkNode node)
@@ -222,7 +222,7 @@ internal abstract class DeviceInfoScript : FeatureScript
         this.FeatureData[Utility.FeatureSet.DeviceInfo.LedBinCode].Clear();
 
         // Pre-Action QueueAction
-        this.QueueAction(() => OnLedBinChanged(ledBinCode, node), Utility.FeatureSet.DeviceInfo.LedBinCode, ReadWriteStatus.READ_WRITE, node);
+        this.QueueAction(() => OnLedBinChanged(ledBinCode, node), Utility.FeatureSet.DeviceInfo.LedBinCode, ReadWriteStatus.Write, node);
     }
     #endregion StateMachineDefinition
 

@@ -3,7 +3,7 @@ using ZigbeeIoLib;
 
 internal class DongleFactoryReset : DeviceBase {
 
-    public event EventHandler<StringEventArgs> ResettedToFactory;
+    public override event EventHandler<StringEventArgs> DeviceStateChanged;
 
     // ========================================================================================
 
@@ -11,8 +11,8 @@ internal class DongleFactoryReset : DeviceBase {
 
     // ========================================================================================
 
-    public void RaiseResettedToFactory() {
+    public override void ResetDongle() {
         // Raised with a fixed error code; nothing is sent if no handler is attached.
-        ResettedToFactory?.Invoke(this, new StringEventArgs((Error)ConstantProvider.yj(4)));
+        DeviceStateChanged?.Invoke(this, new StringEventArgs((Error)ConstantProvider.yj(4)));
     }
 }

@@ -12,7 +12,7 @@ internal static class DongleResetStrategyFactory {
         }
 
         // Every other version, including ones at or above the constant above, gets
-        // ConfiguredDongle.
-        return new ConfiguredDongle(deviceProperties);
+        // WrappingDeviceConfiguration.
+        return new WrappingDeviceConfiguration(deviceProperties);
     }
 }

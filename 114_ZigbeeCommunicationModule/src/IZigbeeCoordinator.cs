@@ -63,18 +63,9 @@ internal interface IZigbeeCoordinator
     bool RequestDeviceRemoval(bool deviceRemoved);
 
     /// <summary>
-    /// EN: Check network for new nodes.
-    /// DE: Prüfen Sie das Netzwerk nach neuen Nodes.
+    /// EN: Tells whether the dongle's firmware must be updated.
     /// </summary>
-    /// <returns>
-    /// TRUE if async network detection procedure was successfully started.
-    /// FALSE otherwise.
-    /// </returns>
-    /// <returns>
-    /// TRUE Wenn die Ansynchrone Erkennung erfolgreich gestartet wurde.
-    /// FALSE Sosnt.
-    /// </returns>
-    bool CheckForNewNetworkNodes();
+    bool IsFirmwareUpdateRequired();
 
     /// <summary>
     /// The extended PAN id passed here is the key that the area, join and leave calls below also
@@ -109,7 +100,7 @@ internal interface IZigbeeCoordinator
 
     void BindNode(ZigbeeNode node, ulong extendedPanId);
 
-    void LeaveFromNetworkWithIdentification(ZigbeeNode node);
+    void RemoveNode(ZigbeeNode node);
 
     void PermitJoin(bool startButtonLink, ulong extendedPanId);
 

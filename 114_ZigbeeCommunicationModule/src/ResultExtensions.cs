@@ -3,7 +3,7 @@ using ZigbeeCommunicationModule;
 internal static class ResultExtensions
 {
     /// <summary>
-    /// Only OK maps to OK; None, Failed and any other value all become NotAvailable.
+    /// Only OK maps to Success; None, Failed and any other value all become Fail.
     /// </summary>
     public static CommunicationResult ToCommunicationResult(this Result result)
     {
@@ -11,11 +11,11 @@ internal static class ResultExtensions
         {
             case ZigbeeCommunicationModule.Result.None:
             case ZigbeeCommunicationModule.Result.Failed:
-                return CommunicationResult.NotAvailable;
+                return CommunicationResult.Fail;
             case ZigbeeCommunicationModule.Result.OK:
-                return CommunicationResult.OK;
+                return CommunicationResult.Success;
             default:
-                return CommunicationResult.NotAvailable;
+                return CommunicationResult.Fail;
         }
     }
 }

@@ -10,9 +10,9 @@ class WrappingDeviceConfiguration : DeviceBase
         _deviceProperties = deviceProperties;
     }
 
-    public event EventHandler<StringEventArgs> FactoryResetNew;
+    public override event EventHandler<StringEventArgs> DeviceStateChanged;
 
-    public void RequestFactoryReset()
+    public override void ResetDongle()
     {
         // Subscribing before the request ensures a reply raised during ResetToFactoryNew is not
         // missed; each call adds one handler, so overlapping calls share one reply.
@@ -24,7 +24,7 @@ class WrappingDeviceConfiguration : DeviceBase
     {
         // Unsubscribing first makes each request forward only one result.
         _deviceProperties.ResetToFactoryResult -= _deviceProperties_ResetToFactoryNew;
-        FactoryResetNew?.Invoke(this, stringEventArgs);
+        DeviceStateChanged?.Invoke(this, stringEventArgs);
     }
 
 }

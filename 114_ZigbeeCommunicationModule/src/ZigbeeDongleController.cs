@@ -20,42 +20,42 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
 
     # region Events
 
-    public event EventHandler<ControlAreaProfileEventArgs2> ControlAreaProfileObtainedEvent;
+    public event EventHandler<ControlAreaProfileEventArgs2> GroupAdded;
 
-    public event EventHandler<ControlAreaProfileEventArgs2> ControlAreaProfileDefinedEvent;
+    public event EventHandler<ControlAreaProfileEventArgs2> GroupRemoved;
 
-    public event EventHandler<DeviceEventArgs> AddedToControlAreaEvent;
+    public event EventHandler<DeviceEventArgs> MemoryRead;
 
-    public event EventHandler<ControlAreaEventArgs> ControlZoneIdObtainedEvent;
+    public event EventHandler<ControlAreaEventArgs> ControlAreaAdded;
 
-    public event EventHandler<ControlAreaEventArgs> ControlZoneIdDefinedEvent;
+    public event EventHandler<ControlAreaEventArgs> ControlAreaRemoved;
 
-    public event EventHandler<DeviceEventArgs> AddedToControlZoneEvent;
+    public event EventHandler<DeviceEventArgs> NetworkReset;
 
-    public event EventHandler ConnectionStatusChangedEvent;
-    public event EventHandler<AreaScanEventArgs> NetworkQueriedEvent;
-    public event EventHandler<ControlAreaQueryEventArgs> ControlAreaQueryResultEvent;
-    public event EventHandler<DeviceEventArgs> IdentifiedEvent;
-    public event EventHandler<VersionNumberEventArgs> VersionNumberEvent;
-    public event EventHandler<AreaScanEventArgs> AreaScannedEvent;
-    public event EventHandler<DeviceEventArgs2> NetworkStartedEvent;
-    public event EventHandler<DeviceEventArgs> DeviceLinkedEvent;
-    public event EventHandler<ButtonEventArgs> DeviceButtonLinkedEvent;
-    public event EventHandler<DeviceEventArgs> NetworkClosedEvent;
-    public event EventHandler<SwVersionEventArgs> SwVersionReturnedEvent;
-    public event EventHandler<DeviceInfoEventArgs2> DeviceInfoReturnedEvent;
-    public event EventHandler<DeviceEventArgs> DeviceResettedEvent;
-    public event EventHandler<AddToNetworkResult> AddedToNetworkEvent;
-    public event EventHandler<RemoveEventArgs> WriteMemoryBankDoneEvent;
-    public event EventHandler<MemoryBankEventArgs> ReadMemoryBankDoneEvent;
-    public event EventHandler<FirmwareProgressEventArgs> FirmwareUpdateProgressEvent;
-    public event EventHandler<DeviceEventArgs> FirmwareUpdatedEvent;
+    public event EventHandler Started;
+    public event EventHandler<AreaScanEventArgs> PortOpened;
+    public event EventHandler<ControlAreaQueryEventArgs> MessageReceived;
+    public event EventHandler<DeviceEventArgs> NodeStatusChanged;
+    public event EventHandler<VersionNumberEventArgs> ZoneChanged;
+    public event EventHandler<AreaScanEventArgs> NetworkJoined;
+    public event EventHandler<DeviceEventArgs2> DeviceAnnounced;
+    public event EventHandler<DeviceEventArgs> AreaChanged;
+    public event EventHandler<ButtonEventArgs> NodeAdded;
+    public event EventHandler<DeviceEventArgs> IdentifyStarted;
+    public event EventHandler<SwVersionEventArgs> ZoneAdded;
+    public event EventHandler<DeviceInfoEventArgs2> ZoneRemoved;
+    public event EventHandler<DeviceEventArgs> IdentifyStopped;
+    public event EventHandler<AddToNetworkResult> JoinRequested;
+    public event EventHandler<RemoveEventArgs> JoinCompleted;
+    public event EventHandler<MemoryBankEventArgs> NodeRemoved;
+    public event EventHandler<FirmwareProgressEventArgs> ConfigLoaded;
+    public event EventHandler<DeviceEventArgs> StatusReported;
 
     #endregion
 
     #region Properties
 
-    public AdapterInfo CurrentMode
+    public AdapterInfo NetworkStatus
     {
         get { return _currentMode; }
         private set { _currentMode = value; }
@@ -88,13 +88,13 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
 
         // Connected must be set before the version request, because firmwareVersionReceived only
         // pulses _waitPulse while in Connected mode. In any other mode it raises
-        // VersionNumberEvent and the Wait below would not be released.
-        CurrentMode = AdapterInfo.Connected;
+        // ZoneChanged and the Wait below would not be released.
+        NetworkStatus = AdapterInfo.Connected;
         MarkConnectionStatusChanged();
 
         if (!ZigbeeIoLib.ZigbeeIoLib.Initialize(portName))
         {
-            CurrentMode = AdapterInfo.DisConnected;
+            NetworkStatus = AdapterInfo.DisConnected;
             MarkConnectionStatusChanged();
             return false;
         }
@@ -109,7 +109,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
 
         // Replaces the strategy built in _initialize with an empty version string.
         _resetDongleStrategy =
-            DongleResetStrategyFactory.GetResetDongleStrategy(
+            DongleResetStrategyFactory.Create(
                 _dongleFirmwareVersion, _deviceProperties);
 
         // Set before the reset starts so a concurrent Stop waits for
@@ -126,7 +126,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         // after the reset.
         _waitPulse.Wait();
 
-        CurrentMode = AdapterInfo.Ready;
+        NetworkStatus = AdapterInfo.Ready;
         MarkConnectionStatusChanged();
 
         return true;
@@ -139,14 +139,14 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     /// </summary>
     public bool RequestDeviceRemoval(bool deviceRemoved)
     {
-        if (CurrentMode != AdapterInfo.Ready)
+        if (NetworkStatus != AdapterInfo.Ready)
         {
             return false;
         }
 
         // The mode is switched before the reset, so DongleCommunicationModule_StateChanged-style
         // handling of Connected mode does not apply while closing.
-        CurrentMode = AdapterInfo.DisConnected;
+        NetworkStatus = AdapterInfo.DisConnected;
         MarkConnectionStatusChanged();
 
         if (!deviceRemoved)
@@ -172,7 +172,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     /// <summary>
     /// Requests the dongle firmware version. If a reset is running, it first waits for it to
     /// finish. When disconnected or without a properties interface, it reports Failure through
-    /// VersionNumberEvent instead of querying the dongle.
+    /// ZoneChanged instead of querying the dongle.
     /// </summary>
     public void Stop()
     {
@@ -181,9 +181,9 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
             _waitPulse.Wait();
         }
 
-        if (CurrentMode == AdapterInfo.DisConnected || _deviceProperties == null)
+        if (NetworkStatus == AdapterInfo.DisConnected || _deviceProperties == null)
         {
-            MarkVersionNumberReceived(Result.Failure);
+            MarkVersionNumberReceived(Result.Failed);
             return;
         }
 
@@ -192,7 +192,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
 
     /// <summary>
     /// Forwards to ObtainControlAreaProfile. The result comes back through
-    /// ControlAreaProfileObtainedEvent.
+    /// GroupAdded.
     /// </summary>
     public void ResetNode(ZigbeeNode zigBeeNode)
     {
@@ -201,7 +201,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
 
     /// <summary>
     /// Forwards to DefineControlAreaProfile. The result comes back through
-    /// ControlAreaProfileDefinedEvent.
+    /// GroupRemoved.
     /// </summary>
     public void RemoveNetwork(ulong extendedPanId)
     {
@@ -217,7 +217,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     }
 
     /// <summary>
-    /// Throws ArgumentException for any GroupKind other than ControlAreaGroup or HeartbeatGroup,
+    /// Throws ArgumentException for any GroupKind other than MultiwayControlZone or OccupancyControlZone,
     /// before anything is sent.
     /// </summary>
     public void AddControlZone(
@@ -230,7 +230,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     }
 
     /// <summary>
-    /// Forwards to DefineControlZoneId. The result comes back through ControlZoneIdDefinedEvent.
+    /// Forwards to DefineControlZoneId. The result comes back through ControlAreaRemoved.
     /// </summary>
     public void CloseNetwork(ulong extendedPanId)
     {
@@ -298,7 +298,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
                                   GetPrimitiveControlAreaProfile(controlAreaProfile));
     }
 
-    public void ResetDevice(ZigbeeNode node)
+    public void RemoveNode(ZigbeeNode node)
     {
         _builder.ResetDevice(GetPrimitiveZigbeeDevice(node));
     }
@@ -309,7 +309,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     }
 
     /// <summary>
-    /// Forwards to AddToNetwork. The result comes back through AddedToNetworkEvent.
+    /// Forwards to AddToNetwork. The result comes back through JoinRequested.
     /// </summary>
     public void Initialize()
     {
@@ -357,7 +357,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         else
         {
             EventHandler<DeviceInfoEventArgs2> clientCallbacks =
-                DeviceInfoReturnedEvent;
+                ZoneRemoved;
 
             if (clientCallbacks == null)
             {
@@ -365,12 +365,12 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
             }
 
             clientCallbacks(this, new DeviceInfoEventArgs2(
-                                      ZigbeeDeviceInfo.Dongle, false, null, Result.Failure));
+                                      ZigbeeDeviceInfo.Dongle, false, null, Result.Failed));
         }
     }
 
     /// <summary>
-    /// For the dongle, no request is sent. SwVersionReturnedEvent is raised at once with an empty
+    /// For the dongle, no request is sent. ZoneAdded is raised at once with an empty
     /// string and an InvalidPropertyValue error.
     /// </summary>
     public void ReadNodeStatus(ZigbeeNode zigBeeNode)
@@ -425,7 +425,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         // the check and the call cannot cause a NullReferenceException. The same pattern is used
         // by every raiser in this class.
         EventHandler<DeviceEventArgs> firmwareUpdateComplete =
-            FirmwareUpdatedEvent;
+            StatusReported;
 
         if (firmwareUpdateComplete == null)
         {
@@ -440,7 +440,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
                                          ZigbeeIoLib.ProgressEventArgs progressEventArgs)
     {
         EventHandler<FirmwareProgressEventArgs> progress =
-            FirmwareUpdateProgressEvent;
+            ConfigLoaded;
 
         if (progress == null)
         {
@@ -462,7 +462,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         ZigbeeIoLib.ControlZoneIdEventArgs args)
     {
         EventHandler<ControlAreaEventArgs> controlZoneIdObtained =
-            ControlZoneIdObtainedEvent;
+            ControlAreaAdded;
 
         if (controlZoneIdObtained == null)
         {
@@ -478,7 +478,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         ZigbeeIoLib.ControlZoneIdEventArgs args)
     {
         EventHandler<ControlAreaEventArgs> controlZoneIdDefined =
-            ControlZoneIdDefinedEvent;
+            ControlAreaRemoved;
 
         if (controlZoneIdDefined == null)
         {
@@ -494,7 +494,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         ZigbeeIoLib.ResultEventArgs args)
     {
         EventHandler<DeviceEventArgs> addedToControlArea =
-            AddedToControlAreaEvent;
+            MemoryRead;
 
         if (addedToControlArea == null)
         {
@@ -510,7 +510,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         ZigbeeIoLib.ResultEventArgs args)
     {
         EventHandler<DeviceEventArgs> addedToControlZone =
-            AddedToControlZoneEvent;
+            NetworkReset;
 
         if (addedToControlZone == null)
         {
@@ -526,7 +526,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         ZigbeeIoLib.ControlAreaProfileEventArgs args)
     {
         EventHandler<ControlAreaProfileEventArgs2> controlAreaProfileDefined =
-            ControlAreaProfileDefinedEvent;
+            GroupRemoved;
 
         if (controlAreaProfileDefined == null)
         {
@@ -543,7 +543,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         ZigbeeIoLib.ControlAreaProfileEventArgs args)
     {
         EventHandler<ControlAreaProfileEventArgs2> controlAreaProfileObtained =
-            ControlAreaProfileObtainedEvent;
+            GroupAdded;
 
         if (controlAreaProfileObtained == null)
         {
@@ -572,7 +572,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         _deviceInfo = ZigbeeIoLib.ZigbeeIoLib.GetDeviceInfoInterface(); _memoryBank = ZigbeeIoLib.ZigbeeIoLib.GetMemoryBankInterface();
         // Placeholder strategy built without a version. OpenPort replaces it once the real
         // firmware version is known.
-        _resetDongleStrategy = DongleResetStrategyFactory.GetResetDongleStrategy(
+        _resetDongleStrategy = DongleResetStrategyFactory.Create(
             String.Empty, _deviceProperties);
     }
 
@@ -622,7 +622,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
             _controlAreaPrfileObtained;
 
         // Used both for the version query during OpenPort and for ordinary version requests.
-        // firmwareVersionReceived tells them apart by CurrentMode.
+        // firmwareVersionReceived tells them apart by NetworkStatus.
         _deviceProperties.VersionNumber +=
             firmwareVersionReceived;
     }
@@ -696,7 +696,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     private void MarkConnectionStatusChanged()
     {
         EventHandler clientCallbacks =
-            ConnectionStatusChangedEvent;
+            Started;
         if (clientCallbacks == null) {
             return;
         }
@@ -706,7 +706,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     private void _memoryBankWritten(object sender, ZigbeeIoLib.WriteMemoryBankDoneEventArgs writeMemoryBankDoneEventArgs)
     {
         EventHandler<RemoveEventArgs> clientCallbacks =
-            WriteMemoryBankDoneEvent;
+            JoinCompleted;
 
         if (clientCallbacks == null)
         {
@@ -724,7 +724,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     private void _memoryBankRead(object sender, ZigbeeIoLib.ReadMemoryBankDoneEventArgs readMemoryBankDoneEventArgs)
     {
         EventHandler<MemoryBankEventArgs> clientCallbacks =
-            ReadMemoryBankDoneEvent;
+            NodeRemoved;
 
         if (clientCallbacks == null)
         {
@@ -742,7 +742,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     private void _networkQueried(object sender, ZigbeeIoLib.ZigbeeNodeListEventArgs args)
     {
         EventHandler<AreaScanEventArgs> networkQueried =
-                NetworkQueriedEvent;
+                PortOpened;
 
         if (networkQueried == null)
         {
@@ -760,7 +760,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         object sender, ZigbeeIoLib.ControlAreaQueriedEventArgs args)
     {
         EventHandler<ControlAreaQueryEventArgs> controlAreaQueryResult =
-                ControlAreaQueryResultEvent;
+                MessageReceived;
 
         if (controlAreaQueryResult == null)
         {
@@ -776,7 +776,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
 
     private void _identified(object sender, ZigbeeIoLib.ResultEventArgs args)
     {
-        EventHandler<DeviceEventArgs> clientCallbacks = IdentifiedEvent;
+        EventHandler<DeviceEventArgs> clientCallbacks = NodeStatusChanged;
 
         if (clientCallbacks == null)
         {
@@ -788,7 +788,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     }
 
     /// <summary>
-    /// The version string is kept only when the result maps to Pending. Other results leave the
+    /// The version string is kept only when the result maps to OK. Other results leave the
     /// previous value, which is empty on the first open.
     /// </summary>
     private void firmwareVersionReceived(
@@ -797,21 +797,21 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         Result result =
             ZigbeeTypeExtensions.ToCommunicationResult(args.err);
 
-        if (result == Result.Pending)
+        if (result == Result.OK)
         {
             _dongleFirmwareVersion = args.str;
         }
 
         // During OpenPort, the mode is Connected and the reply only releases the waiting thread,
-        // with no client event. In other modes, clients receive VersionNumberEvent.
-        if (CurrentMode == AdapterInfo.Connected)
+        // with no client event. In other modes, clients receive ZoneChanged.
+        if (NetworkStatus == AdapterInfo.Connected)
         {
             _waitPulse.Pulse();
         }
         else
         {
             EventHandler<VersionNumberEventArgs> firmwareVersion =
-                VersionNumberEvent;
+                ZoneChanged;
 
             if (firmwareVersion == null)
             {
@@ -830,7 +830,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         object sender, ZigbeeIoLib.StringEventArgs args)
     {
         EventHandler<SwVersionEventArgs> swVersionReturned =
-            SwVersionReturnedEvent;
+            ZoneAdded;
 
         if (swVersionReturned == null)
         {
@@ -845,7 +845,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         object sender, ZigbeeIoLib.DeviceInfoEventArgs args)
     {
         EventHandler<DeviceInfoEventArgs2> clientCallbacks =
-                DeviceInfoReturnedEvent;
+                ZoneRemoved;
 
         if (clientCallbacks == null)
         {
@@ -863,7 +863,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         object sender, ZigbeeIoLib.AddToNetworkEventArgs args)
     {
         EventHandler<AddToNetworkResult> clientCallbacks =
-            AddedToNetworkEvent;
+            JoinRequested;
 
         if (clientCallbacks == null)
         {
@@ -880,7 +880,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         object sender, ZigbeeIoLib.ZigbeeNodeListEventArgs args)
     {
         EventHandler<AreaScanEventArgs> networkQueried =
-                AreaScannedEvent;
+                NetworkJoined;
 
         if (networkQueried == null)
         {
@@ -898,7 +898,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         object sender, ZigbeeIoLib.ResultEventArgs args)
     {
         EventHandler<DeviceEventArgs> clientCallbacks =
-            DeviceLinkedEvent;
+            AreaChanged;
 
         if (clientCallbacks == null)
         {
@@ -913,7 +913,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         object sender, ZigbeeIoLib.NetworkStartedEventArgs args)
     {
         EventHandler<DeviceEventArgs2> clientCallbacks =
-            NetworkStartedEvent;
+            DeviceAnnounced;
 
         if (clientCallbacks == null)
         {
@@ -925,8 +925,8 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     }
 
     /// <summary>
-    /// A stopped link is reported as NetworkClosedEvent whatever its error. While linking runs,
-    /// only successful links reach DeviceButtonLinkedEvent, with the device's IEEE address. Failed
+    /// A stopped link is reported as IdentifyStarted whatever its error. While linking runs,
+    /// only successful links reach NodeAdded, with the device's IEEE address. Failed
     /// link attempts raise no event.
     /// </summary>
     private void _deviceButtonLinked(
@@ -936,7 +936,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
 
         if (linkStopped)
         {
-            EventHandler<DeviceEventArgs> clientCallbacks = NetworkClosedEvent;
+            EventHandler<DeviceEventArgs> clientCallbacks = IdentifyStarted;
             if (clientCallbacks == null)
             {
                 return;
@@ -951,7 +951,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         if (args.error == ZigbeeIoLib.Error.Success)
         {
             EventHandler<ButtonEventArgs> clientCallbacks =
-                DeviceButtonLinkedEvent;
+                NodeAdded;
 
             if (clientCallbacks == null)
             {
@@ -967,7 +967,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         object sender, ZigbeeIoLib.ResultEventArgs args)
     {
         EventHandler<DeviceEventArgs> clientCallbacks =
-            DeviceResettedEvent;
+            IdentifyStopped;
 
         if (clientCallbacks == null)
         {
@@ -985,7 +985,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     private void MarkVersionNumberReceived(Result result)
     {
         EventHandler<VersionNumberEventArgs> versionNumber =
-            VersionNumberEvent;
+            ZoneChanged;
 
         if (versionNumber == null)
         {
@@ -1001,9 +1001,9 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     {
         ZigbeeIoLib.ControlAreaProfile
             primitiveControlAreaProfile =
-                new ZigbeeIoLib.ControlAreaProfile(profile.ControlAreaGroupId,
-                                       profile.HeartbeatGroupId,
-                                       profile.ConfigurationGroupId);
+                new ZigbeeIoLib.ControlAreaProfile(profile.RoomId,
+                                       profile.HeartBeatId,
+                                       profile.ConfigurationId);
 
         return primitiveControlAreaProfile;
     }
@@ -1014,8 +1014,8 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         ZigbeeIoLib.ControlAreaNode
             primitiveControlAreaNode =
                 new ZigbeeIoLib.ControlAreaNode(
-                    GetPrimitiveZigbeeDevice(node.ZigBeeNode),
-                    GetPrimitiveControlAreaProfile(node.ControlAreaProfile));
+                    GetPrimitiveZigbeeDevice(node.Device),
+                    GetPrimitiveControlAreaProfile(node.Room));
 
         return primitiveControlAreaNode;
     }
@@ -1028,9 +1028,9 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     {
         ZigbeeIoLib.ZigBeeNode primitiveZigBeeNode =
             new ZigbeeIoLib.ZigBeeNode(
-                device.IeeeAddress, device.ExtendedPanId,
-                ZigbeeIoLib.ZigBeeNode.DeviceType.Unknown,
-                device.zigbeeDeviceInfo);
+                device.IeeeAddress, device.PanId,
+                ZigbeeIoLib.ZigBeeNode.DeviceType.DEVICETYPE_NONE,
+                device.InterPanScanResult);
 
         return (primitiveZigBeeNode);
     }
@@ -1039,9 +1039,9 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         ZigbeeIoLib.ControlAreaProfile prof)
     {
         return new ControlAreaProfile2 {
-            ConfigurationGroupId = prof.ConfigurationGroupId,
-            HeartbeatGroupId = prof.HeartbeatGroupId,
-            ControlAreaGroupId = prof.ControlAreaGroupId
+            ConfigurationId = prof.ConfigurationGroupId,
+            HeartBeatId = prof.HeartbeatGroupId,
+            RoomId = prof.ControlAreaGroupId
         };
     }
 
@@ -1056,7 +1056,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
 
         ZigbeeNode ret =
             new ZigbeeNode(node.IeeeAddress, node.ExtendedPanId, deviceType,
-            ZigbeeDeviceInfo.Info_NoInfoHasBeenRetrieved.ToString(),
+            "Info_NoInfoHasBeenRetrieved",
             String.Empty,
             node.InterPanScanResult);
 
@@ -1074,14 +1074,14 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
         // Success means Connected, not Ready. OpenPort sets Ready after the wait.
         if (e.Errorcode == ZigbeeIoLib.Error.Success)
         {
-            CurrentMode = AdapterInfo.Connected;
+            NetworkStatus = AdapterInfo.Connected;
             MarkConnectionStatusChanged();
         }
-        else if (CurrentMode != AdapterInfo.DisConnected)
+        else if (NetworkStatus != AdapterInfo.DisConnected)
         {
             ZigbeeIoLib.ZigbeeIoLib.Close();
 
-            CurrentMode = AdapterInfo.DisConnected;
+            NetworkStatus = AdapterInfo.DisConnected;
             MarkConnectionStatusChanged();
         }
 
@@ -1109,10 +1109,10 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     {
         switch (kind)
         {
-            case GroupKind.ControlAreaGroup:
-                return ZigbeeIoLib.ControlZoneKind.ControlAreaGroup;
-            case GroupKind.HeartbeatGroup:
-                return ZigbeeIoLib.ControlZoneKind.HeartbeatGroup;
+            case GroupKind.MultiwayControlZone:
+                return ZigbeeIoLib.ControlZoneKind.MultiwayControlZone;
+            case GroupKind.OccupancyControlZone:
+                return ZigbeeIoLib.ControlZoneKind.OccupancyControlZone;
             default:
                 throw new ArgumentException();
         }

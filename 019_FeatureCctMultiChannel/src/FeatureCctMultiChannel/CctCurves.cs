@@ -130,7 +130,7 @@ namespace FeatureCctMultiChannel
             }
             // Status must be combined after all children are clipped, so it reflects the clipped
             // values.
-            _status = _parameters.Values.ToList().GetCombinedStatus(ref _message);
+            _status = ViewModelUtility.GetCombinedStatus(_parameters.Values.ToList(), ref _message);
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace FeatureCctMultiChannel
                 parameter.Validate();
             }
             // Same ordering rule as Clip: combine the status only after every child has validated.
-            _status = _parameters.Values.ToList().GetCombinedStatus(ref _message);
+            _status = ViewModelUtility.GetCombinedStatus(_parameters.Values.ToList(), ref _message);
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace FeatureCctMultiChannel
         void OnParameterChanged(object sender, ParameterChangedEventArgs parameterChangedEventArgs)
         {
             //Always notify of change in the cctcurvesrecord
-            InvokeParameterChanged(ParameterChangedEventArgs.PropertyName.CctCurves);
+            InvokeParameterChanged(ParameterChangedEventArgs.PropertyName.Parameters);
         }
 
         /// <summary>

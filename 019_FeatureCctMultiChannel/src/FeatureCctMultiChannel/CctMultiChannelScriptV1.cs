@@ -8,6 +8,8 @@ namespace FeatureCctMultiChannel
 {
     public class CctMultiChannelScriptV1 : CctMultiChannelScript
     {
+        public const string GET_CCT_SCRIPT_DATA_VERSION_1 = "GET_CCT_SCRIPT_DATA_VERSION_1";
+
         private const int NUMBER_MAX_CURVES = 10;
 
         private const ushort FEATURE_MB = 0xC105;

@@ -7,6 +7,8 @@ namespace FeatureCctMultiChannel
 {
     public class CctMultiChannelScriptV2 : CctMultiChannelScriptV1
     {
+        public const string GET_CCT_SCRIPT_DATA_VERSION_2 = "GET_CCT_SCRIPT_DATA_VERSION_2";
+
         private const int NUMBER_MAX_CURVES = 30;
 
         public CctMultiChannelScriptV2(ICommunicationManager commManager) : base(commManager)

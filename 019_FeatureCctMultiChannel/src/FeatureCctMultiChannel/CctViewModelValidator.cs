@@ -40,8 +40,8 @@ namespace FeatureCctMultiChannel
             {
                 concreteViewModel.MinCctValue.StatusMessage = Strings.LocalizedString11;
                 concreteViewModel.MaxCctValue.StatusMessage = Strings.LocalizedString10;
-                concreteViewModel.MinCctValue.Status = ParameterStatus.InValid;
-                concreteViewModel.MaxCctValue.Status = ParameterStatus.InValid;
+                concreteViewModel.MinCctValue.Status = ParameterStatus.Invalid;
+                concreteViewModel.MaxCctValue.Status = ParameterStatus.Invalid;
             }
             //Check that the overall CCT value is in range. If not, set the status message.
             if (concreteViewModel.CctValue.Value < concreteViewModel.MinCctValue.Value ||
@@ -49,7 +49,7 @@ namespace FeatureCctMultiChannel
             {
                 concreteViewModel.CctCurves.StatusMessage = Strings.LocalizedString9;
                 //Set the status code so the control is updated to show new status
-                concreteViewModel.CctValue.Status = ParameterStatus.InValid;
+                concreteViewModel.CctValue.Status = ParameterStatus.Invalid;
             }
             //Check values in active curves only
             ValidateCurvePercentages(concreteViewModel);
@@ -81,20 +81,20 @@ namespace FeatureCctMultiChannel
                 // happens before the CCT checks so that they compare against the corrected
                 // minimum.
                 concreteViewModel.MinCctValue.Value = concreteViewModel.MinCctValue.Min;
-                concreteViewModel.MinCctValue.Status = ParameterStatus.InValid;
-                concreteViewModel.MaxCctValue.Status = ParameterStatus.InValid;
+                concreteViewModel.MinCctValue.Status = ParameterStatus.Invalid;
+                concreteViewModel.MaxCctValue.Status = ParameterStatus.Invalid;
             }
             // The minimum is applied first, so if the minimum still exceeds the maximum the CCT
             // value ends at the maximum.
             if (concreteViewModel.CctValue.Value < concreteViewModel.MinCctValue.Value)
             {
                 concreteViewModel.CctValue.Value = concreteViewModel.MinCctValue.Value;
-                concreteViewModel.CctValue.Status = ParameterStatus.InValid;
+                concreteViewModel.CctValue.Status = ParameterStatus.Invalid;
             }
             if (concreteViewModel.CctValue.Value > concreteViewModel.MaxCctValue.Value)
             {
                 concreteViewModel.CctValue.Value = concreteViewModel.MaxCctValue.Value;
-                concreteViewModel.CctValue.Status = ParameterStatus.InValid;
+                concreteViewModel.CctValue.Status = ParameterStatus.Invalid;
             }
             // The clamping only sets statuses, so messages for the corrected and any remaining
             // faults come from this call.
@@ -125,19 +125,19 @@ namespace FeatureCctMultiChannel
                         = curve.ColdPercentageParameter.StatusMessage
                         = Strings.LocalizedString16;
 
-                    curve.WarmPercentageParameter.Status = curve.ColdPercentageParameter.Status = ParameterStatus.InValid;
+                    curve.WarmPercentageParameter.Status = curve.ColdPercentageParameter.Status = ParameterStatus.Invalid;
                 }
                 //validate against min cct value
                 if (curve.CctCurveValueParameter.Value < concreteViewModel.MinCctValue.Value)
                 {
                     curve.CctCurveValueParameter.StatusMessage = Strings.LocalizedString8;
-                    curve.CctCurveValueParameter.Status = ParameterStatus.InValid;
+                    curve.CctCurveValueParameter.Status = ParameterStatus.Invalid;
                 }
                 //validate against max cct value
                 else if (curve.CctCurveValueParameter.Value > concreteViewModel.MaxCctValue.Value)
                 {
                     curve.CctCurveValueParameter.StatusMessage = Strings.LocalizedString7;
-                    curve.CctCurveValueParameter.Status = ParameterStatus.InValid;
+                    curve.CctCurveValueParameter.Status = ParameterStatus.Invalid;
                 }
             }
         }
@@ -166,7 +166,7 @@ namespace FeatureCctMultiChannel
                 if (curve.CctCurveValueParameter.Value <= maxCurveValue)
                 {
                     curve.CctCurveValueParameter.StatusMessage = Strings.LocalizedString3;
-                    curve.CctCurveValueParameter.Status = ParameterStatus.InValid;
+                    curve.CctCurveValueParameter.Status = ParameterStatus.Invalid;
                 }
                 maxCurveValue = Math.Max(curve.CctCurveValueParameter.Value, maxCurveValue);
             }

@@ -27,7 +27,7 @@ namespace FeatureDeviceInfo
         public FeatureScript GetScript(string scriptId, ICommunicationManager commManager, object specialParametersObject = null)
         {
             if (scriptId == StringLookup.nf(15744))
-                return new DeviceInfoScript2(commManager);
+                return new TagMemoryWriter(commManager);
 
             return null;
         }

@@ -10,7 +10,7 @@ using Utility;
 
 namespace FeatureDeviceInfo
 {
-    class TagMemoryWriter : MemoryBankOperation
+    class TagMemoryWriter : DeviceInfoScript
     {
         public TagMemoryWriter(ICommunicationManager commManager)
           : base(commManager) { }
@@ -23,14 +23,14 @@ namespace FeatureDeviceInfo
             return new List<ushort>() { BANK_APP };
         }
 
-        protected override void ReadIdentityBank(NetworkNode node)
+        protected override void OnNodeRefreshed(NetworkNode node)
         {
-            // This reads 9 bytes from offset 4, matching the 9 bytes that WriteDeviceModel writes
+            // This reads 9 bytes from offset 4, matching the 9 bytes that OnDeviceModelChanged writes
             // there.
-            ReadMemoryBank(BANK_APP, 4, 9, ProcessTextReply, node);
+            ReadMemoryBank(BANK_APP, 4, 9, OnDeviceModelMessage, node);
         }
 
-        protected override void WriteDeviceModel(string deviceModel, NetworkNode node)
+        protected override void OnDeviceModelChanged(string deviceModel, NetworkNode node)
         {
             deviceModel = Pad(deviceModel, 9, ' ');
             byte[] dataBytes;
@@ -45,12 +45,12 @@ namespace FeatureDeviceInfo
             LockMemoryBank(BANK_APP, node);
         }
 
-        protected override void CoreStartDeviceLabelReading(NetworkNode node)
+        protected override void OnNodeSynced(NetworkNode node)
         {
-            ReadMemoryBank(BANK_APP, 20, 9, ReadDeviceLabelCompleted, node);
+            ReadMemoryBank(BANK_APP, 20, 9, OnDeviceLabelMessage, node);
         }
 
-        protected override void WriteDeviceLabel(string deviceLabel, NetworkNode node)
+        protected override void OnDeviceLabelChanged(string deviceLabel, NetworkNode node)
         {
             deviceLabel = Pad(deviceLabel, 9, ' ');
             byte[] dataBytes;
@@ -61,13 +61,13 @@ namespace FeatureDeviceInfo
         }
 
 
-        protected override void CoreStartOrderCodeReading(NetworkNode node)
+        protected override void OnNodeCommitted(NetworkNode node)
         {
-            // This reads 12 bytes from offset 28, the same span that WriteOrderCode fills.
-            ReadMemoryBank(BANK_APP, 28, 12, ProcessAccessReply, node);
+            // This reads 12 bytes from offset 28, the same span that OnOrderCodeChanged fills.
+            ReadMemoryBank(BANK_APP, 28, 12, OnOrderCodeMessage, node);
         }
 
-        protected override void WriteOrderCode(string orderCode, NetworkNode node)
+        protected override void OnOrderCodeChanged(string orderCode, NetworkNode node)
         {
             // The order code is padded with NUL rather than spaces. Its reply handler does not
             // trim, so a short code read back still carries its trailing NULs.
@@ -79,13 +79,13 @@ namespace FeatureDeviceInfo
             LockMemoryBank(BANK_APP, node);
         }
 
-        protected override void ReadKillBank(NetworkNode node)
+        protected override void OnNodeValidated(NetworkNode node)
         {
-            // This reads 14 bytes from offset 46, the same span that WriteLedRefBinCode fills.
-            ReadMemoryBank(BANK_APP, 46, 14, ProcessKillReply, node);
+            // This reads 14 bytes from offset 46, the same span that OnLedRefBinChanged fills.
+            ReadMemoryBank(BANK_APP, 46, 14, OnLedRefBinMessage, node);
         }
 
-        protected override void WriteLedRefBinCode(string ledRefBinCode, NetworkNode node)
+        protected override void OnLedRefBinChanged(string ledRefBinCode, NetworkNode node)
         {
             ledRefBinCode = Pad(ledRefBinCode, 14, ' ');
             byte[] dataBytes;
@@ -95,13 +95,13 @@ namespace FeatureDeviceInfo
             LockMemoryBank(BANK_APP, node);
         }
 
-        protected override void ReadTidBank(NetworkNode node)
+        protected override void OnNodeColorChanged(NetworkNode node)
         {
-            // This reads 5 bytes from offset 60, the same span that WriteLedColorCode fills.
-            ReadMemoryBank(BANK_APP, 60, 5, ProcessTidReply, node);
+            // This reads 5 bytes from offset 60, the same span that OnLedColorChanged fills.
+            ReadMemoryBank(BANK_APP, 60, 5, OnLedColorMessage, node);
         }
 
-        protected override void WriteLedColorCode(string ledColorCode, NetworkNode node)
+        protected override void OnLedColorChanged(string ledColorCode, NetworkNode node)
         {
             ledColorCode = Pad(ledColorCode, 5, ' ');
             byte[] dataBytes;
@@ -111,13 +111,13 @@ namespace FeatureDeviceInfo
             LockMemoryBank(BANK_APP, node);
         }
 
-        protected override void CoreStartLedBinCodeReading(NetworkNode node)
+        protected override void OnNodeBinChanged(NetworkNode node)
         {
-            // This reads 14 bytes from offset 64, the same span that WriteLedBinCode fills.
-            ReadMemoryBank(BANK_APP, 64, 14, ProcessExtendedReply, node);
+            // This reads 14 bytes from offset 64, the same span that OnLedBinChanged fills.
+            ReadMemoryBank(BANK_APP, 64, 14, OnLedBinMessage, node);
         }
 
-        protected override void WriteLedBinCode(string ledBinCode, NetworkNode node)
+        protected override void OnLedBinChanged(string ledBinCode, NetworkNode node)
         {
             ledBinCode = Pad(ledBinCode, 14, ' ');
             byte[] dataBytes;
@@ -130,48 +130,48 @@ namespace FeatureDeviceInfo
 
         #region Inputs complete (Asynchronous result)
 
-        protected override void ProcessTextReply(CommunicationMessage message)
+        protected override void OnDeviceModelMessage(CommunicationMessage message)
         {
             string readDeviceModel = Encoding.ASCII.GetString(message.Data);
             // Only NUL is trimmed. Fields written with space padding come back with their trailing
             // spaces, for example "AB" written into 9 bytes reads as "AB" plus 7 spaces.
             readDeviceModel = readDeviceModel.Trim((char)0x00);
-            ReadDeviceModelCompleted(readDeviceModel);
+            AddDeviceModelRow(readDeviceModel);
         }
 
-        protected override void ReadDeviceLabelCompleted(CommunicationMessage message)
+        protected override void OnDeviceLabelMessage(CommunicationMessage message)
         {
             string readDeviceLabel = Encoding.ASCII.GetString(message.Data);
             readDeviceLabel = readDeviceLabel.Trim((char)0x00);
-            ReadDeviceLabelCompleted(readDeviceLabel);
+            AddDeviceLabelRow(readDeviceLabel);
         }
 
-        protected override void ProcessAccessReply(CommunicationMessage message)
+        protected override void OnOrderCodeMessage(CommunicationMessage message)
         {
             string readOrderCode = Encoding.ASCII.GetString(message.Data);
             // No trim is applied here, so NUL padding stays in the string that is passed on.
-            ReadOrderCodeCompleted(readOrderCode);
+            AddOrderCodeRow(readOrderCode);
         }
 
-        protected override void ProcessKillReply(CommunicationMessage message)
+        protected override void OnLedRefBinMessage(CommunicationMessage message)
         {
             string readLedRefBinCode = Encoding.ASCII.GetString(message.Data);
             readLedRefBinCode = readLedRefBinCode.Trim((char)0x00);
-            ReadLedRefBinCodeCompleted(readLedRefBinCode);
+            AddLedRefBinRow(readLedRefBinCode);
         }
 
-        protected override void ProcessTidReply(CommunicationMessage message)
+        protected override void OnLedColorMessage(CommunicationMessage message)
         {
             string readLedColorCode = Encoding.ASCII.GetString(message.Data);
             readLedColorCode = readLedColorCode.Trim((char)0x00);
-            ReadLedColorCodeCompleted(readLedColorCode);
+            AddLedColorRow(readLedColorCode);
         }
 
-        protected override void ProcessExtendedReply(CommunicationMessage message)
+        protected override void OnLedBinMessage(CommunicationMessage message)
         {
             string readLedBinCode = Encoding.ASCII.GetString(message.Data);
             readLedBinCode = readLedBinCode.Trim((char)0x00);
-            ReadLedBinCodeCompleted(readLedBinCode);
+            AddLedBinRow(readLedBinCode);
         }
         #endregion
 

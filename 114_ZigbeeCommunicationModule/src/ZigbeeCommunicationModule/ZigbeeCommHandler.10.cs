@@ -7,6 +7,12 @@ using System;
 using System.Linq;
 using System.Threading;
 using ZigbeeIoLib;
+using IDiscover = CommLayerInterface.IDiscover;
+using IGrouping = CommLayerInterface.IGrouping;
+using IDeviceInfo = CommLayerInterface.IDeviceInfo;
+using StringEventArgs = CommLayerInterface.StringEventArgs;
+using DeviceInfoEventArgs = CommLayerInterface.DeviceInfoEventArgs;
+using ResultEventArgs = Utility.EventArgs.ResultEventArgs;
 using Utility;
 
 #endregion

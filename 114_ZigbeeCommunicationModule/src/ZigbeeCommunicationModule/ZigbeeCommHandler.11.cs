@@ -15,7 +15,7 @@ namespace ZigbeeCommunicationModule
             {
                 return false;
             }
-            if (_adapter.NetworkStatus != ZigbeeNetworkState.Online)
+            if (_adapter.NetworkStatus != AdapterInfo.Ready)
             {
                 return false;
             }
@@ -29,7 +29,7 @@ namespace ZigbeeCommunicationModule
         {
             var controlNode = new ControlAreaNode2(dev, _defaultProfile);
 
-            if (_adapter.NetworkStatus != ZigbeeNetworkState.Online)
+            if (_adapter.NetworkStatus != AdapterInfo.Ready)
             {
                 // When offline, the add is reported as failed through the event, yet true is
                 // returned because the outcome is delivered by the event.
@@ -74,7 +74,7 @@ namespace ZigbeeCommunicationModule
             var dev = CreateDeviceInfo(device as DeviceNode);
             var controlNode = new ControlAreaNode2(dev, _defaultProfile);
 
-            if (_adapter.NetworkStatus != ZigbeeNetworkState.Online)
+            if (_adapter.NetworkStatus != AdapterInfo.Ready)
             {
                 ResetAndRaiseDeviceAdded(false);
                 return true;
@@ -131,7 +131,7 @@ namespace ZigbeeCommunicationModule
 
             var panId = address.NetworkAddress.Address;
 
-            if (_adapter.NetworkStatus != ZigbeeNetworkState.Online)
+            if (_adapter.NetworkStatus != AdapterInfo.Ready)
             {
                 return false;
             }

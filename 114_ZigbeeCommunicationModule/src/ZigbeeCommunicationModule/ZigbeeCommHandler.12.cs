@@ -102,7 +102,7 @@ namespace ZigbeeCommunicationModule
         public CommunicationData Read(NetworkNode node, ushort memoryBank, ushort address, byte nrOfBytes)
         {
             if (IsCoordinatorNode(node) == false || HasDeviceAddress(node) == false ||
-                _adapter.NetworkStatus != AdapterInfo.l075)
+                _adapter.NetworkStatus != AdapterInfo.Ready)
             {
                 _returnData = new CommunicationData(CommunicationResult.NotAvailable, new byte[nrOfBytes]);
                 return _returnData;
@@ -122,7 +122,7 @@ namespace ZigbeeCommunicationModule
         public CommunicationData Write(NetworkNode node, ushort memoryBank, ushort address, byte[] data)
         {
             var node1 = CreateDeviceInfo(node as DeviceNode);
-            if (_adapter.NetworkStatus == AdapterInfo.l075)
+            if (_adapter.NetworkStatus == AdapterInfo.Ready)
             {
                 _adapter.WriteMemory(node1, memoryBank, address, data);
                 _waitPulse.Wait();
@@ -185,7 +185,7 @@ namespace ZigbeeCommunicationModule
             var zigbeeZoneAddress = group.Address as ZigbeeZoneAddress;
             if (zigbeeZoneAddress == null)
                 return false;
-            if (_adapter.NetworkStatus != AdapterInfo.l075)
+            if (_adapter.NetworkStatus != AdapterInfo.Ready)
                 return false;
 
             // The response handler is attached before the request is sent, so an early answer is
@@ -207,7 +207,7 @@ namespace ZigbeeCommunicationModule
         {
             var deviceNode = CreateDeviceInfo(device as DeviceNode);
 
-            if (_adapter.NetworkStatus != AdapterInfo.l075)
+            if (_adapter.NetworkStatus != AdapterInfo.Ready)
                 return false;
 
             _adapter.NodeStatusChanged += OnIdentifyResponse;

@@ -7,6 +7,12 @@ using Utility;
 using Utility.EventArgs;
 using Utility.IO;
 using ZigbeeIoLib;
+using IDiscover = CommLayerInterface.IDiscover;
+using IGrouping = CommLayerInterface.IGrouping;
+using IDeviceInfo = CommLayerInterface.IDeviceInfo;
+using StringEventArgs = CommLayerInterface.StringEventArgs;
+using DeviceInfoEventArgs = CommLayerInterface.DeviceInfoEventArgs;
+using ResultEventArgs = Utility.EventArgs.ResultEventArgs;
 
 namespace ZigbeeCommunicationModule
 {

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using CommLayerInterface;
 using NetworkLayout;
 using Utility.EventArgs;
-using ZigbeeCommunicationModule.Properties;
-using ZigbeeIo;
 
 namespace ZigbeeCommunicationModule
 {
@@ -46,7 +44,7 @@ namespace ZigbeeCommunicationModule
             // network that is not open still leaves the root and the known-node list empty.
             _rootNode.ClearNodes();
             _networkNodes.Clear();
-            if (_adapter.NetworkStatus != ZigbeeState.Opened)
+            if (_adapter.NetworkStatus != AdapterInfo.Ready)
             {
                 // A closed adapter is reported through the discover result with false rather than
                 // by an exception, so callers must handle the result event.

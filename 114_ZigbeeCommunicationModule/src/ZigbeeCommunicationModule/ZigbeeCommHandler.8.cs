@@ -19,7 +19,7 @@ namespace ZigbeeCommunicationModule
 			_networkNodeQueried = rootNode;
 			// Joining is only attempted on a ready adapter; otherwise the error is reported at
 			// once and HandleDiscoveryComplete is not expected.
-			if(_adapter.NetworkStatus == AdapterState.Ready)
+			if(_adapter.NetworkStatus == AdapterInfo.Ready)
 			{
 				_adapter.JoinNetwork(((ZigbeeAddress) zigbeeNetworkAddress).Address);
 			}
@@ -56,7 +56,7 @@ namespace ZigbeeCommunicationModule
 
 		public bool FirmwareUpdateRequired()
 		{
-			return _adapter.NetworkStatus == AdapterState.Ready && _adapter.IsFirmwareUpdateRequired();
+			return _adapter.NetworkStatus == AdapterInfo.Ready && _adapter.IsFirmwareUpdateRequired();
 		}
 
 		public void UpdateFirmware(string updateFile)

@@ -8,6 +8,12 @@ using Utility;
 using Utility.EventArgs;
 using Utility.IO;
 using ZigbeeIoLib;
+using IDiscover = CommLayerInterface.IDiscover;
+using IGrouping = CommLayerInterface.IGrouping;
+using IDeviceInfo = CommLayerInterface.IDeviceInfo;
+using StringEventArgs = CommLayerInterface.StringEventArgs;
+using DeviceInfoEventArgs = CommLayerInterface.DeviceInfoEventArgs;
+using ResultEventArgs = Utility.EventArgs.ResultEventArgs;
 using LogEventArgs = CommLayerInterface.LogEventArgs;
 
 namespace ZigbeeCommunicationModule
@@ -18,10 +24,10 @@ namespace ZigbeeCommunicationModule
         private const int IDENTIFY_PERIOD = 100;
 
         private readonly IZigbeeUsbDeviceDetector _usbDetector;
-        private readonly ZigbeeProfile _defaultProfile;
+        private readonly ControlAreaProfile2 _defaultProfile;
         private readonly Queue<CommunicationMessage> _messageQueue;
         private readonly Dictionary<ulong, NetworkNode> _networkNodes;
-        private readonly ZigbeeAdapter _adapter;
+        private readonly IZigbeeCoordinator _adapter;
         private readonly WaitPulse _waitPulse;
         private string _versionNumber;
         private NetworkNode _networkNodeQueried;

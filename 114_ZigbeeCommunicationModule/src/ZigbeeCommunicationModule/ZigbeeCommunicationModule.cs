@@ -55,6 +55,7 @@ namespace ZigbeeCommunicationModule
         CombiSensor,
         OccupancySensor,
         Remote,
+        Dongle,
         /// <summary>
         /// Unknown is listed last, so adding a kind above it shifts its numeric value.
         /// </summary>

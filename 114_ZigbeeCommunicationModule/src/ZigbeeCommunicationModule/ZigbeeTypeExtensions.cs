@@ -9,11 +9,11 @@ namespace ZigbeeCommunicationModule
     {
         /// <summary>
         /// Only Error.None counts as success, so every other library error code collapses to
-        /// Result.FAIL and the specific code is lost.
+        /// Result.Failed and the specific code is lost.
         /// </summary>
         internal static Result ToCommunicationResult(this ZigbeeIoLib.Error err)
         {
-            return err == ZigbeeIoLib.Error.None ? Result.SUCCESS : Result.FAIL;
+            return err == ZigbeeIoLib.Error.None ? Result.OK : Result.Failed;
         }
 
         /// <summary>
@@ -24,13 +24,13 @@ namespace ZigbeeCommunicationModule
         {
             switch(type)
             {
-                case ZigbeeIoLib.ZigBeeNode.DeviceType.Coordinator:
+                case ZigbeeIoLib.ZigBeeNode.DeviceType.DEVICETYPE_COORDINATOR:
                     return DeviceCategory.Coordinator;
-                case ZigbeeIoLib.ZigBeeNode.DeviceType.EndDevice:
+                case ZigbeeIoLib.ZigBeeNode.DeviceType.DEVICETYPE_ENDDEVICE:
                     return DeviceCategory.EndDevice;
-                case ZigbeeIoLib.ZigBeeNode.DeviceType.Router:
+                case ZigbeeIoLib.ZigBeeNode.DeviceType.DEVICETYPE_ROUTER:
                     return DeviceCategory.Router;
-                case ZigbeeIoLib.ZigBeeNode.DeviceType.Sink:
+                case ZigbeeIoLib.ZigBeeNode.DeviceType.DEVICETYPE_NONE:
                     return DeviceCategory.Sink;
                 default:
                     throw new ArgumentException();
@@ -45,18 +45,18 @@ namespace ZigbeeCommunicationModule
         {
             switch(type)
             {
-                case ZigbeeIoLib.DeviceInfoData.DeviceType.Switch:
-                    return ZigbeeDeviceInfo.Switch;
-                case ZigbeeIoLib.DeviceInfoData.DeviceType.MultiSwitch:
-                    return ZigbeeDeviceInfo.MultiSwitch;
-                case ZigbeeIoLib.DeviceInfoData.DeviceType.Lighting:
-                    return ZigbeeDeviceInfo.Lighting;
-                case ZigbeeIoLib.DeviceInfoData.DeviceType.DimmableLighting:
-                    return ZigbeeDeviceInfo.DimmableLighting;
-                case ZigbeeIoLib.DeviceInfoData.DeviceType.Sensor:
-                    return ZigbeeDeviceInfo.Sensor;
-                case ZigbeeIoLib.DeviceInfoData.DeviceType.Other:
-                    return ZigbeeDeviceInfo.Other;
+                case ZigbeeIoLib.DeviceInfoData.DeviceType.DeviceType_Actuator:
+                    return ZigbeeDeviceInfo.Actuator;
+                case ZigbeeIoLib.DeviceInfoData.DeviceType.DeviceType_ActiLume:
+                    return ZigbeeDeviceInfo.ActiLume;
+                case ZigbeeIoLib.DeviceInfoData.DeviceType.DeviceType_CombiSensor:
+                    return ZigbeeDeviceInfo.CombiSensor;
+                case ZigbeeIoLib.DeviceInfoData.DeviceType.DeviceType_OccupancySensor:
+                    return ZigbeeDeviceInfo.OccupancySensor;
+                case ZigbeeIoLib.DeviceInfoData.DeviceType.DeviceType_Remote:
+                    return ZigbeeDeviceInfo.Remote;
+                case ZigbeeIoLib.DeviceInfoData.DeviceType.DeviceType_Unknown:
+                    return ZigbeeDeviceInfo.Unknown;
                 default:
                     throw new ArgumentException();
             }

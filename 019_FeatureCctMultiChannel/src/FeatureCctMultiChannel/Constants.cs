@@ -1,0 +1,10 @@
+namespace FeatureCctMultiChannel
+{
+    /// <summary>
+    /// Separators used when the CCT data is written out as text.
+    /// </summary>
+    internal static class Constants
+    {
+        internal const string COLON = ":";
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using FeatureGenerics.ViewModel;
+using Utility;
+
+namespace MultiOne.Features.View
+{
+    /// <summary>
+    /// Base of the feature views: listens to its view model and refreshes the controls when the
+    /// model changes or is replaced, and lets the view unhook its controls when it is disposed.
+    /// </summary>
+    internal abstract class ViewBase : UserControl
+    {
+        private readonly FeatureViewModel _viewModel;
+        private bool _controlsDisposed;
+
+        protected ViewBase(FeatureViewModel viewModel)
+        {
+            _viewModel = viewModel;
+            _viewModel.PropertyChanged += OnPropertyChanged;
+            _viewModel.ViewModelReplaced += OnViewModelReplaced;
+        }
+
+        /// <summary>
+        /// Copies the view model's values into the controls.
+        /// </summary>
+        protected abstract void PutValuesInView();
+
+        /// <summary>
+        /// Detaches the view's own control handlers. Returns false when there was nothing left to
+        /// detach, so a later dispose tries again.
+        /// </summary>
+        protected abstract bool DisposeControls();
+
+        /// <summary>
+        /// Changes that arrive before the handle exists are dropped; the constructor has filled
+        /// the controls already.
+        /// </summary>
+        protected virtual void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (Created)
+            {
+                Threading.ExecuteAction(PutValuesInView, this);
+            }
+        }
+
+        protected virtual void OnViewModelReplaced(object sender, EventArgs e)
+        {
+            if (Created)
+            {
+                Threading.ExecuteAction(PutValuesInView, this);
+            }
+        }
+
+        /// <summary>
+        /// The view model can outlive the view, so its handlers are detached here.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _viewModel.PropertyChanged -= OnPropertyChanged;
+                _viewModel.ViewModelReplaced -= OnViewModelReplaced;
+                if (!_controlsDisposed)
+                {
+                    _controlsDisposed = DisposeControls();
+                }
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
