@@ -413,7 +413,7 @@ internal partial class WorkflowStateMachineFactory : IAbstractStateMachineFactor
                     OnSkip = DATA_LOGGING_WAIT_FOR_DEVICE,
                     OnRetry = EXECUTE_SCHEDULE
                 });
-            stateMachine.ModifyTransition(CHECK_SCHEDULE, TransitionType.OnSuccess, EXECUTE_SCHEDULE);
+            stateMachine.ModifyTransition(CHECK_SCHEDULE, TransitionType.Success, EXECUTE_SCHEDULE);
         }
 
         if (!workflowStorage.WorkflowConfiguration.IdentifyAlways) // Device identification is skipped after the first device
@@ -429,10 +429,10 @@ internal partial class WorkflowStateMachineFactory : IAbstractStateMachineFactor
                     OnCancel = CancelActivityId,
                     OnFailure = STOP,
                 });
-                stateMachine.ModifyTransition(DONE_AND_CONNECT_NEXT_DEVICE, TransitionType.OnSuccess, INITIALIZE_COMMUNICATION_AFTER_FIRST_TIME);
+                stateMachine.ModifyTransition(DONE_AND_CONNECT_NEXT_DEVICE, TransitionType.Success, INITIALIZE_COMMUNICATION_AFTER_FIRST_TIME);
                 // The retry from finalisation must use the same shortened path. Otherwise a retry
                 // would identify the device again.
-                stateMachine.ModifyTransition(FINALIZE_COMMUNICATION, TransitionType.OnRetry, INITIALIZE_COMMUNICATION_AFTER_FIRST_TIME);
+                stateMachine.ModifyTransition(FINALIZE_COMMUNICATION, TransitionType.Retry, INITIALIZE_COMMUNICATION_AFTER_FIRST_TIME);
             }
         }
 
@@ -452,7 +452,7 @@ internal partial class WorkflowStateMachineFactory : IAbstractStateMachineFactor
                                     OnFailure = CHECK_DEVICE_PRESENT,
                                     OnRetry = CHECK_DEVICE_PRESENT
                                 });
-                    stateMachine.ModifyTransition(DONE_AND_CONNECT_NEXT_DEVICE, TransitionType.OnSuccess, CHECK_DEVICE_PRESENT);
+                    stateMachine.ModifyTransition(DONE_AND_CONNECT_NEXT_DEVICE, TransitionType.Success, CHECK_DEVICE_PRESENT);
                 }
             }
         }
@@ -464,16 +464,16 @@ internal partial class WorkflowStateMachineFactory : IAbstractStateMachineFactor
                 OnSuccess = workflowStorage.ConfigurationMode == ConfigurationMode.ReferenceDevice ? READ_FEATURE_DATA : WRITE_FEATURE_DATA,
                 OnCancel = CancelActivityId
             });
-            stateMachine.ModifyTransition(TRACEABILITY, TransitionType.OnSuccess, ADD_SPECIFIC_LABEL_DATA);
+            stateMachine.ModifyTransition(TRACEABILITY, TransitionType.Success, ADD_SPECIFIC_LABEL_DATA);
         }
         else if (workflowStorage.ConfigurationMode != ConfigurationMode.ReferenceDevice)
-            stateMachine.ModifyTransition(TRACEABILITY, TransitionType.OnSuccess, WRITE_FEATURE_DATA);
+            stateMachine.ModifyTransition(TRACEABILITY, TransitionType.Success, WRITE_FEATURE_DATA);
 
         // Reading, short address reset and factory new are kept only in reference device mode, and
         // are removed from the graph in every other mode.
         if (workflowStorage.ConfigurationMode != ConfigurationMode.ReferenceDevice)
         {
-            stateMachine.ModifyTransition(BATCH_COMPLETED_GUARD, TransitionType.OnSuccess, DONE_AND_CONNECT_NEXT_DEVICE);
+            stateMachine.ModifyTransition(BATCH_COMPLETED_GUARD, TransitionType.Success, DONE_AND_CONNECT_NEXT_DEVICE);
             stateMachine.RemoveActivity(READ_FEATURE_DATA);
             stateMachine.RemoveActivity(RESET_SHORTADDRESS);
             stateMachine.RemoveActivity(DALI_FACTORY_NEW);
@@ -481,7 +481,7 @@ internal partial class WorkflowStateMachineFactory : IAbstractStateMachineFactor
             // With IdentifyAlways, every next device starts with full communication initialisation
             // and identification.
             if (workflowStorage.WorkflowConfiguration.IdentifyAlways)
-                stateMachine.ModifyTransition(DONE_AND_CONNECT_NEXT_DEVICE, TransitionType.OnSuccess, INITIALIZE_FIRST_TIME_COMMUNICATION);
+                stateMachine.ModifyTransition(DONE_AND_CONNECT_NEXT_DEVICE, TransitionType.Success, INITIALIZE_FIRST_TIME_COMMUNICATION);
         }
 
         // Reading device properties for data logging requires the device to be identified again.
@@ -493,15 +493,15 @@ internal partial class WorkflowStateMachineFactory : IAbstractStateMachineFactor
                 // false. Removing it forces a full identification so that device properties can be
                 // read for the log.
                 stateMachine.RemoveActivity(CHECK_DEVICE_PRESENT);
-                stateMachine.ModifyTransition(DONE_AND_CONNECT_NEXT_DEVICE, TransitionType.OnSuccess, INITIALIZE_FIRST_TIME_COMMUNICATION);
+                stateMachine.ModifyTransition(DONE_AND_CONNECT_NEXT_DEVICE, TransitionType.Success, INITIALIZE_FIRST_TIME_COMMUNICATION);
             }
             else
             {
                 // Both references to the shortened start are redirected, the next device route and
                 // the finalisation retry, so that no transition still points at the removed state.
                 stateMachine.RemoveActivity(INITIALIZE_COMMUNICATION_AFTER_FIRST_TIME);
-                stateMachine.ModifyTransition(DONE_AND_CONNECT_NEXT_DEVICE, TransitionType.OnSuccess, INITIALIZE_FIRST_TIME_COMMUNICATION);
-                stateMachine.ModifyTransition(FINALIZE_COMMUNICATION, TransitionType.OnRetry, INITIALIZE_FIRST_TIME_COMMUNICATION);
+                stateMachine.ModifyTransition(DONE_AND_CONNECT_NEXT_DEVICE, TransitionType.Success, INITIALIZE_FIRST_TIME_COMMUNICATION);
+                stateMachine.ModifyTransition(FINALIZE_COMMUNICATION, TransitionType.Retry, INITIALIZE_FIRST_TIME_COMMUNICATION);
             }
         }
 

@@ -5,7 +5,6 @@ using StateMachineHandler;
 using Utility;
 using WorkflowActivities;
 using WorkflowActivities.Generic;
-using WorkflowActivities.Scalda;
 using WorkflowActivities.Storage;
 using WorkflowDataHandler;
 

@@ -1,7 +1,6 @@
 using ActivitiesExecutor;
 using ActivitiesInterface;
 using DevLayer.Activity;
-using Scheduler.Tasks.Task;
 using System.Collections.Generic;
 using Utility;
 using WorkflowActivities;
