@@ -73,7 +73,7 @@ internal static class FlashPageSplitter
             // Records before StartAddress, records with errors, an end-of-file record or a
             // zero-length record all abort the whole build. Collection stops as soon as exactly
             // flashSize bytes are counted.
-            if (!decoder.HasError && !decoder.IsEndOfFile() && (decoder.Address >= flashStartAddress))
+            if (decoder.HasError && !decoder.IsEndOfFile() && (decoder.Address >= flashStartAddress))
             {
                 list.AddRange(decoder.Data2);
                 if (decoder.ByteCount != 0)

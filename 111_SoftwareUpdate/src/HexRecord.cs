@@ -20,7 +20,7 @@ internal class HexRecord : HexRecordBase
 
     public override bool IsEndOfFile()
     {
-        return _recordType == RecordKind.Data;
+        return _recordType == RecordKind.EndOfFile;
     }
 
     protected override bool IsRecordType(string line)

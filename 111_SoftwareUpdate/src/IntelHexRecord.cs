@@ -27,7 +27,7 @@ internal class IntelHexRecord : HexRecordBase
 
     public override bool IsEndOfFile() => (int)CurrentRecordType == ValueTable.vt(2);
 
-    protected override bool StartIsValid(string line)
+    protected override bool IsRecordType(string line)
         => line.StartsWith(ConstantSource.vq(28710), ValueTable.vt(1) != 0, CultureInfo.InvariantCulture);
 
     protected override byte[] DecodeLine(string line)

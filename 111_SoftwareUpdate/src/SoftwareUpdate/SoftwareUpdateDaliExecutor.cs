@@ -13,12 +13,12 @@ using FeatureSoftwareUpdateDali;
 using SecurityInterface;
 using SoftwareUpdateInterface;
 using Utility;
-using RemoteSoftwareUpdate = Utility.FeatureSet.RemoteSoftwareUpdate;
 
 namespace SoftwareUpdate
 {
     public class SoftwareUpdateDaliExecutor : ISoftwareUpdateExecutor
     {
+        private static readonly RemoteSoftwareUpdateFeature RemoteSoftwareUpdate = FeatureSet.RemoteSoftwareUpdate;
         private readonly SoftwareUpdateDaliDataHandler _dataHandler;
         private readonly IOrpStrategy _orpStrategy;
         private readonly WaitPulse _waitPulse = new WaitPulse();
@@ -277,7 +277,7 @@ namespace SoftwareUpdate
 
             SetSupportedState();
 
-            ViewModel.SoftwareUpdateState = SoftwareUpdateState.ReadStatusRegister;
+            ViewModel.SoftwareUpdateState = SoftwareUpdateState.UpdateFlashMode;
             _dataHandler.ReadConfiguration();
         }
 
@@ -364,7 +364,7 @@ namespace SoftwareUpdate
 
             deviceInProgress.SwVersion = swVersion;
 
-            ViewModel.SoftwareUpdateState = SoftwareUpdateState.WriteUpdateInformation;
+            ViewModel.SoftwareUpdateState = SoftwareUpdateState.Switching;
             _dataHandler.WriteConfiguration();
         }
 
@@ -603,7 +603,7 @@ namespace SoftwareUpdate
             UpdateExecutionTryCount++;
             OnUpdateStarted();
 
-            CurrentState = HandlerState.TransmitParameterMode;
+            CurrentState = HandlerState.TransferingFile;
 
             // Two actions per device: writing the update id and reading the status register.
             _startTransferMaxProgress = devices.Count * 2;
@@ -651,12 +651,12 @@ namespace SoftwareUpdate
                 d.FileId = fileId;
 
                 ViewModel.DeviceInProgress = device;
-                ViewModel.SoftwareUpdateState = SoftwareUpdateState.SetUpdateId;
+                ViewModel.SoftwareUpdateState = SoftwareUpdateState.Loading;
                 _dataHandler.WriteConfiguration();
                 _waitPulse.Wait();
                 IncreaseActionsDone();
 
-                ViewModel.SoftwareUpdateState = SoftwareUpdateState.ReadStatusRegister;
+                ViewModel.SoftwareUpdateState = SoftwareUpdateState.UpdateFlashMode;
                 _dataHandler.ReadConfiguration();
                 _waitPulse.Wait();
                 IncreaseActionsDone();
@@ -679,7 +679,7 @@ namespace SoftwareUpdate
         {
             _updatePartCount = 1;
 
-            CurrentState = HandlerState.TransferFileOnDevice;
+            CurrentState = HandlerState.TransferingPackets;
 
             byte[] missingPacketBytes = null;
 
@@ -727,7 +727,7 @@ namespace SoftwareUpdate
 
             _updatePartCount++;
 
-            CurrentState = HandlerState.VerifyUpdateImage;
+            CurrentState = HandlerState.VerifyingPackets;
 
             deviceCount = SelectedDevices(devices).Count;
             _startVerifyMaxProgress = deviceCount + 1;
@@ -742,7 +742,7 @@ namespace SoftwareUpdate
 
             _updatePartCount++;
 
-            CurrentState = HandlerState.Switch;
+            CurrentState = HandlerState.SwitchingToNewImage;
 
             _startSwitchMaxProgress = SelectedDevices(devices).Count + 1;
 
@@ -865,7 +865,7 @@ namespace SoftwareUpdate
                 transmitPacket.Crc = crc;
             }
 
-            ViewModel.SoftwareUpdateState = SoftwareUpdateState.TransmitUpdatePackets;
+            ViewModel.SoftwareUpdateState = SoftwareUpdateState.Transferring;
 
             _dataHandler.WriteConfiguration();
             _waitPulse.Wait();
@@ -889,7 +889,7 @@ namespace SoftwareUpdate
                 var device = (IUpdateDevice)d;
                 device.CurrentRunningUpdateMode++;
                 ViewModel.DeviceInProgress = device;
-                ViewModel.SoftwareUpdateState = SoftwareUpdateState.ReadUpdateStatus;
+                ViewModel.SoftwareUpdateState = SoftwareUpdateState.Transferring;
                 _dataHandler.ReadConfiguration();
                 _waitPulse.Wait();
                 IncreaseActionsDone();
@@ -911,7 +911,7 @@ namespace SoftwareUpdate
         {
             ResetActionsProgress(devices.Count);
 
-            ViewModel.SoftwareUpdateState = SoftwareUpdateState.SwitchToNewSoftware;
+            ViewModel.SoftwareUpdateState = SoftwareUpdateState.LoadingSwitching;
 
             // The switch command is written once, with whatever device was last in progress, not
             // once per device.
@@ -971,14 +971,14 @@ namespace SoftwareUpdate
         {
             SetUpdateState(devices, UpdateProcessState.Aborted);
 
-            CommunicationManager.Instance.GetCommunicationHandler(CommType.DALI).AbortCommunication();
+            CommunicationManager.Instance.GetCommunicationHandler(CommType.Dali).AbortCommunication();
         }
 
         private void ReportUpdateFailed(IEnumerable<IUpdateDevice> devices)
         {
-            SetUpdateState(devices, UpdateProcessState.UpdateError);
+            SetUpdateState(devices, UpdateProcessState.Failed);
 
-            CommunicationManager.Instance.GetCommunicationHandler(CommType.DALI).AbortCommunication();
+            CommunicationManager.Instance.GetCommunicationHandler(CommType.Dali).AbortCommunication();
         }
 
         /// <summary>
@@ -1116,7 +1116,7 @@ namespace SoftwareUpdate
 
             // If any unfinished device already has an update error, all unfinished devices are
             // reported as failed instead of aborted.
-            if (devices.Any(x => x.UpdateState == UpdateProcessState.UpdateError))
+            if (devices.Any(x => x.UpdateState == UpdateProcessState.Failed))
             {
                 ReportUpdateFailed(devices);
             }
@@ -1158,7 +1158,7 @@ namespace SoftwareUpdate
         {
             if (e.Status == OemProtectionStatus.Success)
             {
-                ViewModel.SoftwareUpdateState = SoftwareUpdateState.ReadStatusRegister;
+                ViewModel.SoftwareUpdateState = SoftwareUpdateState.UpdateFlashMode;
                 _dataHandler.ReadConfiguration();
             }
             else
@@ -1179,7 +1179,7 @@ namespace SoftwareUpdate
         {
             if (e.Status == OemProtectionStatus.Success)
             {
-                ViewModel.SoftwareUpdateState = SoftwareUpdateState.ReadUpdateParameters;
+                ViewModel.SoftwareUpdateState = SoftwareUpdateState.Switching;
                 _dataHandler.ReadConfiguration();
                 return;
             }

@@ -1,0 +1,27 @@
+namespace SoftwareUpdate
+{
+    /// <summary>
+    /// Texts of the software update part: file details, the names of the update parts shown with
+    /// the progress, and error messages.
+    /// </summary>
+    internal static class SoftwareUpdateStrings
+    {
+        internal static string HexTypeNotSupported => "The hex file type is not supported.";
+
+        internal static string DisplayableHardwareVersion => "Hardware version";
+
+        internal static string DisplayableSoftwareVersion => "Software version";
+
+        internal static string DisplayableFirmwareSize => "Firmware size";
+
+        internal static string PrepareSoftwareUpdate => "Prepare software update";
+
+        internal static string TransferSoftware => "Transfer software";
+
+        internal static string VerifySoftware => "Verify software";
+
+        internal static string SwitchToNewSoftware => "Switch to new software";
+
+        internal static string IncorrectFeatureSetMapping => "Expected feature {0}, but received {1}.";
+    }
+}
