@@ -36,7 +36,7 @@ internal class ActiveEnergyScript : EnergyMeterScriptBase
     {
         QueueAction(() => RefreshValues(node),
             FeatureSet.DiiAActiveEnergy.Values,
-            ReadWriteStatus.STATUS_READY,
+            ReadWriteStatus.Read,
             node
         );
     }

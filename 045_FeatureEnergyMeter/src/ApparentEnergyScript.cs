@@ -44,7 +44,7 @@ internal class ApparentEnergyScript : EnergyMeterScriptBase
 
     public override void UpdateNode(NetworkNode node)
     {
-        QueueAction(() => RefreshValues(node), FeatureSet.DiiAApparentEnergy.Values, ReadWriteStatus.STATUS_READY, node);
+        QueueAction(() => RefreshValues(node), FeatureSet.DiiAApparentEnergy.Values, ReadWriteStatus.Read, node);
     }
 
     protected override void ReadNodeValues(NetworkNode node)

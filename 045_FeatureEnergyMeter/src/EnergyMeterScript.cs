@@ -57,7 +57,7 @@ abstract class EnergyMeterScript: FeatureScript
 		// The table is emptied before the read is queued, so a reader sees either no row or the
 		// rows from this read, never a leftover value.
 		QueueAction( () => ReadEnergyConsumed( node ),
-			FeatureSet.EnergyMeter.EnergyConsumed, ReadWriteStatus.ReadData, node);
+			FeatureSet.EnergyMeter.EnergyConsumed, ReadWriteStatus.Read, node);
 	}
 
 	internal void RequestEnergyConsumedTotal( NetworkNode node )
@@ -66,7 +66,7 @@ abstract class EnergyMeterScript: FeatureScript
 		this.FeatureData[FeatureSet.EnergyMeter.EnergyConsumedTotal].Clear();
 
 		QueueAction( () => ReadEnergyConsumedTotal( node ),
-			FeatureSet.EnergyMeter.EnergyConsumedTotal, ReadWriteStatus.ReadData, node );
+			FeatureSet.EnergyMeter.EnergyConsumedTotal, ReadWriteStatus.Read, node );
 	}
 
 	internal void RefreshEnergyConsumed( NetworkNode node )
@@ -77,7 +77,7 @@ abstract class EnergyMeterScript: FeatureScript
 		// Uses the same clear-then-queue order as RequestEnergyConsumed, but goes through the
 		// secondary read and is queued with WriteData status.
 		QueueAction( () => ReadEnergyConsumedSecondary( node ),
-			FeatureSet.EnergyMeter.EnergyConsumed, ReadWriteStatus.WriteData, node );
+			FeatureSet.EnergyMeter.EnergyConsumed, ReadWriteStatus.Write, node );
 	}
 
 	/// <summary>
@@ -157,7 +157,7 @@ abstract class EnergyValuesScript : FeatureScript
 
 		// Clearing first keeps rows from an earlier read out of the new result.
 		QueueAction(() => this.ReadValues(node),
-			FeatureSet.EnergyMeter.Values, ReadWriteStatus.ReadData, node);
+			FeatureSet.EnergyMeter.Values, ReadWriteStatus.Read, node);
 	}
 	#endregion
 

@@ -1,7 +1,5 @@
 using System;
 using CommLayerInterface;
-using FeatureGenerics.Manager;
-using FeatureGenerics.Objects;
 using FeatureGenerics.Scripts;
 using NetworkLayout;
 using Utility;

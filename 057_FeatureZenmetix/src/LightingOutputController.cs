@@ -31,16 +31,16 @@ class LightingOutputController : LightingFeatureScript
 
     protected override void ReadEnabled(NetworkLayout.NetworkNode node)
     {
-        // The read length pd(0) is the size of the one-byte array WriteEnabled2 stores at offset
+        // The read length pd(0) is the size of the one-byte array WriteEnabled stores at offset
         // pd(5). The response is routed to HandleEnabledResponse.
         ReadMemoryBank((ushort)ConstantLookup.pd(11), (byte)ConstantLookup.pd(5), (byte)ConstantLookup.pd(0), (r) => HandleEnabledResponse(r), node);
     }
 
-    protected override void WriteEnabled2(bool enabled, NetworkLayout.NetworkNode node)
+    protected override void WriteEnabled(bool enabled, NetworkLayout.NetworkNode node)
     {
         byte inhibit_func = (byte)(enabled ? 1 : 0);
         // Enabled becomes ConstantLookup.pd(0) and disabled becomes ConstantLookup.pd(1).
-        // OnEnabledRead decodes with "greater than pd(1)", so both sides must change together.
+        // HandleEnabledResponse decodes with "greater than pd(1)", so both sides must change together.
         byte inhibit_byte = (byte)(inhibit_func != 0 ? ConstantLookup.pd(0) : ConstantLookup.pd(1));
 
         byte[] address_array = new byte[ConstantLookup.pd(0)];
@@ -53,10 +53,10 @@ class LightingOutputController : LightingFeatureScript
         LockMemoryBank((ushort)ConstantLookup.pd(11), node);
     }
 
-    protected override void OnEnabledRead(CommLayerInterface.CommunicationMessage message)
+    protected override void HandleEnabledResponse(CommLayerInterface.CommunicationMessage message)
     {
         // Any stored byte above ConstantLookup.pd(1) reads back as enabled. This must match the
-        // two byte values WriteEnabled2 stores.
+        // two byte values WriteEnabled stores.
         _enabled = message.Data[ConstantLookup.pd(1)] > (uint)ConstantLookup.pd(1);
 
         AddEnabledRow(_enabled);
@@ -85,7 +85,7 @@ class LightingOutputController : LightingFeatureScript
         LockMemoryBank((ushort)ConstantLookup.pd(11), node);
     }
 
-    protected override void OnModeRead(CommLayerInterface.CommunicationMessage message)
+    protected override void HandleModeResponse(CommLayerInterface.CommunicationMessage message)
     {
         _mode = message.Data[ConstantLookup.pd(1)];
 
@@ -95,11 +95,11 @@ class LightingOutputController : LightingFeatureScript
     protected override void ReadActiveDimLevel(NetworkLayout.NetworkNode node)
     {
         // Reads pd(2) bytes from offset pd(7) so the two-byte dim level can be rebuilt in
-        // OnActiveDimLevelRead.
+        // HandleActiveDimLevelResponse.
         ReadMemoryBank((ushort)ConstantLookup.pd(11), (byte)ConstantLookup.pd(7), (byte)ConstantLookup.pd(2), (r) => HandleActiveDimLevelResponse(r), node);
     }
 
-    protected override void WriteActiveDimLevel2(int activeDimLevel, NetworkLayout.NetworkNode node)
+    protected override void WriteActiveDimLevel(int activeDimLevel, NetworkLayout.NetworkNode node)
     {
         // The range check runs before the bank is unlocked. An out-of-range value throws and
         // nothing is sent to the node. The lower bound is compared as a double against
@@ -121,9 +121,9 @@ class LightingOutputController : LightingFeatureScript
         LockMemoryBank((ushort)ConstantLookup.pd(11), node);
     }
 
-    protected override void OnActiveDimLevelRead(CommLayerInterface.CommunicationMessage message)
+    protected override void HandleActiveDimLevelResponse(CommLayerInterface.CommunicationMessage message)
     {
-        // Rebuilds the value with the same index order and shift as WriteActiveDimLevel2. Changing
+        // Rebuilds the value with the same index order and shift as WriteActiveDimLevel. Changing
         // the layout on one side only corrupts the value read back.
         _activeDimLevel = (message.Data[ConstantLookup.pd(1)] << ConstantLookup.pd(9)) + message.Data[ConstantLookup.pd(0)];
 
@@ -152,7 +152,7 @@ class LightingOutputController : LightingFeatureScript
         LockMemoryBank((ushort)ConstantLookup.pd(11), node);
     }
 
-    protected override void OnInactiveDimLevelRead(CommLayerInterface.CommunicationMessage message)
+    protected override void HandleInactiveDimLevelResponse(CommLayerInterface.CommunicationMessage message)
     {
         _inactiveDimLevel = (message.Data[ConstantLookup.pd(1)] << ConstantLookup.pd(9)) + message.Data[ConstantLookup.pd(0)];
 
@@ -183,7 +183,7 @@ class LightingOutputController : LightingFeatureScript
         LockMemoryBank((ushort)ConstantLookup.pd(11), node);
     }
 
-    protected override void OnPolarityRead(CommLayerInterface.CommunicationMessage message)
+    protected override void HandlePolarityResponse(CommLayerInterface.CommunicationMessage message)
     {
         _polarity = message.Data[ConstantLookup.pd(1)];
 
@@ -214,7 +214,7 @@ class LightingOutputController : LightingFeatureScript
         LockMemoryBank((ushort)ConstantLookup.pd(11), node);
     }
 
-    protected override void OnFadeOnTimeRead(CommLayerInterface.CommunicationMessage message)
+    protected override void HandleFadeOnTimeResponse(CommLayerInterface.CommunicationMessage message)
     {
         _fadeOnTime = message.Data[ConstantLookup.pd(1)];
 
@@ -245,7 +245,7 @@ class LightingOutputController : LightingFeatureScript
         LockMemoryBank((ushort)ConstantLookup.pd(11), node);
     }
 
-    protected override void OnHoldOffDelayRead(CommLayerInterface.CommunicationMessage message)
+    protected override void HandleHoldOffDelayResponse(CommLayerInterface.CommunicationMessage message)
     {
         // Same high/low reassembly as the dim levels. The read length pd(2) in ReadHoldOffDelay
         // must match the two-byte array written.
@@ -325,7 +325,7 @@ class LightingOutputController : LightingFeatureScript
     protected override void WriteEnableOutputOff(bool enableOutputOff, NetworkLayout.NetworkNode node)
     {
         byte inhibit_func = (byte)(enableOutputOff ? 1 : 0);
-        // Uses the same true/false byte mapping as WriteEnabled2. HandleEnableOutputOffResponse
+        // Uses the same true/false byte mapping as WriteEnabled. HandleEnableOutputOffResponse
         // decodes it with the same comparison.
         byte inhibit_byte = (byte)(inhibit_func != 0 ? ConstantLookup.pd(0) : ConstantLookup.pd(1));
 

@@ -54,7 +54,7 @@ partial class DimmerSceneScheduler : LumiStepScript
         ReadNumberOfScenesInLumiStepMemoryBank(node);
     }
 
-    protected override void LoadForNode(int dimPeriod, int dimLevel, NetworkNode node)
+    protected override void ApplyDimLevel(int dimPeriod, int dimLevel, NetworkNode node)
     {
         var actions = new List<Action>();
         var scenes = BuildScenes(dimPeriod, dimLevel);

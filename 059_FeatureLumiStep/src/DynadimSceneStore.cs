@@ -48,7 +48,7 @@ internal class DynadimSceneStore : DimmerSceneScheduler
 	/// <param name="dimPeriod">Current dim period.</param>
 	/// <param name="dimLevel">Current dim level.</param>
 	/// <param name="node">Update target node</param>
-	protected override void ApplyDimming( int dimPeriod, int dimLevel, NetworkLayout.NetworkNode node)
+	protected override void ApplyDimLevel( int dimPeriod, int dimLevel, NetworkLayout.NetworkNode node)
 	{
 		// Every scene is checked before anything is queued, so one bad scene throws and nothing is
 		// written to the node.
@@ -161,7 +161,7 @@ internal class DynadimSceneStore : DimmerSceneScheduler
 	protected virtual void ReadScheduleSettings( NetworkLayout.NetworkNode node)
 	{
 		ReadMemoryBank( (ushort) ConstantTable.oo(26), (byte) ConstantTable.oo(14), 1, CheckSceneOverride, node);
-		ReadMemoryBank( (ushort) ConstantTable.oo(26), (byte) ConstantTable.oo(4), 1, CheckTimeReference, node);
+		ReadMemoryBank( (ushort) ConstantTable.oo(26), (byte) ConstantTable.oo(4), 1, CheckOverrideFlag, node);
 		ReadMemoryBank( (ushort) ConstantTable.oo(26), (byte) ConstantTable.oo(3), (byte) ConstantTable.oo(2), CheckScheduleFlags, node);
 	}
 	/// <summary>

@@ -44,7 +44,7 @@ internal class DynadimmerController : DynadimSceneStore
     /// <summary>
     /// Writes the midnight line followed by the time reference and override flags byte.
     /// </summary>
-    protected override void WriteMidnightLine(int midnightLine, bool timeReference, bool overrideEnabled, NetworkNode node)
+    protected override void WriteScheduleSettings(int midnightLine, bool timeReference, bool overrideEnabled, NetworkNode node)
     {
         base.WriteMemoryBank((ushort)ConstantTable.oo(26), (byte)ConstantTable.oo(17), Conversion.ToBigEndianByteArray((uint)midnightLine), node);
 
@@ -99,7 +99,7 @@ internal class DynadimmerController : DynadimSceneStore
     /// Reads the scene count byte; the result is passed to ReadSceneCount.
     /// </summary>
     /// <param name="node">The node to read from</param>
-    protected override void __n8b9794607bbcacfe485db95b(NetworkNode node)
+    protected override void ReadSceneCount(NetworkNode node)
     {
         // The lambda captures node so the reply handler can queue the follow-up reads for the same
         // node.
@@ -110,7 +110,7 @@ internal class DynadimmerController : DynadimSceneStore
     /// Reads the midnight line and the flags byte.
     /// </summary>
     /// <param name="node">The node to read from</param>
-    protected override void __n54f6c2c8befae0d0c8ac7725(NetworkNode node)
+    protected override void ReadScheduleSettings(NetworkNode node)
     {
         base.ReadMemoryBank((ushort)ConstantTable.oo(26), (byte)ConstantTable.oo(17), (byte)ConstantTable.oo(2), new Action<CommunicationMessage>(CheckScheduleFlags), node);
         base.ReadMemoryBank((ushort)ConstantTable.oo(26), (byte)ConstantTable.oo(15), (byte)ConstantTable.oo(0), new Action<CommunicationMessage>(ReadFlags), node);
@@ -196,7 +196,7 @@ internal class DynadimmerController : DynadimSceneStore
         List<Action> actions = new List<Action>();
         // Queued ahead of the scene reads so that, if the queue runs in list order, ReadFlags has
         // updated ScheduleValid before SceneReceived passes it to AddSceneRows.
-        actions.Add(() => __n54f6c2c8befae0d0c8ac7725(node));
+        actions.Add(() => ReadScheduleSettings(node));
         for (int index = ConstantTable.oo(1); index < SceneCount; index += ConstantTable.oo(0))
         {
             // Copy the loop variable so that each queued lambda keeps its own scene index; a C#
