@@ -141,7 +141,7 @@ internal class DloDlsDataHandler : FeatureDataHandlerBase, IFileDataHandler
 
     public override void ReadConfiguration()
     {
-        DloDlsScript script = (ScriptHandle)Script;
+        DloDlsScript script = (DloDlsScript)Script;
 
         ExecuteReadWriteFunction(() =>
         {
@@ -152,7 +152,7 @@ internal class DloDlsDataHandler : FeatureDataHandlerBase, IFileDataHandler
 
     public override void WriteConfiguration()
     {
-        DloDlsScript script = (ScriptHandle)Script;
+        DloDlsScript script = (DloDlsScript)Script;
 
         // Byte order is Override, then Switching.
         byte[] data = {

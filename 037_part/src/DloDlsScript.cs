@@ -40,7 +40,7 @@ internal abstract class DloDlsScript : FeatureScript
 					ApplyNodeUpdate(node);
 				},
 				Utility.FeatureSet.DloDls.Values,
-                ReadWriteStatus.ReadInProgress,
+                ReadWriteStatus.Read,
 				node);
 	}
 
@@ -53,7 +53,7 @@ internal abstract class DloDlsScript : FeatureScript
 					ApplyNodeData(data, node);
 				},
 				Utility.FeatureSet.DloDls.Values,
-                ReadWriteStatus.WriteInProgress,
+                ReadWriteStatus.Write,
 				node);	
 	}
 	

@@ -7,6 +7,8 @@ using Utility;
 
 internal class AddressingDriver : DriverAddressingScript
 {
+    private int _groupSize;
+
     #region Constructors and Destructors
 
     /// <summary>
@@ -91,7 +93,7 @@ internal class AddressingDriver : DriverAddressingScript
     /// <param name="node">
     /// The node.
     /// </param>
-    protected override void WriteDmxAddress2(int dmxAddress, NetworkNode node)
+    protected override void WriteDmxAddress(int dmxAddress, NetworkNode node)
     {
         // The address is split into two bytes, and ReceiveDmxAddress joins them back with the same
         // shift, so the byte order here must match the order used there.
@@ -156,7 +158,7 @@ internal class AddressingDriver : DriverAddressingScript
     /// </param>
     protected void ReceiveDmxAddress(CommunicationMessage message)
     {
-        // This rebuilds the value split by WriteDmxAddress2: the first byte is shifted up and
+        // This rebuilds the value split by WriteDmxAddress: the first byte is shifted up and
         // OR-ed with the second.
         this.AddDmxAddressRow(message.Data[ConstantTable.me(2)] << ConstantTable.me(5) | message.Data[ConstantTable.me(1)]);
     }

@@ -4,7 +4,7 @@ using FeatureGenerics.Scripts;
 using NetworkLayout;
 using System;
 using System.Data;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 using CommLayer;
 
 /// <summary>
@@ -35,11 +35,10 @@ internal abstract class DriverAddressingScript : FeatureScript
     internal void RequestDmxAddress(NetworkNode node)
     {
         base.FeatureData[DriverAddressing.DmxAddress].Clear();
-        // IgnoreCache forces a fresh read from the node rather than a cached value.
         base.QueueAction(new Action(() =>
         {
             this.ReadDmxAddress(node);
-        }), DriverAddressing.DmxAddress, ReadWriteStatus.IgnoreCache, node);
+        }), DriverAddressing.DmxAddress, ReadWriteStatus.Read, node);
     }
 
     internal void RequestPersonality(NetworkNode node)
@@ -48,7 +47,7 @@ internal abstract class DriverAddressingScript : FeatureScript
         base.QueueAction(new Action(() =>
         {
             this.ReadPersonality(node);
-        }), DriverAddressing.Personality, ReadWriteStatus.IgnoreCache, node);
+        }), DriverAddressing.Personality, ReadWriteStatus.Read, node);
     }
 
     internal void RequestGrouping(NetworkNode node)
@@ -57,7 +56,7 @@ internal abstract class DriverAddressingScript : FeatureScript
         base.QueueAction(new Action(() =>
         {
             this.ReadGrouping(node);
-        }), DriverAddressing.Grouping, ReadWriteStatus.IgnoreCache, node);
+        }), DriverAddressing.Grouping, ReadWriteStatus.Read, node);
     }
 
     internal void SetDmxAddress(int dmxAddress, NetworkNode node)
@@ -75,12 +74,10 @@ internal abstract class DriverAddressingScript : FeatureScript
         }
 
         base.FeatureData[DriverAddressing.DmxAddress].Clear();
-        // NoAck queues the write without waiting for acknowledgement, so success is not reported
-        // here.
         base.QueueAction(new Action(() =>
         {
             this.WriteDmxAddress(dmxAddress, node);
-        }), DriverAddressing.DmxAddress, ReadWriteStatus.NoAck, node);
+        }), DriverAddressing.DmxAddress, ReadWriteStatus.Write, node);
     }
 
     /// <summary>
@@ -92,7 +89,7 @@ internal abstract class DriverAddressingScript : FeatureScript
         base.QueueAction(new Action(() =>
         {
             this.WritePersonality(personality, node);
-        }), DriverAddressing.Personality, ReadWriteStatus.NoAck, node);
+        }), DriverAddressing.Personality, ReadWriteStatus.Write, node);
     }
 
     internal void SetGrouping(int groupSize, int groupAddress, NetworkNode node)
@@ -132,7 +129,7 @@ internal abstract class DriverAddressingScript : FeatureScript
         base.QueueAction(new Action(() =>
         {
             this.WriteGrouping(groupSize, groupAddress, node);
-        }), DriverAddressing.Grouping, ReadWriteStatus.NoAck, node);
+        }), DriverAddressing.Grouping, ReadWriteStatus.Write, node);
     }
 
     protected abstract void ReadDmxAddress(NetworkNode node);

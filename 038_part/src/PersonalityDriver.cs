@@ -112,7 +112,7 @@ internal class PersonalityDriver : AddressingDriver
     /// <param name="node">
     /// The node.
     /// </param>
-    protected override void WriteDmxAddress2(int dmxAddress, NetworkNode node)
+    protected override void WriteDmxAddress(int dmxAddress, NetworkNode node)
     {
         var data = new byte[ConstantTable.me(0)];
         // This uses the same two-byte split as the base class, written at this bank's own DMX
