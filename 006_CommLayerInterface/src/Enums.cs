@@ -111,14 +111,19 @@ namespace CommLayerInterface
     }
 
     /// <summary>
-    /// The device type DALI(0) or OWP(1) or None(2); Undefined is None.
+    /// The device type DALI(0) or OWP(1) or None(2); Undefined is None. The ZigBee device kinds follow.
     /// </summary>
     public enum DeviceInfo
     {
         DALI,
         OWP,
         None,
-        Undefined = None
+        Undefined = None,
+        Actuator,
+        ActiLume,
+        CombiSensor,
+        OccupancySensor,
+        Remote
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ class PrimaryMemoryReader :
             };
         }
         
-        protected override void OnReadNode(NetworkLayout.NetworkNode node) {
+        protected override void ReadEnabledNow(NetworkLayout.NetworkNode node) {
             base.ReadMemoryBank(((ushort)(ConfigValues.Get(4))), ((byte)(ConfigValues.Get(5))), ((byte)(ConfigValues.Get(0))), ProcessMessage, node);
         }
         
@@ -33,7 +33,7 @@ class PrimaryMemoryReader :
                     (ConfigValues.Get(0) != 0));
         }
         
-        protected override void HandleResponse(CommLayerInterface.CommunicationMessage message) {
+        protected override void ProcessMessage(CommLayerInterface.CommunicationMessage message) {
             // Only the bits selected by the Get(3) mask count. The light reads as enabled when the
             // masked byte exceeds Get(1).
             bool enabled = (message.Data[ConfigValues.Get(1)] &

@@ -12,7 +12,7 @@ class SecondaryMemoryReader :
                 ((ushort)(ConfigValues.Get(7)))};
         }
         
-        protected override void OnReadNode(NetworkLayout.NetworkNode node) {
+        protected override void ReadEnabledNow(NetworkLayout.NetworkNode node) {
             base.ReadMemoryBank(((ushort)(ConfigValues.Get(7))), ((byte)(ConfigValues.Get(8))), ((byte)(ConfigValues.Get(0))), ProcessMessage, node);
         }
         
@@ -34,7 +34,7 @@ class SecondaryMemoryReader :
             base.LockMemoryBank(((ushort)(ConfigValues.Get(7))), node);
         }
         
-        protected override void HandleResponse(CommLayerInterface.CommunicationMessage message) {
+        protected override void ProcessMessage(CommLayerInterface.CommunicationMessage message) {
             // Exact equality, unlike the masked test in the base class: any other byte reads as
             // disabled.
             bool enabled = (message.Data[ConfigValues.Get(1)] ==

@@ -6,11 +6,12 @@ using CommLayerInterface;
 using FeatureGenerics.Scripts;
 using NetworkLayout;
 using Utility;
-using FeatureSetCodedMains = Utility.FeatureSet.CodedMains;
 
 #pragma warning disable 108
 internal abstract class CodedMainsFeature : FeatureScript
 {
+	private static readonly CodedMainsFeatures FeatureSetCodedMains = FeatureSet.CodedMains;
+
 	/// <summary>
 	/// Builds one single-column table per setting. The table name, column name and FeatureData key
 	/// all use the same constant, so a lookup by any of them finds the same setting.

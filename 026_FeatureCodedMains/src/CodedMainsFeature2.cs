@@ -25,7 +25,7 @@ internal class CodedMainsFeature2 : CodedMainsFeature {
         ReadMemoryBank((ushort)Bits.nd(6), (byte)Bits.nd(5), (byte)Bits.nd(1), ReadEnabled, node);
     }
 
-    protected override void ApplyEnabledState(bool enabled, NetworkNode node) {
+    protected override void WriteEnabledState(bool enabled, NetworkNode node) {
         var on = enabled;
         // The encoding must match ReadEnabled, which reads true only for Bits.nd(1), so writing
         // true and reading it back gives true.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.Interfaces;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 /// <summary>
 /// Moves stored corridor feature data between versions by rewriting FeatureVersion and adding or

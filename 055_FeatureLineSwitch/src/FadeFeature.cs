@@ -3,17 +3,11 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Utility;
-using Utility.SharedConfiguration;
 using FeatureGenerics;
 using NetworkLayout;
 using CommLayerInterface;
 using CommLayer;
-using DeviceLayerInterface.CommunicationDescriptor;
-using DeviceLayerInterface.Logging;
-using DeviceLayerInterface.Memory;
-using FeatureGenerics.Validate;
-using Utility.FeatureSet;
-using DeviceLayerInterface.Attribute;
+using static Utility.FeatureSet;
 
 /// <summary>
 /// SCR Feature for the line switch fade values
@@ -227,7 +221,7 @@ internal class ExtendedFadeFeature : FadeFeature
     /// <param name="inactiveLevel">Light level when inside inactive time</param>
     /// <param name="polarity">Polarity of sensor</param>
     /// <param name="node">NetworkNode to execute on</param>
-    protected override void WriteLevelSettings(int activeLevel, int inactiveLevel, int polarity, NetworkNode node)
+    protected override void WriteLevels(int activeLevel, int inactiveLevel, int polarity, NetworkNode node)
     {
         unchecked
         {
@@ -273,7 +267,7 @@ internal class ExtendedFadeFeature : FadeFeature
     protected override void SendEnabledCommand(bool enabled, NetworkNode node)
     {
         UnlockMemoryBank(9, node);
-        // The enabled flag is stored as one byte at 0x19, and ReadLightLevelOverride reads the
+        // The enabled flag is stored as one byte at 0x19, and GetLineSwitchState reads the
         // same address.
         WriteMemoryBank(9, 0x19, new byte[1] { Conversion.ToByte(enabled) }, node);
         LockMemoryBank(9, node);
@@ -283,7 +277,7 @@ internal class ExtendedFadeFeature : FadeFeature
     /// Read the line switch enabled status
     /// </summary>
     /// <param name="node">Network node to read from</param>
-    protected override void ReadLightLevelOverride(NetworkNode node)
+    protected override void GetLineSwitchState(NetworkNode node)
     {
         ReadMemoryBank(9, 0x19, 0x01, OnStatusReceived, node);
     }

@@ -20,12 +20,12 @@ class LineSwitchFeature : LineSwitchScript
     internal void RequestRead(NetworkNode node)
     {
         FeatureData[Utility.FeatureSet.LineSwitch.Enabled].Clear();
-        QueueAction(() => { GetLineSwitchState(node); }, Utility.FeatureSet.LineSwitch.Enabled, CommLayerInterface.ReadWriteStatus.GetLocal, node);
+        QueueAction(() => { GetLineSwitchState(node); }, Utility.FeatureSet.LineSwitch.Enabled, CommLayerInterface.ReadWriteStatus.Read, node);
     }
     internal void ApplyEnabled(bool enabled, NetworkNode node)
     {
         FeatureData[Utility.FeatureSet.LineSwitch.Enabled].Clear();
-        QueueAction(() => { SendEnabledCommand(enabled, node); }, Utility.FeatureSet.LineSwitch.Enabled, CommLayerInterface.ReadWriteStatus.SetLocal, node);
+        QueueAction(() => { SendEnabledCommand(enabled, node); }, Utility.FeatureSet.LineSwitch.Enabled, CommLayerInterface.ReadWriteStatus.Write, node);
     }
     protected override void WriteLevels(int activeLevel, int inactiveLevel, int polarity, NetworkNode node)
     {

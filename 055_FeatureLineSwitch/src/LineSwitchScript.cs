@@ -50,7 +50,7 @@ abstract class LineSwitchScript : FeatureScript
     /// Receives levels already ordered by polarity, so activeLevel is the higher light level only
     /// when polarity is 1.
     /// </summary>
-    protected abstract void ApplyLevels(int activeLevel, int inactiveLevel, int polarity, NetworkNode node);
+    protected abstract void WriteLevels(int activeLevel, int inactiveLevel, int polarity, NetworkNode node);
 
     internal void QueueReadLevels(NetworkNode node)
     {
@@ -89,7 +89,7 @@ abstract class LineSwitchScript : FeatureScript
         int inactiveLevel = polarity == 1 ? lowLightLevel : highLightLevel;
 
         // Queue the write-action
-        QueueAction(() => ApplyLevels(activeLevel, inactiveLevel, polarity, node), Utility.FeatureSet.LineSwitch.Values, ReadWriteStatus.Write, node);
+        QueueAction(() => WriteLevels(activeLevel, inactiveLevel, polarity, node), Utility.FeatureSet.LineSwitch.Values, ReadWriteStatus.Write, node);
     }
 
     internal void QueueDimLevelsRead(NetworkNode node)
@@ -172,7 +172,7 @@ abstract class LineSwitchScript : FeatureScript
     {
         // Any result other than 1 on the command reply switches to reading the value from the
         // product-properties bank instead.
-        if ((int)message.Result != 1 && message.Type == MessageType.DirectWrite0x22)
+        if ((int)message.Result != 1 && message.Type == MessageType.CmdRead)
         {
             // Set the correct read/write status
             SetReadWriteStatus(true);
@@ -189,7 +189,7 @@ abstract class LineSwitchScript : FeatureScript
         int readMinLevel = message.Data[0];
 
         // The arc-level of a command-response is translated to a lightlevel
-        if (message.Type == MessageType.DirectWrite0x22)
+        if (message.Type == MessageType.CmdRead)
         {
             // Only the command reply carries an arc power value; the memory-bank value is stored
             // as read.

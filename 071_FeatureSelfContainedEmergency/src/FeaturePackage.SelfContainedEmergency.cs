@@ -32,7 +32,7 @@ class BatteryConfigDevice : SelfContainedEmergencyFeature
     /// <summary>
     /// Reads the emergency configuration from the unit.
     /// </summary>
-    override protected void RequestModeChange(NetworkNode node)
+    override protected void UpdateNode(NetworkNode node)
     {
       ReadMemoryBank((ushort)ParameterCodeTable.mn(7), (byte)ParameterCodeTable.mn(5), (byte)ParameterCodeTable.mn(8), HandleMessage, node);
     }
@@ -81,7 +81,7 @@ class BatteryConfigDevice : SelfContainedEmergencyFeature
     /// Processes messages received from a unit.
     /// </summary>
     /// <param name="message">Message received from a unit.</param>
-    override protected void HandleSettingsMessage(CommunicationMessage message)
+    override protected void HandleMessage(CommunicationMessage message)
     {
       byte battery_type_msb = message.Data[ParameterCodeTable.mn(1)];
       byte battery_type_lsb = message.Data[ParameterCodeTable.mn(2)];

@@ -4,13 +4,8 @@ using CommLayer;
 using CommLayerInterface;
 using FeatureGenerics.Scripts;
 using NetworkLayout;
-using NetworkLayout.SegmentSettingsCollections;
-using Utility.SegmentDataCollections;
 
 using Utility;
-using Utility.Devices;
-using Utility.ExtensionMethods;
-using Utility.Features;
 
 internal abstract class SelfContainedEmergencyFeature : FeatureScript
 {
@@ -61,7 +56,7 @@ internal abstract class SelfContainedEmergencyFeature : FeatureScript
         base.FeatureData[FeatureSet.SelfContainedEmergency.EmBatteryType].Clear();
         // Queue reading the node.
         QueueAction(() => UpdateNode(node),
-            FeatureSet.SelfContainedEmergency.Values, ReadWriteStatus.READ, node);
+            FeatureSet.SelfContainedEmergency.Values, ReadWriteStatus.Read, node);
 
         return;
     }
@@ -76,7 +71,7 @@ internal abstract class SelfContainedEmergencyFeature : FeatureScript
         base.FeatureData[FeatureSet.SelfContainedEmergency.Values].Clear();
         // Queue writing the values.
         QueueAction(() => UpdateValues(values, node),
-            FeatureSet.SelfContainedEmergency.Values, ReadWriteStatus.WRITE, node);
+            FeatureSet.SelfContainedEmergency.Values, ReadWriteStatus.Write, node);
 
         return;
     }
@@ -87,7 +82,7 @@ internal abstract class SelfContainedEmergencyFeature : FeatureScript
         base.FeatureData[FeatureSet.SelfContainedEmergency.EmBatteryType].Clear();
         // Queue writing the battery type.
         QueueAction(() => UpdateBatteryType(value, node),
-            FeatureSet.SelfContainedEmergency.EmBatteryType, ReadWriteStatus.WRITE, node);
+            FeatureSet.SelfContainedEmergency.EmBatteryType, ReadWriteStatus.Write, node);
 
         return;
     }
@@ -98,7 +93,7 @@ internal abstract class SelfContainedEmergencyFeature : FeatureScript
         base.FeatureData[FeatureSet.SelfContainedEmergency.EmBatteryCapacity].Clear();
         // Queue writing the battery capacity.
         QueueAction(() => UpdateBatteryCapacity(value, node),
-            FeatureSet.SelfContainedEmergency.EmBatteryCapacity, ReadWriteStatus.WRITE, node);
+            FeatureSet.SelfContainedEmergency.EmBatteryCapacity, ReadWriteStatus.Write, node);
 
         return;
     }

@@ -36,19 +36,19 @@ internal static class TouchAndDimSynchronizer
 
         if (properties != null && model.FeatureVersion > 3)
         {
-            FeatureProperties.IPropertiesTouchAndDim propertiesTouchAndDim;
-            propertiesTouchAndDim = (FeatureProperties.IPropertiesTouchAndDim)properties;
+            DeviceLayerInterface.FeatureProperties.IPropertiesTouchAndDim propertiesTouchAndDim;
+            propertiesTouchAndDim = (DeviceLayerInterface.FeatureProperties.IPropertiesTouchAndDim)properties;
             bool? featureEnabled = propertiesTouchAndDim.TouchDimEnabled;
             if (featureEnabled.HasValue)
             {
                 model.FeatureEnabled = propertiesTouchAndDim.TouchDimEnabled.Value;
             }
 
-            Validate(properties as FeatureProperties.IPropertiesTunableWhite, model);
+            Validate(properties as DeviceLayerInterface.FeatureProperties.IPropertiesTunableWhite, model);
         }
     }
 
-    private static void Validate(FeatureProperties.IPropertiesTunableWhite properties, TouchAndDimViewModelData viewModel)
+    private static void Validate(DeviceLayerInterface.FeatureProperties.IPropertiesTunableWhite properties, TouchAndDimViewModelData viewModel)
     {
         bool? hasTWEnabled = properties.TouchDimTWEnabled;
         switch (hasTWEnabled.HasValue)

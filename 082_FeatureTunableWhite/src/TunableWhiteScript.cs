@@ -3,7 +3,7 @@ using System.Data;
 using CommLayerInterface;
 using FeatureGenerics.Scripts;
 using NetworkLayout;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 /// <summary>
 /// Base for tunable-white scripts: the constructor creates every parameter table, and subclasses

@@ -1,7 +1,6 @@
 using CommLayerInterface;
 using CommLayer;
 
-using DeviceInterfaces.Properties;
 using FeatureGenerics.Scripts;
 using NetworkLayout;
 using Utility;
@@ -64,7 +63,7 @@ internal abstract class DipswitchScriptBase : FeatureScript
                 ReadNodeSettings(node);
             },
             FeatureSet.Dipswitch.Settings,
-            ReadWriteStatus.Busy,
+            ReadWriteStatus.Read,
             node);
     }
 

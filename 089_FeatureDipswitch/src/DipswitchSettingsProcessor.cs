@@ -24,16 +24,16 @@ internal class DipswitchSettingsProcessor : DipswitchScriptBase
 		return new List<ushort> { (ushort)Flags.mi(33) };
 	}
 
-	public override void ApplySettings2(byte[] settings, NetworkLayout.NetworkNode node)
+	public override void ApplySettings(byte[] settings, NetworkLayout.NetworkNode node)
 	{
 		// The write is queued rather than run here, so it happens in turn with other queued
 		// actions for the Dipswitch settings feature.
-		QueueAction(() => WriteSettings(settings, node),
+		QueueAction(() => StoreSettings(settings, node),
 					Utility.FeatureSet.Dipswitch.Settings,
-					ReadWriteStatus.NOT_USED, node);
+					ReadWriteStatus.Write, node);
 	}
 
-	public override void WriteSettings(byte[] settings, NetworkLayout.NetworkNode node)
+	public override void StoreSettings(byte[] settings, NetworkLayout.NetworkNode node)
 	{
 		// Unlock, write and lock must stay in this order so the bank is open only for this one
 		// write.

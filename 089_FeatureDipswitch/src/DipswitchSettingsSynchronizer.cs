@@ -21,14 +21,14 @@ internal class DipswitchSettingsSynchronizer : DipswitchScriptBase
 		return new List<ushort> { (ushort)Flags.mi(33) };
 	}
 
-	public override void ApplySettings3(byte[] settings, NetworkLayout.NetworkNode node)
+	public override void ApplySettings(byte[] settings, NetworkLayout.NetworkNode node)
 	{
-		QueueAction(() => WriteSettings(settings, node),
+		QueueAction(() => StoreSettings(settings, node),
 					Utility.FeatureSet.Dipswitch.Settings,
-					ReadWriteStatus.NOT_USED, node);
+					ReadWriteStatus.Write, node);
 	}
 
-	public override void WriteSettings(byte[] settings, NetworkLayout.NetworkNode node)
+	public override void StoreSettings(byte[] settings, NetworkLayout.NetworkNode node)
 	{
 		// Keep unlock, write and lock in this order so the bank is open only for this write.
 		base.UnlockMemoryBank((ushort)Flags.mi(33), node);

@@ -34,7 +34,7 @@ namespace MultiOne
 
         public ICloudDatabaseHandler CloudDatabaseHandler { get; private set; }
         [Obsolete]
-        public Cpp.Cpp Cpp { get; private set; }
+        public global::Cpp.Cpp Cpp { get; private set; }
         public IComponentCloud ComponentCloud { get; private set; }
 
         internal bool InitEcoFactoryLinkCloud(PrivilegesController privilegesController)
@@ -49,7 +49,7 @@ namespace MultiOne
 
                     try
                     {
-                        ComponentCloud = ComponentCloudFactory.CreateComponentCloud(_logger, CloudDatabaseHandler, _preferences.Preferences.EcoUserName, _preferences.Preferences.EcoPassword, _preferences.Preferences.EcoToken, AssemblyInfo.GetApplicationDataPath());
+                        ComponentCloud = ComponentCloudFactory.CreateComponentCloud(_logger, CloudDatabaseHandler, _preferences.Preferences.EcoUserName, _preferences.Preferences.EcoPassword, _preferences.Preferences.EcoToken, null);
                     }
                     catch (UriFormatException) 
                     {
@@ -61,7 +61,7 @@ namespace MultiOne
                 else
                 {
                     CloudDatabaseHandler = new CloudDatabaseHandler(GetDatabase());
-                    Cpp = new Cpp.Cpp(new LuminaireApiHandler(GetDatabase()), CloudDatabaseHandler, _logger);
+                    Cpp = new global::Cpp.Cpp(new LuminaireApiHandler(GetDatabase()), CloudDatabaseHandler, _logger);
                 }
 
                 // Set only on success, so SetProxySettings does nothing if no backend exists.

@@ -326,7 +326,7 @@ namespace MultiOne
                 // protocol is scanned.
                 var node = _commManager.GetNetworkLayout(selectedProtocol).Root;
 
-                if (selectedProtocol == CommType.DALI || selectedProtocol == CommType.NFC)
+                if (selectedProtocol == CommType.Dali || selectedProtocol == CommType.Nfc)
                 {
                     UserActions.UserActionsController.Discover(selectedProtocol, node, _preferences.Preferences,_mainForm);
                 }

@@ -9,7 +9,6 @@ namespace MultiOne
     using MultiOne.Forms;
     using MultiOne.Properties;
     using Utility;
-    using Strings = MultiOne.Strings;
 
     /// <summary>
     /// Keeps the view model's interface settings, the settings file and the communication manager
@@ -250,9 +249,9 @@ namespace MultiOne
             var switchProtocol = _prefManager.Preferences.ConvertToCommType(_viewModel.ModeBeingSelected);
 
             _state.SelectedInterface = GetInterfaceFromCommunicationSettings(_viewModel.CommunicationSettings);
-            // For DaliIP the first network node becomes selected and its children are cleared
+            // For ArtNet the first network node becomes selected and its children are cleared
             // before disconnecting.
-            if (currentProtocol == CommLayerInterface.CommType.DaliIP && _commManager.GetNetworkLayout(currentProtocol).Root.Nodes.Any())
+            if (currentProtocol == CommLayerInterface.CommType.ArtNet && _commManager.GetNetworkLayout(currentProtocol).Root.Nodes.Any())
             {
                 _commManager.GetNetworkLayout(currentProtocol).SelectedNode = _commManager.GetNetworkLayout(currentProtocol).Root.Nodes.First();
                 _commManager.GetNetworkLayout(currentProtocol).Root.Nodes.First().ClearNodes();

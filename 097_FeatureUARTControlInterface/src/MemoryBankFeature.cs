@@ -96,7 +96,7 @@ abstract class MemoryBankFeature : FeatureScript
 
         // Clearing happens right away, but the reload only runs when the queued job does. Until
         // then, readers of FeatureData see empty tables, not stale values.
-        base.QueueAction(() => this.OnReadControlData(node), Utility.FeatureSet.UART.Values, ReadWriteStatus.Write, node);
+        base.QueueAction(() => this.OnReadControlData(node), Utility.FeatureSet.UART.Values, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
@@ -107,6 +107,6 @@ abstract class MemoryBankFeature : FeatureScript
     {
         // The lambda holds the caller's array reference, not a copy. Changes made to values before
         // the job runs are what get written.
-        base.QueueAction(() => this.WriteNodeValues(values, node), Utility.FeatureSet.UART.Values, ReadWriteStatus.Read, node);
+        base.QueueAction(() => this.WriteNodeValues(values, node), Utility.FeatureSet.UART.Values, ReadWriteStatus.Write, node);
     }
 }

@@ -43,7 +43,7 @@ class UartMemoryBankHandler : MemoryBankFeature
     /// <summary>
     /// See MemoryBankFeature for method description
     /// </summary>
-    protected override void ReadData(NetworkNode node)
+    protected override void OnReadControlData(NetworkNode node)
     {
         // The bank, start offset and byte count must match the layout that ProcessUartResponse
         // indexes into. Otherwise the response reads past its data or reads the wrong fields.
@@ -53,7 +53,7 @@ class UartMemoryBankHandler : MemoryBankFeature
     /// <summary>
     /// See MemoryBankFeature for method description
     /// </summary>
-    protected override void WriteUartBank(byte[] values, NetworkNode node)
+    protected override void WriteNodeValues(byte[] values, NetworkNode node)
     {
         // The bank is unlocked before the write and relocked after it, so the write always lands
         // between an unlock and a lock. Reordering these calls would leave the write outside that

@@ -18,5 +18,18 @@ namespace DatabaseHandler
         /// (int) and FEATURE_TYPE (string). SQLiteException when the database cannot be read.
         /// </summary>
         DataTable GetFeatureTypeByFeatures();
+
+        /// <summary>
+        /// The name of the device with this 12NC and version, or null when the database does not
+        /// know it. DatabaseException when the database cannot be opened or read.
+        /// </summary>
+        string GetDeviceName(string twelveNc, string version);
+
+        /// <summary>
+        /// The features of the device with this 12NC and version: columns FEATURE_ID (string),
+        /// FEATURE_VERSION (int), FEATURE_ID_EXTENSION (int or DBNull) and SCRIPT_ID (string or
+        /// DBNull). DatabaseException when the database cannot be opened or read.
+        /// </summary>
+        DataTable GetDeviceFeatures(string twelveNc, string version);
     }
 }

@@ -5,6 +5,8 @@ namespace DatabaseHandler
 {
     public class SqliteDatabaseHandler : ISqliteDatabaseHandler
     {
+        private const string CannotReadMessage = "Could not read the device database";
+
         private static readonly object InstanceLock = new object();
         private static SqliteDatabaseHandler _instance;
 
@@ -45,6 +47,52 @@ namespace DatabaseHandler
             }
 
             return table;
+        }
+
+        public string GetDeviceName(string twelveNc, string version)
+        {
+            try
+            {
+                using (SQLiteConnection connection = _database.Open())
+                using (SQLiteCommand command = CreateDeviceCommand(connection, "SELECT NAME FROM DEVICES WHERE TWELVE_NC = @twelveNc AND VERSION = @version", twelveNc, version))
+                {
+                    return command.ExecuteScalar() as string;
+                }
+            }
+            catch (SQLiteException e)
+            {
+                throw new DatabaseException(CannotReadMessage, e);
+            }
+        }
+
+        public DataTable GetDeviceFeatures(string twelveNc, string version)
+        {
+            var table = new DataTable();
+            try
+            {
+                using (SQLiteConnection connection = _database.Open())
+                using (SQLiteCommand command = CreateDeviceCommand(connection,
+                    "SELECT FEATURE_ID, FEATURE_VERSION, FEATURE_ID_EXTENSION, SCRIPT_ID FROM DEVICE_FEATURES WHERE TWELVE_NC = @twelveNc AND VERSION = @version",
+                    twelveNc, version))
+                using (var adapter = new SQLiteDataAdapter(command))
+                {
+                    adapter.Fill(table);
+                }
+            }
+            catch (SQLiteException e)
+            {
+                throw new DatabaseException(CannotReadMessage, e);
+            }
+
+            return table;
+        }
+
+        private static SQLiteCommand CreateDeviceCommand(SQLiteConnection connection, string query, string twelveNc, string version)
+        {
+            var command = new SQLiteCommand(query, connection);
+            command.Parameters.AddWithValue("@twelveNc", twelveNc);
+            command.Parameters.AddWithValue("@version", version);
+            return command;
         }
     }
 }

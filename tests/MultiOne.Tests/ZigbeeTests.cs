@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Xunit;
+using CommLayerInterface;
+using NetworkLayout;
+using ZigbeeCommunicationModule;
 using ZigbeeDongle;
 using ZigbeeIoLib;
 
@@ -67,14 +70,34 @@ namespace MultiOne.Tests
 		[Fact]
 		public void ScanAreaFindsTheNodesAroundTheDongle()
 		{
-			IBuilding building = ZigbeeIoLib.ZigbeeIoLib.GetBuildingInterface();
+			// The handler opens the dongle itself, on the port its detector offers from MULTIONE_ZIGBEE_DONGLE.
+			ZigbeeIoLib.ZigbeeIoLib.Close();
+			Environment.SetEnvironmentVariable("MULTIONE_ZIGBEE_DONGLE", _port);
+			ZigbeeCommHandler handler = ZigbeeFactory.CreateZigbeeCommHandler();
+			try
+			{
+				CommunicationSetting settings = handler.Settings;
+				ItemValue ports = settings.Groups[0].Values[0];
+				ports.ChosenValue = ports.Items.Single(p => p != null && p.Value == _port);
+				handler.Settings = settings;
+				Assert.Equal(InterfaceConnectionStatus.Connected, handler.Connect());
+				var root = new NetworkNode(ProtocolType.Zigbee);
 
-			ZigbeeNodeListEventArgs scanned = Await<ZigbeeNodeListEventArgs>(h => building.AreaScanned += h, h => building.AreaScanned -= h, building.ScanArea);
+				Await<Utility.EventArgs.ResultEventArgs>(h => handler.AreaScanned += h, h => handler.AreaScanned -= h, () => handler.ScanArea(root));
 
-			Assert.Equal(Error.ERR_OK, scanned.Errorcode);
-			Assert.Equal(new[] { Lamp, Sensor, Switch }, scanned.zigbeeNodeList.Select(n => n.IeeeAddress).OrderBy(a => a).ToArray());
-			Assert.Equal(0x00158D0000A1B200UL, scanned.zigbeeNodeList.Single(n => n.IeeeAddress == Lamp).ExtendedPanId);
-			Assert.Equal(0UL, scanned.zigbeeNodeList.Single(n => n.IeeeAddress == Switch).ExtendedPanId);
+				Func<NetworkNode, ulong[]> devices = n => n.Nodes.Select(d => ((ZigbeeDeviceAddress)d.Address).Address).OrderBy(a => a).ToArray();
+				NetworkNode network = root.Nodes.Single(n => n.Address is ZigbeeNetworkAddress);
+				Assert.Equal(0x00158D0000A1B200UL, ((ZigbeeNetworkAddress)network.Address).Address);
+				Assert.Equal(new[] { Lamp, Sensor }, devices(network));
+				Assert.Equal(new[] { Switch }, devices(root.Nodes.Single(n => !(n.Address is ZigbeeNetworkAddress))));
+			}
+			finally
+			{
+				handler.Dispose();
+				// The handler leaves its dongle controller subscribed to ZigbeeIoLib's static events; the other tests need them to itself.
+				((IDisposable)typeof(ZigbeeCommHandler).GetField("_adapter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(handler)).Dispose();
+				Environment.SetEnvironmentVariable("MULTIONE_ZIGBEE_DONGLE", null);
+			}
 		}
 
 		[Fact]

@@ -24,6 +24,27 @@ namespace FeatureCloMultiChannel
         protected const int NUMBER_OF_SCENES = 16;
 
         /// <summary>
+        /// Scenes each channel takes in the memory bank: the sixteen written per channel.
+        /// </summary>
+        protected const int CLO_FACTORY_VALUES_COUNT = NUMBER_OF_SCENES;
+
+        /// <summary>
+        /// Bytes per scene: time, then dim level.
+        /// </summary>
+        protected const int ARRAY_LENGTH_STEP = 2;
+
+        /// <summary>
+        /// Bytes before the scene data: the active channel count at offset 0.
+        /// </summary>
+        protected const int ARRAY_LENGTH_TOTAL_BYTE_SIZE = 1;
+
+        /// <summary>
+        /// Enabled flag values in the bank (on and off), as the CLO feature writes them.
+        /// </summary>
+        protected const byte WRITE_COMMAND = 1;
+        protected const byte CLEAR_COMMAND = 0;
+
+        /// <summary>
         /// Queues a read of the CLO multi-channel enabled data.
         /// </summary>
         /// <param name="node">The node.</param>

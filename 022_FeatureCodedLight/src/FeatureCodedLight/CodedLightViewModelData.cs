@@ -1,8 +1,7 @@
 using FeatureGenerics.ViewModel;
-using FeatureGenerics.ViewModel.TypedViewModel;
 
 using Utility;
-using Utility.Validation;
+using static Utility.Validation;
 
 namespace FeatureCodedLight
 {

@@ -1,4 +1,3 @@
-using FeatureGenerics.DataModel;
 using FeatureGenerics.ViewModel;
 
 namespace FeatureCodedMains

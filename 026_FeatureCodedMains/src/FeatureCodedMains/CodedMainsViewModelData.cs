@@ -67,28 +67,28 @@ namespace FeatureCodedMains
 
 		public bool OverrideHandledByInterfaceSelection { get; set; }
 		/// <summary>
-		/// Combined status of all scene parameters. Disabled wins if any single scene is disabled.
+		/// Combined status of all scene parameters. Invalid wins if any single scene is invalid.
 		/// </summary>
 		public ParameterStatus SceneParameterStatus()
 		{
 			// Scene parameters are picked by display Name containing "Scene", not by key. Any
 			// future parameter whose name contains that word is counted too. If no scene is
-			// disabled, or none match, the result is OK.
-			if (Parameters.Where(keyValuePair => keyValuePair.Value.Name.Contains("Scene")).Any(keyValuePair => keyValuePair.Value.Status == ParameterStatus.Disabled))
+			// invalid, or none match, the result is Valid.
+			if (Parameters.Where(keyValuePair => keyValuePair.Value.Name.Contains("Scene")).Any(keyValuePair => keyValuePair.Value.Status == ParameterStatus.Invalid))
 			{
-				return ParameterStatus.Disabled;
+				return ParameterStatus.Invalid;
 			}
-			return ParameterStatus.OK;
+			return ParameterStatus.Valid;
 		}
 
 		public string SceneStatusMessage()
 		{
-			// Each disabled scene's message gets a preceding newline, so a non-empty result always
-			// starts with a newline. For two disabled scenes with messages A and B the result is
-			// "\nA\nB". With none disabled it is string.Empty.
+			// Each invalid scene's message gets a preceding newline, so a non-empty result always
+			// starts with a newline. For two invalid scenes with messages A and B the result is
+			// "\nA\nB". With none invalid it is string.Empty.
 			return
 				Parameters.Where(keyValuePair => keyValuePair.Value.Name.Contains("Scene"))
-					.Where(keyValuePair => keyValuePair.Value.Status == ParameterStatus.Disabled)
+					.Where(keyValuePair => keyValuePair.Value.Status == ParameterStatus.Invalid)
 					.Aggregate(string.Empty,
 						(current, keyValuePair) =>current + Environment.NewLine + keyValuePair.Value.StatusMessage);
 		}

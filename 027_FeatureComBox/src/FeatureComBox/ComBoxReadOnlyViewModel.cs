@@ -1,13 +1,5 @@
-using CommLayer.Interface;
-using DeviceLayerInterface.Configuration;
-using FeatureComBoxInterface.ViewModel;
 using FeatureGenerics;
-using FeatureGenerics.Constants;
-using FeatureGenerics.Events;
 using FeatureGenerics.ViewModel;
-using NetworkLayout.Interface;
-using Utility.DataExchange;
-using Utility.DataExchange.Configuration.Enums;
 
 namespace FeatureComBox
 {

@@ -99,11 +99,11 @@ namespace FeatureComBox
         {
             Parameters = new Dictionary<string, Parameter>()
             {
-                { ParameterKeys.CtcIdKey, new Parameter<string>(ParameterKeys.CtcIdKey, Strings.CtcId, true, 19UL, expectedValue : false)},
-                { ParameterKeys.CommercialDesignation10NcKey, new Parameter<string>(ParameterKeys.CommercialDesignation10NcKey, Strings.CommercialDesignation10Nc, true, 19UL, expectedValue : false)},
-                { ParameterKeys.CommercialDesignationLlcKey, new Parameter<string>(ParameterKeys.CommercialDesignationLlcKey, Strings.CommercialDesignationLlc, true, 19UL, expectedValue : false)},
-                { ParameterKeys.SwVersionKey, new Parameter<string>(ParameterKeys.SwVersionKey, Strings.SwVersion, true, 19UL, expectedValue : false)},
-                { ParameterKeys.ModemHwSwVersionKey, new Parameter<string>(ParameterKeys.ModemHwSwVersionKey, Strings.ModemHwSwVersion, true, 19UL, expectedValue : false)},
+                { ParameterKeys.CtcIdKey, new Parameter<string>(ParameterKeys.CtcIdKey, Strings.CtcId, true, 19UL, checkMaskMinus1 : false)},
+                { ParameterKeys.CommercialDesignation10NcKey, new Parameter<string>(ParameterKeys.CommercialDesignation10NcKey, Strings.CommercialDesignation10Nc, true, 19UL, checkMaskMinus1 : false)},
+                { ParameterKeys.CommercialDesignationLlcKey, new Parameter<string>(ParameterKeys.CommercialDesignationLlcKey, Strings.CommercialDesignationLlc, true, 19UL, checkMaskMinus1 : false)},
+                { ParameterKeys.SwVersionKey, new Parameter<string>(ParameterKeys.SwVersionKey, Strings.SwVersion, true, 19UL, checkMaskMinus1 : false)},
+                { ParameterKeys.ModemHwSwVersionKey, new Parameter<string>(ParameterKeys.ModemHwSwVersionKey, Strings.ModemHwSwVersion, true, 19UL, checkMaskMinus1 : false)},
             };
         }
 

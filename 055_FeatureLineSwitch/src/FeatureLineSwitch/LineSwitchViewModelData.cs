@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using FeatureGenerics;
 using FeatureGenerics.ViewModel;
 
 namespace FeatureLineSwitch
@@ -24,39 +25,39 @@ namespace FeatureLineSwitch
 
             // Defaults: voltage levels 0..5 starting at 5, fade times 0..19, switch-off delay
             // 0..20, level two delay 0..33 and level two 0..34, all others starting at 0.
-            Parameters[ParameterKeys.HighVoltageLevelKey].Max = 5;
-            Parameters[ParameterKeys.HighVoltageLevelKey].Min = 0;
-            Parameters[ParameterKeys.HighVoltageLevelKey].Value = 5;
+            HighVoltageLevel.Max = 5;
+            HighVoltageLevel.Min = 0;
+            HighVoltageLevel.Value = 5;
 
-            Parameters[ParameterKeys.LowVoltageLevelKey].Max = 5;
-            Parameters[ParameterKeys.LowVoltageLevelKey].Min = 0;
-            Parameters[ParameterKeys.LowVoltageLevelKey].Value = 5;
+            LowVoltageLevel.Max = 5;
+            LowVoltageLevel.Min = 0;
+            LowVoltageLevel.Value = 5;
 
-            Parameters[ParameterKeys.MinDimLevelKey].Max = 5;
-            Parameters[ParameterKeys.MinDimLevelKey].Min = 0;
-            Parameters[ParameterKeys.MinDimLevelKey].Value = 0;
+            MinDimLevel.Max = 5;
+            MinDimLevel.Min = 0;
+            MinDimLevel.Value = 0;
 
-            Parameters[ParameterKeys.FadeOnTimeKey].Max = 19;
-            Parameters[ParameterKeys.FadeOnTimeKey].Min = 0;
-            Parameters[ParameterKeys.FadeOnTimeKey].Value = 0;
+            FadeOnTime.Max = 19;
+            FadeOnTime.Min = 0;
+            FadeOnTime.Value = 0;
 
-            Parameters[ParameterKeys.FadeOffTimeKey].Max = 19;
-            Parameters[ParameterKeys.FadeOffTimeKey].Min = 0;
-            Parameters[ParameterKeys.FadeOffTimeKey].Value = 0;
+            FadeOffTime.Max = 19;
+            FadeOffTime.Min = 0;
+            FadeOffTime.Value = 0;
 
-            Parameters[ParameterKeys.SwitchOffDelayTimeKey].Max = 20;
-            Parameters[ParameterKeys.SwitchOffDelayTimeKey].Min = 0;
-            Parameters[ParameterKeys.SwitchOffDelayTimeKey].Value = 0;
+            SwitchOffDelayTime.Max = 20;
+            SwitchOffDelayTime.Min = 0;
+            SwitchOffDelayTime.Value = 0;
 
-            Parameters[ParameterKeys.LevelTwoEnabledKey].Value = false;
+            LevelTwoEnabled.Value = false;
 
-            Parameters[ParameterKeys.LevelTwoSwitchOffDelayTimeKey].Max = 33;
-            Parameters[ParameterKeys.LevelTwoSwitchOffDelayTimeKey].Min = 0;
-            Parameters[ParameterKeys.LevelTwoSwitchOffDelayTimeKey].Value = 0;
+            LevelTwoSwitchOffDelayTime.Max = 33;
+            LevelTwoSwitchOffDelayTime.Min = 0;
+            LevelTwoSwitchOffDelayTime.Value = 0;
 
-            Parameters[ParameterKeys.LevelTwoKey].Max = 34;
-            Parameters[ParameterKeys.LevelTwoKey].Min = 0;
-            Parameters[ParameterKeys.LevelTwoKey].Value = 0;
+            LevelTwo.Max = 34;
+            LevelTwo.Min = 0;
+            LevelTwo.Value = 0;
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace FeatureTouchAndDim
     using FeatureGenerics.ViewModel;
     using NetworkLayout;
     using Utility;
-    using Utility.FeatureSet;
+    using static Utility.FeatureSet;
 
     /// <summary>
     /// Plug-in entry point for the touch-and-dim feature; supplies its scripts, view model and data

@@ -27,7 +27,7 @@ namespace FeatureTouchAndDim
             base.Copy(model);
 
             // Invoke view model change.
-            InvokeViewModelChanged(initializing: false);
+            InvokeViewModelChanged(false);
 
             // Resubscribe any UI change events.
             SubscribeEvents();

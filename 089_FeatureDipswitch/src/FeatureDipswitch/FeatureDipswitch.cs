@@ -1,7 +1,6 @@
 using CommLayer;
 using CommLayerInterface;
 using DeviceLayerInterface;
-using DeviceInterfaces.Properties;
 using NetworkLayout;
 using FeatureGenerics.Interfaces;
 using FeatureGenerics.Scripts;

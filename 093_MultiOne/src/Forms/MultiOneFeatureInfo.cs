@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using FeaturesHandler.MasterFeatureHandler;
 using MultiOne.Features.View;
-using LordeMex.ZentevikVerticalTabControl;
+using static LordeMex.ZentevikVerticalTabControl;
 using PrivilegesWrapper;
 using Utility;
 

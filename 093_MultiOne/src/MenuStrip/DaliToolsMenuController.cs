@@ -9,7 +9,7 @@ using NetworkLayout;
 namespace MultiOne.MenuStrip
 {
     /// <summary>
-    /// Tools actions that send control commands to the interface over the DALI2 protocol.
+    /// Tools actions that send control commands to the interface over the DALI protocol.
     /// </summary>
     internal class DaliToolsMenuController : ToolsMenuController
     {
@@ -31,29 +31,29 @@ namespace MultiOne.MenuStrip
         }
 
         /// <summary>
-        /// Each command first switches the communication manager to DALI2, then sends one argument
+        /// Each command first switches the communication manager to DALI, then sends one argument
         /// byte: 1 turns on, 0 turns off.
         /// </summary>
         internal void EnableGlitchFilter()
         {
-            ICommunicationLayer cwc = CommunicationManager.SwitchToProtocol(CommType.DALI2);
+            ICommunicationLayer cwc = CommunicationManager.SwitchToProtocol(CommType.Dali);
             cwc.SendControlCommand((byte)ControlCommand.GLITCH_FILTER_CONTROL, new byte[] { 1 });
         }
 
         internal void DisableGlitchFilter()
         {
-            ICommunicationLayer cwc = CommunicationManager.SwitchToProtocol(CommType.DALI2);
+            ICommunicationLayer cwc = CommunicationManager.SwitchToProtocol(CommType.Dali);
             cwc.SendControlCommand((byte)ControlCommand.GLITCH_FILTER_CONTROL, new byte[] { 0 });
         }
 
         internal void EnablePowerSupply()
         {            
-            ICommunicationLayer cwc = CommunicationManager.SwitchToProtocol(CommType.DALI2);
+            ICommunicationLayer cwc = CommunicationManager.SwitchToProtocol(CommType.Dali);
             cwc.SendControlCommand((byte)ControlCommand.POWER_SUPPLY_CONTROL, new byte[] { 1 });
         }
         internal void DisablePowerSupply()
         {
-            ICommunicationLayer cwc = CommunicationManager.SwitchToProtocol(CommType.DALI2);
+            ICommunicationLayer cwc = CommunicationManager.SwitchToProtocol(CommType.Dali);
             cwc.SendControlCommand((byte)ControlCommand.POWER_SUPPLY_CONTROL, new byte[] { 0 });
         }
     }

@@ -76,7 +76,7 @@ namespace MultiOne.MenuStrip
 
             switch (_preferences.SelectedProtocol)
             {
-                case CommType.DALI2:
+                case CommType.Dali:
                 {
                     var daliActionMenuController = new DaliActionMenuController(_controller, _mainControl, _mainForm);
                     var daliToolsMenuController = new DaliToolsMenuController(_controller, _mainControl,
@@ -88,8 +88,8 @@ namespace MultiOne.MenuStrip
                     _menuStripCollection = daliMenuStripCollection;
                     break;
                 }
-                // SG uses the Zigbee collection with the default tools controller.
-                case CommType.SG:
+                // Zigbee uses the Zigbee collection with the default tools controller.
+                case CommType.Zigbee:
                 {
                     var zigbeeActionMenuController = new ZigbeeActionMenuController(_controller, _mainControl,
                         _mainForm);
@@ -102,7 +102,7 @@ namespace MultiOne.MenuStrip
                     _menuStripCollection = zigbeeMenuStripCollection;
                     break;
                 }
-                case CommType.ART_NET:
+                case CommType.ArtNet:
                 {
                     var ArtNetActionMenuController = new ArtNetActionMenuController(_controller, _mainControl,
                         _mainForm);
@@ -115,7 +115,7 @@ namespace MultiOne.MenuStrip
                     _menuStripCollection = ArtNetMenuStripCollection;
                     break;
                 }
-                case CommType.NFC:
+                case CommType.Nfc:
                     {
                         var nfcActionMenuController = new NfcActionMenuController(_controller, _mainControl, _mainForm);
                         var nfcToolsMenuController = new DefaultToolsMenuController(_controller, _mainControl, _commManager, _mainForm);

@@ -56,14 +56,14 @@ namespace MultiOne.UserActions {
                     new UniverseProxy(CommunicationManager.Instance));
             }
 
-            if (commType == CommType.NFC) {
+            if (commType == CommType.Nfc) {
                 return new DiscoveryNfc(node,
                                  new DiscoverProxy(CommunicationManager.Instance),
                                  new CommInitializationProxy(CommunicationManager.Instance),
                                  DeviceLayer.GetInstance);
             }
 
-            if (commType == CommType.DALI) {
+            if (commType == CommType.Dali) {
                 // Only DALI reads preferences.ScanMethod, so preferences is ignored for the other
                 // types. A scan method other than the two handled throws.
                 switch (preferences.ScanMethod) {

@@ -153,5 +153,29 @@ namespace ZigbeeCommunicationModule {
                 return ResourceManager.GetString("ErrorMessage15", resourceCulture);
             }
         }
+            
+        // The keys below are read by ZigbeeCommHandler; the .resx holds no text for them, so each reads as null.
+        internal static string wfieldgroup => ResourceManager.GetString("wfieldgroup", resourceCulture);
+        internal static string wfieldnetwork => ResourceManager.GetString("wfieldnetwork", resourceCulture);
+        internal static string wfieldnode => ResourceManager.GetString("wfieldnode", resourceCulture);
+        internal static string nfield => ResourceManager.GetString("nfield", resourceCulture);
+        internal static string abq => ResourceManager.GetString("abq", resourceCulture);
+        internal static string abp => ResourceManager.GetString("abp", resourceCulture);
+        internal static string abt => ResourceManager.GetString("abt", resourceCulture);
+        internal static string abu => ResourceManager.GetString("abu", resourceCulture);
+        internal static string abx => ResourceManager.GetString("abx", resourceCulture);
+        internal static string NoNetworkNodeAsParent => ResourceManager.GetString("NoNetworkNodeAsParent", resourceCulture);
+        internal static string BlockPortInUse => ResourceManager.GetString("BlockPortInUse", resourceCulture);
+        internal static string BlockGeneralSettings => ResourceManager.GetString("BlockGeneralSettings", resourceCulture);
+        internal static string TupleUsbPortsInUse => ResourceManager.GetString("TupleUsbPortsInUse", resourceCulture);
+        internal static string NodeNullException => ResourceManager.GetString("NodeNullException", resourceCulture);
+        internal static string NodeNotAZigbeeDeviceException => ResourceManager.GetString("NodeNotAZigbeeDeviceException", resourceCulture);
+        internal static string NotAZigbeeDeviceNodeException => ResourceManager.GetString("NotAZigbeeDeviceNodeException", resourceCulture);
+        internal static string DeviceAddressNotZigbeeException => ResourceManager.GetString("DeviceAddressNotZigbeeException", resourceCulture);
+        internal static string NetworkAddressNotZigbeeException => ResourceManager.GetString("NetworkAddressNotZigbeeException", resourceCulture);
+        internal static string AddressNotZoneAddress => ResourceManager.GetString("AddressNotZoneAddress", resourceCulture);
+        internal static string NetworkNameIsNotOnNetworks => ResourceManager.GetString("NetworkNameIsNotOnNetworks", resourceCulture);
+        internal static string InvalidFirmwareFile => ResourceManager.GetString("InvalidFirmwareFile", resourceCulture);
+        internal static string GetLastMessage_Empty => ResourceManager.GetString("GetLastMessage_Empty", resourceCulture);
     }
 }

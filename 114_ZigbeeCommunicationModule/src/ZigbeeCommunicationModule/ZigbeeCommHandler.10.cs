@@ -67,7 +67,7 @@ namespace ZigbeeCommunicationModule {
 			_deviceToAddToZone = node;
 			_zoneToAddDeviceTo = group;
 			ushort zone = address.ZoneId;
-			type = ToGroupKind(address.Type);
+			type = ToGroupKind((GroupType)address.Type);
 			// request from adapter
 			return AddDeviceToZone(deviceInfo, zone, type);
 		}
@@ -128,7 +128,7 @@ namespace ZigbeeCommunicationModule {
 			var deviceInfo = CreateDeviceInfo(node as DeviceNode);
 			// Origin and destination types are equal at this point, so taking the kind from the
 			// origin matches the destination.
-			groupType = ToGroupKind(origin.Type);
+			groupType = ToGroupKind((GroupType)origin.Type);
 			zone = destination.ZoneId;
 			_deviceToAddToZone = node;
 			_zoneToAddDeviceTo = destinationGroup;

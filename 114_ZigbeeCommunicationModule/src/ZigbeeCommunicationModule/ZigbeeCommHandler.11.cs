@@ -69,7 +69,7 @@ namespace ZigbeeCommunicationModule
                 return true;
             }
 
-            var groupKind = ToGroupKind(zoneAddress.Type);
+            var groupKind = ToGroupKind((GroupType)zoneAddress.Type);
 
             var dev = CreateDeviceInfo(device as DeviceNode);
             var controlNode = new ControlAreaNode2(dev, _defaultProfile);
@@ -191,7 +191,7 @@ namespace ZigbeeCommunicationModule
         {
             // Occupancy and multiway zones are cached separately, so the same zone id can exist
             // once in each.
-            var zones = kind == GroupKind.Occupancy ? _occupancyZones : _multiwayZones;
+            var zones = kind == GroupKind.OccupancyControlZone ? _occupancyZones : _multiwayZones;
 
             if (zoneId == 0)
             {
@@ -223,17 +223,16 @@ namespace ZigbeeCommunicationModule
 
         private GroupType ToGroupType(GroupKind kind)
         {
-            if (kind == GroupKind.Multiway)
+            if (kind == GroupKind.MultiwayControlZone)
             {
-                return GroupType.Multiway;
+                return GroupType.MultiWay;
             }
-            if (kind == GroupKind.Occupancy)
+            if (kind == GroupKind.OccupancyControlZone)
             {
                 return GroupType.Occupancy;
             }
-            // Any kind other than Multiway or Occupancy maps to Unknown rather than throwing,
-            // unlike ToGroupKind.
-            return GroupType.Unknown;
+            // GroupType has no Unknown member, so any other kind throws, like ToGroupKind.
+            throw new ArgumentOutOfRangeException("kind");
         }
 
         private GroupKind ToGroupKind(GroupType type)
@@ -241,9 +240,9 @@ namespace ZigbeeCommunicationModule
             switch (type)
             {
                 case GroupType.Occupancy:
-                    return GroupKind.Occupancy;
-                case GroupType.Multiway:
-                    return GroupKind.Multiway;
+                    return GroupKind.OccupancyControlZone;
+                case GroupType.MultiWay:
+                    return GroupKind.MultiwayControlZone;
             }
 
             throw new ArgumentOutOfRangeException("type");
@@ -255,17 +254,17 @@ namespace ZigbeeCommunicationModule
 
         private void HandleGroupQueryResponse(object sender, ControlAreaEventArgs e)
         {
-            _groupQueryResult = BoolConverter.hk(e.adg);
-            _zoneId = e.adh;
+            _groupQueryResult = BoolConverter.IsSuccess(e.Result);
+            _zoneId = e.GroupId;
             _waitPulse.Pulse();
         }
 
         private void HandleAddToZoneResponse(object sender, ControlAreaEventArgs e)
         {
-            var success = BoolConverter.hk(e.adg);
+            var success = BoolConverter.IsSuccess(e.Result);
             // A success flag with zone id 0 carries no usable zone, so it is reported as a failure
             // like an outright rejection.
-            if (!success || e.adh == 0)
+            if (!success || e.GroupId == 0)
             {
                 ResetAndRaiseDeviceAdded(false);
                 return;
@@ -282,12 +281,12 @@ namespace ZigbeeCommunicationModule
             {
                 // When the network address is not a ZigbeeNetworkAddress, the zone from an earlier
                 // request stays in _zoneToAddDeviceTo and is the one added below.
-                _zoneToAddDeviceTo = GetOrCreateZone(networkAddress.Address, e.adh, kind);
+                _zoneToAddDeviceTo = GetOrCreateZone(networkAddress.Address, e.GroupId, kind);
             }
 
             _networkToAddZoneTo.AddGroup(_zoneToAddDeviceTo);
 
-            if (!AddDeviceToZone(device, e.adh, kind))
+            if (!AddDeviceToZone(device, e.GroupId, kind))
             {
                 ResetAndRaiseDeviceAdded(false);
             }

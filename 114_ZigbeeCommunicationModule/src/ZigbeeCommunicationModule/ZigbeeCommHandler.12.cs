@@ -17,7 +17,7 @@ namespace ZigbeeCommunicationModule
         private void HandleAddToZoneResult(object sender, DeviceEventArgs e)
         {
             _adapter.NetworkReset -= HandleAddToZoneResult;
-            var result = BoolConverter.hk(e.adg);
+            var result = BoolConverter.IsSuccess(e.Result);
             if (!result)
             {
                 // On failure, a zone that is still empty and belongs to the coordinator is taken
@@ -51,7 +51,7 @@ namespace ZigbeeCommunicationModule
         private void HandleRemoveFromZoneResult(object sender, DeviceEventArgs e)
         {
             _adapter.NetworkReset -= HandleRemoveFromZoneResult;
-            var result = BoolConverter.hk(e.adg);
+            var result = BoolConverter.IsSuccess(e.Result);
             if (result)
             {
                 RemoveNodeFromZone(_zoneToRemoveFrom, _deviceToRemove);
@@ -67,7 +67,7 @@ namespace ZigbeeCommunicationModule
         /// </summary>
         private void OnRemoveResultReceived(object sender, DeviceEventArgs e)
         {
-            _removeResult = BoolConverter.hk(e.adg);
+            _removeResult = BoolConverter.IsSuccess(e.Result);
             _waitPulse.Pulse();
         }
 
@@ -104,7 +104,7 @@ namespace ZigbeeCommunicationModule
             if (IsCoordinatorNode(node) == false || HasDeviceAddress(node) == false ||
                 _adapter.NetworkStatus != AdapterInfo.Ready)
             {
-                _returnData = new CommunicationData(CommunicationResult.NotAvailable, new byte[nrOfBytes]);
+                _returnData = new CommunicationData(CommunicationResult.Fail, new byte[nrOfBytes]);
                 return _returnData;
             }
             var node1 = CreateDeviceInfo(node as DeviceNode);
@@ -129,7 +129,7 @@ namespace ZigbeeCommunicationModule
             }
             else
             {
-                _returnData = new CommunicationData(CommunicationResult.NotAvailable, data);
+                _returnData = new CommunicationData(CommunicationResult.Fail, data);
             }
 
             return _returnData;
@@ -140,19 +140,19 @@ namespace ZigbeeCommunicationModule
         /// </summary>
         private void OnReadResponse(object sender, MemoryBankEventArgs e)
         {
-            if(e.adv == null)
-                _returnData = new CommunicationData(ResultExtensions.ToCommunicationResult(e.adg), new byte[1]);
+            if(e.Data == null)
+                _returnData = new CommunicationData(ResultExtensions.ToCommunicationResult(e.Result), new byte[1]);
             else
-                _returnData = new CommunicationData(ResultExtensions.ToCommunicationResult(e.adg), e.adv);
+                _returnData = new CommunicationData(ResultExtensions.ToCommunicationResult(e.Result), e.Data);
             _waitPulse.Pulse();
         }
 
         private void OnWriteResponse(object sender, RemoveEventArgs e)
         {
-            if(e.adu == null)
-                _returnData = new CommunicationData(ResultExtensions.ToCommunicationResult(e.adg), new byte[1]);
+            if(e.Data == null)
+                _returnData = new CommunicationData(ResultExtensions.ToCommunicationResult(e.Result), new byte[1]);
             else
-                _returnData = new CommunicationData(ResultExtensions.ToCommunicationResult(e.adg), e.adu);
+                _returnData = new CommunicationData(ResultExtensions.ToCommunicationResult(e.Result), e.Data);
             _waitPulse.Pulse();
         }
 
@@ -163,7 +163,7 @@ namespace ZigbeeCommunicationModule
         public bool Reveal(NetworkNode node)
         {
             var networkNode = node;
-            var doc = ResourceLookup.yg(18138);
+            var doc = ResourceLookup.GetString(18138);
             ValidateNodeNotNull(networkNode, doc);
 
             if (SupportsRevealing(node) == false)
@@ -199,7 +199,7 @@ namespace ZigbeeCommunicationModule
         private void OnIdentifyResponse(object sender, DeviceEventArgs zigbeeResultEventArgs)
         {
             _adapter.NodeStatusChanged -= OnIdentifyResponse;
-            _identifySuccessful = zigbeeResultEventArgs.adg == Result.Success;
+            _identifySuccessful = zigbeeResultEventArgs.Result == Result.OK;
             _waitPulse.Pulse();
         }
 

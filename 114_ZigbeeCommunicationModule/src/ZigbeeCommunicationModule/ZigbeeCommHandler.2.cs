@@ -68,7 +68,7 @@ namespace ZigbeeCommunicationModule
 		{
 			// A status of 1 is taken as success; any other status leaves the version null, so
 			// callers can see null as well as the empty string set before the wait.
-			_versionNumber = (((int)((DeviceEventArgs)stringEventArgs).Status == 1) ? stringEventArgs.StringData : null);
+			_versionNumber = (((int)((DeviceEventArgs)stringEventArgs).Result == 1) ? stringEventArgs.Version : null);
 			_waitPulse.Pulse();
 		}
 
@@ -287,7 +287,7 @@ namespace ZigbeeCommunicationModule
 				settingsGroup2
 			};
 			settingsGroup2.Name = ExceptionStrings.BlockGeneralSettings;
-			itemValue.ItemType = SettingsType.Tuple;
+			itemValue.ItemType = SettingsType.ValueList;
 			itemValue.Name = ExceptionStrings.TupleUsbPortsInUse;
 			return communicationSetting;
 		}

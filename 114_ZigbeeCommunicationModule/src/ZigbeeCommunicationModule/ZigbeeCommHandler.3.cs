@@ -247,14 +247,14 @@ namespace ZigbeeCommunicationModule
 		/// </summary>
 		private DeviceNode BuildDeviceNode(ZigbeeNode node)
 		{
-			string name = node.DeviceNodeName;
-			var version = node.DeviceNodeVersion;
+			string name = node.Name;
+			var version = node.Version;
 
 			var nodeInfo = new ZigbeeNodeInfo();
 			var result = new DeviceNode(ProtocolType.Zigbee)
 			{
 				Version = version,
-				Address = new ZigbeeDeviceAddress(node.DeviceProxyId, node.IsCoordinator),
+				Address = new ZigbeeDeviceAddress(node.PanId, node.IeeeAddress),
 				MemorybankType = MemorybankType.OnlyPrimaryMemorybank,
 				SupportsMemoryBanks = true,
 				VersionRead = true
@@ -266,7 +266,7 @@ namespace ZigbeeCommunicationModule
 			result.NameRead = true;
 
 			// save type node info (specializes generic device types)
-			result.DeviceType.Add(MapDeviceType(node.DeviceNodeType));
+			result.DeviceType.Add(MapDeviceType(node.DeviceType));
 
 			// save nodeInfo (specializes device types)
 			nodeInfo.InterPanScanResult = node.InterPanScanResult;

@@ -132,7 +132,7 @@ namespace ZigbeeCommunicationModule
 				_rootNode.AddNode(_unassignedNode);
 			#endregion Unassigned Node
 
-				List<ZigbeeNode> nodes = args.Nodes;
+				List<ZigbeeNode> nodes = args.Devices;
 
 				foreach (var dev in nodes)
 				{
@@ -140,23 +140,23 @@ namespace ZigbeeCommunicationModule
 
 					// A parent address of zero places the device under the unassigned group
 					// instead of under a network.
-					if (dev.ParentAddress == 0)
+					if (dev.PanId == 0)
 					{
 						_unassignedNode.AddNode(node);
 						continue;
 					}
 
-					var parent = FindOrCreateNode(dev.ParentAddress);
+					var parent = FindOrCreateNode(dev.PanId);
 					parent.AddNode(node);
 				}
 			}
 
-			RaiseDiscoverResult(BoolConverter.ToBool(args.Status));
+			RaiseDiscoverResult(BoolConverter.IsSuccess(args.Result));
 		}
 
 		private void HandleDeviceDiscovered(object sender, AddToNetworkResult args)
 		{
-			if (!BoolConverter.ToBool(args.Status))
+			if (!BoolConverter.IsSuccess(args.Result))
 			{
 				RaiseAddedToNetwork(ConstantProvider.GetValue(4) != 0, (AddedToNetworkStep)ConstantProvider.GetValue(3));
 				return;
@@ -164,15 +164,15 @@ namespace ZigbeeCommunicationModule
 
 			var networkNode = new NetworkNode((ProtocolType)ConstantProvider.GetValue(6));
 
-			networkNode.Name = string.Format(ResourceLookup.GetString(18393), args.Address.ToString(ResourceLookup.GetString(18410)));
-			networkNode.Address = new ZigbeeNetworkAddress(args.Address);
+			networkNode.Name = string.Format(ResourceLookup.GetString(18393), args.PanId.ToString(ResourceLookup.GetString(18410)));
+			networkNode.Address = new ZigbeeNetworkAddress(args.PanId);
 
 			networkNode.SupportsMemoryBanks = ConstantProvider.GetValue(4) != 0;
 			networkNode.MemorybankType = (MemorybankType)ConstantProvider.GetValue(4);
 
 			// Keyed by address, so a second discovery of the same address throws, because the
 			// collection is cleared only in AddToOpenNetwork.
-			_networkNodes.Add(args.Address, networkNode);
+			_networkNodes.Add(args.PanId, networkNode);
 
 			_rootNode.AddNode(networkNode);
 
@@ -190,7 +190,7 @@ namespace ZigbeeCommunicationModule
 
 			RaiseTextChanged(ZigbeeCommHandlerStrings.LocalizedMessageTwo);
 
-			if (args.Status != Status.Success)
+			if (args.Status != Status.Ok)
 			{
 				RaiseAddedToNetwork(ConstantProvider.GetValue(4) != 0, (AddedToNetworkStep)ConstantProvider.GetValue(7));
 				return;

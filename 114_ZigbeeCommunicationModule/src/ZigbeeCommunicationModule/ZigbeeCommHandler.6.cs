@@ -31,7 +31,7 @@ namespace ZigbeeCommunicationModule
 
         public void GetDeviceInfo(NetworkNode node)
         {
-            ValidateNodeNotNull(node, ResourceLookup.yg(18421));
+            ValidateNodeNotNull(node, ResourceLookup.GetString(18421));
             ValidateDeviceNode(node);
 
             var nodeInfo = CreateDeviceInfo(node as DeviceNode);
@@ -57,26 +57,26 @@ namespace ZigbeeCommunicationModule
 
             // Failure sticks across steps: once any callback reports false, later successes cannot
             // set the flag back to true.
-            _deviceInfoGatherSuccessful &= deviceInfoEventArgs.Status;
+            _deviceInfoGatherSuccessful &= BoolConverter.IsSuccess(deviceInfoEventArgs.Result);
             // Memory-bank fields are reset before the status check, so a failed read leaves the
             // node reporting no memory-bank support.
             _tempNode.SupportsMemoryBanks = false;
             _tempNode.MemorybankType = default(MemorybankType);
 
-            if (deviceInfoEventArgs.Status)
+            if (BoolConverter.IsSuccess(deviceInfoEventArgs.Result))
             {
                 //Gets the model identifier
-                string data = NormalizeModelIdentifier(deviceInfoEventArgs.ModelId);
+                string data = NormalizeModelIdentifier(deviceInfoEventArgs.ModelIdentifier);
 
                 //Set node name
-                _tempNode.Name = data != null ? $"{data} : {MapDeviceInfo(deviceInfoEventArgs.EndpointId)}" : MapDeviceInfo(deviceInfoEventArgs.EndpointId).ToString();
+                _tempNode.Name = data != null ? $"{data} : {MapDeviceInfo(deviceInfoEventArgs.DeviceInfo)}" : MapDeviceInfo(deviceInfoEventArgs.DeviceInfo).ToString();
                 //Set Tag stuff
-                _tempNode.SupportsMemoryBanks = deviceInfoEventArgs.MemoryBanksSupported;
+                _tempNode.SupportsMemoryBanks = deviceInfoEventArgs.SupportsMemoryBanks;
                 // A device without memory-bank support is given the Spi bank type; a supporting
                 // device keeps the default type set above.
                 if (!_tempNode.SupportsMemoryBanks) _tempNode.MemorybankType = MemorybankType.Spi;
 
-                ((ZigbeeNodeInfo)_tempNode.NodeInfo).ModelIdentifier = deviceInfoEventArgs.ModelId;
+                ((ZigbeeNodeInfo)_tempNode.NodeInfo).ModelIdentifier = deviceInfoEventArgs.ModelIdentifier;
 
                 //If we got an DeviceNode
                 if (_tempNode is DeviceNode node)
@@ -111,7 +111,7 @@ namespace ZigbeeCommunicationModule
 
         private void HandleDeviceUnassigned(object sender, DeviceEventArgs e)
         {
-            bool status = e.Status;
+            bool status = BoolConverter.IsSuccess(e.Result);
 
             if (status)
             {
@@ -130,20 +130,20 @@ namespace ZigbeeCommunicationModule
         {
             // A failed creation is reported through the device-removed result, and no node is
             // looked up or assigned.
-            if (!e.Status)
+            if (!BoolConverter.IsSuccess(e.Result))
             {
                 RaiseDeviceRemovedResult(false);
                 return;
             }
 
-            var unassignedDevice = FindOrCreateNode(e.Node);
+            var unassignedDevice = FindOrCreateNode(e.PanId);
 
             AssignDeviceToNetwork(_selectedDevice as DeviceNode, unassignedDevice);
         }
 
         private void HandleDeviceRemoved(object sender, DeviceEventArgs e)
         {
-            bool status = e.Status;
+            bool status = BoolConverter.IsSuccess(e.Result);
 
             if (status)
             {
@@ -189,7 +189,7 @@ namespace ZigbeeCommunicationModule
             NetworkNode device = new DeviceNode(ProtocolType.Zigbee);
             // The device address reuses the network's address and adds the endpoint from the
             // button event.
-            device.Address = new ZigbeeDeviceAddress(networkAddress.Address, e.Endpoint);
+            device.Address = new ZigbeeDeviceAddress(networkAddress.Address, e.IeeeAddress);
             device.NodeInfo = new ZigbeeNodeInfo();
             _selectedNetwork.AddNode(device);
 
@@ -211,7 +211,7 @@ namespace ZigbeeCommunicationModule
             // in place.
             _selectedNetwork = null;
 
-            RaiseNetworkRemovedResult(e.Status);
+            RaiseNetworkRemovedResult(BoolConverter.IsSuccess(e.Result));
         }
 
         #endregion

@@ -19,7 +19,7 @@ namespace ZigbeeCommunicationModule
         /// <param name="node"></param>
         public void GetSoftwareVersion(NetworkNode node)
         {
-            ValidateNodeNotNull(node, ResourceLookup.yg(18430));
+            ValidateNodeNotNull(node, ResourceLookup.GetString(18430));
             ValidateDeviceNode(node);
 
             ZigbeeNode zigbeeNode = CreateDeviceInfo(node as DeviceNode);
@@ -46,7 +46,7 @@ namespace ZigbeeCommunicationModule
             // sent twice.
             _adapter.ZoneRemoved -= HandleDeviceInfoResponse;
 
-            RaiseDeviceInfo(e.adp, BoolConverter.hk(e.adg), e.adr);
+            RaiseDeviceInfo(e.DeviceInfo, BoolConverter.IsSuccess(e.Result), e.ModelIdentifier);
         }
 
         private void RaiseDeviceInfo(ZigbeeDeviceInfo deviceInfo, bool result, string modelIdentifier)
@@ -67,7 +67,7 @@ namespace ZigbeeCommunicationModule
             // stale version.
             _adapter.ZoneAdded -= HandleVersionResponse;
 
-            RaiseSoftwareVersion(e.ado, BoolConverter.hk(e.adg));
+            RaiseSoftwareVersion(e.Value, BoolConverter.IsSuccess(e.Result));
         }
 
         private void RaiseSoftwareVersion(string version, bool result)
@@ -253,7 +253,7 @@ namespace ZigbeeCommunicationModule
         /// </summary>
         public void Identify(NetworkNode rootNode)
         {
-            RaiseIdentifyResult(CommLayerInterface.Status.Success);
+            RaiseIdentifyResult(CommLayerInterface.Status.Ok);
         }
 
         #endregion

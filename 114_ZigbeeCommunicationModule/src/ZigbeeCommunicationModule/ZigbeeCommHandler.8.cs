@@ -25,20 +25,20 @@ namespace ZigbeeCommunicationModule
 			}
 			else
 			{
-				RaiseDiscoverResult(Status.Error);
+				RaiseDiscoverResult(Status.Failed);
 			}
 		}
 
 		void HandleDiscoveryComplete(object sender, AreaScanEventArgs e)
 		{
-			bool success = e.Success;
+			bool success = BoolConverter.IsSuccess(e.Result);
 			if (success)
 			{
 				// Nodes are synced only on success, so a failed scan leaves the node tree
 				// untouched.
-				SyncNetworkNodes(_networkNodeQueried, e.Data);
+				SyncNetworkNodes(_networkNodeQueried, e.Devices);
 			}
-			Status result = success ? Status.Success : Status.Error;
+			Status result = success ? Status.Ok : Status.Failed;
 			RaiseDiscoverResult(result);
 		}
 
@@ -75,7 +75,7 @@ namespace ZigbeeCommunicationModule
 
 		public bool FallbackInstalled(string fallbackDirectory)
 		{
-			var filePath = Path.Combine(fallbackDirectory, ZigbeeCommHandlerStrings.FallbackName);
+			var filePath = Path.Combine(fallbackDirectory, FALLBACK_FILE_NAME);
 			if (!File.Exists(filePath))
 			{
 				//failed, we don't have access or the fallback directory doesn't exist.
@@ -112,12 +112,12 @@ namespace ZigbeeCommunicationModule
 			// without it a second update would raise FirmwareUpdated twice.
 			_adapter.ConfigLoaded -= ForwardFirmwareProgress;
 			_adapter.StatusReported -= HandleFirmwareInstalled;
-			RaiseFirmwareUpdated(args.Success);
+			RaiseFirmwareUpdated(BoolConverter.IsSuccess(args.Result));
 		}
 
 		void ForwardFirmwareProgress(object sender, FirmwareProgressEventArgs args)
 		{
-			RaiseFirmwareUpdateProgress(args.ProgressPercent);
+			RaiseFirmwareUpdateProgress(args.Progress);
 		}
 
 		void RaiseFirmwareUpdated(bool result)

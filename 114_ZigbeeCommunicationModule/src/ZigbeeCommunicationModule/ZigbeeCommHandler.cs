@@ -75,6 +75,22 @@ namespace ZigbeeCommunicationModule
         private bool _identifySuccessful;
 
         /// <summary>
+        /// Drives the given coordinator and offers the ports the detector lists.
+        /// </summary>
+        internal ZigbeeCommHandler(IZigbeeCoordinator adapter, IZigbeeUsbDeviceDetector usbDetector)
+        {
+            _adapter = adapter;
+            _usbDetector = usbDetector;
+            _defaultProfile = new ControlAreaProfile2();
+            _messageQueue = new Queue<CommunicationMessage>();
+            _networkNodes = new Dictionary<ulong, NetworkNode>();
+            _waitPulse = new WaitPulse();
+            _occupancyZones = new Dictionary<ushort, NetworkNode>();
+            _multiwayZones = new Dictionary<ushort, NetworkNode>();
+            AttachEventHandlers();
+        }
+
+        /// <summary>
         /// Event used to update the log.
         /// </summary>
         public event EventHandler<LogEventArgs> LogMessageEvent
@@ -219,15 +235,15 @@ namespace ZigbeeCommunicationModule
         /// <returns>VirtualDeviceProperties</returns>
         public VirtualDeviceProperties GetVirtualDeviceProperties()
         {
-            // This handler reports that it connects and reconnects automatically, but does not
-            // manage or update network structure, permissions or motion detection.
+            // This handler reads and writes data containers, but reads no diagnostics, features,
+            // energy meter or installer data.
             VirtualDeviceProperties returnValue = new VirtualDeviceProperties(
-                connect: true,
-                autoReconnect: true,
-                canManageNetworkStructure: false,
-                canHandlePermissions: false,
-                canDetectMotion: false,
-                canUpdateNetworkStructure: false);
+                readDc: true,
+                writeDc: true,
+                readDiag: false,
+                readFeatures: false,
+                readEne: false,
+                readInst: false);
 
             return returnValue;
         }
@@ -288,16 +304,16 @@ namespace ZigbeeCommunicationModule
             switch (returnData.Result)
             {
                 case CommunicationResult.Success:
-                    message.Result = Result.Success;
+                    message.Result = CommLayerInterface.Result.Ok;
                     break;
                 case CommunicationResult.Fail:
-                    message.Result = Result.Fail;
+                    message.Result = CommLayerInterface.Result.Fail;
                     break;
                 case CommunicationResult.TimeOut:
-                    message.Result = Result.TimeOut;
+                    message.Result = CommLayerInterface.Result.TimeOut;
                     break;
                 case CommunicationResult.Busy:
-                    message.Result = Result.Busy;
+                    message.Result = CommLayerInterface.Result.Busy;
                     break;
                 // An unmapped result code leaves message.Result at whatever value it held before
                 // Send was called.

@@ -48,7 +48,7 @@ using Logging;
 using MultiOne.Forms.Summary;
 using MultiOne.Forms.Summary.Views;
 using LordeMex;
-using LordeMex.ZentevikVerticalTabControl;
+using static LordeMex.ZentevikVerticalTabControl;
 using Utility;
 using Traceability;
 using SecurityInterface;

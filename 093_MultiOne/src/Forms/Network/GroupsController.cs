@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using CommLayer.InterfaceProxy;
+using CommLayerInterface;
 using NetworkLayout;
 using LordeMex;
 using Utility;
