@@ -126,8 +126,8 @@ internal abstract class CorridorModeScript: FeatureGenerics.Scripts.FeatureScrip
         // status passed here tell the queue which setting the pending operation belongs to.
         QueueAction(
                     action: () => ApplyNormalLevel(node),
-                    key: Utility.FeatureSet.CorridorMode.NormalLevel,
-                    type: CommLayerInterface.ReadWriteStatus.Read,
+                    featureName: Utility.FeatureSet.CorridorMode.NormalLevel,
+                    readWriteStatus: CommLayerInterface.ReadWriteStatus.Read,
                     node: node
                    );
     }
@@ -141,8 +141,8 @@ internal abstract class CorridorModeScript: FeatureGenerics.Scripts.FeatureScrip
         FeatureData[key: Utility.FeatureSet.CorridorMode.BackgroundLevel].Clear();
         QueueAction(
                     action: () => ApplyBackgroundLevel(node),
-                    key: Utility.FeatureSet.CorridorMode.BackgroundLevel,
-                    type: CommLayerInterface.ReadWriteStatus.Read,
+                    featureName: Utility.FeatureSet.CorridorMode.BackgroundLevel,
+                    readWriteStatus: CommLayerInterface.ReadWriteStatus.Read,
                     node: node
                    );
     }
@@ -156,8 +156,8 @@ internal abstract class CorridorModeScript: FeatureGenerics.Scripts.FeatureScrip
         FeatureData[key: Utility.FeatureSet.CorridorMode.FadeTime].Clear();
         QueueAction(
                     action: () => ApplyFadeTime(node),
-                    key: Utility.FeatureSet.CorridorMode.FadeTime,
-                    type: CommLayerInterface.ReadWriteStatus.Read,
+                    featureName: Utility.FeatureSet.CorridorMode.FadeTime,
+                    readWriteStatus: CommLayerInterface.ReadWriteStatus.Read,
                     node: node
                    );
     }
@@ -171,8 +171,8 @@ internal abstract class CorridorModeScript: FeatureGenerics.Scripts.FeatureScrip
         FeatureData[key: Utility.FeatureSet.CorridorMode.ProlongTime].Clear();
         QueueAction(
                     action: () => ApplyProlongTime(node),
-                    key: Utility.FeatureSet.CorridorMode.ProlongTime,
-                    type: CommLayerInterface.ReadWriteStatus.Read,
+                    featureName: Utility.FeatureSet.CorridorMode.ProlongTime,
+                    readWriteStatus: CommLayerInterface.ReadWriteStatus.Read,
                     node: node
                    );
     }
@@ -186,8 +186,8 @@ internal abstract class CorridorModeScript: FeatureGenerics.Scripts.FeatureScrip
         FeatureData[key: Utility.FeatureSet.CorridorMode.ActivationTime].Clear();
         QueueAction(
                     action: () => ApplyActivationTime(node),
-                    key: Utility.FeatureSet.CorridorMode.ActivationTime,
-                    type: CommLayerInterface.ReadWriteStatus.Read,
+                    featureName: Utility.FeatureSet.CorridorMode.ActivationTime,
+                    readWriteStatus: CommLayerInterface.ReadWriteStatus.Read,
                     node: node
                    );
     }
@@ -218,8 +218,8 @@ internal abstract class CorridorModeScript: FeatureGenerics.Scripts.FeatureScrip
                                                         normalLevel: normalLevel,
                                                         node: node
                                                        ),
-                    key: Utility.FeatureSet.CorridorMode.NormalLevel,
-                    type: CommLayerInterface.ReadWriteStatus.Write,
+                    featureName: Utility.FeatureSet.CorridorMode.NormalLevel,
+                    readWriteStatus: CommLayerInterface.ReadWriteStatus.Write,
                     node: node
                    );
     }
@@ -247,8 +247,8 @@ internal abstract class CorridorModeScript: FeatureGenerics.Scripts.FeatureScrip
                                                             backgroundLevel: backgroundLevel,
                                                             node: node
                                                            ),
-                    key: Utility.FeatureSet.CorridorMode.BackgroundLevel,
-                    type: CommLayerInterface.ReadWriteStatus.Write,
+                    featureName: Utility.FeatureSet.CorridorMode.BackgroundLevel,
+                    readWriteStatus: CommLayerInterface.ReadWriteStatus.Write,
                     node: node
                    );
     }
@@ -274,8 +274,8 @@ internal abstract class CorridorModeScript: FeatureGenerics.Scripts.FeatureScrip
         // this queued write sends.
         QueueAction(
                     action: () => ApplyFadeTimeValue(fadeTime: fadeTime, node: node),
-                    key: Utility.FeatureSet.CorridorMode.FadeTime,
-                    type: CommLayerInterface.ReadWriteStatus.Write,
+                    featureName: Utility.FeatureSet.CorridorMode.FadeTime,
+                    readWriteStatus: CommLayerInterface.ReadWriteStatus.Write,
                     node: node
                    );
     }
@@ -301,8 +301,8 @@ internal abstract class CorridorModeScript: FeatureGenerics.Scripts.FeatureScrip
         FeatureData[key: Utility.FeatureSet.CorridorMode.ProlongTime].Clear();
         QueueAction(
                     action: () => ApplyProlongTimeValue(prolongTime: prolongTime, node: node),
-                    key: Utility.FeatureSet.CorridorMode.ProlongTime,
-                    type: CommLayerInterface.ReadWriteStatus.Write,
+                    featureName: Utility.FeatureSet.CorridorMode.ProlongTime,
+                    readWriteStatus: CommLayerInterface.ReadWriteStatus.Write,
                     node: node
                    );
     }
@@ -331,8 +331,8 @@ internal abstract class CorridorModeScript: FeatureGenerics.Scripts.FeatureScrip
                                                            activationTime: activationTime,
                                                            node: node
                                                           ),
-                    key: Utility.FeatureSet.CorridorMode.ActivationTime,
-                    type: CommLayerInterface.ReadWriteStatus.Write,
+                    featureName: Utility.FeatureSet.CorridorMode.ActivationTime,
+                    readWriteStatus: CommLayerInterface.ReadWriteStatus.Write,
                     node: node
                    );
     }

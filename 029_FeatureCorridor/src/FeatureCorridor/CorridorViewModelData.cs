@@ -199,33 +199,33 @@ namespace FeatureCorridor
             {
                 {
                     CorridorViewModelData.ParameterKeys.NormalLevelKey,
-                    new Parameter<int>(CorridorViewModelData.ParameterKeys.NormalLevelKey, Strings.NormalLevelLabel, true, new ulong?(1uL), false)
+                    new Parameter<int>(CorridorViewModelData.ParameterKeys.NormalLevelKey, Strings.NormalLevelLabel, true, 1uL, false)
                 },
                 {
                     CorridorViewModelData.ParameterKeys.BackGroundLevelKey,
-                    new Parameter<int>(CorridorViewModelData.ParameterKeys.BackGroundLevelKey, Strings.BackGroundLevelLabel, true, new ulong?(1uL), false)
+                    new Parameter<int>(CorridorViewModelData.ParameterKeys.BackGroundLevelKey, Strings.BackGroundLevelLabel, true, 1uL, false)
                 },
                 {
                     CorridorViewModelData.ParameterKeys.FadeTimeKey,
-                    new Parameter<int>(CorridorViewModelData.ParameterKeys.FadeTimeKey, Strings.FadeTimeLabel, true, new ulong?(1uL), false)
+                    new Parameter<int>(CorridorViewModelData.ParameterKeys.FadeTimeKey, Strings.FadeTimeLabel, true, 1uL, false)
                 },
                 {
                     CorridorViewModelData.ParameterKeys.ProlongTimeKey,
-                    new Parameter<int>(CorridorViewModelData.ParameterKeys.ProlongTimeKey, Strings.ProlongTimeLabel, true, new ulong?(1uL), false)
+                    new Parameter<int>(CorridorViewModelData.ParameterKeys.ProlongTimeKey, Strings.ProlongTimeLabel, true, 1uL, false)
                     {
                         Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_Seconds
                     }
                 },
                 {
                     CorridorViewModelData.ParameterKeys.ActivationTimeKey,
-                    new Parameter<int>(CorridorViewModelData.ParameterKeys.ActivationTimeKey, Strings.ActivationTimeLabel, true, new ulong?(1uL), false)
+                    new Parameter<int>(CorridorViewModelData.ParameterKeys.ActivationTimeKey, Strings.ActivationTimeLabel, true, 1uL, false)
                     {
                         Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_Seconds
                     }
                 },
                 {
                     CorridorViewModelData.ParameterKeys.FadeDelayTimeKey,
-                    new Parameter<int>(CorridorViewModelData.ParameterKeys.FadeDelayTimeKey, Strings.FadeDelayTimeLabel, true, new ulong?(1uL), false)
+                    new Parameter<int>(CorridorViewModelData.ParameterKeys.FadeDelayTimeKey, Strings.FadeDelayTimeLabel, true, 1uL, false)
                     {
                         Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_Seconds
                     }
