@@ -46,7 +46,9 @@ namespace CommLayerInterface
         Validating,
         /// <summary>Resetting the selected features to their defaults.</summary>
         Purging,
-        ReadWrite
+        ReadWrite,
+        /// <summary>No document is active, so nothing reads or writes.</summary>
+        Stopped
     }
 
     public enum InterfaceConnectionStatus

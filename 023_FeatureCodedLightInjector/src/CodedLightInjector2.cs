@@ -9,9 +9,11 @@ using System.Linq;
 /// </summary>
 internal class CodedLightInjector2 : CodedLightInjectorScript
 {
+    private Dictionary<byte, List<byte>> _calculateCrc;
+
     public CodedLightInjector2(CommLayer.ICommunicationManager commManager) : base(commManager)
     {
-        // Starts empty; ResetCrcTable replaces it with a new empty table before a fresh set of
+        // Starts empty; ApplyDefaults replaces it with a new empty table before a fresh set of
         // writes.
         _calculateCrc = new Dictionary<byte, List<byte>>();
     }
@@ -78,11 +80,11 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         LockMemoryBank(MemoryBank, node);
     }
 
-    protected override void ApplyUseRandomData(bool enabled, NetworkLayout.NetworkNode node)
+    protected override void SetUseRandomData(bool enabled, NetworkLayout.NetworkNode node)
     {
         var b = ToFlag(enabled);
         // Dictionary.Add throws ArgumentException if this address was already recorded, so each
-        // setting can be applied only once between calls to ResetCrcTable.
+        // setting can be applied only once between calls to ApplyDefaults.
         _calculateCrc.Add(UseRandomDataAddress, new List<byte> { b });
         WriteSingleByte(UseRandomDataAddress, b, node);
     }
@@ -92,7 +94,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         ReadMemoryBank(MemoryBank, EnabledAddress, (byte)ConstantSource.pk(0), OnEnabledRead, node);
     }
 
-    protected override void ApplyEnabled(bool enabled, NetworkLayout.NetworkNode node)
+    protected override void SetEnabled(bool enabled, NetworkLayout.NetworkNode node)
     {
         var b = ToFlag(enabled);
         _calculateCrc.Add(EnabledAddress, new List<byte> { b });
@@ -104,7 +106,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         ReadMemoryBank(MemoryBank, AbsRelAddress, (byte)ConstantSource.pk(0), OnAbsRelRead, node);
     }
 
-    protected override void ApplyCodedLightData(byte data, NetworkLayout.NetworkNode node)
+    protected override void SetAbsRel(byte data, NetworkLayout.NetworkNode node)
     {
         // Records under AbsRelAddress even though the method name differs; the address decides
         // where the CRC byte sorts.
@@ -117,7 +119,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         ReadMemoryBank(MemoryBank, DataLengthAddress, (byte)ConstantSource.pk(0), OnDataLengthRead, node);
     }
 
-    protected override void ApplyDataLengthValue(byte data, NetworkLayout.NetworkNode node)
+    protected override void SetDataLength(byte data, NetworkLayout.NetworkNode node)
     {
         _calculateCrc.Add(DataLengthAddress, new List<byte> { data });
         WriteSingleByte(DataLengthAddress, data, node);
@@ -130,7 +132,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         ReadMemoryBank(MemoryBank, CodedLightDataAddress, (byte)ConstantSource.pk(3), OnCodedLightDataRead, node);
     }
 
-    protected override void ApplyCodedLightDataBytes(byte[] data, NetworkLayout.NetworkNode node)
+    protected override void SetCodedLightData(byte[] data, NetworkLayout.NetworkNode node)
     {
         // The list is copied from the array, so later changes to data do not alter the recorded
         // CRC input.
@@ -145,7 +147,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         ReadMemoryBank(MemoryBank, UseCrcAddress, (byte)ConstantSource.pk(0), OnUseCrcRead, node);
     }
 
-    protected override void ApplyIpi(bool enabled, NetworkLayout.NetworkNode node)
+    protected override void SetUseCrc(bool enabled, NetworkLayout.NetworkNode node)
     {
         var b = ToFlag(enabled);
         // Recorded and written at UseCrcAddress; the CRC order follows this address, not the
@@ -159,7 +161,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         ReadMemoryBank(MemoryBank, CrcPreloadAddress, (byte)ConstantSource.pk(0), OnCrcPreloadValueRead, node);
     }
 
-    protected override void ApplySymbolRate(byte data, NetworkLayout.NetworkNode node)
+    protected override void SetCrcPreload(byte data, NetworkLayout.NetworkNode node)
     {
         // Recorded and written at CrcPreloadAddress.
         _calculateCrc.Add(CrcPreloadAddress, new List<byte> { data });
@@ -171,7 +173,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         ReadMemoryBank(MemoryBank, ImiAddress, (byte)ConstantSource.pk(0), OnImiRead, node);
     }
 
-    protected override void ApplyImi(byte data, NetworkLayout.NetworkNode node)
+    protected override void SetImi(byte data, NetworkLayout.NetworkNode node)
     {
         _calculateCrc.Add(ImiAddress, new List<byte> { data });
         WriteSingleByte(ImiAddress, data, node);
@@ -182,7 +184,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         ReadMemoryBank(MemoryBank, IpiAddress, (byte)ConstantSource.pk(0), OnIpiRead, node);
     }
 
-    protected override void ApplyIpiValue(byte data, NetworkLayout.NetworkNode node)
+    protected override void SetIpi(byte data, NetworkLayout.NetworkNode node)
     {
         _calculateCrc.Add(IpiAddress, new List<byte> { data });
         WriteSingleByte(IpiAddress, data, node);
@@ -199,7 +201,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         ReadMemoryBank(MemoryBank, SymbolRateAddress, (byte)ConstantSource.pk(1), OnSymbolRateRead, node);
     }
 
-    protected override void ApplyUseCrc(byte[] data, NetworkLayout.NetworkNode node)
+    protected override void SetSymbolRate(byte[] data, NetworkLayout.NetworkNode node)
     {
         // Reverses the caller's array in place, so the caller sees the reversed order afterwards;
         // the recorded CRC bytes and the written bytes both use this reversed order.
@@ -215,7 +217,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         ReadMemoryBank(MemoryBank, ModulationDepthAddress, (byte)ConstantSource.pk(0), OnModulationDepthRead, node);
     }
 
-    protected override void ApplyDataLength(byte data, NetworkLayout.NetworkNode node)
+    protected override void SetModulationDepth(byte data, NetworkLayout.NetworkNode node)
     {
         // Recorded and written at ModulationDepthAddress.
         _calculateCrc.Add(ModulationDepthAddress, new List<byte> { data });
@@ -227,7 +229,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         ReadMemoryBank(MemoryBank, CrcAddress, (byte)ConstantSource.pk(0), OnCrcRead, node);
     }
 
-    protected override void ResetCrcTable()
+    protected override void ApplyDefaults()
     {
         // A new empty table is needed before reapplying settings, since Add rejects addresses
         // already present.
@@ -240,7 +242,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         foreach (var keyValuePair in this._calculateCrc.OrderBy(i => i.Key))
             data.AddRange(keyValuePair.Value.ToArray());
 
-        // The CRC covers only values written since the last ResetCrcTable, concatenated in
+        // The CRC covers only values written since the last ApplyDefaults, concatenated in
         // ascending address order so the result does not depend on the order the Apply methods
         // ran; an empty table yields the CRC of an empty array.
         var crC8 = Utility.Calculation.Calculate8BitPolynomialCrcWithInversedOutput(data.ToArray());

@@ -2,7 +2,6 @@ using System;
 using MultiOne.Forms;
 using MultiOne.Utilities;
 using CommLayerInterface;
-using MultiOne.Dialogs;
 using Utility;
 
 namespace MultiOne

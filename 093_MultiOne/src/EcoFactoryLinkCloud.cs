@@ -91,6 +91,31 @@ namespace MultiOne
 
         }
 
+        /// <summary>
+        /// Starts downloading the factory data from the backend chosen at start; does nothing
+        /// without the FactoryLink privilege, before initialisation or while a download runs.
+        /// </summary>
+        internal void DownloadFactoryLinkData(PrivilegesController privilegesController)
+        {
+            if (!_initCompleted || _downloadInProgress ||
+                !privilegesController.Privileges.ShowAllowedOnFeature(PrivilegesWrapper.Feature.FactoryLink))
+            {
+                return;
+            }
+
+            _downloadInProgress = true;
+            if (_database == CloudDatabase.ComponentCloud)
+            {
+                ComponentCloud.DownloadCompleted += ComponentCloudOnDownloadCompleted;
+                ComponentCloud.DownloadFixtureTypes();
+            }
+            else
+            {
+                Cpp.DownloadCompleted += CppOnDownloadCompleted;
+                Cpp.DownloadLuminairesData();
+            }
+        }
+
         private void ComponentCloudOnDownloadCompleted(object sender, ResultEventArgs resultEventArgs)
         {
             // A successful download with a message stores that message as the new token and saves

@@ -16,6 +16,7 @@ using LordeMex;
 using PluginInterface;
 using PluginManager;
 using Utility;
+using MultiOne.Utilities;
 
 namespace MultiOne
 {
@@ -394,12 +395,12 @@ namespace MultiOne
             }
             else
             {
-                // A connect result other than WrongFirmwareVersion is not checked here; the status
+                // A connect result other than FirmwareVersionMissMatchTooLow is not checked here; the status
                 // label is refreshed through ConnectionStatusChanged.
                 var result = _commLayer.Connect();
 
                 // Wrong firmware version, don't connect
-                if (result == CommLayerInterface.InterfaceConnectionStatus.WrongFirmwareVersion)
+                if (result == CommLayerInterface.InterfaceConnectionStatus.FirmwareVersionMissMatchTooLow)
                 {
                     var version = _commLayer.GetVersion();
                     ZentevikMessageBox.Show(this,

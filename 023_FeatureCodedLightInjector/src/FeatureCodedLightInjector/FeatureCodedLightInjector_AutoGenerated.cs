@@ -25,7 +25,7 @@ namespace FeatureCodedLightInjector
             // This is the only script id recognised. Any other id, including null, gives null, so
             // callers must check the result.
             if (scriptId == "CodedLightInjector_ActivationScript")
-                return new CodedLightInjectorScript(commManager);
+                return new CodedLightInjector2(commManager);
             return null;
         }
 

@@ -101,8 +101,8 @@ namespace MultiOne.Forms
                     // document type makes this cast throw.
                     ParentUserForm activeForm = (ParentUserForm)_dockPanel.ActiveDocument;
                     // The network view is usable only while the active form has no read or write
-                    // in progress, that is while its status is Completed.
-                    selectedView.Key.Enabled = (activeForm.Status == ReadWriteStatus.Completed);
+                    // in progress, that is while its status is Idle.
+                    selectedView.Key.Enabled = (activeForm.Status == ReadWriteStatus.Idle);
                 }
             }
         }
@@ -286,7 +286,7 @@ namespace MultiOne.Forms
 
         internal void SaveLogging()
         {
-            Logging loggingForm = (Logging) GetDockContent(MultiOnePanels.Logging);
+            MultiOne.Forms.Logging loggingForm = (MultiOne.Forms.Logging) GetDockContent(MultiOnePanels.Logging);
             loggingForm.SaveToFile(false);
         }
 

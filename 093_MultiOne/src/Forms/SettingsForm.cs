@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using CommLayerInterface;
 using LordeMex;
 using Utility;
+using MultiOne.Utilities;
 
 namespace MultiOne.Forms
 {

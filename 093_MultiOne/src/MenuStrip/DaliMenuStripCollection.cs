@@ -57,8 +57,8 @@ namespace MultiOne.MenuStrip
             AutoReadButton.Visible = State.ActiveDocument is DataContainerForm;
             AccessLevelButton.Visible = State.ActiveDocument is DataContainerForm && AccessLevelButton.DropDownItems.Count > 0;
             ParentUserForm activeDocument = State.ActiveDocument;
-            // Commissioning needs an active document whose status is ONLINE.
-            _commissionMenu.Enabled = activeDocument != null && activeDocument.Status == ReadWriteStatus.ONLINE;
+            // Commissioning needs an active document whose status is Idle.
+            _commissionMenu.Enabled = activeDocument != null && activeDocument.Status == ReadWriteStatus.Idle;
 
             InitReadWriteButtonVisibility();
             InitScanButtonVisibility();

@@ -3,7 +3,6 @@ using CommLayer;
 using CommLayerInterface;
 using MultiOne.FirmwareUpdate;
 using MultiOne.Forms;
-using MultiOne.Preference;
 using NetworkLayout;
 
 namespace MultiOne.MenuStrip

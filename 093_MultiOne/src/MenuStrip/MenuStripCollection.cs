@@ -263,8 +263,8 @@ namespace MultiOne.MenuStrip
         protected void InitScanButtonVisibility()
         {
             ParentUserForm activeForm = State.ActiveDocument;
-            // Scan is enabled only when a document is active and its status is Online.
-            ScanMenu.Enabled = !(activeForm == null || activeForm.Status != ReadWriteStatus.Online);
+            // Scan is enabled only when a document is active and its status is Idle.
+            ScanMenu.Enabled = !(activeForm == null || activeForm.Status != ReadWriteStatus.Idle);
         }
 
         #endregion

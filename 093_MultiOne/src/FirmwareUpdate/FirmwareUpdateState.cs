@@ -1,0 +1,13 @@
+namespace MultiOne.FirmwareUpdate
+{
+    /// <summary>
+    /// Which firmware update attempt is running.
+    /// </summary>
+    internal enum FirmwareUpdateState
+    {
+        Unknown,
+        Fallback,
+        RegularUpdate,
+        Recover
+    }
+}
