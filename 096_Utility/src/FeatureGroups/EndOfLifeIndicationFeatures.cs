@@ -19,5 +19,15 @@ namespace Utility
         {
             get { return "Eol"; }
         }
+
+        public string Enabled
+        {
+            get { return "Enabled"; }
+        }
+
+        public string Value
+        {
+            get { return "Value"; }
+        }
     }
 }
