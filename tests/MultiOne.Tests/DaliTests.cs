@@ -60,18 +60,24 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
-		public void CommunicationManagerRoutesBankReadToTheRegisteredProtocolAndRefusesAnUnknownOne()
+		public void CommunicationManagerRoutesBankReadAndWriteToTheRegisteredProtocolAndRefusesAnUnknownOne()
 		{
 			ICommunicationManager manager = CommunicationManager.Instance;
 			manager.InitProtocol(CommType.Dali, ConnectToBus(CopyOfBus()));
-			var replied = new ManualResetEventSlim();
+			var replied = new AutoResetEvent(false);
 			CommunicationMessage reply = null;
+			DataCollector.DataChangedHandler onReply = message => { reply = message; replied.Set(); };
 
-			manager.DataContainerRead(Driver(1), 0x0000, 0, 3, message => { reply = message; replied.Set(); });
-
-			Assert.True(replied.Wait(10000));
+			manager.DataContainerRead(Driver(1), 0x0000, 0, 3, onReply);
+			Assert.True(replied.WaitOne(10000));
 			Assert.Equal(Result.Ok, reply.Result);
 			Assert.Equal(new byte[] { 0x1A, 0x00, 0x5E }, reply.Data);
+
+			manager.DataContainerWrite(Driver(1), 0x0100, 2, new byte[] { 0x55, 0x44 }, onReply);
+			Assert.True(replied.WaitOne(10000));
+			manager.DataContainerRead(Driver(1), 0x0100, 3, 1, onReply);
+			Assert.True(replied.WaitOne(10000));
+			Assert.Equal(new byte[] { 0x44 }, reply.Data);
 			Assert.Throws<ArgumentOutOfRangeException>(() => manager.GetCommunicationHandler(CommType.Nfc));
 		}
 	}
