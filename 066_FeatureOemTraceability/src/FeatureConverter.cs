@@ -16,6 +16,7 @@ internal class FeatureConverter : IFeatureConversion
     static string OemIdentificationNumber => FeatureSet.OemTraceability.OemIdentificationNumber;
     static string UseDeviceUid => FeatureSet.OemTraceability.UseDeviceUid;
     static string UseDynamicDateIndicator => FeatureSet.OemTraceability.UseDynamicDateIndicator;
+    static string CCTPart209 => FeatureSet.OemTraceability.CCTPart209;
     const bool USE_DEFAULT_CCT_PART_209 = false;
 
     const int MIN_VERSION = 1;

@@ -46,5 +46,25 @@ namespace Utility
         {
             get { return "25950"; }
         }
+
+        public string STARTLEVEL_TEXT
+        {
+            get { return "STARTLEVEL_TEXT"; }
+        }
+
+        public string STOPLEVEL_TEXT
+        {
+            get { return "STOPLEVEL_TEXT"; }
+        }
+
+        public string STARTVOLTAGE_TEXT
+        {
+            get { return "STARTVOLTAGE_TEXT"; }
+        }
+
+        public string STOPVOLTAGE_TEXT
+        {
+            get { return "STOPVOLTAGE_TEXT"; }
+        }
     }
 }

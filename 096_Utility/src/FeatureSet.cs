@@ -278,6 +278,11 @@ namespace Utility
             get { return new DiiAApparentEnergy(); }
         }
 
+        public static DiiAReactiveEnergy DiiAReactiveEnergy
+        {
+            get { return new DiiAReactiveEnergy(); }
+        }
+
         public static DiiALoadSideEnergy DiiALoadSideEnergy
         {
             get { return new DiiALoadSideEnergy(); }
@@ -968,7 +973,7 @@ namespace Utility
         /// </summary>
         private static readonly List<IFeatures> _features = new List<IFeatures>
         {
-            ActiLumeGeneral, ActiLumeMode, ActiLumeScene, ActiLumeGarraNixeneral, ActiLumeWirelessMode, ActiLumeWiredGeneral, ActiLumeWiredScene, ActiveCooling, Briretec, BriretecMin, AmpDim, AmpDimLed, Lanralin, LanralinMultiChannel, AuxPowerSupply, BurnIn, CctMultiChannel, Clo, CloHid, CloLite, CloMultiChannel, CloDualChannel, CodedLight, CodedLightPwm, CodedLightInjector, CodedLightRandomize, ComBox, ComBoxReadOnly, ControlsInterfaceSelection, CorridorMode, ControlsIndoorProp, CodedMains, CodedMainsReceiver, Dali102, Dali102DC, Dali202, Dali207, Dali207DC, Dali209, DaliPowerSupply, DeviceInfo, Diagnostics, DiagnosticsEmergency, DiagnosticsLed, DiagnosticsLedSubset1, DiagnosticsLedSubset2, DiagnosticsLedSubset3, DiagnosticsLedSubset4, DiagnosticsMotorController, DiiAEnergyMeter, DiiAActiveEnergy, DiiAApparentEnergy, DiiALoadSideEnergy, DiiADiagnostics, DiiADiagnosticsControlGear, DiiADiagnosticsLightSource, DiiADiagnosticsLuminaireMaintenance, DloDls, DynadimLed, Dynadim, DynadimmerDualChannel, DriverAddressing, DriverTemperatureProtection, DwellTime, EcoFactoryLink, Emergency, Eol, EnergyMeter, Fcc, FccRed, FieldTaskTuning, FttOsdh, GenericLampSelection, InterfaceSelection, LampSelection, Lcu2070, Lcu2071, LedIndoorProp, LineSwitch, Lpt, Zenmetix, LumiStep, MinDimLevel, MinDimLevelOneToTenVolt, MotorControl, FenraraIndoor, FenraraOutdoor, FenraraLite, NtcOnLedSet, OccupancyDaylight, OemTraceability, OsGlb, Owp, PowerBox, QuickLampStart, RemoteSoftwareUpdate, ResetModulesValuesCommand, StartUpFadeTime, SrBridgeLoadSpecification, SrBridgeRelaySwitchedOutput, SrBridgeZtvOutput, SrPowerSupply, StepDimming, SoftwareUpdate, TouchAndDim, SelfContainedEmergency, WorkingHours, TunableWhite, MultiConfigMode, TxPower, LanralinDualChannel
+            ActiLumeGeneral, ActiLumeMode, ActiLumeScene, ActiLumeGarraNixeneral, ActiLumeWirelessMode, ActiLumeWiredGeneral, ActiLumeWiredScene, ActiveCooling, Briretec, BriretecMin, AmpDim, AmpDimLed, Lanralin, LanralinMultiChannel, AuxPowerSupply, BurnIn, CctMultiChannel, Clo, CloHid, CloLite, CloMultiChannel, CloDualChannel, CodedLight, CodedLightPwm, CodedLightInjector, CodedLightRandomize, ComBox, ComBoxReadOnly, ControlsInterfaceSelection, CorridorMode, ControlsIndoorProp, CodedMains, CodedMainsReceiver, Dali102, Dali102DC, Dali202, Dali207, Dali207DC, Dali209, DaliPowerSupply, DeviceInfo, Diagnostics, DiagnosticsEmergency, DiagnosticsLed, DiagnosticsLedSubset1, DiagnosticsLedSubset2, DiagnosticsLedSubset3, DiagnosticsLedSubset4, DiagnosticsMotorController, DiiAEnergyMeter, DiiAActiveEnergy, DiiAApparentEnergy, DiiAReactiveEnergy, DiiALoadSideEnergy, DiiADiagnostics, DiiADiagnosticsControlGear, DiiADiagnosticsLightSource, DiiADiagnosticsLuminaireMaintenance, DloDls, DynadimLed, Dynadim, DynadimmerDualChannel, DriverAddressing, DriverTemperatureProtection, DwellTime, EcoFactoryLink, Emergency, Eol, EnergyMeter, Fcc, FccRed, FieldTaskTuning, FttOsdh, GenericLampSelection, InterfaceSelection, LampSelection, Lcu2070, Lcu2071, LedIndoorProp, LineSwitch, Lpt, Zenmetix, LumiStep, MinDimLevel, MinDimLevelOneToTenVolt, MotorControl, FenraraIndoor, FenraraOutdoor, FenraraLite, NtcOnLedSet, OccupancyDaylight, OemTraceability, OsGlb, Owp, PowerBox, QuickLampStart, RemoteSoftwareUpdate, ResetModulesValuesCommand, StartUpFadeTime, SrBridgeLoadSpecification, SrBridgeRelaySwitchedOutput, SrBridgeZtvOutput, SrPowerSupply, StepDimming, SoftwareUpdate, TouchAndDim, SelfContainedEmergency, WorkingHours, TunableWhite, MultiConfigMode, TxPower, LanralinDualChannel
         };
 
         /// <summary>
@@ -1050,6 +1055,17 @@ namespace Utility
         public static IFeatures GetFeatureByLongName(string longName)
         {
             return _features.FirstOrDefault(f => f.LongName == longName);
+        }
+
+        /// <summary>
+        /// Readable names of feature values; each reads as its own member name.
+        /// </summary>
+        public static class Strings
+        {
+            public static string RawMinDimLevel
+            {
+                get { return "RawMinDimLevel"; }
+            }
         }
     }
 }

@@ -54,6 +54,15 @@ namespace FeatureGenerics.ViewModel
                     InvokeParameterChanged(ParameterChangedEventArgs.PropertyName.Value);
             }
         }
+
+        /// <summary>
+        /// Sets the value a new model starts with; it becomes the current value.
+        /// </summary>
+        public void DefaultValue(T value)
+        {
+            Value = value;
+        }
+
         public T Min 
         { 
             get { return _min; }

@@ -1,6 +1,5 @@
 using CommLayerInterface;
 using DevLayer;
-using Logging.Messages;
 using NetworkLayout;
 using System;
 using System.Linq;
@@ -66,7 +65,7 @@ namespace MultiOne.UserActions
             // Detach first so a repeated done event cannot start identification twice.
             _commissionProxy.CommissioningDone -= ProxyOnCommissioningDone;
             _commissionProxy.CommissioningStatusEvent -= ProxyOnCommissioningStatusEvent;
-            if (e.ResultStatus == CommissioningStatus.Succeeded)
+            if (e.ResultStatus == CommissioningStatus.Success)
             {
                 IdentifyDevices(e.CommissionedDevices);
             }

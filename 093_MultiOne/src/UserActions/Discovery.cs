@@ -4,7 +4,6 @@ using MultiOne.Forms;
 using NetworkLayout;
 using System.Collections.Generic;
 using DevLayer;
-using Logging.Messages;
 using Utility;
 using CommLayer.InterfaceProxy;
 
@@ -29,7 +28,7 @@ namespace MultiOne.UserActions
         {
             _discoverProxy.DiscoveryDone -= ProxyOnDiscoveryDone;
             _discoverProxy.DiscoverStatusEvent -= ProxyOnDiscoverStatusEvent;
-            if (eventArgs.Status == Status.Success)
+            if (eventArgs.Status == Status.Ok)
             {
                 var universes = _universeProxy.GetUniverses();
                 // With no universes reported, identification runs on the current setting without
@@ -53,7 +52,7 @@ namespace MultiOne.UserActions
                             var universe = ShowUniverseForm(universes);
                             if (universe != null)
                             {
-                                _universeProxy.ChangeUniverse(universe);
+                                _universeProxy.ChangeUniverse(universe.Value);
                                 Identify();
                             }
                             else
@@ -160,7 +159,7 @@ namespace MultiOne.UserActions
             _discoverProxy.DiscoveryDone -= ProxyOnDiscoveryDone;
             _discoverProxy.DiscoverStatusEvent -= ProxyOnDiscoverStatusEvent;
             // Any status except Failure, including Aborted, still goes on to identification.
-            if (eventArgs.Status != Status.Failure)
+            if (eventArgs.Status != Status.Failed)
             {
                 Identify();
             }
@@ -197,7 +196,7 @@ namespace MultiOne.UserActions
             _discoverProxy.IdentifyDone -= ProxyOnIdentifyDone;
             _discoverProxy.IdentifyStatusEvent -= ProxyOnIdentifyStatusEvent;
             // As with discovery, only Failure is treated as an error here.
-            if (eventArgs.Status != Status.Failure)
+            if (eventArgs.Status != Status.Failed)
             {
                 // Leaving the Identifying state means a later Abort no longer calls AbortIdentify.
                 _discoveryState = DiscoveryState.LoadDevices;

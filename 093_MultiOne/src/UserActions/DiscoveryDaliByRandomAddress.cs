@@ -1,5 +1,4 @@
 using DevLayer;
-using Logging.Messages;
 using NetworkLayout;
 using CommLayerInterface;
 using System;

@@ -169,5 +169,10 @@ namespace Utility
         {
             get { return "Cct"; }
         }
+
+        public string CCTPart209
+        {
+            get { return "CCTPart209"; }
+        }
     }
 }

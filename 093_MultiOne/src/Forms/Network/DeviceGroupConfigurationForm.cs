@@ -100,9 +100,9 @@ internal class DeviceGroupConfigurationForm : Form
     {
         // Protocols other than ZigBee and DALI fill the {0} slot of the label's designer text with
         // the device name.
-        if (_protocol == ProtocolType.ZigBee)
+        if (_protocol == ProtocolType.Zigbee)
             lblDevice.Text = string.Format(ZigbeeNetworkResources.SelectedGroupsForDeviceText, _device.Name);
-        else if (_protocol == ProtocolType.DALI)
+        else if (_protocol == ProtocolType.Dali)
             lblDevice.Text = string.Format(DaliNetworkResources.SelectedGroupsForDeviceText, _device.Name);
         else
             lblDevice.Text = string.Format(lblDevice.Text, _device.Name);
@@ -129,9 +129,9 @@ internal class DeviceGroupConfigurationForm : Form
         pnlGroups2.Controls.Clear();
 
         // For any other protocol no groups are listed and both change lists stay empty.
-        if (_protocol == ProtocolType.ZigBee)
+        if (_protocol == ProtocolType.Zigbee)
             InitZigbeeGroups();
-        else if (_protocol == ProtocolType.DALI)
+        else if (_protocol == ProtocolType.Dali)
             InitDaliGroups();
     }
 

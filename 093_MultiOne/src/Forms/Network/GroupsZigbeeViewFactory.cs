@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using CommLayerInterface;
 using NetworkLayout;
 
 namespace MultiOne.Forms.Network

@@ -9,5 +9,6 @@ namespace MultiOne.Forms.Network
     {
         TreeNode BuildTreeGroups();
         Panel BuildButtonPanel();
+        string GetGroupPluralString();
     }
 }

@@ -6,7 +6,6 @@ using DeviceLayerInterface;
 using NetworkLayout;
 using LordeMex;
 using MultiOne.UserActions;
-using Utility.Extensions;
 using Utility.Types;
 
 namespace MultiOne.Forms.Network

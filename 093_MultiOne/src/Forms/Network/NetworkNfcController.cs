@@ -16,6 +16,6 @@ internal class NetworkNfcController : NetworkController
     protected override void AddActualVirtualDevice()
     {
         // Add a new virtual device using the NFC specific function.
-        UserActionsController.AddVirtualDevice(ViewModel, DeviceLayerInterface.CommunicationMode.NFC);
+        UserActionsController.AddVirtualDevice(ViewModel, CommunicationMode.NFC);
     }
 }

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using CommLayer;
 using CommLayer.InterfaceProxy;
 using CommLayerInterface;
-using DeviceLayer;
+using DevLayer;
 using DeviceLayerInterface;
 using NetworkLayout;
 using LordeMex;
