@@ -20,6 +20,10 @@ namespace CommLayerInterface
         ErrorWithResponse,
         Unknown,
         NotProcessed,
+        /// <summary>A message sent that expects no answer, as logged.</summary>
+        Sent,
+        /// <summary>A message received from the bus, as logged.</summary>
+        Received,
         Success = Ok,
         Failed = Fail
     }

@@ -20,6 +20,7 @@ namespace ComponentCloud
     public class ComponentCloud : IComponentCloud
     {
         private const string API_LOCATION_SETTING = "ComponentCloudApiLocation";
+        private const int FIXTURE_TYPES_PAGE_SIZE = 1000;
 
         private readonly ILogging _logger;
         private readonly ICloudDatabaseHandler _cloudDatabaseHandler;
@@ -120,6 +121,40 @@ namespace ComponentCloud
                 {
                     _logger?.Error("Component Cloud connection check failed.", e);
                     return false;
+                }
+            });
+        }
+
+        /// <summary>
+        /// Downloads the fixture types page by page, keeps them in the local database and reports
+        /// through <see cref="DownloadCompleted"/>; on success the message is the token in use,
+        /// converted for storage, as a download may have renewed it.
+        /// </summary>
+        public void DownloadFixtureTypes()
+        {
+            Task.Run(() =>
+            {
+                try
+                {
+                    var fixtureTypes = new List<LuminaireType>();
+                    LuminaireTypesCollection page;
+                    uint startIndex = 0;
+                    do
+                    {
+                        page = Json.Deserialize<LuminaireTypesCollection>(
+                            Send("luminaires?numberOfItems=" + FIXTURE_TYPES_PAGE_SIZE + "&startIndex=" + startIndex, null, true));
+                        fixtureTypes.AddRange(page.LuminaireTypes);
+                        startIndex = page.LastItemIndex;
+                    }
+                    while (page.TotalItems > page.LuminaireTypes.Count);
+
+                    _cloudDatabaseHandler.SaveLuminaireTypes(fixtureTypes);
+                    DownloadCompleted?.Invoke(this, new ResultEventArgs(true, string.IsNullOrEmpty(_authToken) ? _authToken : ConvertData(_authToken, true)));
+                }
+                catch (WebException e)
+                {
+                    _logger?.Error("Component Cloud fixture types download failed.", e);
+                    DownloadCompleted?.Invoke(this, new ResultEventArgs(false, e.Message, e));
                 }
             });
         }

@@ -33,6 +33,11 @@ namespace ComponentCloud
         string ConvertData(string data, bool convert);
 
         /// <summary>
+        /// Downloads the fixture types; the outcome arrives through <see cref="DownloadCompleted"/>.
+        /// </summary>
+        void DownloadFixtureTypes();
+
+        /// <summary>
         /// Checks the connection to the component cloud and returns if one already exists.
         /// </summary>
         Task<bool> CheckConnection();

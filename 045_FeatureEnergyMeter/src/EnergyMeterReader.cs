@@ -13,7 +13,7 @@ internal class EnergyMeterReader : EnergyMeterScriptBase
 
     public override void UpdateNode(NetworkNode node)
     {
-        QueueAction(() => ReadNodeValues(node), FeatureSet.DiiALoadSideEnergy.Values, ReadWriteStatus.Completed, node);
+        QueueAction(() => ReadNodeValues(node), FeatureSet.DiiALoadSideEnergy.Values, ReadWriteStatus.Read, node);
     }
 
     protected override void ReadNodeValues(NetworkNode node)

@@ -167,7 +167,7 @@ internal class DynadimmerFeature : DynadimScriptHandler
         QueueActionsToExistingSubQueue ( 
             list, 
             FeatureSet.LumiStep.Scenes, 
-            ReadWriteStatus.Completed, 
+            ReadWriteStatus.Read, 
             node );
     }
 

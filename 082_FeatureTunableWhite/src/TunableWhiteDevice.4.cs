@@ -43,7 +43,7 @@ internal class TunableWhiteDevice : TunableWhiteFeatureHandler
         // The tables are emptied before the re-read is queued because the bank handlers only
         // append rows. Without the clear, a second read would leave the old values in the tables
         // next to the new ones.
-        QueueAction(() => ReadPrimaryBank(node), FeatureSet.TunableWhite.Values, ReadWriteStatus.Completed, node);
+        QueueAction(() => ReadPrimaryBank(node), FeatureSet.TunableWhite.Values, ReadWriteStatus.Read, node);
     }
 
     /// <inheritdoc />

@@ -145,7 +145,7 @@ namespace MultiOne
             {
                 // In the else branch, only the Expert profile gets the dialog; other profiles just
                 // fail unless the recheck passes.
-                if (Forms.Profile.GetApplicationProfile().ToString() == "Expert")
+                if (Profile.GetApplicationProfile().ToString() == "Expert")
                 {
                     ShowActivationForm();
                 }

@@ -389,7 +389,7 @@ namespace LordeMex
         {
           // CROSS_CENTER_TOP doubles as the box size here, so changing it also resizes the box and
           // shifts the automation clickable point.
-          path1.AddRectangle(new Rectangle(11, top, CROSS_CENTER_TOP, CROSS_CENTER_TOP));
+          AddBox(path1, new Rectangle(11, top, CROSS_CENTER_TOP, CROSS_CENTER_TOP));
           path2.AddRectangle(new Rectangle(12, top + 3, 1, 1));
         }
         else //if right to left
@@ -397,7 +397,7 @@ namespace LordeMex
           // In right-to-left layout the box is mirrored: its right edge sits `top` pixels in from
           // the control's right edge, so it moves with the control's width rather than staying at
           // x = 11.
-          path1.AddRectangle(new Rectangle((Width - CROSS_CENTER_TOP) - top, top, CROSS_CENTER_TOP, CROSS_CENTER_TOP));
+          AddBox(path1, new Rectangle((Width - CROSS_CENTER_TOP) - top, top, CROSS_CENTER_TOP, CROSS_CENTER_TOP));
           path2.AddRectangle(new Rectangle((Width - CROSS_CENTER_TOP - top + 3), top + 3, 1, 1));
         }
 
@@ -413,6 +413,21 @@ namespace LordeMex
         {
           PaintCheckItem(g, path1);
         }
+      }
+    }
+
+    /// <summary>
+    /// Adds the small box to the path: a circle for the RadioButton style, a square otherwise.
+    /// </summary>
+    private void AddBox(GraphicsPath path, Rectangle box)
+    {
+      if (Style == DisplayStyle.RadioButton)
+      {
+        path.AddEllipse(box);
+      }
+      else
+      {
+        path.AddRectangle(box);
       }
     }
 
@@ -437,6 +452,12 @@ namespace LordeMex
     {
       RectangleF bounds = path.GetBounds();
       Color forecol = Enabled ? ColorScheme.ZentevikCheckBoxColors.CheckColor : ColorScheme.ZentevikCheckBoxColors.InactiveForeColor;
+      if (Style == DisplayStyle.RadioButton)
+      {
+        // A radio button is checked with a filled dot inside its circle.
+        g.FillEllipse(new SolidBrush(forecol), bounds.Left + 4, bounds.Top + 4, bounds.Width - 8, bounds.Height - 8);
+        return;
+      }
 
       // The check is a filled 10 x 10 square starting 10 pixels into the 14-pixel box, plus four
       // single-pixel corner dots at offsets 1 and 12.
@@ -652,6 +673,11 @@ namespace LordeMex
     /// Transparent.
     /// </description>
     /// </item>
+    /// <item>
+    /// <description>
+    /// RadioButton: the box is drawn as a circle, checked with a dot.
+    /// </description>
+    /// </item>
     /// </list>
     /// </summary>
     public enum DisplayStyle
@@ -661,6 +687,7 @@ namespace LordeMex
       Dark,   //dark!!
       Transparent,
       CheckBoxWithoutIcon,
+      RadioButton,
     };
 
     #endregion Nested DisplayStyle type

@@ -26,6 +26,12 @@ namespace DatabaseHandler
         string GetDeviceName(string twelveNc, string version);
 
         /// <summary>
+        /// Every device the database knows, by name and version: columns TWELVE_NC, VERSION and
+        /// NAME (strings). DatabaseException when the database cannot be opened or read.
+        /// </summary>
+        DataTable GetDevices();
+
+        /// <summary>
         /// The features of the device with this 12NC and version: columns FEATURE_ID (string),
         /// FEATURE_VERSION (int), FEATURE_ID_EXTENSION (int or DBNull) and SCRIPT_ID (string or
         /// DBNull). DatabaseException when the database cannot be opened or read.

@@ -65,6 +65,25 @@ namespace DatabaseHandler
             }
         }
 
+        public DataTable GetDevices()
+        {
+            var table = new DataTable();
+            try
+            {
+                using (SQLiteConnection connection = _database.Open())
+                using (var adapter = new SQLiteDataAdapter("SELECT TWELVE_NC, VERSION, NAME FROM DEVICES ORDER BY NAME, VERSION", connection))
+                {
+                    adapter.Fill(table);
+                }
+            }
+            catch (SQLiteException e)
+            {
+                throw new DatabaseException(CannotReadMessage, e);
+            }
+
+            return table;
+        }
+
         public DataTable GetDeviceFeatures(string twelveNc, string version)
         {
             var table = new DataTable();

@@ -65,13 +65,13 @@ namespace FeatureActiveCooling
         /// Event that is fired on any parameter change to update ViewModel accordingly.
         /// </summary>
         /// <param name="sender">Reference to View that triggered the event.</param>
-        /// <param name="eventArgs">Event args is richer in this case, and carries the info on the parameter that used to validate ViewModel data.</param>
+        /// <param name="eventArgs">Which property of the parameter changed; the parameter itself is the sender, used to validate ViewModel data.</param>
         protected override void ParameterChanged(object sender, ParameterChangedEventArgs eventArgs)
         {
             // Handlers are detached while this method writes to parameters, so its own changes do
             // not re-enter it; every path must reach the SubscribeEvents at the end.
             UnsubscribeEvents();
-            switch (eventArgs.Parameter.Name)
+            switch (((Parameter)sender).Name)
             {
                 case ActiveCoolingParameters.Schedule:
                     CalculateTempvalues();
@@ -82,7 +82,7 @@ namespace FeatureActiveCooling
             Validate();
 
 
-            switch (eventArgs.Parameter.Name)
+            switch (((Parameter)sender).Name)
             {
                 case ActiveCoolingParameters.Resistancevalue:
                     // A second unsubscribe here adds no handlers, because -= on a handler that is
@@ -98,7 +98,7 @@ namespace FeatureActiveCooling
             }
 
 
-            switch (eventArgs.Parameter.Name)
+            switch (((Parameter)sender).Name)
             {
                 case ActiveCoolingParameters.Resistancevalue:
                     SubscribeEvents();
@@ -107,7 +107,7 @@ namespace FeatureActiveCooling
                     break;
             }
 
-            switch (eventArgs.Parameter.Name)
+            switch (((Parameter)sender).Name)
             {
                 case ActiveCoolingParameters.Resistancevalue:
                     ValidateAndCorrect();
@@ -121,7 +121,7 @@ namespace FeatureActiveCooling
 
             InvokePropertyChanged(((Parameter)sender).Name);
 
-            switch (eventArgs.Parameter.Name)
+            switch (((Parameter)sender).Name)
             {
                 case ActiveCoolingParameters.Schedule:
                     // Schedule edits also change the derived temperature values, so listeners on

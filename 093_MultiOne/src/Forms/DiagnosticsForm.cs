@@ -363,7 +363,7 @@ namespace MultiOne.Forms
 
             Status = ReadWriteStatus.Ready;
             InvokeCommunicationStatusEvent(eventArgs.Message,
-                eventArgs.Success == Success.False ? ComResult.Failed : ComResult.Succeed);
+                eventArgs.Success == Success.False ? ComResult.Failed : ComResult.Succes);
             Threading.ExecuteAction(InitializeDiagnosticsView, this);
             CloseWaitingForm();
         }

@@ -307,7 +307,7 @@ namespace MultiOne.Forms
 
             StopWaitingForm();
             Status = ReadWriteStatus.StatusIdle;
-            InvokeCommunicationStatusEvent(string.Empty, ComResult.Fail);
+            InvokeCommunicationStatusEvent(string.Empty, ComResult.Failed);
         }
 
         private void OnResetCommInitializationDone(object sender, StatusEventArgs eventArgs)
@@ -331,7 +331,7 @@ namespace MultiOne.Forms
 
             StopWaitingForm();
             Status = ReadWriteStatus.StatusIdle;
-            InvokeCommunicationStatusEvent(string.Empty, ComResult.Fail);
+            InvokeCommunicationStatusEvent(string.Empty, ComResult.Failed);
         }
 
         private void CompletedCommand()
@@ -413,7 +413,7 @@ namespace MultiOne.Forms
 
             // Only a communication failure is reported as Fail; any other result, including an
             // unsuccessful one, is reported as success.
-            InvokeCommunicationStatusEvent(eventArgs.Message, eventArgs.Success == FeatureGenerics.ComResult.CommunicationFailed ? ComResult.Fail : ComResult.Success);
+            InvokeCommunicationStatusEvent(eventArgs.Message, eventArgs.Success == FeatureGenerics.ComResult.CommunicationFailed ? ComResult.Failed : ComResult.Succes);
 
             // The table is rebuilt from the view model after every read or reset so the shown
             // values match the device.

@@ -8,14 +8,12 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using MultiOne.GuiDatabase;
 using Utility;
 using CommLayer;
 using CommLayerInterface;
 using FeatureGenerics;
 using FeaturesHandler;
 using FileHandler;
-using Global;
 using NetworkLayout;
 using LordeMex;
 
@@ -62,7 +60,7 @@ namespace MultiOne.Forms
         private readonly Color _cxOrange = Color.FromArgb(255, 102, 0);
         private readonly Color _cxRed = Color.FromArgb(204, 0, 0);
         private readonly DataTable _messagesTable;
-        private Commands _daliCommands;
+        private CommLayerInterface.Commands _daliCommands;
 
         private ZentevikDataGridView loggingDataGridView;
 
@@ -397,7 +395,7 @@ namespace MultiOne.Forms
             {
                 case Result.Collision:
                     return RESULT_COLLISION;
-                case Result.CommunicationLost:
+                case Result.ConnectionError:
                     return RESULT_COMMUNICATION_LOST;
                 case Result.Failed:
                     return RESULT_FAILED;
@@ -407,7 +405,7 @@ namespace MultiOne.Forms
                     return RESULT_RECEIVED;
                 case Result.Sent:
                     return RESULT_SENT;
-                case Result.Succes:
+                case Result.Success:
                     return RESULT_SUCCESS;
                 case Result.TimeOut:
                     return RESULT_TIMEOUT;
@@ -427,7 +425,7 @@ namespace MultiOne.Forms
             {
                 case Result.Collision:
                     return LoggingItemStatus.Failed;
-                case Result.CommunicationLost:
+                case Result.ConnectionError:
                     return LoggingItemStatus.Failed;
                 case Result.Failed:
                     return LoggingItemStatus.Failed;
@@ -438,7 +436,7 @@ namespace MultiOne.Forms
                     return LoggingItemStatus.Success;
                 case Result.Sent:
                     return LoggingItemStatus.Success;
-                case Result.Succes:
+                case Result.Success:
                     return LoggingItemStatus.Success;
                 case Result.TimeOut:
                     return LoggingItemStatus.Failed;

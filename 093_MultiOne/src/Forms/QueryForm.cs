@@ -78,7 +78,7 @@ namespace MultiOne.Forms
         {
             string answer = message.Data != null ? BitConverter.ToString(message.Data) : string.Empty;
             _answersView.Items.Insert(0, new ListViewItem(new[] { queryName, message.Result.ToString(), answer }));
-            Status = ReadWriteStatus.Completed;
+            Status = ReadWriteStatus.Idle;
             InvokeCommunicationStatusEvent(message.Result.ToString(), message.Result == Result.Ok ? ComResult.Succes : ComResult.Failed);
         }
     }

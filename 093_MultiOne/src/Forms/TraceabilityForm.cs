@@ -76,7 +76,7 @@ namespace MultiOne.Forms
                     _recordsView.Rows.Add(Strings.TraceabilityUnknownTimeStamp, unknown.InterfaceType, string.Empty, unknown.ProgrammerType);
                 }
             }
-            Status = ReadWriteStatus.Completed;
+            Status = ReadWriteStatus.Idle;
             InvokeCommunicationStatusEvent(string.Empty, ComResult.Succes);
         }
     }

@@ -270,9 +270,9 @@ namespace MultiOne.Features.View
 				var param = new System.Collections.Generic.List<Parameter>();
 				param.Add(_viewModel.Schedule);
 				param.Add(_viewModel.Schedule);
-				string command;
+				string command = null;
 				// The command text is not used; only the status drives the border.
-				var status = ViewModelUtility.GetCombinedStatus(param, out command);
+				var status = ViewModelUtility.GetCombinedStatus(param, ref command);
 				tableControl.DipswitchStatus = ViewUtility.ParameterStatusToBorderStatus(status);
 			}
 		}

@@ -45,6 +45,29 @@ namespace MultiOne.Features.View
             }
         }
 
+        /// <summary>
+        /// Raised when the view has copied the view model's values into its controls.
+        /// </summary>
+        public event EventHandler ViewUpdateCompleted;
+
+        /// <summary>
+        /// True while the view is copying values into its controls.
+        /// </summary>
+        protected bool ViewIsUpdating { get; private set; }
+
+        protected void SetUpdateState(bool updating)
+        {
+            lock (this)
+            {
+                ViewIsUpdating = updating;
+            }
+        }
+
+        protected void InvokeViewUpdateCompleted()
+        {
+            ViewUpdateCompleted?.Invoke(this, new EventArgs());
+        }
+
         protected virtual void OnViewModelReplaced(object sender, EventArgs e)
         {
             if (Created)

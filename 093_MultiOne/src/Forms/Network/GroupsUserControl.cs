@@ -131,7 +131,7 @@ namespace MultiOne.Forms.Network
         {
             // On Ethernet the network selector is hidden and the tree takes over its row by
             // spanning rows 0 and 1.
-            if (_groupsViewModel.NetworkModel.CommType == CommType.Ethernet)
+            if (_groupsViewModel.NetworkModel.CommType == CommType.Tcp)
             {
                 cboNetworkSelection.Visible = false;
                 tlpGroupsView.Controls.Remove(treeGroups);

@@ -114,7 +114,7 @@ namespace MultiOne.Forms.Network
             _availableNetworks.Clear();
             // Over BTLE only the first child of the root counts as a network; on any other link,
             // every root child with a Zigbee address counts.
-            if (_networkModel.CommType == CommType.BTLE)
+            if (_networkModel.CommType == CommType.Bluetooth)
             {
                 if (_networkModel.Network.Root.HasNodes)
                 {

@@ -1,7 +1,7 @@
 using CommLayer;
 using CommLayerInterface;
 using DeviceLayerInterface;
-using ParentUserForm;
+using static MultiOne.Forms.ParentUserForm;
 using System;
 
 namespace MultiOne.Forms.Commands.CommandsViewModel
@@ -43,9 +43,9 @@ namespace MultiOne.Forms.Commands.CommandsViewModel
             DataChangedFromBase(message, data);
             SetUpdateState(false);
             ViewModelDataChangedCompleted?.Invoke(this, new EventArgs());
-            // Only OperationCompleted counts as success; every other result is reported to the
+            // Only Ok counts as success; every other result is reported to the
             // parent form as a failure.
-            var comResult = message.Result == Result.OperationCompleted ? ComResult.Ok : ComResult.Fail;
+            var comResult = message.Result == Result.Ok ? ComResult.Succes : ComResult.Failed;
             InvokeParentFormCommunicationStatus(string.Empty, comResult);
         }
 

@@ -105,7 +105,7 @@ namespace MultiOne.Forms.Commands.CommandsViewModel
             if (_commanderAction)
             {
                 DataChangedMessageResult = message.Result.ToString();
-                DataChangedSuccess = message.Result == Result.OperationCompleted;
+                DataChangedSuccess = message.Result == Result.Ok;
                 DataChangedValue = value;
                 _commanderAction = false;
                 DataChangedHandled?.Invoke(this, new CommunicationDataEventArgs(message, value));

@@ -151,7 +151,7 @@ namespace MultiOne.Forms.Commands.CommandsViewModel
             if (message.Type == MessageType.Response && message.Cmd[0] == _commands.LightControl.QueryActualLevel)
             {
                 _numberQueryActualLevelSend--;
-                if (message.Result == Result.OperationCompleted)
+                if (message.Result == Result.Ok)
                 {
                     LightLevelDataChanged?.Invoke(this, new EventArgs());
                     // Polls again while the level is still changing, or while it reads 255,
