@@ -4,8 +4,12 @@ set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build MultiOne.sln -nologo -v q
+# The feature plug-ins go beside MultiOne.exe, where FeaturePluginLoader looks for Feature*.dll.
+for plugin in [0-9]*_*/bin/Debug/Feature*.dll; do
+	case "$plugin" in 093_MultiOne/*) ;; *) cp -u "$plugin" 093_MultiOne/bin/Debug/ ;; esac
+done
 # The native stand-ins (licence library, NFC reader) go beside the assemblies that load them.
-for dir in tests/MultiOne.Tests/bin/Debug; do
+for dir in tests/MultiOne.Tests/bin/Debug 093_MultiOne/bin/Debug; do
 	gcc -shared -fPIC -o "$dir/libPrivilegesWin32.so" stubs/PrivilegesWin32/PrivilegesWin32.c
 	gcc -shared -fPIC -o "$dir/libNfcNativeApi.so" stubs/NfcNativeApi/NfcNativeApi.c
 	cp stubs/NfcNativeApi/NfcNativeApi.tag "$dir/"

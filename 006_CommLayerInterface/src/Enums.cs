@@ -151,6 +151,11 @@ namespace CommLayerInterface
         ExGetHWRequest,
         ExGetSWRequest,
         Delay,
+        Request,
+        Response,
+        AccessData,
+        RemoteAccessData,
+        Reactivate,
         DataRead = DcRead,
         DataWrite = DcWrite,
         Read = DcRead,
@@ -160,7 +165,8 @@ namespace CommLayerInterface
     public enum GroupType
     {
         Occupancy,
-        MultiWay
+        MultiWay,
+        Zigbee
     }
 
     /// <summary>

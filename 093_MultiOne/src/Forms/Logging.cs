@@ -16,6 +16,8 @@ using FeaturesHandler;
 using FileHandler;
 using NetworkLayout;
 using LordeMex;
+using MultiOne.Utilities;
+using DataHandler = FeaturesHandler.DataHandler;
 
 #endregion
 

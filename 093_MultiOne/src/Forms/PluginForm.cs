@@ -1,17 +1,14 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using MultiOne.Modules.Tools;
 using Logging;
 using CommLayerInterface;
 using DeviceLayerInterface;
 using FeaturesHandler;
 using NetworkLayout;
-using PctUIElements.Controls;
 using PluginInterface;
 using PluginManager;
 using Utility;
-using Utility.Properties;
 using LordeMex;
 using static MultiOne.Forms.FeaturesForm.FeaturesFormStrings;
 

@@ -70,7 +70,9 @@ namespace MultiOne.MenuStrip
             foreach (int seconds in new[] { 0, 1, 5, 10 })
             {
                 int time = seconds;
-                button.DropDownItems.Add(Item(time == 0 ? "Off" : time + " s", null)).Click += (sender, args) => mainControl.AutoRead(time);
+                ToolStripMenuItem item = Item(time == 0 ? "Off" : time + " s", null);
+                item.Click += (sender, args) => mainControl.AutoRead(time);
+                button.DropDownItems.Add(item);
             }
             return button;
         }
@@ -141,7 +143,9 @@ namespace MultiOne.MenuStrip
             foreach (var panel in formController.AvailablePanels)
             {
                 MultiOnePanels panelType = panel.Key;
-                menu.DropDownItems.Add(Item(panel.Value)).Click += (sender, args) => formController.Show(panelType);
+                ToolStripMenuItem item = Item(panel.Value);
+                item.Click += (sender, args) => formController.Show(panelType);
+                menu.DropDownItems.Add(item);
             }
             return menu;
         }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using NetworkLayout;
 using LordeMex;
+using CommLayerInterface;
 
 namespace MultiOne.Forms.Network;
 

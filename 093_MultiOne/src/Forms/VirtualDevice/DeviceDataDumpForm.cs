@@ -6,6 +6,7 @@ using CommLayer.InterfaceProxy;
 using CommLayerInterface;
 using DatabaseHandler;
 using DevLayer;
+using DeviceLayerInterface;
 using FileHandler.XML;
 using NetworkLayout;
 using LordeMex;
@@ -134,7 +135,7 @@ namespace MultiOne.Forms.VirtualDevice
 
                 tbDevice.AppendText("\n");
                 tbDevice.AppendText("Properties:\n");
-                tbDevice.AppendText($"Briretec max: {device.DeviceProperties.BrireTecValueMax}\n");
+                tbDevice.AppendText($"Briretec max: {device.DeviceProperties.BriretecValueMax}\n");
                 tbDevice.AppendText($"Briretec min: {device.DeviceProperties.BriretecValueMin}\n");
 
                 tbDevice.AppendText("\n");

@@ -92,7 +92,7 @@ namespace MultiOne.Forms.VirtualDevice
         {
             List<Param> parameters = new List<Param>();
 
-            Param max = new Param { Name = "Max", Value = device.DeviceProperties.BrireTecValueMax.ToString() };
+            Param max = new Param { Name = "Max", Value = device.DeviceProperties.BriretecValueMax.ToString() };
             Param min = new Param { Name = "Min", Value = device.DeviceProperties.BriretecValueMin.ToString() };
             parameters.Add(max);
             parameters.Add(min);
