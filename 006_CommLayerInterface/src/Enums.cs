@@ -52,7 +52,13 @@ namespace CommLayerInterface
         Purging,
         ReadWrite,
         /// <summary>No document is active, so nothing reads or writes.</summary>
-        Stopped
+        Stopped,
+        /// <summary>The form reads and writes itself; its hosted feature is left out.</summary>
+        DoNotForwardToSubFeatures,
+        /// <summary>The hosting form reads on behalf of its hosted feature.</summary>
+        ReadParent,
+        /// <summary>Communication set up for a user action on the node itself, not a feature read or write.</summary>
+        Proper
     }
 
     public enum InterfaceConnectionStatus

@@ -42,6 +42,7 @@ namespace DeviceLayerInterface {
         void FinalizeCommunication();
         bool InitializationRequiresUserAction(out string header, out string text);
         bool InitializationRequired();
+        void AbortInitialization();
         bool FinalizeMemorybankWriteRequired();
         void FinalizeMemorybankWrite();
 

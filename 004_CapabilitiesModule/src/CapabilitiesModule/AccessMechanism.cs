@@ -8,5 +8,7 @@ namespace CapabilitiesModule
         None = 0,
         SimplePassword = 1,
         ExtendedPassword = 2,
+        AfterSale = 3,
+        Engineering = 4,
     }
 }

@@ -126,6 +126,11 @@ namespace DevLayer
             return false;
         }
 
+        public void AbortInitialization()
+        {
+            // InitializeCommunication finishes within its call, so no initialization is left to abort.
+        }
+
         public bool FinalizeMemorybankWriteRequired()
         {
             return false;

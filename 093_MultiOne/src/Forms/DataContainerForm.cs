@@ -15,12 +15,11 @@ using FileHandler.MemoryMap;
 using Logging;
 using NetworkLayout;
 using MelriVo;
-using PctUIElements;
 using LordeMex;
 using PluginInterface;
 using PluginManager;
 using Traceability;
-using Strings = MultiOne.ApplicationStrings;
+using Strings = MultiOne.Strings;
 
 namespace MultiOne.Forms
 {
@@ -595,7 +594,7 @@ namespace MultiOne.Forms
             control.UnitLabelWidth = 80;
             control.MinimumControlSize = new Size(454, 36);
             control.UnitLabelText = entry.Unit;
-            control.Style = ZentevikStatusBaseControl.DisplayStyle.DecimalOnly;
+            control.Style = ZentevikStatusBaseControl.DisplayStyle.Dec;
             // Without a Max, the largest unsigned value for the field size is used: a 2-byte field
             // gives 2^16 - 1 = 65535.
             control.MaxValue = entry.Max ?? Math.Pow(2, entry.Size * 8) - 1;
@@ -794,7 +793,7 @@ namespace MultiOne.Forms
                         doRead = true;
                         _statusControlCount++;
                         IMelriVo control = statusControl;
-                        Utility.Threading.ExecuteAction(() => control.State = ZentevikStatusBaseControl.ControlState.WaitingForResponse, this);
+                        Utility.Threading.ExecuteAction(() => control.State = ZentevikStatusBaseControl.ControlState.Busy, this);
                     }
                 }
 
@@ -846,7 +845,7 @@ namespace MultiOne.Forms
                         doWrite = true;
                         _statusControlCount++;
                         IMelriVo control = statusControl;
-                        Utility.Threading.ExecuteAction(() => control.State = ZentevikStatusBaseControl.ControlState.WaitingForResponse, this);
+                        Utility.Threading.ExecuteAction(() => control.State = ZentevikStatusBaseControl.ControlState.Busy, this);
                         IMelriVo tempControl = statusControl;
                         // Values of all write-enabled valid controls in one field are concatenated
                         // in control order into one buffer, matching the even split used in
@@ -1025,7 +1024,7 @@ namespace MultiOne.Forms
                     _warnings = true;
                     break;
                 default:
-                    control.State = ZentevikStatusBaseControl.ControlState.Ok;
+                    control.State = ZentevikStatusBaseControl.ControlState.Normal;
                     break;
             }
         }

@@ -107,7 +107,7 @@ namespace MultiOne.Forms.Export
                 {
                     lblResultValue.Text = string.Format(ExportStrings.FinishedFailedResultString, numberOfFailedDevices,
                                                         numberOfDevices);
-                    lblResultValue.PredefinedForeColor = ZentevikLabel.AllowedForeColors.ForeColorRed;
+                    lblResultValue.PredefinedForeColor = ZentevikLabel.AllowedForeColors.Red;
                 }, this);
             }
             else
@@ -115,7 +115,7 @@ namespace MultiOne.Forms.Export
                 Threading.ExecuteAction(() =>
                 {
                     lblResultValue.Text = string.Format(ExportStrings.FinishedAllSuccessfullString, numberOfDevices);
-                    lblResultValue.PredefinedForeColor = ZentevikLabel.AllowedForeColors.ForeColorGreen;
+                    lblResultValue.PredefinedForeColor = ZentevikLabel.AllowedForeColors.Green;
                 }, this);
             }
 

@@ -678,7 +678,7 @@ namespace MultiOne.Forms.FeaturesForm
                         return false;
                     }
                     break;
-                case AccessMechanism.Undefined:
+                case AccessMechanism.None:
                 default:
                     // With an undefined or unknown mechanism, success is reported straight away,
                     // so nothing else happens.
@@ -840,7 +840,7 @@ namespace MultiOne.Forms.FeaturesForm
             {
                 // Successful OEM readout is remembered per access mechanism until
                 // FinalizeCurrentAction clears it. Undefined mechanisms are not stored.
-                if (_isAccessMechanismRead && _accessMechanismReader.DeviceAccessMechanism != AccessMechanism.Undefined)
+                if (_isAccessMechanismRead && _accessMechanismReader.DeviceAccessMechanism != AccessMechanism.None)
                 {
                     if (!_oemReadOutStat.ContainsKey(_accessMechanismReader.DeviceAccessMechanism))
                     {

@@ -139,7 +139,7 @@ namespace MultiOne.Forms.FeaturesForm
                     _daliSettings.Groups.Status = "Collision";
                     Threading.ExecuteAction(() => ZentevikMessageBox.Show(_mainForm, "Collision happened, make sure the selected device has a unique short address."), _mainForm);
                     break;
-                case Result.NoDataAvailable:
+                case Result.NoData:
                     _daliSettings.Groups.Status = "NoDataAvailable";
                     Threading.ExecuteAction(() => ZentevikMessageBox.Show(_mainForm, "No data available, make sure the device is connected."), _mainForm);
                     break;

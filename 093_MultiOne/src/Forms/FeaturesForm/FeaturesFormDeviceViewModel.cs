@@ -5,7 +5,6 @@ using CommLayer;
 using CommLayerInterface;
 using DevLayer;
 using FeaturesHandler;
-using FeatureGenerics.Features;
 using System.Collections.Generic;
 using Utility;
 

@@ -12,7 +12,7 @@ namespace MultiOne.Forms.SoftwareUpdateForm
         /// groups follow the update phases; the numbered Failed1 to Failed5 values each have their
         /// own string rather than sharing one.
         /// </summary>
-        internal static string GetUpdateProcessFailureReasonString(UpdateProcessFailureReason reason)
+        internal static string GetUpdateProcessFailureReasonString(this UpdateProcessFailureReason reason)
         {
             switch (reason)
             {

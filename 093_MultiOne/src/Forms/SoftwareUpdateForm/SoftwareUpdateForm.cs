@@ -8,9 +8,9 @@ namespace MultiOne.Forms.SoftwareUpdateForm
     using System.Windows.Forms;
     using CommLayer;
     using DeviceLayerInterface;
-    using MultiOne.SoftwareUpdate;
+    using global::SoftwareUpdate;
     using LordeMex;
-    using LordeMex.ColorScheme;
+    using static LordeMex.ColorScheme;
     using Properties;
     using SoftwareUpdateInterface;
     using Utility;
@@ -375,7 +375,7 @@ namespace MultiOne.Forms.SoftwareUpdateForm
             {
                 // The close notice appears only after a run in which at least one selected device
                 // succeeded, and only while the preference allows it.
-                if (this._currentWizardStage == WizardStage.Finished && this._softwareUpdateExecutor.ViewModel.Devices.Any(x => x.UpdateState.Equals(UpdateProcessState.Successful) && x.Selected) && this._preferencesManager.Preferences.ShowFirmwareUpdateCloseInformation)
+                if (this._currentWizardStage == WizardStage.Finished && this._softwareUpdateExecutor.ViewModel.Devices.Any(x => x.UpdateState.Equals(UpdateProcessState.Finished) && x.Selected) && this._preferencesManager.Preferences.ShowFirmwareUpdateCloseInformation)
                 {
                     bool doNotShow = false;
                     ZentevikMessageBox.Show(
@@ -385,7 +385,7 @@ namespace MultiOne.Forms.SoftwareUpdateForm
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Information,
                         true,
-                        ref doNotShow);
+                        out doNotShow);
                     // The preference stores "show", so the "do not show again" checkbox is
                     // inverted before saving.
                     this._preferencesManager.Preferences.ShowFirmwareUpdateCloseInformation = !doNotShow;
@@ -399,7 +399,7 @@ namespace MultiOne.Forms.SoftwareUpdateForm
                 // alone does not stop it.
                 if (this._softwareUpdateExecutor is SoftwareUpdateArtNetExecutor)
                 {
-                    var commType = CommunicationManager.Instance.GetCommunicationHandler(CommLayerInterface.CommType.ArtNetwork);
+                    var commType = CommunicationManager.Instance.GetCommunicationHandler(CommLayerInterface.CommType.ArtNet);
                     commType.AbortCommunication();
                 }
 
@@ -486,7 +486,7 @@ namespace MultiOne.Forms.SoftwareUpdateForm
 
             if (this._softwareUpdateExecutor is SoftwareUpdateArtNetExecutor)
             {
-                var commType = CommunicationManager.Instance.GetCommunicationHandler(CommLayerInterface.CommType.ArtNetwork);
+                var commType = CommunicationManager.Instance.GetCommunicationHandler(CommLayerInterface.CommType.ArtNet);
                 commType.AbortCommunication();
             }
 

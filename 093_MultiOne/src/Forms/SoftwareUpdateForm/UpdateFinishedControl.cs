@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using LordeMex;
-using LordeMex.ColorScheme;
+using static LordeMex.ColorScheme;
 using SoftwareUpdateInterface;
 using Utility;
 
@@ -109,7 +109,7 @@ namespace MultiOne.Forms.SoftwareUpdateForm
                     result = device.UpdateProcessFailureReason.GetUpdateProcessFailureReasonString();
                     numberOfFailedDevices++;
                 }
-                else if (device.SupportedState == UpdateSupportedState.ConfigurationLost)
+                else if (device.SupportedState == UpdateSupportedState.LosesConfiguration)
                 {
                     result = SoftwareUpdateFormStrings.ConfigurationLost;
                 }

@@ -169,14 +169,14 @@ namespace MultiOne.Forms.SoftwareUpdateForm
 
         private void UpdateFinishedDevices()
         {
-            lblResult.Text = string.Format(ProgressStrings.DevicesSuccessfullyUpdatedString, _selectedDevices.Count(x => x.UpdateState == UpdateProcessState.updateDone), _selectedDevices.Count);
+            lblResult.Text = string.Format(ProgressStrings.DevicesSuccessfullyUpdatedString, _selectedDevices.Count(x => x.UpdateState == UpdateProcessState.Finished), _selectedDevices.Count);
         }
 
         private void UpdateActionDescriptionLabel()
         {
-            // Remaining devices are those not yet in updateDone; the attempt number is shown only
+            // Remaining devices are those not yet in Finished; the attempt number is shown only
             // when the executor asks for it.
-            lblActionDescription.Text = _executor.ShowAttempt() ? string.Format(ProgressStrings.UpdatingString, _selectedDevices.Count(x => x.UpdateState != UpdateProcessState.updateDone), _executor.UpdateExecutionTryCount) : string.Format(ProgressStrings.UpdatingStringWithoutAttempt, _selectedDevices.Count(x => x.UpdateState != UpdateProcessState.updateDone));
+            lblActionDescription.Text = _executor.ShowAttempt() ? string.Format(ProgressStrings.UpdatingString, _selectedDevices.Count(x => x.UpdateState != UpdateProcessState.Finished), _executor.UpdateExecutionTryCount) : string.Format(ProgressStrings.UpdatingStringWithoutAttempt, _selectedDevices.Count(x => x.UpdateState != UpdateProcessState.Finished));
         }
 
         private void ExecutorOnProgressChanged(object sender, ProgressDetailsEventArgs args)

@@ -1,0 +1,14 @@
+namespace FeaturesHandler.Export
+{
+    /// <summary>
+    /// Whether a device can be exported; only Supported and NotSupported count as a finished check.
+    /// </summary>
+    public enum ExportSupportedState
+    {
+        Ok,
+        Supported,
+        NotSupported,
+        Unsupported,
+        VersionMismatch
+    }
+}
