@@ -30,6 +30,16 @@ namespace DeviceLayerInterface {
         DeviceInitStatus InitStatus { get; }
 
         /// <summary>
+        /// The access level a firmware update of this device uses; null when the device has none.
+        /// </summary>
+        AccessLevel FirmwareUpdateAccessLevel { get; }
+
+        /// <summary>
+        /// The access level the user set for a firmware update of a device without its own one.
+        /// </summary>
+        AccessLevel CustomAccessLevel { get; set; }
+
+        /// <summary>
         /// The id of the script that handles the feature on this device.
         /// </summary>
         string GetFeatureScriptId(string featureId, int? featureIdExtension = null);

@@ -12,6 +12,7 @@ namespace DeviceLayerInterface {
         MbFileSource PreferredMemoryBankSource { get; set; }
         string CustomMemoryBankFileName { get; set; }
         MemoryLayoutSwitch CurrentMemoryLayout { get; set; }
+        FileHandler.MemoryMap.MemoryMapper MemoryLayout { get; }
 
         void LoadMbFileAsPreferred(string fileContent, bool isEncrypted, MbFileSource source, bool fireEvents = true);
         void LoadDefaultMb0();

@@ -65,6 +65,11 @@ namespace DevLayer
         public bool AbortInitializationSupported => false;
         public DeviceInitStatus InitStatus { get; private set; }
 
+        // Nothing this device reads (database or identification) gives a firmware update level,
+        // so it stays null and a firmware update uses CustomAccessLevel.
+        public AccessLevel FirmwareUpdateAccessLevel { get; }
+        public AccessLevel CustomAccessLevel { get; set; }
+
         public string GetFeatureScriptId(string featureId, int? featureIdExtension = null)
         {
             _scriptIds.TryGetValue(ScriptKey(featureId, featureIdExtension), out string scriptId);
