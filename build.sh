@@ -8,10 +8,11 @@ dotnet build MultiOne.sln -nologo -v q
 for plugin in [0-9]*_*/bin/Debug/Feature*.dll; do
 	case "$plugin" in 093_MultiOne/*) ;; *) cp -u "$plugin" 093_MultiOne/bin/Debug/ ;; esac
 done
-# The native stand-ins (licence library, NFC reader) go beside the assemblies that load them.
+# The native stand-ins (licence library, NFC reader, user32) go beside the assemblies that load them.
 for dir in tests/MultiOne.Tests/bin/Debug 093_MultiOne/bin/Debug; do
 	gcc -shared -fPIC -o "$dir/libPrivilegesWin32.so" stubs/PrivilegesWin32/PrivilegesWin32.c
 	gcc -shared -fPIC -o "$dir/libNfcNativeApi.so" stubs/NfcNativeApi/NfcNativeApi.c
+	gcc -shared -fPIC -o "$dir/libuser32.so" stubs/User32/User32.c -l:libX11.so.6 -l:libgdiplus.so.0
 	cp stubs/NfcNativeApi/NfcNativeApi.tag "$dir/"
 done
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)

@@ -24,6 +24,8 @@ namespace CommLayerInterface
         Sent,
         /// <summary>A message received from the bus, as logged.</summary>
         Received,
+        /// <summary>Done, but with a warning to show.</summary>
+        Warning,
         Success = Ok,
         Failed = Fail
     }

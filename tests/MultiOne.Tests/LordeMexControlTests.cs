@@ -116,6 +116,20 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void TextBoxShownInFormPaintsThroughTheUser32StandIn()
+		{
+			ShowInForm(() => new ZentevikTextBox { Text = "12.5" }, textBox =>
+			{
+				textBox.WidgetStatus = BorderStatus.Error;
+				textBox.Refresh();
+				IntPtr dc = ZentevikTextBox.GetWindowDC(textBox.Handle);
+				Assert.NotEqual(IntPtr.Zero, dc);
+				Assert.Equal(1, ZentevikTextBox.ReleaseDC(textBox.Handle, dc));
+				Assert.Equal("12.5", textBox.Text);
+			});
+		}
+
+		[Fact]
 		public void DtlLockControlShownInFormFollowsFeatureEnabledAndEnablingAllowed()
 		{
 			ShowInForm(() => new ZentevikDtlLockControl(), control =>

@@ -9,6 +9,10 @@ namespace FeatureDali102
     /// </summary>
     public sealed class Dali102ViewModel : Dali102ViewModelData
     {
+        public bool IsPartialWrite { get; set; }
+
+        public bool IsReadingDuringPartialWrite { get; set; }
+
         public Dali102ViewModel(string featureId, string readableName, int featureVersion = 1, int? featureIdExtension = null)
             : base(featureId, readableName, featureVersion, featureIdExtension)
         {

@@ -7,6 +7,10 @@ namespace FeatureDali102DC
     /// </summary>
     public sealed class Dali102DCViewModel : Dali102DCViewModelData
     {
+        public bool IsPartialWrite { get; set; }
+
+        public bool IsReadingDuringPartialWrite { get; set; }
+
         /// <summary>
         /// Creates a new instance of <see cref="Dali102DCViewModel"/>.
         /// </summary>

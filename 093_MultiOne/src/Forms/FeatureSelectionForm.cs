@@ -193,7 +193,7 @@ namespace MultiOne.Forms {
 				Name = CHECK_ALL_BOX_NAME,
 				Left = CHECKBOX_MARGIN_LEFT,
 				Top = nextTopTag,
-				Style = ZentevikCheckBox.DisplayStyle.Standard
+				Style = ZentevikCheckBox.DisplayStyle.White
 			};
 			_checkAllBox.CheckChangedEvent += CheckAllCheckChangedEvent;
 			featureListPanel.Controls.Add(_checkAllBox);
@@ -244,7 +244,7 @@ namespace MultiOne.Forms {
 				Width = featureListPanel.Width - CHECKBOX_MARGIN_RIGHT - (indentLeft ? INDENT_LEFT : 0),
 				Left = CHECKBOX_MARGIN_LEFT + (indentLeft ? INDENT_LEFT : 0),
 				Top = topOffset,
-				Style = ZentevikCheckBox.DisplayStyle.Standard,
+				Style = ZentevikCheckBox.DisplayStyle.White,
 				Checked = isSelected
 			};
 

@@ -99,7 +99,7 @@ namespace FeaturesHandler.MasterFeatureHandler
             _dali102DCFeatureInfo.DataHandlerFacade.ReadDone += CommunicationDone;
 
             // If the read fails, the error goes to CommunicationDone and nothing is written.
-            if (e.Success != ResultCodes.Success)
+            if (e.Success != Success.Ok)
                 CommunicationDone(this, e);
             else
             {

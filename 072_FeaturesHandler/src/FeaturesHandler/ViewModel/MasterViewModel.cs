@@ -231,8 +231,7 @@ namespace FeaturesHandler.ViewModel
         {
             // Warning and info text changes come from validation itself; reacting to them would
             // start validation again for no value change.
-            if (eventArgs.PropertyThatChanged == ParameterChangedEventArgs.ParameterProperty.ParameterWarningText ||
-                eventArgs.PropertyThatChanged == ParameterChangedEventArgs.ParameterProperty.ParameterInfoText)
+            if (eventArgs.PropertyThatChanged == ParameterChangedEventArgs.PropertyName.StatusMessage)
             {
                 return;
             }

@@ -216,7 +216,7 @@ namespace MultiOne.Forms.Export
             rect.Y = 2;
             rect.X = 2;
             //Set checkbox style
-            _selectAllCheckBox.Style = ZentevikCheckBox.DisplayStyle.CheckBox;
+            _selectAllCheckBox.Style = ZentevikCheckBox.DisplayStyle.CheckBoxWithoutIcon;
             _selectAllCheckBox.Name = "selectAllCheckBox";
             _selectAllCheckBox.Size = new Size(18, 18);
             _selectAllCheckBox.Location = rect.Location;

@@ -14,8 +14,7 @@ using FeatureGenerics.ViewModel;
 using NetworkLayout;
 using Utility;
 using static Utility.Threading;
-using Utility.Unit;
-using Strings = MultiOne.Properties.Strings;
+using Strings = MultiOne.Strings;
 
 namespace MultiOne.Forms.FeaturesForm
 {
@@ -155,7 +154,7 @@ namespace MultiOne.Forms.FeaturesForm
             {
                 if (FeatureViewModel.DeviceSelected && FeatureViewModel.SelectedDevice.DeviceProperties.SupportsWriteProtectionError)
                 {
-                    FeatureViewModel.SelectedDevice.Node.SupportStatus = SupportStatus.UnSupported;
+                    FeatureViewModel.SelectedDevice.Node.SupportStatus = SupportStatus.NotSupported;
                     ExecuteAction(() => lblMessage.Text = Strings.NotSupportedDevice, this);
                 }
 

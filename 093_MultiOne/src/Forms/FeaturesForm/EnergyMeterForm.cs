@@ -7,7 +7,6 @@ using MultiOne.Privileges;
 using Scheduler;
 using System;
 using System.Collections.Generic;
-using System.Collections.Generic.Extensions;
 using System.Data;
 using System.Drawing;
 using System.Linq;

@@ -161,7 +161,7 @@ namespace MultiOne.Forms.FeaturesForm
         {
             _preferencesManager = formData.PreferencesManager;
             _traceabilityController = traceabilityController;
-            _appProfile = Utility.Profile.GetApplicationProfile();
+            _appProfile = Profile.GetApplicationProfile();
             // Every CommType gets an empty device map up front, so lookups by CurrentCommType
             // never fail on the outer dictionary.
             foreach (CommType type in Enum.GetValues(typeof (CommType)))

@@ -49,7 +49,7 @@ namespace MultiOne.Forms.FeaturesForm
             CheckDisposedStatus();
 
             // Check if buttons should be active
-            bool canWrite = !_isInitializing && FeatureViewModel.DeviceSelected && Status == ReadWriteStatus.IDLE;
+            bool canWrite = !_isInitializing && FeatureViewModel.DeviceSelected && Status == ReadWriteStatus.Idle;
             canWrite = canWrite && FeatureViewModel.Features.Any() && CanWriteFeature();
             
             // When the device has a temperature-limit lock, writing also needs its status tag to
@@ -124,7 +124,7 @@ namespace MultiOne.Forms.FeaturesForm
                 // node as not supported and shows the message.
                 if(FeatureViewModel.DeviceSelected && FeatureViewModel.SelectedDevice.DeviceProperties.SupportsWriteProtectionError)
                 {
-                    FeatureViewModel.SelectedDevice.Node.SupportStatus = SupportStatus.NOT_SUPPORTED;
+                    FeatureViewModel.SelectedDevice.Node.SupportStatus = SupportStatus.NotSupported;
                     Utility.Threading.ExecuteAction(delegate
                    {
                        lblMessage.Text = Strings.NotSupportedDevice;
@@ -195,7 +195,7 @@ namespace MultiOne.Forms.FeaturesForm
 
         private bool IsNotInitializingAndDeviceSelectedAndIdle()
         {
-            return !_isInitializing && FeatureViewModel.DeviceSelected && Status == ReadWriteStatus.IDLE;
+            return !_isInitializing && FeatureViewModel.DeviceSelected && Status == ReadWriteStatus.Idle;
         }
 
         private void InstallerHandlerActionDone(object sender, StatusEventArgs e)

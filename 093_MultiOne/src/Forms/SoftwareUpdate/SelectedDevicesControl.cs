@@ -226,7 +226,7 @@ namespace MultiOne.Forms.SoftwareUpdate
             Rectangle headerRectangle = dgvSelectedDevices.GetCellDisplayRectangle(0, -1, true);
             headerRectangle.Y = 2;
             headerRectangle.X = 2;
-            _selectAllCheckBox.Style = ZentevikCheckBox.DisplayStyle.Modern;
+            _selectAllCheckBox.Style = ZentevikCheckBox.DisplayStyle.CheckBoxWithoutIcon;
             _selectAllCheckBox.Name = "selectAllCheckBox";
             _selectAllCheckBox.Size = new Size(18, 18);
             _selectAllCheckBox.Location = headerRectangle.Location;
