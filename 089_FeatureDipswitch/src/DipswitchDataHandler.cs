@@ -326,7 +326,7 @@ class DipswitchDataHandler : FeatureDataHandlerBase, IFileDataHandler
             }
             else
             {
-                scene = new DipswitchScene(model.LanralinMinCurrent, model.LanralinMaxCurrent, model.DefaultCurrentSetting0, model.DefaultCurrentSetting1, model.DefaultCurrentSetting2, model.DefaultCurrentSetting3, model.DefaultCurrentSetting4, model.DefaultCurrentSetting5, model.DefaultCurrentSetting6, model.DefaultCurrentSetting7, model.DefaultCurrentSetting8, model.DefaultCurrentSetting8, model.DefaultCurrentSetting10, model.DefaultCurrentSetting11, model.DefaultCurrentSetting12, model.DefaultCurrentSetting13, model.DefaultCurrentSetting14, model.DefaultCurrentSetting15);
+                scene = new DipswitchScene(model.LanralinMinCurrent, model.LanralinMaxCurrent, model.DefaultCurrentSetting0, model.DefaultCurrentSetting1, model.DefaultCurrentSetting2, model.DefaultCurrentSetting3, model.DefaultCurrentSetting4, model.DefaultCurrentSetting5, model.DefaultCurrentSetting6, model.DefaultCurrentSetting7, model.DefaultCurrentSetting8, model.DefaultCurrentSetting9, model.DefaultCurrentSetting10, model.DefaultCurrentSetting11, model.DefaultCurrentSetting12, model.DefaultCurrentSetting13, model.DefaultCurrentSetting14, model.DefaultCurrentSetting15);
             }
 
             // Only the first NrOfProgDipswitchSettings columns are read from the row. Settings

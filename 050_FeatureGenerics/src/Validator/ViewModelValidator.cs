@@ -19,6 +19,7 @@ namespace FeatureGenerics.Validator.ViewModelValidator
     {
         private ValidateModel _validateModel;
         private CorrectModel _correctModel;
+        private bool _validating;
 
         public void SetValidateModelDelegate(ValidateModel validateModel)
         {
@@ -30,15 +31,30 @@ namespace FeatureGenerics.Validator.ViewModelValidator
             _correctModel = correctModel;
         }
 
+        /// <summary>
+        /// A status the feature's rule sets raises a parameter change, which asks for validation
+        /// again; such a request while validating is already answered by the run under way.
+        /// </summary>
         public void Validate(FeatureViewModel viewModel)
         {
-            foreach (var parameter in viewModel.Parameters.Values)
-            {
-                parameter.Validate();
-            }
+            if (_validating)
+                return;
 
-            if (_validateModel != null)
-                _validateModel(viewModel);
+            _validating = true;
+            try
+            {
+                foreach (var parameter in viewModel.Parameters.Values)
+                {
+                    parameter.Validate();
+                }
+
+                if (_validateModel != null)
+                    _validateModel(viewModel);
+            }
+            finally
+            {
+                _validating = false;
+            }
         }
 
         /// <summary>
@@ -47,6 +63,9 @@ namespace FeatureGenerics.Validator.ViewModelValidator
         /// </summary>
         public void ValidateAndCorrect(FeatureViewModel viewModel)
         {
+            if (_validating)
+                return;
+
             foreach (var parameter in viewModel.Parameters.Values)
             {
                 parameter.Clip();

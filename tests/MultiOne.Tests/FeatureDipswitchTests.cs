@@ -1,0 +1,25 @@
+using System;
+using FeatureGenerics.Interfaces;
+using Xunit;
+
+namespace MultiOne.Tests
+{
+	/// <summary>
+	/// The Dipswitch part's validation rule only: its scripts take bank, address and byte positions
+	/// from Flags.mi, a table not decoded in this tree whose entries return their own number, so no
+	/// stand-in driver can hold the bank they would really read. (A scene's range check cannot be
+	/// tested yet: DipswitchScene's value constructors never create their settings.)
+	/// </summary>
+	public class FeatureDipswitchTests
+	{
+		[Fact]
+		public void InitializingRefusesAMissingModelOrOneOfAnotherFeature()
+		{
+			IFeaturePlugin plugin = new global::FeatureDipswitch.FeatureDipswitch();
+
+			Assert.Throws<ArgumentException>(() => plugin.InitializeViewModel(null, null));
+			Assert.Throws<InvalidCastException>(() => plugin.InitializeViewModel(null, new global::FeatureBriretecMin.FeatureBriretecMin().GetViewModel(1)));
+			plugin.InitializeViewModel(null, plugin.GetViewModel(1));
+		}
+	}
+}
