@@ -12,7 +12,7 @@ class Dali102BankSync : Dali102FeatureScript
 {
     private const ushort FEATURE_MB = 24320;
     private const byte FIRST_ADDRESS = 0x04;
-    private const byte NUMBER_OF_BYTES = 0x1C;
+    private const byte NUMBER_OF_BYTES = 0x1D;
 
     public Dali102BankSync(ICommunicationManager commManager)
         : base(commManager)
@@ -83,8 +83,7 @@ class Dali102BankSync : Dali102FeatureScript
         FeatureData[FeatureSet.Dali102.Scene12].Rows.Add(message.Data[25]);
         FeatureData[FeatureSet.Dali102.Scene13].Rows.Add(message.Data[26]);
         FeatureData[FeatureSet.Dali102.Scene14].Rows.Add(message.Data[27]);
-        // Data[28] is the last of the 29 bytes this handler indexes, one more than NUMBER_OF_BYTES
-        // (0x1C = 28).
+        // Data[28] is the last of the NUMBER_OF_BYTES (0x1D = 29) bytes, as many as a write sends.
         FeatureData[FeatureSet.Dali102.Scene15].Rows.Add(message.Data[28]);
     }
 
