@@ -7,8 +7,7 @@ namespace MultiOne.Tests
 	/// <summary>
 	/// The Dipswitch part's validation rule only: its scripts take bank, address and byte positions
 	/// from Flags.mi, a table not decoded in this tree whose entries return their own number, so no
-	/// stand-in driver can hold the bank they would really read. (A scene's range check cannot be
-	/// tested yet: DipswitchScene's value constructors never create their settings.)
+	/// stand-in driver can hold the bank they would really read.
 	/// </summary>
 	public class FeatureDipswitchTests
 	{
@@ -20,6 +19,20 @@ namespace MultiOne.Tests
 			Assert.Throws<ArgumentException>(() => plugin.InitializeViewModel(null, null));
 			Assert.Throws<InvalidCastException>(() => plugin.InitializeViewModel(null, new global::FeatureBriretecMin.FeatureBriretecMin().GetViewModel(1)));
 			plugin.InitializeViewModel(null, plugin.GetViewModel(1));
+		}
+
+		[Fact]
+		public void ASceneIsInvalidWhileOneSettingIsOutsideItsLimits()
+		{
+			var scene = new global::FeatureDipswitch.DipswitchScene(0, 1, 0, 1, 0, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1);
+
+			scene.Current_Dipswitch_Setting_5.Value = 2;
+			scene.Validate();
+			Assert.False(scene.IsValid);
+
+			scene.Current_Dipswitch_Setting_5.Value = 1;
+			scene.Validate();
+			Assert.True(scene.IsValid);
 		}
 	}
 }

@@ -39,6 +39,22 @@ namespace FeatureDipswitch
         /// </summary>
         public DipswitchScene(int MinValue, int MaxValue, int defCurSet0, int defCurSet1, int defCurSet2, int defCurSet3, int defCurSet4, int defCurSet5, int defCurSet6, int defCurSet7, int defCurSet8, int defCurSet9, int defCurSet10, int defCurSet11, int defCurSet12, int defCurSet13, int defCurSet14, int defCurSet15) : base(Strings.ResourceText01, "")
         {
+            _current_Dipswitch_Setting_0 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_0);
+            _current_Dipswitch_Setting_1 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_1);
+            _current_Dipswitch_Setting_2 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_2);
+            _current_Dipswitch_Setting_3 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_3);
+            _current_Dipswitch_Setting_4 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_4);
+            _current_Dipswitch_Setting_5 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_5);
+            _current_Dipswitch_Setting_6 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_6);
+            _current_Dipswitch_Setting_7 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_7);
+            _current_Dipswitch_Setting_8 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_8);
+            _current_Dipswitch_Setting_9 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_9);
+            _current_Dipswitch_Setting_10 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_10);
+            _current_Dipswitch_Setting_11 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_11);
+            _current_Dipswitch_Setting_12 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_12);
+            _current_Dipswitch_Setting_13 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_13);
+            _current_Dipswitch_Setting_14 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_14);
+            _current_Dipswitch_Setting_15 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_15);
             RegisterParameters();
 
             _current_Dipswitch_Setting_0.Min = MinValue;
@@ -112,6 +128,22 @@ namespace FeatureDipswitch
         /// </summary>
         public DipswitchScene(int MinValue, int MaxValue, int defCurSet0, int defCurSet1, int defCurSet2, int defCurSet3, int defCurSet4, int defCurSet5, int defCurSet6, int defCurSet7) : base(Strings.ResourceText01, "")
         {
+            _current_Dipswitch_Setting_0 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_0);
+            _current_Dipswitch_Setting_1 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_1);
+            _current_Dipswitch_Setting_2 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_2);
+            _current_Dipswitch_Setting_3 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_3);
+            _current_Dipswitch_Setting_4 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_4);
+            _current_Dipswitch_Setting_5 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_5);
+            _current_Dipswitch_Setting_6 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_6);
+            _current_Dipswitch_Setting_7 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_7);
+            _current_Dipswitch_Setting_8 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_8);
+            _current_Dipswitch_Setting_9 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_9);
+            _current_Dipswitch_Setting_10 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_10);
+            _current_Dipswitch_Setting_11 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_11);
+            _current_Dipswitch_Setting_12 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_12);
+            _current_Dipswitch_Setting_13 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_13);
+            _current_Dipswitch_Setting_14 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_14);
+            _current_Dipswitch_Setting_15 = new Parameter<int>(DipswitchParameters.Current_Dipswitch_Setting_15);
             RegisterParameters();
 
             _current_Dipswitch_Setting_0.Min = MinValue;
