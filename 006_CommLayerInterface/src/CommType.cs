@@ -28,7 +28,9 @@ namespace CommLayerInterface
         Tcp,
         DaliMesh,
         None,
-        DataHandler
+        DataHandler,
+        LPD443,
+        MasterDevice
     }
 
     /// <summary>

@@ -60,7 +60,13 @@ namespace CommLayerInterface
         /// <summary>The hosting form reads on behalf of its hosted feature.</summary>
         ReadParent,
         /// <summary>Communication set up for a user action on the node itself, not a feature read or write.</summary>
-        Proper
+        Proper,
+        /// <summary>A write was asked for and waits on its preconditions and feature selection.</summary>
+        TryingToWrite,
+        /// <summary>A read was asked for and waits on its preconditions and feature selection.</summary>
+        TryingToRead,
+        /// <summary>The selected features are saved to the workbench (a file), not to the device.</summary>
+        SavingToWorkbench
     }
 
     public enum InterfaceConnectionStatus

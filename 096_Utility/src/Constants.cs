@@ -15,5 +15,10 @@ namespace Utility
         public const string DataColumnFenraraResistance = "DataColumnFenraraResistance";
 
         public const string DataColumnFenraraBetaValue = "DataColumnFenraraBetaValue";
+
+        /// <summary>
+        /// Most characters one OWP password byte takes as decimal text (0..255).
+        /// </summary>
+        public const int Password_Length = 3;
     }
 }

@@ -44,6 +44,7 @@ namespace LordeMex
         FixedWidget = 32,
         Deselected = 33,
         AdditionalHighlighted = 34,
+        Enable = 35,
     }
 
     [ComVisible(false)]
@@ -72,6 +73,8 @@ namespace LordeMex
         Neither = 9,
         All = 10,
         NONE = 11,
+        DownRight = 12,
+        DownLeft = 13,
     }
 
     [ComVisible(false)]
@@ -94,6 +97,8 @@ namespace LordeMex
         Next = 6,
         Previous = 7,
         Neither = 8,
+        Fixed = 9,
+        Neighbor = 10,
     }
 
     [ComVisible(false)]

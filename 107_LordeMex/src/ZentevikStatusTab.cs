@@ -80,7 +80,32 @@ namespace LordeMex {
             /// <summary>
             ///     Indicates that an action experienced an error.
             /// </summary>
-            Error
+            Error,
+
+            /// <summary>
+            ///     Indicates that the tab was reset before an action; no result is shown yet.
+            /// </summary>
+            Init,
+
+            /// <summary>
+            ///     Indicates that an action is executing (shown as <see cref="InProgress"/>).
+            /// </summary>
+            Progressing,
+
+            /// <summary>
+            ///     Indicates that an action failed (shown as <see cref="Error"/>).
+            /// </summary>
+            Failed,
+
+            /// <summary>
+            ///     Indicates that no action is running and the last one did not fail.
+            /// </summary>
+            Idle,
+
+            /// <summary>
+            ///     Indicates that the device reports the configuration as not valid (shown as <see cref="Warning"/>).
+            /// </summary>
+            InvalidConfiguration
         }
 
         /// <summary>
@@ -94,7 +119,11 @@ namespace LordeMex {
             WriteAndVerifyWrite,
             Verify,
             Error,
-            Resetting
+            Resetting,
+            NoActions,
+            Programming,
+            Verifying,
+            Calculating
         }
 
         public ZentevikStatusTab() {
@@ -526,18 +555,20 @@ namespace LordeMex {
         ///     set the currently correct image before it is drawn
         /// </remarks>
         private void SetStatusIcon() {
-            // Pending and InProgress share the same icons. Verify and WriteAndVerifyRead share the
-            // warning icon.
+            // Pending, InProgress and Progressing share the same icons. Verify and WriteAndVerifyRead share the
+            // warning icon. Programming shows as Writing, Verifying as Verify.
             switch (_status) {
                 case TabStatus.Pending:
-                case TabStatus.InProgress: {
+                case TabStatus.InProgress:
+                case TabStatus.Progressing: {
                     switch (_action) {
                         case TabAction.Reading: {
                             _icon = Resources.ReadPending;
                             break;
                         }
 
-                        case TabAction.Writing: {
+                        case TabAction.Writing:
+                        case TabAction.Programming: {
                             _icon = Resources.WritePending;
                             break;
                         }
@@ -564,7 +595,8 @@ namespace LordeMex {
                             break;
                         }
 
-                        case TabAction.Writing: {
+                        case TabAction.Writing:
+                        case TabAction.Programming: {
                             _icon = Resources.WriteSuccess;
                             break;
                         }
@@ -579,7 +611,8 @@ namespace LordeMex {
                             break;
                         }
 
-                        case TabAction.Verify: {
+                        case TabAction.Verify:
+                        case TabAction.Verifying: {
                             _icon = Resources.VerifySuccess;
                             break;
                         }
@@ -588,14 +621,16 @@ namespace LordeMex {
                     break;
                 }
 
-                case TabStatus.Warning: {
+                case TabStatus.Warning:
+                case TabStatus.InvalidConfiguration: {
                     switch (_action) {
                         case TabAction.Reading: {
                             _icon = Resources.ReadWarning;
                             break;
                         }
 
-                        case TabAction.Writing: {
+                        case TabAction.Writing:
+                        case TabAction.Programming: {
                             _icon = Resources.WriteWarning;
                             break;
                         }
@@ -606,6 +641,7 @@ namespace LordeMex {
                         }
 
                         case TabAction.Verify:
+                        case TabAction.Verifying:
                         case TabAction.WriteAndVerifyRead: {
                             _icon = Resources.WriteAndVerifyWarning;
                             break;
@@ -615,14 +651,16 @@ namespace LordeMex {
                     break;
                 }
 
-                case TabStatus.Error: {
+                case TabStatus.Error:
+                case TabStatus.Failed: {
                     switch (_action) {
                         case TabAction.Reading: {
                             _icon = Resources.ReadError;
                             break;
                         }
 
-                        case TabAction.Writing: {
+                        case TabAction.Writing:
+                        case TabAction.Programming: {
                             _icon = Resources.WriteError;
                             break;
                         }
@@ -642,7 +680,8 @@ namespace LordeMex {
                             break;
                         }
 
-                        case TabAction.Verify: {
+                        case TabAction.Verify:
+                        case TabAction.Verifying: {
                             _icon = Resources.VerifyError;
                             break;
                         }

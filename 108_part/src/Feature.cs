@@ -6,13 +6,16 @@ namespace PrivilegesWrapper
 	public enum Feature
 	{
 		AuxPowerSupply,
+		BurnIn,
 		Cct,
 		CctMultiChannel,
 		CloDualChannel,
 		CloMultiChannel,
+		CodedLight,
 		CodedLightRandomize,
 		CodedMains,
 		CodedMainsReceiver,
+		CorridorMode,
 		Dali102,
 		Dali102DC,
 		Dali102MC,
@@ -21,15 +24,21 @@ namespace PrivilegesWrapper
 		Dali209,
 		DiiADiagnosticsLuminaireMaintenance,
 		Dipswitch,
+		DloDls,
+		DriverAddressing,
+		DriverTemperatureProtection,
 		DtlLock,
 		DwellTime,
+		Dynadim,
 		EnergyMeter,
 		FactoryLink,
 		Lanralin,
 		LanralinDualChannel,
 		LanralinMultiChannel,
+		LineSwitch,
 		Lpt,
 		LumenSelection,
+		MinDimLevel,
 		MinDimLevel1To10V,
 		MultiConfigMode,
 		OemTraceability,
@@ -39,7 +48,8 @@ namespace PrivilegesWrapper
 		SrPowerSupply,
 		StepDimming,
 		TunableWhite,
-		UART
+		UART,
+		WorkingHours
 	}
 
 	/// <summary>

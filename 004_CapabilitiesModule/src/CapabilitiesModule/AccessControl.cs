@@ -14,6 +14,8 @@ namespace CapabilitiesModule
     {
         private static readonly Dictionary<NetworkNode, AccessLevel> NodeLevels = new Dictionary<NetworkNode, AccessLevel>();
 
+        private static readonly AccessLevel DefaultLevel = new AccessLevel(0, null);
+
         public static event EventHandler<AccessLevelSetEventArgs> AccessLevelSet;
 
         /// <summary>
@@ -28,6 +30,35 @@ namespace CapabilitiesModule
         public static void SetAccessLevel(string description, NetworkNode node)
         {
             SetCustomAccessLevel(Levels.OrderBy(level => level.Id).Last(), node);
+        }
+
+        /// <summary>
+        /// Opens the node with the known level of the given id (the ids the access level menu offers).
+        /// </summary>
+        public static void SetAccessLevel(int accessLevelId, NetworkNode node)
+        {
+            SetCustomAccessLevel(Levels.First(level => level.Id == accessLevelId), node);
+        }
+
+        /// <summary>
+        /// Opens a node whose access mechanism is after-sale with the default level, which needs no
+        /// known levels.
+        /// </summary>
+        public static void SetAfterSaleAccessLevel(NetworkNode node)
+        {
+            SetCustomAccessLevel(DefaultLevel, node);
+        }
+
+        /// <summary>
+        /// Adds the default level (level 0 without password, the level used when a device names no
+        /// other) to <see cref="Levels"/> unless a level 0 is known already.
+        /// </summary>
+        public static void AddDefaultKeys()
+        {
+            if (!Levels.Any(level => level.Id == DefaultLevel.Id))
+            {
+                Levels.Add(DefaultLevel);
+            }
         }
 
         /// <summary>

@@ -56,7 +56,7 @@ namespace MultiOne.Forms {
 			}
 
 			var deviceNameToUse = deviceName;
-			if (action == ReadWriteStatus.Save && string.IsNullOrEmpty(deviceNameToUse)) {
+			if (action == ReadWriteStatus.SavingToWorkbench && string.IsNullOrEmpty(deviceNameToUse)) {
 				deviceNameToUse = FeatureSelectionFormStrings.EmptyDeviceName;
 			}
 
@@ -121,7 +121,7 @@ namespace MultiOne.Forms {
 		/// </summary>
 		private void InitializeFormForCurrentAction() {
 			switch (_action) {
-				case ReadWriteStatus.Write:
+				case ReadWriteStatus.Writing:
 					Text = FeatureSelectionFormStrings.TitleWrite;
 					confirmButton.Text = FeatureSelectionFormStrings.ConfirmButtonWrite;
 					generalExplanationLabel.Text = FeatureSelectionFormStrings.GeneralExplanationWrite;
@@ -134,7 +134,7 @@ namespace MultiOne.Forms {
 						HideOemProtectionExplanation();
 					}
 					break;
-				case ReadWriteStatus.Read:
+				case ReadWriteStatus.Reading:
 					Text = FeatureSelectionFormStrings.TitleRead;
 					confirmButton.Text = FeatureSelectionFormStrings.ConfirmButtonRead;
 					generalExplanationLabel.Text = FeatureSelectionFormStrings.GeneralExplanationRead;
@@ -147,7 +147,7 @@ namespace MultiOne.Forms {
 						HideOemProtectionExplanation();
 					}
 					break;
-				case ReadWriteStatus.Save:
+				case ReadWriteStatus.SavingToWorkbench:
 					Text = FeatureSelectionFormStrings.TitleSave;
 					confirmButton.Text = FeatureSelectionFormStrings.ConfirmButtonSave;
 					generalExplanationLabel.Text = FeatureSelectionFormStrings.GeneralExplanationSave;
@@ -160,7 +160,7 @@ namespace MultiOne.Forms {
 						HideOemProtectionExplanation();
 					}
 					break;
-				case ReadWriteStatus.Reset:
+				case ReadWriteStatus.Resetting:
 					Text = FeatureSelectionFormStrings.TitleReset;
 					confirmButton.Text = FeatureSelectionFormStrings.ConfirmButtonReset;
 					generalExplanationLabel.Text = FeatureSelectionFormStrings.GeneralExplanationReset;
@@ -303,7 +303,7 @@ namespace MultiOne.Forms {
 
 				// Read never shows the OWP toggle and DALI saving only applies to Save, so without
 				// write protection, or on Read, the whole panel and its row are removed.
-				if (!HasWriteProtection || _action == ReadWriteStatus.Read) {
+				if (!HasWriteProtection || _action == ReadWriteStatus.Reading) {
 					// no toggles have to be shown
 					saveDeviceInfoPanel.Visible = false;
 					tableLayoutPanel.RowStyles[SAVE_DEVICE_INFO_ROW_INDEX].Height = 0; // no options are shown, so the height can be reduced
@@ -320,7 +320,7 @@ namespace MultiOne.Forms {
 		}
 
 		private void ChangeOwpVisibility() {
-			if (_action != ReadWriteStatus.Read && HasWriteProtection) {
+			if (_action != ReadWriteStatus.Reading && HasWriteProtection) {
 				chkOWP.LabelText = FeatureSelectionFormStrings.OWPSetPassword;
 			} else {
 				// A hidden OWP toggle frees its 20 px slot. The DALI checkbox, device info
@@ -451,7 +451,7 @@ namespace MultiOne.Forms {
 			foreach (var checkBox in _checkBoxes) {
 				var featureInfos = (List<IFeatureInfo>)checkBox.Tag;
 				foreach (IFeatureInfo featureInfo in featureInfos) {
-					if (_action == ReadWriteStatus.Write) {
+					if (_action == ReadWriteStatus.Writing) {
 						if (briretecCheckbox.Count == 2) {
 							if (featureInfo.Feature.FeatureId == "BRIRETEC") {
 								var briretecViewModel = (BriretecViewModel)featureInfo.ViewModel;
@@ -467,7 +467,7 @@ namespace MultiOne.Forms {
 					featureInfo.Selected = checkBox.Checked;
 					anyFeatureSelected |= checkBox.Checked;
 
-					if (_action == ReadWriteStatus.Write) {
+					if (_action == ReadWriteStatus.Writing) {
 						if (featureInfo.FeatureSettings.FeatureId == FeatureSet.LampSelection.FeatureId
 							&& checkBox.Checked
 							&& _preferences.Preferences.ShowLampSelectionWarning) {
@@ -484,7 +484,7 @@ namespace MultiOne.Forms {
 						}
 					}
 
-					if (_action == ReadWriteStatus.Save
+					if (_action == ReadWriteStatus.SavingToWorkbench
 						&& featureInfo.FeatureSettings.FeatureId.Equals(FeatureSet.ActiLumeWiredGeneral.FeatureId)
 						&& checkBox.Checked
 						&& !ActiLumeWiredGeneralSelectedModeSaved(featureInfo)) {

@@ -84,13 +84,13 @@ namespace MultiOne.Forms
         {
             switch (action)
             {
-                case ReadWriteStatus.WRITE:
+                case ReadWriteStatus.Writing:
                     return facade.CanWrite;
-                case ReadWriteStatus.READ:
+                case ReadWriteStatus.Reading:
                     return facade.CanRead;
-                case ReadWriteStatus.SAVE:
+                case ReadWriteStatus.SavingToWorkbench:
                     return facade.CanSave;
-                case ReadWriteStatus.RESET:
+                case ReadWriteStatus.Resetting:
                     return facade.CanReset;
                 default:
                     return false;

@@ -34,7 +34,7 @@ namespace MultiOne.Forms
             get
             {
                 return _features.Any(f => f.MasterFeatureHandler.FeatureInfos.Any(x => x.IsOemWriteProtectable)) &&
-                        (_action == ReadWriteStatus.RESET || _action == ReadWriteStatus.SAVE || _action == ReadWriteStatus.WRITE);
+                        (_action == ReadWriteStatus.Resetting || _action == ReadWriteStatus.SavingToWorkbench || _action == ReadWriteStatus.Writing);
             }
         }
 
@@ -44,7 +44,7 @@ namespace MultiOne.Forms
         /// </summary>
         internal bool IsReadProtected
         {
-            get { return _features.Any(f => f.MasterFeatureHandler.FeatureInfos.Any(x => x.IsOemReadProtected)) && _action == ReadWriteStatus.READ; }
+            get { return _features.Any(f => f.MasterFeatureHandler.FeatureInfos.Any(x => x.IsOemReadProtected)) && _action == ReadWriteStatus.Reading; }
         }
     }
 }

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using LordeMex.UISettings;
 using Utility;
-using Utility.Xml;
 
 namespace LordeMex.Features
 {

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 
 namespace LordeMex.Features
 {
-   [ComVisible(false)]
    public partial class ZentevikCctMultiChannelControl : UserControl
    {
       public byte ColdPercentageNumeric23

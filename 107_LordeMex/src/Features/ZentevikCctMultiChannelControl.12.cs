@@ -1,6 +1,3 @@
-using CctValuesProperties;
-using ILDC;
-using ZentevikLanguages.Features;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -173,6 +170,41 @@ namespace LordeMex.Features
             sliderCctValue.InnerMaxValue = sldMaxCctValue.Value;
         }
 
+        /// <summary>
+        /// Last statuses and messages handed to UpdateCctValuesStatusAndMessage.
+        /// </summary>
+        private List<CctValuesStatus> valuesStatuses;
+        private List<CctValuesStatusMessage> valuesStatusMessages;
+
+        private void UpdateCctValuesStatusAndMessageIteration()
+        {
+            SetValuesStatuses(valuesStatuses, valuesStatusMessages);
+        }
+
+        /// <summary>
+        /// The slider's inner range follows the minimum and maximum CCT sliders.
+        /// </summary>
+        private void InitSlider(ZentevikSlider slider)
+        {
+            SyncInnerMinValue(slider);
+            SyncInnerMaxValue(slider);
+        }
+
+        private void InitSliderState(ZentevikSlider slider)
+        {
+            slider.Enabled = _configuringAllowed;
+        }
+
+        private void OnCctValueInnerMinChanged()
+        {
+            SyncInnerMinValue(sldCctValue);
+        }
+
+        private void OnCctValueInnerMaxChanged()
+        {
+            SyncInnerMaxValue(sldCctValue);
+        }
+
         private void EnsureNotDisposed()
         {
             // Every public member that calls this throws ObjectDisposedException once the control
@@ -196,9 +228,17 @@ namespace LordeMex.Features
 
         #region [ Events / Delegates ]
 
+        // Backing delegates of the events declared with explicit add/remove accessors.
+        private EventHandler maxCctChanged;
+        private EventHandler cctValueChanged;
+        private EventHandler warmEfficacyValueChangedHandler;
+        private EventHandler coldEfficacyValueChangedHandler;
+        private EventHandler curvesCountChanged;
+        private EventHandler<PropertyEventArgs> cctCurveChangedHandler;
+
         #region [ CctValueChanged ]        
 
-        private void OnCctValueChanged(object sender, EventArgs e)
+        private void ZentevikSlider_ValueChangedEvent(object sender, EventArgs e)
         {
             RaiseCctValueChanged();
         }
@@ -211,7 +251,7 @@ namespace LordeMex.Features
 
         #region [ WarmPercentageChanged ]
 
-        private void OnWarmPercentageChanged(object sender, EventArgs e)
+        private void ZentevikSlider_ValueChangedEvent4(object sender, EventArgs e)
         {
             RaiseWarmPercentageChanged();
         }
@@ -224,7 +264,7 @@ namespace LordeMex.Features
 
         #region [ ColdPercentageChanged ]
 
-        private void OnColdPercentageChanged(object sender, EventArgs e)
+        private void ZentevikSlider_ValueChangedEvent1(object sender, EventArgs e)
         {
             RaiseColdPercentageChanged();
         }
@@ -237,20 +277,20 @@ namespace LordeMex.Features
         
         #region [ MinCctChanged ]
 
-        private void OnMinCctChanged(object sender, EventArgs e)
+        private void ZentevikSlider_ValueChangedEvent3(object sender, EventArgs e)
         {
             RaiseMinCctChanged();
         }
 
         private void RaiseMinCctChanged()
         {
-            minCctChanged?.Invoke(this, new EventArgs());
+            MinCctValueChanged?.Invoke(this, new EventArgs());
         }
         #endregion
 
         #region [ MaxCctChanged ]
 
-        private void OnMaxCctChanged(object sender, EventArgs e)
+        private void ZentevikSlider_ValueChangedEvent2(object sender, EventArgs e)
         {
             RaiseMaxCctChanged();
         }
@@ -278,7 +318,7 @@ namespace LordeMex.Features
         }
         #region [ nudNumberOfCurves Events ]
 
-        private void OnNumberOfCurvesChanged(object sender, EventArgs e)
+        private void ZentevikNumericUpDown2_ValueChanged(object sender, EventArgs e)
         {
             // Events stay suspended while NumberOfCurvesValue is assigned, and are resumed before
             // RaiseCurvesCountChanged so that this one notification still fires.
@@ -305,7 +345,7 @@ namespace LordeMex.Features
 
         #region [ nud Percentages and CCT category ]
 
-        private void OnNumericUpDownValueChanged(object sender, EventArgs e)
+        private void ZentevikNumericUpDown_ValueChanged(object sender, EventArgs e)
         {
             ZentevikNumericUpDown numericUpDown = sender as ZentevikNumericUpDown;
 

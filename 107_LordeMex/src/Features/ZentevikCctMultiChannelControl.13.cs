@@ -1,13 +1,5 @@
 using System.Windows.Forms;
 
-using Utility.DataTypes;
-using Zentevik.ZentevikControlLib;
-using Utility.HW;
-using Zentevik.CctSpectrumWidgetLib;
-using Utility.Resources.MultiLanguage;
-using Zentevik.LordeMex;
-using FadeBehaviour = Utility.Resources.MultiLanguage.FadeBehaviour;
-using ScaleMode = Utility.Resources.MultiLanguage.ScaleMode;
 
 namespace LordeMex.Features
 {

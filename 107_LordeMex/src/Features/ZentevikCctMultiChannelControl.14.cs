@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Utility.Classes;
 using System.Runtime.InteropServices;
 
 namespace LordeMex.Features

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 namespace LordeMex.Features
 {
-	[ComVisible(false)]
 	public partial class ZentevikCctMultiChannelControl : UserControl
 	{
 		/// <summary>

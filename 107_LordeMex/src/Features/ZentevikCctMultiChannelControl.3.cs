@@ -1,5 +1,3 @@
-using Languages.Business.LanguageHelper;
-using LordeMex.Helper;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

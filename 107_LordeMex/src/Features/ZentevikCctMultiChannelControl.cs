@@ -5,17 +5,7 @@ namespace LordeMex.Features
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
-    using Features;
-    using Features.Enumerators;
-    using Features.Exceptions;
-    using Features.Generics;
-    using Features.Measurements;
-    using Features.Values;
-    using Features.VersionDependency;
-    using Features.WinForms;
 
-    using global::LordeMex.Enumerators;
-    using global::LordeMex.Status;
 
     /// <summary>
     /// User control that encapsulates controlling multi channel CCT.
@@ -299,16 +289,6 @@ namespace LordeMex.Features
         /// Event for the 'Minimum CCT value' change.
         /// </summary>
         public event EventHandler MinCctValueChanged;
-
-        /// <summary>
-        /// Event for the 'Maximum CCT value' change.
-        /// </summary>
-        public event EventHandler MaxCctValueChanged;
-
-        /// <summary>
-        /// Event for the 'CCT value' change.
-        /// </summary>
-        public event EventHandler CctValueChanged;
 
         /// <summary>
         /// Event for the 'Warm efficacy' change.

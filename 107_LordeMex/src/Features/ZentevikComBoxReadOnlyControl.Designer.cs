@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using Zentevik.FeatureGenerics;
 using System.Windows.Forms;
 using Utility;
 

@@ -90,5 +90,50 @@ namespace LordeMex.Features {
                 return ResourceManager.GetString("slrLuxLumGain", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Commercial designation 10NC.
+        /// </summary>
+        internal static string lbl10NcIdCardDialog {
+            get {
+                return ResourceManager.GetString("lbl10NcIdCardDialog", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to CTC ID.
+        /// </summary>
+        internal static string lblCtcIdIdCardDialog {
+            get {
+                return ResourceManager.GetString("lblCtcIdIdCardDialog", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Commercial designation LLC.
+        /// </summary>
+        internal static string lblLLCIdCardDialog {
+            get {
+                return ResourceManager.GetString("lblLLCIdCardDialog", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Modem hardware/software version.
+        /// </summary>
+        internal static string lblModemHwSwVersionIdCardDialog {
+            get {
+                return ResourceManager.GetString("lblModemHwSwVersionIdCardDialog", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Software version.
+        /// </summary>
+        internal static string lblSwVersionIdCardDialog {
+            get {
+                return ResourceManager.GetString("lblSwVersionIdCardDialog", resourceCulture);
+            }
+        }
     }
 }

@@ -1036,6 +1036,20 @@ namespace LordeMex.Features
     }
 
     /// <summary>
+    /// Handles the CheckChangedEvent of the prolongInfiniteCheckBox control.
+    /// </summary>
+    /// <param name="sender">The source of the event.</param>
+    /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
+    private void OnProlongInfiniteCheckChanged(object sender, EventArgs e)
+    {
+      // An infinite prolong time leaves the prolong time slider without meaning; the graph then
+      // shows the background level the light stays at as a reference line.
+      prolongTimeSlider.Enabled = corridorEnableCheckBox.Checked && !ProlongTimeInfinite;
+      Threading.ExecuteAction(() => UpdateReferenceLines(prolongInfiniteCheckBox.Checked), this);
+      OnValuesChanged();
+    }
+
+    /// <summary>
     /// Handles the ValueChangedEvent event of the activationTimeSlider control.
     /// </summary>
     /// <param name="sender">The source of the event.</param>

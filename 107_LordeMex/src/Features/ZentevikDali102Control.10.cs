@@ -110,7 +110,7 @@ namespace LordeMex.Features
         {
           this._configuringAllowed = value;
           // Disabling pnlMain also disables every input inside it.
-          Utility.Threading.ExecuteAction(() => this.pnlMain.Enabled = value, this);
+          Utility.Threading.ExecuteAction(() => this.panel1.Enabled = value, this);
         }
       }
     }
@@ -270,7 +270,7 @@ namespace LordeMex.Features
 
       // The handler is copied first so an unsubscribe between the check and the call cannot cause
       // a null call.
-      EventHandler handler = this.Group12Changed;
+      EventHandler handler = this.ChangedPowerOnLevel;
 
       if (handler == null)
         return;
@@ -283,7 +283,7 @@ namespace LordeMex.Features
       if (this._holdEvents)
         return;
 
-      EventHandler handler = this.Group13Changed;
+      EventHandler handler = this.ChangedSystemFailureLevel;
 
       if (handler == null)
         return;
@@ -296,7 +296,7 @@ namespace LordeMex.Features
       if (this._holdEvents)
         return;
 
-      EventHandler handler = this.Group14Changed;
+      EventHandler handler = this.ChangedMaxLevel;
 
       if (handler == null)
         return;
@@ -309,7 +309,7 @@ namespace LordeMex.Features
       if (this._holdEvents)
         return;
 
-      EventHandler handler = this.Group15Changed;
+      EventHandler handler = this.ChangedMinLevel;
 
       if (handler == null)
         return;

@@ -78,21 +78,21 @@ namespace LordeMex.Features
     
     private void ValidateShortAddress(object sender, EventArgs e)
     {
-      if( nudShortAddress.Value == ValueLookup.GetValue( 7 ) )
+      if( nudShortAddress.Value == ValueLookup.ltj( 7 ) )
       {
-        nudShortAddress.Value = ValueLookup.GetValue( 33 );
+        nudShortAddress.Value = ValueLookup.ltj( 33 );
       }
 
-      if( nudShortAddress.Value == ValueLookup.GetValue( 44 ) )
+      if( nudShortAddress.Value == ValueLookup.ltj( 44 ) )
       {
-        nudShortAddress.Value = ValueLookup.GetValue( 157 );
+        nudShortAddress.Value = ValueLookup.ltj( 157 );
       }
 
       // This range check runs after the two exact-value snaps, so a value already snapped to
       // either bound is left where it is.
-      if( nudShortAddress.Value > ValueLookup.GetValue( 157 ) && nudShortAddress.Value < ValueLookup.GetValue( 33 ) )
+      if( nudShortAddress.Value > ValueLookup.ltj( 157 ) && nudShortAddress.Value < ValueLookup.ltj( 33 ) )
       {
-        nudShortAddress.Value = ValueLookup.GetValue( 157 );
+        nudShortAddress.Value = ValueLookup.ltj( 157 );
       }
       RaiseSceneChanged( );
     }
@@ -103,15 +103,15 @@ namespace LordeMex.Features
       // leaves alone because it is not below itself.
       if( nudOperatingMode.Value == 0x01 )
       {
-        nudOperatingMode.Value = ValueLookup.GetValue( 137 );
+        nudOperatingMode.Value = ValueLookup.ltj( 137 );
       }
 
-      if( nudOperatingMode.Value == ValueLookup.GetValue( 169 ) )
+      if( nudOperatingMode.Value == ValueLookup.ltj( 169 ) )
       {
         nudOperatingMode.Value = 0x00;
       }
 
-      if( nudOperatingMode.Value > 0x00 && nudOperatingMode.Value < ValueLookup.GetValue( 137 ) )
+      if( nudOperatingMode.Value > 0x00 && nudOperatingMode.Value < ValueLookup.ltj( 137 ) )
       {
         nudOperatingMode.Value = 0x00;
       }
@@ -166,11 +166,11 @@ namespace LordeMex.Features
     {
       // The OFF test uses the slider's Value, but the level text uses the _powerOnLevel and
       // _systemFailureLevel fields.
-      slPowerOnLevel.Unit = slPowerOnLevel.Value == ValueLookup.GetValue( 33 ) ? "OFF" : StringLookup.GetString( 1975 ) + Dali.ArcPowerToLightLevel( _powerOnLevel ) + "(" + Dali.ArcPowerToLinearPercentage( _powerOnLevel ) + "%)";
-      slSystemFailureLevel.Unit = slSystemFailureLevel.Value == ValueLookup.GetValue( 33 ) ? "OFF" : StringLookup.GetString( 1975 ) + Dali.ArcPowerToLightLevel( _systemFailureLevel ) + "(" + Dali.ArcPowerToLinearPercentage( _systemFailureLevel ) + "%)";
+      slPowerOnLevel.Unit = slPowerOnLevel.Value == ValueLookup.ltj( 33 ) ? "OFF" : StringLookup.ltg( 1975 ) + Dali.ArcPowerToLightLevel( _powerOnLevel ) + "(" + Dali.ArcPowerToLinearPercentage( _powerOnLevel ) + "%)";
+      slSystemFailureLevel.Unit = slSystemFailureLevel.Value == ValueLookup.ltj( 33 ) ? "OFF" : StringLookup.ltg( 1975 ) + Dali.ArcPowerToLightLevel( _systemFailureLevel ) + "(" + Dali.ArcPowerToLinearPercentage( _systemFailureLevel ) + "%)";
 
-      slMaxLevel.Unit = StringLookup.GetString( 1975 ) + Dali.ArcPowerToLightLevel( _maxLevel ) + "(" + Dali.ArcPowerToLinearPercentage( _maxLevel ) + "%)";
-      slMinLevel.Unit = StringLookup.GetString( 1975 ) + Dali.ArcPowerToLightLevel( _minLevel ) + "(" + Dali.ArcPowerToLinearPercentage( _minLevel ) + "%)";
+      slMaxLevel.Unit = StringLookup.ltg( 1975 ) + Dali.ArcPowerToLightLevel( _maxLevel ) + "(" + Dali.ArcPowerToLinearPercentage( _maxLevel ) + "%)";
+      slMinLevel.Unit = StringLookup.ltg( 1975 ) + Dali.ArcPowerToLightLevel( _minLevel ) + "(" + Dali.ArcPowerToLinearPercentage( _minLevel ) + "%)";
     }
   }
 }

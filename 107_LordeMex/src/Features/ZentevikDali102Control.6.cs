@@ -78,7 +78,7 @@ namespace LordeMex.Features
                         //Ensure the control has not been disposed
                         this.ThrowIfDisposed();
                         //Set the widget status message for display
-                        cboFadeRate.WidgetStatusMessage = value;
+                        _decoratorFadeRate.StatusMessage = value;
                     }, this);
                 }
             }
@@ -178,7 +178,7 @@ namespace LordeMex.Features
                         //Ensure the control has not been disposed
                         this.ThrowIfDisposed();
                         //Set the widget status message for display
-                        cboExtendedFadeTimeBase.WidgetStatusMessage = value;
+                        _decoratorExtendedFadeTimeBase.StatusMessage = value;
                     }, this);
                 }
             }
@@ -273,7 +273,7 @@ namespace LordeMex.Features
                         //Ensure the control has not been disposed
                         this.ThrowIfDisposed();
                         //Set the widget status message for display
-                        cboExtendedFadeTimeMultiplier.WidgetStatusMessage = value;
+                        _decoratorExtendedFadeTimeMultiplier.StatusMessage = value;
                     }, this);
                 }
             }
@@ -338,7 +338,7 @@ namespace LordeMex.Features
                         //Ensure the control has not been disposed
                         this.ThrowIfDisposed();
                         //Set the widget status message for display
-                        grpScenes.WidgetStatusMessage = value;
+                        _decoratorScenes.StatusMessage = value;
                     }, this);
                 }
             }

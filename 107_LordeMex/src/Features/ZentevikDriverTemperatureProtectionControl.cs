@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Utility;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 namespace LordeMex.Features
 {
@@ -525,7 +525,7 @@ namespace LordeMex.Features
 
             // When this tag is present, stop-dim may reach the shut-down value with no margin.
             // Otherwise _stopDimShutdownMinimumMargin is kept between them.
-            if (FeatureViewModel.ExchangeTags.ContainsKey(DtlLock.FeatureId))
+            if (FeatureViewModel.ExchangeTags.ContainsKey(FeatureSet.DtlLock.FeatureId))
             {
                 // With shut-down disabled, stop-dim is limited only by its own maximum.
                 slrStopDim.InnerMaxValue = _shutdownDisabled
@@ -691,7 +691,7 @@ namespace LordeMex.Features
             this.chkEnable.ParentTag = null;
             this.chkEnable.Size = new System.Drawing.Size(145, 83);
             this.chkEnable.TabIndex = 0;
-            this.chkEnable.WidgetStatus = Utility.BorderStatus.Default;
+            this.chkEnable.WidgetStatus = BorderStatus.Default;
             this.chkEnable.CheckChangedEvent += new System.EventHandler(this.FeatureEnabledChangedHandler);
             // 
             // tlpValues
@@ -734,7 +734,7 @@ namespace LordeMex.Features
             this.chkShutDownDisabled.ParentTag = null;
             this.chkShutDownDisabled.Size = new System.Drawing.Size(269, 46);
             this.chkShutDownDisabled.TabIndex = 15;
-            this.chkShutDownDisabled.WidgetStatus = Utility.BorderStatus.Default;
+            this.chkShutDownDisabled.WidgetStatus = BorderStatus.Default;
             this.chkShutDownDisabled.CheckChangedEvent += new System.EventHandler(this.ShutDownDisabledChanged);
             // 
             // slrStartDim
@@ -748,7 +748,7 @@ namespace LordeMex.Features
             this.slrStartDim.Size = new System.Drawing.Size(256, 46);
             this.slrStartDim.TabIndex = 5;
             this.slrStartDim.Unit = "°C";
-            this.slrStartDim.WidgetStatus = Utility.BorderStatus.Default;
+            this.slrStartDim.WidgetStatus = BorderStatus.Default;
             this.slrStartDim.ValueChangedEvent += new System.EventHandler(this.StartTemperatureValueChanged);
             // 
             // slrStopDim
@@ -762,7 +762,7 @@ namespace LordeMex.Features
             this.slrStopDim.Size = new System.Drawing.Size(256, 46);
             this.slrStopDim.TabIndex = 12;
             this.slrStopDim.Unit = "°C";
-            this.slrStopDim.WidgetStatus = Utility.BorderStatus.Default;
+            this.slrStopDim.WidgetStatus = BorderStatus.Default;
             this.slrStopDim.ValueChangedEvent += new System.EventHandler(this.StopTemperatureValueChanged);
             // 
             // slrShutDown
@@ -776,7 +776,7 @@ namespace LordeMex.Features
             this.slrShutDown.Size = new System.Drawing.Size(256, 46);
             this.slrShutDown.TabIndex = 13;
             this.slrShutDown.Unit = "°C";
-            this.slrShutDown.WidgetStatus = Utility.BorderStatus.Default;
+            this.slrShutDown.WidgetStatus = BorderStatus.Default;
             this.slrShutDown.ValueChangedEvent += new System.EventHandler(this.ShutdownTemperatureValueChanged);
             // 
             // slrDimLevel
@@ -788,7 +788,7 @@ namespace LordeMex.Features
             this.slrDimLevel.Size = new System.Drawing.Size(256, 46);
             this.slrDimLevel.TabIndex = 14;
             this.slrDimLevel.Unit = "%";
-            this.slrDimLevel.WidgetStatus = Utility.BorderStatus.Default;
+            this.slrDimLevel.WidgetStatus = BorderStatus.Default;
             this.slrDimLevel.ValueChangedEvent += new System.EventHandler(this.DImLevelValueChanged);
             // 
             // lblStartDim
@@ -876,6 +876,23 @@ namespace LordeMex.Features
         private ZentevikLabel lblShutDown;
         private ZentevikLabel lblDimLevel;
         private ZentevikCheckBox chkShutDownDisabled;
+
+        /// <summary>
+        /// The enable box follows the enabling right; the values follow the configuring right
+        /// while the feature is enabled, and the shut-down slider only while shut-down is not
+        /// disabled.
+        /// </summary>
+        private void UpdateEnabledState()
+        {
+            chkEnable.Enabled = _enablingAllowed;
+
+            var configurable = _configuringAllowed && chkEnable.Checked;
+            slrStartDim.Enabled = configurable;
+            slrStopDim.Enabled = configurable;
+            chkShutDownDisabled.Enabled = configurable;
+            slrShutDown.Enabled = configurable && !chkShutDownDisabled.Checked;
+            slrDimLevel.Enabled = configurable;
+        }
 
         private void UpdateFromValues()
         {

@@ -66,6 +66,27 @@ namespace LordeMex.Features
 
         #endregion
 
+        /// <summary>
+        /// Starts from the defaults the properties declare; the decorator wraps the slider made by
+        /// InitializeComponent.
+        /// </summary>
+        public ZentevikLanralinControl()
+        {
+            _minimum = 0;
+            _maximum = 2500;
+            _unit = "mA";
+            _enablingAllowed = true;
+            _configuringAllowed = true;
+            _showEnabled = true;
+
+            InitializeComponent();
+
+            slrValue.Minimum = _minimum;
+            slrValue.Maximum = _maximum;
+            _valueStatusDecorator = new ZentevikStatusDecorator(slrValue);
+            UpdateControls();
+        }
+
         #region ==================== P R O P E R T I E S ===================
 
         /// <summary>
@@ -413,6 +434,17 @@ namespace LordeMex.Features
             {
                 throw new ObjectDisposedException(GetType().Name);
             }
+        }
+
+        /// <summary>
+        /// Applies the rights and the enabled row; the value can only be set while the feature is
+        /// enabled.
+        /// </summary>
+        private void UpdateControls()
+        {
+            chkEnabled.Enabled = EnablingAllowed;
+            slrValue.Enabled = ConfiguringAllowed && FeatureEnabled;
+            tlpLanralin.RowStyles[0].Height = ShowEnabled ? 30 : 0;
         }
 
         private void slrAutoOffCurrent_ValueChanged(object sender, EventArgs e)

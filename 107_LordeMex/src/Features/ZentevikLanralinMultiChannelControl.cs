@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using FeatureGenerics;
 using Utility;
 
 namespace LordeMex.Features
@@ -44,6 +43,26 @@ namespace LordeMex.Features
     private bool _enablingAllowed;
 
     private bool _configuringAllowed;
+
+    #endregion
+
+    #region Constructor
+
+    /// <summary>
+    /// Collects the six channels' labels and sliders in channel order, so index i of every list is
+    /// channel i + 1.
+    /// </summary>
+    public ZentevikLanralinMultiChannelControl()
+    {
+      _enablingAllowed = true;
+      _configuringAllowed = true;
+
+      InitializeComponent();
+
+      _labels = new List<ZentevikLabel> { lblChannel1, lblChannel2, lblChannel3, lblChannel4, lblChannel5, lblChannel6 };
+      _sliders = new List<ZentevikSlider> { slrChannel1, slrChannel2, slrChannel3, slrChannel4, slrChannel5, slrChannel6 };
+      _decorators = _sliders.Select(x => new ZentevikStatusDecorator(x)).ToList();
+    }
 
     #endregion
 
@@ -601,7 +620,7 @@ namespace LordeMex.Features
       this.slrChannel4.Size = new System.Drawing.Size(480, 184);
       this.slrChannel4.TabIndex = 17;
       this.slrChannel4.Unit = "";
-      this.slrChannel4.WidgetStatus = FeatureGenerics.BorderStatus.Disable;
+      this.slrChannel4.WidgetStatus = BorderStatus.Disabled;
       this.slrChannel4.ValueChangedEvent += new System.EventHandler(this.SliderValueChangedHandler);
       // 
       // lblChannel3
@@ -627,7 +646,7 @@ namespace LordeMex.Features
       this.slrChannel3.Size = new System.Drawing.Size(480, 184);
       this.slrChannel3.TabIndex = 10;
       this.slrChannel3.Unit = "";
-      this.slrChannel3.WidgetStatus = FeatureGenerics.BorderStatus.Disable;
+      this.slrChannel3.WidgetStatus = BorderStatus.Disabled;
       this.slrChannel3.ValueChangedEvent += new System.EventHandler(this.SliderValueChangedHandler);
       // 
       // lblNumberOfChannels
@@ -653,7 +672,7 @@ namespace LordeMex.Features
       this.slrChannel1.Size = new System.Drawing.Size(480, 184);
       this.slrChannel1.TabIndex = 4;
       this.slrChannel1.Unit = "";
-      this.slrChannel1.WidgetStatus = FeatureGenerics.BorderStatus.Disable;
+      this.slrChannel1.WidgetStatus = BorderStatus.Disabled;
       this.slrChannel1.ValueChangedEvent += new System.EventHandler(this.SliderValueChangedHandler);
       // 
       // slrChannel2
@@ -665,7 +684,7 @@ namespace LordeMex.Features
       this.slrChannel2.Size = new System.Drawing.Size(480, 184);
       this.slrChannel2.TabIndex = 3;
       this.slrChannel2.Unit = "";
-      this.slrChannel2.WidgetStatus = FeatureGenerics.BorderStatus.Disable;
+      this.slrChannel2.WidgetStatus = BorderStatus.Disabled;
       this.slrChannel2.ValueChangedEvent += new System.EventHandler(this.SliderValueChangedHandler);
       // 
       // chkEnabled
@@ -680,7 +699,7 @@ namespace LordeMex.Features
       this.chkEnabled.ParentTag = null;
       this.chkEnabled.Size = new System.Drawing.Size(282, 184);
       this.chkEnabled.TabIndex = 2;
-      this.chkEnabled.WidgetStatus = FeatureGenerics.BorderStatus.Disable;
+      this.chkEnabled.WidgetStatus = BorderStatus.Disabled;
       this.chkEnabled.CheckChangedEvent += new System.EventHandler(this.EnabledValueChanged);
       // 
       // lblChannel1
@@ -723,7 +742,7 @@ namespace LordeMex.Features
       this.cboNumberOfChannels.Name = "cboNumberOfChannels";
       this.cboNumberOfChannels.Size = new System.Drawing.Size(269, 76);
       this.cboNumberOfChannels.TabIndex = 0;
-      this.cboNumberOfChannels.WidgetStatus = FeatureGenerics.BorderStatus.Disable;
+      this.cboNumberOfChannels.WidgetStatus = BorderStatus.Disabled;
       this.cboNumberOfChannels.SelectedIndexChanged += new System.EventHandler(this.NumberOfChannelsChanged);
       // 
       // lblChannel5
@@ -749,7 +768,7 @@ namespace LordeMex.Features
       this.slrChannel5.Size = new System.Drawing.Size(480, 184);
       this.slrChannel5.TabIndex = 7;
       this.slrChannel5.Unit = "";
-      this.slrChannel5.WidgetStatus = FeatureGenerics.BorderStatus.Disable;
+      this.slrChannel5.WidgetStatus = BorderStatus.Disabled;
       this.slrChannel5.ValueChangedEvent += new System.EventHandler(this.SliderValueChangedHandler);
       // 
       // slrChannel6
@@ -761,7 +780,7 @@ namespace LordeMex.Features
       this.slrChannel6.Size = new System.Drawing.Size(480, 184);
       this.slrChannel6.TabIndex = 6;
       this.slrChannel6.Unit = "";
-      this.slrChannel6.WidgetStatus = FeatureGenerics.BorderStatus.Disable;
+      this.slrChannel6.WidgetStatus = BorderStatus.Disabled;
       this.slrChannel6.ValueChangedEvent += new System.EventHandler(this.SliderValueChangedHandler);
       // 
       // lblChannel6
@@ -815,6 +834,18 @@ namespace LordeMex.Features
     private void SetEnabledChecked()
     {
       chkEnabled.Checked = _enabledValue;
+    }
+
+    /// <summary>
+    /// The channel widgets can be used only while the feature is enabled and configuring is
+    /// allowed.
+    /// </summary>
+    private void SetEnabledVisibility()
+    {
+      bool enabled = _enabledValue && _configuringAllowed;
+      cboNumberOfChannels.Enabled = enabled;
+      _labels.ForEach(x => x.Enabled = enabled);
+      _sliders.ForEach(x => x.Enabled = enabled);
     }
 
     private void SetEnabledHide()

@@ -15,6 +15,23 @@ namespace LordeMex.Features
 
         private bool _suspendUpdate;
 
+        /// <summary>
+        /// Collects the two channels' labels and sliders, in channel order, so index i of every
+        /// list is channel i + 1.
+        /// </summary>
+        public ZentevikLanralinMultiChannelControlV2()
+        {
+            _enablingAllowed = true;
+            _configuringAllowed = true;
+
+            InitializeComponent();
+
+            _labels = new List<ZentevikLabel> { lblChannel1, lblChannel2 };
+            _sliders = new List<ZentevikSlider> { slrChannel1, slrChannel2 };
+            _decorators = _sliders.Select(x => new ZentevikStatusDecorator(x)).ToList();
+            EnabledChanged += ZentevikLanralinMultiChannelControl_EnabledChanged;
+        }
+
         #region Feature Control fields and properties (Values)
 
         private bool _enabledValue;
@@ -263,6 +280,14 @@ namespace LordeMex.Features
             }
 
             UpdateMaxMinValue();
+        }
+
+        /// <summary>
+        /// A channel can be set only while the feature is enabled and configuring is allowed.
+        /// </summary>
+        private void UpdateSliderEnabled(ZentevikSlider slider)
+        {
+            slider.Enabled = _enabledValue && _configuringAllowed;
         }
 
         private void ActivateHideChannels()

@@ -35,7 +35,7 @@ namespace LordeMex.Features
                     Threading.ExecuteAction(() => zentevikSliderSwitchOffDelayTime.Value = value, this);
                     // The notice is queued through the same helper right after the slider update,
                     // so listeners are told once the new value has been handed to the slider.
-                    Threading.ExecuteAction(new Action(NotifyValueChanged), this);
+                    Threading.ExecuteAction(new Action(InvokeSwitchOffTimeValueChanged), this);
                 }
             }
         }
@@ -141,7 +141,7 @@ namespace LordeMex.Features
                 if (value != zentevikSliderLevelTwoDelay.Value)
                 {
                     Threading.ExecuteAction(() => zentevikSliderLevelTwoDelay.Value = value, this);
-                    Threading.ExecuteAction(new Action(NotifyValueChanged), this);
+                    Threading.ExecuteAction(new Action(InvokeLevelTwoDelayValueChanged), this);
                 }
             }
         }
@@ -244,7 +244,7 @@ namespace LordeMex.Features
                 if (value != zentevikSliderFadeOffTime.Value)
                 {
                     Threading.ExecuteAction(() => zentevikSliderFadeOffTime.Value = value, this);
-                    Threading.ExecuteAction(new Action(NotifyValueChanged), this);
+                    Threading.ExecuteAction(new Action(InvokeFadeOffTimeValueChanged), this);
                 }
             }
         }

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using FeatureGenerics;
 using Utility;
 
 namespace LordeMex.Features
@@ -60,7 +59,7 @@ namespace LordeMex.Features
       set
       {
         CheckDisposed();
-        // Setting the status does not trigger ValidateInput; only value changes do.
+        // Setting the status does not trigger UpdateControls; only value changes do.
         Threading.ExecuteAction(() => zentevikSliderFadeOffTime.WidgetStatus = value, this);
       }
     }
@@ -102,9 +101,9 @@ namespace LordeMex.Features
         if (value != _minDimLevel)
         {
           // The field is written on the calling thread before validation is queued, so
-          // ValidateInput sees the new level.
+          // UpdateControls sees the new level.
           _minDimLevel = value;
-          Threading.ExecuteAction(ValidateInput, this);
+          Threading.ExecuteAction(UpdateControls, this);
         }
       }
     }
@@ -125,10 +124,10 @@ namespace LordeMex.Features
         // An equal value skips both the assignment and the revalidation.
         if (value != highVoltageLevel.Value)
         {
-          // The value is assigned before ValidateInput is queued, so validation runs against the
+          // The value is assigned before UpdateControls is queued, so validation runs against the
           // new voltage level.
           Threading.ExecuteAction(() => highVoltageLevel.Value = value, this);
-          Threading.ExecuteAction(ValidateInput, this);
+          Threading.ExecuteAction(UpdateControls, this);
         }
       }
     }
@@ -185,7 +184,7 @@ namespace LordeMex.Features
         {
           // This follows the same order as HighVoltageLevel: assign first, then revalidate.
           Threading.ExecuteAction(() => lowVoltageLevel.Value = value, this);
-          Threading.ExecuteAction(ValidateInput, this);
+          Threading.ExecuteAction(UpdateControls, this);
         }
       }
     }

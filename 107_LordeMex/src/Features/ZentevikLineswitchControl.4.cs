@@ -1,9 +1,7 @@
 namespace LordeMex.Features
 {
     using System.ComponentModel;
-    using Zentevik.ACOClient;
 
-    using LordeMex.Shared;
 
     using Utility;
 
@@ -36,10 +34,10 @@ namespace LordeMex.Features
                 // queues no work and skips the refresh.
                 if (zentevikSliderLevelTwo.Value != updater.value)
                 {
-                    // Apply is queued ahead of RefreshDisplay so the display is rebuilt after the
+                    // Apply is queued ahead of UpdateControls so the display is rebuilt after the
                     // new slider value has been set.
                     Threading.ExecuteAction(updater.Apply, this);
-                    Threading.ExecuteAction(RefreshDisplay, this);
+                    Threading.ExecuteAction(UpdateControls, this);
                 }
             }
         }
@@ -116,11 +114,11 @@ namespace LordeMex.Features
             {
                 CheckDisposed();
 
-                // Only a change of the flag triggers RefreshDisplay.
+                // Only a change of the flag triggers UpdateControls.
                 if (value != _showEnabled)
                 {
                     _showEnabled = value;
-                    Threading.ExecuteAction(RefreshDisplay, this);
+                    Threading.ExecuteAction(UpdateControls, this);
                 }
             }
         }
@@ -161,10 +159,10 @@ namespace LordeMex.Features
                 if (value != _showFadeOptions)
                 {
                     _showFadeOptions = value;
-                    Threading.ExecuteAction(RefreshDisplay, this);
+                    Threading.ExecuteAction(UpdateControls, this);
 
                     // The row heights are set only when hiding. Showing again relies on
-                    // RefreshDisplay alone.
+                    // UpdateControls alone.
                     if (!_showFadeOptions)
                     {
                         // Rows 10 and 1 are set after the refresh has been queued.
@@ -189,7 +187,7 @@ namespace LordeMex.Features
                 if (value != _showLevelTwoValues)
                 {
                     _showLevelTwoValues = value;
-                    Threading.ExecuteAction(RefreshDisplay, this);
+                    Threading.ExecuteAction(UpdateControls, this);
 
                     // Hiding level-two values sets rows 12, 13 and 14, each queued after the
                     // refresh.
@@ -214,12 +212,12 @@ namespace LordeMex.Features
             set
             {
                 CheckDisposed();
-                // Only a change triggers RefreshDisplay, so repeated equal assignments cost
+                // Only a change triggers UpdateControls, so repeated equal assignments cost
                 // nothing.
                 if (_enablingAllowed != value)
                 {
                     _enablingAllowed = value;
-                    Threading.ExecuteAction(RefreshDisplay, this);
+                    Threading.ExecuteAction(UpdateControls, this);
                 }
             }
         }
@@ -238,7 +236,7 @@ namespace LordeMex.Features
                 if (_configuringAllowed != value)
                 {
                     _configuringAllowed = value;
-                    Threading.ExecuteAction(RefreshDisplay, this);
+                    Threading.ExecuteAction(UpdateControls, this);
                 }
             }
         }

@@ -25,7 +25,7 @@ using System.Windows.Forms;
       base.Dispose(disposing);
     }
 
-    private void ThrowIfDisposed() {
+    private void CheckDisposed() {
       if (IsDisposed) {
         throw new ObjectDisposedException(GetType().Name);
       }
@@ -129,49 +129,49 @@ using System.Windows.Forms;
     private void InvokeValueChanged() {
       // The handler is copied to a local first, so an unsubscribe between the null check and the
       // call cannot make it null.
-      var handler = jtn;
+      var handler = featureEnabledChangedHandler;
       if (handler != null) {
         handler(this, new EventArgs());
       }
     }
 
     private void InvokeLowValueChanged() {
-      var handler = jtq;
+      var handler = voltageLevelsChangedHandler;
       if (handler != null) {
         handler(this, new EventArgs());
       }
     }
 
     private void InvokeFadeOnTimeValueChanged() {
-      var handler = jto;
+      var handler = fadeOnTimeChangedHandler;
       if (handler != null) {
         handler(this, new EventArgs());
       }
     }
 
     private void InvokeLevelTwoValueChanged() {
-      var handler = jtt;
+      var handler = levelTwoChangedHandler2;
       if (handler != null) {
         handler(this, new EventArgs());
       }
     }
 
     private void InvokeHighValueChanged() {
-      var handler = jtp;
+      var handler = voltageLevelsChangedHandler;
       if (handler != null) {
         handler(this, new EventArgs());
       }
     }
 
     private void InvokeFadeOffTimeValueChanged() {
-      var handler = jtu;
+      var handler = fadeOffTimeChangedHandler;
       if (handler != null) {
         handler(this, new EventArgs());
       }
     }
 
     private void InvokeSwitchOffTimeValueChanged() {
-      var handler = jts;
+      var handler = switchOffDelayTimeChangedHandler;
       if (handler != null) {
         handler(this, new EventArgs());
       }
@@ -184,7 +184,7 @@ using System.Windows.Forms;
 
 
     private void InvokeLevelTwoEnabledValueChanged() {
-      var handler = jtr;
+      var handler = levelTwoEnabledChangedHandler;
       if (handler != null) {
         handler(this, new EventArgs());
       }

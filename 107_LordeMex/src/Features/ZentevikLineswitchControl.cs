@@ -135,7 +135,7 @@ namespace LordeMex.Features
                 // Utility.Threading.ExecuteAction with this control. Keep this order if either
                 // step is moved.
                 Utility.Threading.ExecuteAction(() => UpdateShownData(value), this);
-                Utility.Threading.ExecuteAction(new Action(OnFadeOnTimeChanged), this);
+                Utility.Threading.ExecuteAction(new Action(InvokeFadeOnTimeValueChanged), this);
             }
         }
 

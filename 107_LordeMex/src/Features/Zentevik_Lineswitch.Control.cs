@@ -5,7 +5,6 @@ using LordeMex;
 
 namespace LordeMex.Features
 {
-    [System.Runtime.InteropServices.ComVisible(false)]
     public partial class ZentevikLineswitchControl : UserControl {
         private readonly ToolTip _activeLevelTip;
         private readonly ToolTip _inactiveLevelTip;

@@ -370,6 +370,15 @@ namespace LordeMex.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        internal static System.Drawing.Bitmap Warning {
+            get {
+                return ImageResource("Warning");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap WriteWarning {
             get {
                 return ImageResource("WriteWarning");

@@ -21,4 +21,32 @@ namespace FeaturesHandler.Activity
         BatchHardwareTypeMismatch,
         Failed
     }
+
+    public enum InitializeFeaturesToWriteStep
+    {
+        InitializeFeaturesToWrite,
+        Finish
+    }
+
+    public enum SetFeatureWriteFlagsActivityStep
+    {
+        Unknown,
+        GetFeatureMemoryBanks,
+        WriteFeatureWriteFlags,
+        VerifyWriteFeatureFlags
+    }
+
+    public enum OpenFileActivityStep
+    {
+        Initial,
+        SelectFile,
+        ActivityRunning,
+        Aborted
+    }
+
+    public enum LoadProjectFileActivityStep
+    {
+        ActivityRunning,
+        Aborted
+    }
 }

@@ -28,7 +28,7 @@ namespace FeaturesHandler.Activity
             _activityContent = activityContent;
         }
 
-        public override String Name => Strings.ResourceText12;
+        public override string Name => Strings.ResourceText12;
 
         protected override void ResetActivity()
         {

@@ -81,7 +81,7 @@ namespace FeaturesHandler.Activity
                 }
 
                 var result = _proxy.SetMemorybanksToWrite(_activityContent.WriteDevice.Node, featMemoryBanks, writableMemoryBanks);
-                if (result != Result.SUCCEEDED)
+                if (result != Result.Success)
                 {
                     ExitActivity(result);
                     return;

@@ -158,7 +158,7 @@ namespace FeaturesHandler.Activity
             // handling can find and advance from this node.
             _currentFeatureHandler = featureHandler;
 
-            _currentFeatureHandler.Value.HandleFeatureInfos(ReadWriteStatus.FinalVerification, false,
+            _currentFeatureHandler.Value.HandleFeatureInfos(ReadWriteStatus.Verifying, false,
                 _activityContent.WriteAndVerify, false, true);
         }
 

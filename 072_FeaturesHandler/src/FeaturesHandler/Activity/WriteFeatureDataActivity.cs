@@ -143,7 +143,7 @@ namespace FeaturesHandler.Activity
             _currentFeatureHandler = featureHandler;
             // Software-only and unselected features are left out of the logged list but are still
             // passed to the handler and recorded as written.
-            _currentFeatureHandler.Value.HandleFeatureInfos(ReadWriteStatus.NotSet, false, _activityContent.WriteAndVerify, false, true);
+            _currentFeatureHandler.Value.HandleFeatureInfos(ReadWriteStatus.Validating, false, _activityContent.WriteAndVerify, false, true);
         }
 
         #endregion Write feature data methods

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using FeatureGenerics;
+using FeatureGenerics.DataHandler;
 
 namespace FeaturesHandler.DataHandler
 {
@@ -42,5 +43,15 @@ namespace FeaturesHandler.DataHandler
         void Verify();
 
         bool IsDataValidForSaving();
+
+        /// <summary>
+        /// Loads file data into the feature; false when it cannot be loaded.
+        /// </summary>
+        bool SetFeatureData(FeatureData data, bool ignorePrivileges);
+
+        /// <summary>
+        /// Collects the feature's data for saving; false when it cannot be saved.
+        /// </summary>
+        bool GetFeatureData(out IList<FeatureData> features);
     }
 }

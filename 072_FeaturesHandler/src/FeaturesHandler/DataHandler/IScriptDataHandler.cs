@@ -24,11 +24,11 @@ namespace FeaturesHandler.DataHandler
 
         string FeatureLongName { get; }
 
-        NetworkNode ReadNode { get; }
+        NetworkNode ReadNode { get; set; }
 
-        NetworkNode WriteNode { get; }
+        NetworkNode WriteNode { get; set; }
 
-        IFeatureScript Script { get; }
+        IFeatureScript Script { get; set; }
 
         FeatureViewModel Model { get; }
 

@@ -121,7 +121,7 @@ namespace FeaturesHandler.FeatureFactories
 
                     var featureScriptHandler = new ScriptDataHandler(featureDataHandler, privileges, GetApplicationProfile(), false);
 
-                    featureListToBuild.Add(new FeatureInfo(featureScriptHandler, featureDataHandler, feature, featureViewModel, version, privileges));
+                    featureListToBuild.Add(new FeatureInfo(featureScriptHandler, featureDataHandler as IFileDataHandler, feature, featureViewModel, version, privileges));
                 }
             }
         }
@@ -290,11 +290,11 @@ namespace FeaturesHandler.FeatureFactories
                 if (featurePlugin != null)
                 {
                     var featureVersion = deviceFeatures.Single(f => f.FeatureId == FeatureSet.ActiLumeGeneral.FeatureId).FeatureVersion;
-                    var viewModel = featurePlugin.GetViewModel(featureVersion, extraLoaderParameters: fullFunctionality);
+                    var viewModel = featurePlugin.GetViewModel(featureVersion, specialParametersObject: fullFunctionality);
                     var dataHandler = featurePlugin.GetDataHandler(viewModel);
 
                     featureListToBuild.Add(new FeatureInfo(new ScriptDataHandler(dataHandler, privileges, GetApplicationProfile(), false),
-                        dataHandler, FeatureSet.ActiLumeGeneral, viewModel, featureVersion, privileges));
+                        dataHandler as IFileDataHandler, FeatureSet.ActiLumeGeneral, viewModel, featureVersion, privileges));
                 }
             }
 
@@ -314,14 +314,14 @@ namespace FeaturesHandler.FeatureFactories
                         extraLoaderArgs.ActiLumeModeId = modeId;
                         extraLoaderArgs.HasOwp = fullFunctionality;
 
-                        FeatureViewModel viewModelData = featureMode.GetViewModel(version, extraLoaderParameters: extraLoaderArgs);
+                        FeatureViewModel viewModelData = featureMode.GetViewModel(version, specialParametersObject: extraLoaderArgs);
                         var dataHandlerData = featureMode.GetDataHandler(viewModelData);
 
                         // Modes and scenes pass true as the last ScriptDataHandler argument.
                         // Single-instance features and wireless modes pass false.
                         var featureModeDataHandler = new ScriptDataHandler(dataHandlerData, privileges, GetApplicationProfile(), true);
 
-                        featureListToBuild.Add(new FeatureInfo(featureModeDataHandler, dataHandlerData, FeatureSet.ActiLumeMode, viewModelData, new FeatureSettings(FeatureSet.ActiLumeMode.FeatureId, version, modeId), privileges));
+                        featureListToBuild.Add(new FeatureInfo(featureModeDataHandler, dataHandlerData as IFileDataHandler, FeatureSet.ActiLumeMode, viewModelData, new FeatureSettings(FeatureSet.ActiLumeMode.FeatureId, version, modeId), privileges));
                     }
                 }
             }
@@ -340,12 +340,12 @@ namespace FeaturesHandler.FeatureFactories
                         extraLoaderArgs.ActiLumeSceneId = sceneId;
                         extraLoaderArgs.HasOwp = fullFunctionality;
 
-                        FeatureViewModel viewModelData = featureScene.GetViewModel(version, extraLoaderParameters: extraLoaderArgs);
+                        FeatureViewModel viewModelData = featureScene.GetViewModel(version, specialParametersObject: extraLoaderArgs);
                         var dataHandlerData = featureScene.GetDataHandler(viewModelData);
 
                         var featureSceneDataHandler = new ScriptDataHandler(dataHandlerData, privileges, GetApplicationProfile(), true);
 
-                        featureListToBuild.Add(new FeatureInfo(featureSceneDataHandler, dataHandlerData, FeatureSet.ActiLumeScene, viewModelData, new FeatureSettings(FeatureSet.ActiLumeScene.FeatureId, version, sceneId), privileges));
+                        featureListToBuild.Add(new FeatureInfo(featureSceneDataHandler, dataHandlerData as IFileDataHandler, FeatureSet.ActiLumeScene, viewModelData, new FeatureSettings(FeatureSet.ActiLumeScene.FeatureId, version, sceneId), privileges));
                     }
                 }
             }
@@ -369,11 +369,11 @@ namespace FeaturesHandler.FeatureFactories
                     // entry is added ahead of its modes.
                     var modeIds = wirelessModes.Where(f => f.FeatureIdExtension.HasValue).Select(f => f.FeatureIdExtension.Value).ToList();
                     var featureVersion = deviceFeatures.Single(f => f.FeatureId == FeatureSet.ActiLumeGarraNixeneral.FeatureId).FeatureVersion;
-                    var viewModel = featurePlugin.GetViewModel(featureVersion, extraLoaderParameters: modeIds);
+                    var viewModel = featurePlugin.GetViewModel(featureVersion, specialParametersObject: modeIds);
                     var dataHandler = featurePlugin.GetDataHandler(viewModel);
 
                     featureListToBuild.Add(new FeatureInfo(new ScriptDataHandler(dataHandler, privileges, GetApplicationProfile(), false),
-                        dataHandler, FeatureSet.ActiLumeGarraNixeneral, viewModel, featureVersion, privileges));
+                        dataHandler as IFileDataHandler, FeatureSet.ActiLumeGarraNixeneral, viewModel, featureVersion, privileges));
                 }
             }
 
@@ -388,12 +388,12 @@ namespace FeaturesHandler.FeatureFactories
                         var version = mode.FeatureVersion;
 
                         // Wireless modes get the bare mode id rather than an ExpandoObject.
-                        var viewModelData = featureMode.GetViewModel(version, extraLoaderParameters: modeId);
+                        var viewModelData = featureMode.GetViewModel(version, specialParametersObject: modeId);
                         var dataHandlerData = featureMode.GetDataHandler(viewModelData);
 
                         var featureModeDataHandler = new ScriptDataHandler(dataHandlerData, privileges, GetApplicationProfile(), false);
 
-                        featureListToBuild.Add(new FeatureInfo(featureModeDataHandler, dataHandlerData, FeatureSet.ActiLumeWirelessMode, viewModelData, new FeatureSettings(FeatureSet.ActiLumeWirelessMode.FeatureId, version, mode.FeatureIdExtension), privileges));
+                        featureListToBuild.Add(new FeatureInfo(featureModeDataHandler, dataHandlerData as IFileDataHandler, FeatureSet.ActiLumeWirelessMode, viewModelData, new FeatureSettings(FeatureSet.ActiLumeWirelessMode.FeatureId, version, mode.FeatureIdExtension), privileges));
                     }
                 }
             }
@@ -421,11 +421,11 @@ namespace FeaturesHandler.FeatureFactories
                     if (featurePlugin != null)
                     {
                         var featureVersion = configFeatures.Single(f => f.FeatureId == FeatureSet.ActiLumeWiredGeneral.FeatureId).FeatureVersion;
-                        var viewModel = featurePlugin.GetViewModel(featureVersion, extraLoaderParameters: modeIds);
+                        var viewModel = featurePlugin.GetViewModel(featureVersion, specialParametersObject: modeIds);
                         var dataHandler = featurePlugin.GetDataHandler(viewModel);
 
                         featureListToBuild.Add(new FeatureInfo(new ScriptDataHandler(dataHandler, privileges, GetApplicationProfile(), false),
-                            dataHandler, FeatureSet.ActiLumeWiredGeneral, viewModel, featureVersion, privileges));
+                            dataHandler as IFileDataHandler, FeatureSet.ActiLumeWiredGeneral, viewModel, featureVersion, privileges));
                     }
                 }
             }
@@ -450,12 +450,12 @@ namespace FeaturesHandler.FeatureFactories
                             extraLoaderArgs.ActiLumeModeCount = modeCount;
                             extraLoaderArgs.HasOwp = fullFunctionality;
 
-                            FeatureViewModel viewModelData = featureMode.GetViewModel(version, extraLoaderParameters: extraLoaderArgs);
+                            FeatureViewModel viewModelData = featureMode.GetViewModel(version, specialParametersObject: extraLoaderArgs);
                             var dataHandlerData = featureMode.GetDataHandler(viewModelData);
 
                             var featureModeDataHandler = new ScriptDataHandler(dataHandlerData, privileges, GetApplicationProfile(), true);
 
-                            featureListToBuild.Add(new FeatureInfo(featureModeDataHandler, dataHandlerData, FeatureSet.ActiLumeWiredMode, viewModelData, new FeatureSettings(FeatureSet.ActiLumeWiredMode.FeatureId, version, modeId), privileges));
+                            featureListToBuild.Add(new FeatureInfo(featureModeDataHandler, dataHandlerData as IFileDataHandler, FeatureSet.ActiLumeWiredMode, viewModelData, new FeatureSettings(FeatureSet.ActiLumeWiredMode.FeatureId, version, modeId), privileges));
                         }
                     }
                 }
@@ -475,12 +475,12 @@ namespace FeaturesHandler.FeatureFactories
                         extraLoaderArgs.ActiLumeSceneId = sceneId;
                         extraLoaderArgs.HasOwp = fullFunctionality;
 
-                        FeatureViewModel viewModelData = featureScene.GetViewModel(version, extraLoaderParameters: extraLoaderArgs);
+                        FeatureViewModel viewModelData = featureScene.GetViewModel(version, specialParametersObject: extraLoaderArgs);
                         var dataHandlerData = featureScene.GetDataHandler(viewModelData);
 
                         var featureSceneDataHandler = new ScriptDataHandler(dataHandlerData, privileges, GetApplicationProfile(), true);
 
-                        featureListToBuild.Add(new FeatureInfo(featureSceneDataHandler, dataHandlerData, FeatureSet.ActiLumeWiredScene, viewModelData, new FeatureSettings(FeatureSet.ActiLumeWiredScene.FeatureId, version, sceneId), privileges));
+                        featureListToBuild.Add(new FeatureInfo(featureSceneDataHandler, dataHandlerData as IFileDataHandler, FeatureSet.ActiLumeWiredScene, viewModelData, new FeatureSettings(FeatureSet.ActiLumeWiredScene.FeatureId, version, sceneId), privileges));
                     }
                 }
             }
@@ -546,7 +546,7 @@ namespace FeaturesHandler.FeatureFactories
                     var dataHandler = featurePlugin.GetDataHandler(viewModel);
 
                     featureListToBuild.Add(new FeatureInfo(new ScriptDataHandler(dataHandler, privileges, GetApplicationProfile(), false),
-                        dataHandler, FeatureSet.Zenmetix, viewModel, version, privileges));
+                        dataHandler as IFileDataHandler, FeatureSet.Zenmetix, viewModel, version, privileges));
                 }
             }
         }
@@ -592,7 +592,7 @@ namespace FeaturesHandler.FeatureFactories
                     var dataHandler = featurePlugin.GetDataHandler(viewModel);
 
                     featureListToBuild.Add(new FeatureInfo(new ScriptDataHandler(dataHandler, privileges, GetApplicationProfile(), false),
-                        dataHandler, FeatureSet.CorridorMode, viewModel, version, privileges));
+                        dataHandler as IFileDataHandler, FeatureSet.CorridorMode, viewModel, version, privileges));
                 }
             }
 
@@ -660,9 +660,9 @@ namespace FeaturesHandler.FeatureFactories
 
             // The data handler is created only after viewModel.Features is complete, so it
             // receives the final list.
-            var dataHandler = featurePlugin.GetDataHandler(viewModel, privileges: GetPrivileges(FeatureSet.Owp.FeatureId, privileges));
+            var dataHandler = featurePlugin.GetDataHandler(viewModel, privilegesData: GetPrivileges(FeatureSet.Owp.FeatureId, privileges));
 
-            var feat = new FeatureInfo(new ScriptDataHandler(dataHandler, privileges, GetApplicationProfile(), false), dataHandler,
+            var feat = new FeatureInfo(new ScriptDataHandler(dataHandler, privileges, GetApplicationProfile(), false), dataHandler as IFileDataHandler,
                 FeatureSet.Owp,
                 viewModel, version, privileges)
             { IsOemWriteProtectable = true };

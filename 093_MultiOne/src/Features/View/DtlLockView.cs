@@ -7,7 +7,6 @@ using FeatureDtlLock;
 using FeatureGenerics.ViewModel;
 using LordeMex.Features;
 using PrivilegesWrapper;
-using Utility.Logging;
 
 namespace MultiOne.Features.View
 {

@@ -7,8 +7,7 @@ using FeatureDtlUnlock;
 using FeatureGenerics.ViewModel;
 using LordeMex.Features;
 using PrivilegesWrapper;
-using Utility.Logging;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 namespace MultiOne.Features.View
 {

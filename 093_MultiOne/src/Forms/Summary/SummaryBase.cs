@@ -25,6 +25,15 @@ namespace MultiOne.Forms.Summary
         protected abstract void InitValues();
 
         /// <summary>
+        /// Refreshes the labels when the feature is switched on or off; a summary attaches it to
+        /// its view model's FeatureEnabledChanged.
+        /// </summary>
+        protected void OnFeatureEnabledChanged(object sender, System.EventArgs e)
+        {
+            Utility.Threading.ExecuteAction(InitValues, this);
+        }
+
+        /// <summary>
         /// Detaches the summary's own handlers. Returns false when there was nothing left to
         /// detach, so a later dispose tries again.
         /// </summary>
