@@ -67,7 +67,7 @@ internal class ActiLumeGeneralScript : FeatureScript
       // earlier one.
       FeatureData[FeatureSet.ActiLumeGeneral.Values].Clear();
       _generalDataReadBuffer = new ActiLumeGeneralData();
-      QueueAction(() => ReadMemoryBanks(node), FeatureSet.ActiLumeGeneral.Values, ReadWriteStatus.ReadRequested, node);
+      QueueAction(() => ReadMemoryBanks(node), FeatureSet.ActiLumeGeneral.Values, ReadWriteStatus.Read, node);
    }
 
 
@@ -106,7 +106,7 @@ internal class ActiLumeGeneralScript : FeatureScript
       }
 
       list.Add(() => WriteMemoryBanks(actiLumeGeneralData, node));
-      QueueActions(list, FeatureSet.ActiLumeGeneral.Values, ReadWriteStatus.WriteRequested, node);
+      QueueActions(list, FeatureSet.ActiLumeGeneral.Values, ReadWriteStatus.Write, node);
    }
 
 

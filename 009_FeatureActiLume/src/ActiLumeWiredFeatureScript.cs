@@ -102,7 +102,7 @@ class ActiLumeWiredFeatureScript : FeatureScript
         QueueAction(
             () => ReadGeneralMemoryBanks(node), 
             FeatureSet.ActiLumeWiredGeneral.Values, 
-            ReadWriteStatus.Get, 
+            ReadWriteStatus.Read, 
             node);
     }
 
@@ -116,7 +116,7 @@ class ActiLumeWiredFeatureScript : FeatureScript
         QueueAction(
             () => ReadNightModeMemoryBanks(node), 
             FeatureSet.ActiLumeWiredGeneral.NightModeValues, 
-            ReadWriteStatus.Get, 
+            ReadWriteStatus.Read, 
             node);
     }
 
@@ -152,7 +152,7 @@ class ActiLumeWiredFeatureScript : FeatureScript
         QueueAction(
             () => WriteGeneralMemoryBanks(actiLumeWiredGeneralData, node), 
             FeatureSet.ActiLumeWiredGeneral.Values, 
-            ReadWriteStatus.Set, 
+            ReadWriteStatus.Write, 
             node);
     }
 
@@ -199,7 +199,7 @@ class ActiLumeWiredFeatureScript : FeatureScript
         QueueAction(
             () => WriteNightModeMemoryBanks(nightModeData, node), 
             FeatureSet.ActiLumeWiredGeneral.NightModeValues, 
-            ReadWriteStatus.Set, 
+            ReadWriteStatus.Write, 
             node);
     }
 

@@ -231,9 +231,9 @@ class ActiLumeWiredGeneralDataHandler : FeatureDataHandlerBase, IFileDataHandler
     private ActiLumeWiredNightModeData GetNightModeWriteData()
     {
         ActiLumeWiredNightModeData wgNightData = new ActiLumeWiredNightModeData();
-        wgNightData.NightModeHoldTime = Data.NightModeHoldTime.Value;
-        wgNightData.NightModeBackgroundLevel = Data.NightModeBackgroundLevel.Value;
-        wgNightData.NightModeProlongTime = Data.NightModeProlongTime.Value;
+        wgNightData.HoldTime = Data.NightModeHoldTime.Value;
+        wgNightData.BackgroundLevel = Data.NightModeBackgroundLevel.Value;
+        wgNightData.ProlongTime = Data.NightModeProlongTime.Value;
 
         return wgNightData;
     }

@@ -116,7 +116,7 @@ internal static class ChannelScheduleValidator
                 if (eachScene.WorkingHours.Value != 0)
                 {
                     channel.Parameters[0].WorkingHours.Value = 0;
-                    channel.Parameters[0].WorkingHours.Status = ParameterStatus.Fine;
+                    channel.Parameters[0].WorkingHours.Status = ParameterStatus.Original;
                 }
             }
             else
@@ -124,12 +124,12 @@ internal static class ChannelScheduleValidator
                 if (eachScene.WorkingHours.Value < workingHours)
                 {
                     channel.Parameters[sceneNumber].WorkingHours.Value = workingHours;
-                    channel.Parameters[sceneNumber].WorkingHours.Status = ParameterStatus.Fine;
+                    channel.Parameters[sceneNumber].WorkingHours.Status = ParameterStatus.Original;
                 }
                 else if (eachScene.WorkingHours.Value == workingHours && eachScene.DimLevel.Value != dimLevel)
                 {
                     channel.Parameters[sceneNumber].DimLevel.Value = dimLevel;
-                    channel.Parameters[sceneNumber].DimLevel.Status = ParameterStatus.Fine;
+                    channel.Parameters[sceneNumber].DimLevel.Status = ParameterStatus.Original;
                 }
             }
 
@@ -149,7 +149,7 @@ internal static class ChannelScheduleValidator
         {
             // Forces the first step to zero hours whenever the schedule has any steps.
             channel.Parameters[0].WorkingHours.Value = 0;
-            channel.Parameters[0].WorkingHours.Status = ParameterStatus.Fine;
+            channel.Parameters[0].WorkingHours.Status = ParameterStatus.Original;
         }
 
         // Sorting happens last, after all values have been corrected.

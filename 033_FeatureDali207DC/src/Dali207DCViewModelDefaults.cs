@@ -1,4 +1,3 @@
-using Feature.Dali207DC.Properties;
 using System.Collections.Generic;
 
 namespace FeatureDali207DC

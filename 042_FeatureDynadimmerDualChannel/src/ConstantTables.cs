@@ -12,3 +12,17 @@ internal static class ColumnNameCodes
 {
     internal static string rk(int key) { return key.ToString(); }
 }
+
+/// <summary>One entry of the numbered country table: us is its name, ut its number.</summary>
+internal sealed class CountryEntry
+{
+    internal string us;
+    internal int ut;
+}
+
+/// <summary>Numbered country table of the midnight setting; its entries are not part of this
+/// source tree, so the list it gives is empty.</summary>
+internal static class CountryCatalog
+{
+    internal static System.Collections.Generic.List<CountryEntry> ds() { return new System.Collections.Generic.List<CountryEntry>(); }
+}

@@ -6,3 +6,9 @@ internal static class NumericConstants
 {
     internal static int lt(int key) { return key; }
 }
+
+/// <summary>Numbered texts of the end-of-life feature (parameter name and range texts among them).</summary>
+internal static class StringLookup
+{
+    internal static string lq(int key) { return key.ToString(); }
+}

@@ -210,7 +210,7 @@ internal class FccDataHandler : FeatureDataHandlerBase, IFileDataHandler
         }
         ExecuteReadWriteFunction(() =>
         {
-            script.SendFccTestId(FccModelData.TestId.Value, WriteNode);
+            script.SendFccTestId((byte)FccModelData.TestId.Value, WriteNode);
         }, FeatureSet.Fcc.TestId);
         ExecuteReadWriteFunction(() =>
         {

@@ -18,6 +18,7 @@ namespace FeatureGenerics
         public static string DataHandler_Error_ModelDataInvalid => "The settings are invalid.";
         public static string DataHandler_Error_CommunicationFailure => "Communication with the device failed.";
         public static string DataHandler_Ok => "OK";
+        public static string Error_WhileSavingValuesIntoScript => "An error occurred while saving the values into the script.";
 
         public static string Validator_ViewModelIsNull => "The view model is null.";
         // {0} expected model

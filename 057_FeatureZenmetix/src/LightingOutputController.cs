@@ -8,6 +8,18 @@ using FeatureGenerics;
 /// </summary>
 class LightingOutputController : LightingFeatureScript
 {
+    // The last value each response handler decoded.
+    private bool _enabled;
+    private int _mode;
+    private int _activeDimLevel;
+    private int _inactiveDimLevel;
+    private int _polarity;
+    private int _fadeOnTime;
+    private int _holdOffDelay;
+    private int _fadeOffTime;
+    private int _switchOffDelay;
+    private bool _enableOutputOff;
+
     #region Public Constructors
 
     public LightingOutputController(CommLayer.ICommunicationManager commManager) : base(commManager) { }

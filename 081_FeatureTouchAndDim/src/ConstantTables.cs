@@ -6,3 +6,9 @@ internal static class StringLookup
 {
     internal static string nh(int key) { return key.ToString(); }
 }
+
+/// <summary>Numbered integer constants of the touch-and-dim view model.</summary>
+internal static class IntConstants
+{
+    internal static int nk(int key) { return key; }
+}

@@ -3,6 +3,10 @@ using System.Data;
 
 class TxPowerMemoryBank : TxPowerScriptBase
 {
+    // The device data that names this script is not in this source tree; the feature's id
+    // (FeatureSet.TxPower.FeatureId) stands as the script id.
+    internal const string FileName = "TxPower";
+
     public TxPowerMemoryBank(CommLayer.ICommunicationManager commManager) : base(commManager) { }
 
     public override List<ushort> UsedMemoryBanks()

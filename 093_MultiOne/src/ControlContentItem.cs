@@ -100,14 +100,14 @@ namespace MultiOne
             GetEnabledStatus = getEnabledStatusAction;
         }
 
-        internal ControlContentItem(Type controlType, string labelContent, int minValue, int maxValue, Func<Parameter> parameter, Func<T> getValueAction, Action<T> setValueAction, Func<string> getUnitLabel) : this(controlType, labelContent, minValue, maxValue, parameter, getValueAction, setValueAction)
+        internal ControlContentItem(Type controlType, string labelContent, int minValue, int maxValue, Func<Parameter> parameter, Func<T> getValueAction, Action<T> setValueAction, Func<string> unitDelegate) : this(controlType, labelContent, minValue, maxValue, parameter, getValueAction, setValueAction)
         {
-            Unit = getUnitLabel;
+            Unit = unitDelegate;
         }
 
-        internal ControlContentItem(Type controlType, string labelContent, int minValue, int maxValue, Func<Parameter> parameter, Func<T> getValueAction, Action<T> setValueAction, Func<string> getUnitLabel, Func<bool> getEnabledStatusAction) : this(controlType, labelContent, minValue, maxValue, parameter, getValueAction, setValueAction)
+        internal ControlContentItem(Type controlType, string labelContent, int minValue, int maxValue, Func<Parameter> parameter, Func<T> getValueAction, Action<T> setValueAction, Func<string> unitDelegate, Func<bool> getEnabledStatusAction) : this(controlType, labelContent, minValue, maxValue, parameter, getValueAction, setValueAction)
         {
-            Unit = getUnitLabel;
+            Unit = unitDelegate;
             GetEnabledStatus = getEnabledStatusAction;
         }
 

@@ -20,5 +20,12 @@ namespace Utility
         /// Most characters one OWP password byte takes as decimal text (0..255).
         /// </summary>
         public const int Password_Length = 3;
+
+        public const byte Zero = 0;
+
+        /// <summary>
+        /// Bits in one byte, e.g. of a test mask.
+        /// </summary>
+        public const int Bits = 8;
     }
 }

@@ -6,6 +6,11 @@ namespace Utility
     public static class Dali
     {
         /// <summary>
+        /// Sign shown after a light level given in percent.
+        /// </summary>
+        public const string PERCENTAGE_SIGN = "%";
+
+        /// <summary>
         /// This is built once when the type is first used and is never modified afterwards, so
         /// concurrent reads see the same contents.
         /// </summary>

@@ -9,7 +9,7 @@ namespace Utility
     /// features by identifier or long name. Everything here is static and built once when the type
     /// first initialises.
     /// </summary>
-    public static class FeatureSet
+    public static partial class FeatureSet
     {
         /// <summary>
         /// Every getter in this class returns a fresh instance on each access and caches nothing.

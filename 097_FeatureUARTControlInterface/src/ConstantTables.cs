@@ -6,3 +6,9 @@ internal static class ValueLookup
 {
     internal static int mg(int key) { return key; }
 }
+
+/// <summary>Numbered texts of the UART view model.</summary>
+internal static class ResourceLookup
+{
+    internal static string md(int key) { return key.ToString(); }
+}

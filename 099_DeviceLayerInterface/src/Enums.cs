@@ -63,6 +63,29 @@ namespace DeviceLayerInterface {
         EXTENDED_FADE_TIME_EXTENDED = One
     }
 
+    /// <summary>
+    /// Highest scene dim level, in percent, of a dual-channel Dynadimmer.
+    /// </summary>
+    public enum DynadimDimLevel {
+        MAX_DIM_LEVEL_PERCENT_DUAL_CHANNEL = 100
+    }
+
+    /// <summary>
+    /// Highest scene fade time without the extended fade time, as the single-channel Dynadimmer
+    /// scene allows it.
+    /// </summary>
+    public enum DynadimFadeTime {
+        MAX_FADE_TIME = 100
+    }
+
+    /// <summary>
+    /// Highest scene fade time with the extended fade time, as the single-channel Dynadimmer
+    /// scene allows it.
+    /// </summary>
+    public enum DynadimFadeTimeEx {
+        MAX_FADE_TIME_EX = 90
+    }
+
     public enum LanralinEnablingMode {
         Disabled,
         Enabled,

@@ -34,6 +34,15 @@ namespace LordeMex.Features
     internal static class StringLookup
     {
         internal static string ltg(int key) { return key.ToString(CultureInfo.InvariantCulture); }
+
+        // Named entries (ZentevikEOLControl): a named entry's name stands as its text.
+        internal static string tableLayoutPanel1 => nameof(tableLayoutPanel1);
+        internal static string Arial => nameof(Arial);
+        internal static string Feature_Enable => nameof(Feature_Enable);
+        internal static string enabledCheckBox => nameof(enabledCheckBox);
+        internal static string zentevikSlider1 => nameof(zentevikSlider1);
+        internal static string EmptString => nameof(EmptString);
+        internal static string wtf_EO_L2 => nameof(wtf_EO_L2);
     }
 
 }

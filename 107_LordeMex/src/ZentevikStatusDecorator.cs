@@ -12,12 +12,21 @@ namespace LordeMex
     private string _statusMessage;
     private bool _disposed;
     private readonly ToolTip _toolTip = new ToolTip();
+    private readonly Control[] _otherControls = new Control[0];
 
     public ZentevikStatusDecorator(Control userControl)
     {
       _control = userControl;
 
       _control.Click += OnControlClick;
+    }
+
+    /// <summary>
+    /// The status message is shown on the other controls (labels beside the control) as well.
+    /// </summary>
+    public ZentevikStatusDecorator(Control userControl, params Control[] otherControls) : this(userControl)
+    {
+      _otherControls = otherControls;
     }
 
     public string StatusMessage
@@ -67,6 +76,10 @@ namespace LordeMex
       }
 
       SetTooltipMessage(_control);
+      foreach (Control otherControl in _otherControls)
+      {
+        SetTooltipMessage(otherControl);
+      }
     }
 
     private void OnControlClick(object sender, EventArgs eventArgs)

@@ -73,7 +73,7 @@ namespace FeatureActiveCooling
             UnsubscribeEvents();
             switch (((Parameter)sender).Name)
             {
-                case ActiveCoolingParameters.Schedule:
+                case string key76 when key76 == ActiveCoolingParameters.Schedule:
                     CalculateTempvalues();
                     break;
                 default:
@@ -84,7 +84,7 @@ namespace FeatureActiveCooling
 
             switch (((Parameter)sender).Name)
             {
-                case ActiveCoolingParameters.Resistancevalue:
+                case string key87 when key87 == ActiveCoolingParameters.Resistancevalue:
                     // A second unsubscribe here adds no handlers, because -= on a handler that is
                     // not attached leaves the event unchanged.
                     UnsubscribeEvents();
@@ -100,7 +100,7 @@ namespace FeatureActiveCooling
 
             switch (((Parameter)sender).Name)
             {
-                case ActiveCoolingParameters.Resistancevalue:
+                case string key103 when key103 == ActiveCoolingParameters.Resistancevalue:
                     SubscribeEvents();
                     break;
                 default:
@@ -109,7 +109,7 @@ namespace FeatureActiveCooling
 
             switch (((Parameter)sender).Name)
             {
-                case ActiveCoolingParameters.Resistancevalue:
+                case string key112 when key112 == ActiveCoolingParameters.Resistancevalue:
                     ValidateAndCorrect();
                     break;
                 default:
@@ -123,7 +123,7 @@ namespace FeatureActiveCooling
 
             switch (((Parameter)sender).Name)
             {
-                case ActiveCoolingParameters.Schedule:
+                case string key126 when key126 == ActiveCoolingParameters.Schedule:
                     // Schedule edits also change the derived temperature values, so listeners on
                     // TempValues are notified as well.
                     InvokePropertyChanged(ActiveCoolingParameters.TempValues);

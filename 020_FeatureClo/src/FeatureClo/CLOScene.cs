@@ -13,7 +13,7 @@ namespace FeatureClo
       /// same configured value for both.
       /// </summary>
       public CLOScene( int stepSize, int maxBurningHours, int maxDimLevel )
-         : base( FeatureClo.Strings.CloSceneReadableName, string.Empty )
+         : base( Strings.CloSceneReadableName, string.Empty )
       {
          _stepSize = stepSize;
          _workingHours.Min = ConfigurationValues.mx( 1 );
@@ -88,11 +88,11 @@ namespace FeatureClo
 
       private readonly Parameter<int> _workingHours = new Parameter<int>(ParameterKeys2.WorkingHoursKey,
           new ValidatorInMinAndMaxRange<int>( 1, 11 * 3000 ),
-          FeatureClo.Strings.CloWorkingHoursReadableName, FeatureClo.Strings.CloWorkingHoursDescription );
+          Strings.CloWorkingHoursReadableName, Strings.CloWorkingHoursDescription );
 
       private readonly Parameter<int> _dimLevel = new Parameter<int>(ParameterKeys2.DimLevelKey,
           new ValidatorInMinAndMaxRange<int>( 0, 100 ),
-          FeatureClo.Strings.CloDimLevelReadableName, FeatureClo.Strings.CloDimLevelDescription );
+          Strings.CloDimLevelReadableName, Strings.CloDimLevelDescription );
       #endregion
 
 
@@ -226,7 +226,7 @@ namespace FeatureClo
             {
                _workingHours.Status = (ParameterStatus)ConfigurationValues.mx( 2 );
                // The message ends with the step size so the user sees the required multiple.
-               _workingHours.StatusMessage = string.Concat( FeatureClo.Strings.ErrorStepSize, _stepSize );
+               _workingHours.StatusMessage = string.Concat( Strings.ErrorStepSize, _stepSize );
             }
          }
 

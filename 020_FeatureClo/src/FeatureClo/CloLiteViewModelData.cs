@@ -22,7 +22,7 @@ namespace FeatureClo
         public CloLiteViewModelData(string featureId, string readableName, int featureVersion = 1, int? featureIdExtension = null)
             : base(featureId, readableName, featureVersion, featureIdExtension)
         {
-            Enabled = true;
+            FeatureEnabled = true;
 
             StepValue = STEP_VALUE;
 
@@ -171,10 +171,10 @@ namespace FeatureClo
 
         private void SetParametersCorrect()
         {
-            MaximumWorkingHours.Status = ParameterStatus.Ok;
+            MaximumWorkingHours.Status = ParameterStatus.Valid;
             MaximumWorkingHours.StatusMessage = string.Empty;
 
-            InitialPowerLevel.Status = ParameterStatus.Ok;
+            InitialPowerLevel.Status = ParameterStatus.Valid;
             InitialPowerLevel.StatusMessage = string.Empty;
         }
 

@@ -50,20 +50,20 @@ namespace FeatureClo
             // The old result is cleared before queuing, so the table stays empty until the device
             // reply is stored.
             FeatureData[FeatureSet.Clo.Enabled].Clear();
-            QueueAction(() => ReadEnabledData(node), FeatureSet.Clo.Enabled, ReadWriteStatus.ReadingData, node);
+            QueueAction(() => ReadEnabledData(node), FeatureSet.Clo.Enabled, ReadWriteStatus.Reading, node);
         }
 
         public void WriteEnabled(bool enabled, NetworkNode node)
         {
             FeatureData[FeatureSet.Clo.Enabled].Rows.Clear();
 
-            QueueAction(() => WriteEnabledData(enabled, node), FeatureSet.Clo.Enabled, ReadWriteStatus.WritingData, node);
+            QueueAction(() => WriteEnabledData(enabled, node), FeatureSet.Clo.Enabled, ReadWriteStatus.Writing, node);
         }
 
         public void ReadValues(NetworkNode node)
         {
             FeatureData[FeatureSet.Clo.Values].Clear();
-            QueueAction(() => ReadValuesData(node), FeatureSet.Clo.Values, ReadWriteStatus.ReadingData, node);
+            QueueAction(() => ReadValuesData(node), FeatureSet.Clo.Values, ReadWriteStatus.Reading, node);
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace FeatureClo
 
             FeatureData[FeatureSet.Clo.Values].Clear();
 
-            QueueAction(() => WriteValuesData(newScenesList, node), FeatureSet.Clo.Values, ReadWriteStatus.WritingData, node);
+            QueueAction(() => WriteValuesData(newScenesList, node), FeatureSet.Clo.Values, ReadWriteStatus.Writing, node);
         }
 
         protected void StoreValuesData(List<CloScene> scenes)

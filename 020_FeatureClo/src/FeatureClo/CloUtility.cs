@@ -7,6 +7,13 @@ namespace FeatureClo
 {
     public static class CloUtility
     {
+        // Schedule defaults from the configured values the CLO view model starts with; the dual
+        // channel feature reads them here.
+        public static readonly int MIN_STEP_VALUE = ConfigurationValues.Get(11);
+        public static readonly int MAX_DIM_LEVEL = ConfigurationValues.Get(10);
+        public static readonly int MIN_BURNING_HOURS = ConfigurationValues.Get(9);
+        public static readonly int MIN_WORKING_HOURS_CHANGE = ConfigurationValues.Get(21);
+
         public static ContainerParameter<CLOScene> GetDefaultSchedule(int stepValue, int cloMaxWorkingHours, int cloMaxDimLevel)
         {
             ContainerParameter<CLOScene> defaultSchedule = new ContainerParameter<CLOScene>(MessageLookup.mu(10524), string.Empty);

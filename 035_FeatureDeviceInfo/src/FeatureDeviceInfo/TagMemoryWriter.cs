@@ -12,6 +12,10 @@ namespace FeatureDeviceInfo
 {
     class TagMemoryWriter : DeviceInfoScript
     {
+        // The bank's number is given nowhere in this source tree; 2 is the first DALI bank free
+        // for application data (0 and 1 are the standard ones).
+        private const ushort BANK_APP = 2;
+
         public TagMemoryWriter(ICommunicationManager commManager)
           : base(commManager) { }
 

@@ -5,7 +5,7 @@ using FeatureGenerics.Interfaces;
 using FeatureGenerics.Scripts;
 using FeatureGenerics.ViewModel;
 using Utility;
-using Eol = Utility.FeatureSet.Eol;
+using static Utility.FeatureSet;
 
 namespace FeatureEol
 {
@@ -15,21 +15,22 @@ namespace FeatureEol
 
         /// <summary>
         /// Each known script id maps to one concrete script type; an unknown id returns null rather
-        /// than throwing.
+        /// than throwing. The three scripts are the ones of CompressorFactory.cs, in their order
+        /// there.
         /// </summary>
         public FeatureScript GetScript(string scriptId, ICommunicationManager commManager, object specialParametersObject = null)
         {
             if (scriptId == "FeatureEol.GetEolValueScript")
             {
-                return new EolSettingsScript(commManager);
+                return new PrimaryMemoryDevice(commManager);
             }
             if (scriptId == "FeatureEol.SetEolValueScript")
             {
-                return new EolAlarmScript(commManager);
+                return new SecondaryMemoryDevice(commManager);
             }
             if (scriptId == "FeatureEol.SetEolModeScript")
             {
-                return new EolTestScript(commManager);
+                return new ExtendedMemoryDevice(commManager);
             }
             return null;
         }

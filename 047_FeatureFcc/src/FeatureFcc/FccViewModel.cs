@@ -23,7 +23,7 @@ namespace FeatureFcc
 
 			// One change notification is raised after the copy so listeners see the whole new
 			// state at once.
-			this.InvokeViewModelChanged(fireAndForget: true);
+			this.InvokeViewModelChanged(forceFireEvent: true);
         }
     }
 

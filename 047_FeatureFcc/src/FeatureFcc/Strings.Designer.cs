@@ -148,5 +148,51 @@ namespace FeatureFcc {
 				return Resources.GetString(StringTable.ns(28399), resourceCulture);
 			}
 		}
+	
+		
+		/// <summary>
+		///   Looks up a localized string.
+		/// </summary>
+		internal static string TestIdLinkStatus {
+			get {
+				return Resources.GetString("TestIdLinkStatus", resourceCulture);
+			}
+		}
+		
+		/// <summary>
+		///   Looks up a localized string.
+		/// </summary>
+		internal static string TestIdContinuousWaveMode {
+			get {
+				return Resources.GetString("TestIdContinuousWaveMode", resourceCulture);
+			}
+		}
+		
+		/// <summary>
+		///   Looks up a localized string.
+		/// </summary>
+		internal static string TestIdUnmodulatedCarriers {
+			get {
+				return Resources.GetString("TestIdUnmodulatedCarriers", resourceCulture);
+			}
+		}
+		
+		/// <summary>
+		///   Looks up a localized string.
+		/// </summary>
+		internal static string TestIdQpskCarriers {
+			get {
+				return Resources.GetString("TestIdQpskCarriers", resourceCulture);
+			}
+		}
+		
+		/// <summary>
+		///   Looks up a localized string.
+		/// </summary>
+		internal static string FccZigbeeChannelFormat {
+			get {
+				return Resources.GetString("FccZigbeeChannelFormat", resourceCulture);
+			}
+		}
 	}
 }

@@ -12,7 +12,7 @@ namespace FeatureFccRed
     /// <summary>
     /// Feature plugin implementation for Fcc Red feature
     /// </summary>
-    public class FeatureFccRed : IFeaturePlugin
+    public partial class FeatureFccRed : IFeaturePlugin
     {
         #region constants
         public string FeatureId => FeatureSet.FccRed.FeatureId;

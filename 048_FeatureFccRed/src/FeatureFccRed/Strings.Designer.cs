@@ -237,5 +237,60 @@ namespace FeatureFccRed {
                 return ResourceManager.GetString("ResourceStringEighteen", resourceCulture);
             }
         }
+    
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FrtExecutionState {
+            get {
+                return ResourceManager.GetString("FrtExecutionState", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FrtTestId {
+            get {
+                return ResourceManager.GetString("FrtTestId", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FrtWirelessInterface {
+            get {
+                return ResourceManager.GetString("FrtWirelessInterface", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FrtWirelessChannel {
+            get {
+                return ResourceManager.GetString("FrtWirelessChannel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FrtLightLevel {
+            get {
+                return ResourceManager.GetString("FrtLightLevel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string CHANNEL_NOT_SUPPORTED {
+            get {
+                return ResourceManager.GetString("CHANNEL_NOT_SUPPORTED", resourceCulture);
+            }
+        }
     }
 }

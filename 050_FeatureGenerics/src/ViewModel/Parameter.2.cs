@@ -20,6 +20,17 @@ namespace FeatureGenerics.ViewModel
         }
 
         /// <summary>
+        /// Takes its limits from the range; the description is not kept, as a parameter holds no
+        /// description.
+        /// </summary>
+        public Parameter(string valueName, ValidatorInMinAndMaxRange<T> range, string readableValueName, string description) :
+            this(valueName, readableValueName)
+        {
+            Min = range.Min;
+            Max = range.Max;
+        }
+
+        /// <summary>
         /// Copies value, limits, unit, status and message; clip flag, mask and the boundary
         /// callback are not copied, so a clone uses the field defaults.
         /// </summary>

@@ -14,6 +14,10 @@ namespace FeatureGenerics.ViewModel
         /// <summary>Read through Status when no status was set and the parameter is not valid.</summary>
         InvalidValue,
         Warning,
-        Error
+        Error,
+        /// <summary>A value put back by a schedule correction, not entered by the user.</summary>
+        Original,
+        /// <summary>The value holds its "not set" mask; the view shows it empty, with no message.</summary>
+        UNSET
     }
 }

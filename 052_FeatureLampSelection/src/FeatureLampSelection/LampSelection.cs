@@ -12,13 +12,13 @@ namespace FeatureLampSelection
 		/// <summary>
 		/// The parameters
 		/// </summary>
-		private readonly Dictionary<string, Parameter> _parameters;
+		private readonly Dictionary<string, Parameter> _parameters = new Dictionary<string, Parameter>();
 
 		/// <summary>The identifier</summary>
-		private readonly Parameter<int> _id;
+		private readonly Parameter<int> _id = new Parameter<int>("Id", Strings.IdentifierMessage);
 
 		/// <summary>The version</summary>
-		private readonly Parameter<int> _version;
+		private readonly Parameter<int> _version = new Parameter<int>("Version", Strings.VersionMessage);
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="LampSelection"/> class.

@@ -274,7 +274,7 @@ namespace FeatureLampSelection
                 this.HandleAvailableLampsCasted(data);
 
                 // Outside Writing, the received lamps only refresh the temporary view model.
-                if (this.State == FeatureState.Writing)
+                if (this.State == CommLayerInterface.ReadWriteStatus.Writing)
                 {
                     if (this.VerifySelectedLamp())
                     {

@@ -43,26 +43,26 @@ namespace FeatureLampSelection
 
         static void ValidateViewModel(LampSelectionViewModelData concreteViewModel)
         {
-            // An empty lamp list only sets an Info status; validation still continues.
+            // An empty lamp list only sets a Warning status; validation still continues.
             if (concreteViewModel.SelectableLamps.Parameters.Count < 1)
             {
-                concreteViewModel.SelectableLamps.Status = ParameterStatus.Info;
+                concreteViewModel.SelectableLamps.Status = ParameterStatus.Warning;
                 concreteViewModel.SelectableLamps.StatusMessage = "Nie wczytano zastosowanych źródeł.\n";
             }
 
             // The highest valid index is one less than the lamp count; for example, three lamps
             // give Max 2.
             concreteViewModel.SelectedLampIndex.Max = concreteViewModel.SelectableLamps.Parameters.Count - 1;
-            // A value of -1 means nothing is chosen, so the first lamp is picked with Info status,
-            // returning before Success is set.
+            // A value of -1 means nothing is chosen, so the first lamp is picked with Warning status,
+            // returning before Valid is set.
             if (concreteViewModel.SelectedLampIndex.Value == -1)
             {
                 concreteViewModel.SelectedLampIndex.Value = 0;
-                concreteViewModel.SelectedLampIndex.Status = ParameterStatus.Info;
+                concreteViewModel.SelectedLampIndex.Status = ParameterStatus.Warning;
                 concreteViewModel.SelectedLampIndex.StatusMessage = "";
                 return;
             }
-            concreteViewModel.SelectedLampIndex.Status = ParameterStatus.Success;
+            concreteViewModel.SelectedLampIndex.Status = ParameterStatus.Valid;
         }
     }
 }

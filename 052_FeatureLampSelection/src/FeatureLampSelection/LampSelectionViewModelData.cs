@@ -132,9 +132,9 @@ namespace FeatureLampSelection
                 { LampSelectionParamKeys.SELECTED_LAMP_INDEX,
                       new Parameter<int>(
                           LampSelectionParamKeys.SELECTED_LAMP_INDEX,
-                          Strings.RangeMessage, 
-                          hasEnabledParams: false,
-                          featureVersion: 2  )
+                          Strings.RangeMessage)
+                      // The call named hasEnabledParams: false and featureVersion: 2, which no
+                      // Parameter constructor of FeatureGenerics takes.
                 }
             };
         }

@@ -160,6 +160,31 @@ namespace FeatureOemTraceability
         public Parameter<string> LuminaireDesignation => (Parameter<string>)Parameters[Utility.FeatureSet.OemTraceability.LuminaireDesignation];
         public Parameter<string> LuminaireIdentification => (Parameter<string>)Parameters[Utility.FeatureSet.OemTraceability.LuminaireIdentification];
 
+        // Fields of the content formats 4, 5 and 200 that the view shows. FeatureSet holds no
+        // keys for them, so each is keyed by its own name.
+        private const string LightDistributionKey = "LightDistribution";
+        private const string OemNameKey = "OemName";
+        private const string CustomerStockingNumberKey = "CustomerStockingNumber";
+        private const string LampCurrentAt100ArcPowerKey = "LampCurrentAt100ArcPower";
+        private const string FreeUseCharactersKey = "FreeUseCharacters";
+
+        /// <summary>
+        /// No text length for these fields is given in this tree; 255 stands as their limit.
+        /// </summary>
+        private const string FormatTextMaxLength = "255";
+
+        /// <summary>
+        /// 65535 marks an unset 16-bit value in the view; like the other 16-bit values of this
+        /// model, the field starts unset and the mask value is its maximum.
+        /// </summary>
+        private const int LampCurrentMaskValue = 65535;
+
+        public Parameter<string> LightDistribution => (Parameter<string>)Parameters[LightDistributionKey];
+        public Parameter<string> OemName => (Parameter<string>)Parameters[OemNameKey];
+        public Parameter<string> CustomerStockingNumber => (Parameter<string>)Parameters[CustomerStockingNumberKey];
+        public Parameter<int> LampCurrentAt100ArcPower => (Parameter<int>)Parameters[LampCurrentAt100ArcPowerKey];
+        public Parameter<string> FreeUseCharacters => (Parameter<string>)Parameters[FreeUseCharactersKey];
+
         #endregion
 
         #region Public Methods
@@ -287,6 +312,11 @@ namespace FeatureOemTraceability
                 { Utility.FeatureSet.OemTraceability.ServiceTag, new Parameter<string> (Utility.FeatureSet.OemTraceability.ServiceTag, string.Empty, CodeSource.qj(3) != default(int), (ulong)CodeSource.qj(31), CodeSource.qj(2) != default(int)) },
                 { Utility.FeatureSet.OemTraceability.LuminaireDesignation, new Parameter<string> (Utility.FeatureSet.OemTraceability.LuminaireDesignation, string.Empty, CodeSource.qj(3) != default(int), (ulong)CodeSource.qj(31), CodeSource.qj(2) != default(int)) },
                 { Utility.FeatureSet.OemTraceability.LuminaireIdentification, new Parameter<string> (Utility.FeatureSet.OemTraceability.LuminaireIdentification, string.Empty, CodeSource.qj(3) != default(int), (ulong)CodeSource.qj(31), CodeSource.qj(2) != default(int)) },
+                { LightDistributionKey, new Parameter<string> (LightDistributionKey, string.Empty, CodeSource.qj(3) != default(int), (ulong)CodeSource.qj(31), CodeSource.qj(2) != default(int)) },
+                { OemNameKey, new Parameter<string> (OemNameKey, string.Empty, CodeSource.qj(3) != default(int), (ulong)CodeSource.qj(31), CodeSource.qj(2) != default(int)) },
+                { CustomerStockingNumberKey, new Parameter<string> (CustomerStockingNumberKey, string.Empty, CodeSource.qj(3) != default(int), (ulong)CodeSource.qj(31), CodeSource.qj(2) != default(int)) },
+                { LampCurrentAt100ArcPowerKey, new Parameter<int> (LampCurrentAt100ArcPowerKey, string.Empty, CodeSource.qj(2) != default(int), (ulong)CodeSource.qj(31), CodeSource.qj(2) != default(int)) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_MilliAmpere } },
+                { FreeUseCharactersKey, new Parameter<string> (FreeUseCharactersKey, string.Empty, CodeSource.qj(3) != default(int), (ulong)CodeSource.qj(31), CodeSource.qj(2) != default(int)) },
             };
 
             // Replacing the whole dictionary means typed properties read before this call point to
@@ -418,6 +448,18 @@ namespace FeatureOemTraceability
             LuminaireIdentification.Max = FormatStringTable.qg(36349);
             LuminaireIdentification.Min = FormatStringTable.qg(36263);
             LuminaireIdentification.Value = "";
+
+            // The text fields of formats 4, 5 and 200 share the minimum of the other text fields.
+            foreach (var text in new[] { LightDistribution, OemName, CustomerStockingNumber, FreeUseCharacters })
+            {
+                text.Max = FormatTextMaxLength;
+                text.Min = FormatStringTable.qg(36263);
+                text.Value = "";
+            }
+
+            LampCurrentAt100ArcPower.Min = 0;
+            LampCurrentAt100ArcPower.Max = LampCurrentMaskValue;
+            LampCurrentAt100ArcPower.Value = LampCurrentMaskValue;
 
             // Both UseDeviceUid's starting value and HasUseDeviceUid use the same expression, so
             // they begin in agreement.

@@ -1,6 +1,5 @@
 using Utility;
 using FeatureGenerics.ViewModel;
-using FeatureGenerics.ViewModel.HelperClasses;
 
 namespace FeatureResetModulesValuesCommand
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using FeatureGenerics;
 using FeatureGenerics.ViewModel;
-using FeatureGenerics.ViewModel.HelperClasses;
 using Utility;
 
 namespace FeatureResetModulesValuesCommand

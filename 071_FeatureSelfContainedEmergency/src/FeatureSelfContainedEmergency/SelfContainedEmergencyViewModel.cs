@@ -1,20 +1,5 @@
 using System;
-using FeatureGenerics.Command;
 using FeatureGenerics.ViewModel;
-using FeatureSelfContainedEmergency.Application.Queries.GetCabinetKeyEnable;
-using FeatureSelfContainedEmergency.Application.Queries.GetCabinetStatus;
-using FeatureSelfContainedEmergency.Application.Queries.GetEmergencyUnitComState;
-using FeatureSelfContainedEmergency.Application.Queries.GetIsEmergencyMode;
-using FeatureSelfContainedEmergency.Application.Queries.GetStationCheckedIn;
-using FeatureSelfContainedEmergency.Application.ViewModelCommands.BatchUpgradeEmergencyUnits;
-using FeatureSelfContainedEmergency.Application.ViewModelCommands.EnterEmergency;
-using FeatureSelfContainedEmergency.Application.ViewModelCommands.EnterService;
-using FeatureSelfContainedEmergency.Application.ViewModelCommands.ExitEmergency;
-using FeatureSelfContainedEmergency.Application.ViewModelCommands.ExitService;
-using FeatureSelfContainedEmergency.Application.ViewModelCommands.ForceLibraryDockRockerSwitch;
-using FeatureSelfContainedEmergency.Application.ViewModelCommands.TurnOffPowerSupply;
-using FeatureSelfContainedEmergency.Application.ViewModelCommands.TurnOnPowerSupply;
-using FeatureSelfContainedEmergency.Application.ViewModelCommands.UpgradeEmergencyUnit;
 using Utility;
 
 namespace FeatureSelfContainedEmergency

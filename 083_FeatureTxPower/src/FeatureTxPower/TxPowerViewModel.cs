@@ -1,6 +1,4 @@
-using FeatureGenerics.Attributes;
 using FeatureGenerics.ViewModel;
-using FeatureGenerics.Validation;
 using Utility;
 using FeatureGenerics;
 

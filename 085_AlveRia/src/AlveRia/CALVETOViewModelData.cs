@@ -46,6 +46,11 @@ namespace AlveRia
         }
 
         /// <summary>
+        /// New models start enabled.
+        /// </summary>
+        private const bool FeatureEnabledByDefault = true;
+
+        /// <summary>
         /// Gets or sets whether calveto is write.
         /// </summary>
         public bool IsCALVETOWrite

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CommLayerInterface;
 using FeaturesHandler;
+using FeaturesHandler.DataHandler;
 
 namespace MultiOne.Forms
 {

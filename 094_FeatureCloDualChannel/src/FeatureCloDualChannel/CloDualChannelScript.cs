@@ -41,13 +41,13 @@ namespace FeatureCloDualChannel
             // Both channel tables use the same byte columns for hours and dim level, so values
             // above 255 cannot be stored.
             channelOne.Columns.Add($"{Clo.StrHrs}s", typeof(byte));
-            channelOne.Columns.Add($"{Clo.StrDimLevel}s", typeof(byte));
+            channelOne.Columns.Add(Clo.StrDimLevel, typeof(byte));
 
             FeatureData.Add(FeatureSet.CloDualChannel.ChannelOneSettings, channelOne);
 
             var channelTwo = new DataTable();
             channelTwo.Columns.Add($"{Clo.StrHrs}s", typeof(byte));
-            channelTwo.Columns.Add($"{Clo.StrDimLevel}s", typeof(byte));
+            channelTwo.Columns.Add(Clo.StrDimLevel, typeof(byte));
 
             FeatureData.Add(FeatureSet.CloDualChannel.ChannelTwoSettings, channelTwo);
 

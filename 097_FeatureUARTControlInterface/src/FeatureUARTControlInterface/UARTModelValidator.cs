@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
-using FeatureCommonData.CommunicationParameters;
 using FeatureGenerics;
-using FeatureGenerics.FeatureSpecificHandler;
 using FeatureGenerics.ViewModel;
 using static FeatureCommonData.PowerManagement.DeviceCogsPowerManagementConstants;
 
@@ -110,7 +108,7 @@ namespace FeatureUARTControlInterface
                         // Values above the limit are replaced by the limit itself, so "300"
                         // becomes "240".
                         model.FailureDetectionTimeout.Value = FailureDetectionTimeout_Value.ToString();
-                        model.FailureDetectionTimeout.Status = ParameterStatus.Success;
+                        model.FailureDetectionTimeout.Status = ParameterStatus.Valid;
                         model.FailureDetectionTimeout.StatusMessage = string.Empty;
                     }
                     else
@@ -135,7 +133,7 @@ namespace FeatureUARTControlInterface
                     {
                         // Values above the limit are clamped, so "70000" becomes "65535".
                         model.SlaveAddress.Value = CHANNEL_ADDRESS_MAX_VALUE.ToString();
-                        model.SlaveAddress.Status = ParameterStatus.Success;
+                        model.SlaveAddress.Status = ParameterStatus.Valid;
                         model.SlaveAddress.StatusMessage = string.Empty;
                     }
                     else
@@ -224,13 +222,13 @@ namespace FeatureUARTControlInterface
                     // Out-of-range levels are clamped to TWO. Their StatusMessage is left as it
                     // was.
                     ch.PoweronLevel.Value = (int)MaskCoGSLevel.TWO;
-                    ch.PoweronLevel.Status = ParameterStatus.Success;
+                    ch.PoweronLevel.Status = ParameterStatus.Valid;
                 }
 
                 if ((ch.SystemFailureLevel.Value != (int)MaskCoGSLevel.ZERO) && (ch.SystemFailureLevel.Value > (int)MaskCoGSLevel.TWO))
                 {
                     ch.SystemFailureLevel.Value = (int)MaskCoGSLevel.TWO;
-                    ch.SystemFailureLevel.Status = ParameterStatus.Success;
+                    ch.SystemFailureLevel.Status = ParameterStatus.Valid;
                 }
 
                 // The address is round-tripped through its string form so the same leading-zero
@@ -242,7 +240,7 @@ namespace FeatureUARTControlInterface
                     {
                         // Addresses above 255 are clamped, so 300 becomes 255.
                         ch.ChannelAddress.Value = MASK_value;
-                        ch.ChannelAddress.Status = ParameterStatus.Success;
+                        ch.ChannelAddress.Status = ParameterStatus.Valid;
                         ch.ChannelAddress.StatusMessage = string.Empty;
                     }
                     else

@@ -63,5 +63,42 @@ namespace LordeMex.Features {
                 return ResourceManager.GetString("SliderMark", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to RESET_MODULES_VALUES.
+        /// </summary>
+        internal static string RESET_MODULES_VALUES {
+            get {
+                return ResourceManager.GetString("RESET_MODULES_VALUES", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to RESET_MODULES_VALUES_COMMAND_LABEL.
+        /// </summary>
+        internal static string RESET_MODULES_VALUES_COMMAND_LABEL {
+            get {
+                return ResourceManager.GetString("RESET_MODULES_VALUES_COMMAND_LABEL", resourceCulture);
+            }
+        }
+    
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {1}{0}.
+        /// </summary>
+        internal static string Emergency_SliderArcPowerUnit {
+            get {
+                return ResourceManager.GetString("Emergency_SliderArcPowerUnit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Emergency_SliderPercentageUnit.
+        /// </summary>
+        internal static string Emergency_SliderPercentageUnit {
+            get {
+                return ResourceManager.GetString("Emergency_SliderPercentageUnit", resourceCulture);
+            }
+        }
     }
 }

@@ -22,6 +22,15 @@ namespace LordeMex.Features
         private ZentevikDataGridView dgvValues;
 
         /// <summary>
+        /// Column indices of the grid, in the order the columns are added: PWM first, then RPM.
+        /// </summary>
+        private enum tableValues
+        {
+            PWM,
+            OutputRPM
+        }
+
+        /// <summary>
         /// Creates the control with an empty table of values.
         /// </summary>
         public ZentevikActiveCoolingTableControl()

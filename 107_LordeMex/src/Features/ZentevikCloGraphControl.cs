@@ -139,7 +139,7 @@ namespace LordeMex.Features
         private List<GraphPoint> CreateOneDimensionalGraphPointList()
         {
             var result = new List<GraphPoint>();
-            var defaultPoint = new GraphPoint();
+            var defaultPoint = new GraphPoint(0, 0);
 
             for (int cloValueIndex = 0; cloValueIndex < _cloValues.Count; cloValueIndex += 1)
             {
@@ -180,7 +180,7 @@ namespace LordeMex.Features
         private List<GraphPoint> CreateTwoDimensionalGraphPointList()
         {
             var result = new List<GraphPoint>();
-            var defaultPoint = new GraphPoint();
+            var defaultPoint = new GraphPoint(0, 0);
 
             for (int cloValueIndex = 0; cloValueIndex < _cloValues.Count; cloValueIndex += 1)
             {

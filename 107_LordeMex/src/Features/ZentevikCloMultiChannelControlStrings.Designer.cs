@@ -49,6 +49,18 @@ namespace LordeMex.Features {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string WorkHourNoteMessage {
+            get {
+                return ResourceManager.GetString("WorkHourNoteMessage", resourceCulture);
+            }
+        }
+        
+        internal static string DimLevelNoteMessage {
+            get {
+                return ResourceManager.GetString("DimLevelNoteMessage", resourceCulture);
+            }
+        }
+        
         internal static string ResourceStringFirst {
             get {
                 return ResourceManager.GetString("ColorModeStringMultiChannel", resourceCulture);

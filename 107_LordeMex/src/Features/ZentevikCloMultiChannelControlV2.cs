@@ -1080,6 +1080,16 @@ namespace LordeMex.Features {
         private void SetEnabledDelegate() {
             chkEnable.Checked = _enabledValue;
         }
+
+        /// <summary>
+        /// As in the dual channel control, setting IsEnabled switches every channel grid on,
+        /// whatever ConfiguringAllowed holds.
+        /// </summary>
+        private void SynchEnabledStatesDelegate() {
+            foreach (var dgv in _dataGridViews) {
+                dgv.Enabled = true;
+            }
+        }
         #endregion
     }
 }

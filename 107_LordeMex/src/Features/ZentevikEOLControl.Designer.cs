@@ -6,8 +6,8 @@ namespace LordeMex.Features
 	partial class ZentevikEOLControl
 	{
 		private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-		private LordeMex.Features.ZentevikSlider zentevikSlider1;
-		private LordeMex.Features.ZentevikCheckBox enabledCheckBox;
+		private LordeMex.ZentevikSlider zentevikSlider1;
+		private LordeMex.ZentevikCheckBox enabledCheckBox;
 
 		#region Component Designer generated code
 
@@ -18,8 +18,8 @@ namespace LordeMex.Features
 		private void InitializeComponent()
 		{
 			this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
-			this.enabledCheckBox = new LordeMex.Features.ZentevikCheckBox();
-			this.zentevikSlider1 = new LordeMex.Features.ZentevikSlider();
+			this.enabledCheckBox = new LordeMex.ZentevikCheckBox();
+			this.zentevikSlider1 = new LordeMex.ZentevikSlider();
 			tableLayoutPanel1.SuspendLayout();
 			this.SuspendLayout();
 			// 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Automation;
 using Utility;
-using LordeMex.Common;
 using FeatureGenerics;
 
 namespace LordeMex.Features
@@ -277,7 +276,7 @@ namespace LordeMex.Features
     /// </summary>
     private void OnZentevikCheckBoxFeatureEnabledChange(object sender, EventArgs e)
     {
-      UpdateLevelUnit();
+      UpdateLevelLabels();
       OnFeatureEnabledChanged();
     }
 
@@ -397,7 +396,7 @@ namespace LordeMex.Features
       slideEmergencyLevel.Maximum = 44;
       chkEmergencyEnabled.Checked = false;
       chkDimmingAllowed.Checked = false;
-      UpdateLevelUnit();
+      UpdateLevelLabels();
 
       // The decorators wrap controls created by InitializeComponent, so they can only be built
       // after it. Until then the StatusMessage properties have nothing to read.

@@ -158,7 +158,7 @@ namespace LordeMex.Features {
             this.lblStatusPassword.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(53)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
             this.lblStatusPassword.Location = new System.Drawing.Point(435, 257);
             this.lblStatusPassword.Name = "lblStatusPassword";
-            this.lblStatusPassword.PredefinedForeColor = LordeMex.ZentevikLabel.AllowedForeColors.LightRed;
+            this.lblStatusPassword.PredefinedForeColor = LordeMex.ZentevikLabel.AllowedForeColors.Red;
             this.lblStatusPassword.Size = new System.Drawing.Size(530, 27);
             this.lblStatusPassword.TabIndex = 73;
             this.lblStatusPassword.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -237,7 +237,7 @@ namespace LordeMex.Features {
             this.lblStatusVerifyPassword.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(53)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
             this.lblStatusVerifyPassword.Location = new System.Drawing.Point(435, 103);
             this.lblStatusVerifyPassword.Name = "lblStatusVerifyPassword";
-            this.lblStatusVerifyPassword.PredefinedForeColor = LordeMex.ZentevikLabel.AllowedForeColors.LightRed;
+            this.lblStatusVerifyPassword.PredefinedForeColor = LordeMex.ZentevikLabel.AllowedForeColors.Red;
             this.lblStatusVerifyPassword.Size = new System.Drawing.Size(530, 27);
             this.lblStatusVerifyPassword.TabIndex = 130;
             this.lblStatusVerifyPassword.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Utility;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 namespace LordeMex.Features {
     using System.ComponentModel;
 
@@ -432,7 +432,7 @@ namespace LordeMex.Features {
                 var checkAllFeatures = new ZentevikCheckBox {
                     LabelText = SELECT_ALL,
                     Tag = SELECT_ALL,
-                    Style = ZentevikCheckBox.DisplayStyle.Some_Label,
+                    Style = ZentevikCheckBox.DisplayStyle.White,
                     Checked = _features.All(f => f.Selected)
                 };
                 // Subscribed only after Checked is set in the initializer, so the initial state
@@ -449,7 +449,7 @@ namespace LordeMex.Features {
                     var checkbox = new ZentevikCheckBox {
                         LabelText = feature.ShortName,
                         Tag = feature.FeatureId,
-                        Style = ZentevikCheckBox.DisplayStyle.Some_Label,
+                        Style = ZentevikCheckBox.DisplayStyle.White,
                         Checked = feature.Selected,
                         Width = 529
                     };
@@ -509,6 +509,27 @@ namespace LordeMex.Features {
             // Raised once after all boxes and features are updated. FireFeatureEnabledChanged
             // still checks FireEvents.
             FireFeatureEnabledChanged();
+        }
+
+        /// <summary>
+        /// Brings every checkbox in line with ConfiguringAllowed and the feature models; the
+        /// select-all box follows whether all features are selected. Handlers are detached while
+        /// setting Checked, so nothing is echoed back.
+        /// </summary>
+        void CheckAllFeaturesTrigger() {
+            chkEnabled.Enabled = _configuringAllowed;
+            foreach (ZentevikCheckBox chk in _checkboxes) {
+                chk.Enabled = _configuringAllowed;
+                if (chk.Tag.ToString() == SELECT_ALL) {
+                    chk.CheckChangedEvent -= CheckAllFeatures_CheckChangedEvent;
+                    chk.Checked = _features.All(f => f.Selected);
+                    chk.CheckChangedEvent += CheckAllFeatures_CheckChangedEvent;
+                } else {
+                    chk.CheckChangedEvent -= FeatureEnabledEvent;
+                    chk.Checked = _features.First(f => f.FeatureId == chk.Tag.ToString()).Selected;
+                    chk.CheckChangedEvent += FeatureEnabledEvent;
+                }
+            }
         }
 
         void FireFeatureEnabledChanged() {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using LordeMex.Features.Languages;
 using Utility;
 
 namespace LordeMex.Features

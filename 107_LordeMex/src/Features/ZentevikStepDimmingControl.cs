@@ -720,6 +720,21 @@ namespace LordeMex.Features
         }
 
         /// <summary>
+        /// The enable box follows the enabling right; the mode and the dim levels follow the
+        /// configuring right while the feature is enabled.
+        /// </summary>
+        private void UpdateEnabledState()
+        {
+            chkEnabled.Enabled = _enablingAllowed;
+
+            var configurable = _configuringAllowed && chkEnabled.Checked;
+            grpMode.Enabled = configurable;
+            slrBiActiveDimLevel.Enabled = configurable;
+            slrTriLine1DimLevel.Enabled = configurable;
+            slrTriLine2DimLevel.Enabled = configurable;
+        }
+
+        /// <summary>
         /// Creates and lays out the child controls.
         /// </summary>
         private void InitializeComponent()

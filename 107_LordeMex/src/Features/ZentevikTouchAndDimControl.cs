@@ -3,10 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using ZentevikGeneric.Languages;
-using ResourceControl;
 using Utility;
-using Utility.DaliAddressingTypes;
 
 namespace LordeMex.Features
 {
@@ -613,6 +610,15 @@ namespace LordeMex.Features
 
             Threading.ExecuteAction(ChangeEnabledFirstRowVisibility, this);
             Threading.ExecuteAction(ChangeEnabledLastRowVisibility, this);
+        }
+
+        /// <summary>
+        /// Announces the enabled box's new state; OnFeatureEnabledChanged stays silent while events
+        /// are suspended.
+        /// </summary>
+        private void UpdateFeatureEnabledState()
+        {
+            OnFeatureEnabledChanged(this, EventArgs.Empty);
         }
 
         private void OnFeatureEnabledChanged(Object sender, EventArgs e)

@@ -102,14 +102,14 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				this.doc();
+				this.CheckDisposed();
 				// Reads the combo box rather than _configMode, so a selection made in the view is
 				// returned too.
 				return (int)this.cboControlProtocol.SelectedValue;
 			}
 			set
 			{
-				this.doc();
+				this.CheckDisposed();
 				// Skips the view update when the value is unchanged.
 				if (this._configMode != value)
                 {
@@ -129,12 +129,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				this.doc();
+				this.CheckDisposed();
 				return this._numberOfActiveChannels;
 			}
 			set
 			{
-				this.doc();
+				this.CheckDisposed();
 				this._numberOfActiveChannels = value;
 				Threading.ExecuteAction(new Action(this.dog), (Control)this);
 			}
@@ -144,12 +144,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				this.doc();
+				this.CheckDisposed();
 				return this._maxNumberOfChannels;
 			}
 			set
 			{
-				this.doc();
+				this.CheckDisposed();
 				this._maxNumberOfChannels = value;
 				// Clamps through the property so the active-count refresh also runs. Example: max
 				// 8 with 12 active sets active to 8.
@@ -163,12 +163,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				this.doc();
+				this.CheckDisposed();
 				return this._minNumberOfChannels;
 			}
 			set
 			{
-				this.doc();
+				this.CheckDisposed();
 				// Only stored; unlike the other setters, no view refresh follows.
 				this._minNumberOfChannels = value;
 			}

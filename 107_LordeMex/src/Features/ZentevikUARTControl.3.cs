@@ -286,7 +286,7 @@ namespace LordeMex.Features
 		{
 			// Binding comes before setting SelectedValue so that defaultConfigMode has an item to
 			// match.
-			BindToCombo(cboControlProtocol, configurations, defaultConfigMode);
+			AssignDataSource(cboControlProtocol, configurations, defaultConfigMode);
 			cboControlProtocol.SelectedValue = defaultConfigMode;
 		}
 

@@ -108,7 +108,7 @@ namespace LordeMex.Features
 
 			// The delegate is copied to a local first, so a subscriber removed between the null
 			// check and the call cannot cause a NullReferenceException.
-			EventHandler handler = dnp;
+			EventHandler handler = ControlProtocolChanged;
 
 			if (handler == null)
 			{
@@ -132,12 +132,12 @@ namespace LordeMex.Features
 				return;
 			}
 
-			// The count is stored before dno is raised, so it is already up to date when
+			// The count is stored before NumberOfActiveChannelsChanged is raised, so it is already up to date when
 			// subscribers run. While _holdEvents is set, this handler returns first and
 			// _numberOfActiveChannels is not updated even if the selection changed.
 			_numberOfActiveChannels = GetSelectedIndex(cboNumberOfChannels);
 
-			EventHandler localNumberOfChannels_Changed = dno;
+			EventHandler localNumberOfChannels_Changed = NumberOfActiveChannelsChanged;
 
 			if (localNumberOfChannels_Changed == null)
 			{
@@ -269,7 +269,7 @@ namespace LordeMex.Features
 		/// <param name="e">event arguments</param>
 		private void ProxyMethodUARTOutputData_DataBindingComplete(object sender, EventArgs e)
 		{
-			// The incoming event arguments are dropped, and subscribers of dnq get
+			// The incoming event arguments are dropped, and subscribers of ChangedFailureDetectionTimeout get
 			// EventArgs.Empty.
 			OnProxyMethodUARTOutputData_DataBindingComplete();
 		}
@@ -284,7 +284,7 @@ namespace LordeMex.Features
 				return;
 			}
 
-			EventHandler handler = dnq;
+			EventHandler handler = ChangedFailureDetectionTimeout;
 
 			if (handler == null)
 			{

@@ -228,16 +228,16 @@ namespace FeatureActiLume.DataHandler
         private Scripts.ActiLumeGeneralData CreateValueData()
         {
             Scripts.ActiLumeGeneralData data = new Scripts.ActiLumeGeneralData();
-            data.region = Model.Region.Value;
-            data.burnIn = Model.BurnIn.Value;
-            data.walkTest = Model.WalkTest.Value;
-            data.mode = Model.Mode.Value;
-            data.configuration = Model.Configuration.Value;
-            data.irChannel = Model.IrChannel.Value;
-            data.sendHvacMessages = Model.SendHvacMessages.Value;
-            data.calibratedSetpoint = Model.CalibratedSetpoint.Value;
-            data.occupancySharing = Model.OccupancySharing.Value;
-            data.fadeTime = Model.FadeTime.Value;
+            data.Region = Model.Region.Value;
+            data.BurnIn = Model.BurnIn.Value;
+            data.WalkTest = Model.WalkTest.Value;
+            data.Mode = Model.Mode.Value;
+            data.DaliConfig = Model.Configuration.Value;
+            data.IrChannel = Model.IrChannel.Value;
+            data.SendHVACMessages = Model.SendHvacMessages.Value;
+            data.CalibratedSetpoint = Model.CalibratedSetpoint.Value;
+            data.OccupancySharing = Model.OccupancySharing.Value;
+            data.FadeTime = Model.FadeTime.Value;
             return data;
         }
         #endregion

@@ -308,63 +308,63 @@ namespace FeatureActiLume.ViewModel
                     new Parameter<int>(
                         ParameterNames.RegionKey,
                         "Region",
-                        showable: true,
-                        propertyId: unchecked((ulong)ActiLumeWirelessPropertyID.Region),
-                        isConfigOnlyParameter: false)
+                        true,
+                        unchecked((ulong)ActiLumeWirelessPropertyID.Region),
+                        false)
                 },
                 {
                     ParameterNames.Mode, 
                     new Parameter<int>(
                         ParameterNames.Mode,
                         "Mode",
-                        showable: true,
-                        propertyId: unchecked((ulong)ActiLumeWirelessPropertyID.Mode),
-                        isConfigOnlyParameter: false)
+                        true,
+                        unchecked((ulong)ActiLumeWirelessPropertyID.Mode),
+                        false)
                 },
                 {
                     ParameterNames.CalibratedSetpointKey, 
                     new Parameter<int>(
                         ParameterNames.CalibratedSetpointKey,
                         "Setpoint",
-                        showable: true,
-                        propertyId: unchecked((ulong)ActiLumeWirelessPropertyID.CalibratedSetpoint),
-                        isConfigOnlyParameter: false){ Unit = FeatureGenericStrings.ViewModel_Lux }
+                        true,
+                        unchecked((ulong)ActiLumeWirelessPropertyID.CalibratedSetpoint),
+                        false){ Unit = FeatureGenericStrings.ViewModel_Lux }
                 },
                 {
                     ParameterNames.IrChannelKey,
                     new Parameter<int>(
                         ParameterNames.IrChannelKey,
                         "IR Channel",
-                        showable: true,
-                        propertyId: unchecked((ulong)ActiLumeWirelessPropertyID.IrChannel),
-                        isConfigOnlyParameter: false)
+                        true,
+                        unchecked((ulong)ActiLumeWirelessPropertyID.IrChannel),
+                        false)
                 },
                 {
                     ParameterNames.BurnInKey, 
                     new Parameter<bool>(
                         ParameterNames.BurnInKey,
                         "Burn In",
-                        showable: true,
-                        propertyId: unchecked((ulong)ActiLumeWirelessPropertyID.BurnIn),
-                        isConfigOnlyParameter: false)
+                        true,
+                        unchecked((ulong)ActiLumeWirelessPropertyID.BurnIn),
+                        false)
                 },
                 {
                     ParameterNames.SetpointCorrectionFactorKey, 
                     new Parameter<int>(
                         ParameterNames.SetpointCorrectionFactorKey,
                         "Setpoint Correction",
-                        showable: true,
-                        propertyId: unchecked((ulong)ActiLumeWirelessPropertyID.SetpointCorrectionFactor),
-                        isConfigOnlyParameter: false){ Unit = FeatureGenericStrings.ViewModel_Percentage }
+                        true,
+                        unchecked((ulong)ActiLumeWirelessPropertyID.SetpointCorrectionFactor),
+                        false){ Unit = FeatureGenericStrings.ViewModel_Percentage }
                 },
                 {
                     ParameterNames.OccupancyModeOverrideKey, 
                     new Parameter<int>(
                         ParameterNames.OccupancyModeOverrideKey,
                         "Occupancy Mode Override",
-                        showable: true,
-                        propertyId: unchecked((ulong)ActiLumeWirelessPropertyID.OccupancyModeOverride),
-                        isConfigOnlyParameter: false)
+                        true,
+                        unchecked((ulong)ActiLumeWirelessPropertyID.OccupancyModeOverride),
+                        false)
                 }
             };
         }

@@ -35,6 +35,9 @@ namespace FeatureActiLume.ViewModel
         public static string GroupBasedLinking { get; } = nameof(GroupBasedLinking);
         public static string GroupBasedLinkingValue { get; } = nameof(GroupBasedLinkingValue);
         public static string GroupModeValue { get; } = nameof(GroupModeValue);
+        public static string DaylightOverride { get; } = nameof(DaylightOverride);
+        public static string DaylightSwitching { get; } = nameof(DaylightSwitching);
+        public static string DaylightRegulation { get; } = nameof(DaylightRegulation);
 
         #endregion
     }

@@ -52,32 +52,32 @@ namespace FeatureActiLume.ViewModel
             // Min and Max come from the smallest and largest keys of each defaults table, so
             // values between keys fall inside the range even when the table has no entry for them.
             // Min() throws if a table is empty.
-            Parameters[ActiLumeModeParameters.HoldTimer].Min = holdTimerValues.Keys.Min();
-            Parameters[ActiLumeModeParameters.HoldTimer].Max = holdTimerValues.Keys.Max();
+            ((Parameter<int>)Parameters[ActiLumeModeParameters.HoldTimer]).Min = holdTimerValues.Keys.Min();
+            ((Parameter<int>)Parameters[ActiLumeModeParameters.HoldTimer]).Max = holdTimerValues.Keys.Max();
 
             var backgroundLevels = ActiLumeModeViewModelDefaults.BackgroundLevels;
-            Parameters[ActiLumeModeParameters.ProlongTimeBackgroundLevel].Min = backgroundLevels.Keys.Min();
-            Parameters[ActiLumeModeParameters.ProlongTimeBackgroundLevel].Max = backgroundLevels.Keys.Max();
+            ((Parameter<int>)Parameters[ActiLumeModeParameters.ProlongTimeBackgroundLevel]).Min = backgroundLevels.Keys.Min();
+            ((Parameter<int>)Parameters[ActiLumeModeParameters.ProlongTimeBackgroundLevel]).Max = backgroundLevels.Keys.Max();
 
             var smartTimerValues = ActiLumeModeViewModelDefaults.SmartTimerValues;
-            Parameters[ActiLumeModeParameters.SmartTimer].Min = smartTimerValues.Keys.Min();
-            Parameters[ActiLumeModeParameters.SmartTimer].Max = smartTimerValues.Keys.Max();
+            ((Parameter<int>)Parameters[ActiLumeModeParameters.SmartTimer]).Min = smartTimerValues.Keys.Min();
+            ((Parameter<int>)Parameters[ActiLumeModeParameters.SmartTimer]).Max = smartTimerValues.Keys.Max();
             
             var prolongTimeValues = ActiLumeModeViewModelDefaults.ProlongTimerValues;
-            Parameters[ActiLumeModeParameters.ProlongTimer].Min = prolongTimeValues.Keys.Min();
-            Parameters[ActiLumeModeParameters.ProlongTimer].Max = prolongTimeValues.Keys.Max();
+            ((Parameter<int>)Parameters[ActiLumeModeParameters.ProlongTimer]).Min = prolongTimeValues.Keys.Min();
+            ((Parameter<int>)Parameters[ActiLumeModeParameters.ProlongTimer]).Max = prolongTimeValues.Keys.Max();
             
             var graceTimeValues = ActiLumeModeViewModelDefaults.GraceTimerValues;
-            Parameters[ActiLumeModeParameters.GraceTimer].Min = graceTimeValues.Keys.Min();
-            Parameters[ActiLumeModeParameters.GraceTimer].Max = graceTimeValues.Keys.Max();
+            ((Parameter<int>)Parameters[ActiLumeModeParameters.GraceTimer]).Min = graceTimeValues.Keys.Min();
+            ((Parameter<int>)Parameters[ActiLumeModeParameters.GraceTimer]).Max = graceTimeValues.Keys.Max();
 
             var lightStatusValues = ActiLumeModeViewModelDefaults.LightStatusValues;
-            Parameters[ActiLumeModeParameters.LightStatus].Min = lightStatusValues.Keys.Min();
-            Parameters[ActiLumeModeParameters.LightStatus].Max = lightStatusValues.Keys.Max();
+            ((Parameter<int>)Parameters[ActiLumeModeParameters.LightStatus]).Min = lightStatusValues.Keys.Min();
+            ((Parameter<int>)Parameters[ActiLumeModeParameters.LightStatus]).Max = lightStatusValues.Keys.Max();
 
             var retentionTimes = ActiLumeModeViewModelDefaults.RetentionTimes;
-            Parameters[ActiLumeModeParameters.RetentionTime].Min = retentionTimes.Keys.Min();
-            Parameters[ActiLumeModeParameters.RetentionTime].Max = retentionTimes.Keys.Max();
+            ((Parameter<int>)Parameters[ActiLumeModeParameters.RetentionTime]).Min = retentionTimes.Keys.Min();
+            ((Parameter<int>)Parameters[ActiLumeModeParameters.RetentionTime]).Max = retentionTimes.Keys.Max();
 
             // The container is looked up and cast again for each entry; its Count is
             // NUMBER_OF_MODES as built in InitializeParameterDictionary.
@@ -566,7 +566,7 @@ namespace FeatureActiLume.ViewModel
                 // enabled. If both have it disabled, a difference in that flag does not count as a
                 // mismatch. The DaylightRegulation compare above already catches a mismatch in
                 // regulation.
-                if (groupData.DaylightRegulation.Value == (int)ActiLumeGroupDaylightRegulationValues.Enabled)
+                if (groupData.DaylightRegulation.Value)
                 {
                     isEqual &= groupData.ActivateDaylightRegulation.Equals(otherGroupData.ActivateDaylightRegulation);
                 }

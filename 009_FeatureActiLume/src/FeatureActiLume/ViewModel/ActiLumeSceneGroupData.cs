@@ -14,10 +14,10 @@ namespace FeatureActiLume.ViewModel
     {
         #region Fields
 
-        private readonly Parameter<int> _dimLevel;
+        private readonly Parameter<int> _dimLevel = new Parameter<int>(FeatureActiLumeStrings.EnvironmentalManagement);
 
-        private readonly Parameter<bool> _enableDaylight;
-        private readonly Parameter<bool> _overrideDaylight;
+        private readonly Parameter<bool> _enableDaylight = new Parameter<bool>(FeatureActiLumeStrings.EnableDaylight);
+        private readonly Parameter<bool> _overrideDaylight = new Parameter<bool>(FeatureActiLumeStrings.DaylightOverride);
         private readonly Dictionary<string, Parameter> _parameters;
         #endregion
 

@@ -14,37 +14,37 @@ namespace FeatureActiLume.ViewModel
         /// <summary>
         /// Dictionary which keeps the parameter and their names.
         /// </summary>
-        private readonly Dictionary<string, Parameter> _parameters;
+        private readonly Dictionary<string, Parameter> _parameters = new Dictionary<string, Parameter>();
 
         /// <summary>
         /// Occupancy/Vacancy parameter.
         /// </summary>
-        private readonly Parameter<int> _occupancyMode;
+        private readonly Parameter<int> _occupancyMode = new Parameter<int>(ParameterResources.OccupancyMode);
 
         /// <summary>
         /// Daylight Override Parameter.
         /// </summary>
-        private readonly Parameter<bool> _daylightOverride;
+        private readonly Parameter<bool> _daylightOverride = new Parameter<bool>(ParameterResources.DaylightOverride);
 
         /// <summary>
         /// Daylight Switching Parameter.
         /// </summary>
-        private readonly Parameter<bool> _daylightSwitching;
+        private readonly Parameter<bool> _daylightSwitching = new Parameter<bool>(ParameterResources.DaylightSwitching);
 
         /// <summary>
         /// Daylight Regulation Parameter.
         /// </summary>
-        private readonly Parameter<bool> _daylightRegulation;
+        private readonly Parameter<bool> _daylightRegulation = new Parameter<bool>(ParameterResources.DaylightRegulation);
 
         /// <summary>
         /// Parameter that represents daylight regulation offset.
         /// </summary>
-        private readonly Parameter<int> _daylightOffset;
+        private readonly Parameter<int> _daylightOffset = new Parameter<int>(ParameterResources.DaylightRegulationOffset);
 
         /// <summary>
         /// Switch-on level parameter.
         /// </summary>
-        private readonly Parameter<int> _switchOnLevel;
+        private readonly Parameter<int> _switchOnLevel = new Parameter<int>(ParameterResources.SwitchOnLevel);
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ActiLumeWiredModeGroupData"/> class.

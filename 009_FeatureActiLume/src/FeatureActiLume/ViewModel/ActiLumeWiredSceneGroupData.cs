@@ -85,7 +85,7 @@ namespace FeatureActiLume.ViewModel
             this.DimBehavior.Copy(otherModel.DimBehavior);
             this.DimLevel.Copy(otherModel.DimLevel);
             this.SetupHandlers();
-            this.InvokeParameterChanged(ParameterChangedEventArgs.PropertyName.ParameterChanged);
+            this.InvokeParameterChanged(ParameterChangedEventArgs.PropertyName.Value);
         }
 
         public override bool Equals(Parameter other)

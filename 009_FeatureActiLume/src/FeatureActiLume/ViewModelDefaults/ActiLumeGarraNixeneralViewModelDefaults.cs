@@ -8,6 +8,16 @@ namespace FeatureActiLume.ViewModelDefaults
 	/// </summary>
 	public static class ActiLumeGarraNixeneralViewModelDefaults
 	{
+		/// <summary>
+		/// The wireless general feature has no enable switch.
+		/// </summary>
+		public static bool HasEnabled => false;
+
+		/// <summary>
+		/// Burn-in is off by default.
+		/// </summary>
+		public static bool BurnIn => false;
+
 		public static Dictionary<int, string> IrChannels
 		{
 			get

@@ -18,6 +18,20 @@ namespace FeatureActiLume.ViewModelDefaults
 
         public static int MaxDimLevel => 0x15;
 
+        /// <summary>
+        /// Groups a scene holds when the node has no full functionality.
+        /// </summary>
+        public static int ValuesPerScene => 1;
+
+        /// <summary>
+        /// Keys of the scene's parameters: the group container and each group's two values.
+        /// </summary>
+        public static string GroupDataParameterName => "GroupData";
+
+        public static string DimBehaviorParameterName => "DimBehavior";
+
+        public static string DimLevelParameterName => "DimLevel";
+
         public static Dictionary<int, string> DimBehaviors => new Dictionary<int, string>
                                                             {
                                                                 {0x00, "Scene_DimBehaviorLevel7"},

@@ -117,7 +117,7 @@ namespace MultiOne.Features.View
                 return;
             }
 
-            _control.ConfiguringAllowed = _privileges.OperationAllowedOnFeature(AlveRia, FeatureOperation.ConfigurationModify);
+            _control.ConfiguringAllowed = _privileges.OperationAllowedOnFeature(Feature.AlveRia, FeatureOperation.ConfigurationModify);
         }
 
         private void ZentevikCalvetoValueChanged(object sender, EventArgs e)

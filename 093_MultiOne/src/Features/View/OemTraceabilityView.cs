@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using FeatureGenerics;
 using FeatureGenerics.ViewModel;
 using FeatureOemTraceability;
-using FeatureOemTraceability.Properties;
 using LordeMex;
 using LordeMex.Features;
 using PrivilegesWrapper;

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
-using FeatureGenerics.UI.View;
 using FeatureSrBridgeRelaySwitchedOutput;
 using LordeMex.Features;
-using PrivilegesWlApi;
 using PrivilegesWrapper;
 
 namespace MultiOne.Features.View

@@ -1,10 +1,8 @@
 using FeatureGenerics.ViewModel;
-using MultiOne.Forms.MainForm;
 using MultiOne.Privileges;
 using CommLayerInterface;
 using DatabaseHandler;
 using DatabaseHandler.EcoFactoryLink;
-using DatabaseHandler.Privileges;
 using DeviceLayerInterface;
 using FeaturesHandler;
 using System;

@@ -1,0 +1,10 @@
+namespace FeatureLumiStep
+{
+    /// <summary>
+    /// Device-specific defaults for the LumiStep feature.
+    /// </summary>
+    internal interface ILumiStepDeviceSpecificDefaults
+    {
+        bool Enabled { get; }
+    }
+}
