@@ -30,7 +30,10 @@ namespace CommLayerInterface
         None,
         DataHandler,
         LPD443,
-        MasterDevice
+        MasterDevice,
+        GSM,
+        UART,
+        UPDATE
     }
 
     /// <summary>

@@ -66,7 +66,15 @@ namespace CommLayerInterface
         /// <summary>A read was asked for and waits on its preconditions and feature selection.</summary>
         TryingToRead,
         /// <summary>The selected features are saved to the workbench (a file), not to the device.</summary>
-        SavingToWorkbench
+        SavingToWorkbench,
+        /// <summary>Writing the features and verifying them afterwards.</summary>
+        WriteAndVerify,
+        /// <summary>A plain write, never verified, even while verifying or recovering.</summary>
+        WriteWP,
+        /// <summary>Verifying the written features.</summary>
+        Verify,
+        /// <summary>Only while the device is online: a direct action on the node, not a feature read or write.</summary>
+        ONLINE_ONLY
     }
 
     public enum InterfaceConnectionStatus

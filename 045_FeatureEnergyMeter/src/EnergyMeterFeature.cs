@@ -2,7 +2,7 @@ using System.Data;
 using FeatureEnergyMeter;
 using Utility;
 
-internal class EnergyMeterFeature : FeatureBase
+internal partial class EnergyMeterFeature : FeatureBase
 {
     public EnergyMeterFeature(EnergyMeterViewModel viewModel, int scriptVersion) : base(viewModel, FeatureSet.EnergyMeter, scriptVersion)
     {

@@ -17,9 +17,22 @@ namespace FeatureGenerics
         OptionalFailed,
         /// <summary>Failed, but a retry can recover it.</summary>
         RecoverableFailed,
-        /// <summary>Other names the handlers use for Ok and Failed.</summary>
+        /// <summary>The action was cancelled; Cancel is the name some handlers use.</summary>
+        Cancelled,
+        /// <summary>No result was set.</summary>
+        NotSet,
+        /// <summary>The action was stopped before it ended.</summary>
+        Stopped,
+        /// <summary>The action failed beyond recovery.</summary>
+        Fatal,
+        /// <summary>The batch holds devices of other feature versions.</summary>
+        BatchVersionsMismatch,
+        /// <summary>The batch holds devices of another hardware type.</summary>
+        BatchHardwareTypeMismatch,
+        /// <summary>Other names the handlers use for Ok, Failed and Cancelled.</summary>
         OK = Ok,
-        Failure = Failed
+        Failure = Failed,
+        Cancel = Cancelled
     }
 
     /// <summary>

@@ -6,14 +6,14 @@ using FeatureSelfContainedEmergency;
 /// <summary>
 /// Contains validation logic for view model for SelfContainedEmergency pages.
 /// </summary>
-internal static class EmergencyViewModelValidator
+internal static class SelfContainedEmergencyViewModelValidator
 {
     /// <summary>
     /// Validates settings.
     /// </summary>
     /// <param name="viewModel">View model data.</param>
     /// <exception cref="ArgumentException">Throws if <paramref name="viewModel" /> is null.</exception>
-    internal static void ValidateViewModel(FeatureViewModel viewModel)
+    internal static void ValidateModel(FeatureViewModel viewModel)
     {
         if (viewModel == null)
             throw new ArgumentException(FeatureGenericStrings.Validator_ViewModelIsNull);
@@ -36,7 +36,7 @@ internal static class EmergencyViewModelValidator
     /// </summary>
     /// <param name="viewModel">View model data.</param>
     /// <exception cref="ArgumentException">Throws if <paramref name="viewModel" /> is null.</exception>
-    internal static void ValidateEmergencyModel(FeatureViewModel viewModel)
+    internal static void CorrectModel(FeatureViewModel viewModel)
     {
         if (viewModel == null)
             throw new ArgumentException(FeatureGenericStrings.Validator_ViewModelIsNull);
@@ -131,17 +131,17 @@ internal static class EmergencyViewModelValidator
     private static bool AreBatteryCapacityAndTypeConsistent(SelfContainedEmergencyViewModelData concreteViewModel)
     {
         // The type is stored as a byte, so each enum member is cast before comparing.
-        var areCapacityAndTypeConsistent = (concreteViewModel.EmBatteryType.Value == (byte) BatteryTypes.Nimh) && SelfContainedEmergencyViewModelDefaults.BatteryCapacityForNimhDefaults.ContainsKey(concreteViewModel.EmBatteryCapacity.Value);
+        var areCapacityAndTypeConsistent = (concreteViewModel.EmBatteryType.Value == (byte) BatteryType.Nimh) && SelfContainedEmergencyViewModelDefaults.BatteryCapacityForNimhDefaults.ContainsKey(concreteViewModel.EmBatteryCapacity.Value);
 
         if (areCapacityAndTypeConsistent)
             return true;
 
-        areCapacityAndTypeConsistent = (concreteViewModel.EmBatteryType.Value == (byte) BatteryTypes.Nmc) && SelfContainedEmergencyViewModelDefaults.BatteryCapacityForNmcDefaults.ContainsKey(concreteViewModel.EmBatteryCapacity.Value);
+        areCapacityAndTypeConsistent = (concreteViewModel.EmBatteryType.Value == (byte) BatteryType.Nmc) && SelfContainedEmergencyViewModelDefaults.BatteryCapacityForNmcDefaults.ContainsKey(concreteViewModel.EmBatteryCapacity.Value);
 
         if (areCapacityAndTypeConsistent)
             return true;
 
-        areCapacityAndTypeConsistent = concreteViewModel.EmBatteryType.Value == (byte) BatteryTypes.Lfp && SelfContainedEmergencyViewModelDefaults.BatteryCapacityForLfpDefaults.ContainsKey(concreteViewModel.EmBatteryCapacity.Value);
+        areCapacityAndTypeConsistent = concreteViewModel.EmBatteryType.Value == (byte) BatteryType.Lfp && SelfContainedEmergencyViewModelDefaults.BatteryCapacityForLfpDefaults.ContainsKey(concreteViewModel.EmBatteryCapacity.Value);
 
         return areCapacityAndTypeConsistent;
     }
@@ -165,7 +165,7 @@ internal static class EmergencyViewModelValidator
     {
         // Only automatic mode forces the function test interval. In other modes, any interval is
         // kept.
-        if (concreteViewModel.EmSelfTestMode.Value != (byte)SelfTestModes.Automatic) return;
+        if (concreteViewModel.EmSelfTestMode.Value != (byte)SelfTestMode.Automatic) return;
 
         if (concreteViewModel.EmFunctionTestInterval.Value != concreteViewModel.FunctionTestIntervalFixedMode)
         {
@@ -176,7 +176,7 @@ internal static class EmergencyViewModelValidator
 
     private static void ValidateEmergencySelfTestIntervalIfRequired(SelfContainedEmergencyViewModelData concreteViewModel)
     {
-        if (concreteViewModel.EmSelfTestMode.Value == (byte)SelfTestModes.Automatic &&
+        if (concreteViewModel.EmSelfTestMode.Value == (byte)SelfTestMode.Automatic &&
             concreteViewModel.EmFunctionTestInterval.Value != concreteViewModel.FunctionTestIntervalFixedMode)
         {
             concreteViewModel.EmFunctionTestInterval.StatusMessage = Strings.EmergencyFunctionTestModeValueShouldBeAutomatic;
@@ -188,7 +188,7 @@ internal static class EmergencyViewModelValidator
     {
         // In automatic mode, the duration test interval must equal DurationTestIntervalFixedMode.
         // Outside automatic mode, it is not checked.
-        if (concreteViewModel.EmSelfTestMode.Value == (byte)SelfTestModes.Automatic && 
+        if (concreteViewModel.EmSelfTestMode.Value == (byte)SelfTestMode.Automatic && 
             concreteViewModel.EmDurationTestInterval.Value != concreteViewModel.DurationTestIntervalFixedMode)
         {
             concreteViewModel.EmDurationTestInterval.StatusMessage =
@@ -199,7 +199,7 @@ internal static class EmergencyViewModelValidator
 
     private static void CorrectDurationTestIntervalIfRequired(SelfContainedEmergencyViewModelData concreteViewModel)
     {
-        if (concreteViewModel.EmSelfTestMode.Value == (byte)SelfTestModes.Automatic &&
+        if (concreteViewModel.EmSelfTestMode.Value == (byte)SelfTestMode.Automatic &&
             concreteViewModel.EmDurationTestInterval.Value != concreteViewModel.DurationTestIntervalFixedMode)
         {
             concreteViewModel.EmDurationTestInterval.Value = concreteViewModel.DurationTestIntervalFixedMode;

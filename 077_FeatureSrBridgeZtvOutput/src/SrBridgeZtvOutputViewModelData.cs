@@ -1,6 +1,5 @@
 using FeatureGenerics.Validator;
 using FeatureGenerics.ViewModel;
-using NetworkLayout.Antennas;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -103,8 +102,8 @@ namespace FeatureSrBridgeZtvOutput
                 equals &= (FeatureEnabled == otherVM.FeatureEnabled);
 
             if (compareConfiguration)
-                equals &= ParametersAreEqualExcept(parametersToCompare: new List<string> { FeatureSet.SrBridgeZtvOutput.UserSpecifiedCurves },
-                                                    otherFv: otherVM);
+                equals &= ParametersAreEqualExcept(parameterNamesToSkip: new List<string> { FeatureSet.SrBridgeZtvOutput.UserSpecifiedCurves },
+                                                    other: otherVM);
 
             return equals;
         }
@@ -112,7 +111,7 @@ namespace FeatureSrBridgeZtvOutput
         {
             Parameters = new Dictionary<string, Parameter>()
             {
-                {FeatureSet.SrBridgeZtvOutput.ZtvCurveSelection, new Parameter<byte>(FeatureSet.SrBridgeZtvOutput.ZtvCurveSelection, Strings.SrBridgeZtvOutputZtvCurveSelection, true, 0, enabled: false)},
+                {FeatureSet.SrBridgeZtvOutput.ZtvCurveSelection, new Parameter<byte>(FeatureSet.SrBridgeZtvOutput.ZtvCurveSelection, Strings.SrBridgeZtvOutputZtvCurveSelection, true, 0, checkMaskMinus1: false)},
                 {FeatureSet.SrBridgeZtvOutput.UserSpecifiedCurves, new ContainerParameter<UserSpecifiedCurve>(FeatureSet.SrBridgeZtvOutput.UserSpecifiedCurves, "")}
             };
         }

@@ -20,9 +20,9 @@ internal class TunableWhiteController : TunableWhiteLayer
         return new List<ushort> { (ushort)CodeTable.qu(110), (ushort)CodeTable.qu(111) };
     }
 
-    internal override void _GetCalculatedData(NetworkLayout.NetworkNode node)
+    internal override void UpdateNode(NetworkLayout.NetworkNode node)
     {
-        // Every table filled by ParseFeatureRows is cleared before the read is queued, so rows
+        // Every table filled by HandleMessage is cleared before the read is queued, so rows
         // from an earlier read don't mix with the new ones.
         FeatureData[FeatureSet.TunableWhite.ConfigurationMethod].Clear();
 
@@ -56,7 +56,7 @@ internal class TunableWhiteController : TunableWhiteLayer
     {
         FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
 
-        // The table is cleared first because HandleConfigurationMethod or HandleErrorMessage
+        // The table is cleared first because StopGetTcOffsetActionTimerCallback or HandleErrorMessage
         // appends a fresh row.
         QueueAction(() => RefreshNodeState(node), FeatureSet.TunableWhite.FlexTuneProperties, ReadWriteStatus.ONLINE_ONLY, node);
     }
@@ -68,7 +68,7 @@ internal class TunableWhiteController : TunableWhiteLayer
 
     protected override void RefreshNodeState(NetworkLayout.NetworkNode node)
     {
-        ReadMemoryBank((ushort)CodeTable.qu(112), (byte)CodeTable.qu(0), (byte)CodeTable.qu(4), HandleConfigurationMethod, node);
+        ReadMemoryBank((ushort)CodeTable.qu(112), (byte)CodeTable.qu(0), (byte)CodeTable.qu(4), StopGetTcOffsetActionTimerCallback, node);
     }
 
     protected override void InitializeNodeTables(NetworkLayout.NetworkNode node)
@@ -81,7 +81,7 @@ internal class TunableWhiteController : TunableWhiteLayer
         ReadMemoryBank((ushort)CodeTable.qu(110), (byte)CodeTable.qu(12), (byte)CodeTable.qu(103), HandleMessage, node);
     }
 
-    protected override void _GetCalculatedOffset(NetworkLayout.NetworkNode node)
+    protected override void SendGetTcOffset(NetworkLayout.NetworkNode node)
     {
         ReadMemoryBank((ushort)CodeTable.qu(111), (byte)CodeTable.qu(12), (byte)CodeTable.qu(3), HandleStatusMessage, node);
     }
@@ -90,7 +90,7 @@ internal class TunableWhiteController : TunableWhiteLayer
     /// The write sits between unlock and lock so the bank is only writable while these values go
     /// in, and it is relocked straight after. Keep the three calls in this order.
     /// </summary>
-    protected override void _SetFlexTuneProperties(byte[] values, NetworkLayout.NetworkNode node)
+    protected override void SendGetValues(byte[] values, NetworkLayout.NetworkNode node)
     {
         UnlockMemoryBank((ushort)CodeTable.qu(110), node);
         WriteMemoryBank((ushort)CodeTable.qu(110), (byte)CodeTable.qu(12), values, node);
@@ -108,7 +108,7 @@ internal class TunableWhiteController : TunableWhiteLayer
         LockMemoryBank((ushort)CodeTable.qu(111), node);
     }
 
-    protected override void ParseFeatureRows(CommunicationMessage message)
+    protected override void HandleMessage(CommunicationMessage message)
     {
         // The first byte is the configuration method. It is stored as-is, and the other fields are
         // read at their fixed codes.
@@ -156,7 +156,7 @@ internal class TunableWhiteController : TunableWhiteLayer
     }
 
     // Configuration Method Type
-    protected override void HandleConfigurationMethod(CommunicationMessage message)
+    protected override void StopGetTcOffsetActionTimerCallback(CommunicationMessage message)
     {
         byte configurationMethod = message.Data[CodeTable.qu(0)];
 

@@ -18,10 +18,10 @@ internal class TunableWhiteLayer : TunableWhiteScript
     }
 
     /// <summary>
-    /// Every table that ParseFeatureRows fills is emptied first, so a repeated read does not stack
+    /// Every table that HandleMessage fills is emptied first, so a repeated read does not stack
     /// old rows under new ones.
     /// </summary>
-    internal override void ReadConfiguration(NetworkNode node)
+    internal override void UpdateNode(NetworkNode node)
     {
         FeatureData[FeatureSet.TunableWhite.ConfigurationMethod].Clear();
         FeatureData[FeatureSet.TunableWhite.CoolX].Clear();
@@ -66,7 +66,7 @@ internal class TunableWhiteLayer : TunableWhiteScript
 
     protected override void RefreshNodeState(NetworkNode node)
     {
-        ReadMemoryBank((ushort)CodeTable.qu(112), (byte)CodeTable.qu(0), (byte)CodeTable.qu(4), FlexTuneStatus_Callback, node);
+        ReadMemoryBank((ushort)CodeTable.qu(112), (byte)CodeTable.qu(0), (byte)CodeTable.qu(4), StopGetTcOffsetActionTimerCallback, node);
     }
 
     protected override void InitializeNodeTables(NetworkNode node)
@@ -79,7 +79,7 @@ internal class TunableWhiteLayer : TunableWhiteScript
         ReadMemoryBank((ushort)CodeTable.qu(110), (byte)CodeTable.qu(12), (byte)CodeTable.qu(10), HandleMessage, node);
     }
 
-    protected override void ReadOverview(NetworkNode node)
+    protected override void SendGetTcOffset(NetworkNode node)
     {
         ReadMemoryBank((ushort)CodeTable.qu(111), (byte)CodeTable.qu(12), (byte)CodeTable.qu(3), HandleStatusMessage, node);
     }
@@ -88,7 +88,7 @@ internal class TunableWhiteLayer : TunableWhiteScript
     /// The bank is unlocked just before the write and locked again right after, so it stays locked
     /// outside this call. Keep the three steps in this order.
     /// </summary>
-    protected override void WriteConfigOption(byte[] values, NetworkNode node)
+    protected override void SendGetValues(byte[] values, NetworkNode node)
     {
         UnlockMemoryBank((ushort)CodeTable.qu(110), node);
 
@@ -98,8 +98,8 @@ internal class TunableWhiteLayer : TunableWhiteScript
     }
 
     /// <summary>
-    /// This uses the same unlock, write and lock order as WriteConfigOption, but on the offset bank
-    /// that ReadOverview reads.
+    /// This uses the same unlock, write and lock order as SendGetValues, but on the offset bank
+    /// that SendGetTcOffset reads.
     /// </summary>
     protected override void ApplyTcOffsetValues(byte[] values, NetworkNode node)
     {
@@ -114,12 +114,12 @@ internal class TunableWhiteLayer : TunableWhiteScript
     /// Each field goes into its own table, so the order of the reads below does not matter. The
     /// numbers are logical indices that go through CodeTable.qu, not raw byte positions.
     /// </summary>
-    protected override void ParseFeatureRows(CommunicationMessage message)
+    protected override void HandleMessage(CommunicationMessage message)
     {
         // Configuration Method
         var configurationMethod = message.Data[CodeTable.qu(0)];
         // Rows are appended, never replaced, so the tables must be cleared before the read is
-        // queued, as ReadConfiguration does.
+        // queued, as UpdateNode does.
         AddValue(FeatureData[FeatureSet.TunableWhite.ConfigurationMethod].Rows, configurationMethod);
 
         // Cool x coordinate
@@ -213,7 +213,7 @@ internal class TunableWhiteLayer : TunableWhiteScript
     /// Each status read adds exactly one FlexTuneProperties row. Either the chained read adds it
     /// through HandleErrorMessage, or the fallback value is stored here.
     /// </summary>
-    protected override void FlexTuneStatus_Callback(CommunicationMessage message)
+    protected override void StopGetTcOffsetActionTimerCallback(CommunicationMessage message)
     {
         var index = message.Data[CodeTable.qu(0)];
         // Only this status value leads on to reading the property byte from the same bank. Any

@@ -94,11 +94,11 @@ internal static class TunableWhiteValidator
             {
                 // FactoryMin checks the physical warmest point but reports on WarmX and WarmY, so
                 // the error shows on the chromaticity fields rather than the temperature field.
-                if (viewModel.TcPhysicalWarmest.Value < TunableWhiteDefaults.TcSequencerWarmFmdefault)
+                if (viewModel.TcPhysicalWarmest.Value < TunableWhiteDefaults.TcSequencerWarmFmDefault)
                 {
-                    viewModel.WarmX.StatusMessage = string.Format(Strings.LocalizedText02, TunableWhiteDefaults.TcSequencerWarmFmdefault);
+                    viewModel.WarmX.StatusMessage = string.Format(Strings.LocalizedText02, TunableWhiteDefaults.TcSequencerWarmFmDefault);
                     viewModel.WarmX.Status = ParameterStatus.Error;
-                    viewModel.WarmY.StatusMessage = string.Format(Strings.LocalizedText02, TunableWhiteDefaults.TcSequencerWarmFmdefault);
+                    viewModel.WarmY.StatusMessage = string.Format(Strings.LocalizedText02, TunableWhiteDefaults.TcSequencerWarmFmDefault);
                     viewModel.WarmY.Status = ParameterStatus.Error;
                 }
             }

@@ -15,14 +15,16 @@ namespace DeviceLayerInterface {
     }
 
     /// <summary>
-    /// Which loaded memory bank layout is in use; Default is the preferred and Custom the custom
-    /// one.
+    /// Which loaded memory bank layout is in use; Default and ApplicationMemBankSwitch are the
+    /// preferred (the device's application layout), Custom and FirmwareMemBankSwitch the custom one.
     /// </summary>
     public enum MemoryLayoutSwitch {
         PreferredLayout,
         CustomLayout,
         Default = PreferredLayout,
-        Custom = CustomLayout
+        Custom = CustomLayout,
+        ApplicationMemBankSwitch = PreferredLayout,
+        FirmwareMemBankSwitch = CustomLayout
     }
 
     /// <summary>

@@ -58,5 +58,15 @@ namespace DeviceLayerInterface {
 
         void SetAccessLevelsInAccessControl();
         void SetDefaultAccessLevel();
+
+        /// <summary>
+        /// The values the device's diagnostics file (DiagnosticsFileContent) describes, not yet read.
+        /// </summary>
+        IList<DiagnosticsLegacyValue> GetDiagnosticsStructure();
+
+        /// <summary>
+        /// Reads the driver values of the given values from the device, then raises DiagnosticsReadDone.
+        /// </summary>
+        void LoadDiagnosticsValues(IList<DiagnosticsLegacyValue> diagnosticsValues);
     }
 }

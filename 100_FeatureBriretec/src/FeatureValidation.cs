@@ -51,7 +51,7 @@ internal static class FeatureValidation
             // Any period other than 4000 only warns; the write is not blocked.
             if (viewModel.PwmPeriod != FIXED_PWM_PERIOD)
             {
-                viewModel.BriretecValue.Status = ParameterStatus.WarningMessage;
+                viewModel.BriretecValue.Status = ParameterStatus.Warning;
                 viewModel.BriretecValue.StatusMessage = Strings.BriretecValueEqualToPwmPeriod;
             }
 
@@ -59,7 +59,7 @@ internal static class FeatureValidation
             // one warning.
             if (viewModel.PwmWidth != BriretecUtility.CalculatePwmWidthValue(viewModel))
             {
-                viewModel.BriretecValue.Status = ParameterStatus.WarningMessage;
+                viewModel.BriretecValue.Status = ParameterStatus.Warning;
                 viewModel.BriretecValue.StatusMessage = Strings.BriretecValueEqualToPwmPeriod;
             }
         }
@@ -72,7 +72,7 @@ internal static class FeatureValidation
             // Width is recalculated from the read values and the status reset, so a warning left
             // from an earlier write does not persist.
             viewModel.PwmWidth = BriretecUtility.CalculatePwmWidthValue(viewModel);
-            viewModel.BriretecValue.Status = ParameterStatus.OK;
+            viewModel.BriretecValue.Status = ParameterStatus.Valid;
             viewModel.BriretecValue.StatusMessage = string.Empty;
         }
     }

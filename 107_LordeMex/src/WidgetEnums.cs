@@ -45,6 +45,8 @@ namespace LordeMex
         Deselected = 33,
         AdditionalHighlighted = 34,
         Enable = 35,
+        Allowed = 36,
+        Green = 36,
     }
 
     [ComVisible(false)]

@@ -70,7 +70,15 @@ namespace PrivilegesWrapper
 		CloLite,
 		ActiveCooling,
 		CodedLightInjector,
-		DynadimmerDualChannel
+		DynadimmerDualChannel,
+		StartUpFadeTime,
+		MotorControl,
+		OsGlb,
+		FenraraIndoor,
+		FenraraOutdoor,
+		NtcOnLedSet,
+		ComBox,
+		CodedLightPwm
 	}
 
 	/// <summary>

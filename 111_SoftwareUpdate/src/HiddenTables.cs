@@ -14,3 +14,9 @@ internal static class ConstantSource
 {
     internal static string vq(int key) { return key.ToString(System.Globalization.CultureInfo.InvariantCulture); }
 }
+
+/// <summary>The same numbered values under the name the ArtNet update executor uses.</summary>
+internal static class ConstantTable
+{
+    internal static int vt(int key) { return ValueTable.vt(key); }
+}

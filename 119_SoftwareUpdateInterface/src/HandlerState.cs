@@ -17,6 +17,17 @@ namespace SoftwareUpdateInterface
         TransferingPackets,
         VerifyingPackets,
         SwitchingToNewImage,
-        Finished
+        Finished,
+
+        Initial,
+        Handling,
+        WaitingForResponse,
+        ProcessFlashing,
+        Verify,
+        DoneWriting,
+        DoneUpdating,
+        UpdateFileCopy,
+        SwitchToApplication,
+        UpdateDaliBallastSuccessful
     }
 }

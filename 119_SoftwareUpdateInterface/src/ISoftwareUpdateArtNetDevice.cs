@@ -4,7 +4,7 @@ namespace SoftwareUpdateInterface
     /// What the ArtNet update sends for one device: page data for the page path, packet data and
     /// the image version for the file path.
     /// </summary>
-    public interface ISoftwareUpdateArtNetDevice
+    public interface ISoftwareUpdateArtNetDevice : IUpdateDevice
     {
         byte[] PageData { get; set; }
         byte[] UniqueId { get; set; }

@@ -24,6 +24,8 @@ namespace SoftwareUpdateInterface
         byte DeviceType { get; set; }
         byte FamilyType { get; set; }
         byte SubFamilyType { get; set; }
+        byte MajorHardwareVersion { get; set; }
+        byte MinorHardwareVersion { get; set; }
         UpdateSupportedState SupportedState { get; set; }
         bool Selected { get; set; }
         int CurrentRunningUpdateMode { get; set; }

@@ -19,6 +19,23 @@ namespace SoftwareUpdateInterface
         Loading,
         Transferring,
         LoadingSwitching,
-        Switching
+        Switching,
+
+        CheckingDevice,
+        CopyingFile,
+        DeviceSelected,
+        FirmwareUpdateInProgress,
+        InitialingUpdateDevices,
+        PreparingUpdate,
+        ReadingFirmwareUpdateId,
+        SendingCommand,
+        SetVersion,
+        SoftwareUpdateInitilizationFailed,
+        UpdateInProgress,
+        UpdatePreparedForCurrentDevice,
+        UpdateSelected,
+        UpdateSent,
+        UpdatingPage,
+        UuidPrepareStarting
     }
 }

@@ -35,6 +35,10 @@ namespace SoftwareUpdateInterface
 
         public byte SubFamilyType { get; set; }
 
+        public byte MajorHardwareVersion { get; set; }
+
+        public byte MinorHardwareVersion { get; set; }
+
         public int CurrentRunningUpdateMode { get; set; }
 
         public int CurrentFlashNumber { get; set; }

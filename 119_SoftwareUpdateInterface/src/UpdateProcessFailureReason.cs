@@ -47,6 +47,11 @@ namespace SoftwareUpdateInterface
         SwitchImageFailed4,
         SwitchImageFailed5,
 
-        PacketsMissing = 42
+        PacketsMissing = 42,
+
+        None,
+        ApplicationLayerError,
+        FailedPacketIdsReceieved,
+        InvalidCommandMode
     }
 }

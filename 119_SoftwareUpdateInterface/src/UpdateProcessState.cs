@@ -8,6 +8,10 @@ namespace SoftwareUpdateInterface
         Waiting,
         Finished,
         Failed,
-        Aborted
+        Aborted,
+
+        Pending,
+        InProgress,
+        Cancelled
     }
 }

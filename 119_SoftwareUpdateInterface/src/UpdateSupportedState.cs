@@ -13,6 +13,17 @@ namespace SoftwareUpdateInterface
         NotSupported,
         Unreachable,
         LosesConfiguration,
-        DeviceRequiresForcedProcedure
+        DeviceRequiresForcedProcedure,
+
+        CRC,
+        InitializingDevice,
+        Inverifying,
+        NotInBootloader,
+        NotResponding,
+        ResumeDevice,
+        RetrieveDeviceInformation,
+        Unquantified,
+        UpdateAlreadyInProgress,
+        WrongDeviceHwVersion
     }
 }

@@ -22,11 +22,11 @@ namespace FeatureCodedLightPwm
         /// </summary>
         public Offset():base(Strings.OffsetName, string.Empty)
         {
-            _minusOne=new Parameter<short>(Strings.Resources.GetString("MinOne", Strings.Culture),-64,-4);
-            _minusH = new Parameter<short>(Strings.Resources.GetString("MinH", Strings.Culture), -62, -3);
-            _zero = new Parameter<short>(Strings.Resources.GetString("Zero", Strings.Culture), -61, 0);
-            _plusH = new Parameter<short>(Strings.Resources.GetString("PlusH", Strings.Culture), 0, 62);
-            _plusOne = new Parameter<short>(Strings.Resources.GetString("PlusOne", Strings.Culture), 3, 64);
+            _minusOne=new Parameter<short>(Strings.Resources.GetString("MinOne", Strings.Culture)) { Min = -64, Max = -4 };
+            _minusH = new Parameter<short>(Strings.Resources.GetString("MinH", Strings.Culture)) { Min = -62, Max = -3 };
+            _zero = new Parameter<short>(Strings.Resources.GetString("Zero", Strings.Culture)) { Min = -61, Max = 0 };
+            _plusH = new Parameter<short>(Strings.Resources.GetString("PlusH", Strings.Culture)) { Min = 0, Max = 62 };
+            _plusOne = new Parameter<short>(Strings.Resources.GetString("PlusOne", Strings.Culture)) { Min = 3, Max = 64 };
             Register();
             Initialize();
             _minusOne.Min = (short)ConstantTable.sb(33);

@@ -11,6 +11,11 @@ namespace FeatureCodedMains
             SubscribeEvents();
         }
 
+        /// <summary>
+        /// The data part of this view model; the view model is its own data.
+        /// </summary>
+        public CodedMainsViewModelData ViewModelData => this;
+
         public override void Copy(FeatureGenerics.ViewModel.FeatureViewModel model)
         {
             // Handlers are detached so the per-field updates made by base.Copy do not each fire

@@ -32,6 +32,7 @@ namespace FeatureCodedMains
 			ValidateModelDelegate = CodedMainsModelValidator.MarkParameterInvalid;
 			CorrectModelDelegate = CodedMainsModelValidator.ResetParameterState;
 			HasOverride = model.HasOverride;
+			HasFastFadeTime.Value = model.HasFastFadeTime.Value;
 			OverrideHandledByInterfaceSelection = model.OverrideHandledByInterfaceSelection;
 			// Must run before base.Copy. Without it, Parameters would not exist yet on this new
 			// instance.
@@ -64,6 +65,12 @@ namespace FeatureCodedMains
 
 
 		public bool HasOverride { get; set; }
+
+		/// <summary>
+		/// Whether the device offers the fast fade time. No file says where it is set, so it starts
+		/// false (its minimum) and the fast fade time stays hidden.
+		/// </summary>
+		public Parameter<bool> HasFastFadeTime { get; } = new Parameter<bool>("HasFastFadeTime");
 
 		public bool OverrideHandledByInterfaceSelection { get; set; }
 		/// <summary>
@@ -109,6 +116,7 @@ namespace FeatureCodedMains
 			// OverrideHandledByInterfaceSelection is not copied here, unlike in the copy
 			// constructor, so it keeps this instance's value.
 			HasOverride = codedMains.HasOverride;
+			HasFastFadeTime.Value = codedMains.HasFastFadeTime.Value;
 
 			// Raised before base.Copy has transferred the parameters.
 			InvokeViewModelChanged(false);

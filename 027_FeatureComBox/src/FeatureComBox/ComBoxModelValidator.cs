@@ -27,7 +27,7 @@ namespace FeatureComBox
                 // Any value with no entry in SwitchingOptions is marked out of range.
                 if ((!ComBoxViewModelDefaults.SwitchingOptions.ContainsKey(model.Switching.Value)))
                 {
-                    model.Switching.Status = ParameterStatus.OutOfAllowedRange;
+                    model.Switching.Status = ParameterStatus.Invalid;
                     model.Switching.StatusMessage = Strings.IvComBoxSwitchingOutOfAllowedRange;
                 }
             }

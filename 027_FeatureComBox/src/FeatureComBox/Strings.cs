@@ -14,5 +14,7 @@ namespace FeatureComBox
         internal static string SwVersion => "Software version";
 
         internal static string ModemHwSwVersion => "Modem hardware/software version";
+
+        internal static string IvComBoxSwitchingOutOfAllowedRange => "IvComBoxSwitchingOutOfAllowedRange";
     }
 }

@@ -13,6 +13,11 @@ namespace FeatureControlsInterfaceSelection
             SubscribeEvents();
         }
 
+        /// <summary>
+        /// The data part of this view model; the view model is its own data.
+        /// </summary>
+        public ControlsInterfaceSelectionViewModelData ViewModelData => this;
+
         public override void Copy(FeatureViewModel model)
         {
             UnsubscribeEvents();

@@ -229,7 +229,7 @@ namespace FeatureDiagnostics
 
             // This is combined with AND, so a failure from an earlier step in the same read is
             // kept and is not overwritten by a later success.
-            this._communicationStatus &= e.CommunicationMessage.Result == CommunicationResult.Ok;
+            this._communicationStatus &= e.CommunicationMessage.Result == Result.Ok;
 
             this._deviceLayer.SelectedDevice.CommFinalizationDone += this._deviceLayer_FinalizeCommunicationDone;
 

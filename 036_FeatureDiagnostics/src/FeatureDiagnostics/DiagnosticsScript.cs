@@ -255,7 +255,7 @@ namespace FeatureDiagnostics
         {
             // Responses for other addresses or failed reads are ignored, so the flag stays false
             // and the cached voltages keep their earlier values.
-            if (message.Result == Result.OK && message.Addr == HISTOGRAM_CONFIGURATION_ADDRESS)
+            if (message.Result == Result.Ok && message.Addr == HISTOGRAM_CONFIGURATION_ADDRESS)
             {
                 CanCreateMainsVoltageHistogram = true;
                 // Each value is two bytes, high byte first: bytes 0x00 0xE6 give 230. Bytes 0 to 9

@@ -12,6 +12,11 @@ namespace FeatureDynadimmer
             SubscribeEvents();
         }
 
+        /// <summary>
+        /// The data part of this view model; the view model is its own data.
+        /// </summary>
+        public DynadimmerViewModelData ViewModelData => this;
+
         private int _demoLightLevel;
 
         public int DemoLightLevel

@@ -74,6 +74,11 @@ namespace FeatureDynadimmerDualChannel
 			SubscribeEvents();
 		}
 
+		/// <summary>
+		/// The data part of this view model; the view model is its own data.
+		/// </summary>
+		public DynadimmerDualChannelViewModelData ViewModelData => this;
+
 		public event EventHandler<DemoEventArgs> DemoPowerLevelChanged;
 
 		public int DemoLightLevel

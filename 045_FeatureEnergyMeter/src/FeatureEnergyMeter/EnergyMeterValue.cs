@@ -10,6 +10,6 @@ namespace FeatureEnergyMeter
         public string DisplayUnit { get; set; }
         public int DisplayNumberOfDecimalDigits { get; set; }
         public ulong? DisplayValue { get; set; }
-        public float DisplayValueFactor { get; set; }
+        public float? DisplayValueFactor { get; set; }
     }
 }

@@ -20,6 +20,16 @@ namespace FeatureGenerics.ViewModel
         }
 
         /// <summary>
+        /// Takes its limits from min and max.
+        /// </summary>
+        public Parameter(string valueName, string readableValueName, T min, T max, bool canClip) :
+            this(valueName, readableValueName, canClip)
+        {
+            Min = min;
+            Max = max;
+        }
+
+        /// <summary>
         /// Takes its limits from the range; the description is not kept, as a parameter holds no
         /// description.
         /// </summary>

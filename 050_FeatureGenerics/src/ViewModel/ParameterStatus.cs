@@ -18,6 +18,12 @@ namespace FeatureGenerics.ViewModel
         /// <summary>A value put back by a schedule correction, not entered by the user.</summary>
         Original,
         /// <summary>The value holds its "not set" mask; the view shows it empty, with no message.</summary>
-        UNSET
+        UNSET,
+        /// <summary>The device does not offer the parameter.</summary>
+        Unavailable,
+        /// <summary>The validator found the value the user entered not allowed; StatusMessage says why.</summary>
+        UserTriggeredInvalidity,
+        /// <summary>The validator replaced a value that was not allowed with the required one.</summary>
+        SystemTriggeredInvalidity
     }
 }

@@ -19,5 +19,15 @@ namespace FeatureGenerics.ViewModel
             message = string.Join(Environment.NewLine, invalid.Select(p => p.StatusMessage).Where(m => !string.IsNullOrEmpty(m)).ToArray());
             return invalid.Any() ? ParameterStatus.Invalid : ParameterStatus.Valid;
         }
+
+        /// <summary>
+        /// As GetCombinedStatus, but message gets each distinct message only once.
+        /// </summary>
+        public static ParameterStatus GetCombinedUniqueStatus(List<Parameter> parameters, ref string message)
+        {
+            var invalid = parameters.Where(p => !p.IsValid).ToList();
+            message = string.Join(Environment.NewLine, invalid.Select(p => p.StatusMessage).Where(m => !string.IsNullOrEmpty(m)).Distinct().ToArray());
+            return invalid.Any() ? ParameterStatus.Invalid : ParameterStatus.Valid;
+        }
     }
 }

@@ -13,6 +13,11 @@ namespace FeatureInterfaceSelection
             SubscribeEvents();
         }
 
+        /// <summary>
+        /// The data part of this view model; the view model is its own data.
+        /// </summary>
+        public InterfaceSelectionViewModelData ViewModelData => this;
+
         public override void Copy(FeatureViewModel model)
         {
             UnsubscribeEvents();

@@ -50,8 +50,8 @@ namespace FeatureFenraraIndoor
         {
             // A clone always uses the schedule cross-validator and corrector, whatever delegates
             // the source model was built with.
-            ValidateModelDelegate = FenraraIndoorScheduleValidator.CrossValidateModel;
-            CorrectModelDelegate = FenraraIndoorScheduleValidator.CrossCorrectModel;
+            ValidateModelDelegate = FenraraIndoorScheduleValidator.LightEngine_OnModelValidate;
+            CorrectModelDelegate = FenraraIndoorScheduleValidator.LightEngine_OnModelValueChanged;
             InitializeParameterDictionary();
             base.Copy(model);
             // This shares the source's list instance rather than going through the setter, so no

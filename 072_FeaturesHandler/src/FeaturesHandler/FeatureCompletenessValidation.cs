@@ -1,9 +1,6 @@
-using Languages.Code;
 using System.Collections.Generic;
 using System.Linq;
-using DeviceLayerInterface.Exchange;
 using FileHandler;
-using FileHandler.DataFileConversion;
 
 namespace FeaturesHandler
 {

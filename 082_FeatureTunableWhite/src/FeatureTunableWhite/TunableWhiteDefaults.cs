@@ -5,7 +5,7 @@ namespace FeatureTunableWhite
     /// <summary>
     /// Collection of Default values for the properties of tunable white. 
     /// </summary>
-    public static class TunableWhiteDefaults
+    public static partial class TunableWhiteDefaults
     {
         /// <summary>
         /// Constant used to describe XY configuration method

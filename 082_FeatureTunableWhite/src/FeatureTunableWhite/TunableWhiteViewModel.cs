@@ -21,6 +21,11 @@ namespace FeatureTunableWhite
         }
 
         /// <summary>
+        /// True when this model holds values read from the device.
+        /// </summary>
+        public bool FromDevice { get; set; }
+
+        /// <summary>
         /// Copies the state from FeatureViewModel.
         /// </summary>
         public override void Copy(FeatureGenerics.ViewModel.FeatureViewModel model)

@@ -157,6 +157,24 @@ namespace DevLayer
         }
 
         /// <summary>
+        /// DiagnosticsFileContent stays null on this device, so its diagnostics file describes no values.
+        /// </summary>
+        public IList<DiagnosticsLegacyValue> GetDiagnosticsStructure()
+        {
+            return new List<DiagnosticsLegacyValue>();
+        }
+
+        /// <summary>
+        /// This device sends nothing, so no value is read: the read is Ok only when there is
+        /// nothing to read, else NotProcessed and the values keep their driver values.
+        /// </summary>
+        public void LoadDiagnosticsValues(IList<DiagnosticsLegacyValue> diagnosticsValues)
+        {
+            var message = new CommunicationMessage { Node = Node, Result = diagnosticsValues.Count == 0 ? Result.Ok : Result.NotProcessed };
+            DiagnosticsReadDone?.Invoke(this, new DataChangedEventArgs(message));
+        }
+
+        /// <summary>
         /// A copy with its own feature list and no event subscribers.
         /// </summary>
         public object Clone()

@@ -179,5 +179,170 @@ namespace Utility
         {
             get { return "PwmOffsetMinusH"; }
         }
+
+        /// <summary>
+        /// No file gives the default duty cycles; each is the bottom of its range (NO_VALUES, 0).
+        /// </summary>
+        public ushort DutyCycle10Percent_Dv
+        {
+            get { return 0; }
+        }
+
+        public ushort DutyCycle20Percent_Dv
+        {
+            get { return 0; }
+        }
+
+        public ushort DutyCycle30Percent_Dv
+        {
+            get { return 0; }
+        }
+
+        public ushort DutyCycle40Percent_Dv
+        {
+            get { return 0; }
+        }
+
+        public ushort DutyCycle50Percent_Dv
+        {
+            get { return 0; }
+        }
+
+        public ushort DutyCycle60Percent_Dv
+        {
+            get { return 0; }
+        }
+
+        public ushort DutyCycle70Percent_Dv
+        {
+            get { return 0; }
+        }
+
+        public ushort DutyCycle80Percent_Dv
+        {
+            get { return 0; }
+        }
+
+        public ushort DutyCycle90Percent_Dv
+        {
+            get { return 0; }
+        }
+
+        public ushort DutyCycle100Percent_Dv
+        {
+            get { return 0; }
+        }
+
+        /// <summary>
+        /// No file gives it; the bottom of its range (NO_VALUES, 0).
+        /// </summary>
+        public ushort ReferenceVoltage_Dv
+        {
+            get { return 0; }
+        }
+
+        /// <summary>
+        /// No file gives the default offset steps; each is the lowest value its column (PlusOne 3..64,
+        /// PlusH 0..62 in Offset) is built with.
+        /// </summary>
+        public short PwmOffsets10Percent_Dv_0P1_0
+        {
+            get { return 3; }
+        }
+
+        public short PwmOffsets10Percent_Dv_H1_H1
+        {
+            get { return 0; }
+        }
+
+        public short PwmOffsets20Percent_Dv_0P1_0
+        {
+            get { return 3; }
+        }
+
+        public short PwmOffsets20Percent_Dv_H1_H1
+        {
+            get { return 0; }
+        }
+
+        public short PwmOffsets30Percent_Dv_0P1_0
+        {
+            get { return 3; }
+        }
+
+        public short PwmOffsets30Percent_Dv_H1_H1
+        {
+            get { return 0; }
+        }
+
+        public short PwmOffsets40Percent_Dv_0P1_0
+        {
+            get { return 3; }
+        }
+
+        public short PwmOffsets40Percent_Dv_H1_H1
+        {
+            get { return 0; }
+        }
+
+        public short PwmOffsets50Percent_Dv_0P1_0
+        {
+            get { return 3; }
+        }
+
+        public short PwmOffsets50Percent_Dv_H1_H1
+        {
+            get { return 0; }
+        }
+
+        public short PwmOffsets60Percent_Dv_0P1_0
+        {
+            get { return 3; }
+        }
+
+        public short PwmOffsets60Percent_Dv_H1_H1
+        {
+            get { return 0; }
+        }
+
+        public short PwmOffsets70Percent_Dv_0P1_0
+        {
+            get { return 3; }
+        }
+
+        public short PwmOffsets70Percent_Dv_H1_H1
+        {
+            get { return 0; }
+        }
+
+        public short PwmOffsets80Percent_Dv_0P1_0
+        {
+            get { return 3; }
+        }
+
+        public short PwmOffsets80Percent_Dv_H1_H1
+        {
+            get { return 0; }
+        }
+
+        public short PwmOffsets90Percent_Dv_0P1_0
+        {
+            get { return 3; }
+        }
+
+        public short PwmOffsets90Percent_Dv_H1_H1
+        {
+            get { return 0; }
+        }
+
+        public short PwmOffsets100Percent_Dv_0P1_0
+        {
+            get { return 3; }
+        }
+
+        public short PwmOffsets100Percent_Dv_H1_H1
+        {
+            get { return 0; }
+        }
     }
 }

@@ -5,7 +5,7 @@ using NetworkLayout;
 using System;
 using System.Data;
 using System.Linq;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 namespace FeatureBriretec
 {

@@ -100,5 +100,41 @@ namespace LordeMex.Features {
                 return ResourceManager.GetString("Emergency_SliderPercentageUnit", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Key.
+        /// </summary>
+        internal static string Key {
+            get {
+                return ResourceManager.GetString("Key", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Parameter can not be null.
+        /// </summary>
+        internal static string ParameterCanNotBeNull {
+            get {
+                return ResourceManager.GetString("ParameterCanNotBeNull", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Parameter is invalid.
+        /// </summary>
+        internal static string ParameterIsInvalid {
+            get {
+                return ResourceManager.GetString("ParameterIsInvalid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Value.
+        /// </summary>
+        internal static string Value {
+            get {
+                return ResourceManager.GetString("Value", resourceCulture);
+            }
+        }
     }
 }

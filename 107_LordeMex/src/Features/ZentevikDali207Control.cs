@@ -1,4 +1,3 @@
-using DMT.Properties;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

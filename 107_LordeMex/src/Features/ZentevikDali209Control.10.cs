@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using Utility;
-using Utility.Features;
-using FeatureGenerics;
 namespace LordeMex.Features
 {
     public partial class ZentevikDali209Control : UserControl

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Utility;
-using Zentevik.CustomClasses;
-using Languages.ZentevikLanguageMrP;
-using FeatureGenerics;
 
 namespace LordeMex.Features
 {

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using Languages;
 using Utility;
 using static Utility.Threading;
 

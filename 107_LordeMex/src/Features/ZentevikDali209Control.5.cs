@@ -1,11 +1,6 @@
 using System.Windows.Forms;
-using Features;
-using FeatureGenerics;
-using LordeMex.Design;
 using LordeMex.Features;
 using Utility;
-using Languages.LordeMex.Extension;
-using Languages.Utility.Extension;
 
 namespace LordeMex.Features
 {

@@ -86,7 +86,7 @@ namespace LordeMex.Features
                         // Reads the field when the action runs rather than a captured value. If
                         // "A" and then "B" are set before either action runs, both actions apply
                         // "B".
-                        _decoratorScene13.SetStatus(_scene13StatusMessage);
+                        _decoratorScene13.StatusMessage = _scene13StatusMessage;
                     }, this);
             }
         }
@@ -154,7 +154,7 @@ namespace LordeMex.Features
                     () =>
                     {
                         EnsureNotDisposed();
-                        _decoratorScene14.SetStatus(_scene14StatusMessage);
+                        _decoratorScene14.StatusMessage = _scene14StatusMessage;
                     }, this);
             }
         }
@@ -222,7 +222,7 @@ namespace LordeMex.Features
                     () =>
                     {
                         EnsureNotDisposed();
-                        _decoratorScene15.SetStatus(_scene15StatusMessage);
+                        _decoratorScene15.StatusMessage = _scene15StatusMessage;
                     }, this);
             }
         }

@@ -2,10 +2,8 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using LordeMex.Utilities;
 using System.Windows.Forms.Layout;
 using System.Globalization;
-using LordeMex.Styles;
 
 namespace LordeMex.Features
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
-using LordeMex.Features.Utility;
 
 namespace LordeMex.Features
 {

@@ -805,6 +805,25 @@ namespace LordeMex.Features
 		}
 
 		/// <summary>
+		/// Enables the widgets as the allowed operations require: the enable checkbox follows
+		/// <see cref="EnablingAllowed"/>, the settings follow <see cref="ConfiguringAllowed"/> and
+		/// <see cref="FeatureEnabled"/>, and the NTC choice stays fixed while the LED light engines
+		/// are enabled.
+		/// </summary>
+		private void AdaptLedLightEnginesEnabled()
+		{
+			var configurable = _configuringAllowed && _featureEnabled;
+			chkEnable.Enabled = _enablingAllowed;
+			chkLedLightEngines.Enabled = configurable;
+			slrStartDim.Enabled = configurable;
+			slrStopDim.Enabled = configurable;
+			slrTurnOff.Enabled = configurable;
+			slrDimLevel.Enabled = configurable;
+			graphFenrara.Enabled = configurable;
+			flpNtc.Enabled = configurable && !_ledLightEnginesEnabled;
+		}
+
+		/// <summary>
 		/// Shows/Hides the LED light engines checkbox based on <see cref="HasLedLightEngines"/>.
 		/// </summary>
 		private void ShowHideLedLightEnginesEnabled()

@@ -354,7 +354,7 @@ namespace LordeMex.Features
             this.cboTestId.Name = "cboTestId";
             this.cboTestId.Size = new System.Drawing.Size(167, 76);
             this.cboTestId.TabIndex = 0;
-            this.cboTestId.WidgetStatus = LordeMex.Features.BorderStatus.Green;
+            this.cboTestId.WidgetStatus = LordeMex.BorderStatus.Green;
             this.cboTestId.SelectedIndexChanged += new System.EventHandler(this.TestIdComboBoxSelectedValueChanged);
             // 
             // lblDescriptionTestId
@@ -397,7 +397,7 @@ namespace LordeMex.Features
             this.cboExecutionState.Name = "cboExecutionState";
             this.cboExecutionState.Size = new System.Drawing.Size(167, 76);
             this.cboExecutionState.TabIndex = 12;
-            this.cboExecutionState.WidgetStatus = LordeMex.Features.BorderStatus.Green;
+            this.cboExecutionState.WidgetStatus = LordeMex.BorderStatus.Green;
             this.cboExecutionState.SelectedIndexChanged += new System.EventHandler(this.ExecutionStateComboBoxSelectedValueChanged);
             // 
             // lblTestResultValue

@@ -104,13 +104,13 @@ namespace LordeMex.Features
             InitializeComponent();
 
             // The binding and data arrays are indexed by (int)MotorControlType. Every lookup below
-            // relies on PAN, TILT and ZOOM casting to 0, 1 and 2, so a change to the enum values
+            // relies on Tilt, Pan and Zoom casting to 0, 1 and 2, so a change to the enum values
             // breaks the indexing.
             _motorControls = new MotorControlBinding[3];
 
             var motorControl = new MotorControlBinding
             {
-                MotorType2 = MotorControlType.PAN,
+                MotorType2 = MotorControlType.Pan,
                 EnableCheck = chkEnablePan,
                 MinRangeSlider = slrMinPanRange,
                 MinRangeDecorator = new ZentevikStatusDecorator(slrMinPanRange),
@@ -125,11 +125,11 @@ namespace LordeMex.Features
                 CurrentSpeedCombo = cboCurPanSpeed,
                 CurrentSpeedDecorator = new ZentevikStatusDecorator(cboCurPanSpeed)
             };
-            _motorControls[(int) MotorControlType.PAN] = motorControl;
+            _motorControls[(int) MotorControlType.Pan] = motorControl;
 
             motorControl = new MotorControlBinding
             {
-                MotorType2 = MotorControlType.TILT,
+                MotorType2 = MotorControlType.Tilt,
                 EnableCheck = chkEnableTilt,
                 MinRangeSlider = slrMinTiltRange,
                 MinRangeDecorator = new ZentevikStatusDecorator(slrMinTiltRange),
@@ -144,11 +144,11 @@ namespace LordeMex.Features
                 CurrentSpeedCombo = cboCurTiltSpeed,
                 CurrentSpeedDecorator = new ZentevikStatusDecorator(cboCurTiltSpeed)
             };
-            _motorControls[(int) MotorControlType.TILT] = motorControl;
+            _motorControls[(int) MotorControlType.Tilt] = motorControl;
 
             motorControl = new MotorControlBinding
             {
-                MotorType2 = MotorControlType.ZOOM,
+                MotorType2 = MotorControlType.Zoom,
                 EnableCheck = chkEnableZoom,
                 MinRangeSlider = slrMinZoomRange,
                 MinRangeDecorator = new ZentevikStatusDecorator(slrMinZoomRange),
@@ -163,12 +163,12 @@ namespace LordeMex.Features
                 CurrentSpeedCombo = cboCurZoomSpeed,
                 CurrentSpeedDecorator = new ZentevikStatusDecorator(cboCurZoomSpeed)
             };
-            _motorControls[(int) MotorControlType.ZOOM] = motorControl;
+            _motorControls[(int) MotorControlType.Zoom] = motorControl;
 
             _motorData = new MotorControlData[3];
-            _motorData[(int) MotorControlType.PAN] = new MotorControlData();
-            _motorData[(int) MotorControlType.TILT] = new MotorControlData();
-            _motorData[(int) MotorControlType.ZOOM] = new MotorControlData();
+            _motorData[(int) MotorControlType.Pan] = new MotorControlData();
+            _motorData[(int) MotorControlType.Tilt] = new MotorControlData();
+            _motorData[(int) MotorControlType.Zoom] = new MotorControlData();
 
             #region Set Units
 
@@ -265,7 +265,7 @@ namespace LordeMex.Features
             get
             {
                 ThrowDisposed();
-                return _motorData[(int) MotorControlType.TILT];
+                return _motorData[(int) MotorControlType.Tilt];
             }
 
             set
@@ -275,7 +275,7 @@ namespace LordeMex.Features
                 // Stores the caller's object and refreshes without comparing, so assigning the
                 // same instance still pushes all its values to the widgets. A null value makes the
                 // refresh throw NullReferenceException.
-                _motorData[(int) MotorControlType.TILT] = value;
+                _motorData[(int) MotorControlType.Tilt] = value;
 
                 Utility.Threading.ExecuteAction(TiltDataChanged, this);
             }
@@ -289,14 +289,14 @@ namespace LordeMex.Features
             get
             {
                 ThrowDisposed();
-                return _motorData[(int) MotorControlType.PAN];
+                return _motorData[(int) MotorControlType.Pan];
             }
 
             set
             {
                 ThrowDisposed();
 
-                _motorData[(int) MotorControlType.PAN] = value;
+                _motorData[(int) MotorControlType.Pan] = value;
 
                 Utility.Threading.ExecuteAction(PanDataChanged, this);
             }
@@ -310,14 +310,14 @@ namespace LordeMex.Features
             get
             {
                 ThrowDisposed();
-                return _motorData[(int) MotorControlType.ZOOM];
+                return _motorData[(int) MotorControlType.Zoom];
             }
 
             set
             {
                 ThrowDisposed();
 
-                _motorData[(int) MotorControlType.ZOOM] = value;
+                _motorData[(int) MotorControlType.Zoom] = value;
 
                 Utility.Threading.ExecuteAction(ZoomDataChanged, this);
             }
@@ -541,7 +541,7 @@ namespace LordeMex.Features
         /// </summary>
         private void TiltDataChanged()
         {
-            UpdateMotorControlStatus((int) MotorControlType.TILT);
+            UpdateMotorControlStatus((int) MotorControlType.Tilt);
         }
 
         /// <summary>
@@ -549,7 +549,7 @@ namespace LordeMex.Features
         /// </summary>
         private void PanDataChanged()
         {
-            UpdateMotorControlStatus((int) MotorControlType.PAN);
+            UpdateMotorControlStatus((int) MotorControlType.Pan);
         }
 
         /// <summary>
@@ -557,7 +557,7 @@ namespace LordeMex.Features
         /// </summary>
         private void ZoomDataChanged()
         {
-            UpdateMotorControlStatus((int) MotorControlType.ZOOM);
+            UpdateMotorControlStatus((int) MotorControlType.Zoom);
         }
 
         /// <summary>

@@ -707,6 +707,20 @@ namespace LordeMex.Features
             }
         }
 
+        /// <summary>
+        /// The curve selection follows ConfiguringAllowed; the user-specified points can be edited
+        /// only while the user-specified curve is selected. Runs before the combo box has items,
+        /// so the selection is read from SelectedValue rather than through ZtvCurveSelection.
+        /// </summary>
+        private void updateControlStates()
+        {
+            cboZtvCurveSelection.Enabled = _configuringAllowed;
+
+            grpUserSpecifiedCurve.Enabled = _configuringAllowed
+                                            && cboZtvCurveSelection.SelectedValue is byte selection
+                                            && selection == USER_SPECIFIED_CURVE;
+        }
+
         private void setUserSpecifiedCurveBacking(KeyValuePair<double, int> valueToSet,
                                                   ref KeyValuePair<double, int> variableToStore,
                                                   ZentevikNumericUpDown nudInputVoltage,

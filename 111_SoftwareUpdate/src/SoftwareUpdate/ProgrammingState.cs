@@ -7,6 +7,11 @@ namespace SoftwareUpdate
     internal enum ProgrammingState
     {
         StartSetUpdateId,
-        ResumeTransmitPackets
+        ResumeTransmitPackets,
+
+        Flash,
+        Resume,
+        Success,
+        FirmwareUpdateFailure
     }
 }

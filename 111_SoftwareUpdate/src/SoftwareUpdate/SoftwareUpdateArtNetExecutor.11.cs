@@ -13,6 +13,8 @@ namespace SoftwareUpdate
     {
         private sealed partial class DelegateCache
         {
+            internal static readonly DelegateCache Instance = new DelegateCache();
+
             /// <summary>
             /// Compares the tag's integer value with ConstantTable.vt(30); IsLegacyTagCode30
             /// applies the same test.

@@ -35,13 +35,13 @@ namespace SoftwareUpdate
             if (_isUUFileUpdate)
             {
                 _updateProgress = progress;
-                Thread updateThread = new Thread(() => ExecuteUuFileUpdateThread(cancellationToken)) { Name = "ExecuteUuFileUpdateThread" };
+                Thread updateThread = new Thread(() => RunSoftwareUpdate(cancellationToken)) { Name = "ExecuteUuFileUpdateThread" };
                 updateThread.Start();
                 return;
             }
 
             _updateProgress = progress;
-            Thread threadStart = new Thread(() => InitiateUpdateThread(cancellationToken)) { Name = "DoWorkThread" };
+            Thread threadStart = new Thread(() => RunSoftwareUpdate(cancellationToken)) { Name = "DoWorkThread" };
             threadStart.Start();
         }
 
@@ -227,7 +227,7 @@ namespace SoftwareUpdate
                     ViewModel.DeviceInProgress = device;
                     // A device with no manufacturer name yet is still being identified. Otherwise
                     // the same configuration read serves the running update.
-                    if (string.IsNullOrEmpty(deviceData.ManufacturerName))
+                    if (deviceData.ManufCode == null || deviceData.ManufCode.Length == 0)
                     {
                         ViewModel.SoftwareUpdateState = SoftwareUpdateState.InitialingUpdateDevices;
                         _dataHandler.ReadConfiguration();
@@ -308,7 +308,7 @@ namespace SoftwareUpdate
                 {
                     // The flash number is the 1-based position of the matching part. For example,
                     // a match at index 2 gives 3, and no match gives -1 + 1 = 0.
-                    device.CurrentFlashNumber = FlashOptions.FlashParts.FindIndex(part => part.UpdateMode == device.CurrentRunningUpdateMode) + 1;
+                    device.CurrentFlashNumber = FlashOptions.FlashParts.FindIndex(part => part.Prepare.FlashActionCommand == device.CurrentRunningUpdateMode) + 1;
                     // The flag is cleared before the ID is requested, so the ID counts as pending
                     // until ApplyFirmwareUpdateId sets it again.
                     device.RetrievedInformation.DeviceFirmwareUpdateId = false;

@@ -160,12 +160,12 @@ namespace SoftwareUpdate
             {
                 if (ViewModel.UpdateValid == true)
                 {
-                    UuTags hardwareVersionTag = _uuFileFormat.Tags.First(t => t.TagType == UuTags.TagTypes.HardwareVersion);
+                    UuTags hardwareVersionTag = _uuFileFormat.Tags.First(t => t.Tag == UuFileTags.DisplayableHardware);
                     // The displayed hardware version uses bytes 2 and 6 of the tag value, and the
                     // tag must exist or First throws.
                     string displayableHardwareVersion = String.Format(SoftwareUpdateStrings.DisplayableVersionFormat, (int)hardwareVersionTag.Value[2], (int)hardwareVersionTag.Value[6]);
 
-                    UuTags firmwareVersionTag = _uuFileFormat.Tags.First(t => t.TagType == UuTags.TagTypes.FirmwareVersion);
+                    UuTags firmwareVersionTag = _uuFileFormat.Tags.First(t => t.Tag == UuFileTags.DisplayableSoftware);
                     byte[] firmwareVersionMajorMinor = new byte[2];
                     // The first two bytes form the major/minor number and the next two bytes form
                     // the state. Each pair is converted separately for display.
@@ -229,9 +229,9 @@ namespace SoftwareUpdate
                 // This branch applies only when the list contains a family type other than 0x10
                 // and 0x05. The list is then rebuilt from all selected devices except family 0x10,
                 // and their failure flags are reset.
-                if (failedDevices.Any(dn => dn.DeviceFamilyType != 0x10 && dn.DeviceFamilyType != 0x05))
+                if (failedDevices.Any(dn => dn.FamilyType != 0x10 && dn.FamilyType != 0x05))
                 {
-                    failedDevices = selectedDevices.Where(dn => dn.DeviceFamilyType != 0x10).ToList();
+                    failedDevices = selectedDevices.Where(dn => dn.FamilyType != 0x10).ToList();
                     foreach (IUpdateDevice node in failedDevices)
                     {
                         node.UpdateProcessFailureReason = UpdateProcessFailureReason.ApplicationLayerError;

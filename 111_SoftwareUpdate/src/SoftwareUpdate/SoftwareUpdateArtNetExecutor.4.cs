@@ -37,9 +37,9 @@ namespace SoftwareUpdate
                 // When every device is marked Failed, the device list from the previous pass is
                 // sent again unchanged. Otherwise only the non-failed devices are sent, with their
                 // failure flags and running mode reset first.
-                if (selectedDevices.Any(device => device.UpdateProcessState != UpdateProcessState.Failed))
+                if (selectedDevices.Any(device => device.UpdateState != UpdateProcessState.Failed))
                 {
-                    resendDevices = selectedDevices.Where(device => device.UpdateProcessState != UpdateProcessState.Failed).ToList();
+                    resendDevices = selectedDevices.Where(device => device.UpdateState != UpdateProcessState.Failed).ToList();
                     foreach (var device in resendDevices)
                     {
                         device.UpdateProcessFailureReason = UpdateProcessFailureReason.None;
@@ -132,7 +132,7 @@ namespace SoftwareUpdate
             if (_isUUFileUpdate)
             {
                 RegisterCancellation(cancellationToken);
-                List<IUpdateDevice> uuDevices = ViewModel.Devices.Where(d => d.SelectedForUpdate).ToList();
+                List<IUpdateDevice> uuDevices = ViewModel.Devices.Where(d => d.Selected).ToList();
                 SetDevicesUpdateState(uuDevices, UpdateProcessState.Pending);
                 ReportTotalProgress();
                 UpdateExecutionTryCount = 0;
@@ -147,16 +147,16 @@ namespace SoftwareUpdate
 
             RegisterCancellation(cancellationToken);
             CapabilitiesModule.AccessControl.AccessLevelSet += OnAccessLevelSet;
-            List<IUpdateDevice> supportedDevicesForUpdate = ViewModel.Devices.Where(d => d.SelectedForUpdate).ToList();
+            List<IUpdateDevice> supportedDevicesForUpdate = ViewModel.Devices.Where(d => d.Selected).ToList();
             SetDevicesUpdateState(supportedDevicesForUpdate, UpdateProcessState.Pending);
             ReportOverallProgress();
             UpdateExecutionTryCount = 0;
 
             // Keeps processing flash parts while any device is still Pending and the run has not
             // been cancelled. The failure flags are cleared after each pass.
-            while (supportedDevicesForUpdate.Any(d => d.UpdateProcessState == UpdateProcessState.Pending) && !IsUpdateCancelled(cancellationToken))
+            while (supportedDevicesForUpdate.Any(d => d.UpdateState == UpdateProcessState.Pending) && !IsUpdateCancelled(cancellationToken))
             {
-                List<IUpdateDevice> pendingDevices = supportedDevicesForUpdate.Where(d => d.UpdateProcessState == UpdateProcessState.Pending).ToList();
+                List<IUpdateDevice> pendingDevices = supportedDevicesForUpdate.Where(d => d.UpdateState == UpdateProcessState.Pending).ToList();
                 ProcessFlashParts(pendingDevices, cancellationToken);
                 foreach (var device in pendingDevices)
                 {

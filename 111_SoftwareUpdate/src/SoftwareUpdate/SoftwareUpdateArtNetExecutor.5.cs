@@ -68,7 +68,7 @@ namespace SoftwareUpdate
             _waitPulse.Wait();
 
             // Stops before verifying when cancelled or when no device is left to continue.
-            if (RunUnlessCancelled(cancellationToken, devices) || devices.All(d => d.State == UpdateProcessState.Failed))
+            if (RunUnlessCancelled(cancellationToken, devices) || devices.All(d => d.UpdateState == UpdateProcessState.Failed))
                 return;
 
             // read again, now after full update
@@ -81,7 +81,7 @@ namespace SoftwareUpdate
             ReadDeviceConfigurations(GetUpdatableDevices(devices));
             _waitPulse.Wait();
 
-            if (RunUnlessCancelled(cancellationToken, devices) || devices.All(d => d.State == UpdateProcessState.Failed))
+            if (RunUnlessCancelled(cancellationToken, devices) || devices.All(d => d.UpdateState == UpdateProcessState.Failed))
                 return;
 
             _updatePartCount += 1;
@@ -90,7 +90,7 @@ namespace SoftwareUpdate
             ProcessDeviceUpdates(GetUpdatableDevices(devices));
             _waitPulse.Wait();
 
-            if (RunUnlessCancelled(cancellationToken, devices) || devices.All(d => d.State == UpdateProcessState.Failed))
+            if (RunUnlessCancelled(cancellationToken, devices) || devices.All(d => d.UpdateState == UpdateProcessState.Failed))
                 return;
 
             // Only devices that passed transfer, verification and switching are marked finished.
@@ -132,7 +132,7 @@ namespace SoftwareUpdate
                     return;
                 }
 
-                if (devices.All(d => d.State == UpdateProcessState.Failed))
+                if (devices.All(d => d.UpdateState == UpdateProcessState.Failed))
                     return;
 
                 ReportOverallProgress();
@@ -146,7 +146,7 @@ namespace SoftwareUpdate
                     return;
                 }
 
-                if (devices.All(d => d.State == UpdateProcessState.Failed))
+                if (devices.All(d => d.UpdateState == UpdateProcessState.Failed))
                     return;
 
                 // Only updated after a part finishes both update mode and flashing without
@@ -170,7 +170,7 @@ namespace SoftwareUpdate
         {
             // With every device failed there is nothing to write, but the waiter is still released
             // so the caller does not block.
-            if (devices.All(d => d.State == UpdateProcessState.Failed))
+            if (devices.All(d => d.UpdateState == UpdateProcessState.Failed))
             {
                 ReleaseWaiter();
 
@@ -185,7 +185,7 @@ namespace SoftwareUpdate
             // feature replies outside this loop do not reach it.
             _dataHandler.Script.FeatureReceived += OnDeviceVersionFeatureWritten;
 
-            foreach (var device in devices.Where(d => d.State != UpdateProcessState.Failed).Cast<SoftwareUpdateArtNetDevice>())
+            foreach (var device in devices.Where(d => d.UpdateState != UpdateProcessState.Failed).Cast<SoftwareUpdateArtNetDevice>())
             {
                 ViewModel.DeviceInProgress = device;
                 ViewModel.SoftwareUpdateState = SoftwareUpdateState.SetVersion;
@@ -223,12 +223,12 @@ namespace SoftwareUpdate
 
                 _cancellationRegistration.Dispose();
 
-                var transferToUpdate = ViewModel.Devices.Where(LogicManager.FilterDeviceForUpdate).ToList();
-                var transferToUpload = transferToUpdate.Where(d => d.State != UpdateProcessState.Failed).ToList();
+                var transferToUpdate = ViewModel.Devices.Where(DelegateCache.Instance.IsSelected).ToList();
+                var transferToUpload = transferToUpdate.Where(d => d.UpdateState != UpdateProcessState.Failed).ToList();
 
                 // Devices still in progress are aborted; otherwise the remaining devices are
                 // stopped normally.
-                if (transferToUpload.Any(d => d.State == UpdateProcessState.InProgress))
+                if (transferToUpload.Any(d => d.UpdateState == UpdateProcessState.InProgress))
                     AbortUpdateProcess(transferToUpload);
                 else
                     StopUpdateProcess(transferToUpload);
@@ -255,8 +255,8 @@ namespace SoftwareUpdate
 
             _cancellationRegistration.Dispose();
 
-            var filtered = ViewModel.Devices.Where(LogicManager.FilterDeviceForUpdate).ToList();
-            var devicesInProgress = filtered.Where(d => d.State == UpdateProcessState.InProgress).ToList();
+            var filtered = ViewModel.Devices.Where(DelegateCache.Instance.IsSelected).ToList();
+            var devicesInProgress = filtered.Where(d => d.UpdateState == UpdateProcessState.InProgress).ToList();
             StopUpdateProcess(devicesInProgress);
 
             // The pulse releases the waiting update thread before the update state is restored.

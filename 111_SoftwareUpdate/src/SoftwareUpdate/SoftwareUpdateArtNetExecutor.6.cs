@@ -108,7 +108,7 @@ namespace SoftwareUpdate
                 if (packetId * device.UpdateParams.PacketSize +
                     device.UpdateParams.PacketSize > data.Length)
                 {
-                    bytesToCopy = data.Length - packetId * device.UpdateParams.PacketSize;
+                    bytesToCopy = (ushort)(data.Length - packetId * device.UpdateParams.PacketSize);
                 }
 
                 Array.Copy(data, packetId * device.UpdateParams.PacketSize,

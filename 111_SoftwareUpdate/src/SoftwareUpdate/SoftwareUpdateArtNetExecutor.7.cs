@@ -220,7 +220,7 @@ namespace SoftwareUpdate
 
             // LastByte is used as the access level, and the password is applied to the broadcast
             // node.
-            var accessLvl = new AccessLevel(LastByte, CapabilityIdentifiers.DefaultTimeoutMs, password, false);
+            var accessLvl = new AccessLevel(LastByte, password);
 
             AccessControl.SetCustomAccessLevel(accessLvl, ViewModel.BroadCastNode);
         }

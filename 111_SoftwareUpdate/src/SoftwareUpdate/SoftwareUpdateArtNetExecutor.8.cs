@@ -51,7 +51,7 @@ namespace SoftwareUpdate
 
         private void ReportOverallProgress()
         {
-            List<IUpdateDevice> devices = ViewModel.Devices.Where(d => d.UpdateEnabled).ToList();
+            List<IUpdateDevice> devices = ViewModel.Devices.Where(d => d.Selected).ToList();
             // Each enabled device goes through every flash part, so 3 parts on 4 devices give a
             // max of 12.
             int max = FlashParts.Count * devices.Count;
@@ -162,7 +162,7 @@ namespace SoftwareUpdate
             {
                 // The shown version is set only on a pass, for example "2.5" for major 2 and minor
                 // 5.
-                deviceInProgress.Device.Version = $"{_updateVersionMajor}.{_updateVersionMinor}";
+                ((DeviceNode)deviceInProgress.Device.Node).Version = $"{_updateVersionMajor}.{_updateVersionMinor}";
             }
             ActionsDone++;
             _waitPulse.Pulse();

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Xml.Schema;
 using Utility;
-using Message = CommLayerInterface.Message;
+using Message = CommLayerInterface.CommunicationMessage;
 using VersionField = SoftwareUpdate.UpdateParts.ArtNetFileFormat.VersionField;
 using VersionFieldsDescription = SoftwareUpdate.UpdateParts.ArtNetFileFormat.VersionFieldsDescription;
 

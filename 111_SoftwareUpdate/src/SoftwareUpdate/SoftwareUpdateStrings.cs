@@ -23,5 +23,19 @@ namespace SoftwareUpdate
         internal static string SwitchToNewSoftware => "Switch to new software";
 
         internal static string IncorrectFeatureSetMapping => "Expected feature {0}, but received {1}.";
+
+        internal static string DisplayableFirmwareDate => "Firmware date";
+
+        internal static string DisplayableFirmwareVersion => "Firmware version";
+
+        internal static string DisplayableVersionFormat => "{0}.{1}";
+
+        internal static string DisplayableFirmwareVersionFormat => "{0}.{1}.{2}";
+
+        internal static string DisplayableFirmwareSizeFormat => "{0} Byte";
+
+        internal static string NotValidUpdateFile => "The update file is not valid.";
+
+        internal static string NumberOfPagesOutOfRange => "Number of pages {0} is out of range.";
     }
 }

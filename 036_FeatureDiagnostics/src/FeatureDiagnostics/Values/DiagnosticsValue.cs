@@ -15,6 +15,21 @@ namespace FeatureDiagnostics
         public int? DisplayNameExt { get; set; }
 
         public string DisplayUnit { get; set; }
+
+        /// <summary>
+        /// Which reserved codes of the raw value mean that the value is not available.
+        /// </summary>
+        public ValueAvailability Availability { get; set; }
+    }
+
+    /// <summary>
+    /// Reserved codes a raw value may carry instead of a reading.
+    /// </summary>
+    [System.Flags]
+    public enum ValueAvailability
+    {
+        TemporaryUnavailable = 1,
+        Unavailable = 2
     }
 
     /// <summary>

@@ -4,6 +4,7 @@ using ActivitiesInterface;
 using DeviceLayerInterface;
 using FeatureGenerics.FileHandler;
 using FeaturesHandler.MasterFeatureHandler;
+using Utility;
 
 namespace FeaturesHandler.Activity
 {
@@ -51,6 +52,27 @@ namespace FeaturesHandler.Activity
         Dictionary<IDevice, LinkedList<IMasterFeatureHandler>> DeviceFeatures { get; set; }
         List<IFeatureInfo> FeaturesWrittenToDevice { get; set; }
         bool WriteAndVerify { get; set; }
+        ExitCode LastExitCode { get; set; }
+        Tuple<string, string> StepAndGuiMessage { get; set; }
+
+        void SetCurrentStep(string step);
+    }
+
+    /// <summary>
+    /// Data shared between the workflow and the activity that checks that the features taken from
+    /// the configuration file bring the features they depend on.
+    /// </summary>
+    public interface IFeatureCompletenessValidationActivityContent : IActivityContent
+    {
+        /// <summary>
+        /// All features of the device.
+        /// </summary>
+        List<IFeatureInfo> FeatureInfos { get; set; }
+        SaveData FeatureConfigFileData { get; set; }
+        /// <summary>
+        /// The features of the configuration file, as the convert activity stored them.
+        /// </summary>
+        List<IFeatureSettings> ConvertedFeatureConfigFileData { get; set; }
         ExitCode LastExitCode { get; set; }
         Tuple<string, string> StepAndGuiMessage { get; set; }
 

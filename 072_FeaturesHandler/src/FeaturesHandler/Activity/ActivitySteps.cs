@@ -22,6 +22,15 @@ namespace FeaturesHandler.Activity
         Failed
     }
 
+    /// <summary>
+    /// The message keys the verify activity shows when a result has no message of its own.
+    /// </summary>
+    public enum VerifyFeatureDataActivityStepGuiMessage
+    {
+        BatchHardwareTypeMismatch,
+        Failed
+    }
+
     public enum InitializeFeaturesToWriteStep
     {
         InitializeFeaturesToWrite,
@@ -48,5 +57,11 @@ namespace FeaturesHandler.Activity
     {
         ActivityRunning,
         Aborted
+    }
+
+    public enum FeatureCompletenessValidationStep
+    {
+        Dimming,
+        Done
     }
 }

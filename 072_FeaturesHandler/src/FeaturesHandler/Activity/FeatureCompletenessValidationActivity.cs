@@ -42,7 +42,7 @@ namespace FeaturesHandler.Activity
                 _activityContent.FeatureConfigFileData.Version))
             {
                 var sb = new StringBuilder();
-                sb.AppendLine(Languages.Languages.PrefixWithErrorNumber(Resources.ComponentStrings.FeaturesHandler_Activity_FeatureCompletenessActivity_DimmingInterfaceMissingFeatures));
+                sb.AppendLine(Languages.Languages.PrefixWithErrorNumber(Languages.Resources.ComponentStrings.FeaturesHandler_Activity_FeatureCompletenessActivity_DimmingInterfaceMissingFeatures));
                 // Each missing feature id is turned into its long name. Select never returns null,
                 // so the fallback list is never used.
                 sb.AppendLine(string.Join(", ", errors.Select(Utility.FeatureSet.GetLongNameByFeatureId) ?? new List<string>()));

@@ -12,6 +12,7 @@ using Languages;
 using Languages.Resources;
 using Utility;
 using Lang = Languages.Languages;
+using TaskExecutionStatus = FeatureGenerics.Success;
 
 namespace FeaturesHandler.Activity
 {
@@ -45,7 +46,7 @@ namespace FeaturesHandler.Activity
             if (!_activityContent.DeviceFeatures.Any())
             {
                 _activityContent.LastExitCode = ExitCode.FatalError;
-                InvokeLoggableEvent(Lang.GetEnglishResourceTextFromResource("Read feature data failed: No features"));
+                InvokeLoggableEvent(Lang.GetEnglishResourceTextFromResource("Read feature data failed: No features"), LoggableEventArgs.Levels.Error);
                 FinishActivity(ReadFeatureDataActivityStep.Other, ExitCode.FatalError,
                     Lang.PrefixWithErrorNumber(ComponentStrings.FeaturesHandler_Activity_ReadFeatureDataActivity_NoFeaturesToRead));
                 return;
@@ -61,7 +62,7 @@ namespace FeaturesHandler.Activity
             if (!featureHandlers.SelectMany(featureHandler => featureHandler.FeatureInfos).Any(FilterFeatureInfo))
             {
                 _activityContent.LastExitCode = ExitCode.WarningAlternative;
-                InvokeLoggableEvent(Lang.GetEnglishResourceTextFromResource("Read feature data failed: No features"));
+                InvokeLoggableEvent(Lang.GetEnglishResourceTextFromResource("Read feature data failed: No features"), LoggableEventArgs.Levels.Error);
                 FinishActivity(ReadFeatureDataActivityStep.Other, ExitCode.WarningAlternative,
                     Lang.PrefixWithErrorNumber(ComponentStrings.FeaturesHandler_Activity_ReadFeatureDataActivity_NoFeaturesToRead));
                 return;
@@ -105,7 +106,7 @@ namespace FeaturesHandler.Activity
                 featureSettings.Add($"{featureInfo.FeatureSettings.FeatureId}: {featureInfo.FeatureSettings.FeatureVersion}");
             }
 
-            InvokeLoggableEvent($"Features read from device {_activityContent.ReadDevice}: {string.Join(", ", featureSettings.ToArray())}");
+            InvokeLoggableEvent($"Features read from device {_activityContent.ReadDevice}: {string.Join(", ", featureSettings.ToArray())}", LoggableEventArgs.Levels.Info);
 
             //Initializes all view models and data handlers
             _activityContent.FeaturesHandlerInitializers.InitViewModelsAndDataHandlers(_activityContent.ReadDevice,
@@ -125,7 +126,7 @@ namespace FeaturesHandler.Activity
 
         private void ResultMessage(object sender, ResultEventArgs resultEventArgs)
         {
-            InvokeLoggableEvent(string.Format(Strings.ResourceText11, resultEventArgs.Message, resultEventArgs.CommunicationAction, resultEventArgs.FeatureName));
+            InvokeLoggableEvent(string.Format(Strings.ResourceText11, resultEventArgs.Message, resultEventArgs.CommunicationAction, resultEventArgs.FeatureName), LoggableEventArgs.Levels.Info);
         }
 
         private void ReadNextFeature()
@@ -139,7 +140,7 @@ namespace FeaturesHandler.Activity
                     StopHandlingFeatureInfo(masterFeatureHandler, featureInfo);
                 }
             }
-            InvokeLoggableEvent(Strings.ResourceText13);
+            InvokeLoggableEvent(Strings.ResourceText13, LoggableEventArgs.Levels.Info);
             var featureHandler = _featuresToRead.First;
             if (featureHandler != null)
                 HandleFeatureInfos(featureHandler);
@@ -196,8 +197,8 @@ namespace FeaturesHandler.Activity
                 featureHandler.ActionDone -= FeatureHandlerTaskDone;
             }
 
-            // _results is never filled here, so it is null unless no handlers were queued; with
-            // null or an empty list the exit code is Success.
+            // _results holds what the handlers reported through ActionDone; with null or an empty
+            // list the exit code is Success.
             _activityContent.LastExitCode = _results != null && (_results.Any(r => r.Success == TaskExecutionStatus.Stopped) || _results.Any(r => r.Success == TaskExecutionStatus.Fatal) || _results.Any(r => r.Success == TaskExecutionStatus.Failed)) ? ExitCode.FatalError : ExitCode.Success;
             // Failed is checked before Stopped and Fatal so the first failure's own message, when
             // present, is shown instead of the generic read failure text.
@@ -218,7 +219,7 @@ namespace FeaturesHandler.Activity
         #region Event handling
         private void FeatureInfoReadError(object sender, ResultEventArgs e)
         {
-            InvokeLoggableEvent(e.Message);
+            InvokeLoggableEvent(e.Message, LoggableEventArgs.Levels.Error);
         }
         #endregion
 

@@ -12,6 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Utility;
+using MasterFeatureHandlerResult = FeatureGenerics.Success;
 
 namespace FeaturesHandler.Activity
 {
@@ -68,7 +69,7 @@ namespace FeaturesHandler.Activity
             InvokeLoggableEvent(string.Format(Strings.ResourceText20,
                                               resultEventArgs.Message,
                                               resultEventArgs.CommunicationAction,
-                                              (resultEventArgs.FeatureName == LampSelection.FeatureIdBase) ? ComponentStrings.FeatureNames_LampSelection : resultEventArgs.FeatureName),
+                                              (resultEventArgs.FeatureName == Utility.FeatureSet.LampSelection.FeatureId) ? ComponentStrings.FeatureNames_LampSelection : resultEventArgs.FeatureName),
                                               LoggableEventArgs.Levels.Info);
         }
 
@@ -203,7 +204,7 @@ namespace FeaturesHandler.Activity
                 // Failure and version mismatch results are joined into one log line. For example,
                 // two failing features produce "A; B".
                 var messages = string.Join("; ", _results.Where(r => r.Success == MasterFeatureHandlerResult.Failure || r.Success == MasterFeatureHandlerResult.BatchVersionsMismatch)
-                                                        .Select(r => (r.FeatureName == LampSelection.FeatureIdBase) ? Languages.Strings.FeaturesHandler_MasterFeatureHandler_ExtensionFeaturesString : r.FeatureName).ToList());
+                                                        .Select(r => (r.FeatureName == Utility.FeatureSet.LampSelection.FeatureId) ? Languages.Strings.FeaturesHandler_MasterFeatureHandler_ExtensionFeaturesString : r.FeatureName).ToList());
 
                 InvokeLoggableEvent(ComponentStrings.FeaturesHandler_Activity_VerifyFeatureDataActivity_VerifyFailure + " " + messages, LoggableEventArgs.Levels.Info);
                 SetStepAndFinish(VerifyFeatureDataActivityStep.Failed, ExitCode.Failure, VerifyFeatureDataActivityStepGuiMessage.Failed.ToString());
@@ -240,10 +241,10 @@ namespace FeaturesHandler.Activity
             // not from the feature info's own ScriptHandler. GetNetworkDevices and GetDeviceIndex
             // apply the same split, so the lookups stay consistent.
             return (featureHandler.FeatureInfos.First().Feature.FeatureId == Utility.FeatureSet.FttOsdh.FeatureId)
-                       ? String.Format(ComponentStrings.FeaturesHandler_Activity_VerifyFeatureData_DeviceNameOfFeaturelessDevice,
+                       ? string.Format(ComponentStrings.FeaturesHandler_Activity_VerifyFeatureData_DeviceNameOfFeaturelessDevice,
                                        featureHandler.FeatureInfos.First().DataHandlerFacade.ScriptHandlers.First().ReadNode.Address)
                          + " " + featureHandler.FeatureInfos.First().DataHandlerFacade.ScriptHandlers.First().ReadNode.Name
-                       : String.Format(ComponentStrings.FeaturesHandler_Activity_VerifyFeatureData_DeviceName,
+                       : string.Format(ComponentStrings.FeaturesHandler_Activity_VerifyFeatureData_DeviceName,
                                        featureHandler.FeatureInfos.First().ScriptHandler.ReadNode.Address,
                                        featureHandler.FeatureInfos.First().ScriptHandler.ReadNode.Name);
         }

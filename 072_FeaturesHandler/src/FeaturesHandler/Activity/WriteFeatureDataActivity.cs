@@ -7,6 +7,7 @@ using FeaturesHandler.MasterFeatureHandler;
 using DeviceLayerInterface;
 using Languages;
 using FeatureGenerics;
+using ResultEventArgsSuccess = FeatureGenerics.Success;
 
 namespace FeaturesHandler.Activity
 {

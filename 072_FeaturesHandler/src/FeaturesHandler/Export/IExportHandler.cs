@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using DeviceLayerInterface;
 
 namespace FeaturesHandler.Export
 {
@@ -13,5 +14,9 @@ namespace FeaturesHandler.Export
         bool IsExporting { get; }
 
         void Export(UpdateDeviceLabelDelegate updateDeviceLabel, CancellationToken cancellationToken);
+
+        void AddDevice(IDevice device);
+
+        void ClearDevices();
     }
 }

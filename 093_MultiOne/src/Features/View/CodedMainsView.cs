@@ -1,8 +1,6 @@
 using System;
 using FeatureCodedMains;
-using FeatureGenerics.UI.View;
 using LordeMex.Features;
-using PrivilegesWlApi;
 using PrivilegesWrapper;
 using Utility;
 using UtilityFeatureSet = Utility.FeatureSet;
@@ -23,7 +21,7 @@ namespace MultiOne.Features.View
         /// started. Until then it is null, which is why PutValuesInView and InitializePrivileges
         /// check for null.
         /// </summary>
-        private ZentevikCodedMainsControl _control;
+        private ZentevikCodedMainsWidgetsControl _control;
 
         internal CodedMainsView(CodedMainsViewModel viewModel, IPrivilegesAdapter privileges) : base(viewModel)
         {
@@ -124,7 +122,7 @@ namespace MultiOne.Features.View
                 return;
             }
 
-            _control = new ZentevikCodedMainsControl {Dock = System.Windows.Forms.DockStyle.Top};
+            _control = new ZentevikCodedMainsWidgetsControl {Dock = System.Windows.Forms.DockStyle.Top};
             _control.ChangedEnable += ControlOnChangedEnable;
             _control.ChangedOverride += ControlOnChangedOverride;
             _control.ChangedFadeTime += ControlOnChangedFadeTime;

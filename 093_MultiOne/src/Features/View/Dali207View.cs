@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using FeatureGenerics.View;
+using FeatureGenerics.ViewModel;
 using Utility;
 using ViewModelData = FeatureDali207.Dali207ViewModelData;
 using ZentevikControl = LordeMex.Features.ZentevikDali207Control;

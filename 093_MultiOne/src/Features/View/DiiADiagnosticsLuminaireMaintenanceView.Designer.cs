@@ -12,8 +12,6 @@ namespace MultiOne.Features.View
     using ComponentCloud;
     using PluginInterface;
     using Cpp;
-    using Cpp.Projects;
-    using MultiOne.Features.ViewModel;
     using PrivilegesWrapper;
     using FeatureGenerics.ViewModel;
     using Nullable = System.Nullable;

@@ -32,6 +32,13 @@ namespace MultiOne.Features.View
         /// </summary>
         private bool _updating;
 
+        /// <summary>
+        /// True while an edited cell is written to its scene. The view model then reports the
+        /// change and the view shows the scenes again; the lines are not rebuilt inside the
+        /// grid's own cell event, and the cell already shows the new value.
+        /// </summary>
+        private bool _writing;
+
         internal DynadimScheduleGrid(string timeText, string dimLevelText, string fadeTimeText)
         {
             Dock = DockStyle.Top;
@@ -51,6 +58,11 @@ namespace MultiOne.Features.View
         /// </summary>
         internal void ShowScenes(IEnumerable<SceneRow> scenes)
         {
+            if (_writing)
+            {
+                return;
+            }
+
             _updating = true;
             _scenes.Clear();
             _scenes.AddRange(scenes);
@@ -93,9 +105,20 @@ namespace MultiOne.Features.View
                 return;
             }
 
-            var scene = _scenes[e.RowIndex];
-            var text = Convert.ToString(Rows[e.RowIndex].Cells[e.ColumnIndex].Value, CultureInfo.InvariantCulture);
-            if (e.ColumnIndex == 0)
+            _writing = true;
+            try
+            {
+                WriteCell(_scenes[e.RowIndex], e.ColumnIndex, Convert.ToString(Rows[e.RowIndex].Cells[e.ColumnIndex].Value, CultureInfo.InvariantCulture));
+            }
+            finally
+            {
+                _writing = false;
+            }
+        }
+
+        private static void WriteCell(SceneRow scene, int column, string text)
+        {
+            if (column == 0)
             {
                 DateTime time;
                 if (DateTime.TryParseExact(text, TimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out time))
@@ -109,7 +132,7 @@ namespace MultiOne.Features.View
             int number;
             if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out number))
             {
-                if (e.ColumnIndex == 1)
+                if (column == 1)
                 {
                     scene.DimLevel.Value = number;
                 }

@@ -1,11 +1,8 @@
 using System;
 using System.Windows.Forms;
-using FeatureGenerics.UI.Commands;
-using FeatureGenerics.UI.View;
 using FeatureGenerics.ViewModel;
 using FeatureSelfContainedEmergency;
 using LordeMex.Features;
-using PrivilegesWlApi;
 using PrivilegesWrapper;
 
 namespace MultiOne.Features.View
@@ -222,7 +219,7 @@ namespace MultiOne.Features.View
         {
             _control.DurationTestMax = (int)_viewModel.EmDurationTestAcceptTime.Max;
             _control.DurationTestMin = (int)_viewModel.EmDurationTestAcceptTime.Min;
-            RegionSelection currentRegion = _viewModel.EmRegion.Value;
+            RegionSelection currentRegion = (RegionSelection)_viewModel.EmRegion.Value;
             // Only the United States region shows the stored accept time and lets it be edited.
             // Every other region shows the fixed DurationTestAustraliaDefault read-only, and the
             // stored value stays as it was.
@@ -232,7 +229,7 @@ namespace MultiOne.Features.View
 
         private void UpdateFunctionTestInterval()
         {
-            SelfTestMode currentTestMode = _viewModel.EmSelfTestMode.Value;
+            SelfTestMode currentTestMode = (SelfTestMode)_viewModel.EmSelfTestMode.Value;
             // In command-based mode the stored interval is shown and can be edited. In any other
             // mode the fixed-mode interval is shown read-only, though the border status still
             // reflects the stored parameter.
@@ -244,7 +241,7 @@ namespace MultiOne.Features.View
 
         private void UpdateDurationTestInterval()
         {
-            SelfTestMode currentTestMode = _viewModel.EmSelfTestMode.Value;
+            SelfTestMode currentTestMode = (SelfTestMode)_viewModel.EmSelfTestMode.Value;
             // Follows the same rule as the function-test interval: the value can be edited only in
             // command-based mode.
             _control.DurationTestInterval = (currentTestMode == SelfTestMode.CommandBased ? _viewModel.EmDurationTestInterval.Value : _viewModel.DurationTestIntervalFixedMode).ToString();

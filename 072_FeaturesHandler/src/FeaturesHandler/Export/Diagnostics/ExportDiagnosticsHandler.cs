@@ -143,7 +143,7 @@ namespace FeaturesHandler.Export.Diagnostics
 
             // Starting communication...
             activeDevice.Device.CommInitializationDone += ReadDiagnostics;
-            activeDevice.Device.InitializeCommunication();
+            activeDevice.Device.InitializeCommunication(ReadWriteStatus.Read);
         }
 
 		/// <summary>
@@ -225,7 +225,7 @@ namespace FeaturesHandler.Export.Diagnostics
                 _devicesToProcess.Remove(_currentDiagnosticsInfo.Key);
             }
 
-            if (e.Success == false)
+            if (e.Success != Success.Ok && e.Success != Success.Warning)
             {
                 exportDevice.ExportState = ExportProcessState.Stopped;
             }

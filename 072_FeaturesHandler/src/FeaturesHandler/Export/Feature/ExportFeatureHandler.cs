@@ -190,7 +190,7 @@ namespace FeaturesHandler.Export.Feature {
             _currentFeatureHandler = featureHandler;
             // Reads run one handler at a time: the next node starts only when this handler's
             // ActionDone arrives.
-            featureHandler.Value.HandleFeatureInfos(ReadWriteStatus.Read);
+            featureHandler.Value.HandleFeatureInfos(ReadWriteStatus.Read, false, false);
         }
 
         private void OnFeatureInfoReadFinished() {
@@ -242,7 +242,7 @@ namespace FeaturesHandler.Export.Feature {
                 // Any failed result marks the whole device as Error, except for the EcoFactoryLink
                 // feature, whose failure is tolerated. The data is serialized whether or not the
                 // read succeeded.
-                if (e.ResultEventArgs.Any(r => r.Success == false)) {
+                if (e.ResultEventArgs.Any(r => r.Success != Success.Ok && r.Success != Success.Warning)) {
                     if (info.ScriptHandler.FeatureId != Utility.FeatureSet.EcoFactoryLink.FeatureId) {
                         _deviceUnderProcess.ExportState = ExportProcessState.Error;
                     }

@@ -1,10 +1,5 @@
 using FeatureDali102MC;
-using MultiOne.Forms.Controls;
-using MultiOne.Forms.Format;
-using MultiOne.Forms.Summary.Models;
-using MultiOne.Model.EventHandlers;
 using MultiOne.Properties;
-using ZentevikGlobal.MultiOne.Format;
 using LordeMex;
 using PluginInterface;
 using System.Windows.Forms;

@@ -1,9 +1,6 @@
 using FeatureGenerics.Helpers;
-using FeatureGenerics.Model.Base;
 using FeatureGenerics.ViewModel;
 using FeatureFenraraIndoor.NtcOnLedSet;
-using MultiOne.Forms.Summary.Base;
-using MultiOne.Forms.Summary.Common;
 using LordeMex;
 using System.Windows.Forms;
 

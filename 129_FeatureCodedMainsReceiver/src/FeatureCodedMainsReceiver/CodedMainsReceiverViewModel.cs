@@ -1,0 +1,34 @@
+using FeatureGenerics.ViewModel;
+
+namespace FeatureCodedMainsReceiver
+{
+    public sealed class CodedMainsReceiverViewModel
+        : CodedMainsReceiverViewModelData
+    {
+        #region Constructor
+
+        public CodedMainsReceiverViewModel(string featureId, string readableName,
+            int featureVersion = 1, int? featureIdExtension = null)
+            : base(featureId, readableName, featureVersion, featureIdExtension)
+        {
+            SubscribeEvents();
+        }
+
+        #endregion
+
+        #region Public Members
+
+        public override void Copy(FeatureViewModel model)
+        {
+            // Subscriptions are removed while base.Copy overwrites the state and are then
+            // restored, matching the subscription made in the constructor.
+            UnsubscribeEvents();
+
+            base.Copy(model);
+
+            SubscribeEvents();
+        }
+
+        #endregion
+    }
+}

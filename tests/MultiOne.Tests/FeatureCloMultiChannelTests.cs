@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using System.Threading;
+using CommLayer;
+using FeatureCloMultiChannel;
+using FeatureGenerics.DataHandler;
+using FeatureGenerics.Interfaces;
+using Utility;
+using Xunit;
+
+namespace MultiOne.Tests
+{
+	/// <summary>
+	/// The multi-channel CLO part through its plug-in against the DALI stand-in: its V2 script keeps the
+	/// enabled flag at location 0x22 of bank 0xC102 (bank 193, DTR2 2).
+	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
+	public class FeatureCloMultiChannelTests
+	{
+		private const string Gear = "{ \"shortAddress\": 21, \"randomAddress\": \"0x21C102\", \"memoryBanks\": { \"193.2\": \"22 00 FF 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 01\" } }";
+
+		[Fact]
+		public void EnabledFlagIsReadFromTheBankIntoTheModelAndAChangeIsWrittenBack()
+		{
+			using (new DaliFeatureBus.Scope(Gear))
+			{
+				IFeaturePlugin plugin = new FeatureCloMultiChannel.FeatureCloMultiChannel();
+				var model = (CloMultiChannelViewModel)plugin.GetViewModel(1, null, null);
+				FeatureDataHandlerBase handler = plugin.GetDataHandler(model, null);
+				handler.Script = plugin.GetScript(FeatureSet.CloMultiChannel.SetScriptSetDevice, CommunicationManager.Instance);
+				handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(21);
+				handler.TempModel = (CloMultiChannelViewModelData)model.Clone();
+				var done = new AutoResetEvent(false);
+				bool result = false;
+				handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); result = e.Result; done.Set(); };
+				handler.FeatureDataWritten += (s, e) => { result = e.Result; done.Set(); };
+
+				handler.ReadEnabled();
+				Assert.True(done.WaitOne(10000));
+				Assert.True(result);
+				Assert.True(handler.TempModel.FeatureEnabled);
+
+				model.FeatureEnabled = false;
+				handler.WriteEnabled();
+				Assert.True(done.WaitOne(10000));
+				Assert.True(result);
+				Assert.Equal(new byte[] { 0x00 }, DaliFeatureBus.ReadBank(DaliFeatureBus.Driver(21), 0xC102, 0x22, 1));
+			}
+		}
+
+		[Fact]
+		public void AFileWithoutTheActiveChannelCountIsRefused()
+		{
+			IFeaturePlugin plugin = new FeatureCloMultiChannel.FeatureCloMultiChannel();
+			var handler = (IFileDataHandler)plugin.GetDataHandler(plugin.GetViewModel(1, null, null), null);
+			var errors = new List<string>();
+			((FeatureDataHandlerBase)handler).ErrorMessage += (s, e) => errors.Add(e.Message);
+			FeatureData file = handler.GetFeatureData(true);
+			file.ItemData.Remove(FeatureSet.CloMultiChannel.NumberOfActiveChannels);
+
+			Assert.Null(handler.SetFeatureData(file, true, true));
+			Assert.Single(errors);
+		}
+	}
+}

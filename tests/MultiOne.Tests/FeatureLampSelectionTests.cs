@@ -1,0 +1,94 @@
+using System.Threading;
+using CommLayer;
+using CommLayerInterface;
+using FeatureGenerics.DataHandler;
+using FeatureGenerics.ViewModel;
+using FeatureLampSelection;
+using Xunit;
+
+namespace MultiOne.Tests
+{
+	/// <summary>
+	/// Through the generic lamp selection plug-in: its script reads bank 0xC80D and writes its command bank 0xC802
+	/// at fixed locations. The plain lamp selection script takes its banks from an undecoded hidden table and is not used.
+	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
+	public class FeatureLampSelectionTests
+	{
+		// Bank 0xC80D (200.13): no further lamp tables (6), selected lamp 6 version 2 (7, 8), lamp table entry 6 version 2 (9, 10).
+		// Bank 0xC802 (200.2): the command bank, last location 0x0D.
+		private const string Gear = "{ \"shortAddress\": 33, \"randomAddress\": \"0x33A0B0\", \"memoryBanks\": { "
+			+ "\"200.13\": \"0A 00 FF 00 00 00 00 06 02 06 02\", \"200.2\": \"0D 00 FF 00 00 00 00 00 00 00 00 00 00 00\" } }";
+
+		private static FeatureDataHandlerBase Handler(GenericLampSelectionPlugin plugin, LampSelectionViewModel model, ManualResetEventSlim lampsReceived, ManualResetEventSlim written)
+		{
+			var handler = plugin.GetDataHandler(model);
+			handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(33);
+			handler.TempModel = (FeatureViewModel)model.Clone();
+			handler.FeatureDataReceived += (s, e) => { try { handler.HandleFeatureDataReceived(e.FeatureName); } catch (System.Exception x) { System.Console.WriteLine("DBG " + x); } System.Console.WriteLine("DBG recv " + e.FeatureName + " " + e.Result); if (e.FeatureName == "SelectedLamp") lampsReceived.Set(); };
+			handler.FeatureDataWritten += (s, e) => written.Set();
+			handler.Script = plugin.GetScript("LampSelectionFeature2", CommunicationManager.Instance);
+			return handler;
+		}
+
+		private static LampSelection Lamp(int id, int version) => new LampSelection { Id = { Value = id }, Version = { Value = version }, Type = "T" + id };
+
+		[Fact]
+		public void TheSelectedLampIsReadFromTheBankAndWrittenBackAsACommandEntry()
+		{
+			using (new DaliFeatureBus.Scope(Gear))
+			{
+				var plugin = new GenericLampSelectionPlugin();
+				var model = (LampSelectionViewModel)plugin.GetViewModel(1);
+				var received = new ManualResetEventSlim();
+				var written = new ManualResetEventSlim();
+				var handler = Handler(plugin, model, received, written);
+
+				handler.ReadConfiguration();
+
+				Assert.True(received.Wait(10000));
+				var fromBank = (LampSelectionViewModelData)handler.TempModel;
+				Assert.Single(fromBank.SelectableLamps.Parameters);
+				Assert.Equal(new[] { 6, 2 }, new[] { fromBank.SelectableLamps.Parameters[0].Id.Value, fromBank.SelectableLamps.Parameters[0].Version.Value });
+				Assert.Equal(0, fromBank.SelectedLampIndex.Value);
+
+				// A chosen lamp of an older version takes the version the driver offers.
+				model.SelectableLamps.Parameters.Add(Lamp(6, 1));
+				model.SelectedLampIndex.Value = 0;
+				handler.State = ReadWriteStatus.Writing;
+				foreach (var l in model.SelectableLamps.Parameters) System.Console.WriteLine("DBG m " + l.Id.Value + " " + l.Version.Value + " " + model.SelectedLampIndex.Value);
+				foreach (var l in fromBank.SelectableLamps.Parameters) System.Console.WriteLine("DBG t " + l.Id.Value + " " + l.Version.Value + " " + ReferenceEquals(model.SelectableLamps, fromBank.SelectableLamps));
+				handler.WriteConfiguration();
+
+				System.Console.WriteLine("DBG w " + written.Wait(3000) + handler.ActionResult + handler.StatusMessage + " " + ((LampSelectionViewModelData)handler.TempModel).SelectedLampIndex.Value + " " + System.BitConverter.ToString(DaliFeatureBus.ReadBank(DaliFeatureBus.Driver(33), 0xC802, 0x0A, 4)));
+				// Version and lamp number, the command 0x0A and the checksum, ending at location 0x0C.
+				Assert.Equal(new byte[] { 0x02, 0x06, 0x0A, 0xEE }, DaliFeatureBus.ReadBank(DaliFeatureBus.Driver(33), 0xC802, 0x0A, 4));
+			}
+		}
+
+		[Fact]
+		public void ALampTheDriverDoesNotOfferIsNotWrittenAndTheActionFails()
+		{
+			using (new DaliFeatureBus.Scope(Gear))
+			{
+				var plugin = new GenericLampSelectionPlugin();
+				var model = (LampSelectionViewModel)plugin.GetViewModel(1);
+				var received = new ManualResetEventSlim();
+				var written = new ManualResetEventSlim();
+				var handler = Handler(plugin, model, received, written);
+				model.SelectableLamps.Parameters.Add(Lamp(9, 2));
+				model.SelectedLampIndex.Value = 0;
+				var lampsRead = new ManualResetEventSlim();
+				handler.FeatureDataReceived += (s, e) => lampsRead.Set();
+				handler.State = ReadWriteStatus.Writing;
+
+				handler.WriteConfiguration();
+
+				Assert.True(lampsRead.Wait(10000));
+				Assert.False(written.Wait(1000));
+				Assert.False(handler.ActionResult);
+				Assert.Equal(new byte[] { 0, 0, 0, 0 }, DaliFeatureBus.ReadBank(DaliFeatureBus.Driver(33), 0xC802, 0x0A, 4));
+			}
+		}
+	}
+}
