@@ -3,6 +3,8 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# Mono draws the visual-style renderers (ComboBoxRenderer ...) the program uses only with its GTK theme engine.
+export MONO_VISUAL_STYLES=gtkplus
 dotnet build MultiOne.sln -nologo -v q
 # The feature plug-ins go beside MultiOne.exe, where FeaturePluginLoader looks for Feature*.dll.
 for plugin in [0-9]*_*/bin/Debug/Feature*.dll; do

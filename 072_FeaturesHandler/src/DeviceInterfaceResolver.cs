@@ -1,13 +1,7 @@
 using CommLayer;
-using DeviceLayer;
 using FeatureGenerics.DataHandler;
-using FeaturesHandler.FeatureActivationDeactivation;
-using FeaturesHandler.FeatureActivationDeactivation.Strings;
 using FeaturesHandler.FileHandler;
 using FeaturesHandler.MasterFeatureHandler;
-using FeaturesHandler.Strings;
-using FeaturesHandler.UnitCommandGenerator;
-using FeaturesHandler.UnitCommandGenerator.Strings;
 using System;
 using System.Collections.Generic;
 using System.Linq;

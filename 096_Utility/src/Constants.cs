@@ -27,5 +27,15 @@ namespace Utility
         /// Bits in one byte, e.g. of a test mask.
         /// </summary>
         public const int Bits = 8;
+
+        /// <summary>
+        /// Joins a device name and its version into one device key.
+        /// </summary>
+        public const string SPACE_OPERATOR = " ";
+
+        /// <summary>
+        /// Separator of the entries of a comma-separated list.
+        /// </summary>
+        public const string COMMA = ",";
     }
 }

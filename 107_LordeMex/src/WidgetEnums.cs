@@ -46,7 +46,8 @@ namespace LordeMex
         AdditionalHighlighted = 34,
         Enable = 35,
         Allowed = 36,
-        Green = 36,
+        Green = 37,
+        Status2 = 38,
     }
 
     [ComVisible(false)]

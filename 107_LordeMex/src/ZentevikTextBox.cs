@@ -244,5 +244,52 @@ namespace LordeMex
         {
             ApplyColorScheme();
         }
+
+        #region Value Limits
+
+        /// <summary>
+        /// Limits for a numeric entry; null means no bound. While any limit is set, a number left
+        /// in the box is brought to the nearest bound and rounded to the decimal places when the
+        /// box loses focus, before the Leave handlers run.
+        /// </summary>
+        private double? _maximum;
+        private double? _minimum;
+        private int? _decimalPlaces;
+
+        public void SetMaximim(double? maximum)
+        {
+            AssertExistenceOfObject();
+            _maximum = maximum;
+        }
+
+        public void SetMinimum(double? minimum)
+        {
+            AssertExistenceOfObject();
+            _minimum = minimum;
+        }
+
+        public void SetDecimalPlaces(int decimalPlaces)
+        {
+            AssertExistenceOfObject();
+            _decimalPlaces = decimalPlaces;
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            double value;
+            if ((_maximum.HasValue || _minimum.HasValue || _decimalPlaces.HasValue) &&
+                double.TryParse(Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value))
+            {
+                if (_maximum.HasValue && value > _maximum.Value) value = _maximum.Value;
+                if (_minimum.HasValue && value < _minimum.Value) value = _minimum.Value;
+                if (_decimalPlaces.HasValue) value = Math.Round(value, _decimalPlaces.Value);
+                string text = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                if (text != Text) Text = text;
+            }
+
+            base.OnLeave(e);
+        }
+
+        #endregion
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using CommLayer;
 using FeatureActiLume;
+using FeatureActiLume.ViewModel;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.Interfaces;
 using Xunit;
@@ -11,7 +12,9 @@ namespace MultiOne.Tests
 	/// <summary>
 	/// The ActiLume general plug-in (part FeatureActiLume) against the DALI stand-in: its script keeps
 	/// the settings at locations 4 to 0x0B of bank 0x640B (bank 100, DTR2 11) and, with full
-	/// functionality, ends a write with a command entry in bank 0x6402.
+	/// functionality, ends a write with a command entry in bank 0x6402. The wired general plug-in's script
+	/// takes its bank from the undecoded ConstantTable (each entry stands as its own number), so only its
+	/// range check before writing is tested.
 	/// </summary>
 	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureActiLumeTests
@@ -20,11 +23,13 @@ namespace MultiOne.Tests
 		private const string Gear = "{ \"shortAddress\": 22, \"randomAddress\": \"0x22640B\", \"memoryBanks\": { "
 			+ "\"100.11\": \"0B 00 FF 00 01 03 01 2C 0B 06 02 05\", \"100.2\": \"0D 00 FF 00 00 00 00 00 00 00 00 00 00 00\" } }";
 
-		private static FeatureDataHandlerBase Handler(out ActiLumeGeneralViewModel model)
+		/// <summary>The plug-in's handler on driver 22, its script set once the handler's events are subscribed.</summary>
+		private static FeatureDataHandlerBase Handler(out ActiLumeGeneralViewModel model, Action<FeatureDataHandlerBase> subscribe = null)
 		{
 			IFeaturePlugin plugin = new FeatureActiLumeGeneral();
 			model = (ActiLumeGeneralViewModel)plugin.GetViewModel(1, null, null, true);
 			FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
+			subscribe?.Invoke(handler);
 			handler.Script = plugin.GetScript(null, CommunicationManager.Instance, true);
 			handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(22);
 			handler.TempModel = (ActiLumeGeneralViewModelData)model.Clone();
@@ -36,11 +41,13 @@ namespace MultiOne.Tests
 		{
 			using (new DaliFeatureBus.Scope(Gear))
 			{
-				FeatureDataHandlerBase handler = Handler(out ActiLumeGeneralViewModel model);
 				var done = new AutoResetEvent(false);
 				bool result = false;
-				handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); result = e.Result; done.Set(); };
-				handler.FeatureDataWritten += (s, e) => { result = e.Result; done.Set(); };
+				FeatureDataHandlerBase handler = Handler(out ActiLumeGeneralViewModel model, h =>
+				{
+					h.FeatureDataReceived += (s, e) => { h.HandleFeatureDataReceived(e.FeatureName); result = e.Result; done.Set(); };
+					h.FeatureDataWritten += (s, e) => { result = e.Result; done.Set(); };
+				});
 
 				handler.ReadConfiguration();
 				Assert.True(done.WaitOne(10000));
@@ -69,7 +76,20 @@ namespace MultiOne.Tests
 			model.Region.Value = 0;
 			model.Mode.Value = 5;
 
-			Assert.Throws<ArgumentException>(() => handler.WriteConfiguration());
+			Assert.Contains("Mode", Assert.Throws<ArgumentException>(() => handler.WriteConfiguration()).Message);
+		}
+
+		[Fact]
+		public void AWiredDaliConfigurationBeyondTwoIsRefusedBeforeAnythingIsWritten()
+		{
+			IFeaturePlugin plugin = new FeatureActiLumeWiredGeneral();
+			var model = (ActiLumeWiredGeneralViewModel)plugin.GetViewModel(1, null, null, new System.Collections.Generic.List<int> { 1, 2 });
+			FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
+			handler.Script = plugin.GetScript(null, CommunicationManager.Instance);
+			handler.WriteNode = DaliFeatureBus.Driver(22);
+			model.Configuration.Value = 3;
+
+			Assert.Contains("Configuration", Assert.Throws<ArgumentException>(() => handler.WriteConfiguration()).Message);
 		}
 	}
 }

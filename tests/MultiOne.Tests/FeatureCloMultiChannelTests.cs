@@ -26,13 +26,13 @@ namespace MultiOne.Tests
 				IFeaturePlugin plugin = new FeatureCloMultiChannel.FeatureCloMultiChannel();
 				var model = (CloMultiChannelViewModel)plugin.GetViewModel(1, null, null);
 				FeatureDataHandlerBase handler = plugin.GetDataHandler(model, null);
-				handler.Script = plugin.GetScript(FeatureSet.CloMultiChannel.SetScriptSetDevice, CommunicationManager.Instance);
 				handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(21);
 				handler.TempModel = (CloMultiChannelViewModelData)model.Clone();
 				var done = new AutoResetEvent(false);
 				bool result = false;
 				handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); result = e.Result; done.Set(); };
 				handler.FeatureDataWritten += (s, e) => { result = e.Result; done.Set(); };
+				handler.Script = plugin.GetScript(FeatureSet.CloMultiChannel.SetScriptSetDevice, CommunicationManager.Instance);
 
 				handler.ReadEnabled();
 				Assert.True(done.WaitOne(10000));

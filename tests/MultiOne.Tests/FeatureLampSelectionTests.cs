@@ -20,12 +20,12 @@ namespace MultiOne.Tests
 		private const string Gear = "{ \"shortAddress\": 33, \"randomAddress\": \"0x33A0B0\", \"memoryBanks\": { "
 			+ "\"200.13\": \"0A 00 FF 00 00 00 00 06 02 06 02\", \"200.2\": \"0D 00 FF 00 00 00 00 00 00 00 00 00 00 00\" } }";
 
-		private static FeatureDataHandlerBase Handler(GenericLampSelectionPlugin plugin, LampSelectionViewModel model, ManualResetEventSlim lampsReceived, ManualResetEventSlim written)
+		private static FeatureDataHandlerBase Handler(GenericLampSelectionPlugin plugin, LampSelectionViewModel model, CountdownEvent lampsReceived, ManualResetEventSlim written)
 		{
 			var handler = plugin.GetDataHandler(model);
 			handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(33);
 			handler.TempModel = (FeatureViewModel)model.Clone();
-			handler.FeatureDataReceived += (s, e) => { try { handler.HandleFeatureDataReceived(e.FeatureName); } catch (System.Exception x) { System.Console.WriteLine("DBG " + x); } System.Console.WriteLine("DBG recv " + e.FeatureName + " " + e.Result); if (e.FeatureName == "SelectedLamp") lampsReceived.Set(); };
+			handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); if (!lampsReceived.IsSet) lampsReceived.Signal(); };
 			handler.FeatureDataWritten += (s, e) => written.Set();
 			handler.Script = plugin.GetScript("LampSelectionFeature2", CommunicationManager.Instance);
 			return handler;
@@ -40,7 +40,7 @@ namespace MultiOne.Tests
 			{
 				var plugin = new GenericLampSelectionPlugin();
 				var model = (LampSelectionViewModel)plugin.GetViewModel(1);
-				var received = new ManualResetEventSlim();
+				var received = new CountdownEvent(2);
 				var written = new ManualResetEventSlim();
 				var handler = Handler(plugin, model, received, written);
 
@@ -53,14 +53,13 @@ namespace MultiOne.Tests
 				Assert.Equal(0, fromBank.SelectedLampIndex.Value);
 
 				// A chosen lamp of an older version takes the version the driver offers.
+				model.SelectableLamps.Parameters.Clear();
 				model.SelectableLamps.Parameters.Add(Lamp(6, 1));
 				model.SelectedLampIndex.Value = 0;
 				handler.State = ReadWriteStatus.Writing;
-				foreach (var l in model.SelectableLamps.Parameters) System.Console.WriteLine("DBG m " + l.Id.Value + " " + l.Version.Value + " " + model.SelectedLampIndex.Value);
-				foreach (var l in fromBank.SelectableLamps.Parameters) System.Console.WriteLine("DBG t " + l.Id.Value + " " + l.Version.Value + " " + ReferenceEquals(model.SelectableLamps, fromBank.SelectableLamps));
 				handler.WriteConfiguration();
 
-				System.Console.WriteLine("DBG w " + written.Wait(3000) + handler.ActionResult + handler.StatusMessage + " " + ((LampSelectionViewModelData)handler.TempModel).SelectedLampIndex.Value + " " + System.BitConverter.ToString(DaliFeatureBus.ReadBank(DaliFeatureBus.Driver(33), 0xC802, 0x0A, 4)));
+				Assert.True(written.Wait(10000));
 				// Version and lamp number, the command 0x0A and the checksum, ending at location 0x0C.
 				Assert.Equal(new byte[] { 0x02, 0x06, 0x0A, 0xEE }, DaliFeatureBus.ReadBank(DaliFeatureBus.Driver(33), 0xC802, 0x0A, 4));
 			}
@@ -73,13 +72,12 @@ namespace MultiOne.Tests
 			{
 				var plugin = new GenericLampSelectionPlugin();
 				var model = (LampSelectionViewModel)plugin.GetViewModel(1);
-				var received = new ManualResetEventSlim();
+				var lampsRead = new CountdownEvent(1);
 				var written = new ManualResetEventSlim();
-				var handler = Handler(plugin, model, received, written);
+				var handler = Handler(plugin, model, lampsRead, written);
+				model.SelectableLamps.Parameters.Clear();
 				model.SelectableLamps.Parameters.Add(Lamp(9, 2));
 				model.SelectedLampIndex.Value = 0;
-				var lampsRead = new ManualResetEventSlim();
-				handler.FeatureDataReceived += (s, e) => lampsRead.Set();
 				handler.State = ReadWriteStatus.Writing;
 
 				handler.WriteConfiguration();

@@ -6,6 +6,10 @@ using Xunit;
 
 namespace MultiOne.Tests
 {
+	/// <summary>
+	/// The group settings written through the part's plug-in. Reading them back is not tested: the script reads four
+	/// bytes and takes the fifth (PbuSettingsFeature.cs:30 and :58), which throws on the message thread.
+	/// </summary>
 	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureLcu2070Tests
 	{
@@ -56,24 +60,6 @@ namespace MultiOne.Tests
 			model.Validate();
 			Assert.Equal(ParameterStatus.Invalid, model.GreenGroupSettings.Status);
 			Assert.Empty(handler.GetFeatureData(true).ItemData);
-		}
-
-		[Fact]
-		public void ReadProbe()
-		{
-			using (new DaliFeatureBus.Scope(Gear))
-			{
-				var plugin = new FeatureLcu2070.FeatureLcu2070();
-				var model = (Lcu2070ViewModelData)plugin.GetViewModel(1);
-				var handler = plugin.GetDataHandler(model);
-				var read = new ManualResetEventSlim();
-				handler.TempModel = (FeatureViewModel)model.Clone();
-				handler.FeatureDataReceived += (s, e) => { try { handler.HandleFeatureDataReceived(e.FeatureName); } catch (System.Exception x) { System.Console.WriteLine("DBG " + x.Message); } System.Console.WriteLine("DBG " + e.Result); read.Set(); };
-				handler.Script = plugin.GetScript("Lcu2070Script", CommunicationManager.Instance);
-				handler.ReadNode = DaliFeatureBus.Driver(34);
-				handler.ReadConfiguration();
-				System.Console.WriteLine("DBG waited " + read.Wait(5000));
-			}
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using System.Resources;
 using Languages.Resources;
 
 namespace FeatureDiagnostics
@@ -7,143 +8,148 @@ namespace FeatureDiagnostics
     /// </summary>
     public static class DiagnosticsTextResource
     {
-        public static string DriverLightReductionActive => MultiOneDiagnosticsStrings.DriverLightReductionActive;
+        /// <summary>
+        /// The texts of MultiOneDiagnosticsStrings.resx, which ships in LanguagesResources.
+        /// </summary>
+        private static readonly ResourceManager Texts = new ResourceManager("Languages.Resources.MultiOneDiagnosticsStrings", typeof(MultiOneStrings).Assembly);
 
-        public static string DriverTemperature => MultiOneDiagnosticsStrings.DriverTemperature;
+        public static string DriverLightReductionActive => Texts.GetString(nameof(DriverLightReductionActive));
 
-        public static string HistoryFaultCode => MultiOneDiagnosticsStrings.HistoryFaultCode;
+        public static string DriverTemperature => Texts.GetString(nameof(DriverTemperature));
 
-        public static string LampEmergencyTime => MultiOneDiagnosticsStrings.LampEmergencyTime;
+        public static string HistoryFaultCode => Texts.GetString(nameof(HistoryFaultCode));
 
-        public static string LampOnCyclesCount => MultiOneDiagnosticsStrings.LampOnCyclesCount;
+        public static string LampEmergencyTime => Texts.GetString(nameof(LampEmergencyTime));
 
-        public static string LampOnTime => MultiOneDiagnosticsStrings.LampOnTime;
+        public static string LampOnCyclesCount => Texts.GetString(nameof(LampOnCyclesCount));
 
-        public static string LampTotalOperationTime => MultiOneDiagnosticsStrings.LampTotalOperationTime;
+        public static string LampOnTime => Texts.GetString(nameof(LampOnTime));
 
-        public static string LampVoltageHistogram => MultiOneDiagnosticsStrings.LampVoltageHistogram;
+        public static string LampTotalOperationTime => Texts.GetString(nameof(LampTotalOperationTime));
 
-        public static string LastDurationTestTime => MultiOneDiagnosticsStrings.LastDurationTestTime;
+        public static string LampVoltageHistogram => Texts.GetString(nameof(LampVoltageHistogram));
 
-        public static string LedModuleCurrent => MultiOneDiagnosticsStrings.LedModuleCurrent;
+        public static string LastDurationTestTime => Texts.GetString(nameof(LastDurationTestTime));
 
-        public static string LedModuleCurrentHistogram => MultiOneDiagnosticsStrings.LedModuleCurrentHistogram;
+        public static string LedModuleCurrent => Texts.GetString(nameof(LedModuleCurrent));
 
-        public static string LedModuleDimLevel => MultiOneDiagnosticsStrings.LedModuleDimLevel;
+        public static string LedModuleCurrentHistogram => Texts.GetString(nameof(LedModuleCurrentHistogram));
 
-        public static string LedModuleTemperature => MultiOneDiagnosticsStrings.LedModuleTemperature;
+        public static string LedModuleDimLevel => Texts.GetString(nameof(LedModuleDimLevel));
 
-        public static string LedModuleVoltage => MultiOneDiagnosticsStrings.LedModuleVoltage;
+        public static string LedModuleTemperature => Texts.GetString(nameof(LedModuleTemperature));
 
-        public static string LightSourceCurrent => MultiOneDiagnosticsStrings.LightSourceCurrent;
+        public static string LedModuleVoltage => Texts.GetString(nameof(LedModuleVoltage));
 
-        public static string LightSourceOnTime => MultiOneDiagnosticsStrings.LightSourceOnTime;
+        public static string LightSourceCurrent => Texts.GetString(nameof(LightSourceCurrent));
 
-        public static string LightSourceOnTimeResettable => MultiOneDiagnosticsStrings.LightSourceOnTimeResettable;
+        public static string LightSourceOnTime => Texts.GetString(nameof(LightSourceOnTime));
 
-        public static string LightSourceOpenCircuit => MultiOneDiagnosticsStrings.LightSourceOpenCircuit;
+        public static string LightSourceOnTimeResettable => Texts.GetString(nameof(LightSourceOnTimeResettable));
 
-        public static string LightSourceOpenCircuitCounter => MultiOneDiagnosticsStrings.LightSourceOpenCircuitCounter;
+        public static string LightSourceOpenCircuit => Texts.GetString(nameof(LightSourceOpenCircuit));
 
-        public static string LightSourceOverallFailureCondition => MultiOneDiagnosticsStrings.LightSourceOverallFailureCondition;
+        public static string LightSourceOpenCircuitCounter => Texts.GetString(nameof(LightSourceOpenCircuitCounter));
 
-        public static string LightSourceOverallFailureConditionCounter => MultiOneDiagnosticsStrings.LightSourceOverallFailureConditionCounter;
+        public static string LightSourceOverallFailureCondition => Texts.GetString(nameof(LightSourceOverallFailureCondition));
 
-        public static string LightSourceShortCircuit => MultiOneDiagnosticsStrings.LightSourceShortCircuit;
+        public static string LightSourceOverallFailureConditionCounter => Texts.GetString(nameof(LightSourceOverallFailureConditionCounter));
 
-        public static string LightSourceShortCircuitCounter => MultiOneDiagnosticsStrings.LightSourceShortCircuitCounter;
+        public static string LightSourceShortCircuit => Texts.GetString(nameof(LightSourceShortCircuit));
 
-        public static string LightSourceStartCounter => MultiOneDiagnosticsStrings.LightSourceStartCounter;
+        public static string LightSourceShortCircuitCounter => Texts.GetString(nameof(LightSourceShortCircuitCounter));
 
-        public static string LightSourceStartCounterResettable => MultiOneDiagnosticsStrings.LightSourceStartCounterResettable;
+        public static string LightSourceStartCounter => Texts.GetString(nameof(LightSourceStartCounter));
 
-        public static string LightSourceTemperature => MultiOneDiagnosticsStrings.LightSourceTemperature;
+        public static string LightSourceStartCounterResettable => Texts.GetString(nameof(LightSourceStartCounterResettable));
 
-        public static string LightSourceThermalDeRating => MultiOneDiagnosticsStrings.LightSourceThermalDeRating;
+        public static string LightSourceTemperature => Texts.GetString(nameof(LightSourceTemperature));
 
-        public static string LightSourceThermalDeRatingCounter => MultiOneDiagnosticsStrings.LightSourceThermalDeRatingCounter;
+        public static string LightSourceThermalDeRating => Texts.GetString(nameof(LightSourceThermalDeRating));
 
-        public static string LightSourceThermalShutdown => MultiOneDiagnosticsStrings.LightSourceThermalShutdown;
+        public static string LightSourceThermalDeRatingCounter => Texts.GetString(nameof(LightSourceThermalDeRatingCounter));
 
-        public static string LightSourceThermalShutdownCounter => MultiOneDiagnosticsStrings.LightSourceThermalShutdownCounter;
+        public static string LightSourceThermalShutdown => Texts.GetString(nameof(LightSourceThermalShutdown));
 
-        public static string LightSourceVoltage => MultiOneDiagnosticsStrings.LightSourceVoltage;
+        public static string LightSourceThermalShutdownCounter => Texts.GetString(nameof(LightSourceThermalShutdownCounter));
 
-        public static string MainsOvervoltageCount => MultiOneDiagnosticsStrings.MainsOvervoltageCount;
+        public static string LightSourceVoltage => Texts.GetString(nameof(LightSourceVoltage));
 
-        public static string MainsTooHigh => MultiOneDiagnosticsStrings.MainsTooHigh;
+        public static string MainsOvervoltageCount => Texts.GetString(nameof(MainsOvervoltageCount));
 
-        public static string MainsTooLow => MultiOneDiagnosticsStrings.MainsTooLow;
+        public static string MainsTooHigh => Texts.GetString(nameof(MainsTooHigh));
 
-        public static string MainsVoltageHistogram => MultiOneDiagnosticsStrings.MainsVoltageHistogram;
+        public static string MainsTooLow => Texts.GetString(nameof(MainsTooLow));
 
-        public static string MaximumRecordedDriverTemperature => MultiOneDiagnosticsStrings.MaximumRecordedDriverTemperature;
+        public static string MainsVoltageHistogram => Texts.GetString(nameof(MainsVoltageHistogram));
 
-        public static string MaximumRecordedLedModuleTemperature => MultiOneDiagnosticsStrings.MaximumRecordedLedModuleTemperature;
+        public static string MaximumRecordedDriverTemperature => Texts.GetString(nameof(MaximumRecordedDriverTemperature));
 
-        public static string MinimumRecordedDriverTemperature => MultiOneDiagnosticsStrings.MinimumRecordedDriverTemperature;
+        public static string MaximumRecordedLedModuleTemperature => Texts.GetString(nameof(MaximumRecordedLedModuleTemperature));
 
-        public static string MinimumRecordedLedModuleTemperature => MultiOneDiagnosticsStrings.MinimumRecordedLedModuleTemperature;
+        public static string MinimumRecordedDriverTemperature => Texts.GetString(nameof(MinimumRecordedDriverTemperature));
 
-        public static string ModuleLightReductionActive => MultiOneDiagnosticsStrings.ModuleLightReductionActive;
+        public static string MinimumRecordedLedModuleTemperature => Texts.GetString(nameof(MinimumRecordedLedModuleTemperature));
 
-        public static string ModuleNtcMissing => MultiOneDiagnosticsStrings.ModuleNtcMissing;
+        public static string ModuleLightReductionActive => Texts.GetString(nameof(ModuleLightReductionActive));
 
-        public static string ModuleOnTime => MultiOneDiagnosticsStrings.ModuleOnTime;
+        public static string ModuleNtcMissing => Texts.GetString(nameof(ModuleNtcMissing));
 
-        public static string ModuleTemperatureTooHigh => MultiOneDiagnosticsStrings.ModuleTemperatureTooHigh;
+        public static string ModuleOnTime => Texts.GetString(nameof(ModuleOnTime));
 
-        public static string OpenCircuit => MultiOneDiagnosticsStrings.OpenCircuit;
+        public static string ModuleTemperatureTooHigh => Texts.GetString(nameof(ModuleTemperatureTooHigh));
 
-        public static string PanMotorMoveCount => MultiOneDiagnosticsStrings.PanMotorMoveCount;
+        public static string OpenCircuit => Texts.GetString(nameof(OpenCircuit));
 
-        public static string PanMotorOnTime => MultiOneDiagnosticsStrings.PanMotorOnTime;
+        public static string PanMotorMoveCount => Texts.GetString(nameof(PanMotorMoveCount));
 
-        public static string ShortCircuit => MultiOneDiagnosticsStrings.ShortCircuit;
+        public static string PanMotorOnTime => Texts.GetString(nameof(PanMotorOnTime));
 
-        public static string StartFadeUpActive => MultiOneDiagnosticsStrings.StartFadeUpActive;
+        public static string ShortCircuit => Texts.GetString(nameof(ShortCircuit));
 
-        public static string StartupDriverTemperatureHistogram => MultiOneDiagnosticsStrings.StartupDriverTemperatureHistogram;
+        public static string StartFadeUpActive => Texts.GetString(nameof(StartFadeUpActive));
 
-        public static string SteadyStateDriverTemperatureHistogram => MultiOneDiagnosticsStrings.SteadyStateDriverTemperatureHistogram;
+        public static string StartupDriverTemperatureHistogram => Texts.GetString(nameof(StartupDriverTemperatureHistogram));
 
-        public static string SteadyStateLedModuleTemperatureHistogram => MultiOneDiagnosticsStrings.SteadyStateLedModuleTemperatureHistogram;
+        public static string SteadyStateDriverTemperatureHistogram => Texts.GetString(nameof(SteadyStateDriverTemperatureHistogram));
 
-        public static string SystemOnTime => MultiOneDiagnosticsStrings.SystemOnTime;
+        public static string SteadyStateLedModuleTemperatureHistogram => Texts.GetString(nameof(SteadyStateLedModuleTemperatureHistogram));
 
-        public static string SystemStarts => MultiOneDiagnosticsStrings.SystemStarts;
+        public static string SystemOnTime => Texts.GetString(nameof(SystemOnTime));
 
-        public static string TiltMotorMoveCount => MultiOneDiagnosticsStrings.TiltMotorMoveCount;
+        public static string SystemStarts => Texts.GetString(nameof(SystemStarts));
 
-        public static string TiltMotorOnTime => MultiOneDiagnosticsStrings.TiltMotorOnTime;
+        public static string TiltMotorMoveCount => Texts.GetString(nameof(TiltMotorMoveCount));
 
-        public static string TimeSinceLastDurationTest => MultiOneDiagnosticsStrings.TimeSinceLastDurationTest;
+        public static string TiltMotorOnTime => Texts.GetString(nameof(TiltMotorOnTime));
 
-        public static string TotalNumberOfDischargeCycles => MultiOneDiagnosticsStrings.TotalNumberOfDischargeCycles;
+        public static string TimeSinceLastDurationTest => Texts.GetString(nameof(TimeSinceLastDurationTest));
 
-        public static string ZoomMotorMoveCount => MultiOneDiagnosticsStrings.ZoomMotorMoveCount;
+        public static string TotalNumberOfDischargeCycles => Texts.GetString(nameof(TotalNumberOfDischargeCycles));
 
-        public static string ZoomMotorOnTime => MultiOneDiagnosticsStrings.ZoomMotorOnTime;
+        public static string ZoomMotorMoveCount => Texts.GetString(nameof(ZoomMotorMoveCount));
+
+        public static string ZoomMotorOnTime => Texts.GetString(nameof(ZoomMotorOnTime));
 
         public static class Unit
         {
-            public static string Amperes => MultiOneDiagnosticsStrings.Amperes;
+            public static string Amperes => Texts.GetString(nameof(Amperes));
 
-            public static string Days => MultiOneDiagnosticsStrings.Days;
+            public static string Days => Texts.GetString(nameof(Days));
 
-            public static string DegreesCelsius => MultiOneDiagnosticsStrings.DegreesCelsius;
+            public static string DegreesCelsius => Texts.GetString(nameof(DegreesCelsius));
 
-            public static string Hours => MultiOneDiagnosticsStrings.Hours;
+            public static string Hours => Texts.GetString(nameof(Hours));
 
-            public static string MilliAmps => MultiOneDiagnosticsStrings.MilliAmps;
+            public static string MilliAmps => Texts.GetString(nameof(MilliAmps));
 
-            public static string Minutes => MultiOneDiagnosticsStrings.Minutes;
+            public static string Minutes => Texts.GetString(nameof(Minutes));
 
-            public static string Percent => MultiOneDiagnosticsStrings.Percent;
+            public static string Percent => Texts.GetString(nameof(Percent));
 
-            public static string Time => MultiOneDiagnosticsStrings.Time;
+            public static string Time => Texts.GetString(nameof(Time));
 
-            public static string Volts => MultiOneDiagnosticsStrings.Volts;
+            public static string Volts => Texts.GetString(nameof(Volts));
         }
     }
 }

@@ -449,9 +449,11 @@ namespace FeatureGenerics.Scripts
             switch (readWriteStatus)
             {
                 case ReadWriteStatus.Read:
+                case ReadWriteStatus.Reading:
                     handler = FeatureReceived;
                     break;
                 case ReadWriteStatus.Write:
+                case ReadWriteStatus.Writing:
                     handler = FeatureWritten;
                     break;
                 case ReadWriteStatus.Reset:

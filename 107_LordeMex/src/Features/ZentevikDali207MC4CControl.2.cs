@@ -11,7 +11,7 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitializeComplete();
+                ThrowIfDisposed();
                 // Unboxing SelectedValue throws when nothing is selected (null) or when the
                 // selected value is not a boxed int.
                 return (int)cboDimmingCurve2.SelectedValue;
@@ -23,7 +23,7 @@ namespace LordeMex.Features
                 {
                     // EnsureInitializeComplete runs first in every accessor, before any field or
                     // control is read.
-                    EnsureInitializeComplete();
+                    ThrowIfDisposed();
                     // A notice is raised only on a real change. Assigning the value the field
                     // already holds does nothing.
                     if (_dimmingCurve2 != val)
@@ -41,7 +41,7 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitializeComplete();
+                ThrowIfDisposed();
                 return (int)cboFastFadeTimeMC2.SelectedValue;
             }
 
@@ -49,7 +49,7 @@ namespace LordeMex.Features
             {
                 System.Int32 val = value;
                 {
-                    EnsureInitializeComplete();
+                    ThrowIfDisposed();
                     if (_fastfadeTimeMC3 != val)
                     {
                         _fastfadeTimeMC3 = val;
@@ -63,7 +63,7 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitializeComplete();
+                ThrowIfDisposed();
                 return (int)cboDimmingCurveMC2.SelectedValue;
             }
 
@@ -71,7 +71,7 @@ namespace LordeMex.Features
             {
                 System.Int32 val = value;
                 {
-                    EnsureInitializeComplete();
+                    ThrowIfDisposed();
                     if (_dimmingCurveMC3 != val)
                     {
                         _dimmingCurveMC3 = val;
@@ -84,7 +84,7 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitializeComplete();
+                ThrowIfDisposed();
                 return (int)cboFastFadeTimeMC4.SelectedValue;
             }
 
@@ -92,7 +92,7 @@ namespace LordeMex.Features
             {
                 System.Int32 val = value;
                 {
-                    EnsureInitializeComplete();
+                    ThrowIfDisposed();
                     if (_fastfadeTimeMC4 != val)
                     {
                         _fastfadeTimeMC4 = val;
@@ -106,7 +106,7 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitializeComplete();
+                ThrowIfDisposed();
                 return (int)cboDimmingCurveMC4.SelectedValue;
             }
 
@@ -114,7 +114,7 @@ namespace LordeMex.Features
             {
                 System.Int32 val = value;
                 {
-                    EnsureInitializeComplete();
+                    ThrowIfDisposed();
                     if (_dimmingCurveMC4 != val)
                     {
                         _dimmingCurveMC4 = val;
@@ -131,7 +131,7 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitializeComplete();
+                ThrowIfDisposed();
                 return _configuringAllowed;
             }
 
@@ -139,7 +139,7 @@ namespace LordeMex.Features
             {
                 System.Boolean val = value;
                 {
-                    EnsureInitializeComplete();
+                    ThrowIfDisposed();
                     if (_configuringAllowed != val)
                     {
                         _configuringAllowed = val;
@@ -156,7 +156,7 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitializeComplete();
+                ThrowIfDisposed();
                 return cboFastFadeTime.WidgetStatus;
             }
 
@@ -164,7 +164,7 @@ namespace LordeMex.Features
             {
                 BorderStatus val = value;
                 {
-                    EnsureInitializeComplete();
+                    ThrowIfDisposed();
                     if (_fastfadeTimeStatus != val)
                     {
                         _fastfadeTimeStatus = val;
@@ -178,7 +178,7 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitializeComplete();
+                ThrowIfDisposed();
                 return cboFastFadeTime.WidgetStatus;
             }
 
@@ -186,7 +186,7 @@ namespace LordeMex.Features
             {
                 BorderStatus val = value;
                 {
-                    EnsureInitializeComplete();
+                    ThrowIfDisposed();
                     if (_fastfadeTimeStatus2 != val)
                     {
                         _fastfadeTimeStatus2 = val;
@@ -199,7 +199,7 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitializeComplete();
+                ThrowIfDisposed();
                 return cboFastFadeTimeMC2.WidgetStatus;
             }
 
@@ -207,7 +207,7 @@ namespace LordeMex.Features
             {
                 BorderStatus val = value;
                 {
-                    EnsureInitializeComplete();
+                    ThrowIfDisposed();
                     if (_fastfadeTimeStatusMC3 != val)
                     {
                         _fastfadeTimeStatusMC3 = val;
@@ -220,7 +220,7 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitializeComplete();
+                ThrowIfDisposed();
                 return cboFastFadeTimeMC4.WidgetStatus;
             }
 
@@ -228,7 +228,7 @@ namespace LordeMex.Features
             {
                 BorderStatus val = value;
                 {
-                    EnsureInitializeComplete();
+                    ThrowIfDisposed();
                     if (_fastfadeTimeStatusMC4 != val)
                     {
                         _fastfadeTimeStatusMC4 = val;

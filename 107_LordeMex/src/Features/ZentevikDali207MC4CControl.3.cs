@@ -14,10 +14,10 @@ namespace LordeMex.Features
         {
             // InitializeComponentControl runs first on every access so the decorator exists before
             // it is read or written.
-            get { InitializeComponentControl(); return _decoratorFadeTime.StatusMessage; }
+            get { ThrowIfDisposed(); return _decoratorFadeTime.StatusMessage; }
             set
             {
-                InitializeComponentControl();
+                ThrowIfDisposed();
                 // String != compares content, so setting "Fade OK" twice writes the widget once.
                 // The field starts as null, so assigning null before any other value writes
                 // nothing.
@@ -37,10 +37,10 @@ namespace LordeMex.Features
 
         public string FadeTimeStatusMessage2
         {
-            get { InitializeComponentControl(); return _decoratorFadeTime2.StatusMessage; }
+            get { ThrowIfDisposed(); return _decoratorFadeTime2.StatusMessage; }
             set
             {
-                InitializeComponentControl();
+                ThrowIfDisposed();
                 if (_fastfadeTimeStatusMessage2 != value)
                 {
                     _fastfadeTimeStatusMessage2 = value;
@@ -51,10 +51,10 @@ namespace LordeMex.Features
 
         public string FadeTimeStatusMessageMC2
         {
-            get { InitializeComponentControl(); return _decoratorFadeTime3.StatusMessage; }
+            get { ThrowIfDisposed(); return _decoratorFadeTime3.StatusMessage; }
             set
             {
-                InitializeComponentControl();
+                ThrowIfDisposed();
                 if (_fastfadeTimeStatusMessageMC3 != value)
                 {
                     _fastfadeTimeStatusMessageMC3 = value;
@@ -65,10 +65,10 @@ namespace LordeMex.Features
 
         public string FadeTimeStatusMessageMC4
         {
-            get { InitializeComponentControl(); return _decoratorFadeTime4.StatusMessage; }
+            get { ThrowIfDisposed(); return _decoratorFadeTime4.StatusMessage; }
             set
             {
-                InitializeComponentControl();
+                ThrowIfDisposed();
                 if (_fastfadeTimeStatusMessageMC4 != value)
                 {
                     _fastfadeTimeStatusMessageMC4 = value;
@@ -82,12 +82,12 @@ namespace LordeMex.Features
         {
             get
             {
-                InitializeComponentControl();
+                ThrowIfDisposed();
                 return cboDimmingCurve.WidgetStatus;
             }
             set
             {
-                InitializeComponentControl();
+                ThrowIfDisposed();
                 // The field starts at default(BorderStatus), so setting that value first skips the
                 // widget write and leaves the widget's own initial status in place.
                 if (_dimmingCurveStatus != value)
@@ -104,12 +104,12 @@ namespace LordeMex.Features
         {
             get
             {
-                InitializeComponentControl();
+                ThrowIfDisposed();
                 return cboDimmingCurve2.WidgetStatus;
             }
             set
             {
-                InitializeComponentControl();
+                ThrowIfDisposed();
                 if (_dimmingCurveStatus2 != value)
                 {
                     _dimmingCurveStatus2 = value;
@@ -122,12 +122,12 @@ namespace LordeMex.Features
         {
             get
             {
-                InitializeComponentControl();
+                ThrowIfDisposed();
                 return cboDimmingCurveMC2.WidgetStatus;
             }
             set
             {
-                InitializeComponentControl();
+                ThrowIfDisposed();
                 if (_dimmingCurveStatusMC3 != value)
                 {
                     _dimmingCurveStatusMC3 = value;
@@ -140,12 +140,12 @@ namespace LordeMex.Features
         {
             get
             {
-                InitializeComponentControl();
+                ThrowIfDisposed();
                 return cboDimmingCurveMC4.WidgetStatus;
             }
             set
             {
-                InitializeComponentControl();
+                ThrowIfDisposed();
                 if (_dimmingCurveStatusMC4 != value)
                 {
                     _dimmingCurveStatusMC4 = value;
@@ -156,10 +156,10 @@ namespace LordeMex.Features
 
         public string DimmingCurveStatusMessage
         {
-            get { InitializeComponentControl(); return _decoratorDimCurve.StatusMessage; }
+            get { ThrowIfDisposed(); return _decoratorDimCurve.StatusMessage; }
             set
             {
-                InitializeComponentControl();
+                ThrowIfDisposed();
                 if (_dimmingCurveStatusMessage != value)
                 {
                     _dimmingCurveStatusMessage = value;
@@ -170,10 +170,10 @@ namespace LordeMex.Features
 
         public string DimmingCurveStatusMessage2
         {
-            get { InitializeComponentControl(); return _decoratorDimCurve2.StatusMessage; }
+            get { ThrowIfDisposed(); return _decoratorDimCurve2.StatusMessage; }
             set
             {
-                InitializeComponentControl();
+                ThrowIfDisposed();
                 if (_dimmingCurveStatusMessage2 != value)
                 {
                     _dimmingCurveStatusMessage2 = value;

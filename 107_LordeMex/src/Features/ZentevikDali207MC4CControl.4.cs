@@ -172,7 +172,7 @@ Action<Control> action)
 
             // The local copy keeps an unsubscribe between the null check and the call from leaving
             // a null delegate.
-            var handler = goe;
+            var handler = ChangedFastFadeTimeMC3;
             if (handler == null) return;
 
             handler(this, EventArgs.Empty);
@@ -187,7 +187,7 @@ Action<Control> action)
         {
             if (_holdEvents) return;
 
-            var handler = gog;
+            var handler = ChangedDimmingCurve;
             if (handler == null) return;
 
             handler(this, EventArgs.Empty);
@@ -197,7 +197,7 @@ Action<Control> action)
         {
             if (_holdEvents) return;
 
-            var handler = goi;
+            var handler = ChangedDimmingCurveMC3;
             if (handler == null) return;
 
             handler(this, EventArgs.Empty);
@@ -207,7 +207,7 @@ Action<Control> action)
         {
             if (_holdEvents) return;
 
-            var handler = gok;
+            var handler = ChangedDimmingCurveMC4;
             if (handler == null) return;
 
             handler(this, EventArgs.Empty);
@@ -227,7 +227,7 @@ Action<Control> action)
         {
             if (_holdEvents) return;
 
-            var handler = gof;
+            var handler = ChangedFastFadeTime;
             if (handler == null) return;
 
             handler(this, EventArgs.Empty);
@@ -242,7 +242,7 @@ Action<Control> action)
         {
             if (_holdEvents) return;
 
-            var handler = goh;
+            var handler = ChangedFastFadeTime2;
             if (handler == null) return;
 
             handler(this, EventArgs.Empty);
@@ -252,7 +252,7 @@ Action<Control> action)
         {
             if (_holdEvents) return;
 
-            var handler = goj;
+            var handler = ChangedFastFadeTimeMC4;
             if (handler == null) return;
 
             handler(this, EventArgs.Empty);
@@ -262,7 +262,7 @@ Action<Control> action)
         {
             if (_holdEvents) return;
 
-            var handler = gol;
+            var handler = ChangedDimmingCurve2;
             if (handler == null) return;
 
             handler(this, EventArgs.Empty);

@@ -1,7 +1,3 @@
-using Labs.DeviceFW;
-using Labs.DeviceFW.MessageParsers;
-using Labs.DeviceFW.Zentevik;
-using Labs.DeviceFW.Utility;
 using LordeMex.Properties;
 using Languages;
 using System;
@@ -10,7 +6,6 @@ using System.Windows.Forms;
 
 namespace LordeMex.Features
 {
-    [ComVisible(false)]
     public partial class ZentevikDali207MC4CControl : UserControl
     {
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using PCTCommon;
 using Color = System.Drawing.Color;
 
 

@@ -16,13 +16,13 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				RunUpdate();
+				ThrowIfDisposed();
 				// The cast throws when nothing is selected, because SelectedValue is then null.
 				return (int)cboFastFadeTime.SelectedValue;
 			}
 			set
 			{
-				RunUpdate();
+				ThrowIfDisposed();
 				// Compares against the cached field, not the list, so a value equal to the last
 				// one set is never pushed again, whatever the list currently shows.
 				if(_fastfadeTime!=value)
@@ -37,12 +37,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				RunUpdate();
+				ThrowIfDisposed();
 				return (int)cboDimmingCurve.SelectedValue;
 			}
 			set
 			{
-				RunUpdate();
+				ThrowIfDisposed();
 				if(_dimmingCurve!=value)
 				{
 					_dimmingCurve = value;
@@ -55,12 +55,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				RunUpdate();
+				ThrowIfDisposed();
 				return (int)cboFastFadeTime2.SelectedValue;
 			}
 			set
 			{
-				RunUpdate();
+				ThrowIfDisposed();
 				if(_fastfadeTime2!=value)
 				{
 					_fastfadeTime2 = value;

@@ -122,12 +122,12 @@ namespace LordeMex.Features
             get
             {
                 ExecuteUpdateDataFromExtra();
-                return warmXTextBox.Text;
+                return tbWarmX.Text;
             }
             set
             {
                 ExecuteUpdateDataFromExtra();
-                Threading.ExecuteAction(() => warmXTextBox.Text = value, this);
+                Threading.ExecuteAction(() => tbWarmX.Text = value, this);
             }
         }
         public BorderStatus WarmXStatus
@@ -135,12 +135,12 @@ namespace LordeMex.Features
             get
             {
                 ExecuteUpdateDataFromExtra();
-                return warmXTextBox.WidgetStatus;
+                return tbWarmX.WidgetStatus;
             }
             set
             {
                 ExecuteUpdateDataFromExtra();
-                Threading.ExecuteAction(() => warmXTextBox.WidgetStatus = value, this);
+                Threading.ExecuteAction(() => tbWarmX.WidgetStatus = value, this);
             }
         }
         public string WarmXMessage

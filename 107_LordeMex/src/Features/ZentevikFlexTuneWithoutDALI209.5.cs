@@ -1,4 +1,3 @@
-using ZentevikFeatureGenerics;
 using System.Windows.Forms;
 using Utility;
 

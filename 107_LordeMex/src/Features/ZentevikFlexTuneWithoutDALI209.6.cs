@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using Utility;
-using Communicators.ProtocolData.ParameterData;
 
 namespace LordeMex.Features
 {
@@ -166,7 +165,7 @@ namespace LordeMex.Features
                 // The combo box's change handler is run as a second queued action with a null
                 // EventArgs, so the handler must tolerate a null second argument and runs after
                 // the index and status update.
-                Threading.ExecuteAction(new Action(() => { this.cbsLightOutputOverTcRange_SelectedIndexChanged(this, null); }), this);
+                Threading.ExecuteAction(new Action(() => { this.cbsLightOutputOverTcRange_SelectionChanged(this, null); }), this);
             }
         }
 

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using System.Windows.Forms.Layout;
-using Languages.ZentevikAppResources;
 using Utility;
-using static FeatureGenerics.CommonErrors;
 
 namespace LordeMex.Features
 {

@@ -124,7 +124,7 @@ namespace LordeMex.Features
             tlpTop.Controls.Add(tbWarmTc, 10, 1);
             tlpTop.Controls.Add(tbCoolRatedLumen, 1, 10);
             tlpTop.Controls.Add(tbWarmRatedLumen, 1, 1);
-            tlpTop.Controls.Add(lblConfigurationByTcNote, 2, 12);
+            tlpTop.Controls.Add(lblConfigurationByTcNote, 0, 12);
             tlpTop.Controls.Add(lblLedStringConfiguration, 2, 2);
             tlpTop.Controls.Add(cbsLedStringConfiguration, 2, 0);
             tlpTop.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -835,7 +835,7 @@ namespace LordeMex.Features
             tlpBottom.ColumnCount = 3;
             tlpBottom.ColumnStyles.Add((new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 78F)));
             tlpBottom.ColumnStyles.Add((new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 5F)));
-            tlpBottom.Controls.Add(lblAdditionalColorConfiguration, 2, 2);
+            tlpBottom.Controls.Add(lblAdditionalColorConfiguration, 0, 2);
             tlpBottom.Controls.Add(lblTcOffset, 2, 0);
             tlpBottom.Controls.Add(slTcOffset, 0, 0);
             tlpBottom.Location = new System.Drawing.Point(2, 275);

@@ -11,8 +11,8 @@ namespace LordeMex.Features
       // without raising events. Every handler in this file checks it first.
       if (_holdEvents)
         return;
-      if (dmt != null)
-        dmt(this, EventArgs.Empty);
+      if (dmv != null)
+        dmv(this, EventArgs.Empty);
       UpdateSelectedTuneOutputInEditableFields();
     }
 
@@ -20,8 +20,8 @@ namespace LordeMex.Features
     {
       if (_holdEvents)
         return;
-      if (dmu != null)
-        dmu(this, EventArgs.Empty);
+      if (ChangedCoolX != null)
+        ChangedCoolX(this, EventArgs.Empty);
       UpdateSelectedTuneOutputInEditableFields();
     }
 
@@ -29,8 +29,8 @@ namespace LordeMex.Features
     {
       if (_holdEvents)
         return;
-      if (dmv != null)
-        dmv(this, EventArgs.Empty);
+      if (dmt != null)
+        dmt(this, EventArgs.Empty);
       UpdateSelectedTuneOutputInEditableFields();
     }
 
@@ -47,36 +47,36 @@ namespace LordeMex.Features
     {
       if (_holdEvents)
         return;
-      if (dmx == null)
+      if (dms == null)
         return;
-      dmx(this, EventArgs.Empty);
+      dms(this, EventArgs.Empty);
     }
 
     private void WarmYChangedEC()
     {
       if (_holdEvents)
         return;
-      if (dmy == null)
+      if (dmu == null)
         return;
-      dmy(this, EventArgs.Empty);
+      dmu(this, EventArgs.Empty);
     }
 
     private void CoolOutputILMChangedEC()
     {
       if (_holdEvents)
         return;
-      if (dmz == null)
+      if (ChangedLedStringConfiguration == null)
         return;
-      dmz(this, EventArgs.Empty);
+      ChangedLedStringConfiguration(this, EventArgs.Empty);
     }
 
     private void WarmOutputILMChangedEC()
     {
       if (_holdEvents)
         return;
-      if (dna == null)
+      if (lightOutputOverTcRangeHandler == null)
         return;
-      dna(this, EventArgs.Empty);
+      lightOutputOverTcRangeHandler(this, EventArgs.Empty);
     }
 
     private void LedLanraLinCoolChangedEC()
@@ -101,18 +101,18 @@ namespace LordeMex.Features
     {
       if (_holdEvents)
         return;
-      if (dnd == null)
+      if (warmLedLmHandler == null)
         return;
-      dnd(this, EventArgs.Empty);
+      warmLedLmHandler(this, EventArgs.Empty);
     }
 
     private void LEDLmCoolChangedEC()
     {
       if (_holdEvents)
         return;
-      if (dne == null)
+      if (coolLedLmHandler == null)
         return;
-      dne(this, EventArgs.Empty);
+      coolLedLmHandler(this, EventArgs.Empty);
     }
 
     private void inputField1_Changed(object sender, EventArgs e) => dng();

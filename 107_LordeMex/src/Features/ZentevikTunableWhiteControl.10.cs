@@ -47,9 +47,9 @@ namespace LordeMex.Features
             {
                 EnsureNotDisposed();
                 Utility.Threading.ExecuteAction(() => slTcCoolest.Value = value, this);
-                // UpdateTcRange is called after the value assignment so it works with the coolest
+                // ApplyTemperatureLimits is called after the value assignment so it works with the coolest
                 // limit just set; swapping the two calls would reverse that order.
-                Utility.Threading.ExecuteAction(UpdateTcRange, this);
+                Utility.Threading.ExecuteAction(ApplyTemperatureLimits, this);
             }
         }
 
@@ -74,9 +74,9 @@ namespace LordeMex.Features
             {
                 EnsureNotDisposed();
                 Utility.Threading.ExecuteAction(() => slTcWarmest.Value = value, this);
-                // Same order as for TcCoolest: the warmest limit is stored before UpdateTcRange
+                // Same order as for TcCoolest: the warmest limit is stored before ApplyTemperatureLimits
                 // runs.
-                Utility.Threading.ExecuteAction(UpdateTcRange, this);
+                Utility.Threading.ExecuteAction(ApplyTemperatureLimits, this);
             }
         }
 

@@ -175,7 +175,7 @@ namespace LordeMex.Features
             if (_holdEvents) return;
             // The handler is copied to a local so a subscriber removed on another thread between
             // the null check and the call cannot cause a NullReferenceException.
-            var handler = ledStringConfigurationChanged;
+            var handler = ChangedLedStringConfiguration;
             handler?.Invoke(this, EventArgs.Empty);
         }
 
@@ -185,7 +185,7 @@ namespace LordeMex.Features
         private void RaiseCoolRatedCurrentChanged()
         {
             if (_holdEvents) return;
-            var handler = coolRatedCurrentChanged;
+            var handler = ChangedCoolRatedCurrent;
             handler?.Invoke(this, EventArgs.Empty);
         }
 
@@ -195,7 +195,7 @@ namespace LordeMex.Features
         private void RaiseWarmRatedCurrentChanged()
         {
             if (_holdEvents) return;
-            var handler = warmRatedCurrentChanged;
+            var handler = ChangedWarmRatedCurrent;
             handler?.Invoke(this, EventArgs.Empty);
         }
 
@@ -205,7 +205,7 @@ namespace LordeMex.Features
         private void RaiseCoolXChanged()
         {
             if (_holdEvents) return;
-            var handler = coolXChanged;
+            var handler = ChangedCoolX;
             handler?.Invoke(this, EventArgs.Empty);
             // Derived values are recomputed only after subscribers have run, so handlers still see
             // the previous derived values. Because of the early return, derived values are also
@@ -219,7 +219,7 @@ namespace LordeMex.Features
         private void RaiseWarmXChanged()
         {
             if (_holdEvents) return;
-            var handler = warmXChanged;
+            var handler = ChangedWarmX;
             handler?.Invoke(this, EventArgs.Empty);
             // Same order as for Cool X: notify first, then recompute derived values, both skipped
             // while events are held.
@@ -232,7 +232,7 @@ namespace LordeMex.Features
         private void RaiseCoolYChanged()
         {
             if (_holdEvents) return;
-            var handler = coolYChanged;
+            var handler = ChangedCoolY;
             handler?.Invoke(this, EventArgs.Empty);
             // Same order as for Cool X: notify first, then recompute derived values, both skipped
             // while events are held.
@@ -245,7 +245,7 @@ namespace LordeMex.Features
         private void RaiseWarmYChanged()
         {
             if (_holdEvents) return;
-            var handler = warmYChanged;
+            var handler = ChangedWarmY;
             handler?.Invoke(this, EventArgs.Empty);
             // Same order as for Cool X: notify first, then recompute derived values, both skipped
             // while events are held.
@@ -258,7 +258,7 @@ namespace LordeMex.Features
         private void RaiseCoolTcChanged()
         {
             if (_holdEvents) return;
-            var handler = coolTcChanged;
+            var handler = ChangedCoolTc;
             handler?.Invoke(this, EventArgs.Empty);
             // Same order as for Cool X: notify first, then recompute derived values, both skipped
             // while events are held.
@@ -271,7 +271,7 @@ namespace LordeMex.Features
         private void RaiseWarmTcChanged()
         {
             if (_holdEvents) return;
-            var handler = warmTcChanged;
+            var handler = ChangedWarmTc;
             handler?.Invoke(this, EventArgs.Empty);
             // Same order as for Cool X: notify first, then recompute derived values, both skipped
             // while events are held.

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DataObjects;
 
 namespace LordeMex.Features
 {

@@ -1,8 +1,5 @@
 using System.Windows.Forms;
 
-using ErrorHandling;
-using Languages.Texts;
-using LordeMex.Decorators;
 using Utility;
 
 namespace LordeMex.Features
@@ -106,7 +103,7 @@ namespace LordeMex.Features
                 }, this);
                 // Range handling is queued as its own action and is passed the requested value,
                 // not the index read back from the combo box.
-                Threading.ExecuteAction(() => ApplyRangeSelection(value), this);
+                Threading.ExecuteAction(() => ManufacturingStrategyComboBox_SelectedIndexChanged(value), this);
             }
         }
         /// <summary>

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using LordeMex.Controls;
 
 namespace LordeMex.Features
 {

@@ -1,9 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Zentevik.CdfStandardLibraries;
-using LordeMex.Button;
-using LordeMex.Label;
-using LordeMex.Slider;
 
 namespace LordeMex.Features
 {

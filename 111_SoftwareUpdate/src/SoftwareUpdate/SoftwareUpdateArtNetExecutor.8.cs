@@ -162,7 +162,7 @@ namespace SoftwareUpdate
             {
                 // The shown version is set only on a pass, for example "2.5" for major 2 and minor
                 // 5.
-                ((DeviceNode)deviceInProgress.Device.Node).Version = $"{_updateVersionMajor}.{_updateVersionMinor}";
+                ((NetworkLayout.DeviceNode)deviceInProgress.Device.Node).Version = $"{_updateVersionMajor}.{_updateVersionMinor}";
             }
             ActionsDone++;
             _waitPulse.Pulse();

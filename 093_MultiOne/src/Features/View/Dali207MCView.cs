@@ -1,7 +1,6 @@
 using FeatureDali207MC;
 using FeatureGenerics.ViewModel;
 using Feature_DALI_Lifesense_Rail.View;
-using MultiOne.Common;
 using LordeMex.Features;
 using PrivilegesWrapper;
 using System;

@@ -261,7 +261,7 @@ namespace MultiOne.Forms.FeaturesForm
                     List<string> missingRequiredFeatures = null;
                     // A write is refused before any communication when required dimming interface
                     // features are missing from the selection.
-                    if (FeatureCompletenessValidation.VerifyFeatureCompleteness(selectedFeatures, unselectedFeatures, ref missingRequiredFeatures) == false)
+                    if (FeatureCompletenessValidation.VerifyFeatureCompleteness(selectedFeatures, unselectedFeatures, out missingRequiredFeatures) == false)
                     {
                         ShowRequiredDimmingInterfaceFeaturesMissing(missingRequiredFeatures);
                         return;
