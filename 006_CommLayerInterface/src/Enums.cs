@@ -74,7 +74,13 @@ namespace CommLayerInterface
         /// <summary>Verifying the written features.</summary>
         Verify,
         /// <summary>Only while the device is online: a direct action on the node, not a feature read or write.</summary>
-        ONLINE_ONLY
+        ONLINE_ONLY,
+        /// <summary>A queued diagnostics read whose result has been handled.</summary>
+        Ok,
+        /// <summary>A queued read that waits for its turn.</summary>
+        Pending,
+        /// <summary>Reading the emergency diagnostics of a device.</summary>
+        ReadEmergencyDiagnostics
     }
 
     public enum InterfaceConnectionStatus

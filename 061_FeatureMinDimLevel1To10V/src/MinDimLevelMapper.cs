@@ -39,6 +39,55 @@ internal static class MinDimLevelMapper
             viewModel);
         Initialise(properties as IPropertiesMinDimLevel1To10V,
                    viewModel);
+        // The fast fade and minimum dim current flags are device properties outside
+        // IPropertiesMinDimLevel1To10V.
+        SubscribeFastFade(properties as DeviceProperties, viewModel);
+    }
+
+    private static void SubscribeFastFade(DeviceProperties properties,
+                                          MinDimLevel1To10VViewModelData model)
+    {
+        if (properties is null)
+        {
+            return;
+        }
+
+        if (properties.HasFastFade != null)
+        {
+            model.HasFastFade = properties.HasFastFade.Value;
+        }
+
+        if (properties.HasDimOffThreshold != null)
+        {
+            model.HasDimOffThreshold = properties.HasDimOffThreshold.Value;
+        }
+
+        if (properties.HasFadeOnFadeOff != null)
+        {
+            model.HasFadeOnFadeOff = properties.HasFadeOnFadeOff.Value;
+        }
+
+        if (properties.HasMinDimCurrentLevel != null)
+        {
+            model.HasMinDimCurrentLevel = properties.HasMinDimCurrentLevel.Value;
+        }
+
+        if (properties.HasMinimumMinDimCurrentLevel != null)
+        {
+            model.MinimumMinDimCurrentLevel = properties.HasMinimumMinDimCurrentLevel.Value;
+            model.MinDimCurrentLevel.Min = properties.HasMinimumMinDimCurrentLevel.Value;
+            model.MinDimCurrentLevel.Value = properties.HasMinimumMinDimCurrentLevel.Value;
+        }
+
+        if (properties.HasMaximumMinDimCurrentLevel != null)
+        {
+            model.MinDimCurrentLevel.Max = properties.HasMaximumMinDimCurrentLevel.Value;
+        }
+
+        if (properties.HasDefaultDimCurrentLevel != null)
+        {
+            model.MinDimCurrentLevel.Value = properties.HasDefaultDimCurrentLevel.Value;
+        }
     }
 
     private static void Subscribe(IPropertiesMinDimLevel1To10V properties,

@@ -48,6 +48,7 @@ namespace LordeMex
         Allowed = 36,
         Green = 37,
         Status2 = 38,
+        LOST_FOCUS = 39,
     }
 
     [ComVisible(false)]

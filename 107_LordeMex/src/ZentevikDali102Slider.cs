@@ -430,6 +430,15 @@ namespace LordeMex
             }
         }
 
+        /// <summary>
+        /// Shows the given level in the value box beside the bar, without raising ValueChangedEvent.
+        /// </summary>
+        public void SetTextToBarSlider(int value)
+        {
+            ThrowIfDisposed();
+            txtValue.Text = value.ToString(CultureInfo.InvariantCulture);
+        }
+
         private void UpdateValueText(string text)
         {
             txtValue.Text = text;

@@ -1,7 +1,6 @@
 using System;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.Scripts;
-using FeatureGenerics.ToolManager;
 using FeatureGenerics.ViewModel;
 using Utility;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using CommLayerInterface;
 using Utility;
 using NetworkLayout;
-using FeatureGenerics.ActionQueue;
 using CommLayer;
 
 namespace FeatureDiagnostics

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CommLayerInterface;
-using FeatureGenerics.ActionQueue;
 using FeatureGenerics.Scripts;
 using NetworkLayout;
 using Utility;

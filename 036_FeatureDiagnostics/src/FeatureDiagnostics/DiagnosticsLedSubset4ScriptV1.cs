@@ -5,7 +5,6 @@ using NetworkLayout;
 using System;
 using System.Collections.Generic;
 using Utility;
-using Utility.Commands;
 
 namespace FeatureDiagnostics
 {

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using CommLayer;
 using CommLayerInterface;
 using NetworkLayout;
-using Utility.FeatureSet;
-using Utility.Modules.DeviceLayerInterface.Implementations.DriverLoggingService.ConcreteServices.LensLog.Models.DFW_V1;
-using Utility.Resources.Languages;
+using static Utility.FeatureSet;
 
 namespace FeatureDiagnostics
 {

@@ -20,6 +20,11 @@ namespace FeatureDiagnostics
         private const byte HISTOGRAM_CONFIGURATION_ADDRESS = 22;
         private const int FEATURE_NOT_AVAILABLE_VALUE_PER_BYTE = 0xFF;
 
+        // Histogram layout given by the subset 3 byte counts: 24-byte histograms hold six bins of
+        // four bytes, the 16-byte LED voltage histogram four bins of four bytes.
+        protected const int HIST_BIN_OFFSET_INDEX = 6;
+        protected const int START_ADDRESS_INDEX = 4;
+
         /// <summary>
         /// Since diagnostics values are read from several memory banks, we need a way to signal that all diagnostics values
         /// were read. For this purpose, this method need to be overridden by the last implementing diagnostics script.

@@ -147,6 +147,8 @@ namespace FeatureDiagnostics
 
             public static string Percent => Texts.GetString(nameof(Percent));
 
+            public static string Seconds => Texts.GetString(nameof(Seconds));
+
             public static string Time => Texts.GetString(nameof(Time));
 
             public static string Volts => Texts.GetString(nameof(Volts));

@@ -16,6 +16,12 @@ namespace FeatureGenerics.Scripts
     {
         public abstract List<ushort> UsedMemoryBanks();
 
+        /// <summary>
+        /// Part of a script id that marks a generic script, which a plug-in then picks by the rest
+        /// of the id. No file gives its text; it is "_Script".
+        /// </summary>
+        public const string ScriptIdPostFix = "_Script";
+
         private readonly List<int> _transactionIdQueue;
         private readonly NestedQueue<FeatureQueueKey, Action> _actionQueue;
         private const byte LOCK_ADDR = 2;

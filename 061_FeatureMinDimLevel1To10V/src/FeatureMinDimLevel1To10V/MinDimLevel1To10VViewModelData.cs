@@ -73,6 +73,21 @@ namespace FeatureMinDimLevel1To10V
             // The fade off time starts at key oe(3), which differs from the fade on default.
             FadeOffTime.Value = (byte)ConstantLookup.oe(3);
 
+            // No file gives ranges for the fast fade and minimum dim current parameters, so each
+            // takes the full range of its stored value and starts at its minimum: the level is a
+            // 16-bit value and the enable flag one byte.
+            EnabledFastFade.Min = false;
+            EnabledFastFade.Max = true;
+            EnabledFastFade.Value = false;
+
+            MinDimCurrentLevel.Min = 0;
+            MinDimCurrentLevel.Max = ushort.MaxValue;
+            MinDimCurrentLevel.Value = 0;
+
+            EnableMinDimCurrentLevel.Min = 0;
+            EnableMinDimCurrentLevel.Max = byte.MaxValue;
+            EnableMinDimCurrentLevel.Value = 0;
+
             //Set delegates.
             ValidateModelDelegate = FeatureViewModelValidator.CheckViewModel;
             // The clone constructor sets these same two delegates, so a change here must be made
@@ -95,6 +110,12 @@ namespace FeatureMinDimLevel1To10V
             AvailableFadeTimes = new Dictionary<byte, string>(model.AvailableFadeTimes);
             HasDimToOff = model.HasDimToOff;
             HasCurveSelection = model.HasCurveSelection;
+            HasFastFade = model.HasFastFade;
+            HasDimOffThreshold = model.HasDimOffThreshold;
+            HasFadeOnFadeOff = model.HasFadeOnFadeOff;
+            HasMinDimCurrentLevel = model.HasMinDimCurrentLevel;
+            MinimumMinDimCurrentLevel = model.MinimumMinDimCurrentLevel;
+            EnabledDimtoOffthreshold = model.EnabledDimtoOffthreshold;
 
             //Set delegates.
             ValidateModelDelegate = FeatureViewModelValidator.CheckViewModel;
@@ -132,6 +153,53 @@ namespace FeatureMinDimLevel1To10V
         }
 
         public bool HasDimToOff
+        {
+            get;
+            set;
+        }
+
+        public bool HasFastFade
+        {
+            get;
+            set;
+        }
+
+        public bool HasDimOffThreshold
+        {
+            get;
+            set;
+        }
+
+        public bool HasFadeOnFadeOff
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Taken as the device gives it; the view shows the minimum dim current controls only
+        /// when it is 1.
+        /// </summary>
+        public int HasMinDimCurrentLevel
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Lowest minimum dim current level the device allows; the view uses it as the slider
+        /// floor.
+        /// </summary>
+        public int MinimumMinDimCurrentLevel
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Dim to off threshold: 0 selects 0.5 and 1 selects 1.0.
+        /// </summary>
+        public int EnabledDimtoOffthreshold
         {
             get;
             set;
@@ -177,6 +245,30 @@ namespace FeatureMinDimLevel1To10V
         public Parameter<byte> FadeOffTime
         {
             get { return (Parameter<byte>)Parameters[ParameterKeys.FadeOffTimeKey]; }
+        }
+
+        /// <summary>
+        /// Property for the parameter for enabled fast fade.
+        /// </summary>
+        public Parameter<bool> EnabledFastFade
+        {
+            get { return (Parameter<bool>)Parameters[ParameterKeys.EnabledFastFadeKey]; }
+        }
+
+        /// <summary>
+        /// Property for the parameter for minimum dim current level.
+        /// </summary>
+        public Parameter<int> MinDimCurrentLevel
+        {
+            get { return (Parameter<int>)Parameters[ParameterKeys.MinDimCurrentLevelKey]; }
+        }
+
+        /// <summary>
+        /// Property for the parameter for enable minimum dim current level (1 enabled).
+        /// </summary>
+        public Parameter<int> EnableMinDimCurrentLevel
+        {
+            get { return (Parameter<int>)Parameters[ParameterKeys.EnableMinDimCurrentLevelKey]; }
         }
 
         /// <summary>
@@ -274,6 +366,12 @@ namespace FeatureMinDimLevel1To10V
             AvailableFadeTimes = new Dictionary<byte, string>(viewModel.AvailableFadeTimes);
             HasDimToOff = viewModel.HasDimToOff;
             HasCurveSelection = viewModel.HasCurveSelection;
+            HasFastFade = viewModel.HasFastFade;
+            HasDimOffThreshold = viewModel.HasDimOffThreshold;
+            HasFadeOnFadeOff = viewModel.HasFadeOnFadeOff;
+            HasMinDimCurrentLevel = viewModel.HasMinDimCurrentLevel;
+            MinimumMinDimCurrentLevel = viewModel.MinimumMinDimCurrentLevel;
+            EnabledDimtoOffthreshold = viewModel.EnabledDimtoOffthreshold;
             OriginalMinDimLevel = viewModel.OriginalMinDimLevel;
 
             // The false argument is passed to InvokeViewModelChanged once all the fields have been
@@ -298,7 +396,10 @@ namespace FeatureMinDimLevel1To10V
                 {ParameterKeys.CurveSelectionKey, new Parameter<byte>(ParameterKeys.CurveSelectionKey, Strings.LabelRu, true, (ulong)ConstantLookup.oe(7), false)},
                 {ParameterKeys.EnabledDimToOffKey, new Parameter<bool>(ParameterKeys.EnabledDimToOffKey, Strings.LabelRw, true, (ulong)ConstantLookup.oe(7), false)},
                 {ParameterKeys.FadeOnTimeKey, new Parameter<byte>(ParameterKeys.FadeOnTimeKey, Strings.LabelRy, true, (ulong)ConstantLookup.oe(7), false)},
-                {ParameterKeys.FadeOffTimeKey, new Parameter<byte>(ParameterKeys.FadeOffTimeKey, Strings.LabelRx, true, (ulong)ConstantLookup.oe(7), false)}
+                {ParameterKeys.FadeOffTimeKey, new Parameter<byte>(ParameterKeys.FadeOffTimeKey, Strings.LabelRx, true, (ulong)ConstantLookup.oe(7), false)},
+                {ParameterKeys.EnabledFastFadeKey, new Parameter<bool>(ParameterKeys.EnabledFastFadeKey, ParameterKeys.EnabledFastFadeKey)},
+                {ParameterKeys.MinDimCurrentLevelKey, new Parameter<int>(ParameterKeys.MinDimCurrentLevelKey, ParameterKeys.MinDimCurrentLevelKey)},
+                {ParameterKeys.EnableMinDimCurrentLevelKey, new Parameter<int>(ParameterKeys.EnableMinDimCurrentLevelKey, ParameterKeys.EnableMinDimCurrentLevelKey)}
             };
         }
         #endregion
@@ -333,6 +434,21 @@ namespace FeatureMinDimLevel1To10V
             public static string FadeOffTimeKey
             {
                 get { return ParameterNames.FadeOffTimeSelection; }
+            }
+
+            public static string EnabledFastFadeKey
+            {
+                get { return ParameterNames.EnabledFastFade; }
+            }
+
+            public static string MinDimCurrentLevelKey
+            {
+                get { return ParameterNames.MinDimCurrentLevel; }
+            }
+
+            public static string EnableMinDimCurrentLevelKey
+            {
+                get { return ParameterNames.EnableMinDimCurrentLevel; }
             }
         }
     }

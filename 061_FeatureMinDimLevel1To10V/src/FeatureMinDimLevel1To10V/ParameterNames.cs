@@ -29,5 +29,20 @@ namespace FeatureMinDimLevel1To10V
         {
             get { return "FadeOffTimeSelection"; }
         }
+
+        internal static string EnabledFastFade
+        {
+            get { return "EnabledFastFade"; }
+        }
+
+        internal static string MinDimCurrentLevel
+        {
+            get { return "MinDimCurrentLevel"; }
+        }
+
+        internal static string EnableMinDimCurrentLevel
+        {
+            get { return "EnableMinDimCurrentLevel"; }
+        }
     }
 }

@@ -136,5 +136,23 @@ namespace LordeMex.Features {
                 return ResourceManager.GetString("Value", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Off.
+        /// </summary>
+        internal static string Off {
+            get {
+                return ResourceManager.GetString("Off", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to ZentevikMinDimLevel1To10VFastFadeControl_InitializeCurveOrInitializeFadetimes_CurveCouldNotBeInitialized.
+        /// </summary>
+        internal static string ZentevikMinDimLevel1To10VFastFadeControl_InitializeCurveOrInitializeFadetimes_CurveCouldNotBeInitialized {
+            get {
+                return ResourceManager.GetString("ZentevikMinDimLevel1To10VFastFadeControl_InitializeCurveOrInitializeFadetimes_CurveCouldNotBeInitialized", resourceCulture);
+            }
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using Encapsulation;
 using FeatureGenerics;
 using Languages;
 using Utility;

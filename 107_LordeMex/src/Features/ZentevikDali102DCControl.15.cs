@@ -3,9 +3,6 @@
 using System.Windows.Forms;
 
 using LordeMex;
-using LordeMex.General;
-using LordeMex.General.Misc;
-using LordeMex.Layout;
 using Utility;
 
 #endregion

@@ -65,13 +65,13 @@ namespace LordeMex.Features
                 // match nothing changes. NumericUpDown keeps Minimum no greater than Maximum by
                 // moving the other bound and pulls Value into range, so the tree order decides
                 // which limit wins.
-                if (c.Name == StringLookup.Get(24300))
+                if (c.Name == StringLookup.ltg(24300))
                 {
-                    nudMinLevel.Maximum = max;
+                    slMinLevel.Maximum = max;
                 }
-                else if (c.Name == StringLookup.Get(24301))
+                else if (c.Name == StringLookup.ltg(24301))
                 {
-                    nudMinLevel.Minimum = min;
+                    slMinLevel.Minimum = min;
                 }
             });
         }
@@ -124,7 +124,7 @@ namespace LordeMex.Features
 
             // Every Raise method checks this flag and returns at once, so events raised while held
             // are dropped, not queued.
-            _holdEvents = ValueLookup.Get(0) != default(int);
+            _holdEvents = ValueLookup.ltj(0) != default(int);
         }
 
         public void ResumeEvents()
@@ -132,7 +132,7 @@ namespace LordeMex.Features
             EnsureNotDisposed();
 
             // Changes made while events were held are not reported when they resume.
-            _holdEvents = ValueLookup.Get(2) != default(int);
+            _holdEvents = ValueLookup.ltj(2) != default(int);
         }
 
         // OVERRIDDEN METHODS ======================================================================================
@@ -203,12 +203,12 @@ namespace LordeMex.Features
             // items and selection in place.
             if (dataSource == null)
             {
-                throw new ArgumentNullException(StringLookup.Get(24299));
+                throw new ArgumentNullException(StringLookup.ltg(24299));
             }
 
             if (dataSource.Count == default(int))
             {
-                throw new ArgumentOutOfRangeException(StringLookup.Get(24299), StringLookup.Get(24286));
+                throw new ArgumentOutOfRangeException(StringLookup.ltg(24299), StringLookup.ltg(24286));
             }
 
             // SelectComboItem casts DataSource back to List<KeyValuePair<int, string>>, so the
@@ -217,12 +217,12 @@ namespace LordeMex.Features
 
             // SelectedValue can only be set once ValueMember is set, so the members are assigned
             // before binding and selecting.
-            comboBox.ValueMember = StringLookup.Get(24113);
-            comboBox.DisplayMember = StringLookup.Get(24125);
+            comboBox.ValueMember = StringLookup.ltg(24113);
+            comboBox.DisplayMember = StringLookup.ltg(24125);
             comboBox.DataSource = source;
-            // The initial selection is the key at index ValueLookup.Get(2); that index must be
+            // The initial selection is the key at index ValueLookup.ltj(2); that index must be
             // below Count, or the List indexer throws ArgumentOutOfRangeException.
-            SelectComboItem(comboBox, source[ValueLookup.Get(2)].Key);
+            SelectComboItem(comboBox, source[ValueLookup.ltj(2)].Key);
         }
 
         private void SelectComboItem(ComboBox comboBox, int value)
@@ -254,7 +254,7 @@ namespace LordeMex.Features
 
             // The null-conditional reads the handler once, so with no subscribers nothing is
             // called.
-            powerOnLevelHandler?.Invoke(this, EventArgs.Empty);
+            _changedPowerOnLevel?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent2()
@@ -264,7 +264,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            powerOnLevel2Handler?.Invoke(this, EventArgs.Empty);
+            csf?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent3()
@@ -274,7 +274,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            systemFailureLevelHandler?.Invoke(this, EventArgs.Empty);
+            _changedSystemFailureLevel?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent4()
@@ -284,7 +284,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            systemFailureLevel2Handler?.Invoke(this, EventArgs.Empty);
+            csg?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent5()
@@ -294,7 +294,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            minLevelHandler?.Invoke(this, EventArgs.Empty);
+            crv?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent6()
@@ -304,7 +304,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            minLevel2Handler?.Invoke(this, EventArgs.Empty);
+            csh?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent7()
@@ -314,7 +314,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            maxLevelHandler?.Invoke(this, EventArgs.Empty);
+            crw?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent8()
@@ -324,7 +324,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            maxLevel2Handler?.Invoke(this, EventArgs.Empty);
+            csi?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent9()
@@ -334,7 +334,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            fadeTimeHandler?.Invoke(this, EventArgs.Empty);
+            crx?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent10()
@@ -344,7 +344,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            fadeTime2Handler?.Invoke(this, EventArgs.Empty);
+            csj?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent11()
@@ -354,7 +354,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            fadeRateHandler?.Invoke(this, EventArgs.Empty);
+            cry?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent12()
@@ -364,7 +364,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            fadeRate2Handler?.Invoke(this, EventArgs.Empty);
+            csk?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent13()
@@ -374,7 +374,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            extendedFadeTimeBaseHandler?.Invoke(this, EventArgs.Empty);
+            crz?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent14()
@@ -384,7 +384,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            extendedFadeTimeBase2Handler?.Invoke(this, EventArgs.Empty);
+            csl?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent15()
@@ -394,7 +394,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            extendedFadeTimeMultiplierHandler?.Invoke(this, EventArgs.Empty);
+            csa?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent16()
@@ -404,7 +404,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            extendedFadeTimeMultiplier2Handler?.Invoke(this, EventArgs.Empty);
+            csm?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent17()
@@ -414,7 +414,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            operatingModeHandler?.Invoke(this, EventArgs.Empty);
+            csb?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent18()
@@ -424,7 +424,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            operatingMode2Handler?.Invoke(this, EventArgs.Empty);
+            csn?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent19()
@@ -434,7 +434,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            shortAddressHandler?.Invoke(this, EventArgs.Empty);
+            csc?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaiseEvent20()
@@ -444,7 +444,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            shortAddress2Handler?.Invoke(this, EventArgs.Empty);
+            cso?.Invoke(this, EventArgs.Empty);
         }
 
         private void RaisePropertyEvent1(PropertyEventArgs e)
@@ -454,7 +454,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            scenesHandler?.Invoke(this, e);
+            csd?.Invoke(this, e);
         }
 
         private void RaisePropertyEvent2(PropertyEventArgs e)
@@ -474,7 +474,7 @@ namespace LordeMex.Features
                 return;
             }
 
-            gearGroupsHandler?.Invoke(this, e);
+            cse?.Invoke(this, e);
         }
 
         private void RaisePropertyEvent4(PropertyEventArgs e)
@@ -583,18 +583,18 @@ namespace LordeMex.Features
 
         private void ClampOperatingModeAndNotify(object sender, EventArgs e)
         {
-            // Order matters: 1 is raised to the bound from ValueLookup.Get(137) before the range
+            // Order matters: 1 is raised to the bound from ValueLookup.ltj(137) before the range
             // check, which would otherwise drop it to 0. With that bound at L, 1 becomes L, a
-            // value equal to ValueLookup.Get(169) becomes 0, any other value above 0 and below L
+            // value equal to ValueLookup.ltj(169) becomes 0, any other value above 0 and below L
             // becomes 0, and 0 or values from L up stay.
             var flag = nudOperatingMode.Value == decimal.One;
             if (flag)
             {
                 // Setting Value outside the control's Minimum to Maximum range throws
                 // ArgumentOutOfRangeException, so both looked-up values must lie within it.
-                nudOperatingMode.Value = new decimal(ValueLookup.Get(137));
+                nudOperatingMode.Value = new decimal(ValueLookup.ltj(137));
             }
-            var flag2 = nudOperatingMode.Value == new decimal(ValueLookup.Get(169));
+            var flag2 = nudOperatingMode.Value == new decimal(ValueLookup.ltj(169));
             if (flag2)
             {
                 nudOperatingMode.Value = decimal.Zero;
@@ -602,7 +602,7 @@ namespace LordeMex.Features
             var flag3 = nudOperatingMode.Value > decimal.Zero;
             if (flag3)
             {
-                var flag4 = nudOperatingMode.Value < new decimal(ValueLookup.Get(137));
+                var flag4 = nudOperatingMode.Value < new decimal(ValueLookup.ltj(137));
                 if (flag4)
                 {
                     nudOperatingMode.Value = decimal.Zero;

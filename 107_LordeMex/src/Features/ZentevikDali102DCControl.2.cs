@@ -2,9 +2,7 @@ using System;
 using System.Threading;
 using System.Windows.Forms;
 using FeatureGenerics;
-using ZentevikUtil;
 using System.Windows.Automation;
-using pct_setting = FeatureGenerics.FeatureGeneratorPctSettings;
 
 namespace LordeMex.Features
 {

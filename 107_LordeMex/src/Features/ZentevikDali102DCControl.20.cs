@@ -13,7 +13,7 @@ namespace LordeMex.Features
     /// </summary>
     public partial class ZentevikDali102DCControl : UserControl
     {
-        private void nudOperatingMode_ValueChanged(object sender, EventArgs e)
+        private void nudOperatingMode2_ValueChanged(object sender, EventArgs e)
         {
             // Allowed modes are 0 or 128 and up. Stepping up from 0 lands on 1, which jumps to
             // 128. This check must stay before the range check, which would otherwise turn 1 into
@@ -196,7 +196,7 @@ namespace LordeMex.Features
             RaisePowerOnLevel2PresetToggledEvent();
         }
 
-        private void NumericUpDown_Validating(object sender, CancelEventArgs e)
+        private void nud_Validating(object sender, CancelEventArgs e)
         {
             ZentevikNumericUpDown _numUpDwn = (ZentevikNumericUpDown)sender;
 

@@ -911,7 +911,7 @@ namespace LordeMex.Features
             this.slMaxLevel.TabIndex = 1;
             this.slMaxLevel.Unit = "%";
             this.slMaxLevel.WidgetStatus = BorderStatus.None;
-            this.slMaxLevel.ValueChangedEvent += new System.EventHandler(this.slMaxLevel_ValueChangedEvent);
+            this.slMaxLevel.ValueChangedEvent += new System.EventHandler(this.OnSourceChanged7);
             // 
             // slMinLevel
             // 
@@ -924,7 +924,7 @@ namespace LordeMex.Features
             this.slMinLevel.TabIndex = 11;
             this.slMinLevel.Unit = "%";
             this.slMinLevel.WidgetStatus = BorderStatus.None;
-            this.slMinLevel.ValueChangedEvent += new System.EventHandler(this.slMinLevel_ValueChangedEvent);
+            this.slMinLevel.ValueChangedEvent += new System.EventHandler(this.OnSourceChanged5);
             // 
             // slSystemFailureLevel
             // 
@@ -937,7 +937,7 @@ namespace LordeMex.Features
             this.slSystemFailureLevel.TabIndex = 3;
             this.slSystemFailureLevel.Unit = "%";
             this.slSystemFailureLevel.WidgetStatus = BorderStatus.None;
-            this.slSystemFailureLevel.ValueChangedEvent += new System.EventHandler(this.slSystemFailureLevel_ValueChangedEvent);
+            this.slSystemFailureLevel.ValueChangedEvent += new System.EventHandler(this.OnSourceChanged3);
             // 
             // lblPowerOnLevel
             // 
@@ -1007,7 +1007,7 @@ namespace LordeMex.Features
             this.slPowerOnLevel.TabIndex = 2;
             this.slPowerOnLevel.Unit = "%";
             this.slPowerOnLevel.WidgetStatus = BorderStatus.None;
-            this.slPowerOnLevel.ValueChangedEvent += new System.EventHandler(this.slPowerOnLevel_ValueChangedEvent);
+            this.slPowerOnLevel.ValueChangedEvent += new System.EventHandler(this.OnSourceChanged1);
             // 
             // chkPowerOnLevel
             // 
@@ -1022,7 +1022,7 @@ namespace LordeMex.Features
             this.chkPowerOnLevel.Size = new System.Drawing.Size(137, 184);
             this.chkPowerOnLevel.TabIndex = 0;
             this.chkPowerOnLevel.WidgetStatus = BorderStatus.None;
-            this.chkPowerOnLevel.CheckChangedEvent += new System.EventHandler(this.chkPowerOnLevel_CheckChangedEvent);
+            this.chkPowerOnLevel.CheckChangedEvent += new System.EventHandler(this.chkPowerOnLevel_CheckedChanged);
             // 
             // chkSystemFailureLevel
             // 
@@ -1037,7 +1037,7 @@ namespace LordeMex.Features
             this.chkSystemFailureLevel.Size = new System.Drawing.Size(137, 184);
             this.chkSystemFailureLevel.TabIndex = 10;
             this.chkSystemFailureLevel.WidgetStatus = BorderStatus.None;
-            this.chkSystemFailureLevel.CheckChangedEvent += new System.EventHandler(this.chkSystemFailureLevel_CheckChangedEvent);
+            this.chkSystemFailureLevel.CheckChangedEvent += new System.EventHandler(this.chkSystemFailureLevel_CheckedChanged);
             // 
             // cboFadeRate
             // 
@@ -1052,7 +1052,7 @@ namespace LordeMex.Features
             this.cboFadeRate.Size = new System.Drawing.Size(125, 76);
             this.cboFadeRate.TabIndex = 12;
             this.cboFadeRate.WidgetStatus = BorderStatus.None;
-            this.cboFadeRate.SelectedIndexChanged += new System.EventHandler(this.cboFadeRate_SelectedIndexChanged);
+            this.cboFadeRate.SelectedIndexChanged += new System.EventHandler(this.OnSourceChanged13);
             // 
             // lblFadeTime
             // 
@@ -1081,7 +1081,7 @@ namespace LordeMex.Features
             this.cboFadeTime.Size = new System.Drawing.Size(125, 76);
             this.cboFadeTime.TabIndex = 13;
             this.cboFadeTime.WidgetStatus = BorderStatus.None;
-            this.cboFadeTime.SelectedIndexChanged += new System.EventHandler(this.cboFadeTime_SelectedIndexChanged);
+            this.cboFadeTime.SelectedIndexChanged += new System.EventHandler(this.OnSourceChanged9);
             // 
             // lblOperatingMode
             // 
@@ -1111,7 +1111,7 @@ namespace LordeMex.Features
             this.nudOperatingMode.Size = new System.Drawing.Size(125, 21);
             this.nudOperatingMode.TabIndex = 16;
             this.nudOperatingMode.WidgetStatus = BorderStatus.None;
-            this.nudOperatingMode.ValueChanged += new System.EventHandler(this.nudOperatingMode_ValueChanged);
+            this.nudOperatingMode.ValueChanged += new System.EventHandler(this.ClampOperatingModeAndNotify);
             this.nudOperatingMode.Validating += new System.ComponentModel.CancelEventHandler(this.nud_Validating);
             // 
             // nudShortAddress
@@ -1776,7 +1776,7 @@ namespace LordeMex.Features
             this.cboExtendedFadeTimeMultiplier.Size = new System.Drawing.Size(125, 76);
             this.cboExtendedFadeTimeMultiplier.TabIndex = 15;
             this.cboExtendedFadeTimeMultiplier.WidgetStatus = BorderStatus.None;
-            this.cboExtendedFadeTimeMultiplier.SelectedIndexChanged += new System.EventHandler(this.cboExtendedFadeTimeMultiplier_SelectedIndexChanged);
+            this.cboExtendedFadeTimeMultiplier.SelectedIndexChanged += new System.EventHandler(this.OnSourceChanged15);
             // 
             // cboExtendedFadeTimeBase
             // 
@@ -1791,7 +1791,7 @@ namespace LordeMex.Features
             this.cboExtendedFadeTimeBase.Size = new System.Drawing.Size(125, 76);
             this.cboExtendedFadeTimeBase.TabIndex = 14;
             this.cboExtendedFadeTimeBase.WidgetStatus = BorderStatus.None;
-            this.cboExtendedFadeTimeBase.SelectedIndexChanged += new System.EventHandler(this.cboExtendedFadeTimeBase_SelectedIndexChanged);
+            this.cboExtendedFadeTimeBase.SelectedIndexChanged += new System.EventHandler(this.OnSourceChanged11);
             // 
             // groupBox2
             // 
@@ -1873,7 +1873,7 @@ namespace LordeMex.Features
             this.slMaxLevel2.TabIndex = 1;
             this.slMaxLevel2.Unit = "%";
             this.slMaxLevel2.WidgetStatus = BorderStatus.None;
-            this.slMaxLevel2.ValueChangedEvent += new System.EventHandler(this.slMaxLevel2_ValueChangedEvent);
+            this.slMaxLevel2.ValueChangedEvent += new System.EventHandler(this.OnSourceChanged8);
             // 
             // slMinLevel2
             // 
@@ -1887,7 +1887,7 @@ namespace LordeMex.Features
             this.slMinLevel2.TabIndex = 11;
             this.slMinLevel2.Unit = "%";
             this.slMinLevel2.WidgetStatus = BorderStatus.None;
-            this.slMinLevel2.ValueChangedEvent += new System.EventHandler(this.slMinLevel2_ValueChangedEvent);
+            this.slMinLevel2.ValueChangedEvent += new System.EventHandler(this.OnSourceChanged6);
             // 
             // slSystemFailureLevel2
             // 
@@ -1901,7 +1901,7 @@ namespace LordeMex.Features
             this.slSystemFailureLevel2.TabIndex = 3;
             this.slSystemFailureLevel2.Unit = "%";
             this.slSystemFailureLevel2.WidgetStatus = BorderStatus.None;
-            this.slSystemFailureLevel2.ValueChangedEvent += new System.EventHandler(this.slSystemFailureLevel2_ValueChangedEvent);
+            this.slSystemFailureLevel2.ValueChangedEvent += new System.EventHandler(this.OnSourceChanged4);
             // 
             // lblPowerOnLevel2
             // 
@@ -1971,7 +1971,7 @@ namespace LordeMex.Features
             this.slPowerOnSlider2.TabIndex = 2;
             this.slPowerOnSlider2.Unit = "%";
             this.slPowerOnSlider2.WidgetStatus = BorderStatus.None;
-            this.slPowerOnSlider2.ValueChangedEvent += new System.EventHandler(this.slPowerOnSlider2_ValueChangedEvent);
+            this.slPowerOnSlider2.ValueChangedEvent += new System.EventHandler(this.OnSourceChanged2);
             // 
             // chkPowerOnLevel2
             // 
@@ -1986,7 +1986,7 @@ namespace LordeMex.Features
             this.chkPowerOnLevel2.Size = new System.Drawing.Size(219, 184);
             this.chkPowerOnLevel2.TabIndex = 0;
             this.chkPowerOnLevel2.WidgetStatus = BorderStatus.None;
-            this.chkPowerOnLevel2.CheckChangedEvent += new System.EventHandler(this.chkPowerOnLevel2_CheckChangedEvent);
+            this.chkPowerOnLevel2.CheckChangedEvent += new System.EventHandler(this.chkPowerOnLevel2_CheckedChanged);
             // 
             // chkSystemFailureLevel2
             // 
@@ -2001,7 +2001,7 @@ namespace LordeMex.Features
             this.chkSystemFailureLevel2.Size = new System.Drawing.Size(219, 184);
             this.chkSystemFailureLevel2.TabIndex = 10;
             this.chkSystemFailureLevel2.WidgetStatus = BorderStatus.None;
-            this.chkSystemFailureLevel2.CheckChangedEvent += new System.EventHandler(this.chkSystemFailureLevel2_CheckChangedEvent);
+            this.chkSystemFailureLevel2.CheckChangedEvent += new System.EventHandler(this.chkSystemFailureLevel2_CheckedChanged);
             // 
             // cboFadeRate2
             // 
@@ -2016,7 +2016,7 @@ namespace LordeMex.Features
             this.cboFadeRate2.Size = new System.Drawing.Size(125, 76);
             this.cboFadeRate2.TabIndex = 12;
             this.cboFadeRate2.WidgetStatus = BorderStatus.None;
-            this.cboFadeRate2.SelectedIndexChanged += new System.EventHandler(this.cboFadeRate2_SelectedIndexChanged);
+            this.cboFadeRate2.SelectedIndexChanged += new System.EventHandler(this.OnSourceChanged14);
             // 
             // lblFadeTime2
             // 
@@ -2045,7 +2045,7 @@ namespace LordeMex.Features
             this.cboFadeTime2.Size = new System.Drawing.Size(125, 76);
             this.cboFadeTime2.TabIndex = 13;
             this.cboFadeTime2.WidgetStatus = BorderStatus.None;
-            this.cboFadeTime2.SelectedIndexChanged += new System.EventHandler(this.cboFadeTime2_SelectedIndexChanged);
+            this.cboFadeTime2.SelectedIndexChanged += new System.EventHandler(this.OnSourceChanged10);
             // 
             // lblOperatingMode2
             // 
@@ -2740,7 +2740,7 @@ namespace LordeMex.Features
             this.cboExtendedFadeTimeMultiplier2.Size = new System.Drawing.Size(125, 76);
             this.cboExtendedFadeTimeMultiplier2.TabIndex = 15;
             this.cboExtendedFadeTimeMultiplier2.WidgetStatus = BorderStatus.None;
-            this.cboExtendedFadeTimeMultiplier2.SelectedIndexChanged += new System.EventHandler(this.cboExtendedFadeTimeMultiplier2_SelectedIndexChanged);
+            this.cboExtendedFadeTimeMultiplier2.SelectedIndexChanged += new System.EventHandler(this.OnSourceChanged16);
             // 
             // cboExtendedFadeTimeBase2
             // 
@@ -2755,7 +2755,7 @@ namespace LordeMex.Features
             this.cboExtendedFadeTimeBase2.Size = new System.Drawing.Size(125, 76);
             this.cboExtendedFadeTimeBase2.TabIndex = 14;
             this.cboExtendedFadeTimeBase2.WidgetStatus = BorderStatus.None;
-            this.cboExtendedFadeTimeBase2.SelectedIndexChanged += new System.EventHandler(this.cboExtendedFadeTimeBase2_SelectedIndexChanged);
+            this.cboExtendedFadeTimeBase2.SelectedIndexChanged += new System.EventHandler(this.OnSourceChanged12);
             // 
             // panel1
             // 

@@ -1,7 +1,6 @@
 namespace LordeMex.Features
 {
 	using System.Windows.Forms;
-	using Features.GenericWidgets;
 	using FeatureGenerics;
 	using Utility;
 

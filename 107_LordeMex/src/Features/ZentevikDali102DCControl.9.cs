@@ -1,9 +1,5 @@
 using System.Windows.Forms;
 using Utility;
-using FeatureGenerics.Widgets;
-using FeatureGenerics.Events;
-using FeatureGenerics.Properties;
-using FeatureGenerics.Features;
 using System.Windows.Automation.Provider;
 
 namespace LordeMex.Features

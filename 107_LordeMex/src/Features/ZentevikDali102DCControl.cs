@@ -13,35 +13,35 @@ namespace LordeMex.Features
         /// &amp; MASK gives 0x34.
         /// </summary>
         private const byte MASK = 0xFF;
-        private readonly ZentevikStatusDecorator _decoratorPowerOnLevel = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorSystemFailureLevel = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorMinLevel = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorMaxLevel = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorFadeTime = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorFadeRate = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorExtendedFadeTimeBase = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorExtendedFadeTimeMultiplier = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorOperatingMode = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorShortAddress = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorScenes = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorGearGroups = new ZentevikStatusDecorator();
+        private readonly ZentevikStatusDecorator _decoratorPowerOnLevel;
+        private readonly ZentevikStatusDecorator _decoratorSystemFailureLevel;
+        private readonly ZentevikStatusDecorator _decoratorMinLevel;
+        private readonly ZentevikStatusDecorator _decoratorMaxLevel;
+        private readonly ZentevikStatusDecorator _decoratorFadeTime;
+        private readonly ZentevikStatusDecorator _decoratorFadeRate;
+        private readonly ZentevikStatusDecorator _decoratorExtendedFadeTimeBase;
+        private readonly ZentevikStatusDecorator _decoratorExtendedFadeTimeMultiplier;
+        private readonly ZentevikStatusDecorator _decoratorOperatingMode;
+        private readonly ZentevikStatusDecorator _decoratorShortAddress;
+        private readonly ZentevikStatusDecorator _decoratorScenes;
+        private readonly ZentevikStatusDecorator _decoratorGearGroups;
 
         //
         // Second control variables
         //
 
-        private readonly ZentevikStatusDecorator _decoratorPowerOnLevel_2 = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorSystemFailureLevel_2 = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorMinLevel_2 = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorMaxLevel_2 = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorFadeTime_2 = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorFadeRate_2 = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorExtendedFadeTimeBase_2 = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorExtendedFadeTimeMultiplier_2 = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorOperatingMode_2 = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorShortAddress_2 = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorScenes_2 = new ZentevikStatusDecorator();
-        private readonly ZentevikStatusDecorator _decoratorGearGroups_2 = new ZentevikStatusDecorator();
+        private readonly ZentevikStatusDecorator _decoratorPowerOnLevel_2;
+        private readonly ZentevikStatusDecorator _decoratorSystemFailureLevel_2;
+        private readonly ZentevikStatusDecorator _decoratorMinLevel_2;
+        private readonly ZentevikStatusDecorator _decoratorMaxLevel_2;
+        private readonly ZentevikStatusDecorator _decoratorFadeTime_2;
+        private readonly ZentevikStatusDecorator _decoratorFadeRate_2;
+        private readonly ZentevikStatusDecorator _decoratorExtendedFadeTimeBase_2;
+        private readonly ZentevikStatusDecorator _decoratorExtendedFadeTimeMultiplier_2;
+        private readonly ZentevikStatusDecorator _decoratorOperatingMode_2;
+        private readonly ZentevikStatusDecorator _decoratorShortAddress_2;
+        private readonly ZentevikStatusDecorator _decoratorScenes_2;
+        private readonly ZentevikStatusDecorator _decoratorGearGroups_2;
 
         private bool _configuringAllowed;
 
@@ -56,7 +56,7 @@ namespace LordeMex.Features
         /// <summary>
         /// Every setting on both channels starts with status Disable until a value is supplied.
         /// </summary>
-        private BorderStatus _powerOnLevelStatus = BorderStatus.Disable;
+        private BorderStatus _powerOnLevelStatus = BorderStatus.Disabled;
         private string _powerOnLevelStatusMessage;
 
         /// <summary>
@@ -66,17 +66,17 @@ namespace LordeMex.Features
         private int _powerOnLevel2;
         private int _powerOnLevelMax2;
         private int _powerOnLevelMin2;
-        private BorderStatus _powerOnLevelStatus2 = BorderStatus.Disable;
+        private BorderStatus _powerOnLevelStatus2 = BorderStatus.Disabled;
         private string _powerOnLevelStatusMessage2;
         private int _systemFailureLevel;
         private int _systemFailureLevelMax;
         private int _systemFailureLevelMin;
-        private BorderStatus _systemFailureLevelStatus = BorderStatus.Disable;
+        private BorderStatus _systemFailureLevelStatus = BorderStatus.Disabled;
         private string _systemFailureLevelStatusMessage;
         private int _systemFailureLevel2;
         private int _systemFailureLevelMax2;
         private int _systemFailureLevelMin2;
-        private BorderStatus _systemFailureLevelStatus2 = BorderStatus.Disable;
+        private BorderStatus _systemFailureLevelStatus2 = BorderStatus.Disabled;
         private string _systemFailureLevelStatusMessage2;
         private int _maxLevel;
         private int _maxLevelMax;
@@ -86,13 +86,13 @@ namespace LordeMex.Features
         /// says how the two are combined.
         /// </summary>
         private int _maxLevelminInner;
-        private BorderStatus _maxLevelStatus = BorderStatus.Disable;
+        private BorderStatus _maxLevelStatus = BorderStatus.Disabled;
         private string _maxLevelStatusMessage;
         private int _maxLevel2;
         private int _maxLevelMax2;
         private int _maxLevelMin2;
         private int _maxLevelminInner2;
-        private BorderStatus _maxLevelStatus2 = BorderStatus.Disable;
+        private BorderStatus _maxLevelStatus2 = BorderStatus.Disabled;
         private string _maxLevelStatusMessage2;
         private int _minLevel;
         private int _minLevelMax;
@@ -102,13 +102,13 @@ namespace LordeMex.Features
         /// </summary>
         private int _minLevelMaxInner;
         private int _minLevelMin;
-        private BorderStatus _minLevelStatus = BorderStatus.Disable;
+        private BorderStatus _minLevelStatus = BorderStatus.Disabled;
         private string _minLevelStatusMessage;
         private int _minLevel2;
         private int _minLevelMax2;
         private int _minLevelMaxInner2;
         private int _minLevelMin2;
-        private BorderStatus _minLevelStatus2 = BorderStatus.Disable;
+        private BorderStatus _minLevelStatus2 = BorderStatus.Disabled;
         private string _minLevelStatusMessage2;
         private int _operatingMode;
         /// <summary>
@@ -116,11 +116,11 @@ namespace LordeMex.Features
         /// to nudOperatingMode without a conversion.
         /// </summary>
         private decimal _operatingModeMax;
-        private BorderStatus _operatingModeStatus = BorderStatus.Disable;
+        private BorderStatus _operatingModeStatus = BorderStatus.Disabled;
         private string _operatingModeStatusMessage;
         private int _operatingMode2;
         private decimal _operatingModeMax2;
-        private BorderStatus _operatingModeStatus2 = BorderStatus.Disable;
+        private BorderStatus _operatingModeStatus2 = BorderStatus.Disabled;
         private string _operatingModeStatusMessage2;
         private int _shortAddress;
         /// <summary>
@@ -128,43 +128,43 @@ namespace LordeMex.Features
         /// upper bound.
         /// </summary>
         private decimal _shortAddressMax;
-        private BorderStatus _shortAddressStatus = BorderStatus.Disable;
+        private BorderStatus _shortAddressStatus = BorderStatus.Disabled;
         private string _shortAddressStatusMessage;
         private int _shortAddress2;
         private decimal _shortAddressMax2;
-        private BorderStatus _shortAddressStatus2 = BorderStatus.Disable;
+        private BorderStatus _shortAddressStatus2 = BorderStatus.Disabled;
         private string _shortAddressStatusMessage2;
         /// <summary>
         /// The fade rate and fade time fields have no min or max pair, unlike the levels.
         /// </summary>
         private int _fadeRate;
-        private BorderStatus _fadeRateStatus = BorderStatus.Disable;
+        private BorderStatus _fadeRateStatus = BorderStatus.Disabled;
         private string _fadeRateStatusMessage;
         private int _fadeRate2;
-        private BorderStatus _fadeRateStatus2 = BorderStatus.Disable;
+        private BorderStatus _fadeRateStatus2 = BorderStatus.Disabled;
         private string _fadeRateStatusMessage2;
         private int _fadeTime;
-        private BorderStatus _fadeTimeStatus = BorderStatus.Disable;
+        private BorderStatus _fadeTimeStatus = BorderStatus.Disabled;
         private string _fadeTimeStatusMessage;
         private int _fadeTime2;
-        private BorderStatus _fadeTimeStatus2 = BorderStatus.Disable;
+        private BorderStatus _fadeTimeStatus2 = BorderStatus.Disabled;
         private string _fadeTimeStatusMessage2;
         private int _extendedFadeTimeBase;
-        private BorderStatus _extendedFadeTimeBaseStatus = BorderStatus.Disable;
+        private BorderStatus _extendedFadeTimeBaseStatus = BorderStatus.Disabled;
         private string _extendedFadeTimeBaseStatusMessage;
         private int _extendedFadeTimeBase2;
-        private BorderStatus _extendedFadeTimeBaseStatus2 = BorderStatus.Disable;
+        private BorderStatus _extendedFadeTimeBaseStatus2 = BorderStatus.Disabled;
         private string _extendedFadeTimeBaseStatusMessage2;
         private int _extendedFadeTimeMultiplier;
-        private BorderStatus _extendedFadeTimeMultiplierStatus = BorderStatus.Disable;
+        private BorderStatus _extendedFadeTimeMultiplierStatus = BorderStatus.Disabled;
         private string _extendedFadeTimeMultiplierStatusMessage;
         private int _extendedFadeTimeMultiplier2;
-        private BorderStatus _extendedFadeTimeMultiplierStatus2 = BorderStatus.Disable;
+        private BorderStatus _extendedFadeTimeMultiplierStatus2 = BorderStatus.Disabled;
         private string _extendedFadeTimeMultiplierStatusMessage2;
         /// <summary>
         /// A single status and message cover all sixteen scenes of a channel, not one per scene.
         /// </summary>
-        private BorderStatus _sceneStatus = BorderStatus.Disable;
+        private BorderStatus _sceneStatus = BorderStatus.Disabled;
         private string _sceneStatusMessage;
         /// <summary>
         /// Scene values are bytes, so each holds 0 to 255. Wider values must be cut down to a byte
@@ -186,7 +186,7 @@ namespace LordeMex.Features
         private byte _scene13;
         private byte _scene14;
         private byte _scene15;
-        private BorderStatus _sceneStatus2 = BorderStatus.Disable;
+        private BorderStatus _sceneStatus2 = BorderStatus.Disabled;
         private string _sceneStatusMessage2;
         private byte _scene0_2;
         private byte _scene1_2;
@@ -207,7 +207,7 @@ namespace LordeMex.Features
         /// <summary>
         /// A single status and message cover all sixteen group flags of a channel.
         /// </summary>
-        private BorderStatus _groupStatus = BorderStatus.Disable;
+        private BorderStatus _groupStatus = BorderStatus.Disabled;
         private string _groupStatusMessage;
         /// <summary>
         /// Membership flags, one per group 0 to 15. Each is paired with the chkGroupN box of the
@@ -229,7 +229,7 @@ namespace LordeMex.Features
         private bool _group13;
         private bool _group14;
         private bool _group15;
-        private BorderStatus _groupStatus2 = BorderStatus.Disable;
+        private BorderStatus _groupStatus2 = BorderStatus.Disabled;
         private string _groupStatusMessage2;
         private bool _group0_2;
         private bool _group1_2;
@@ -331,147 +331,31 @@ namespace LordeMex.Features
         /// for them must keep the same lock-free combine and remove rule shown above, or concurrent
         /// subscriptions can drop handlers.
         /// </summary>
-        private EventHandler _changedMinLevel;
-        private EventHandler _changedMaxLevel;
-        private EventHandler _changedFadeTime;
-        private EventHandler _changedFadeRate;
-        private EventHandler _changedExtendedFadeTimeBase;
-        private EventHandler _changedExtendedFadeTimeMultiplier;
-        private EventHandler _changedOperatingMode;
-        private EventHandler _changedShortAddress;
+        private EventHandler crv;
+        private EventHandler crw;
+        private EventHandler crx;
+        private EventHandler cry;
+        private EventHandler crz;
+        private EventHandler csa;
+        private EventHandler csb;
+        private EventHandler csc;
         /// <summary>
         /// Scene and group changes carry PropertyEventArgs rather than plain EventArgs. One handler
         /// covers all sixteen entries, so the arguments have to identify which entry changed.
         /// </summary>
-        private EventHandler<PropertyEventArgs> _changedScene;
-        private EventHandler<PropertyEventArgs> _changedGroup;
-        private EventHandler _changedPowerOnLevel2;
-        private EventHandler _changedSystemFailureLevel2;
-        private EventHandler _changedMinLevel2;
-        private EventHandler _changedMaxLevel2;
-        private EventHandler _changedFadeTime2;
-        private EventHandler _changedFadeRate2;
-        private EventHandler _changedExtendedFadeTimeBase2;
-        private EventHandler _changedExtendedFadeTimeMultiplier2;
-        private EventHandler _changedOperatingMode2;
-        private EventHandler _changedShortAddress2;
-        private EventHandler<PropertyEventArgs> _changedScene2;
-        private EventHandler<PropertyEventArgs> _changedGroup2;
-        private System.Windows.Forms.GroupBox groupBox1;
-        private System.Windows.Forms.TableLayoutPanel tlpMain;
-        private ZentevikDali102Slider slMaxLevel;
-        private ZentevikDali102Slider slMinLevel;
-        private ZentevikDali102Slider slSystemFailureLevel;
-        private ZentevikLabel lblPowerOnLevel;
-        private ZentevikLabel lblMinLevel;
-        private ZentevikLabel lblSystemFailureLevel;
-        private ZentevikLabel lblMaxLevel;
-        private ZentevikDali102Slider slPowerOnLevel;
-        private ZentevikCheckBox chkPowerOnLevel;
-        private ZentevikCheckBox chkSystemFailureLevel;
-        private ZentevikComboBox cboFadeRate;
-        private ZentevikLabel lblFadeTime;
-        private ZentevikComboBox cboFadeTime;
-        private ZentevikLabel lblOperatingMode;
-        private ZentevikNumericUpDown nudOperatingMode;
-        private ZentevikNumericUpDown nudShortAddress;
-        private ZentevikGroupBox grpGearGroups;
-        private System.Windows.Forms.TableLayoutPanel tlpScenes;
-        private ZentevikCheckBox chkGroup7;
-        private ZentevikCheckBox chkGroup3;
-        private ZentevikCheckBox chkGroup0;
-        private ZentevikCheckBox chkGroup4;
-        private ZentevikCheckBox chkGroup8;
-        private ZentevikCheckBox chkGroup1;
-        private ZentevikCheckBox chkGroup12;
-        private ZentevikCheckBox chkGroup5;
-        private ZentevikCheckBox chkGroup9;
-        private ZentevikCheckBox chkGroup13;
-        private ZentevikCheckBox chkGroup2;
-        private ZentevikCheckBox chkGroup6;
-        private ZentevikCheckBox chkGroup10;
-        private ZentevikCheckBox chkGroup14;
-        private ZentevikCheckBox chkGroup15;
-        private ZentevikCheckBox chkGroup11;
-        private ZentevikGroupBox grpScenes;
-        private System.Windows.Forms.TableLayoutPanel tlpGroups;
-        private ZentevikNumericUpDown nudScene0;
-        private ZentevikNumericUpDown nudScene1;
-        private ZentevikNumericUpDown nudScene2;
-        private ZentevikNumericUpDown nudScene4;
-        private ZentevikNumericUpDown nudScene5;
-        private ZentevikNumericUpDown nudScene6;
-        private ZentevikNumericUpDown nudScene7;
-        private ZentevikNumericUpDown nudScene8;
-        private ZentevikNumericUpDown nudScene9;
-        private ZentevikNumericUpDown nudScene10;
-        private ZentevikNumericUpDown nudScene11;
-        private ZentevikNumericUpDown nudScene12;
-        private ZentevikNumericUpDown nudScene13;
-        private ZentevikNumericUpDown nudScene14;
-        private ZentevikNumericUpDown nudScene15;
-        private ZentevikNumericUpDown nudScene3;
-        private ZentevikComboBox cboExtendedFadeTimeMultiplier;
-        private ZentevikComboBox cboExtendedFadeTimeBase;
-        private System.Windows.Forms.GroupBox groupBox2;
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-        private ZentevikDali102Slider slMaxLevel2;
-        private ZentevikDali102Slider slMinLevel2;
-        private ZentevikDali102Slider slSystemFailureLevel2;
-        private ZentevikLabel lblPowerOnLevel2;
-        private ZentevikLabel lblMinLevel2;
-        private ZentevikLabel lblSystemFailureLevel2;
-        private ZentevikLabel lblMaxLevel2;
-        private ZentevikDali102Slider slPowerOnSlider2;
-        private ZentevikCheckBox chkPowerOnLevel2;
-        private ZentevikCheckBox chkSystemFailureLevel2;
-        private ZentevikComboBox cboFadeRate2;
-        private ZentevikLabel lblFadeTime2;
-        private ZentevikComboBox cboFadeTime2;
-        private ZentevikLabel lblOperatingMode2;
-        private ZentevikNumericUpDown nudOperatingMode2;
-        private ZentevikNumericUpDown nudShortAddress2;
-        private ZentevikGroupBox grpGroups2;
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
-        private ZentevikCheckBox chkGroup7_2;
-        private ZentevikCheckBox chkGroup3_2;
-        private ZentevikCheckBox chkGroup0_2;
-        private ZentevikCheckBox chkGroup4_2;
-        private ZentevikCheckBox chkGroup8_2;
-        private ZentevikCheckBox chkGroup1_2;
-        private ZentevikCheckBox chkGroup12_2;
-        private ZentevikCheckBox chkGroup5_2;
-        private ZentevikCheckBox chkGroup9_2;
-        private ZentevikCheckBox chkGroup13_2;
-        private ZentevikCheckBox chkGroup2_2;
-        private ZentevikCheckBox chkGroup6_2;
-        private ZentevikCheckBox chkGroup10_2;
-        private ZentevikCheckBox chkGroup14_2;
-        private ZentevikCheckBox chkGroup15_2;
-        private ZentevikCheckBox chkGroup11_2;
-        private ZentevikGroupBox grpScenes2;
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel3;
-        private ZentevikNumericUpDown nudScene0_2;
-        private ZentevikNumericUpDown nudScene1_2;
-        private ZentevikNumericUpDown nudScene2_2;
-        private ZentevikNumericUpDown nudScene4_2;
-        private ZentevikNumericUpDown nudScene5_2;
-        private ZentevikNumericUpDown nudScene6_2;
-        private ZentevikNumericUpDown nudScene7_2;
-        private ZentevikNumericUpDown nudScene8_2;
-        private ZentevikNumericUpDown nudScene9_2;
-        private ZentevikNumericUpDown nudScene10_2;
-        private ZentevikNumericUpDown nudScene11_2;
-        private ZentevikNumericUpDown nudScene12_2;
-        private ZentevikNumericUpDown nudScene13_2;
-        private ZentevikNumericUpDown nudScene14_2;
-        private ZentevikNumericUpDown nudScene15_2;
-        private ZentevikNumericUpDown nudScene3_2;
-        private ZentevikComboBox cboExtendedFadeTimeMultiplier2;
-        private ZentevikComboBox cboExtendedFadeTimeBase2;
-        private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.Panel panel2;
-        private ZentevikLabel lblNote1;
-        private ZentevikLabel lblNote2;
+        private EventHandler<PropertyEventArgs> csd;
+        private EventHandler<PropertyEventArgs> cse;
+        private EventHandler csf;
+        private EventHandler csg;
+        private EventHandler csh;
+        private EventHandler csi;
+        private EventHandler csj;
+        private EventHandler csk;
+        private EventHandler csl;
+        private EventHandler csm;
+        private EventHandler csn;
+        private EventHandler cso;
+        private EventHandler<PropertyEventArgs> scenes2Handler;
+        private EventHandler<PropertyEventArgs> gearGroups2Handler;
     }
 }

@@ -13,7 +13,7 @@ namespace LordeMex.Features
             {
                 // Getters read the child control directly on the calling thread. Only the setters
                 // go through Utility.Threading.ExecuteAction.
-                validateIfDisposed();
+                ThrowIfObjectDisposed();
                 return slLightLevel.Maximum;
             }
             set
@@ -22,7 +22,7 @@ namespace LordeMex.Features
                 {
                     // The disposal check sits inside the action, so it is made when the action
                     // runs, not when the setter is called.
-                    validateIfDisposed();
+                    ThrowIfObjectDisposed();
                     slLightLevel.Maximum = value;
                 }, this);
             }
@@ -32,14 +32,14 @@ namespace LordeMex.Features
         {
             get
             {
-                validateIfDisposed();
+                ThrowIfObjectDisposed();
                 return slLightLevel.Unit;
             }
             set
             {
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    validateIfDisposed();
+                    ThrowIfObjectDisposed();
                     slLightLevel.Unit = value;
                 }, this);
             }
@@ -49,14 +49,14 @@ namespace LordeMex.Features
         { 
             get
             {
-                validateIfDisposed();
+                ThrowIfObjectDisposed();
                 return slLightLevel.Value;
             }
             set
             {
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    validateIfDisposed();
+                    ThrowIfObjectDisposed();
                     slLightLevel.Value = value;
                 }, this);
             }
@@ -65,14 +65,14 @@ namespace LordeMex.Features
         {
             get
             {
-                validateIfDisposed();
+                ThrowIfObjectDisposed();
                 return slCurrentLevel2.Minimum;
             }
             set
             {
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    validateIfDisposed();
+                    ThrowIfObjectDisposed();
                     slCurrentLevel2.Minimum = value;
                 }, this);
             }
@@ -82,14 +82,14 @@ namespace LordeMex.Features
         {
             get
             {
-                validateIfDisposed();
+                ThrowIfObjectDisposed();
                 return slCurrentLevel2.Maximum;
             }
             set
             {
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    validateIfDisposed();
+                    ThrowIfObjectDisposed();
                     slCurrentLevel2.Maximum = value;
                 }, this);
             }
@@ -99,14 +99,14 @@ namespace LordeMex.Features
         {
             get
             {
-                validateIfDisposed();
+                ThrowIfObjectDisposed();
                 return slCurrentLevel2.Unit;
             }
             set
             {
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    validateIfDisposed();
+                    ThrowIfObjectDisposed();
                     slCurrentLevel2.Unit = value;
                 }, this);
             }
@@ -116,14 +116,14 @@ namespace LordeMex.Features
         {
             get
             {
-                validateIfDisposed();
+                ThrowIfObjectDisposed();
                 return slCurrentLevel2.Value;
             }
             set
             {
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    validateIfDisposed();
+                    ThrowIfObjectDisposed();
                     slCurrentLevel2.Value = value;
                 }, this);
             }
@@ -132,7 +132,7 @@ namespace LordeMex.Features
         {
             get
             {
-                validateIfDisposed();
+                ThrowIfObjectDisposed();
                 // This is an unboxing cast, so SelectedValue must hold a boxed byte. If nothing is
                 // selected (null) or the value is boxed as another type such as int, it throws
                 // rather than converting. The fade time getters below follow the same rule.
@@ -142,7 +142,7 @@ namespace LordeMex.Features
             {
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    validateIfDisposed();
+                    ThrowIfObjectDisposed();
                     // The value is passed as a byte, which matches the byte cast the getter
                     // expects back.
                     cboCurveSelection.SelectedValue = value;
@@ -153,14 +153,14 @@ namespace LordeMex.Features
         {
             get
             {
-                validateIfDisposed();
+                ThrowIfObjectDisposed();
                 return (byte)cboFadeOnTime.SelectedValue;
             }
             set
             {
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    validateIfDisposed();
+                    ThrowIfObjectDisposed();
                     cboFadeOnTime.SelectedValue = value;
                 }, this);
             }
@@ -169,14 +169,14 @@ namespace LordeMex.Features
         {
             get
             {
-                validateIfDisposed();
+                ThrowIfObjectDisposed();
                 return (byte)cboFadeOffTime.SelectedValue;
             }
             set
             {
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    validateIfDisposed();
+                    ThrowIfObjectDisposed();
                     cboFadeOffTime.SelectedValue = value;
                 }, this);
             }
@@ -186,14 +186,14 @@ namespace LordeMex.Features
         {
             get
             {
-                validateIfDisposed();
+                ThrowIfObjectDisposed();
                 return this._canEnableDisable;
             }
             set
             {
                 // Unlike the other setters, this disposal check runs before the action, on the
                 // calling thread.
-                validateIfDisposed();
+                ThrowIfObjectDisposed();
                 // Assigning the current value again does nothing, so the back colour is touched
                 // only when the flag actually changes.
                 if (this._canEnableDisable != value)

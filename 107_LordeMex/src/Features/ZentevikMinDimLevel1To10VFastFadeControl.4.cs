@@ -7,23 +7,22 @@ namespace LordeMex.Features
     public partial class ZentevikMinDimLevel1To10VFastFadeControl : UserControl
     {
         /// <summary>
-        /// Master switch for the feature. Its setter refreshes which options are enabled instead of
-        /// calling OnSettingChanged.
+        /// Master switch for the feature. Its setter refreshes which options are enabled.
         /// </summary>
         public bool IsEnabled
         {
             get
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
                 return enabledCheckBox.Checked;
             }
 
             set
             {
-                EnsureController();
-                // EnsureController runs again inside the action because the action may run apart
+                ThrowIfObjectDisposed();
+                // ThrowIfObjectDisposed runs again inside the action because the action may run apart
                 // from the caller's own check.
-                Threading.ExecuteAction(() => { EnsureController(); enabledCheckBox.Checked = value; },
+                Threading.ExecuteAction(() => { ThrowIfObjectDisposed(); enabledCheckBox.Checked = value; },
                     this);
                 // This is queued after the check box write so UpdateEnabledStates reads the new
                 // value.
@@ -35,16 +34,16 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
                 return enabledDimToOffCheckBox.Checked;
             }
 
             set
             {
-                EnsureController();
-                Threading.ExecuteAction(() => { EnsureController(); enabledDimToOffCheckBox.Checked = value; }, this);
-                // OnSettingChanged is queued after the write so it sees the updated check box.
-                Threading.ExecuteAction(OnSettingChanged, this);
+                ThrowIfObjectDisposed();
+                Threading.ExecuteAction(() => { ThrowIfObjectDisposed(); enabledDimToOffCheckBox.Checked = value; }, this);
+                // UpdateEnabledStates is queued after the write so it sees the updated check box.
+                Threading.ExecuteAction(UpdateEnabledStates, this);
             }
         }
 
@@ -52,20 +51,20 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
                 return chkMinCurrentLevel.Checked;
             }
 
             set
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
                 // Only this setter and DisableMinDimCurrenntLevelChecked compare first, so
-                // OnSettingChanged fires only on a real change. The other setters call it even
+                // UpdateEnabledStates runs only on a real change. The other setters call it even
                 // when the value is unchanged.
                 if (chkMinCurrentLevel.Checked != value)
                 {
-                    Threading.ExecuteAction(() => { EnsureController(); chkMinCurrentLevel.Checked = value; }, this);
-                    Threading.ExecuteAction(OnSettingChanged, this);
+                    Threading.ExecuteAction(() => { ThrowIfObjectDisposed(); chkMinCurrentLevel.Checked = value; }, this);
+                    Threading.ExecuteAction(UpdateEnabledStates, this);
                 }
             }
         }
@@ -74,17 +73,17 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
                 return chkMinDimLevel.Checked;
             }
 
             set
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
                 if (chkMinDimLevel.Checked != value)
                 {
-                    Threading.ExecuteAction(() => { EnsureController(); chkMinDimLevel.Checked = value; }, this);
-                    Threading.ExecuteAction(OnSettingChanged, this);
+                    Threading.ExecuteAction(() => { ThrowIfObjectDisposed(); chkMinDimLevel.Checked = value; }, this);
+                    Threading.ExecuteAction(UpdateEnabledStates, this);
                 }
             }
         }
@@ -93,34 +92,34 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
                 return enabledFastFadeCheckBox.Checked;
             }
 
             set
             {
-                EnsureController();
-                Threading.ExecuteAction(() => { EnsureController(); enabledFastFadeCheckBox.Checked = value; },
+                ThrowIfObjectDisposed();
+                Threading.ExecuteAction(() => { ThrowIfObjectDisposed(); enabledFastFadeCheckBox.Checked = value; },
                     this);
-                Threading.ExecuteAction(OnSettingChanged, this);
+                Threading.ExecuteAction(UpdateEnabledStates, this);
             }
         }
 
         /// <summary>
         /// The Has... flags describe what the connected driver offers. They only store the flag and
-        /// refresh enabled states, and do not call OnSettingChanged themselves.
+        /// refresh enabled states.
         /// </summary>
         public bool HasFastFade
         {
             get
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
                 return _hasFastFade;
             }
 
             set
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
 
                 // The flag is stored before the refresh so UpdateEnabledStates reads the new
                 // value.
@@ -133,13 +132,13 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
                 return _hasFadeOnFadeOff;
             }
 
             set
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
 
                 _hasFadeOnFadeOff = value;
                 Threading.ExecuteAction(UpdateEnabledStates, this);
@@ -150,16 +149,16 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
                 return enabled05DimToOffCheckBox.Checked;
             }
 
             set
             {
-                EnsureController();
-                Threading.ExecuteAction(() => { EnsureController(); enabled05DimToOffCheckBox.Checked = value; },
+                ThrowIfObjectDisposed();
+                Threading.ExecuteAction(() => { ThrowIfObjectDisposed(); enabled05DimToOffCheckBox.Checked = value; },
                     this);
-                Threading.ExecuteAction(OnSettingChanged, this);
+                Threading.ExecuteAction(UpdateEnabledStates, this);
             }
         }
 
@@ -167,16 +166,16 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
                 return enabled10DimToOffCheckBox.Checked;
             }
 
             set
             {
-                EnsureController();
-                Threading.ExecuteAction(() => { EnsureController(); enabled10DimToOffCheckBox.Checked = value; },
+                ThrowIfObjectDisposed();
+                Threading.ExecuteAction(() => { ThrowIfObjectDisposed(); enabled10DimToOffCheckBox.Checked = value; },
                     this);
-                Threading.ExecuteAction(OnSettingChanged, this);
+                Threading.ExecuteAction(UpdateEnabledStates, this);
             }
         }
 
@@ -184,13 +183,13 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
                 return _hasDimOffThreshold;
             }
 
             set
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
 
                 _hasDimOffThreshold = value;
                 Threading.ExecuteAction(UpdateEnabledStates, this);
@@ -201,13 +200,13 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
                 return _curveSelection;
             }
 
             set
             {
-                EnsureController();
+                ThrowIfObjectDisposed();
 
                 // The HasCurveSelection flag is kept in _curveSelection.
                 _curveSelection = value;

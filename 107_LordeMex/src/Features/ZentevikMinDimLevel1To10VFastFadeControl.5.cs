@@ -6,7 +6,6 @@ namespace LordeMex.Features
 	/// <summary>
 	/// Minimum dimming to 1% and fade on time to 10ms user control class.
 	/// </summary>
-	[ComVisible(false)]
 	public partial class ZentevikMinDimLevel1To10VFastFadeControl : UserControl
 	{
 		#region Public Properties
@@ -19,17 +18,17 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				return _dimCurrentLevel;
 			}
 			set
 			{
-				CheckDisposed();
-				// Stored before the refresh is queued, so UpdateControls reads the new value
+				ThrowIfObjectDisposed();
+				// Stored before the refresh is queued, so UpdateEnabledStates reads the new value
 				// rather than the old one.
 				_dimCurrentLevel = value;
 				// Every option setter refreshes the whole panel, even when the value is unchanged.
-				Utility.Threading.ExecuteAction(UpdateControls, this);
+				Utility.Threading.ExecuteAction(UpdateEnabledStates, this);
 			}
 		}
 
@@ -41,15 +40,15 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				return _hasDimToOff;
 			}
 			set
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				// Same order as above: field first, then refresh, so the redraw sees this value.
 				_hasDimToOff = value;
-				Utility.Threading.ExecuteAction(UpdateControls, this);
+				Utility.Threading.ExecuteAction(UpdateEnabledStates, this);
 			}
 		}
 
@@ -60,15 +59,15 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				return _hasDimCurrentLevel;
 			}
 			set
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				// Same order as above: field first, then refresh, so the redraw sees this value.
 				_hasDimCurrentLevel = value;
-				Utility.Threading.ExecuteAction(UpdateControls, this);
+				Utility.Threading.ExecuteAction(UpdateEnabledStates, this);
 			}
 		}
 
@@ -79,15 +78,15 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				return _enableSliderDC;
 			}
 			set
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				// Same order as above: field first, then refresh, so the redraw sees this value.
 				_enableSliderDC = value;
-				Utility.Threading.ExecuteAction(UpdateControls, this);
+				Utility.Threading.ExecuteAction(UpdateEnabledStates, this);
 			}
 		}
 
@@ -102,14 +101,14 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				// The status lives on the slider itself, with no separate field, so the getter
 				// returns whatever the widget currently shows.
 				return slLightLevel.WidgetStatus;
 			}
 			set
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				// Only the write goes through ExecuteAction; the getter reads the widget directly.
 				Utility.Threading.ExecuteAction(() =>
 				{
@@ -125,14 +124,14 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				// The message is held by the decorator, not by slLightLevel, so status and message
 				// are set separately.
 				return _valueStatusDecorator.StatusMessage;
 			}
 			set
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				Utility.Threading.ExecuteAction(() =>
 				{
 					_valueStatusDecorator.StatusMessage = value;
@@ -147,14 +146,14 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				// Current-level status uses slCurrentLevel2, paired with _valueStatusDecorator2
 				// for its message.
 				return slCurrentLevel2.WidgetStatus;
 			}
 			set
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				Utility.Threading.ExecuteAction(() =>
 				{
 					slCurrentLevel2.WidgetStatus = value;
@@ -169,12 +168,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				return _valueStatusDecorator2.StatusMessage;
 			}
 			set
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				Utility.Threading.ExecuteAction(() =>
 				{
 					_valueStatusDecorator2.StatusMessage = value;
@@ -189,12 +188,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				return cboCurveSelection.WidgetStatus;
 			}
 			set
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				Utility.Threading.ExecuteAction(() =>
 				{
 					cboCurveSelection.WidgetStatus = value;
@@ -209,12 +208,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				return _curveSelectionValueStatusDecorator.StatusMessage;
 			}
 			set
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				Utility.Threading.ExecuteAction(() =>
 				{
 					_curveSelectionValueStatusDecorator.StatusMessage = value;
@@ -229,12 +228,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				return cboFadeOnTime.WidgetStatus;
 			}
 			set
 			{
-				CheckDisposed();
+				ThrowIfObjectDisposed();
 				Utility.Threading.ExecuteAction(() =>
 				{
 					cboFadeOnTime.WidgetStatus = value;

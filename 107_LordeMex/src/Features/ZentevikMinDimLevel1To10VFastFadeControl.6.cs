@@ -88,15 +88,15 @@ namespace LordeMex.Features
             set
             {
                 ThrowIfObjectDisposed();
-                // Assigning the current value returns early, so hfh runs only on a real change.
+                // Assigning the current value returns early, so UpdateEnabledStates runs only on a real change.
                 if (_configuringAllowed == value)
                 {
                     return;
                 }
 
-                // The field is stored before hfh is passed to Threading.ExecuteAction.
+                // The field is stored before UpdateEnabledStates is passed to Threading.ExecuteAction.
                 _configuringAllowed = value;
-                Threading.ExecuteAction(() => hfh(), this);
+                Threading.ExecuteAction(() => UpdateEnabledStates(), this);
             }
         }
 
@@ -117,14 +117,14 @@ namespace LordeMex.Features
             set
             {
                 ThrowIfObjectDisposed();
-                // Same rule as ConfiguringAllowed: hfh runs only when the value changes.
+                // Same rule as ConfiguringAllowed: UpdateEnabledStates runs only when the value changes.
                 if (_enablingAllowed == value)
                 {
                     return;
                 }
 
                 _enablingAllowed = value;
-                Threading.ExecuteAction(() => hfh(), this);
+                Threading.ExecuteAction(() => UpdateEnabledStates(), this);
             }
         }
 
@@ -139,11 +139,7 @@ namespace LordeMex.Features
             ThrowIfObjectDisposed();
             Threading.ExecuteAction(() =>
             {
-                // All three curve boxes share one dictionary, so a null or empty one is rejected
-                // at the start curve before the min and max boxes are set.
-                InitializeComboBox(cboSelStartCurve, availableCurves, cboSelStartCurve_SelectedValueChanged);
-                InitializeComboBox(cboSelMinCurve, availableCurves, cboSelMinCurve_SelectedValueChanged);
-                InitializeComboBox(cboSelMaxCurve, availableCurves, cboSelMaxCurve_SelectedValueChanged);
+                InitializeComboBox(cboCurveSelection, availableCurves, cboCurveSelection_SelectedIndexChanged);
             }, this);
         }
 
@@ -223,7 +219,7 @@ namespace LordeMex.Features
 
             if (dataSource.Count == 0)
             {
-                throw new ArgumentOutOfRangeException(nameof(dataSource), resources.Strings.ZentevikMinDimLevel1To10VFastFadeControl_InitializeCurveOrInitializeFadetimes_CurveCouldNotBeInitialized);
+                throw new ArgumentOutOfRangeException(nameof(dataSource), Strings.ZentevikMinDimLevel1To10VFastFadeControl_InitializeCurveOrInitializeFadetimes_CurveCouldNotBeInitialized);
             }
 
             // ToList yields the List<KeyValuePair<byte, string>> that SetComboBoxValue casts
@@ -297,7 +293,7 @@ namespace LordeMex.Features
             // subscribed.
             if (_fireEvents)
             {
-                hew?.Invoke(this, new EventArgs());
+                ValueChanged?.Invoke(this, new EventArgs());
             }
         }
 
@@ -305,7 +301,7 @@ namespace LordeMex.Features
         {
             if (_fireEvents)
             {
-                hex?.Invoke(this, new EventArgs());
+                EnabledChanged?.Invoke(this, new EventArgs());
             }
         }
 
@@ -313,7 +309,7 @@ namespace LordeMex.Features
         {
             if (_fireEvents)
             {
-                hey?.Invoke(this, new EventArgs());
+                ValueChanged?.Invoke(this, new EventArgs());
             }
         }
 
@@ -321,7 +317,7 @@ namespace LordeMex.Features
         {
             if (_fireEvents)
             {
-                hfa?.Invoke(this, new EventArgs());
+                FadeOnTimeValueChanged?.Invoke(this, new EventArgs());
             }
         }
 
@@ -329,7 +325,7 @@ namespace LordeMex.Features
         {
             if (_fireEvents)
             {
-                hez?.Invoke(this, new EventArgs());
+                FadeOnTimeValueChanged?.Invoke(this, new EventArgs());
             }
         }
 
@@ -337,7 +333,7 @@ namespace LordeMex.Features
         {
             if (_fireEvents)
             {
-                hfd?.Invoke(this, new EventArgs());
+                FadeOffTimeValueChanged?.Invoke(this, new EventArgs());
             }
         }
 
@@ -345,7 +341,7 @@ namespace LordeMex.Features
         {
             if (_fireEvents)
             {
-                hfe?.Invoke(this, new EventArgs());
+                FadeOffTimeValueChanged?.Invoke(this, new EventArgs());
             }
         }
 
@@ -353,7 +349,7 @@ namespace LordeMex.Features
         {
             if (_fireEvents)
             {
-                hff?.Invoke(this, new EventArgs());
+                ValueChanged?.Invoke(this, new EventArgs());
             }
         }
     }

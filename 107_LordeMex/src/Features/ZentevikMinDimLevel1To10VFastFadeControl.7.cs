@@ -27,7 +27,7 @@ namespace LordeMex.Features
         this.tableLayoutPanel1.RowStyles[0].Height = 40f;
       }
       // Raised on every selection, including curves that keep the slider visible.
-      this.RaiseSettingsChangedEvent();
+      this.OnConfigValueChangedByUser();
     }
 
     private void cboFadeCurve_SettingsChanged(object sender, EventArgs e)
@@ -36,7 +36,7 @@ namespace LordeMex.Features
       if (!this._fireEvents)
         return;
       // Copied to a local so the null check and the call see the same handler.
-      EventHandler<EventArgs> eventHandler = this.hfb;
+      EventHandler<EventArgs> eventHandler = this.ValueChanged;
       if (eventHandler == null)
         return;
       eventHandler((object) this, new EventArgs());
@@ -46,7 +46,7 @@ namespace LordeMex.Features
     {
       if (!this._fireEvents)
         return;
-      EventHandler<EventArgs> lightLevelChanged = this.hfc;
+      EventHandler<EventArgs> lightLevelChanged = this.ValueChanged;
       if (lightLevelChanged == null)
         return;
       lightLevelChanged((object) this, new EventArgs());

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using PvcbCommControl.ModbusRTU;
-using QuickFeature.FeatureGenerics.Utility;
 
 namespace LordeMex.Features
 {

@@ -1,10 +1,46 @@
 using FeatureActiLume.ViewModelDefaults.DeviceSpecificDefaults;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace FeatureActiLume.ViewModelDefaults.DeviceSpecificDefaults.ActiLumeWiredDefaults
 {
     public class ActiLumeWiredModeDaliZentevikDefaults_2_0 :IActiLumeWiredModeDeviceSpecificDefaults
     {
+        // no file gives these defaults; each is the minimum of its value (the six methods below).
+        public int GetProlongTimer(int mode)
+        {
+            return ActiLumeWiredModeViewModelDefaults.MinProlongTimer;
+        }
+
+        public int GetSmartTimer(int mode)
+        {
+            return ActiLumeWiredModeViewModelDefaults.MinSmartTimer;
+        }
+
+        /// <summary>
+        /// The number of mode-based linking entries is the device's own and is not known here, so
+        /// no entry is given and each keeps its value.
+        /// </summary>
+        public int[] GetModeBasedLinkingValues(int mode)
+        {
+            return new int[0];
+        }
+
+        public int GetOccupancyMode(int mode, int group)
+        {
+            return ActiLumeWiredModeViewModelDefaults.OccupancyModes.Keys.Min();
+        }
+
+        public bool GetDaylightRegulation(int mode, int group)
+        {
+            return false;
+        }
+
+        public int GetSwitchOnLevel(int mode, int group)
+        {
+            return ActiLumeWiredModeViewModelDefaults.MinSwitchOnLevel;
+        }
+
         public int GetHoldTimer(int mode)
         {
             // Each of the two mode pairs gets its own hold timer. Every other mode falls back to
