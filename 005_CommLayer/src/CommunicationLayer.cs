@@ -193,9 +193,9 @@ namespace CommLayer {
                 // CopyToDataTable throws on an empty sequence.
                 if (cmds.CommandsTable.Rows.Count == 0)
                     return new Commands();
-                // Rows are ordered by the integer "Cmd" column. A row whose Cmd is DBNull makes
+                // Rows are ordered by the integer "CMD_ID" column. A row whose CMD_ID is DBNull makes
                 // Field<int> throw.
-                cmds.CommandsTable = cmds.CommandsTable.AsEnumerable().OrderBy(p => p.Field<int>("Cmd")).CopyToDataTable();
+                cmds.CommandsTable = cmds.CommandsTable.AsEnumerable().OrderBy(p => p.Field<int>("CMD_ID")).CopyToDataTable();
                 return cmds;
             }
             return new Commands();

@@ -146,10 +146,10 @@ internal class DaliController : DaliIoHandler
 	{
 		string[] commandsList;
 		var dT = new DataTable("AllCommands");
-		dT.Columns.Add("Index", typeof(int));
-		dT.Columns.Add("CommandName", typeof(string));
-		dT.Columns.Add("CommandType", typeof(string));
-		dT.Columns.Add("Direction", typeof(int));
+		dT.Columns.Add("CMD_ID", typeof(int));
+		dT.Columns.Add("CMD_NAME", typeof(string));
+		dT.Columns.Add("CMD_TYPE", typeof(string));
+		dT.Columns.Add("CMD_DALI_ED", typeof(int));
 		int i = 0;
 		commandsList = Enum.GetNames(typeof(DaliCommands));
 		while (i < commandsList.Length)
@@ -165,7 +165,7 @@ internal class DaliController : DaliIoHandler
 			{
 				type = daliCommand.Type;
 				dT1 = type.ToString();
-				// Index is the enum value. Direction is 2 when ParameterTable has the command,
+				// CMD_ID is the enum value. CMD_DALI_ED is 2 when ParameterTable has the command,
 				// otherwise 1. Commands that DaliUtils.Convert cannot build are left out.
 				dT.Rows.Add((int)Enum.Parse(typeof(DaliCommands), name), name, dT1, ParameterTable.Parameters.ContainsKey(name) ? 2 : 1);
 			}
@@ -194,7 +194,7 @@ internal class DaliController : DaliIoHandler
 		var list = new Dictionary<string, string>();
 		// Only HID devices whose description contains "Not" are listed. The key is the device id
 		// in invariant culture, and the value is its serial number.
-		if (selectedInterface == "IOLab-DaliBuster2")
+		if (selectedInterface == "DALI_BUSTER2")
 		{
 			foreach (var dev in DaliBuster2CommStack.GetHidDevices())
 			{
@@ -232,6 +232,7 @@ internal class DaliController : DaliIoHandler
 	{
 		var list = new Dictionary<string, string>
 		{
+			{"DALI_BUSTER2", "IOLab-DaliBuster2" },
 			{"Daliserver1", "Daliserver1" },
 			{"Daliserver2", "Daliserver2" },
 			{"Daliserver3", "Daliserver3" },

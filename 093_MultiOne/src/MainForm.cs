@@ -137,7 +137,7 @@ namespace MultiOne
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
             UnsubscribeToEvents();
-            _formController.CloseForms();
+            _formController?.CloseForms();
 
             // StopServices runs on its own thread so closing the window is not held up by the
             // communication layer shutting down.

@@ -161,7 +161,7 @@ namespace MultiOne
 
                 systemDiagnostics.Add(string.Empty);
 
-                _crashLogger.Fatal(string.Format(Strings.ExceptionOccurred, applicationName), e, systemDiagnostics);
+                _crashLogger.Fatal(string.Format(Strings.ExceptionOccurred, Environment.NewLine, applicationName), e, systemDiagnostics);
 
                 var errorLogLocation = System.IO.Path.Combine(AssemblyInfo.GetApplicationDataPath(), Resources.crashDumpFile);
 

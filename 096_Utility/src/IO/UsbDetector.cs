@@ -56,7 +56,15 @@ namespace Utility.IO
 
         public bool IsConnected()
         {
-            return CheckUsbDeviceIsConnected();
+            try
+            {
+                return CheckUsbDeviceIsConnected();
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no WMI (System.Management), so no USB device can be found through it.
+                return false;
+            }
         }
 
 
