@@ -1,0 +1,73 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Xunit;
+
+namespace MultiOne.Tests
+{
+	/// <summary>
+	/// The program as a user starts it: MultiOne.exe under Mono on the test display, driven with
+	/// xdotool. Past the mode selector it builds its main window and docked panels.
+	/// </summary>
+	public class ProgramStartTests
+	{
+		private static string Run(string file, string arguments)
+		{
+			var info = new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+			using (var process = Process.Start(info))
+			{
+				string output = process.StandardOutput.ReadToEnd();
+				process.WaitForExit();
+				return output;
+			}
+		}
+
+		private static bool WaitForWindow(string name, int seconds)
+		{
+			for (int i = 0; i < seconds; i++)
+			{
+				if (Run("xdotool", "search --name \"^" + name + "$\"").Trim().Length > 0)
+				{
+					return true;
+				}
+				Thread.Sleep(1000);
+			}
+			return false;
+		}
+
+		[Fact]
+		public void TheProgramStartsPastTheModeSelectorIntoItsMainWindowWithItsPanels()
+		{
+			string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+			string exe = Path.Combine(root, "093_MultiOne", "bin", "Debug", "MultiOne.exe");
+			string crashLog = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "MultiOne", "CrashDump.log");
+			if (File.Exists(crashLog))
+			{
+				File.Delete(crashLog);
+			}
+			var info = new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false, WorkingDirectory = Path.GetDirectoryName(exe) };
+			info.EnvironmentVariables["MONO_VISUAL_STYLES"] = "gtkplus";
+			info.EnvironmentVariables["MONO_IOMAP"] = "all";
+			using (var program = Process.Start(info))
+			{
+				try
+				{
+					Assert.True(WaitForWindow("Mode", 90), "the mode selector did not open");
+					Run("xdotool", "key Return");
+					Assert.True(WaitForWindow("Network", 90), "the main window's network panel was not built");
+					Assert.True(WaitForWindow("Device properties", 10), "the device properties panel was not built");
+					Assert.False(program.HasExited, "the program ended");
+					Assert.DoesNotContain("FATAL", File.Exists(crashLog) ? File.ReadAllText(crashLog) : string.Empty);
+				}
+				finally
+				{
+					if (!program.HasExited)
+					{
+						program.Kill();
+					}
+				}
+			}
+		}
+	}
+}
