@@ -204,7 +204,9 @@ namespace CommLayerInterface
     {
         SingleValue,
         ValueList,
-        SelectEditMultipleChoice,
+        // The DALI layer marks its interface and port lists so; the settings window builds such
+        // a list as it builds a ValueList, so both are one value.
+        SelectEditMultipleChoice = ValueList,
         Text,
         Int,
         SelectionList

@@ -634,6 +634,15 @@ namespace LordeMex
     }
 
     /// <summary>
+    /// Growing only, the widget keeps the size it was given, as .NET does; Mono would take the
+    /// size of its (missing) children, 0 by 0, and a table layout would shrink it out of sight.
+    /// </summary>
+    public override Size GetPreferredSize(Size proposedSize)
+    {
+      return AutoSizeMode == AutoSizeMode.GrowOnly ? Size : base.GetPreferredSize(proposedSize);
+    }
+
+    /// <summary>
     /// The event used when we check/uncheck the widget.
     /// </summary>
     public event EventHandler CheckChangedEvent;

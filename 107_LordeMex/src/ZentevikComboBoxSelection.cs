@@ -180,7 +180,7 @@ namespace LordeMex
             // ValueMember is set before DataSource is assigned and DisplayMember after it; both
             // are set on the calling thread, not through ExecuteAction.
             comboBox1.ValueMember = Properties.Resources.ValueMemberStr;
-            Utility.Threading.ExecuteAction(() => comboBox1.DataSource = new BindingSource(dataSource, null),this);
+            Utility.Threading.ExecuteAction(() => comboBox1.DataSource = new BindingSource(new List<KeyValuePair<int, string>>(dataSource), null),this); // A list: Mono's BindingSource throws on an empty Dictionary.
             comboBox1.DisplayMember = Properties.Resources.DisplayMemberStr;
          }
          finally

@@ -27,6 +27,10 @@ namespace FeatureAmpDim
 
         public AmpDimValuesParameter() : base(ParameterKeys.GroupKey)
         {
+            _stopVoltage = new Parameter<int>(ParameterKeys.StopVoltageKey);
+            _stopLevel = new Parameter<int>(ParameterKeys.StopLevelKey);
+            _startVoltage = new Parameter<int>(ParameterKeys.StartVoltageKey);
+            _startLevel = new Parameter<int>(ParameterKeys.StartLevelKey);
             SetupAmpDimParameters();
             _stopVoltage.Min = global::ParameterTable.Get(18);
             _stopVoltage.Max = global::ParameterTable.Get(11);

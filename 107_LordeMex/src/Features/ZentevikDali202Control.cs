@@ -51,6 +51,16 @@ namespace LordeMex.Features
 		#endregion Variable Declaration
 
 		#region Public Methods	
+		public ZentevikDali202Control()
+		{
+			InitializeComponent();
+			_decoratorEmergencyLevel = new ZentevikStatusDecorator(slEmergencyLevel);
+			_decoratorProlongTime = new ZentevikStatusDecorator(slProlongTime);
+			_decoratorFunctionTestInterval = new ZentevikStatusDecorator(slFunctionTestInterval);
+			_decoratorDurationTestInterval = new ZentevikStatusDecorator(slDurationTestInterval);
+			_decoratorTestExecutionTimeout = new ZentevikStatusDecorator(slTestExecutionTimeout);
+		}
+
 		// Events
 		public event EventHandler ChangedEmergencyLevel;
 		public event EventHandler ChangedProlongTime;

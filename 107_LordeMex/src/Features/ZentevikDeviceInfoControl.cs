@@ -26,6 +26,17 @@ namespace LordeMex.Features
         /// </summary>
         private bool _configuringAllowed;
 
+        public ZentevikDeviceInfoControl()
+        {
+            OnlineReviewUCComponents();
+            _txtDeviceModelDecorator = new ZentevikStatusDecorator(txtDeviceModel);
+            _txtDeviceLabelDecorator = new ZentevikStatusDecorator(txtDeviceLabel);
+            _txtOrderCodeDecorator = new ZentevikStatusDecorator(txtOrderCode);
+            _txtLedRefBinCodeDecorator = new ZentevikStatusDecorator(txtLedRefBinCode);
+            _txtColorCodeDecorator = new ZentevikStatusDecorator(txtColorCode);
+            _txtLedBinCodeDecorator = new ZentevikStatusDecorator(txtLedBinCode);
+        }
+
         /// <summary>Occurs when Device Model value has changed.</summary>
         public event EventHandler DeviceModelChanged;
 

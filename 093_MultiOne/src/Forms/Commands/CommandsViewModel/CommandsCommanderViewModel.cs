@@ -66,14 +66,14 @@ namespace MultiOne.Forms.Commands.CommandsViewModel
             {
                 // The "All" entry is a name added by this class and is not a value of CMD_TYPE, so
                 // it cannot be used as a filter.
-                var newCmds = _commands.CommandsTable.AsEnumerable().Select(c => new { Key = c.Field<int>("CMD_ID"), Value = GuiUtility.GetDisplayableNameDaliCommand(c.Field<string>("CMD_NAME"), c.Field<int>("CMD_DALI_ED"))}).ToList();
+                var newCmds = _commands.CommandsTable.AsEnumerable().Select(c => new { ID = c.Field<int>("CMD_ID"), Name = GuiUtility.GetDisplayableNameDaliCommand(c.Field<string>("CMD_NAME"), c.Field<int>("CMD_DALI_ED"))}).ToList();
                 CommandsBindingSource = new BindingSource(newCmds, null);
                 CommandsFiltered?.Invoke(this, new EventArgs());
             }
             else
             {
                 var cmdType = selectedCommandsGroup;
-                var newCmds = _commands.CommandsTable.AsEnumerable().Where(c => c.Field<string>("CMD_TYPE") == cmdType).Select(c => new {Key = c.Field<int>("CMD_ID"), Value = GuiUtility.GetDisplayableNameDaliCommand(c.Field<string>("CMD_NAME"), c.Field<int>("CMD_DALI_ED"))}).ToList();
+                var newCmds = _commands.CommandsTable.AsEnumerable().Where(c => c.Field<string>("CMD_TYPE") == cmdType).Select(c => new {ID = c.Field<int>("CMD_ID"), Name = GuiUtility.GetDisplayableNameDaliCommand(c.Field<string>("CMD_NAME"), c.Field<int>("CMD_DALI_ED"))}).ToList();
                 CommandsBindingSource = new BindingSource(newCmds, null);
                 CommandsFiltered?.Invoke(this, new EventArgs());
             }
@@ -96,7 +96,7 @@ namespace MultiOne.Forms.Commands.CommandsViewModel
             var groupedList = grouped.ToList();
             groupedList.Insert(0, ALL_COMMAND);
             Types = groupedList;
-            var newCmds = _commands.CommandsTable.AsEnumerable().Select(c => new { Key = c.Field<int>("CMD_ID"), Value = GuiUtility.GetDisplayableNameDaliCommand(c.Field<string>("CMD_NAME"), c.Field<int>("CMD_DALI_ED")) }).ToList();
+            var newCmds = _commands.CommandsTable.AsEnumerable().Select(c => new { ID = c.Field<int>("CMD_ID"), Name = GuiUtility.GetDisplayableNameDaliCommand(c.Field<string>("CMD_NAME"), c.Field<int>("CMD_DALI_ED")) }).ToList();
             CommandsBindingSource = new BindingSource(newCmds, null);
             CommandsListInitialized?.Invoke(this, new EventArgs());
         }
