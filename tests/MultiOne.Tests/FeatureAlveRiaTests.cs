@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using DeviceLayerInterface;
 using AlveRia;
 using CommLayer;
 using FeatureGenerics.DataHandler;
@@ -20,7 +21,7 @@ namespace MultiOne.Tests
 		{
 			IFeaturePlugin plugin = new AlveRia.AlveRia();
 			var model = (CALVETOViewModel)plugin.GetViewModel(1);
-			plugin.InitializeViewModel(new DeviceLimits { CALVETOMinPower = 10, CALVETOMaxPower = 200, CALVETODefaultValue = 50 }, model);
+			plugin.InitializeViewModel(new DeviceProperties { CALVETOMinPower = 10, CALVETOMaxPower = 200, CALVETODefaultValue = 50 }, model);
 			FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
 			var errors = new List<string>();
 			handler.ErrorMessage += (s, e) => errors.Add(e.Message);

@@ -1,3 +1,4 @@
+using DeviceLayerInterface;
 using FeatureGenerics.Interfaces;
 using FeatureGenerics.ViewModel;
 using FeatureUARTControlInterface;
@@ -18,7 +19,7 @@ namespace MultiOne.Tests
 		{
 			IFeaturePlugin plugin = new FeatureUARTControlInterface.FeatureUARTControlInterface();
 			var model = (UARTViewModel)plugin.GetViewModel(1);
-			plugin.InitializeViewModel(new DeviceLimits { UARTMinNumberOfChannels = 1, UARTMaxNumberOfChannels = 3 }, model);
+			plugin.InitializeViewModel(new DeviceProperties { UARTMinNumberOfChannels = 1, UARTMaxNumberOfChannels = 3 }, model);
 
 			model.NumberOfActiveChannels.Value = 3;
 			model.Validate();
