@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using FeatureActiLume.ViewModel;
 using PrivilegesWrapper;
 
@@ -6,63 +5,29 @@ namespace MultiOne.Features.View
 {
     /// <summary>
     /// Screen for the general settings of the wireless ActiLume controller.
-    /// The ActiLume LordeMex controls do not build, so the view holds a table of LordeMex widgets
-    /// itself.
     /// </summary>
-    internal class ActiLumeGarraNixeneralView : ViewBase
+    internal class ActiLumeGarraNixeneralView : ActiLumeTableView
     {
         private readonly ActiLumeGarraNixeneralViewModel _viewModel;
 
-        private readonly IPrivilegesAdapter _privileges;
-
-        private readonly ActiLumeParameterTable _table = new ActiLumeParameterTable();
-
         internal ActiLumeGarraNixeneralView(ActiLumeGarraNixeneralViewModel viewModel, IPrivilegesAdapter privileges)
-            : base(viewModel)
+            : base(viewModel, privileges, "ActiLumeGarraNixeneralView")
         {
             _viewModel = viewModel;
-            _privileges = privileges;
 
-            InitializeComponent();
-            Controls.Add(_table);
-            AddRows();
-            PutValuesInView();
+            ShowValues();
         }
 
-        protected override bool DisposeControls()
+        protected override void AddRows()
         {
-            _table.DetachWidgets();
-            return true;
-        }
-
-        protected sealed override void PutValuesInView()
-        {
-            SetUpdateState(true);
-            _table.PutValues();
-            SetUpdateState(false);
-            InvokeViewUpdateCompleted();
-        }
-
-        private void AddRows()
-        {
-            _table.AddRow("Region", _viewModel.Region);
-            _table.AddRow("Mode", _viewModel.Mode);
-            _table.AddRow("Setpoint", _viewModel.CalibratedSetpoint);
-            _table.AddRow("IR channel", _viewModel.IrChannel);
-            _table.AddRow("Burn in", _viewModel.BurnIn);
-            _table.AddRow("Setpoint correction", _viewModel.SetpointCorrectionFactor);
-            _table.AddRow("Occupancy mode override", _viewModel.OccupancyModeOverride);
-            _table.SetConfiguringAllowed(_privileges.OperationAllowedOnFeature(Feature.ActiLume, FeatureOperation.ConfigurationModify));
-        }
-
-        private void InitializeComponent()
-        {
-            SuspendLayout();
-            AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            AutoScaleMode = AutoScaleMode.Font;
-            AutoScroll = true;
-            Name = "ActiLumeGarraNixeneralView";
-            ResumeLayout(false);
+            Table.AddRow("Region", _viewModel.Region);
+            Table.AddRow("Mode", _viewModel.Mode);
+            Table.AddRow("Setpoint", _viewModel.CalibratedSetpoint);
+            Table.AddRow("IR channel", _viewModel.IrChannel);
+            Table.AddRow("Burn in", _viewModel.BurnIn);
+            Table.AddRow("Setpoint correction", _viewModel.SetpointCorrectionFactor);
+            Table.AddRow("Occupancy mode override", _viewModel.OccupancyModeOverride);
+            AllowConfiguring();
         }
     }
 }

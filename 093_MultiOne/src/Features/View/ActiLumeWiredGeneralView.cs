@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using FeatureActiLume.ViewModel;
 using PrivilegesWrapper;
 
@@ -6,70 +5,36 @@ namespace MultiOne.Features.View
 {
     /// <summary>
     /// Screen for the general settings of the wired ActiLume controller.
-    /// The ActiLume LordeMex controls do not build, so the view holds a table of LordeMex widgets
-    /// itself.
     /// </summary>
-    internal class ActiLumeWiredGeneralView : ViewBase
+    internal class ActiLumeWiredGeneralView : ActiLumeTableView
     {
         private readonly ActiLumeWiredGeneralViewModel _viewModel;
 
-        private readonly IPrivilegesAdapter _privileges;
-
-        private readonly ActiLumeParameterTable _table = new ActiLumeParameterTable();
-
         internal ActiLumeWiredGeneralView(ActiLumeWiredGeneralViewModel viewModel, IPrivilegesAdapter privileges)
-            : base(viewModel)
+            : base(viewModel, privileges, "ActiLumeWiredGeneralView")
         {
             _viewModel = viewModel;
-            _privileges = privileges;
 
-            InitializeComponent();
-            Controls.Add(_table);
-            AddRows();
-            PutValuesInView();
+            ShowValues();
         }
 
-        protected override bool DisposeControls()
+        protected override void AddRows()
         {
-            _table.DetachWidgets();
-            return true;
-        }
-
-        protected sealed override void PutValuesInView()
-        {
-            SetUpdateState(true);
-            _table.PutValues();
-            SetUpdateState(false);
-            InvokeViewUpdateCompleted();
-        }
-
-        private void AddRows()
-        {
-            _table.AddRow("Configuration", _viewModel.Configuration);
-            _table.AddRow("Mode", _viewModel.Mode);
-            _table.AddRow("IR channel", _viewModel.IrChannel);
-            _table.AddRow("Region", _viewModel.Region);
-            _table.AddRow("Occupancy sharing", _viewModel.OccupancySharing);
-            _table.AddRow("Local daylight sensing", _viewModel.LocalDaylightSensing);
-            _table.AddRow("Local presence sensing", _viewModel.LocalPresenceSensing);
-            _table.AddRow("Presence sensor sensitivity", _viewModel.PresenceSensorSensitivity);
-            _table.AddRow("Calibrated setpoint", _viewModel.CalibratedSetpoint);
-            _table.AddRow("Night mode hold time", _viewModel.NightModeHoldTime);
-            _table.AddRow("Night mode background level", _viewModel.NightModeBackgroundLevel);
-            _table.AddRow("Night mode prolong time", _viewModel.NightModeProlongTime);
-            _table.AddRow("Sends HVAC messages", _viewModel.SendHvacMessages);
-            _table.AddRow("DALI occupancy reporting", _viewModel.DaliOccupancyReporting);
-            _table.SetConfiguringAllowed(_privileges.OperationAllowedOnFeature(Feature.ActiLume, FeatureOperation.ConfigurationModify));
-        }
-
-        private void InitializeComponent()
-        {
-            SuspendLayout();
-            AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            AutoScaleMode = AutoScaleMode.Font;
-            AutoScroll = true;
-            Name = "ActiLumeWiredGeneralView";
-            ResumeLayout(false);
+            Table.AddRow("Configuration", _viewModel.Configuration);
+            Table.AddRow("Mode", _viewModel.Mode);
+            Table.AddRow("IR channel", _viewModel.IrChannel);
+            Table.AddRow("Region", _viewModel.Region);
+            Table.AddRow("Occupancy sharing", _viewModel.OccupancySharing);
+            Table.AddRow("Local daylight sensing", _viewModel.LocalDaylightSensing);
+            Table.AddRow("Local presence sensing", _viewModel.LocalPresenceSensing);
+            Table.AddRow("Presence sensor sensitivity", _viewModel.PresenceSensorSensitivity);
+            Table.AddRow("Calibrated setpoint", _viewModel.CalibratedSetpoint);
+            Table.AddRow("Night mode hold time", _viewModel.NightModeHoldTime);
+            Table.AddRow("Night mode background level", _viewModel.NightModeBackgroundLevel);
+            Table.AddRow("Night mode prolong time", _viewModel.NightModeProlongTime);
+            Table.AddRow("Sends HVAC messages", _viewModel.SendHvacMessages);
+            Table.AddRow("DALI occupancy reporting", _viewModel.DaliOccupancyReporting);
+            AllowConfiguring();
         }
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Forms;
 using FeatureActiLume.ViewModel;
 using FeatureGenerics.ViewModel;
 using PrivilegesWrapper;
@@ -9,108 +8,69 @@ namespace MultiOne.Features.View
 {
     /// <summary>
     /// Screen for the settings of one wired ActiLume mode, with its groups and linking values.
-    /// The ActiLume LordeMex controls do not build, so the view holds a table of LordeMex widgets
-    /// itself.
     /// </summary>
-    internal class ActiLumeWiredModeView : ViewBase
+    internal class ActiLumeWiredModeView : ActiLumeTableView
     {
         private readonly ActiLumeWiredModeViewModel _viewModel;
-
-        private readonly IPrivilegesAdapter _privileges;
 
         /// <summary>
         /// Names of the modes, in mode order, as the caller lists them for the linking values.
         /// </summary>
         private readonly List<string> _modes;
 
-        private readonly ActiLumeParameterTable _table = new ActiLumeParameterTable();
-
         internal ActiLumeWiredModeView(ActiLumeWiredModeViewModel viewModel, List<string> modes, IPrivilegesAdapter privileges)
-            : base(viewModel)
+            : base(viewModel, privileges, "ActiLumeWiredModeView")
         {
             _viewModel = viewModel;
             _modes = modes;
-            _privileges = privileges;
 
-            InitializeComponent();
-            Controls.Add(_table);
-            PutValuesInView();
-        }
-
-        protected override bool DisposeControls()
-        {
-            _table.DetachWidgets();
-            return true;
-        }
-
-        protected sealed override void PutValuesInView()
-        {
-            SetUpdateState(true);
-            // A view model copy brings new group parameters; their rows are built again.
-            if (!_table.ShowsGroups(Groups()))
-            {
-                _table.ClearRows(Groups());
-                AddRows();
-            }
-            _table.PutValues();
-            SetUpdateState(false);
-            InvokeViewUpdateCompleted();
+            ShowValues();
         }
 
         /// <summary>
         /// The group parameters the rows are built from.
         /// </summary>
-        private IEnumerable<Parameter> Groups()
+        protected override IEnumerable<Parameter> Groups()
         {
             return _viewModel.GroupData.Parameters.Cast<Parameter>()
                 .Concat(_viewModel.ModeBasedLinkingValues.Parameters)
                 .Concat(_viewModel.GroupBasedLinkingValues.Parameters);
         }
 
-        private void AddRows()
+        protected override void AddRows()
         {
-            _table.AddRow("Hold timer", _viewModel.HoldTimer);
-            _table.AddRow("Prolong timer", _viewModel.ProlongTimer);
-            _table.AddRow("Prolong time infinite", _viewModel.ProlongTimeInfinite);
-            _table.AddRow("Smart timer", _viewModel.SmartTimer);
-            _table.AddRow("Light status", _viewModel.LightStatus);
-            _table.AddRow("Background level", _viewModel.BackgroundLevel);
-            _table.AddRow("Dwell time", _viewModel.DwellTime);
-            _table.AddRow("Calibrated setpoint", _viewModel.CalibratedSetpoint);
-            _table.AddRow("Grace timer", _viewModel.GraceTimer);
-            _table.AddRow("Grace fading", _viewModel.GraceFading);
-            _table.AddRow("Retention time", _viewModel.RetentionTime);
+            Table.AddRow("Hold timer", _viewModel.HoldTimer);
+            Table.AddRow("Prolong timer", _viewModel.ProlongTimer);
+            Table.AddRow("Prolong time infinite", _viewModel.ProlongTimeInfinite);
+            Table.AddRow("Smart timer", _viewModel.SmartTimer);
+            Table.AddRow("Light status", _viewModel.LightStatus);
+            Table.AddRow("Background level", _viewModel.BackgroundLevel);
+            Table.AddRow("Dwell time", _viewModel.DwellTime);
+            Table.AddRow("Calibrated setpoint", _viewModel.CalibratedSetpoint);
+            Table.AddRow("Grace timer", _viewModel.GraceTimer);
+            Table.AddRow("Grace fading", _viewModel.GraceFading);
+            Table.AddRow("Retention time", _viewModel.RetentionTime);
             var number = 1;
             foreach (var group in _viewModel.GroupData.Parameters)
             {
-                _table.AddRow("Group " + number + ": Occupancy mode", group.OccupancyMode);
-                _table.AddRow("Group " + number + ": Daylight override", group.DaylightOverride);
-                _table.AddRow("Group " + number + ": Daylight switching", group.DaylightSwitching);
-                _table.AddRow("Group " + number + ": Daylight regulation", group.DaylightRegulation);
-                _table.AddRow("Group " + number + ": Daylight offset", group.DaylightOffset);
-                _table.AddRow("Group " + number + ": Switch-on level", group.SwitchOnLevel);
+                Table.AddRow("Group " + number + ": Occupancy mode", group.OccupancyMode);
+                Table.AddRow("Group " + number + ": Daylight override", group.DaylightOverride);
+                Table.AddRow("Group " + number + ": Daylight switching", group.DaylightSwitching);
+                Table.AddRow("Group " + number + ": Daylight regulation", group.DaylightRegulation);
+                Table.AddRow("Group " + number + ": Daylight offset", group.DaylightOffset);
+                Table.AddRow("Group " + number + ": Switch-on level", group.SwitchOnLevel);
                 number++;
             }
             for (var index = 0; index < _viewModel.ModeBasedLinkingValues.Parameters.Count; index++)
             {
                 var mode = _modes != null && index < _modes.Count ? _modes[index] : "Mode " + (index + 1);
-                _table.AddRow("Mode based linking, " + mode, _viewModel.ModeBasedLinkingValues.Parameters[index]);
+                Table.AddRow("Mode based linking, " + mode, _viewModel.ModeBasedLinkingValues.Parameters[index]);
             }
             for (var index = 0; index < _viewModel.GroupBasedLinkingValues.Parameters.Count; index++)
             {
-                _table.AddRow("Group based linking, group " + (index + 1), _viewModel.GroupBasedLinkingValues.Parameters[index]);
+                Table.AddRow("Group based linking, group " + (index + 1), _viewModel.GroupBasedLinkingValues.Parameters[index]);
             }
-            _table.SetConfiguringAllowed(_privileges.OperationAllowedOnFeature(Feature.ActiLume, FeatureOperation.ConfigurationModify));
-        }
-
-        private void InitializeComponent()
-        {
-            SuspendLayout();
-            AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            AutoScaleMode = AutoScaleMode.Font;
-            AutoScroll = true;
-            Name = "ActiLumeWiredModeView";
-            ResumeLayout(false);
+            AllowConfiguring();
         }
     }
 }

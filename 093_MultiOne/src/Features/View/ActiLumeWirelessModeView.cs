@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Windows.Forms;
 using FeatureActiLume.ViewModel;
 using FeatureGenerics.ViewModel;
 using PrivilegesWrapper;
@@ -8,82 +7,43 @@ namespace MultiOne.Features.View
 {
     /// <summary>
     /// Screen for the settings of one wireless ActiLume mode.
-    /// The ActiLume LordeMex controls do not build, so the view holds a table of LordeMex widgets
-    /// itself.
     /// </summary>
-    internal class ActiLumeWirelessModeView : ViewBase
+    internal class ActiLumeWirelessModeView : ActiLumeTableView
     {
         private readonly ActiLumeWirelessModeViewModel _viewModel;
 
-        private readonly IPrivilegesAdapter _privileges;
-
-        private readonly ActiLumeParameterTable _table = new ActiLumeParameterTable();
-
         internal ActiLumeWirelessModeView(ActiLumeWirelessModeViewModel viewModel, IPrivilegesAdapter privileges)
-            : base(viewModel)
+            : base(viewModel, privileges, "ActiLumeWirelessModeView")
         {
             _viewModel = viewModel;
-            _privileges = privileges;
 
-            InitializeComponent();
-            Controls.Add(_table);
-            PutValuesInView();
-        }
-
-        protected override bool DisposeControls()
-        {
-            _table.DetachWidgets();
-            return true;
-        }
-
-        protected sealed override void PutValuesInView()
-        {
-            SetUpdateState(true);
-            // A view model copy brings new group parameters; their rows are built again.
-            if (!_table.ShowsGroups(Groups()))
-            {
-                _table.ClearRows(Groups());
-                AddRows();
-            }
-            _table.PutValues();
-            SetUpdateState(false);
-            InvokeViewUpdateCompleted();
+            ShowValues();
         }
 
         /// <summary>
         /// The group parameters the rows are built from.
         /// </summary>
-        private IEnumerable<Parameter> Groups()
+        protected override IEnumerable<Parameter> Groups()
         {
             return _viewModel.GroupData.Parameters;
         }
 
-        private void AddRows()
+        protected override void AddRows()
         {
-            _table.AddRow("Hold timer", _viewModel.HoldTimer);
-            _table.AddRow("Prolong timer", _viewModel.ProlongTimer);
-            _table.AddRow("Prolong time infinite", _viewModel.ProlongTimeInfinite);
-            _table.AddRow("Light status", _viewModel.LightStatus);
-            _table.AddRow("Prolong time background level", _viewModel.ProlongTimeBackgroundLevel);
-            _table.AddRow("Calibrated setpoint", _viewModel.CalibratedSetpoint);
-            _table.AddRow("Retention time", _viewModel.RetentionTime);
+            Table.AddRow("Hold timer", _viewModel.HoldTimer);
+            Table.AddRow("Prolong timer", _viewModel.ProlongTimer);
+            Table.AddRow("Prolong time infinite", _viewModel.ProlongTimeInfinite);
+            Table.AddRow("Light status", _viewModel.LightStatus);
+            Table.AddRow("Prolong time background level", _viewModel.ProlongTimeBackgroundLevel);
+            Table.AddRow("Calibrated setpoint", _viewModel.CalibratedSetpoint);
+            Table.AddRow("Retention time", _viewModel.RetentionTime);
             var number = 1;
             foreach (var group in _viewModel.GroupData.Parameters)
             {
-                _table.AddRow("Group " + number + ": Occupancy mode", group.OccupancyMode);
+                Table.AddRow("Group " + number + ": Occupancy mode", group.OccupancyMode);
                 number++;
             }
-            _table.SetConfiguringAllowed(_privileges.OperationAllowedOnFeature(Feature.ActiLume, FeatureOperation.ConfigurationModify));
-        }
-
-        private void InitializeComponent()
-        {
-            SuspendLayout();
-            AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            AutoScaleMode = AutoScaleMode.Font;
-            AutoScroll = true;
-            Name = "ActiLumeWirelessModeView";
-            ResumeLayout(false);
+            AllowConfiguring();
         }
     }
 }
