@@ -10,6 +10,8 @@ dotnet build MultiOne.sln -nologo -v q
 for plugin in [0-9]*_*/bin/Debug/Feature*.dll; do
 	case "$plugin" in 093_MultiOne/*) ;; *) cp -u "$plugin" 093_MultiOne/bin/Debug/ ;; esac
 done
+# The ZigBee stand-in dongle goes where PluginManager loads plug-ins, so a run of the program reaches it.
+mkdir -p 093_MultiOne/bin/Debug/Plugins && cp -u stubs/ZigbeeDongle/bin/Debug/ZigbeeDongle.dll 093_MultiOne/bin/Debug/Plugins/
 # The native stand-ins (licence library, NFC reader, user32) go beside the assemblies that load them.
 for dir in tests/MultiOne.Tests/bin/Debug 093_MultiOne/bin/Debug; do
 	gcc -shared -fPIC -o "$dir/libPrivilegesWin32.so" stubs/PrivilegesWin32/PrivilegesWin32.c

@@ -1,11 +1,120 @@
+using System;
 using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using CommLayer;
+using CommLayerInterface;
+using DaliCommunicationModule;
+using FeatureGenerics.Scripts;
+using FeatureSoftwareUpdateDali;
+using NetworkLayout;
 using SoftwareUpdate;
+using SoftwareUpdateInterface;
+using Utility;
 using Xunit;
 
 namespace MultiOne.Tests
 {
+	[Collection(nameof(StateMachineTests))]
 	public class SoftwareUpdateTests
 	{
+		private static readonly RemoteSoftwareUpdateFeature Update = FeatureSet.RemoteSoftwareUpdate;
+		private static readonly byte[] FileId = { 0, 7, 7, 7 };
+
+		/// <summary>074's update script on a copy of the stand-in bus; driver 0 has the update banks.</summary>
+		private static SoftwareUpdateDaliScript ScriptOnCopyOfBus()
+		{
+			string busFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bus.json"), busFile);
+			Environment.SetEnvironmentVariable("DALIBUSTER2_BUS", busFile);
+			ICommHandler handler;
+			try
+			{
+				handler = CommunicationManager.Instance.GetCommunicationHandler(CommType.Dali);
+			}
+			catch (ArgumentOutOfRangeException)
+			{
+				handler = DaliCommunicationFactory.CreateDaliCommHandler();
+				CommunicationManager.Instance.InitProtocol(CommType.Dali, handler);
+			}
+			handler.ShowSettingsWindow();
+			handler.Connect();
+			return new SoftwareUpdateDaliScript(CommunicationManager.Instance);
+		}
+
+		private static NetworkNode Driver(byte shortAddress)
+		{
+			return new NetworkNode(ProtocolType.Dali) { Address = new DaliAddress(shortAddress) };
+		}
+
+		/// <summary>Runs one script call and waits for the feature it reads or writes.</summary>
+		private static DataRow Run(SoftwareUpdateDaliScript script, Action call, string feature)
+		{
+			var done = new AutoResetEvent(false);
+			bool result = false;
+			EventHandler<FeatureEventArgs> finished = (s, e) => { result = e.Result; done.Set(); };
+			script.FeatureReceived += finished;
+			script.FeatureWritten += finished;
+			call();
+			Assert.True(done.WaitOne(20000));
+			script.FeatureReceived -= finished;
+			script.FeatureWritten -= finished;
+			Assert.True(result);
+			DataTable table = script.GetData(feature);
+			return table.Rows.Count == 1 ? table.Rows[0] : null;
+		}
+
+		private static DataRow TransferFileThenReadStatus(SoftwareUpdateDaliScript script, byte[] image, int packetSize, Func<byte[], ushort> crc)
+		{
+			ushort packets = (ushort)((image.Length + packetSize - 1) / packetSize);
+			Run(script, () => script.WriteTransferFile(Driver(0), packets, FileId), Update.TransferFile);
+			for (ushort packet = 0; packet < packets; packet++)
+			{
+				byte[] data = image.Skip(packet * packetSize).Take(packetSize).ToArray();
+				Run(script, () => script.WriteTransferPacket(Driver(255), packet, data, crc(data), FileId), Update.TransferPacket);
+			}
+			return Run(script, () => script.ReadUpdateStatus(Driver(0), packets), Update.UpdateStatus);
+		}
+
+		[Fact]
+		public void DaliUpdateVerifiesTransfersAndSwitchesAndTheDriverReportsTheNewVersion()
+		{
+			SoftwareUpdateDaliScript script = ScriptOnCopyOfBus();
+			DataRow parameters = Run(script, () => script.ReadUpdateParams(Driver(0)), Update.UpdateParameters);
+			byte[] uuType = (byte[])parameters[Update.UuType];
+
+			// Hardware 1.0 as bank 0 gives it; software 1.3 follows the driver's 1.2.
+			Run(script, () => script.WriteSwImageVersion(Driver(0), uuType, new byte[] { 1, 0 }, new byte[] { 0, 1, 0, 3 }), Update.VerifySwImageCommand);
+			Assert.Equal((byte)0, Run(script, () => script.ReadStatusRegister(Driver(0)), Update.StatusRegister)[Update.Status]);
+
+			byte[] image = Enumerable.Range(0, 20).Select(i => (byte)(i * 3)).ToArray();
+			DataRow status = TransferFileThenReadStatus(script, image, 8, Calculation.Calculate16BitCrc);
+			Assert.Equal((byte)0, status[Update.Status]);
+			Assert.Equal((byte)1, status[Update.FileTransferComplete]);
+			Assert.Equal(FileId, status[Update.FileId]);
+			Assert.Equal((ushort)3, status[Update.NumberOfPackets]);
+			Assert.Equal(new byte[] { 0xFF }, status[Update.PacketStatusBytes]);
+
+			Run(script, () => script.WriteSwitchToNewImage(Driver(255), FileId), Update.SwitchToNewImage);
+			Assert.Equal((byte)0, Run(script, () => script.ReadStatusRegister(Driver(0)), Update.StatusRegister)[Update.Status]);
+			var replied = new AutoResetEvent(false);
+			CommunicationMessage version = null;
+			CommunicationManager.Instance.DataContainerRead(Driver(0), 0x0000, 9, 2, m => { version = m; replied.Set(); });
+			Assert.True(replied.WaitOne(10000));
+			Assert.Equal(new byte[] { 1, 3 }, version.Data);
+		}
+
+		[Fact]
+		public void DaliUpdateBlockWithAWrongChecksumIsRefusedWithItsReason()
+		{
+			SoftwareUpdateDaliScript script = ScriptOnCopyOfBus();
+			DataRow status = TransferFileThenReadStatus(script, new byte[] { 1, 2, 3, 4 }, 4, data => (ushort)(Calculation.Calculate16BitCrc(data) ^ 1));
+
+			Assert.Equal(UpdateProcessFailureReason.TransferPacketCrcNok, (UpdateProcessFailureReason)(byte)status[Update.Status]);
+			Assert.Equal((byte)0, status[Update.FileTransferComplete]);
+		}
 		// A small Intel HEX file: two data records of 8 bytes each, then the end-of-file record.
 		private static readonly List<string> HexLines = new List<string>
 		{

@@ -81,6 +81,8 @@ namespace MultiOne.Tests
 				ports.ChosenValue = ports.Items.Single(p => p != null && p.Value == _port);
 				handler.Settings = settings;
 				Assert.Equal(InterfaceConnectionStatus.Connected, handler.Connect());
+				// The program's start offers a firmware update unless the dongle's firmware is one ZigbeeIoLib supports.
+				Assert.False(handler.FirmwareUpdateRequired());
 				var root = new NetworkNode(ProtocolType.Zigbee);
 
 				Await<Utility.EventArgs.ResultEventArgs>(h => handler.AreaScanned += h, h => handler.AreaScanned -= h, () => handler.ScanArea(root));

@@ -13,8 +13,8 @@ namespace DevLayer
 {
     /// <summary>
     /// A device on a network node. Its features come from the local database, looked up by the
-    /// 12NC and version its identification read. A device the database does not know has no
-    /// features and its node is marked NotSupported.
+    /// 12NC and version its identification read (a virtual device: the 12NC of its database row).
+    /// A device the database does not know has no features and its node is marked NotSupported.
     /// </summary>
     public class Device : IDevice, ICloneable
     {
@@ -193,7 +193,8 @@ namespace DevLayer
 
         private void ReadFeatures(ISqliteDatabaseHandler database)
         {
-            _name = database.GetDeviceName(TwelveNC, Version);
+            string twelveNc = TwelveNC ?? (IsVirtualDevice ? VirtualDeviceTwelveNc(database) : null);
+            _name = database.GetDeviceName(twelveNc, Version);
             if (_name == null)
             {
                 _node.SupportStatus = SupportStatus.NotSupported;
@@ -201,7 +202,7 @@ namespace DevLayer
             }
 
             _node.SupportStatus = SupportStatus.Supported;
-            foreach (DataRow row in database.GetDeviceFeatures(TwelveNC, Version).Rows)
+            foreach (DataRow row in database.GetDeviceFeatures(twelveNc, Version).Rows)
             {
                 int? extension = row["FEATURE_ID_EXTENSION"] is DBNull ? (int?)null : Convert.ToInt32(row["FEATURE_ID_EXTENSION"]);
                 var feature = new FeatureSettings((string)row["FEATURE_ID"], Convert.ToInt32(row["FEATURE_VERSION"]), extension);
@@ -211,6 +212,18 @@ namespace DevLayer
                     _scriptIds[ScriptKey(feature.FeatureId, extension)] = (string)row["SCRIPT_ID"];
                 }
             }
+        }
+
+        /// <summary>
+        /// A virtual device reads no identification: the database row it was picked from (its
+        /// name and version) gives its 12NC.
+        /// </summary>
+        private string VirtualDeviceTwelveNc(ISqliteDatabaseHandler database)
+        {
+            return database.GetDevices().Rows.Cast<DataRow>()
+                .Where(row => (string)row["NAME"] == _node.Name && (string)row["VERSION"] == Version)
+                .Select(row => (string)row["TWELVE_NC"])
+                .FirstOrDefault();
         }
 
         private static string ScriptKey(string featureId, int? featureIdExtension)

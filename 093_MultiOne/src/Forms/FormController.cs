@@ -539,9 +539,10 @@ namespace MultiOne.Forms
                     return ConvertApplicationModeToArtNetPanel(mode);
                 case CommType.DaliMesh:
                 case CommType.Bluetooth:
+                case CommType.Nfc:
+                case CommType.Zigbee:
                     return ConvertApplicationModeToDefaultPanel(mode);
                 default:
-                    // Throws for any protocol without a mode mapping.
                     throw new ArgumentOutOfRangeException();
             }
         }

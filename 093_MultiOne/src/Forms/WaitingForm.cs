@@ -72,7 +72,9 @@ namespace MultiOne.Forms
             _stopRequested = true;
             if (IsHandleCreated && !IsDisposed)
             {
-                Threading.ExecuteAction(Close, this);
+                // A modal dialog ends through its DialogResult (Cancel, as Close gives it): Mono's
+                // Close leaves it open while another modal form is the active window.
+                Threading.ExecuteAction(() => { if (Modal) DialogResult = DialogResult.Cancel; else Close(); }, this);
             }
         }
 

@@ -154,7 +154,8 @@ namespace ZigbeeCommunicationModule {
             }
         }
             
-        // The keys below are read by ZigbeeCommHandler; the .resx holds no text for them, so each reads as null.
+        // The keys below are read by ZigbeeCommHandler; the .resx holds no text for them (each reads as null) but for
+        // BlockGeneralSettings, BlockPortInUse and TupleUsbPortsInUse, the settings dialog's tab, message and list, whose text is their name.
         internal static string wfieldgroup => ResourceManager.GetString("wfieldgroup", resourceCulture);
         internal static string wfieldnetwork => ResourceManager.GetString("wfieldnetwork", resourceCulture);
         internal static string wfieldnode => ResourceManager.GetString("wfieldnode", resourceCulture);

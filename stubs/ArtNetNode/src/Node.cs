@@ -8,7 +8,9 @@
 //     GET/SET of the memory bank parameter 0x8000 (GET data: bank (2 bytes), address, count; reply:
 //     bank, address, the bytes. SET data: bank, address, the bytes; reply: bank, address, count).
 //     Any other parameter, and a bank or range the fixture lacks, gets a NACK.
-//   mono ArtNetNode.exe [address] [port] [universe]
+//   mono ArtNetNode.exe [address] [port] [universe] [ports]
+// ports (1 to 4, default 1): DMX output ports on the universes from universe on (same Net and
+// SubNet); the fixture is on the first.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,6 +30,7 @@ namespace ArtNetNode
             var universe = args.Length > 2 ? int.Parse(args[2]) : 0;
             using (var node = new Node(address, port, universe))
             {
+                node.Ports = args.Length > 3 ? int.Parse(args[3]) : 1;
                 node.MemoryBanks[0] = new byte[64];
                 Console.WriteLine("Art-Net node on " + address + ":" + node.Port + ", universe " + universe);
                 Thread.Sleep(Timeout.Infinite);
@@ -53,6 +56,7 @@ namespace ArtNetNode
 
         public string ShortName = "Stand-in node";
         public int Universe;
+        public int Ports = 1;
         public byte[] FixtureUid = { 0x7F, 0xF0, 0x00, 0x00, 0x00, 0x02 };
         public string FixtureLabel = "Stand-in fixture";
         public ushort ModelId = 1;
@@ -97,10 +101,13 @@ namespace ArtNetNode
             reply[19] = (byte)((Universe >> 4) & 0x0F);         // SubSwitch
             Encoding.ASCII.GetBytes(ShortName).Take(17).ToArray().CopyTo(reply, 26);
             Encoding.ASCII.GetBytes(ShortName).Take(63).ToArray().CopyTo(reply, 44);
-            reply[173] = 1;                                     // NumPorts
-            reply[174] = 0x80;                                  // PortTypes: DMX output
-            reply[182] = 0x80;                                  // GoodOutput: data transmitted
-            reply[190] = (byte)(Universe & 0x0F);               // SwOut
+            reply[173] = (byte)Ports;                           // NumPorts
+            for (var i = 0; i < Ports; i++)
+            {
+                reply[174 + i] = 0x80;                          // PortTypes: DMX output
+                reply[182 + i] = 0x80;                          // GoodOutput: data transmitted
+                reply[190 + i] = (byte)((Universe + i) & 0x0F); // SwOut
+            }
             return reply;
         }
 

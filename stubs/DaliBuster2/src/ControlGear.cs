@@ -17,6 +17,7 @@ namespace IOLab.Dali
         private readonly Random _random;
         private readonly Dictionary<int, byte[]> _banks = new Dictionary<int, byte[]>();
         private readonly Dictionary<int, byte[]> _subBanks = new Dictionary<int, byte[]>();
+        private readonly FirmwareUpdate _update;
         private readonly byte[] _scenes = Enumerable.Repeat(Mask, 16).ToArray();
         private readonly byte _deviceType;
         private readonly byte _versionNumber;
@@ -35,6 +36,7 @@ namespace IOLab.Dali
         internal ControlGear(GearData data, Random random)
         {
             _random = random;
+            _update = new FirmwareUpdate(_banks);
             _shortAddress = data.ShortAddress == null ? Mask : (byte)data.ShortAddress.Value;
             _randomAddress = data.ParsedRandomAddress;
             _deviceType = data.DeviceType;
@@ -242,7 +244,10 @@ namespace IOLab.Dali
                 return null;
             bool writable = _dtr1 != 0 && _dtr0 <= bank[0] && _dtr0 < bank.Length && (_dtr0 == 2 || (_dtr0 > 2 && bank[2] == 0x55));
             if (writable)
+            {
+                _update.Written(_dtr1, _dtr0, data);
                 bank[_dtr0] = data;
+            }
             if (_dtr0 < 0xFF)
                 _dtr0++;
             return writable ? data : (byte?)null;

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using DevLayer;
+using FeatureDali102;
+using FeatureGenerics.DataHandler;
+using FeatureGenerics.FileHandler;
+using FeaturesHandler.FileHandler;
+using NetworkLayout;
+using Utility;
+using Xunit;
+
+namespace MultiOne.Tests
+{
+	public class FeaturesHandlerTests
+	{
+		/// <summary>Lists, in a domain of its own, the plug-ins FeaturePluginLoader finds beside FeaturesHandler.dll.</summary>
+		public class PluginFolder : MarshalByRefObject
+		{
+			public string[] LoadedFeatureIds()
+			{
+				Type loader = Assembly.Load("FeaturesHandler").GetType("FeaturePluginLoader", true);
+				var plugins = (System.Collections.IEnumerable)loader.GetProperty("Plugins").GetValue(null);
+				return plugins.Cast<FeatureGenerics.Interfaces.IFeaturePlugin>().Select(p => p.FeatureId).ToArray();
+			}
+		}
+
+		[Fact]
+		public void OlderConfigurationFileIsUpgradedOnLoadAndItsValuesLoadIntoANewModel()
+		{
+			var plugin = new FeatureDali102.FeatureDali102();
+			var handler = (IFileDataHandler)plugin.GetDataHandler(plugin.GetViewModel(1));
+			FeatureData dali102 = handler.GetFeatureData(true);
+			dali102.ItemData[FeatureSet.Dali102.MinLevel].FeatureData.Rows[0][0] = (byte)0x30;
+			var enabled = new DataTable(FeatureSet.Owp.EnabledFeatures) { Columns = { { FeatureSet.Owp.EnabledFeatures, typeof(string) } } };
+			enabled.Rows.Add(FeatureSet.DaliPowerSupply.FeatureId);
+			var owp = new FeatureData(FeatureSet.Owp.FeatureId, null, 1);
+			owp.ItemData.Add(FeatureSet.Owp.EnabledFeatures, new FeatureItemData { ItemName = FeatureSet.Owp.EnabledFeatures, FeatureData = enabled });
+			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+
+			FeatureFileHandler.SaveFeatureFile(path, new SaveData { ToolVersion = "3.12", Features = { dali102, owp } });
+			// A file a version 9 tool wrote.
+			File.WriteAllText(path, File.ReadAllText(path).Replace(" Version=\"" + SaveData.SAVE_DATA_VERSION + "\"", " Version=\"9\""));
+			SaveData read = FeatureFileHandler.OpenFeatureFile(path);
+			Assert.Equal(9, read.Version);
+			List<string> messages = null;
+			var device = new Device(new DeviceNode(ProtocolType.Dali) { Name = "LED driver", Version = "1.2" }, null, null, ApplicationProfile.Professional, true, null);
+			FeatureFileHandler.ConvertFeatureData(read, false, device, ref messages);
+
+			Assert.Equal(SaveData.SAVE_DATA_VERSION, read.Version);
+			Assert.Empty(messages);
+			Assert.Equal(FeatureSet.SrPowerSupply.FeatureId, read.Features[1].ItemData[FeatureSet.Owp.EnabledFeatures].FeatureData.Rows[0][0]);
+			var loaded = (Dali102ViewModelData)handler.SetFeatureData(read.Features[0], true, true);
+			Assert.Equal(0x30, loaded.MinLevel.Value);
+
+			read.Version = -1;
+			Assert.Throws<InvalidOperationException>(() => FeatureFileHandler.ConvertFeatureData(read, false, device, ref messages));
+			File.Delete(path);
+		}
+
+		[Fact]
+		public void PluginLoaderLoadsThePluginOfItsFolderAndSkipsAFileThatIsNone()
+		{
+			string bin = AppDomain.CurrentDomain.BaseDirectory;
+			string folder = Path.Combine(Path.GetTempPath(), "h11plugins-" + Guid.NewGuid());
+			Directory.CreateDirectory(folder);
+			foreach (string file in Directory.GetFiles(bin).Where(f => !Path.GetFileName(f).StartsWith("Feature", StringComparison.Ordinal)))
+				File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+			foreach (string library in new[] { "FeaturesHandler.dll", "FeatureGenerics.dll", "FeatureDali102.dll" })
+				File.Copy(Path.Combine(bin, library), Path.Combine(folder, library));
+			File.WriteAllText(Path.Combine(folder, "FeatureNotAPlugin.dll"), "not an assembly");
+			AppDomain domain = AppDomain.CreateDomain("plugins", null, new AppDomainSetup { ApplicationBase = folder });
+			try
+			{
+				var lister = (PluginFolder)domain.CreateInstanceAndUnwrap(typeof(PluginFolder).Assembly.FullName, typeof(PluginFolder).FullName);
+				Assert.Equal(new[] { FeatureSet.Dali102.FeatureId }, lister.LoadedFeatureIds());
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+				Directory.Delete(folder, true);
+			}
+		}
+	}
+}
