@@ -11,7 +11,7 @@ namespace FeatureDynadimmerDualChannel
     /// </summary>
     public class DynadimmerDualChannelScene : Parameter, IComparable
     {
-        private readonly Dictionary<string, Parameter> _parameters;
+        private readonly Dictionary<string, Parameter> _parameters = new Dictionary<string, Parameter>();
         private readonly Parameter<DateTime> _time;
         private readonly Parameter<int> _dimLevel;
         private readonly Parameter<int> _fadeTime;
@@ -19,6 +19,9 @@ namespace FeatureDynadimmerDualChannel
         public DynadimmerDualChannelScene(DeviceLayerInterface.DynadimExtendedFadeTime exFadeTime = DeviceLayerInterface.DynadimExtendedFadeTime.EXTENDED_FADE_TIME_NOT_AVAILABLE) :
             base(Strings.LocalizedText04, "")
         {
+            _time = new Parameter<DateTime>(DynadimmerDualChannelParameters.ScheduleTime);
+            _dimLevel = new Parameter<int>(DynadimmerDualChannelParameters.ScheduleLevel);
+            _fadeTime = new Parameter<int>(DynadimmerDualChannelParameters.ScheduleFade);
             Initialize();
 
             _time.Min = new DateTime(2000, 1, 1, 00, 00, 00);

@@ -1,0 +1,60 @@
+using System;
+using System.Linq;
+using System.Threading;
+using CommLayer;
+using FeatureDiagnostics;
+using FeatureGenerics.DataHandler;
+using FeatureGenerics.Interfaces;
+using FeatureGenerics.ViewModel;
+using NetworkLayout;
+using Xunit;
+
+namespace MultiOne.Tests
+{
+	/// <summary>
+	/// The diagnostics part through its plug-in, against the DALI stand-in: its LED script reads the
+	/// diagnostics bank 207.13 (0xCF0D) after the product properties (207.50) and NTC data (207.6).
+	/// Diagnostics are read-only, so nothing is written back.
+	/// </summary>
+	[Collection(nameof(StateMachineTests))]
+	public class FeatureDiagnosticsTests
+	{
+		/// <summary>A bank of all 0xFF up to lastLocation (byte 0), but for the given bytes at their locations.</summary>
+		private static string Bank(string number, int lastLocation, params (int Location, byte[] Bytes)[] parts)
+		{
+			byte[] bank = Enumerable.Repeat((byte)0xFF, lastLocation + 1).ToArray();
+			bank[0] = (byte)lastLocation;
+			foreach (var part in parts)
+				part.Bytes.CopyTo(bank, part.Location);
+			return "\"" + number + "\": \"" + BitConverter.ToString(bank).Replace('-', ' ') + "\"";
+		}
+
+		[Fact]
+		public void ReadFillsTheViewModelFromBank207Dot13AndLeavesOutValuesTheDriverMarksUnavailable()
+		{
+			// System starts 01 2C (300) at 0x04, system on time 00 01 02 03 (66051) at 0x06, status 00 05
+			// (short circuit, module NTC missing) at 0x21; all else 0xFF.
+			FeatureBriretecMinTests.ConnectToOwnBus(Bank("207.13", 0x92, (4, new byte[] { 0x01, 0x2C, 0x00, 0x01, 0x02, 0x03 }), (0x21, new byte[] { 0x00, 0x05 })) + ", " + Bank("207.6", 0x20) + ", " + Bank("207.50", 0x30));
+			IFeaturePlugin plugin = new FeatureDiagnostics.FeatureDiagnostics();
+			var model = (DiagnosticsViewModel)plugin.GetViewModel(1);
+			FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
+			handler.TempModel = (FeatureViewModel)model.Clone();
+			var done = new AutoResetEvent(false);
+			bool result = false;
+			handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); result = e.Result; done.Set(); };
+			handler.Script = plugin.GetScript(DiagnosticsPlugin.DriverScriptId, CommunicationManager.Instance);
+			handler.ReadNode = new NetworkNode(ProtocolType.Dali) { Address = new DaliAddress(0) };
+
+			handler.ReadConfiguration();
+			Assert.True(done.WaitOne(10000));
+			Assert.True(result);
+			var values = ((DiagnosticsViewModel)handler.TempModel).Values;
+			Assert.Equal(new long?[] { 300 }, values.OfType<SingleDiagnosticsValue>().Select(v => v.DriverValue));
+			Assert.Equal(new uint?[] { 66051 }, values.OfType<TimeDiagnosticsValue>().Select(v => v.DriverValue));
+			Assert.Equal(8, values.OfType<BitDiagnosticsValue>().Count());
+			Assert.Equal(new[] { DiagnosticsTextResource.ModuleNtcMissing, DiagnosticsTextResource.ShortCircuit }.OrderBy(n => n),
+				values.OfType<BitDiagnosticsValue>().Where(v => v.DriverValue == true).Select(v => v.DisplayName));
+			Assert.Equal(10, values.Count);
+		}
+	}
+}

@@ -1,0 +1,41 @@
+using FeatureDriverTemperatureProtection;
+using FeatureGenerics.ViewModel;
+using Utility;
+using Xunit;
+
+namespace MultiOne.Tests
+{
+	/// <summary>
+	/// The driver temperature protection part's validation rule only, on its view model: its plug-in
+	/// class is not in the build, and its scripts take banks, offsets and lengths from the undecoded
+	/// ConfigValues table (each entry stands as its own number), so they cannot reach a real bank.
+	/// The table's defaults are replaced by plain limits here. The rule is checked on the view model's
+	/// data class (as a clone or loaded file gives): the plug-in's own view model overflows the stack
+	/// once its correction marks a fault, as FeatureGenerics' ValidateAndCorrect does not guard itself
+	/// against the change events its correction raises.
+	/// </summary>
+	public class FeatureDriverTemperatureProtectionTests
+	{
+		[Fact]
+		public void StopDimmingCloserThanTwoDegreesBelowShutdownIsAnError()
+		{
+			var model = new DriverTemperatureProtectionViewModelData(FeatureSet.DriverTemperatureProtection.FeatureId, "DTP");
+			model.StartDim.Min = 0;
+			model.StartDim.Max = 150;
+			model.StartDim.Value = 60;
+			model.StopDim.Min = 0;
+			model.ShutDown.Min = 0;
+			model.StopDimMaxValue = model.ShutDownMaxValue = 150;
+
+			model.ShutDown.Value = 80;
+			model.StopDim.Value = 78;
+			model.Validate();
+			Assert.True(model.IsValid);
+
+			model.StopDim.Value = 79;
+			model.Validate();
+			Assert.Equal(ParameterStatus.Error, model.StopDim.Status);
+			Assert.False(model.IsValid);
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using FeatureGenerics.DataHandler;
+using FeatureGenerics.Interfaces;
+using FeatureTunableWhite;
+using Utility;
+using Xunit;
+
+namespace MultiOne.Tests
+{
+	/// <summary>
+	/// The tunable white part's settings-file rule only, through its plug-in: its scripts take banks,
+	/// offsets and lengths from the undecoded CodeTable, and their ids from the undecoded MessageTable
+	/// (each entry stands as its own number), so they cannot reach a real bank. Version 2 is used: building
+	/// the version 1 data handler throws (its validator formats a resource text that is not found).
+	/// </summary>
+	public class FeatureTunableWhiteTests
+	{
+		[Fact]
+		public void AFileOfTheOtherOrAnUnknownVersionIsRefusedWithAnError()
+		{
+			IFeaturePlugin plugin = new FeatureTunableWhite.FeatureTunableWhite();
+			var model = plugin.GetViewModel(2);
+			Assert.IsType<TunableWhiteWithoutDALI209ViewModel>(model);
+			var handler = (IFileDataHandler)plugin.GetDataHandler(model);
+			var errors = new List<string>();
+			((FeatureDataHandlerBase)handler).ErrorMessage += (s, e) => errors.Add(e.Message);
+
+			Assert.Null(handler.SetFeatureData(new FeatureData(FeatureSet.TunableWhite.FeatureId, null, 1), true, true));
+			Assert.Null(handler.SetFeatureData(new FeatureData(FeatureSet.TunableWhite.FeatureId, null, 3), true, true));
+			Assert.Equal(2, errors.Count);
+		}
+	}
+}
