@@ -878,6 +878,9 @@ namespace MultiOne
         /// </summary>
         private void MainFormOnLoad(object sender, EventArgs e)
         {
+            // Mono raises Load again when ShowInTaskbar below recreates the handle; .NET raises it once.
+            Load -= MainFormOnLoad;
+
             #region privileges
 
             _privilegesController.InitPrivileges();

@@ -51,6 +51,8 @@ namespace MultiOne.Tests
 			info.EnvironmentVariables["MONO_IOMAP"] = "all";
 			info.EnvironmentVariables["HOME"] = home;
 			info.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
+			// A DALI master without a bus offers no port, so the first start opens the settings window.
+			info.EnvironmentVariables["DALIBUSTER2_BUS"] = Path.Combine(home, "no-bus.json");
 			Process program = Process.Start(info);
 			// One or two mode selectors come first; Enter takes each one's choice.
 			for (int i = 0; i < 2; i++)

@@ -48,6 +48,11 @@ namespace FeatureActiveCooling
         /// </summary>
         public ActiveCoolingSchedule() : base(MessageResources.p22236, string.Empty)
         {
+            _fanMinLevel = new Parameter<int>(MessageResources.p21811);
+            _fanStartLevel = new Parameter<int>(MessageResources.p21875);
+            _fanMaxLevel = new Parameter<int>(MessageResources.p21767);
+            _rFanStartTemperature = new Parameter<int>(MessageResources.p21784);
+            _rFanMaxTemperature = new Parameter<int>(MessageResources.p21771);
             // Parameters must be added before events are wired, because wiring only walks the
             // dictionary.
             AddParameters();

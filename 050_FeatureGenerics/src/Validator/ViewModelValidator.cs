@@ -1,4 +1,4 @@
-using FeatureGenerics.ViewModel;
+﻿using FeatureGenerics.ViewModel;
 
 namespace FeatureGenerics.Validator.ViewModelValidator
 {
@@ -66,13 +66,21 @@ namespace FeatureGenerics.Validator.ViewModelValidator
             if (_validating)
                 return;
 
-            foreach (var parameter in viewModel.Parameters.Values)
+            _validating = true;
+            try
             {
-                parameter.Clip();
-            }
+                foreach (var parameter in viewModel.Parameters.Values)
+                {
+                    parameter.Clip();
+                }
 
-            if (_correctModel != null)
-                _correctModel(viewModel);
+                if (_correctModel != null)
+                    _correctModel(viewModel);
+            }
+            finally
+            {
+                _validating = false;
+            }
 
             Validate(viewModel);
         }

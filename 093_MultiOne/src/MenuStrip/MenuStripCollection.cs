@@ -62,6 +62,9 @@ namespace MultiOne.MenuStrip
             HelpMenu.DropDownItems.Add(_aboutMenu);
             _aboutMenu.Click += AboutOnClick;
 
+            HelpMenu.DropDownItems.Add(_userSoftwareKeyInfoMenu);
+            _userSoftwareKeyInfoMenu.Click += UserSoftwareKeyInfoOnClick;
+
             // set visibility of user software key menu
             _userSoftwareKeyInfoMenu.Visible = AssemblyInfo.GetUserSoftwareKey();
 

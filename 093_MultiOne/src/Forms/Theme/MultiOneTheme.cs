@@ -340,17 +340,6 @@ namespace MultiOne.Forms.Theme
 
             protected override int MeasureHeight() => Font.Height + 2 * TextPadding;
 
-            /// <summary>
-            /// The strip spans the whole panel and relies on its Region to show only the edges; Mono
-            /// ignores a child control's Region, so the strip stays behind the dock windows instead.
-            /// </summary>
-            protected override void OnLayout(LayoutEventArgs levent)
-            {
-                base.OnLayout(levent);
-                if (Parent != null && Parent.Controls.GetChildIndex(this) != Parent.Controls.Count - 1)
-                    SendToBack();
-            }
-
             private IEnumerable<(Tab Tab, Rectangle Bounds, bool Vertical)> LayoutTabs()
             {
                 foreach (DockState state in States)

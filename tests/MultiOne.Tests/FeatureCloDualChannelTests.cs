@@ -1,0 +1,44 @@
+using System.Linq;
+using FeatureClo;
+using FeatureCloDualChannel;
+using Utility;
+using Xunit;
+
+namespace MultiOne.Tests
+{
+	/// <summary>
+	/// The CLO dual channel part's schedule correction only (ScheduleValidator.NormalizeSchedules, through the view
+	/// model's ValidateAndCorrect): the part has no plug-in class, and its scripts take every bank, offset and length
+	/// from the undecoded ConstantLookup table (each entry stands as its own number), so they cannot reach a real bank.
+	/// Its ordering check (CheckLocalScenes) is not reachable either: it runs only on a valid channel, and a CLOScene
+	/// is never valid here (CLOScene.IsValid starts from FeatureClo's undecoded ConfigurationValues.mx(0), which stands
+	/// as 0). The scenes are built with their own step (1), hours and level limits.
+	/// </summary>
+	public class FeatureCloDualChannelTests
+	{
+		private static CLOScene Scene(int hours, int level)
+		{
+			var scene = new CLOScene(1, 100000, 100);
+			scene.WorkingHours.Value = hours;
+			scene.DimLevel.Value = level;
+			return scene;
+		}
+
+		[Fact]
+		public void CorrectionStartsEachChannelAtZeroHoursAndRaisesAStepThatGoesBackInHours()
+		{
+			var model = new CloDualChannelViewModelData(FeatureSet.CloDualChannel.FeatureId, FeatureSet.CloDualChannel.ShortName);
+			model.ChannelOneSchedule.Parameters.Add(Scene(10, 80));
+			model.ChannelOneSchedule.Parameters.Add(Scene(4000, 60));
+			model.ChannelOneSchedule.Parameters.Add(Scene(2000, 40));
+			model.ChannelTwoSchedule.Parameters.Add(Scene(500, 70));
+			model.ChannelTwoSchedule.Parameters.Add(Scene(3000, 50));
+
+			model.ValidateAndCorrect();
+
+			Assert.Equal(new[] { 0, 4000, 4000 }, model.ChannelOneSchedule.Parameters.Select(s => s.WorkingHours.Value).ToArray());
+			Assert.Equal(new[] { 0, 3000 }, model.ChannelTwoSchedule.Parameters.Select(s => s.WorkingHours.Value).ToArray());
+			Assert.Equal(new[] { 70, 50 }, model.ChannelTwoSchedule.Parameters.Select(s => s.DimLevel.Value).ToArray());
+		}
+	}
+}
