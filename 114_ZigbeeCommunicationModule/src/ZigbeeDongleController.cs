@@ -12,7 +12,7 @@ internal class ZigbeeDongleController : IZigbeeCoordinator, IDisposable
     private ZigbeeIoLib.IDeviceInfo _deviceInfo = null;
     private ZigbeeIoLib.IZigbeeMemoryBank _memoryBank = null;
     private DeviceBase _resetDongleStrategy = null;
-    private AdapterInfo _currentMode;
+    private AdapterInfo _currentMode = AdapterInfo.DisConnected;
 
     private readonly WaitPulse _waitPulse = new WaitPulse();
     private string _dongleFirmwareVersion = String.Empty;

@@ -71,6 +71,7 @@ namespace SoftwareUpdate
             _orpStrategy = orpStrategy;
             // Every new executor starts as a UU file update.
             _isUUFileUpdate = true;
+            _currentState = HandlerState.Initial;
             // The token can be replaced later through SetCancellationToken, and IsUpdating always
             // checks the token stored most recently.
             SetCancellationToken(cancellationToken);

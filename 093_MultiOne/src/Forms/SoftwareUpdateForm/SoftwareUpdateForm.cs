@@ -403,8 +403,8 @@ namespace MultiOne.Forms.SoftwareUpdateForm
                     commType.AbortCommunication();
                 }
 
-                this.Dispose();
                 this.Close();
+                this.Dispose();
             }
             else
             {
