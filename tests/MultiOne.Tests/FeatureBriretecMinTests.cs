@@ -32,17 +32,7 @@ namespace MultiOne.Tests
 			File.WriteAllText(busFile, "{ \"interface\": { \"deviceId\": 1, \"serialNumber\": \"DB2-1\", \"deviceState\": \"Application\", \"build\": \"2.4.1\" },"
 				+ " \"controlGear\": [ { \"shortAddress\": 0, \"randomAddress\": \"0x000001\", \"memoryBanks\": { " + memoryBanksJson + " } } ] }");
 			Environment.SetEnvironmentVariable("DALIBUSTER2_BUS", busFile);
-			ICommHandler handler;
-			try
-			{
-				handler = CommunicationManager.Instance.GetCommunicationHandler(CommType.Dali);
-			}
-			catch (ArgumentOutOfRangeException)
-			{
-				handler = DaliCommunicationFactory.CreateDaliCommHandler();
-				CommunicationManager.Instance.InitProtocol(CommType.Dali, handler);
-				handler = CommunicationManager.Instance.GetCommunicationHandler(CommType.Dali);
-			}
+			ICommHandler handler = DaliFeatureBus.RegisteredHandler();
 			handler.Disconnect();
 			handler.ShowSettingsWindow();
 			Assert.Equal(InterfaceConnectionStatus.Connected, handler.Connect());

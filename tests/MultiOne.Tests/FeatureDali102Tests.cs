@@ -18,6 +18,24 @@ namespace MultiOne.Tests
 	public class DaliFeatureBus
 	{
 		/// <summary>
+		/// The DALI handler registered with the communication manager, registered here when none is:
+		/// the tests share the manager within the process.
+		/// </summary>
+		internal static ICommHandler RegisteredHandler()
+		{
+			try
+			{
+				return CommunicationManager.Instance.GetCommunicationHandler(CommType.Dali);
+			}
+			catch (ArgumentOutOfRangeException)
+			{
+				ICommHandler handler = DaliCommunicationFactory.CreateDaliCommHandler();
+				CommunicationManager.Instance.InitProtocol(CommType.Dali, handler);
+				return handler;
+			}
+		}
+
+		/// <summary>
 		/// Writes a bus file with the one driver given and connects the registered DALI handler (registered
 		/// here when none is) to it; disposing puts the handler back on the bus it had.
 		/// </summary>
@@ -30,15 +48,7 @@ namespace MultiOne.Tests
 			{
 				string busFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
 				File.WriteAllText(busFile, "{ \"interface\": { \"deviceId\": 1, \"serialNumber\": \"DB2-T\", \"deviceState\": \"Application\", \"build\": \"2.4.1\", \"supplyCurrent\": 120 }, \"randomSeed\": 1, \"controlGear\": [ " + driverJson + " ] }");
-				try
-				{
-					_handler = CommunicationManager.Instance.GetCommunicationHandler(CommType.Dali);
-				}
-				catch (ArgumentOutOfRangeException)
-				{
-					_handler = DaliCommunicationFactory.CreateDaliCommHandler();
-					CommunicationManager.Instance.InitProtocol(CommType.Dali, _handler);
-				}
+				_handler = RegisteredHandler();
 				Reconnect(busFile);
 			}
 

@@ -31,15 +31,7 @@ namespace MultiOne.Tests
 			File.WriteAllText(busFile, "{ \"interface\": { \"deviceId\": 1, \"serialNumber\": \"T\", \"deviceState\": \"Application\", \"build\": \"1\" }, \"controlGear\": [ { \"shortAddress\": 0, \"randomAddress\": \"0x000001\", "
 				+ "\"memoryBanks\": { \"0\": \"1A 00 5E 07 ED FA FF 37 A8 01 02 00 00 00 00 00 12 34 56 01 00 08 08 FF 00 01 00\", \"" + bankKey + "\": \"" + bankBytes + "\" } } ] }");
 			Environment.SetEnvironmentVariable("DALIBUSTER2_BUS", busFile);
-			try
-			{
-				CommunicationManager.Instance.GetCommunicationHandler(CommType.Dali);
-			}
-			catch (ArgumentOutOfRangeException)
-			{
-				CommunicationManager.Instance.InitProtocol(CommType.Dali, DaliCommunicationFactory.CreateDaliCommHandler());
-			}
-			ICommHandler handler = CommunicationManager.Instance.GetCommunicationHandler(CommType.Dali);
+			ICommHandler handler = DaliFeatureBus.RegisteredHandler();
 			handler.ShowSettingsWindow();
 			handler.Connect();
 			return handler;

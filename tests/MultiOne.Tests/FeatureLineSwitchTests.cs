@@ -32,16 +32,7 @@ namespace MultiOne.Tests
 			string busFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
 			File.WriteAllText(busFile, Bus);
 			Environment.SetEnvironmentVariable("DALIBUSTER2_BUS", busFile);
-			ICommHandler handler;
-			try
-			{
-				handler = CommunicationManager.Instance.GetCommunicationHandler(CommType.Dali);
-			}
-			catch (ArgumentOutOfRangeException)
-			{
-				handler = DaliCommunicationFactory.CreateDaliCommHandler();
-				CommunicationManager.Instance.InitProtocol(CommType.Dali, handler);
-			}
+			ICommHandler handler = DaliFeatureBus.RegisteredHandler();
 			handler.ShowSettingsWindow();
 			handler.Connect();
 			return CommunicationManager.Instance;

@@ -29,16 +29,7 @@ namespace MultiOne.Tests
 			string busFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bus.json"), busFile);
 			Environment.SetEnvironmentVariable("DALIBUSTER2_BUS", busFile);
-			ICommHandler handler;
-			try
-			{
-				handler = CommunicationManager.Instance.GetCommunicationHandler(CommType.Dali);
-			}
-			catch (ArgumentOutOfRangeException)
-			{
-				handler = DaliCommunicationFactory.CreateDaliCommHandler();
-				CommunicationManager.Instance.InitProtocol(CommType.Dali, handler);
-			}
+			ICommHandler handler = DaliFeatureBus.RegisteredHandler();
 			handler.ShowSettingsWindow();
 			handler.Connect();
 			return new SoftwareUpdateDaliScript(CommunicationManager.Instance);

@@ -44,16 +44,7 @@ namespace MultiOne.Tests
 		private static ICommHandler DaliHandlerOnBus(string busFile)
 		{
 			Environment.SetEnvironmentVariable("DALIBUSTER2_BUS", busFile);
-			ICommHandler handler;
-			try
-			{
-				handler = CommunicationManager.Instance.GetCommunicationHandler(CommType.Dali);
-			}
-			catch (ArgumentOutOfRangeException)
-			{
-				handler = DaliCommunicationFactory.CreateDaliCommHandler();
-				CommunicationManager.Instance.InitProtocol(CommType.Dali, handler);
-			}
+			ICommHandler handler = DaliFeatureBus.RegisteredHandler();
 			handler.Disconnect();
 			return handler;
 		}
