@@ -1,7 +1,3 @@
-using System;
-using System.Drawing;
-using System.Runtime.ExceptionServices;
-using System.Threading;
 using System.Windows.Forms;
 using MultiOne.Forms.Theme;
 using WeifenLuo.WinFormsUI.Docking;
@@ -18,32 +14,12 @@ namespace MultiOne.Tests
 		[Fact]
 		public void AutoHideStripStaysBehindDockedWindows()
 		{
-			Exception error = null;
-			var thread = new Thread(() =>
+			LordeMexControlTests.ShowInForm(() => new MultiOneDockPanel { Dock = DockStyle.Fill }, panel =>
 			{
-				try
-				{
-					using (var form = new Form { Size = new Size(600, 400) })
-					{
-						var panel = new MultiOneDockPanel { Dock = DockStyle.Fill };
-						form.Controls.Add(panel);
-						form.Show();
-						new DockContent { Text = "Network" }.Show(panel, DockState.DockLeft);
-						Application.DoEvents();
-						Assert.IsAssignableFrom<AutoHideStripBase>(panel.Controls[panel.Controls.Count - 1]);
-						form.Close();
-					}
-				}
-				catch (Exception e)
-				{
-					error = e;
-				}
+				new DockContent { Text = "Network" }.Show(panel, DockState.DockLeft);
+				Application.DoEvents();
+				Assert.IsAssignableFrom<AutoHideStripBase>(panel.Controls[panel.Controls.Count - 1]);
 			});
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.Start();
-			Assert.True(thread.Join(60000));
-			if (error != null)
-				ExceptionDispatchInfo.Capture(error).Throw();
 		}
 	}
 }

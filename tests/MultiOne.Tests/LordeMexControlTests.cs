@@ -23,7 +23,7 @@ namespace MultiOne.Tests
 		}
 
 		/// <summary>Creates the control on an STA thread, shows it in a Form (under Xvfb) and runs the check there.</summary>
-		private static void ShowInForm<T>(Func<T> create, Action<T> check) where T : Control
+		internal static void ShowInForm<T>(Func<T> create, Action<T> check) where T : Control
 		{
 			Exception error = null;
 			var thread = new Thread(() =>
