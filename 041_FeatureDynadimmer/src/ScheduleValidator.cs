@@ -15,7 +15,7 @@ internal static class ScheduleValidator
             throw new ArgumentException(string.Format(FeatureGenerics.FeatureGenericStrings.Validator_IncorrectModelProvided, typeof(DynadimmerViewModelData)));
         }
 
-        DateTime date = new DateTime(1970, 1, 1, concreteViewModel.StartHour, 0, 0);
+        DateTime date = new DateTime(1, 1, 1, concreteViewModel.StartHour, 0, 0);
 
         foreach (DynadimScene scene in concreteViewModel.Schedule.Parameters)
         {
@@ -109,7 +109,7 @@ internal static class ScheduleValidator
                 // FillStartOfGraph is set.
                 if (first.Time.Value.Hour != dynadimmer.StartHour || first.Time.Value.Minute != 0)
                 {
-                    first.Time.Value = new DateTime(1970, 1, 1, dynadimmer.StartHour, 0, 0);
+                    first.Time.Value = new DateTime(1, 1, 1, dynadimmer.StartHour, 0, 0);
                     first.Validate();
                 }
             }
@@ -147,7 +147,7 @@ internal static class ScheduleValidator
                 // 1 Jan.
                 if (time.Day != 1)
                 {
-                    scene.Time.Value = new DateTime(1970, 1, 1, time.Hour, time.Minute, 0);
+                    scene.Time.Value = new DateTime(1, 1, 1, time.Hour, time.Minute, 0);
                 }
                 continue;
             }
@@ -163,12 +163,12 @@ internal static class ScheduleValidator
                 if (concreteViewModel.StartHour - hour >= hour - (concreteViewModel.EndHour - 24))
                 {
                     hour = concreteViewModel.EndHour - 24;
-                    scene.Time.Value = new DateTime(1970, 1, 2, hour, 0, 0);
+                    scene.Time.Value = new DateTime(1, 1, 2, hour, 0, 0);
                 }
                 else
                 {
                     hour = concreteViewModel.StartHour;
-                    scene.Time.Value = new DateTime(1970, 1, 1, hour, 0, 0);
+                    scene.Time.Value = new DateTime(1, 1, 1, hour, 0, 0);
                 }
             }
 
@@ -177,11 +177,11 @@ internal static class ScheduleValidator
             // times after midnight sort after the evening scenes. All other hours go on 1 Jan.
             if (time.Hour < concreteViewModel.EndHour - 24 || scene.Time.Value == scene.Time.Max)
             {
-                scene.Time.Value = new DateTime(1970, 1, 2, time.Hour, time.Minute, 0);
+                scene.Time.Value = new DateTime(1, 1, 2, time.Hour, time.Minute, 0);
             }
             else
             {
-                scene.Time.Value = new DateTime(1970, 1, 1, time.Hour, time.Minute, 0);
+                scene.Time.Value = new DateTime(1, 1, 1, time.Hour, time.Minute, 0);
             }
         }
         concreteViewModel.Schedule.Copy(clonedSchedule);

@@ -18,7 +18,7 @@ namespace MultiOne.Tests
 		{
 			var scene = new DynadimScene();
 			// A time of day on the date the scene's own limits use.
-			scene.Time.Value = new DateTime(2017, 1, 1, hour, 0, 0);
+			scene.Time.Value = scene.Time.Min.AddHours(hour);
 			scene.DimLevel.Value = level;
 			scene.FadeTime.Value = 0;
 			return scene;
@@ -38,6 +38,25 @@ namespace MultiOne.Tests
 			Assert.Equal(ParameterStatus.Invalid, model.Schedule.Parameters[2].Time.Status);
 			Assert.False(string.IsNullOrEmpty(model.Schedule.Parameters[2].Time.StatusMessage));
 			Assert.Equal(ParameterStatus.Valid, model.Schedule.Parameters[1].Time.Status);
+			Assert.False(model.Schedule.IsValid);
+		}
+
+		[Fact]
+		public void ScenesAddedByTheModelAreValidAndAStepBackInTimeIsNot()
+		{
+			var model = new DynadimmerViewModelData(FeatureSet.Dynadim.FeatureId, FeatureSet.Dynadim.ShortName);
+			model.TimeBased.Value = true;
+			model.NewSchedule();
+			model.AddScene();
+			model.AddScene();
+			model.Validate();
+			Assert.Equal(3, model.Schedule.Parameters.Count);
+			Assert.True(model.Schedule.IsValid);
+
+			model.AddScene();
+			model.Schedule.Parameters[3].Time.Value = model.Schedule.Parameters[2].Time.Value.AddHours(-1);
+			model.Validate();
+			Assert.Equal(ParameterStatus.Invalid, model.Schedule.Parameters[3].Time.Status);
 			Assert.False(model.Schedule.IsValid);
 		}
 	}

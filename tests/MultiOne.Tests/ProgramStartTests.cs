@@ -4,6 +4,10 @@ using System.IO;
 using System.Threading;
 using Xunit;
 
+// Tests set process environment variables (the stand-ins' files) while others start programs with a
+// copy of the environment, which Mono does not guard: the test classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace MultiOne.Tests
 {
 	/// <summary>

@@ -30,8 +30,8 @@ namespace FeatureDynadimmer
 			// so a step holds a time of day on a fixed date.
 			_time = new Parameter<DateTime>(DynadimParameters.ScheduleTime)
 			{
-				Min = new DateTime(2017, 1, 1, 0, 0, 0),
-				Max = new DateTime(2017, 1, 2, 0, 0, 0)
+				Min = new DateTime(1, 1, 1, 0, 0, 0),
+				Max = new DateTime(1, 1, 2, 0, 0, 0)
 			};
 
 			_dimLevel = new Parameter<int>(DynadimParameters.ScheduleLevel)

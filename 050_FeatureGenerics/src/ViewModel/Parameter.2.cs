@@ -41,11 +41,14 @@ namespace FeatureGenerics.ViewModel
         }
 
         /// <summary>
-        /// Copies value, limits, unit, status and message; clip flag, mask and the boundary
-        /// callback are not copied, so a clone uses the field defaults.
+        /// Copies value, limits, clip flag, mask, unit, status and message; the boundary callback
+        /// is not copied.
         /// </summary>
         private Parameter(Parameter<T> param) : base(param.Name, param.ReadableName)
         {
+            _canClip = param._canClip;
+            _mask = param._mask;
+            _checkMaskMinus1 = param._checkMaskMinus1;
             _value = param.Value;
             _min = param.Min;
             _max = param.Max;
