@@ -45,14 +45,16 @@ namespace MultiOne.Tests
 		{
 			string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
 			string exe = Path.Combine(root, "093_MultiOne", "bin", "Debug", "MultiOne.exe");
-			string crashLog = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "MultiOne", "CrashDump.log");
-			if (File.Exists(crashLog))
-			{
-				File.Delete(crashLog);
-			}
+			// A settings folder of its own: a first start, whatever other tests left in the user's.
+			string home = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			string crashLog = Path.Combine(home, ".config", "MultiOne", "CrashDump.log");
 			var info = new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false, WorkingDirectory = Path.GetDirectoryName(exe) };
 			info.EnvironmentVariables["MONO_VISUAL_STYLES"] = "gtkplus";
 			info.EnvironmentVariables["MONO_IOMAP"] = "all";
+			info.EnvironmentVariables["HOME"] = home;
+			info.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
+			// The DALI stand-in's own bus file beside the exe, not one another test pointed at.
+			info.EnvironmentVariables.Remove("DALIBUSTER2_BUS");
 			using (var program = Process.Start(info))
 			{
 				try
