@@ -63,7 +63,12 @@ namespace MultiOne.Tests
 		public void CommunicationManagerRoutesBankReadAndWriteToTheRegisteredProtocolAndRefusesAnUnknownOne()
 		{
 			ICommunicationManager manager = CommunicationManager.Instance;
-			manager.InitProtocol(CommType.Dali, ConnectToBus(CopyOfBus()));
+			// The handler the manager holds (other tests may have registered it first) on a copy of the bus.
+			ICommHandler handler = DaliFeatureBus.RegisteredHandler();
+			Environment.SetEnvironmentVariable("DALIBUSTER2_BUS", CopyOfBus());
+			handler.Disconnect();
+			handler.ShowSettingsWindow();
+			handler.Connect();
 			var replied = new AutoResetEvent(false);
 			CommunicationMessage reply = null;
 			DataCollector.DataChangedHandler onReply = message => { reply = message; replied.Set(); };
