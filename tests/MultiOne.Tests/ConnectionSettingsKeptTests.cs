@@ -105,6 +105,7 @@ namespace MultiOne.Tests
 				if (!program.HasExited)
 				{
 					program.Kill();
+					program.WaitForExit();
 				}
 				Directory.Delete(home, true);
 			}

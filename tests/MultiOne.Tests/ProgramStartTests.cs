@@ -4,16 +4,15 @@ using System.IO;
 using System.Threading;
 using Xunit;
 
-// Tests set process environment variables (the stand-ins' files) while others start programs with a
-// copy of the environment, which Mono does not guard: the test classes run one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace MultiOne.Tests
 {
 	/// <summary>
 	/// The program as a user starts it: MultiOne.exe under Mono on the test display, driven with
-	/// xdotool. Past the mode selector it builds its main window and docked panels.
+	/// xdotool. Past the mode selector it builds its main window and docked panels. It runs alone,
+	/// like the other start test: no program takes its keys, and no test sets environment variables
+	/// while it copies the environment (Mono does not guard that copy).
 	/// </summary>
+	[Collection(nameof(ConnectionSettingsKeptTests))]
 	public class ProgramStartTests
 	{
 		private static string Run(string file, string arguments)
@@ -60,7 +59,7 @@ namespace MultiOne.Tests
 				try
 				{
 					Assert.True(WaitForWindow("Mode", 90), "the mode selector did not open");
-					Run("xdotool", "key Return");
+					Run("xdotool", "search --name \"^Mode$\" windowfocus key Return");
 					Assert.True(WaitForWindow("Network", 90), "the main window's network panel was not built");
 					Assert.True(WaitForWindow("Device properties", 10), "the device properties panel was not built");
 					Assert.False(program.HasExited, "the program ended");
@@ -71,6 +70,7 @@ namespace MultiOne.Tests
 					if (!program.HasExited)
 					{
 						program.Kill();
+						program.WaitForExit();
 					}
 				}
 			}
