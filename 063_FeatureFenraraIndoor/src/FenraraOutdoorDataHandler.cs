@@ -235,9 +235,9 @@ internal class FenraraOutdoorDataHandler : FeatureDataHandlerBase, IFileDataHand
     private DataTable InitSsdHtpDataTable()
     {
         DataTable configTable = new DataTable();
-        configTable.Columns.Add("HighTempTresDim", typeof(int));
-        configTable.Columns.Add("SSDSetpointDuringTempStart", typeof(int));
-        configTable.Columns.Add("SSDSetpointDuringTempStop", typeof(int));
+        configTable.Columns.Add("DimLevel", typeof(int));
+        configTable.Columns.Add("TempStartDim", typeof(int));
+        configTable.Columns.Add("TempStopDim", typeof(int));
 
         this.FillConfigTable(configTable);
         return configTable;
