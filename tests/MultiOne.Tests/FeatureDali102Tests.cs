@@ -95,7 +95,7 @@ namespace MultiOne.Tests
 		{
 			using (new DaliFeatureBus.Scope(Gear))
 			{
-				var plugin = new FeatureDali102.FeatureDali102();
+				var plugin = FeaturesHandlerTests.LoadedPlugin(Utility.FeatureSet.Dali102.FeatureId);
 				var model = (Dali102ViewModel)plugin.GetViewModel(1);
 				var handler = plugin.GetDataHandler(model);
 				var written = new ManualResetEventSlim();

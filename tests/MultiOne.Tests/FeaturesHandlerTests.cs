@@ -17,6 +17,18 @@ namespace MultiOne.Tests
 {
 	public class FeaturesHandlerTests
 	{
+		/// <summary>
+		/// The plug-in that 072's FeaturePluginLoader loaded for a feature from the Feature*.dll files beside
+		/// FeaturesHandler.dll (the tests' own folder), as the program finds it.
+		/// </summary>
+		internal static FeatureGenerics.Interfaces.IFeaturePlugin LoadedPlugin(string featureId)
+		{
+			Type loader = typeof(FeaturesHandler.FileHandler.FeatureFileHandler).Assembly.GetType("FeaturePluginLoader", true);
+			var plugin = (FeatureGenerics.Interfaces.IFeaturePlugin)loader.GetMethod("FindPlugin").Invoke(null, new object[] { featureId });
+			Assert.NotNull(plugin);
+			return plugin;
+		}
+
 		/// <summary>Lists, in a domain of its own, the plug-ins FeaturePluginLoader finds beside FeaturesHandler.dll.</summary>
 		public class PluginFolder : MarshalByRefObject
 		{
