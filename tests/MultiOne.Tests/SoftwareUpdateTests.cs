@@ -115,6 +115,31 @@ namespace MultiOne.Tests
 		};
 
 		[Fact]
+		public void ArtNetUpdateFileRecordsParseIntoTheirTagsAndAFileCutInsideASizeFieldIsInvalid()
+		{
+			// The program has a protocol chosen before an update starts; the OEM protection strategy asks for it.
+			DaliFeatureBus.RegisteredHandler();
+			CommunicationManager.Instance.SwitchToProtocol(CommType.Dali);
+			var executor = (SoftwareUpdateArtNetExecutor)SoftwareUpdateFactory.CreateSoftwareUpdateExecutor(CancellationToken.None, new NetworkNode(ProtocolType.ArtNetProtocol));
+			byte[] hardware = { 1, 2, 3, 4, 5, 6, 7 };
+			byte[] software = { 0, 2, 0, 1 };
+			byte[] file = new byte[] { (byte)UuFileTags.DisplayableHardware, 0, 0, 0, 0, 0, 0, 0, 7 }.Concat(hardware)
+				.Concat(new byte[] { (byte)UuFileTags.DisplayableSoftware, 0, 0, 0, 0, 0, 0, 0, 4 }).Concat(software).ToArray();
+			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".uu");
+			File.WriteAllBytes(path, file);
+
+			executor.LoadFromFile(path);
+			Assert.True(executor.ViewModel.UpdateValid);
+			Assert.Equal(new[] { UuFileTags.DisplayableHardware, UuFileTags.DisplayableSoftware }, executor.UUDetails.Tags.Select(t => t.Tag).ToArray());
+			Assert.Equal(new[] { hardware, software }, executor.UUDetails.Tags.Select(t => t.Value).ToArray());
+
+			File.WriteAllBytes(path, file.Take(hardware.Length + 9 + 5).ToArray());
+			Assert.Throws<InvalidOperationException>(() => executor.LoadFromFile(path));
+			Assert.False(executor.ViewModel.UpdateValid);
+			File.Delete(path);
+		}
+
+		[Fact]
 		public void IntelHexRecordsParseIntoAddressesDataAndPages()
 		{
 			var first = new HexRecord(HexLines[0]);

@@ -238,7 +238,7 @@ namespace SoftwareUpdate
                 var sizeData = new byte[8];
                 Array.Copy(_fileData, i, sizeData, 0, 8);
                 i += 8;
-                headerTag.Size = (int)Conversion.ToUInt(sizeData);
+                headerTag.Size = (int)sizeData.Aggregate(0UL, (size, sizeByte) => (size << 8) | sizeByte);
 
                 // Size is the 8-byte field narrowed to int, so a huge value can turn negative;
                 // both that and a size running past the file end are rejected before copying.
