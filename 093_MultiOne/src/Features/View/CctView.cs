@@ -77,12 +77,12 @@ namespace MultiOne.Features.View
             }
         }
 
-        private LordeMex.Features.CctMode GetZentevikCctControlCctMode(FeatureCct.CctMode cctMode)
+        private LordeMex.Features.CctMode GetZentevikCctControlCctMode(global::FeatureCct.CctMode cctMode)
         {
             switch (cctMode)
             {
-                case FeatureCct.CctMode.Simple: return LordeMex.Features.CctMode.Simple;
-                case FeatureCct.CctMode.DimmingSimple: return LordeMex.Features.CctMode.DimmingSimple;
+                case global::FeatureCct.CctMode.Simple: return LordeMex.Features.CctMode.Simple;
+                case global::FeatureCct.CctMode.DimmingSimple: return LordeMex.Features.CctMode.DimmingSimple;
                 default: throw new ArgumentException("Unknown CCT Mode");
             }
         }

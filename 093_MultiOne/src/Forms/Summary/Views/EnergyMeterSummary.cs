@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using FeatureEnergyMeter;
 using FeaturesHandler.ViewModel;
 using Utility;
 

@@ -19,6 +19,7 @@ namespace MultiOne.Forms.Summary.Views
       private System.Windows.Forms.Label lblLumenLevelValue;
 
       public LumenSelectionSummary(LumenSelectionViewModel lumenSelectionModel)
+         : base(lumenSelectionModel)
       {
          ViewType = SummaryViewType.RowLayout;
          _lumenSelectionViewModel = lumenSelectionModel;
@@ -27,7 +28,7 @@ namespace MultiOne.Forms.Summary.Views
          _lumenSelectionViewModel.ViewModelReplaced += ViewModelValuesReplaced;
          _lumenSelectionViewModel.PropertyChanged += ViewModelPropertyChanged;
          InitEnabled();
-         InitValue();
+         InitValues();
       }
 
 
@@ -38,7 +39,7 @@ namespace MultiOne.Forms.Summary.Views
          base.Dispose(disposing);
       }
 
-      private void InitValue()
+      protected override void InitValues()
       {
          Utility.Threading.ExecuteAction(() => lblLuminaireOutputRatioValue.Text = string.Format("{0} {1}", _lumenSelectionViewModel.LuminaireOutputRatio.Value, SummaryStrings.Percent), this);
          Utility.Threading.ExecuteAction(() => lblLumenLevelValue.Text = string.Format("{0} {1}", _lumenSelectionViewModel.GuiLumenLevel, SummaryStrings.Lumen), this);
@@ -54,12 +55,12 @@ namespace MultiOne.Forms.Summary.Views
 
       private void ViewModelPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs propertyChangedEventArgs)
       {
-         InitValue();
+         InitValues();
       }
 
       private void ViewModelValuesReplaced(object sender, EventArgs e)
       {
-         InitValue();
+         InitValues();
          InitEnabled();
       }
 
