@@ -1,8 +1,8 @@
 namespace FeatureEnergyMeter
 {
     /// <summary>
-    /// One energy meter reading as shown to the user; a null DisplayValue means no reading is
-    /// available to show.
+    /// Plain display record with no logic; a null DisplayValue means no reading is available to
+    /// show.
     /// </summary>
     public class EnergyMeterValue
     {

@@ -1,27 +1,29 @@
+using FeatureGenerics;
 using FeatureGenerics.ViewModel;
 
 namespace FeatureEnergyMeter
 {
-    /// <summary>
-    /// The energy meter view model the plug-in hands out; the energy meter form lists its
-    /// readings through IEnergyMeterValues.
-    /// </summary>
     public sealed class EnergyMeterViewModel : EnergyMeterViewModelData, IEnergyMeterValues
     {
-        public EnergyMeterViewModel(string featureId, string readableName, int featureVersion = 1, int? featureIdExtension = null)
-            : base(featureId, readableName, featureVersion, featureIdExtension)
+        #region Public Constructors
+
+        public EnergyMeterViewModel( string featureId, string readableName, int featureVersion = 0x01, int? featureIdExtension = null )
+            : base( featureId, readableName, featureVersion, featureIdExtension )
         {
             SubscribeEvents();
         }
+        #endregion
 
+        /// <summary>
+        /// Same order as the lightweight network feature: unsubscribe, copy, notify once,
+        /// resubscribe.
+        /// </summary>
         public override void Copy(FeatureViewModel model)
         {
-            // Handlers are detached while the base copies; the base raises one ViewModelChanged.
             UnsubscribeEvents();
-
             base.Copy(model);
-
-            SubscribeEvents();
+            InvokeViewModelChanged();
+            SubscribeEvents();    
         }
     }
 }
