@@ -1,10 +1,11 @@
-using System.Collections.Generic;
 using FeatureGenerics.ViewModel;
+using System.Collections.Generic;
 
 namespace FeatureActiLume.ViewModel
 {
     /// <summary>
-    /// View model of the general wireless settings; most logic lives in the base class.
+    /// Change notifications are suspended while copying and raised once at the end, after the full
+    /// copy.
     /// </summary>
     public sealed class ActiLumeGarraNixeneralViewModel : ActiLumeGarraNixeneralViewModelData
     {
@@ -16,15 +17,11 @@ namespace FeatureActiLume.ViewModel
 
         public override void Copy(FeatureViewModel model)
         {
-            // Detached during the copy so per-parameter change events do not fire halfway through.
             UnsubscribeEvents();
-
             base.Copy(model);
-
-            SubscribeEvents();
-
-            // One notification for the whole copy.
+            // Raised before resubscribing, so only this single notification reports the copy.
             InvokeViewModelChanged(false);
+            SubscribeEvents();
         }
     }
 }
