@@ -26,3 +26,9 @@ internal static class Bits
 {
     internal const ulong ALLOWED = 65535;
 }
+
+/// <summary>Numbered values of the CLO HID script (bank, offsets, command ids).</summary>
+internal static class ConstantTable
+{
+    internal static int Get(int key) { return key; }
+}

@@ -3,9 +3,13 @@ using System.Collections.Generic;
 using CommLayerInterface;
 using NetworkLayout;
 
-internal class MemoryBankController : MemoryBankCommandBase
+/// <summary>
+/// The CLO HID script: reads the enabled flag and writes the enabled and reset commands through
+/// the feature's memory bank.
+/// </summary>
+internal class CloHidScript : FeatureClo.CloHidFeatureScript
 {
-    public MemoryBankController(CommLayer.ICommunicationManager commManager) : base(commManager)
+    public CloHidScript(CommLayer.ICommunicationManager commManager) : base(commManager)
     {
     }
     /// <summary>
@@ -15,23 +19,23 @@ internal class MemoryBankController : MemoryBankCommandBase
     {
         return new List<ushort>();
     }
-    protected override void RetainStateForResponse(NetworkNode node)
+    protected override void ReadResetEnabled(NetworkNode node)
     {
-        ReadMemoryBank(bankNumber: (ushort)ConstantTable.Get(4),
-                       memberId: (byte)ConstantTable.Get(5),
-                       memberOffset: (byte)ConstantTable.Get(0),
-                       action: OnReadConfigResponseReceived,
+        ReadMemoryBank(memoryBank: (ushort)ConstantTable.Get(4),
+                       address: (byte)ConstantTable.Get(5),
+                       numberOfBytes: (byte)ConstantTable.Get(0),
+                       function: SendMessage,
                        node: node);
     }
-    protected override void HandleMessage(CommunicationMessage message)
+    protected override void SendMessage(CommunicationMessage message)
     {
         var configMask = message.Data[ConstantTable.Get(1)];
         // The masked byte equals the mask only when every bit of the mask is set, so any clear bit
         // in the mask reports false.
         configMask = (byte)(configMask & ConstantTable.Get(2));
-        OnReadConfigResponseReceived(configMask == ConstantTable.Get(2));
+        AddEnabledRow(configMask == ConstantTable.Get(2));
     }
-    protected override void WriteEnabledCommand(bool enabled, NetworkNode node)
+    protected override void WriteEnabled(bool enabled, NetworkNode node)
     {
         byte[] voltageData = new byte[ConstantTable.Get(2)];
         voltageData[ConstantTable.Get(1)] = (byte)ConstantTable.Get(0);
@@ -40,21 +44,21 @@ internal class MemoryBankController : MemoryBankCommandBase
         // The reversal runs after both writes, so the indices above refer to the layout before the
         // byte order is flipped.
         Array.Reverse(voltageData);
-        WriteCommandEntry(bankNumber: (ushort)ConstantTable.Get(6),
-                          methodId: (byte)ConstantTable.Get(0),
-                          commandData: voltageData,
+        WriteCommandEntry(memoryBank: (ushort)ConstantTable.Get(6),
+                          command: (byte)ConstantTable.Get(0),
+                          data: voltageData,
                           node: node,
-                          isCommandSentToAllDevices: ConstantTable.Get(0) != 0);
+                          lockMembank: ConstantTable.Get(0) != 0);
     }
-    protected override void WriteResetCommand(bool reset, NetworkNode node)
+    protected override void WriteResetEnabled(bool reset, NetworkNode node)
     {
         var commandData = new byte[ConstantTable.Get(0)];
         commandData[ConstantTable.Get(1)] = Convert.ToByte(reset);
 
-        WriteCommandEntry(bankNumber: (ushort)ConstantTable.Get(6),
-                          methodId: (byte)ConstantTable.Get(7),
-                          commandData: commandData,
+        WriteCommandEntry(memoryBank: (ushort)ConstantTable.Get(6),
+                          command: (byte)ConstantTable.Get(7),
+                          data: commandData,
                           node: node,
-                          isCommandSentToAllDevices: ConstantTable.Get(0) != 0);
+                          lockMembank: ConstantTable.Get(0) != 0);
     }
 }
