@@ -6,3 +6,9 @@ internal static class ValueProvider
 {
     internal static int oa(int key) { return key; }
 }
+
+/// <summary>Numbered texts of the corridor feature.</summary>
+internal static class StringTable
+{
+    internal static string nx(int key) { return key.ToString(System.Globalization.CultureInfo.InvariantCulture); }
+}

@@ -158,6 +158,18 @@ namespace Utility
             get { return new CodedLightRandomizeFeatures(); }
         }
 
+        // No file gives the light level limits the corridor script checks: the full range of the
+        // byte it writes.
+        public static int MinimumVolumeLevel
+        {
+            get { return 0; }
+        }
+
+        public static int MaximumVolumeLevel
+        {
+            get { return 255; }
+        }
+
         public static CodedMainsFeatures CodedMains
         {
             get { return new CodedMainsFeatures(); }

@@ -69,5 +69,22 @@ namespace Utility
         {
             get { return "MinimumActivationTime"; }
         }
+
+        // No file gives the corridor time limits: each is the full range of the byte the script
+        // writes.
+        public int MaximumFadeTime
+        {
+            get { return 255; }
+        }
+
+        public int MaximumProlongTime
+        {
+            get { return 255; }
+        }
+
+        public int MaximumActivationTime
+        {
+            get { return 255; }
+        }
     }
 }
