@@ -7,7 +7,6 @@ using FeatureGenerics.ViewModel;
 using NetworkLayout;
 using System.Data;
 using Utility;
-using DeviceLayer;
 using System;
 
 /// <summary>

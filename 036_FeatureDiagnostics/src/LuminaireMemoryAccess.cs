@@ -3,7 +3,6 @@ using FeatureDiagnostics.DiiA;
 using NetworkLayout;
 using System.Collections.Generic;
 using Utility;
-using DeviceLayer;
 
 /// <summary>
 /// Maps the maintenance fields onto four bytes of one memory bank starting at address 0x04.
@@ -25,21 +24,21 @@ internal class LuminaireMemoryAccess : MaintenanceScript
 
     protected override void OnNodeRequested(NetworkNode node)
     {
-        ReadMemoryBank(FEATURE_MB, FIRST_ADDRESS, NUMBER_OF_BYTES, UpdateDiagnosticsData, node);
+        ReadMemoryBank(FEATURE_MB, FIRST_ADDRESS, NUMBER_OF_BYTES, OnMessageReceived, node);
     }
 
     /// <summary>
     /// The bank is unlocked before the write and locked again afterwards, so the unlock covers only
     /// this write.
     /// </summary>
-    protected override void WriteDeviceController(byte[] values, NetworkNode node)
+    protected override void OnWriteRequested(byte[] values, NetworkNode node)
     {
         UnlockMemoryBank(FEATURE_MB, node);
         WriteMemoryBank(FEATURE_MB, FIRST_ADDRESS, values, node);
         LockMemoryBank(FEATURE_MB, node);
     }
 
-    protected override void UpdateDiagnosticsData(CommunicationMessage message)
+    protected override void OnMessageReceived(CommunicationMessage message)
     {
         FeatureData[FeatureSet.DiiADiagnosticsLuminaireMaintenance.RatedMedianUsefulLifeOfLuminaire].Rows.Add(message.Data[(int)DiiADiagnosticsLuminaireMaintenanceSaver.MemoryOffset.RatedMedianUsefulLifeOfLuminaire]);
         // The higher byte is shifted left eight bits and ORed with the lower one, reversing the

@@ -3,7 +3,6 @@ namespace FeatureDiagnostics
     using CommLayer;
 
     using DeviceLayerInterface;
-    using DeviceLayerInterface.Parameters;
 
     using global::FeatureDiagnostics.DiiA;
 
