@@ -17,10 +17,10 @@ namespace FeatureDriverTemperatureProtection
         public FeatureScript GetScript(string scriptId, ICommunicationManager commManager, object specialParametersObject = null)
         {
             if (scriptId == FeatureGenericScripts.Consts.SCRIPT_PARSER)
-                return new TemperatureProtectionReadScript(commManager);
+                return new TemperatureProtectionPrimary(commManager);
 
             return scriptId == FeatureGenericScripts.Consts.SCRIPT_WRITER 
-                ? new TemperatureProtectionWriteScript(commManager) 
+                ? new TemperatureProtectionSecondary(commManager) 
                 : null;
         }
 
@@ -33,6 +33,6 @@ namespace FeatureDriverTemperatureProtection
             DriverTemperatureProtectionInitializer.InitializeFromViewModel(properties, viewModel);
 
         public FeatureDataHandlerBase GetDataHandler(FeatureViewModel viewModel, IFeatures featureSet = null, PrivilegesData privilegesData = null) =>
-            new DriverTemperatureProtectionDataHandler(viewModel as DriverTemperatureProtectionViewModel);
+            new DriverTemperatureProtectionHandler(viewModel as DriverTemperatureProtectionViewModel);
     }
 }
