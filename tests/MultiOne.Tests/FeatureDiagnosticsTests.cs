@@ -57,4 +57,47 @@ namespace MultiOne.Tests
 			Assert.Equal(10, values.Count);
 		}
 	}
+	/// <summary>
+	/// The DiiA luminaire maintenance plug-in as FeaturePluginLoader loads it, against the DALI stand-in: its
+	/// script keeps the four bytes of the values from location 4 of bank 0xCF00 (bank 207).
+	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
+	public class FeatureDiiALuminaireMaintenanceTests
+	{
+		// Rated life 50, reference temperature 85 (25 °C after the offset of 60), starts 03 E8 (1000).
+		private const string Gear = "{ \"shortAddress\": 27, \"randomAddress\": \"0x27CF00\", \"memoryBanks\": { \"207\": \"07 00 FF 00 32 55 03 E8\" } }";
+
+		[Fact]
+		public void ValuesAreReadFromBank207IntoTheModelAndAChangedTemperatureIsWrittenBack()
+		{
+			using (new DaliFeatureBus.Scope(Gear))
+			{
+				IFeaturePlugin plugin = FeaturesHandlerTests.LoadedPlugin(Utility.FeatureSet.DiiADiagnosticsLuminaireMaintenance.FeatureId);
+				var model = (FeatureDiagnostics.DiiA.DiiADiagnosticsLuminaireMaintenanceViewModel)plugin.GetViewModel(1);
+				FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
+				handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(27);
+				handler.TempModel = (FeatureViewModel)model.Clone();
+				var done = new AutoResetEvent(false);
+				bool result = false;
+				handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); result = e.Result; done.Set(); };
+				handler.FeatureDataWritten += (s, e) => { result = e.Result; done.Set(); };
+				handler.Script = plugin.GetScript(FeatureDiagnostics.DiiA.DiagnosticsDiiALuminaireMaintenancePlugin.DriverScriptId, CommunicationManager.Instance);
+
+				handler.ReadConfiguration();
+				Assert.True(done.WaitOne(10000));
+				Assert.True(result);
+				var read = (FeatureDiagnostics.DiiA.DiiADiagnosticsLuminaireMaintenanceViewModelData)handler.TempModel;
+				Assert.Equal(50, read.RatedMedianUsefulLifeOfLuminaire.Value);
+				Assert.Equal(25, read.InternalControlGearReferenceTemperature.Value);
+				Assert.Equal(1000, read.RatedMedianUsefulLightSourceStarts.Value);
+
+				model.Copy(read);
+				model.InternalControlGearReferenceTemperature.Value = 30;
+				handler.WriteConfiguration();
+				Assert.True(done.WaitOne(10000));
+				Assert.True(result);
+				Assert.Equal(new byte[] { 0x32, 0x5A, 0x03, 0xE8 }, DaliFeatureBus.ReadBank(DaliFeatureBus.Driver(27), 0xCF00, 4, 4));
+			}
+		}
+	}
 }

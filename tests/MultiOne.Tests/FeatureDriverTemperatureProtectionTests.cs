@@ -6,16 +6,28 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The driver temperature protection part's validation rule only, on its view model: its plug-in
-	/// class is not in the build, and its scripts take banks, offsets and lengths from the undecoded
-	/// ConfigValues table (each entry stands as its own number), so they cannot reach a real bank.
-	/// The table's defaults are replaced by plain limits here. The rule is checked on the view model's
+	/// The driver temperature protection plug-in's initializer rule and its view model's validation rule:
+	/// its scripts take banks, offsets and lengths from the undecoded ConfigValues table (each entry
+	/// stands as its own number), so they cannot reach a real bank. The table's defaults are replaced by plain limits here. The rule is checked on the view model's
 	/// data class (as a clone or loaded file gives): the plug-in's own view model overflows the stack
 	/// once its correction marks a fault, as FeatureGenerics' ValidateAndCorrect does not guard itself
 	/// against the change events its correction raises.
 	/// </summary>
 	public class FeatureDriverTemperatureProtectionTests
 	{
+		[Fact]
+		public void DeviceThatHidesStopDimmingGetsTheDisabledStopDimLimit()
+		{
+			var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.DriverTemperatureProtection.FeatureId);
+			var model = (DriverTemperatureProtectionViewModelData)plugin.GetViewModel(1);
+
+			plugin.InitializeViewModel(new DeviceLayerInterface.DeviceProperties { MaxStopDim = 90, DtlHideStopDim = false }, model);
+			Assert.Equal(90, model.StopDim.Max);
+
+			plugin.InitializeViewModel(new DeviceLayerInterface.DeviceProperties { MaxStopDim = 90, DtlHideStopDim = true }, model);
+			Assert.Equal(model.StopDimDisabledValue, model.StopDim.Max);
+		}
+
 		[Fact]
 		public void StopDimmingCloserThanTwoDegreesBelowShutdownIsAnError()
 		{
