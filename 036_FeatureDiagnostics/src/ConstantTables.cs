@@ -8,3 +8,9 @@ internal static class ResourceIds
 {
     internal static string rj(int key) { return key.ToString(CultureInfo.InvariantCulture); }
 }
+
+/// <summary>Numbered values of the DiiA light source diagnostics (positions, shifts, scaling).</summary>
+internal static class ConstantDecoder
+{
+    internal static int rm(int key) { return key; }
+}

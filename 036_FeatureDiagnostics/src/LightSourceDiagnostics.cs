@@ -30,7 +30,7 @@ internal class LightSourceDiagnostics : DiagnosticsScriptBase
     {
         return new List<ushort>
                {
-                   DiagnosticsMemoryBank.LightSourceDiagnostics
+                   DIAGNOSTICS_MB
                };
     }
 
@@ -53,7 +53,7 @@ internal class LightSourceDiagnostics : DiagnosticsScriptBase
     protected void RequestDiagnosticsRead(NetworkNode node)
     {
         ReadMemoryBank(
-            DiagnosticsMemoryBank.LightSourceDiagnostics,
+            DIAGNOSTICS_MB,
             LIGHT_SOURCE_START_ADDRESS,
             NUMBER_OF_BYTES_TO_READ,
             ParseDiagnostics,
