@@ -58,6 +58,36 @@ namespace MultiOne.Tests
 		}
 	}
 	/// <summary>
+	/// The DiiA diagnostics plug-in as FeaturePluginLoader loads it. Its light source script takes every
+	/// position, shift and its read status from the undecoded ConstantDecoder table, and no file gives the
+	/// control gear bank, so the rule its data handler applies is tested: a read through the control gear
+	/// script is reported as failed and leaves the model without values.
+	/// </summary>
+	public class FeatureDiiADiagnosticsTests
+	{
+		[Fact]
+		public void ControlGearReadIsReportedAsFailedAndGivesNoValues()
+		{
+			IFeaturePlugin plugin = FeaturesHandlerTests.LoadedPlugin(Utility.FeatureSet.DiiADiagnostics.FeatureId);
+			var model = (DiagnosticsViewModel)plugin.GetViewModel(1);
+			FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
+			handler.TempModel = (FeatureViewModel)model.Clone();
+			var done = new ManualResetEventSlim();
+			bool? result = null;
+			handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); result = e.Result; done.Set(); };
+			handler.Script = plugin.GetScript(FeatureDiagnostics.DiiA.DiagnosticsDiiAPlugin.DiagnosticsScriptId, CommunicationManager.Instance);
+			handler.ReadNode = DaliFeatureBus.Driver(1);
+
+			handler.ReadConfiguration();
+
+			Assert.True(done.Wait(10000));
+			Assert.False(result);
+			Assert.Equal(DiagnosticsValueSpecification.DiiA, model.Specification);
+			Assert.Empty(((DiagnosticsViewModel)handler.TempModel).Values);
+		}
+	}
+
+	/// <summary>
 	/// The DiiA luminaire maintenance plug-in as FeaturePluginLoader loads it, against the DALI stand-in: its
 	/// script keeps the four bytes of the values from location 4 of bank 0xCF00 (bank 207).
 	/// </summary>
