@@ -49,8 +49,8 @@ namespace FeatureOsGlb
         public static Dictionary<Byte, String> GroupLightBehavior =>
             new Dictionary<Byte, String>
             {
-                { (Byte)FeatureOsGlb.GroupLightBehavior.FlashAndColors, "LightsFlashAndRed" },
-                { (Byte)FeatureOsGlb.GroupLightBehavior.SteadyAndColors, "ConstColor" }
+                { (Byte)global::FeatureOsGlb.GroupLightBehavior.FlashAndColors, "LightsFlashAndRed" },
+                { (Byte)global::FeatureOsGlb.GroupLightBehavior.SteadyAndColors, "ConstColor" }
             };
     };
 }

@@ -45,7 +45,7 @@ namespace FeatureOsGlb
         /// <summary>
         /// The behavior of the group's lights as its named value.
         /// </summary>
-        public FeatureOsGlb.GroupLightBehavior LightBehaviorGroup { get; set; }
+        public global::FeatureOsGlb.GroupLightBehavior LightBehaviorGroup { get; set; }
 
         /// <summary>
         /// The scene data; null when there is none.
