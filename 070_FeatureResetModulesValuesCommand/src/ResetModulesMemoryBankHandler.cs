@@ -8,17 +8,17 @@ using NetworkLayout;
 using Utility;
 using FeatureGenerics;
 
-internal class ResetModulesMemoryBankHandler : MemoryBankCommandBase {
-    public ResetModulesMemoryBankHandler(CommLayer.ICommunicationManager commManager) : base(commManager) {
+internal class ResetModulesValuesCommandApplicationScript : ResetModulesValuesCommandScript {
+    public ResetModulesValuesCommandApplicationScript(CommLayer.ICommunicationManager commManager) : base(commManager) {
     }
     public override System.Collections.Generic.List<ushort> UsedMemoryBanks() {
         return new System.Collections.Generic.List<ushort>(){(ushort)ConstantTable.kw(12)};
     }
-    protected override void HandleIntoSession(NetworkLayout.NetworkNode node) {
-        base.ReadMemoryBank((ushort)ConstantTable.kw(12), (byte)ConstantTable.kw(10), (byte)ConstantTable.kw(2), new System.Action<CommLayerInterface.CommunicationMessage>(ProcessResetModulesResponse), node);
+    protected override void ReadNodeValues(NetworkLayout.NetworkNode node) {
+        base.ReadMemoryBank((ushort)ConstantTable.kw(12), (byte)ConstantTable.kw(10), (byte)ConstantTable.kw(2), new System.Action<CommLayerInterface.CommunicationMessage>(SendMessage), node);
     }
 
-    protected override void WriteMemoryBankValues(byte[] values, NetworkLayout.NetworkNode node) {
+    protected override void WriteNodeValues(byte[] values, NetworkLayout.NetworkNode node) {
         // The write goes between unlock and lock and uses the same bank number that
         // UsedMemoryBanks reports, so all three calls must change together.
         base.UnlockMemoryBank((ushort)ConstantTable.kw(12), node);
@@ -26,7 +26,7 @@ internal class ResetModulesMemoryBankHandler : MemoryBankCommandBase {
         base.LockMemoryBank((ushort)ConstantTable.kw(12), node);
     }
 
-    protected override void ProcessResetModulesResponse(CommLayerInterface.CommunicationMessage message) {
+    protected override void SendMessage(CommLayerInterface.CommunicationMessage message) {
         bool IsValid = false;
         // Shifts bind tighter than |, so each byte is widened to uint and shifted before the four
         // are merged into one address; a reply shorter than the highest index throws.

@@ -29,13 +29,13 @@ abstract class ResetModulesValuesCommandScript : FeatureScript
         // Old rows are cleared before queuing, so a reader never sees values left over from an
         // earlier request.
         FeatureData[Utility.FeatureSet.ResetModulesValuesCommand.Values].Clear();
-        QueueAction(() => ReadNodeValues(node), Utility.FeatureSet.ResetModulesValuesCommand.Values, CommLayerInterface.ReadWriteStatus.READ, node);
+        QueueAction(() => ReadNodeValues(node), Utility.FeatureSet.ResetModulesValuesCommand.Values, CommLayerInterface.ReadWriteStatus.Read, node);
     }
 
     public void RequestWrite(byte[] values, NetworkNode node)
     {
         FeatureData[Utility.FeatureSet.ResetModulesValuesCommand.Values].Clear();
-        QueueAction(() => WriteNodeValues(values, node), Utility.FeatureSet.ResetModulesValuesCommand.Values, CommLayerInterface.ReadWriteStatus.WRITE, node);
+        QueueAction(() => WriteNodeValues(values, node), Utility.FeatureSet.ResetModulesValuesCommand.Values, CommLayerInterface.ReadWriteStatus.Write, node);
     }
 
     #region IMPLEMENTATION METHODS
