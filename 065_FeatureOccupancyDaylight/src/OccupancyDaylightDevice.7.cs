@@ -3,7 +3,7 @@ using CommLayerInterface;
 using NetworkLayout;
 using System.Data;
 using System.Collections.Concurrent;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
 internal class OccupancyDaylightDevice : OccupancySensor
 {
@@ -23,26 +23,26 @@ internal class OccupancyDaylightDevice : OccupancySensor
     {
         // Clearing first leaves the table empty until the queued read adds its one row.
         FeatureData[OccupancyDaylight.OccupancyMode].Clear();
-        QueueAction(() => ReadCurrentOccupancyMode(node), OccupancyDaylight.OccupancyMode, ReadWriteStatus.NotResolved, node);
+        QueueAction(() => ReadCurrentOccupancyMode(node), OccupancyDaylight.OccupancyMode, ReadWriteStatus.Read, node);
     }
 
     internal void QueueEcoLevelRead(NetworkNode node)
     {
         FeatureData[OccupancyDaylight.EcoLevel].Clear();
-        QueueAction(() => ReadCurrentEcoLevel(node), OccupancyDaylight.EcoLevel, ReadWriteStatus.NotResolved, node);
+        QueueAction(() => ReadCurrentEcoLevel(node), OccupancyDaylight.EcoLevel, ReadWriteStatus.Read, node);
     }
 
     internal void QueueOccupancyWrite(byte occupancyMode, NetworkNode node)
     {
         // A write also empties the table, so no value shows until the next read.
         FeatureData[OccupancyDaylight.OccupancyMode].Clear();
-        QueueAction(() => SetOccupancyMode(occupancyMode, node), OccupancyDaylight.OccupancyMode, ReadWriteStatus.NotResolved, node);
+        QueueAction(() => SetOccupancyMode(occupancyMode, node), OccupancyDaylight.OccupancyMode, ReadWriteStatus.Write, node);
     }
 
     internal void QueueEcoLevelWrite(byte ecoLevel, NetworkNode node)
     {
         FeatureData[OccupancyDaylight.EcoLevel].Clear();
-        QueueAction(() => SetEcoLevel(ecoLevel, node), OccupancyDaylight.EcoLevel, ReadWriteStatus.NotResolved, node);
+        QueueAction(() => SetEcoLevel(ecoLevel, node), OccupancyDaylight.EcoLevel, ReadWriteStatus.Write, node);
     }
 
     private void ReadCurrentOccupancyMode(NetworkNode node)

@@ -9,6 +9,8 @@ using System.Collections.Generic;
 
 internal class OccupancySensor : OccupancyDaylightFeature
 {
+    private OccupancyDaylightData _occupancyDaylightData;
+
     internal OccupancySensor(ICommunicationManager commManager) : base(commManager)
     {
 	}
@@ -18,7 +20,7 @@ internal class OccupancySensor : OccupancyDaylightFeature
 		return new List<UInt16>() { (UInt16)ConstantTable.nq(13), (UInt16)ConstantTable.nq(14) };
 	}
 
-    protected override void __n5af0acca57065538ce20fc86(NetworkNode node)
+    protected override void OnReadFeatureData(NetworkNode node)
     {
 		// initialise data
 		this._occupancyDaylightData = new OccupancyDaylightData();
@@ -61,7 +63,7 @@ internal class OccupancySensor : OccupancyDaylightFeature
 		this.LockMemoryBank((UInt16)ConstantTable.nq(14), node);
 	}
 
-    protected override void __nd3bff2f46df9d97c71c9e1e2(CommunicationMessage message)
+    protected override void HandleMessage(CommunicationMessage message)
     {
 		UInt16 dc = message.DC;
 
