@@ -55,7 +55,7 @@ internal class ResistanceFeature : DimmerControllerRevised
         // Stale rows are cleared first, so the table only holds the result of this request once
         // its replies are parsed.
         FeatureData[FeatureSet.FenraraIndoor.Resistance].Clear();
-        QueueAction(new System.Action(() => ReadResistanceBanks(node)), FeatureSet.FenraraIndoor.Resistance, ReadWriteStatus.Read_Pending, node);
+        QueueAction(new System.Action(() => ReadResistanceBanks(node)), FeatureSet.FenraraIndoor.Resistance, ReadWriteStatus.Read, node);
     }
 
     internal void WriteResistance(int resistance, int betaValue, NetworkNode node)
@@ -69,7 +69,7 @@ internal class ResistanceFeature : DimmerControllerRevised
             throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, ResourceLookup.sy(27271), ResourceLookup.sy(27321)));
 
         FeatureData[FeatureSet.FenraraIndoor.Resistance].Clear();
-        QueueAction(new System.Action(() => WriteResistanceBanks(resistance, betaValue, node)), FeatureSet.FenraraIndoor.Resistance, ReadWriteStatus.Write_Pending, node);
+        QueueAction(new System.Action(() => WriteResistanceBanks(resistance, betaValue, node)), FeatureSet.FenraraIndoor.Resistance, ReadWriteStatus.Write, node);
     }
 
     private void ReadResistanceBanks(NetworkNode node)
@@ -167,13 +167,13 @@ internal class EnabledFeature : ResistanceFeature
     {
         // Clears old rows so a failed or pending read does not leave a previous state visible.
         FeatureData[FeatureSet.FenraraIndoor.Enabled].Rows.Clear();
-        QueueAction(new System.Action(() => ReadEnabledBank(node)), FeatureSet.FenraraIndoor.Enabled, ReadWriteStatus.Read_Pending, node);
+        QueueAction(new System.Action(() => ReadEnabledBank(node)), FeatureSet.FenraraIndoor.Enabled, ReadWriteStatus.Read, node);
     }
 
     internal void WriteEnabled(bool enabled, NetworkNode node)
     {
         FeatureData[FeatureSet.FenraraIndoor.Enabled].Rows.Clear();
-        QueueAction(new System.Action(() => WriteEnabledBank(enabled, node)), FeatureSet.FenraraIndoor.Enabled, ReadWriteStatus.Write_Pending, node);
+        QueueAction(new System.Action(() => WriteEnabledBank(enabled, node)), FeatureSet.FenraraIndoor.Enabled, ReadWriteStatus.Write, node);
     }
 
     private void ReadEnabledBank(NetworkNode node)

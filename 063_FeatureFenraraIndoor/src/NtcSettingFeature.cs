@@ -61,10 +61,10 @@ internal partial class NtcSettingFeature : EnabledFeature
 
         bitField.CopyTo(data, 0);
 
-        // The bank is locked for the write and unlocked afterwards; this order must be kept.
-        LockMemoryBank(0x1010, node);
-        WriteMemoryBank(0x1010, 0x00, data, node);
+        // The bank is unlocked for the write and locked again afterwards.
         UnlockMemoryBank(0x1010, node);
+        WriteMemoryBank(0x1010, 0x00, data, node);
+        LockMemoryBank(0x1010, node);
     }
 
     private void BitArrayComplete(CommunicationMessage message)

@@ -36,7 +36,7 @@ namespace FeatureFenraraIndoor
         public virtual FeatureViewModel GetViewModel(int featureVersion, string featureId, string readableName, object specialParametersObject = null)
         {
             return new FENRARAIndoorViewModel(FeatureSet.FenraraIndoor.FeatureId, FeatureSet.FenraraIndoor.ShortName,
-                FenraraIndoorScheduleValidator.ValidateModel, FenraraIndoorScheduleValidator.CorrectModel,
+                FenraraIndoorScheduleValidator.LightEngine_OnModelValidate, FenraraIndoorScheduleValidator.LightEngine_OnModelValueChanged,
                 featureVersion);
         }
 
