@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
 using CommLayer;
+using FeatureFenraraIndoor;
 using FeatureFenraraIndoor.Lite;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.ViewModel;
@@ -12,11 +13,9 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The FENRARA part through its lite script, data handler and view model directly. The outdoor plug-in, the
-	/// only one that builds, cannot make its view model: its Strings resource name is an undecoded ResourceLookup
-	/// entry ("27285.resources" is in no assembly). The lite plug-in is left out of the build and its script and
-	/// handler are internal, so they are made by reflection. The lite script keeps the enabled flag at location 17
-	/// of bank 207.6 (0xCF06).
+	/// The FENRARA part through the lite and indoor plug-ins that 072's FeaturePluginLoader loads. The lite script
+	/// keeps the enabled flag at location 17 of bank 207.6 (0xCF06). The indoor scripts' temperature, dim and
+	/// resistance banks come from an undecoded table or from no file; its NTC setting script reads bank 16.16.
 	/// </summary>
 	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureFenraraIndoorTests
@@ -24,25 +23,20 @@ namespace MultiOne.Tests
 		private const string Gear = "{ \"shortAddress\": 63, \"randomAddress\": \"0x63A0B0\", \"memoryBanks\": { \"207.6\": \"11 00 FF "
 			+ "00 00 00 00 00 00 00 00 00 00 00 00 00 00 01\" } }";
 
-		private static object Internal(string typeName, params object[] args)
-		{
-			Type type = typeof(FENRARALiteViewModel).Assembly.GetType(typeName, true);
-			return Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null);
-		}
-
 		[Fact]
 		public void TheEnabledFlagIsReadIntoTheViewModelAndAClearedFlagIsWrittenAsTheBankByte()
 		{
 			using (new DaliFeatureBus.Scope(Gear))
 			{
-				var model = new FENRARALiteViewModel(FeatureSet.FenraraLite.FeatureId, FeatureSet.FenraraLite.ShortName);
-				var handler = (FeatureDataHandlerBase)Internal("FenraraLiteDataHandler", model);
+				var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.FenraraLite.FeatureId);
+				var model = (FENRARALiteViewModel)plugin.GetViewModel(1);
+				FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
 				var read = new ManualResetEventSlim();
 				var written = new ManualResetEventSlim();
 				bool result = false;
 				handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); read.Set(); };
 				handler.FeatureDataWritten += (s, e) => { result = e.Result; written.Set(); };
-				handler.Script = (FeatureGenerics.Scripts.FeatureScript)Internal("FenraraLiteScript", CommunicationManager.Instance);
+				handler.Script = plugin.GetScript("MTPL_SET_FIRST_LEVELFAST_SECTOR", CommunicationManager.Instance);
 				handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(63);
 				handler.TempModel = (FeatureViewModel)model.Clone();
 
@@ -62,8 +56,10 @@ namespace MultiOne.Tests
 		[Fact]
 		public void SavedSettingsLoadIntoANewModelAndSettingsWithoutTheEnabledItemAreRefused()
 		{
-			var model = new FENRARALiteViewModel(FeatureSet.FenraraLite.FeatureId, FeatureSet.FenraraLite.ShortName) { FeatureEnabled = true };
-			var handler = (IFileDataHandler)Internal("FenraraLiteDataHandler", model);
+			var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.FenraraLite.FeatureId);
+			var model = (FENRARALiteViewModel)plugin.GetViewModel(1);
+			model.FeatureEnabled = true;
+			var handler = (IFileDataHandler)plugin.GetDataHandler(model);
 			var errors = new List<string>();
 			((FeatureDataHandlerBase)handler).ErrorMessage += (s, e) => errors.Add(e.Message);
 			FeatureData saved = handler.GetFeatureData(true);
@@ -74,6 +70,35 @@ namespace MultiOne.Tests
 			saved.ItemData.Remove(FeatureSet.FenraraLite.Enabled);
 			Assert.Null(handler.SetFeatureData(saved, true, true));
 			Assert.Single(errors);
+		}
+
+		[Fact]
+		public void TheIndoorNtcScriptReadsASingleSetBitAsItsSettingAndSeveralAsInvalid()
+		{
+			Assert.Equal(NtcSetting.Ntc2, ReadNtcSetting("04 00 FF 00 00"));
+			Assert.Equal(NtcSetting.Invalid, ReadNtcSetting("03 00 FF 00"));
+		}
+
+		/// <summary>
+		/// The NTC setting the indoor plug-in's script reads from location 0 of bank 16.16 (0x1010), which on
+		/// the stand-in is the bank's first byte. The indoor view model cannot be made (its Strings resource
+		/// name is an undecoded ResourceLookup entry), so the script's internal read is called by reflection.
+		/// </summary>
+		private static NtcSetting ReadNtcSetting(string bank)
+		{
+			using (new DaliFeatureBus.Scope("{ \"shortAddress\": 62, \"randomAddress\": \"0x620052\", \"memoryBanks\": { \"16.16\": \"" + bank + "\" } }"))
+			{
+				var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.FenraraIndoor.FeatureId);
+				var script = plugin.GetScript("MTPI_SET_LEDLIGHTENGINESENABLED", CommunicationManager.Instance);
+				var read = new ManualResetEventSlim();
+				bool result = false;
+				script.FeatureReceived += (s, e) => { result = e.Result; read.Set(); };
+
+				script.GetType().GetMethod("RefreshNode", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(script, new object[] { DaliFeatureBus.Driver(62) });
+				Assert.True(read.Wait(10000));
+				Assert.True(result);
+				return (NtcSetting)script.GetData(FeatureSet.FenraraIndoor.SelectedNtcSetting).Rows[0][0];
+			}
 		}
 	}
 }

@@ -10,10 +10,9 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The OWP part's password write, against the DALI stand-in. No concrete script or plug-in of the
-	/// part builds (OwpScriptV1/V2 are not in the tree, V3-V7 and FeatureOwp.cs are left out), so a
-	/// minimal subclass of the part's abstract OwpScript passes the password to the part's own
-	/// WritePasswordValues, on a bank this test chooses (the real bank is in the missing versions).
+	/// The OWP part. Its password write, against the DALI stand-in, through a minimal subclass of the part's
+	/// abstract OwpScript on a bank this test chooses (no file gives the OWP bank); and the rule the data handler
+	/// of the plug-in that 072's FeaturePluginLoader loads applies to the protected functions a device reports.
 	/// </summary>
 	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureOwpTests
@@ -50,6 +49,25 @@ namespace MultiOne.Tests
 				Assert.Throws<ArgumentException>(() => new PasswordScript().WritePassword(new byte[] { 1, 2, 3 }, DaliFeatureBus.Driver(41), true));
 				Assert.Equal(new byte[] { 0xFF, 0x12, 0x34, 0x56, 0x78 }, DaliFeatureBus.ReadBank(DaliFeatureBus.Driver(41), 0x5200, 2, 5));
 			}
+		}
+
+		[Fact]
+		public void TheFunctionsADeviceReportsAreSelectedInTheModelAndTheOthersCleared()
+		{
+			var plugin = FeaturesHandlerTests.LoadedPlugin(Utility.FeatureSet.Owp.FeatureId);
+			var model = (OwpViewModel)plugin.GetViewModel(3);
+			model.Features.Add(new OwpFeature("A", true));
+			model.Features.Add(new OwpFeature("B"));
+			var handler = plugin.GetDataHandler(model);
+			handler.Script = plugin.GetScript("10423", CommunicationManager.Instance);
+			handler.TempModel = (FeatureGenerics.ViewModel.FeatureViewModel)model.Clone();
+
+			handler.Script.GetData(Utility.FeatureSet.Owp.EnabledFeatures).Rows.Add(new List<string> { "B" });
+			handler.HandleFeatureDataReceived(Utility.FeatureSet.Owp.EnabledFeatures);
+
+			var read = (OwpViewModelData)handler.TempModel;
+			Assert.False(read.Features[0].Selected);
+			Assert.True(read.Features[1].Selected);
 		}
 	}
 }

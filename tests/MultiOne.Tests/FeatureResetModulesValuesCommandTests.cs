@@ -5,8 +5,8 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The reset-modules part's validation only: its plug-in, script and data handler do not build
-	/// (left out of its csproj), so nothing of it reaches a driver; its view model holds the rule.
+	/// The reset-modules part: its view model's rule, and the rule the data handler of the plug-in that 072's
+	/// FeaturePluginLoader loads applies to read values (the script's bank and offsets are an undecoded table).
 	/// </summary>
 	public class FeatureResetModulesValuesCommandTests
 	{
@@ -26,6 +26,23 @@ namespace MultiOne.Tests
 			model.SetLampUpTime.Value = -1;
 			model.Validate();
 			Assert.False(model.IsValid);
+		}
+
+		[Fact]
+		public void TheLampUpTimeTheDeviceHoldsInSecondsIsReadAsWholeHours()
+		{
+			var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.ResetModulesValuesCommand.FeatureId);
+			var model = (ResetModulesValuesCommandViewModel)plugin.GetViewModel(1);
+			var handler = plugin.GetDataHandler(model);
+			handler.Script = plugin.GetScript("Application", CommLayer.CommunicationManager.Instance);
+			handler.TempModel = (FeatureGenerics.ViewModel.FeatureViewModel)model.Clone();
+
+			handler.Script.GetData(FeatureSet.ResetModulesValuesCommand.Values).Rows.Add(5400u, true);
+			handler.HandleFeatureDataReceived(FeatureSet.ResetModulesValuesCommand.Values);
+
+			var read = (ResetModulesValuesCommandViewModelData)handler.TempModel;
+			Assert.Equal(1, read.SetLampUpTime.Value);
+			Assert.True(read.ResetEnabled.Value);
 		}
 	}
 }
