@@ -29,6 +29,15 @@ namespace LordeMex
       _otherControls = otherControls;
     }
 
+    // What the status setters of ZentevikDali102MCControl give the decorator besides its message.
+    public System.Drawing.Image StatusImage { get; set; }
+
+    public bool Visible { get; set; }
+
+    public ImagePosition StatusImagePosition { get; set; }
+
+    public bool ShowMessage { get; set; }
+
     public string StatusMessage
     {
       get

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using LordeMex.Widgets;
 using Utility;
 using WidgetsResources = LordeMex.Properties.Resources;
 namespace LordeMex.Features

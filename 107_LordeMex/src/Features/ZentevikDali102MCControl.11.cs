@@ -1,11 +1,5 @@
 using System.Windows.Forms;
 using FeatureGenerics.Helpers;
-using ManyConsole.CommonNamespace;
-using ZentevikProductParameters;
-using ZentevikSysFwResources;
-using ZentevikTransferFunctions;
-using LordeMex.Helpers;
-using LordeMex.Interfaces;
 using LordeMex.Properties;
 using Utility;
 using static Utility.Threading;

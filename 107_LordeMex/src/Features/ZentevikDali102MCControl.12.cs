@@ -1,4 +1,3 @@
-using LordeMex.Localization;
 using System;
 using System.Windows.Forms;
 

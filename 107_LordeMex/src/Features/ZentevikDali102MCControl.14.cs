@@ -3,8 +3,6 @@
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using Utility;
-using Zentevik;
-using ZentevikLanguages;
 #endregion
 
 namespace LordeMex.Features

@@ -1,9 +1,4 @@
 using System.Windows.Forms;
-using FeatureGenerics.DataHelpers;
-using FeatureGenerics.MVC;
-using FeatureGenerics.MVC.Dali;
-using FeatureGenerics.MVC.Features;
-using Languages.Config.Providers;
 using Utility;
 
 namespace LordeMex.Features
@@ -57,7 +52,7 @@ namespace LordeMex.Features
 	            if (_fadeRate != value)
 	            {
 		            _fadeRate = value;
-		            Threading.ExecuteAction(() => _decoratorFadeRate.Select(value), this);
+		            Threading.ExecuteAction(() => SelectComboBoxItem(cboFadeRate, value), this);
 	            }
             }
         }
@@ -77,7 +72,7 @@ namespace LordeMex.Features
 	            if (_fadeRate2 != value)
 	            {
 		            _fadeRate2 = value;
-		            Threading.ExecuteAction(() => _decoratorFadeRate_2.Select(value), this);
+		            Threading.ExecuteAction(() => SelectComboBoxItem(cboFadeRate2, value), this);
 	            }
             }
         }
@@ -97,7 +92,7 @@ namespace LordeMex.Features
 	            if (_fadeRate3 != value)
 	            {
 		            _fadeRate3 = value;
-		            Threading.ExecuteAction(() => _decoratorFadeRate_3.Select(value), this);
+		            Threading.ExecuteAction(() => SelectComboBoxItem(cboFadeRate3, value), this);
 	            }
             }
         }

@@ -5,7 +5,6 @@ using Languages;
 
 namespace LordeMex.Features
 {
-    [ComVisible(false)]
     public partial class ZentevikDali102MCControl : UserControl
     {
 	/// <summary>

@@ -1,4 +1,3 @@
-using Zentevik.Common;
 using System;
 using System.Windows.Automation;
 using System.Windows.Forms;

@@ -5,7 +5,6 @@ namespace LordeMex.Features
     using System.Threading;
     using System.Windows.Forms;
     
-    [ComVisible(false)]
     public partial class ZentevikDali102MCControl : UserControl
     {
         #region ZentevikDali102MC public interface

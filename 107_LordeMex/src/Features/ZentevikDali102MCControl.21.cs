@@ -3,7 +3,6 @@ using Utility;
 
 namespace LordeMex.Features
 {
-    [System.Runtime.InteropServices.ComVisible(false)]
     public partial class ZentevikDali102MCControl : UserControl
     {
         /// <summary>

@@ -1,14 +1,11 @@
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Controls.LightingControls;
 using FeatureGenerics;
-using LordeMex.Features.Zentevik;
 using Utility;
 
 namespace LordeMex.Features
 {
     // Disable COM Interop for this UserControl.
-    [System.Runtime.InteropServices.ComVisible(false)]
     public partial class ZentevikDali102MCControl : UserControl
     {
         /// <summary>
@@ -182,8 +179,10 @@ namespace LordeMex.Features
         {
             // This goes through InvokeIfRequired rather than VerifyForAccessOnUIThread, unlike the
             // properties above.
-            InvokeIfRequired(this, control =>
+            InvokeIfRequired(this, owner => InspectControl(owner, control =>
             {
+                // Every scene box takes the range; no field named nudPresent exists.
+                if (!(control is ZentevikNumericUpDown nudPresent) || !control.Name.StartsWith("nudScene")) return;
                 // Minimum is set before Maximum. If min is above the old Maximum, NumericUpDown
                 // raises Maximum to min, and the next line then sets the final value. If min is
                 // greater than max, NumericUpDown lowers Minimum to max, and the range collapses
@@ -191,7 +190,7 @@ namespace LordeMex.Features
                 // range.
                 nudPresent.Minimum = min;
                 nudPresent.Maximum = max;
-            });
+            }));
         }
 
         /// <summary>
@@ -202,7 +201,7 @@ namespace LordeMex.Features
         {
             // Each fade option box has its own method per channel. The dictionary entries supply
             // what the box lists.
-            PopulateComboBox(cboFadeTime, configurations);
+            Setup(cboFadeTime, configurations);
         }
 
         /// <summary>
@@ -211,7 +210,7 @@ namespace LordeMex.Features
         /// <param name="configurations">Dictionary containing the fade time 2 configurations.</param>
         public void FadeTime2Configurations(Dictionary<int, string> configurations)
         {
-            PopulateComboBox(cboFadeTime2, configurations);
+            Setup(cboFadeTime2, configurations);
         }
 
         /// <summary>
@@ -220,7 +219,7 @@ namespace LordeMex.Features
         /// <param name="configurations">Dictionary containing the fade time 3 configurations.</param>
         public void FadeTime3Configurations(Dictionary<int, string> configurations)
         {
-            PopulateComboBox(cboFadeTime3, configurations);
+            Setup(cboFadeTime3, configurations);
         }
 
         /// <summary>
@@ -229,7 +228,7 @@ namespace LordeMex.Features
         /// <param name="configurations">Dictionary containing the fade rate configurations.</param>
         public void FadeRateConfigurations(Dictionary<int, string> configurations)
         {
-            PopulateComboBox(cboFadeRate, configurations);
+            Setup(cboFadeRate, configurations);
         }
 
         /// <summary>
@@ -238,7 +237,7 @@ namespace LordeMex.Features
         /// <param name="configurations">Dictionary containing the fade rate 2 configurations.</param>
         public void FadeRate2Configurations(Dictionary<int, string> configurations)
         {
-            PopulateComboBox(cboFadeRate2, configurations);
+            Setup(cboFadeRate2, configurations);
         }
 
         /// <summary>
@@ -247,7 +246,7 @@ namespace LordeMex.Features
         /// <param name="configurations">Dictionary containing the fade rate 3 configurations.</param>
         public void FadeRate3Configurations(Dictionary<int, string> configurations)
         {
-            PopulateComboBox(cboFadeRate3, configurations);
+            Setup(cboFadeRate3, configurations);
         }
 
         /// <summary>
@@ -256,7 +255,7 @@ namespace LordeMex.Features
         /// <param name="configurations">Dictionary containing the fade time base configurations.</param>
         public void ExtendedFadeTimeBaseConfigurations(Dictionary<int, string> configurations)
         {
-            PopulateComboBox(cboExtendedFadeTimeBase, configurations);
+            Setup(cboExtendedFadeTimeBase, configurations);
         }
 
         /// <summary>
@@ -265,7 +264,7 @@ namespace LordeMex.Features
         /// <param name="configurations">Dictionary containing the fade time base 2 configurations.</param>
         public void ExtendedFadeTimeBase2Configurations(Dictionary<int, string> configurations)
         {
-            PopulateComboBox(cboExtendedFadeTimeBase2, configurations);
+            Setup(cboExtendedFadeTimeBase2, configurations);
         }
 
         /// <summary>
@@ -274,7 +273,7 @@ namespace LordeMex.Features
         /// <param name="configurations">Dictionary containing the extended fade time base 3 configurations.</param>
         public void ExtendedFadeTimeBase3Configurations(Dictionary<int, string> configurations)
         {
-            PopulateComboBox(cboExtendedFadeTimeBase3, configurations);
+            Setup(cboExtendedFadeTimeBase3, configurations);
         }
 
         /// <summary>
@@ -283,7 +282,7 @@ namespace LordeMex.Features
         /// <param name="configurations">Dictionary containing the extended fade time multiplier configurations.</param>
         public void ExtendedFadeTimeMuliplierConfigurations(Dictionary<int, string> configurations)
         {
-            PopulateComboBox(cboExtendedFadeTimeMultiplier, configurations);
+            Setup(cboExtendedFadeTimeMultiplier, configurations);
         }
 
         /// <summary>
@@ -292,7 +291,7 @@ namespace LordeMex.Features
         /// <param name="configurations">Dictionary containing the extended fade time multipliers 2 configurations.</param>
         public void ExtendedFadeTimeMuliplier2Configurations(Dictionary<int, string> configurations)
         {
-            PopulateComboBox(cboExtendedFadeTimeMultiplier2, configurations);
+            Setup(cboExtendedFadeTimeMultiplier2, configurations);
         }
 
         /// <summary>
@@ -301,7 +300,7 @@ namespace LordeMex.Features
         /// <param name="configurations">Dictionary containing the extended fade time multiplier 3 configurations.</param>
         public void ExtendedFadeTimeMuliplier3Configurations(Dictionary<int, string> configurations)
         {
-            PopulateComboBox(cboExtendedFadeTimeMultiplier3, configurations);
+            Setup(cboExtendedFadeTimeMultiplier3, configurations);
         }
 
         /// <summary>

@@ -86,7 +86,7 @@ namespace LordeMex.Features
 
 			// The delegate is copied to a local first, so a handler removed between the null check
 			// and the call cannot cause a NullReferenceException.
-			EventHandler handler = fqw;
+			EventHandler handler = ChangedPowerOnLevel;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -106,7 +106,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = fru;
+			EventHandler handler = ChangedPowerOnLevel3;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -136,7 +136,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frv;
+			EventHandler handler = ChangedSystemFailureLevel3;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -216,7 +216,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frm;
+			EventHandler handler = ChangedFadeTime2;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -246,7 +246,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frn;
+			EventHandler handler = ChangedFadeRate2;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -266,7 +266,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frc;
+			EventHandler handler = ChangedExtendedFadeTimeBase;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -276,7 +276,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = fro;
+			EventHandler handler = ChangedExtendedFadeTimeBase2;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -296,7 +296,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frd;
+			EventHandler handler = ChangedExtendedFadeTimeMultiplier;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -306,7 +306,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frp;
+			EventHandler handler = ChangedExtendedFadeTimeMultiplier2;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -326,7 +326,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = fre;
+			EventHandler handler = ChangedOperatingMode;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -336,7 +336,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frq;
+			EventHandler handler = ChangedOperatingMode2;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -356,7 +356,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frf;
+			EventHandler handler = ChangedShortAddress;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -366,7 +366,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frr;
+			EventHandler handler = ChangedShortAddress2;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -390,7 +390,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler< PropertyEventArgs > handler = frg;
+			EventHandler< PropertyEventArgs > handler = ChangedScenes;
 
 			if ( handler == null ) return;
 			handler( this, e );
@@ -400,7 +400,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler< PropertyEventArgs > handler = frs;
+			EventHandler< PropertyEventArgs > handler = ChangedScenes2;
 
 			if ( handler == null ) return;
 			handler( this, e );
@@ -433,7 +433,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler< PropertyEventArgs > handler = frt;
+			EventHandler< PropertyEventArgs > handler = ChangedGearGroups2;
 
 			if ( handler == null ) return;
 			handler( this, e );

@@ -1,13 +1,10 @@
 using System;
 using System.Windows.Forms;
-using Zentevik.Pct.Core.Attribute;
-using Zentevik.Pct.Core.Event;
 using LordeMex;
 using LordeMex.Languages;
 
 namespace LordeMex.Features
 {
-    [System.Runtime.InteropServices.ComVisible(false)]
     public partial class ZentevikDali102MCControl : System.Windows.Forms.UserControl
     {
         /// <summary>

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 namespace LordeMex.Features
 {
-	[System.Runtime.InteropServices.ComVisible(false)]
 	public partial class ZentevikDali102MCControl : UserControl
 	{
 		/// <summary>

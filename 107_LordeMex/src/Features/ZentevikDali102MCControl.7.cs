@@ -1,7 +1,6 @@
 #region Using directives
 using System;
 using System.Threading;
-using ZentevikD4iControlBoxUI;
 using System.Windows.Forms;
 #endregion
 

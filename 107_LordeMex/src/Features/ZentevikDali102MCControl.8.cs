@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using Utility;
-using LordeMex.Language;
-using FeatureGenerics.Features.Dali;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 

@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Zentevik.CommonUI;
-using Zentevik.CommonUI.Util;
-using ZentevikLanguages;
 using Utility;
 
 namespace LordeMex.Features

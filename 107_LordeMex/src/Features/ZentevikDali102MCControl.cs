@@ -1,8 +1,6 @@
 using FeatureGenerics;
 using System;
 using System.Windows.Forms;
-using Utility.EventBridging.Parameters;
-using Zentevik.MxD.Common;
 using NP = LordeMex.Properties.Resources;
 using LordeMex.Properties;
 using System.Runtime.InteropServices;
@@ -933,41 +931,6 @@ namespace LordeMex.Features
         private byte _scene8;
 
         /// <summary>
-        /// _scene9
-        /// </summary>
-        private byte _scene9;
-
-        /// <summary>
-        /// _scene10
-        /// </summary>
-        private byte _scene10;
-
-        /// <summary>
-        /// _scene11
-        /// </summary>
-        private byte _scene11;
-
-        /// <summary>
-        /// _scene12
-        /// </summary>
-        private byte _scene12;
-
-        /// <summary>
-        /// _scene13
-        /// </summary>
-        private byte _scene13;
-
-        /// <summary>
-        /// _scene14
-        /// </summary>
-        private byte _scene14;
-
-        /// <summary>
-        /// _scene15
-        /// </summary>
-        private byte _scene15;
-
-        /// <summary>
         /// _sceneStatus2
         /// </summary>
         private BorderStatus _sceneStatus2;
@@ -1023,36 +986,6 @@ namespace LordeMex.Features
         private byte _scene8_2;
 
         /// <summary>
-        /// _scene9_2
-        /// </summary>
-        private byte _scene9_2;
-
-        /// <summary>
-        /// _scene10_2
-        /// </summary>
-        private byte _scene10_2;
-
-        /// <summary>
-        /// _scene11_2
-        /// </summary>
-        private byte _scene11_2;
-
-        /// <summary>
-        /// _scene12_2
-        /// </summary>
-        private byte _scene12_2;
-
-        /// <summary>
-        /// _scene13_2
-        /// </summary>
-        private byte _scene13_2;
-
-        /// <summary>
-        /// _scene14_2
-        /// </summary>
-        private byte _scene14_2;
-
-        /// <summary>
         /// _scene15_2
         /// </summary>
         private byte _scene15_2;
@@ -1106,41 +1039,6 @@ namespace LordeMex.Features
         /// _scene7_3
         /// </summary>
         private byte _scene7_3;
-
-        /// <summary>
-        /// _scene8_3
-        /// </summary>
-        private byte _scene8_3;
-
-        /// <summary>
-        /// _scene9_3
-        /// </summary>
-        private byte _scene9_3;
-
-        /// <summary>
-        /// _scene10_3
-        /// </summary>
-        private byte _scene10_3;
-
-        /// <summary>
-        /// _scene11_3
-        /// </summary>
-        private byte _scene11_3;
-
-        /// <summary>
-        /// _scene12_3
-        /// </summary>
-        private byte _scene12_3;
-
-        /// <summary>
-        /// _scene13_3
-        /// </summary>
-        private byte _scene13_3;
-
-        /// <summary>
-        /// _scene14_3
-        /// </summary>
-        private byte _scene14_3;
 
         /// <summary>
         /// _scene15_3
@@ -1510,13 +1408,6 @@ namespace LordeMex.Features
         private ZentevikNumericUpDown nudScene6;
         private ZentevikNumericUpDown nudScene7;
         private ZentevikNumericUpDown nudScene8;
-        private ZentevikNumericUpDown nudScene9;
-        private ZentevikNumericUpDown nudScene10;
-        private ZentevikNumericUpDown nudScene11;
-        private ZentevikNumericUpDown nudScene12;
-        private ZentevikNumericUpDown nudScene13;
-        private ZentevikNumericUpDown nudScene14;
-        private ZentevikNumericUpDown nudScene15;
         /// <summary>
         /// This is scene 3 of the first channel, declared after scene 15. It still belongs with
         /// _scene3.
@@ -1582,12 +1473,6 @@ namespace LordeMex.Features
         private ZentevikNumericUpDown nudScene6_2;
         private ZentevikNumericUpDown nudScene7_2;
         private ZentevikNumericUpDown nudScene8_2;
-        private ZentevikNumericUpDown nudScene9_2;
-        private ZentevikNumericUpDown nudScene10_2;
-        private ZentevikNumericUpDown nudScene11_2;
-        private ZentevikNumericUpDown nudScene12_2;
-        private ZentevikNumericUpDown nudScene13_2;
-        private ZentevikNumericUpDown nudScene14_2;
         private ZentevikNumericUpDown nudScene15_2;
         /// <summary>
         /// This is scene 3 of the second channel, declared after scene 15 as on the first channel.
@@ -1653,13 +1538,6 @@ namespace LordeMex.Features
         private ZentevikNumericUpDown nudScene5_3;
         private ZentevikNumericUpDown nudScene6_3;
         private ZentevikNumericUpDown nudScene7_3;
-        private ZentevikNumericUpDown nudScene8_3;
-        private ZentevikNumericUpDown nudScene9_3;
-        private ZentevikNumericUpDown nudScene10_3;
-        private ZentevikNumericUpDown nudScene11_3;
-        private ZentevikNumericUpDown nudScene12_3;
-        private ZentevikNumericUpDown nudScene13_3;
-        private ZentevikNumericUpDown nudScene14_3;
         private ZentevikNumericUpDown nudScene15_3;
         /// <summary>
         /// This is scene 3 of the third channel, declared after scene 15 as on the other channels.
