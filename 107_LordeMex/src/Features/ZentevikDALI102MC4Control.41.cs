@@ -11,7 +11,6 @@ namespace LordeMex.Features
     /// A Windows Forms user control that provides functionality to view and/or change 
     /// gear properties and settings to a SZentevik DALI 102 Service Tester Module.
     /// </summary>
-    [ComVisible(false)]
     public partial class ZentevikDali102MC4Control : UserControl
     {
         /// <summary>
@@ -423,7 +422,7 @@ namespace LordeMex.Features
             // The hold flag is tested first so a suspended control reports nothing. The delegate
             // is then copied to a local so a subscriber removed between the null test and the call
             // cannot turn the call into a null dereference.
-            EventHandler handler = PowerOnLevelChangeRequested;
+            EventHandler handler = ChangedPowerOnLevel;
             // With no subscribers the request is silently ignored; nothing is stored for later
             // delivery.
             if (handler == null)   
@@ -448,7 +447,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = FadeTimeChangeRequested;
+            EventHandler handler = ChangedFadeTime;
             if (handler == null)   
                 return;
 
@@ -471,7 +470,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = FadeRateChangeRequested;
+            EventHandler handler = ChangedFadeRate;
             if (handler == null)   
                 return;
 
@@ -493,7 +492,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = ExtendedFadeTimeBaseChangeRequested;
+            EventHandler handler = ChangedExtendedFadeTimeBase;
             if (handler == null)   
                 return;
 
@@ -516,7 +515,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = ExtendedFadeTimeMultiplierChangeRequested;
+            EventHandler handler = ChangedExtendedFadeTimeMultiplier;
             if (handler == null)   
                 return;
 
@@ -538,7 +537,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = OperatingModeChangeRequested;
+            EventHandler handler = ChangedOperatingMode;
             if (handler == null)   
                 return;
 
@@ -560,7 +559,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = SystemFailureLevelChangeRequested;
+            EventHandler handler = ChangedSystemFailureLevel;
             if (handler == null)   
                 return;
 
@@ -582,7 +581,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = MinLevelChangeRequested;
+            EventHandler handler = ChangedMinLevel;
             if (handler == null)   
                 return;
 
@@ -604,7 +603,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = MaxLevelChangeRequested;
+            EventHandler handler = ChangedMaxLevel;
             if (handler == null)   
                 return;
 
@@ -626,7 +625,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = ShortAddressChangeRequested;
+            EventHandler handler = ChangedShortAddress;
             if (handler == null)   
                 return;
 
@@ -653,7 +652,7 @@ namespace LordeMex.Features
             // Unlike the other requests, the caller's arguments are passed through unchanged, so
             // subscribers receive whatever scene data the caller built; the hold flag still drops
             // it entirely while events are suspended.
-            var handler = ScenesChangeRequested;
+            var handler = ChangedScenes;
             if (handler == null)   
                 return;
 
@@ -676,7 +675,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = PowerOnLevelChangeRequested_2;
+            EventHandler handler = ChangedPowerOnLevel2;
             if (handler == null)   
                 return;
 
@@ -698,7 +697,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = FadeTimeChangeRequested_2;
+            EventHandler handler = ChangedFadeTime2;
             if (handler == null)   
                 return;
 
@@ -720,7 +719,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = FadeRateChangeRequested_2;
+            EventHandler handler = ChangedFadeRate2;
             if (handler == null)   
                 return;
 
@@ -742,7 +741,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = ExtendedFadeTimeBaseChangeRequested_2;
+            EventHandler handler = ChangedExtendedFadeTimeBase2;
             if (handler == null)   
                 return;
 
@@ -764,7 +763,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = ExtendedFadeTimeMultiplierChangeRequested_2;
+            EventHandler handler = ChangedExtendedFadeTimeMultiplier2;
             if (handler == null)   
                 return;
 
@@ -786,7 +785,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = OperatingModeChangeRequested_2;
+            EventHandler handler = emc;
             if (handler == null)   
                 return;
 
@@ -808,7 +807,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = SystemFailureLevelChangeRequested_2;
+            EventHandler handler = ChangedSystemFailureLevel2;
             if (handler == null)   
                 return;
 
@@ -830,7 +829,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = MinLevelChangeRequested_2;
+            EventHandler handler = ChangedMinLevel2;
             if (handler == null)   
                 return;
 
@@ -852,7 +851,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = MaxLevelChangeRequested_2;
+            EventHandler handler = ChangedMaxLevel2;
             if (handler == null)   
                 return;
 
@@ -874,7 +873,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = ShortAddressChangeRequested_2;
+            EventHandler handler = emd;
             if (handler == null)   
                 return;
 
@@ -900,7 +899,7 @@ namespace LordeMex.Features
 
             // Scene data for the second channel is forwarded as given, and dropped while events
             // are held.
-            var handler = ScenesChangeRequested_2;
+            var handler = eme;
             if (handler == null)   
                 return;
 
@@ -923,7 +922,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = PowerOnLevelChangeRequested_3;
+            EventHandler handler = emg;
             if (handler == null)   
                 return;
 
@@ -945,7 +944,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = FadeTimeChangeRequested_3;
+            EventHandler handler = ChangedFadeTime3;
             if (handler == null)   
                 return;
 
@@ -967,7 +966,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = FadeRateChangeRequested_3;
+            EventHandler handler = ChangedFadeRate3;
             if (handler == null)   
                 return;
 
@@ -989,7 +988,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = ExtendedFadeTimeBaseChangeRequested_3;
+            EventHandler handler = _eventHandler0;
             if (handler == null)   
                 return;
 
@@ -1011,7 +1010,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = ExtendedFadeTimeMultiplierChangeRequested_3;
+            EventHandler handler = _eventHandler1;
             if (handler == null)   
                 return;
 
@@ -1033,7 +1032,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = OperatingModeChangeRequested_3;
+            EventHandler handler = _eventHandler2;
             if (handler == null)   
                 return;
 
@@ -1055,7 +1054,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = SystemFailureLevelChangeRequested_3;
+            EventHandler handler = ChangedSystemFailureLevel3;
             if (handler == null)   
                 return;
 
@@ -1077,7 +1076,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = MinLevelChangeRequested_3;
+            EventHandler handler = ChangedMinLevel3;
             if (handler == null)   
                 return;
 
@@ -1099,7 +1098,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = MaxLevelChangeRequested_3;
+            EventHandler handler = ChangedMaxLevel3;
             if (handler == null)   
                 return;
 
@@ -1121,7 +1120,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = ShortAddressChangeRequested_3;
+            EventHandler handler = _eventHandler3;
             if (handler == null)   
                 return;
 
@@ -1144,7 +1143,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = PowerOnLevelChangeRequested_4;
+            EventHandler handler = ems;
             if (handler == null)   
                 return;
 
@@ -1166,7 +1165,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = FadeTimeChangeRequested_4;
+            EventHandler handler = emw;
             if (handler == null)   
                 return;
 
@@ -1188,7 +1187,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = FadeRateChangeRequested_4;
+            EventHandler handler = emx;
             if (handler == null)   
                 return;
 
@@ -1210,7 +1209,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = ExtendedFadeTimeBaseChangeRequested_4;
+            EventHandler handler = emy;
             if (handler == null)   
                 return;
 
@@ -1232,7 +1231,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = ExtendedFadeTimeMultiplierChangeRequested_4;
+            EventHandler handler = emz;
             if (handler == null)   
                 return;
 
@@ -1254,7 +1253,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = OperatingModeChangeRequested_4;
+            EventHandler handler = ena;
             if (handler == null)   
                 return;
 
@@ -1276,7 +1275,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = SystemFailureLevelChangeRequested_4;
+            EventHandler handler = emt;
             if (handler == null)   
                 return;
 
@@ -1298,7 +1297,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = MinLevelChangeRequested_4;
+            EventHandler handler = emu;
             if (handler == null)   
                 return;
 
@@ -1320,7 +1319,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = MaxLevelChangeRequested_4;
+            EventHandler handler = emv;
             if (handler == null)   
                 return;
 
@@ -1342,7 +1341,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = ShortAddressChangeRequested_4;
+            EventHandler handler = enb;
             if (handler == null)   
                 return;
 

@@ -1,7 +1,3 @@
-using Components;
-using ZentevikIcons;
-using Shared;
-using Shared.Shared;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -9,7 +5,6 @@ using Utility;
 
 namespace LordeMex.Features
 {
-	[ComVisible(false)]
 	public partial class ZentevikDali102MC4Control : UserControl
 	{
 		public event EventHandler ChangedShortAddress4

@@ -1,4 +1,3 @@
-using LordeMex.Features.Dali102Warnings;
 using Utility;
 using System.Windows.Forms;
 

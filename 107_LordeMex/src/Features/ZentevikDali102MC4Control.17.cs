@@ -1,15 +1,5 @@
-using Common;
-using Common.Helpers;
-using Common.Iface.Entities;
-using Common.Iface.Other;
-using FeatureConstants.ZentevikDali102MC4;
-using ZentevikFunctionControl;
-using ZentevikUiInterface.Widgets;
-using ReadModelService.Iface.WCF;
 using System.Windows.Forms;
 using Utility;
-using WCFHelpers;
-using WCFServices;
 
 namespace LordeMex.Features
 {

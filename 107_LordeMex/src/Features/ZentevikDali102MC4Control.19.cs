@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using Languages;
 using Utility;
-using FundamentalTypes;
 
 namespace LordeMex.Features
 {

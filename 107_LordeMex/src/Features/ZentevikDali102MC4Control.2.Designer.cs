@@ -7,7 +7,6 @@ using System.Resources;
 
 namespace LordeMex.Features
 {
-    [System.Runtime.InteropServices.ComVisible(false)]
     public partial class ZentevikDali102MC4Control : UserControl
     {
         private byte _scene9;

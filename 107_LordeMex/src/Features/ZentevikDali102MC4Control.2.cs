@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 namespace LordeMex.Features
 {
-    [ComVisible(false)]
     public partial class ZentevikDali102MC4Control : UserControl
     {
         /// <summary>

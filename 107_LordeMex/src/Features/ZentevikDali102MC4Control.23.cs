@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using FeatureGenerics;
-using Utility.Converters;
-using Utility.Fields.Bus;
 
 namespace LordeMex.Features
 {

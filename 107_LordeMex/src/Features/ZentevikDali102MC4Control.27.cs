@@ -1,7 +1,6 @@
 using FeatureGenerics;
 using System.Windows.Forms;
 using Utility;
-using Utility.Xml;
 
 namespace LordeMex.Features {
     /// <summary>Represents the ZentevikDali102MC4Control class.</summary>

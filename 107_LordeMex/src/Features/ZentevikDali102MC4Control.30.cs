@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Utility;
 using FeatureGenerics;
-using Language = Languages.Language;
 
 namespace LordeMex.Features
 {

@@ -1,7 +1,6 @@
 using UT = Utility.Threading;
 
 namespace LordeMex.Features {
-    [System.Runtime.InteropServices.ComVisible(false)]
     public partial class ZentevikDali102MC4Control : System.Windows.Forms.UserControl {
         /// <summary>
         /// Each SceneN_M property works the same way. Reads come from its numeric input. Writes go

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using FeatureGenerics.Abstract;
 
 using Languages;
 

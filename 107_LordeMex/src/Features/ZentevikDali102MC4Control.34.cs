@@ -1,4 +1,3 @@
-using ZentevikUILayoutControls;
 using System.Windows.Forms;
 
 namespace LordeMex.Features

@@ -1,5 +1,3 @@
-using CasaLumen.Languages;
-using CasaLumen.Utility;
 using FeatureGenerics;
 using System;
 using System.Drawing.Imaging;
@@ -7,7 +5,6 @@ using System.Windows.Forms;
 
 namespace LordeMex.Features
 {
-    [System.Runtime.InteropServices.ComVisible(false)]
     public partial class ZentevikDali102MC4Control : UserControl
     {
         public event EventHandler<PropertyEventArgs> ChangedScenes;

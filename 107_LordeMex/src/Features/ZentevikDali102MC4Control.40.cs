@@ -204,7 +204,7 @@ namespace LordeMex.Features
                 if (_configuringAllowed != value)
                 {
                     _configuringAllowed = value;
-                    Utility.Threading.ExecuteAction(() => chkGroup7_4.Enabled = value, this);
+                    Utility.Threading.ExecuteAction(() => panel1.Enabled = panel2.Enabled = panel3.Enabled = panel4.Enabled = value, this);
                 }
             }
         }

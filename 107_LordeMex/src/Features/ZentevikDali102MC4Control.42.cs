@@ -19,9 +19,9 @@ namespace LordeMex.Features
             if (!_holdEvents)
             {
                 // There may be no subscriber; nothing is raised then.
-                if (emq != null)
+                if (_eventHandler4 != null)
                 {
-                    emq(this, e);
+                    _eventHandler4(this, e);
                 }
             }
         }
@@ -41,9 +41,9 @@ namespace LordeMex.Features
         {
             if (!_holdEvents)
             {
-                if (elt != null)
+                if (ChangedGearGroups != null)
                 {
-                    elt(this, e);
+                    ChangedGearGroups(this, e);
                 }
             }
         }

@@ -2,8 +2,6 @@ using System.Windows.Forms;
 
 using Utility;
 using Languages;
-using DaliLib;
-using DaliLib.Utility;
 
 namespace LordeMex.Features
 {
@@ -11,7 +9,6 @@ namespace LordeMex.Features
 	#endregion Types
 
 
-	[System.Runtime.InteropServices.ComVisible(false)]
 	public partial class ZentevikDali102MC4Control : UserControl
 	{
 		#region Properties

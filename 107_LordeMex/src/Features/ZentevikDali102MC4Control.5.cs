@@ -4,7 +4,6 @@ using Utility;
 
 namespace LordeMex.Features
 {
-    [System.Runtime.InteropServices.ComVisible(false)]
     public partial class ZentevikDali102MC4Control : UserControl
     {
 

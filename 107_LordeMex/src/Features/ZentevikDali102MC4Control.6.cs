@@ -1,4 +1,3 @@
-using Zentevik.Interface;
 using System;
 using System.Windows.Forms;
 

@@ -7,7 +7,6 @@ using System.Resources;
 using System.Windows.Forms;
 using System.Windows;
 
-using Generics;
 using Languages;
 
 #endregion

@@ -8,7 +8,6 @@ namespace LordeMex.Features
     using System.Windows.Forms;
     using LordeMex;
 
-    [ComVisible(false)]
     public partial class ZentevikDali102MC4Control : UserControl
     {
         /// <summary>

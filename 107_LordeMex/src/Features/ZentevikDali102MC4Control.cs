@@ -420,7 +420,7 @@ namespace LordeMex.Features
         /// wider can be stored here.
         /// </summary>
         private byte _scene0, _scene1, _scene2, _scene3, _scene4, _scene5, _scene6, _scene7;
-        private byte _scene8, _scene9, _scene10, _scene11, _scene12, _scene13, _scene14, _scene15;
+        private byte _scene8, _scene13, _scene14, _scene15;
 
         #endregion Scenes
 
@@ -567,7 +567,7 @@ namespace LordeMex.Features
             _scene0_2, _scene1_2, _scene2_2, _scene3_2, _scene4_2, _scene5_2, _scene6_2, _scene7_2;
 
         private byte
-            _scene8_2, _scene9_2, _scene10_2, _scene11_2, _scene12_2, _scene13_2, _scene14_2, _scene15_2;
+            _scene8_2, _scene12_2, _scene13_2, _scene14_2, _scene15_2;
 
         #endregion Scenes
 
@@ -704,7 +704,7 @@ namespace LordeMex.Features
             _scene0_3, _scene1_3, _scene2_3, _scene3_3, _scene4_3, _scene5_3, _scene6_3, _scene7_3;
 
         private byte
-            _scene8_3, _scene9_3, _scene10_3, _scene11_3, _scene12_3, _scene13_3, _scene14_3, _scene15_3;
+            _scene8_3, _scene12_3, _scene13_3, _scene14_3, _scene15_3;
 
         #endregion Scenes
 
@@ -1025,10 +1025,6 @@ namespace LordeMex.Features
         private ZentevikNumericUpDown nudScene6;
         private ZentevikNumericUpDown nudScene7;
         private ZentevikNumericUpDown nudScene8;
-        private ZentevikNumericUpDown nudScene9;
-        private ZentevikNumericUpDown nudScene10;
-        private ZentevikNumericUpDown nudScene11;
-        private ZentevikNumericUpDown nudScene12;
         private ZentevikNumericUpDown nudScene13;
         private ZentevikNumericUpDown nudScene14;
         private ZentevikNumericUpDown nudScene15;
@@ -1081,9 +1077,6 @@ namespace LordeMex.Features
         private ZentevikNumericUpDown nudScene6_2;
         private ZentevikNumericUpDown nudScene7_2;
         private ZentevikNumericUpDown nudScene8_2;
-        private ZentevikNumericUpDown nudScene9_2;
-        private ZentevikNumericUpDown nudScene10_2;
-        private ZentevikNumericUpDown nudScene11_2;
         private ZentevikNumericUpDown nudScene12_2;
         private ZentevikNumericUpDown nudScene13_2;
         private ZentevikNumericUpDown nudScene14_2;
@@ -1147,9 +1140,6 @@ namespace LordeMex.Features
         private ZentevikNumericUpDown nudScene6_3;
         private ZentevikNumericUpDown nudScene7_3;
         private ZentevikNumericUpDown nudScene8_3;
-        private ZentevikNumericUpDown nudScene9_3;
-        private ZentevikNumericUpDown nudScene10_3;
-        private ZentevikNumericUpDown nudScene11_3;
         private ZentevikNumericUpDown nudScene12_3;
         private ZentevikNumericUpDown nudScene13_3;
         private ZentevikNumericUpDown nudScene14_3;

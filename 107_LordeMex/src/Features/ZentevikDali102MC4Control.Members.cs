@@ -1,0 +1,115 @@
+using System;
+using System.Windows.Forms;
+
+namespace LordeMex.Features
+{
+    /// <summary>
+    /// Members of ZentevikDali102MC4Control that the other pieces call but none of them holds.
+    /// </summary>
+    public partial class ZentevikDali102MC4Control
+    {
+        // Backing delegates of the events that .6, .9, .10 and .11 declare with their own add and
+        // remove; the raisers of .41 and .42 read them.
+        private EventHandler emc, emd, emg, ems, emt, emu, emv, emw, emx, emy, emz, ena, enb;
+        private EventHandler<PropertyEventArgs> eme, emf, emr, enc, end;
+
+        // Each piece guards its properties with a check of its own name; all of them refuse a
+        // disposed control, as VerifyObjectIsNotDisposed of .41 does.
+        private void AssertNotDisposed() => VerifyObjectIsNotDisposed();
+        private void AssertValid() => VerifyObjectIsNotDisposed();
+        private void CheckDisposed() => VerifyObjectIsNotDisposed();
+        private void CheckIsInitialized() => VerifyObjectIsNotDisposed();
+        private void CheckState() => VerifyObjectIsNotDisposed();
+        private void connected() => VerifyObjectIsNotDisposed();
+        private void EnforceInitializeComponent() => VerifyObjectIsNotDisposed();
+        private void EnforceNotDisposed() => VerifyObjectIsNotDisposed();
+        private void enf() => VerifyObjectIsNotDisposed();
+        private void EnsureCreated() => VerifyObjectIsNotDisposed();
+        private void EnsureDisposed() => VerifyObjectIsNotDisposed();
+        private void EnsureFeatureInfoLoaded() => VerifyObjectIsNotDisposed();
+        private void EnsureFeatureOnMainThread() => VerifyObjectIsNotDisposed();
+        private void ensureInit() => VerifyObjectIsNotDisposed();
+        private void EnsureInitialized() => VerifyObjectIsNotDisposed();
+        private void ensureProperlyInitialized() => VerifyObjectIsNotDisposed();
+        private void IsBusy() => VerifyObjectIsNotDisposed();
+        private void ValidateInitialized() => VerifyObjectIsNotDisposed();
+        private void VerifyNotDisposed() => VerifyObjectIsNotDisposed();
+        private void VerifyState() => VerifyObjectIsNotDisposed();
+        private void _ThreadOperationStart() => VerifyObjectIsNotDisposed();
+        private void AssertGuiThread() => VerifyObjectIsNotDisposed();
+        private ZentevikDali102MC4Control Enforcer => this;
+
+        private void ExecuteAction(Action action) => Utility.Threading.ExecuteAction(action, this);
+            // The slider and numeric handlers of .42 tell the host through the raisers of .41: a
+        // change (Update*) and a committed edit (Apply*) alike.
+        private void UpdatePowerOnLevel() => OnPowerOnLevelChangeRequested();
+        private void UpdatePowerOnLevel2() => OnPowerOnLevelChangeRequested_2();
+        private void UpdatePowerOnLevel3() => OnPowerOnLevelChangeRequested_3();
+        private void UpdatePowerOnLevel4() => OnPowerOnLevelChangeRequested_4();
+        private void UpdateSystemFailureLevel() => OnSystemFailureLevelChangeRequested();
+        private void UpdateSystemFailureLevel2() => OnSystemFailureLevelChangeRequested_2();
+        private void UpdateSystemFailureLevel3() => OnSystemFailureLevelChangeRequested_3();
+        private void UpdateSystemFailureLevel4() => OnSystemFailureLevelChangeRequested_4();
+        private void UpdateOperatingMode() => OnOperatingModeChangeRequested();
+        private void UpdateOperatingMode2() => OnOperatingModeChangeRequested_2();
+        private void UpdateOperatingMode3() => OnOperatingModeChangeRequested_3();
+        private void UpdateOperatingMode4() => OnOperatingModeChangeRequested_4();
+        private void UpdateShortAddress() => OnShortAddressChangeRequested();
+        private void UpdateShortAddress2() => OnShortAddressChangeRequested_2();
+        private void UpdateShortAddress3() => OnShortAddressChangeRequested_3();
+        private void UpdateShortAddress4() => OnShortAddressChangeRequested_4();
+        private void ApplyPowerOnLevel() => OnPowerOnLevelChangeRequested();
+        private void ApplyPowerOnLevel2() => OnPowerOnLevelChangeRequested_2();
+        private void ApplyPowerOnLevel3() => OnPowerOnLevelChangeRequested_3();
+        private void ApplyPowerOnLevel4() => OnPowerOnLevelChangeRequested_4();
+        private void ApplySystemFailureLevel() => OnSystemFailureLevelChangeRequested();
+        private void ApplySystemFailureLevel2() => OnSystemFailureLevelChangeRequested_2();
+        private void ApplySystemFailureLevel3() => OnSystemFailureLevelChangeRequested_3();
+        private void ApplySystemFailureLevel4() => OnSystemFailureLevelChangeRequested_4();
+        private void ApplyOperatingMode() => OnOperatingModeChangeRequested();
+        private void ApplyOperatingMode2() => OnOperatingModeChangeRequested_2();
+        private void ApplyOperatingMode3() => OnOperatingModeChangeRequested_3();
+        private void ApplyOperatingMode4() => OnOperatingModeChangeRequested_4();
+        private void ApplyShortAddress() => OnShortAddressChangeRequested();
+        private void ApplyShortAddress2() => OnShortAddressChangeRequested_2();
+        private void ApplyShortAddress3() => OnShortAddressChangeRequested_3();
+        private void ApplyShortAddress4() => OnShortAddressChangeRequested_4();
+        private void OperatingModeValueChange() => OnOperatingModeChangeRequested();
+        private void OperatingModeValueChange2() => OnOperatingModeChangeRequested_2();
+        private void OperatingModeValueChange3() => OnOperatingModeChangeRequested_3();
+        private void OperatingModeValueChange4() => OnOperatingModeChangeRequested_4();
+        private void ShortAddressValueChange() => OnShortAddressChangeRequested();
+        private void ShortAddressValueChange2() => OnShortAddressChangeRequested_2();
+        private void ShortAddressValueChange3() => OnShortAddressChangeRequested_3();
+        private void ShortAddressValueChange4() => OnShortAddressChangeRequested_4();
+        private void OnNumericValueChanged(PropertyEventArgs e) => OnScenesChangeRequested(e);
+        private void OnNumericValueChanged2(PropertyEventArgs e) => OnScenesChangeRequested_2(e);
+
+        /// <summary>
+        /// A level slider with a MASK box can be moved only while its box is clear.
+        /// </summary>
+        private void ChangeControlsEnabledState()
+        {
+            slPowerOnLevel.Enabled = !chkPowerOnLevel.Checked;
+            slPowerOnSlider2.Enabled = !chkPowerOnLevel2.Checked;
+            slPowerOnSlider3.Enabled = !chkPowerOnLevel3.Checked;
+            slPowerOnSlider4.Enabled = !chkPowerOnLevel4.Checked;
+            slSystemFailureLevel.Enabled = !chkSystemFailureLevel.Checked;
+            slSystemFailureLevel2.Enabled = !chkSystemFailureLevel2.Checked;
+            slSystemFailureLevel3.Enabled = !chkSystemFailureLevel3.Checked;
+            slSystemFailureLevel4.Enabled = !chkSystemFailureLevel4.Checked;
+        }
+
+        // The setters of .23 store the value, then apply the stored value here.
+        private void ApplyFadeTime() => SetComboBoxValue(cboFadeTime, _fadeTime);
+        private void ApplyFadeTime2() => SetComboBoxValue(cboFadeTime2, _fadeTime2);
+        private void ApplyFadeTime3() => SetComboBoxValue(cboFadeTime3, _fadeTime3);
+        private void ApplyShortAddressStatus2() => nudShortAddress2.WidgetStatus = _shortAddressStatus2;
+        private void ApplyShortAddressStatus3() => nudShortAddress3.WidgetStatus = _shortAddressStatus3;
+        private void ApplyShortAddressStatus4() => nudShortAddress4.WidgetStatus = _shortAddressStatus4;
+        private void ApplyShortAddressStatusMessage() => _decoratorShortAddress.StatusMessage = _shortAddressStatusMessage;
+        private void ApplyShortAddressStatusMessage2() => _decoratorShortAddress_2.StatusMessage = _shortAddressStatusMessage2;
+        private void ApplyShortAddressStatusMessage3() => _decoratorShortAddress_3.StatusMessage = _shortAddressStatusMessage3;
+        private void ApplyShortAddressStatusMessage4() => _decoratorShortAddress_4.StatusMessage = _shortAddressStatusMessage4;
+    }
+}
