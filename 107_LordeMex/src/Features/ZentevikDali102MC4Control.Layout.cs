@@ -1,6 +1,6 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
+using static LordeMex.Features.Dali102ChannelLayout;
 
 namespace LordeMex.Features
 {
@@ -66,19 +66,19 @@ namespace LordeMex.Features
             cboExtendedFadeTimeBase3 = Combo("cboExtendedFadeTimeBase3", (s, e) => OnExtendedFadeTimeBaseChangeRequested_3()); cboExtendedFadeTimeBase4 = Combo("cboExtendedFadeTimeBase4", (s, e) => OnExtendedFadeTimeBaseChangeRequested_4());
             cboExtendedFadeTimeMultiplier = Combo("cboExtendedFadeTimeMultiplier", (s, e) => OnExtendedFadeTimeMultiplierChangeRequested()); cboExtendedFadeTimeMultiplier2 = Combo("cboExtendedFadeTimeMultiplier2", (s, e) => OnExtendedFadeTimeMultiplierChangeRequested_2());
             cboExtendedFadeTimeMultiplier3 = Combo("cboExtendedFadeTimeMultiplier3", (s, e) => OnExtendedFadeTimeMultiplierChangeRequested_3()); cboExtendedFadeTimeMultiplier4 = Combo("cboExtendedFadeTimeMultiplier4", (s, e) => OnExtendedFadeTimeMultiplierChangeRequested_4());
-            nudOperatingMode = Numeric("nudOperatingMode", OperatingModeControl1_ValueChanged); nudOperatingMode2 = Numeric("nudOperatingMode2", OperatingModeControl2_ValueChanged);
-            nudOperatingMode3 = Numeric("nudOperatingMode3", OperatingModeControl3_ValueChanged); nudOperatingMode4 = Numeric("nudOperatingMode4", OperatingModeControl4_ValueChanged);
-            nudShortAddress = Numeric("nudShortAddress", ShortAddressControl_ValueChanged); nudShortAddress2 = Numeric("nudShortAddress2", ShortAddressControl2_ValueChanged);
-            nudShortAddress3 = Numeric("nudShortAddress3", ShortAddressControl3_ValueChanged); nudShortAddress4 = Numeric("nudShortAddress4", ShortAddressControl4_ValueChanged);
-            grpScenes = Box("grpScenes", "Scenes", s1, NumericUpDownValueChanged); grpScenes2 = Box("grpScenes2", "Scenes", s2, NumericUpDownValueChanged2);
-            grpScenes3 = Box("grpScenes3", "Scenes", s3, NumericUpDownValueChanged3); grpScenes4 = Box("grpScenes4", "Scenes", s4, NumericUpDownValueChanged4);
-            grpGearGroups = Box("grpGearGroups", "Gear groups", g1, CheckBoxCheckedChanged); grpGroups2 = Box("grpGroups2", "Gear groups", g2, CheckBoxCheckedChanged2);
-            grpGroups3 = Box("grpGroups3", "Gear groups", g3, CheckBoxCheckedChanged3); grpGroups4 = Box("grpGroups4", "Gear groups", g4, CheckBoxCheckedChanged4);
+            nudOperatingMode = Numeric("nudOperatingMode", NumericUpDownValidating, OperatingModeControl1_ValueChanged); nudOperatingMode2 = Numeric("nudOperatingMode2", NumericUpDownValidating, OperatingModeControl2_ValueChanged);
+            nudOperatingMode3 = Numeric("nudOperatingMode3", NumericUpDownValidating, OperatingModeControl3_ValueChanged); nudOperatingMode4 = Numeric("nudOperatingMode4", NumericUpDownValidating, OperatingModeControl4_ValueChanged);
+            nudShortAddress = Numeric("nudShortAddress", NumericUpDownValidating, ShortAddressControl_ValueChanged); nudShortAddress2 = Numeric("nudShortAddress2", NumericUpDownValidating, ShortAddressControl2_ValueChanged);
+            nudShortAddress3 = Numeric("nudShortAddress3", NumericUpDownValidating, ShortAddressControl3_ValueChanged); nudShortAddress4 = Numeric("nudShortAddress4", NumericUpDownValidating, ShortAddressControl4_ValueChanged);
+            grpScenes = Box("grpScenes", "Scenes", s1, NumericUpDownValidating, NumericUpDownValueChanged); grpScenes2 = Box("grpScenes2", "Scenes", s2, NumericUpDownValidating, NumericUpDownValueChanged2);
+            grpScenes3 = Box("grpScenes3", "Scenes", s3, NumericUpDownValidating, NumericUpDownValueChanged3); grpScenes4 = Box("grpScenes4", "Scenes", s4, NumericUpDownValidating, NumericUpDownValueChanged4);
+            grpGearGroups = Box("grpGearGroups", "Gear groups", g1, null, CheckBoxCheckedChanged); grpGroups2 = Box("grpGroups2", "Gear groups", g2, null, CheckBoxCheckedChanged2);
+            grpGroups3 = Box("grpGroups3", "Gear groups", g3, null, CheckBoxCheckedChanged3); grpGroups4 = Box("grpGroups4", "Gear groups", g4, null, CheckBoxCheckedChanged4);
 
-            groupBox1 = Channel(1, out panel1, slPowerOnLevel, chkPowerOnLevel, slSystemFailureLevel, chkSystemFailureLevel, slMaxLevel, slMinLevel, cboFadeTime, cboFadeRate, cboExtendedFadeTimeBase, cboExtendedFadeTimeMultiplier, nudOperatingMode, nudShortAddress, grpScenes, grpGearGroups);
-            groupBox2 = Channel(2, out panel2, slPowerOnSlider2, chkPowerOnLevel2, slSystemFailureLevel2, chkSystemFailureLevel2, slMaxLevel2, slMinLevel2, cboFadeTime2, cboFadeRate2, cboExtendedFadeTimeBase2, cboExtendedFadeTimeMultiplier2, nudOperatingMode2, nudShortAddress2, grpScenes2, grpGroups2);
-            groupBox3 = Channel(3, out panel3, slPowerOnSlider3, chkPowerOnLevel3, slSystemFailureLevel3, chkSystemFailureLevel3, slMaxLevel3, slMinLevel3, cboFadeTime3, cboFadeRate3, cboExtendedFadeTimeBase3, cboExtendedFadeTimeMultiplier3, nudOperatingMode3, nudShortAddress3, grpScenes3, grpGroups3);
-            groupBox4 = Channel(4, out panel4, slPowerOnSlider4, chkPowerOnLevel4, slSystemFailureLevel4, chkSystemFailureLevel4, slMaxLevel4, slMinLevel4, cboFadeTime4, cboFadeRate4, cboExtendedFadeTimeBase4, cboExtendedFadeTimeMultiplier4, nudOperatingMode4, nudShortAddress4, grpScenes4, grpGroups4);
+            groupBox1 = Channel(1, _configuringAllowed, out panel1, slPowerOnLevel, chkPowerOnLevel, slSystemFailureLevel, chkSystemFailureLevel, slMaxLevel, slMinLevel, cboFadeTime, cboFadeRate, cboExtendedFadeTimeBase, cboExtendedFadeTimeMultiplier, nudOperatingMode, nudShortAddress, grpScenes, grpGearGroups);
+            groupBox2 = Channel(2, _configuringAllowed, out panel2, slPowerOnSlider2, chkPowerOnLevel2, slSystemFailureLevel2, chkSystemFailureLevel2, slMaxLevel2, slMinLevel2, cboFadeTime2, cboFadeRate2, cboExtendedFadeTimeBase2, cboExtendedFadeTimeMultiplier2, nudOperatingMode2, nudShortAddress2, grpScenes2, grpGroups2);
+            groupBox3 = Channel(3, _configuringAllowed, out panel3, slPowerOnSlider3, chkPowerOnLevel3, slSystemFailureLevel3, chkSystemFailureLevel3, slMaxLevel3, slMinLevel3, cboFadeTime3, cboFadeRate3, cboExtendedFadeTimeBase3, cboExtendedFadeTimeMultiplier3, nudOperatingMode3, nudShortAddress3, grpScenes3, grpGroups3);
+            groupBox4 = Channel(4, _configuringAllowed, out panel4, slPowerOnSlider4, chkPowerOnLevel4, slSystemFailureLevel4, chkSystemFailureLevel4, slMaxLevel4, slMinLevel4, cboFadeTime4, cboFadeRate4, cboExtendedFadeTimeBase4, cboExtendedFadeTimeMultiplier4, nudOperatingMode4, nudShortAddress4, grpScenes4, grpGroups4);
             Controls.AddRange(new Control[] { groupBox4, groupBox3, groupBox2, groupBox1 });
 
             AutoScaleDimensions = new SizeF(6F, 13F);
@@ -88,107 +88,6 @@ namespace LordeMex.Features
             Name = "ZentevikDali102MC4Control";
             Size = new Size(700, 620);
             ResumeLayout(false);
-        }
-
-        private static ZentevikDali102Slider Slider(string name, EventHandler changed)
-        {
-            var slider = new ZentevikDali102Slider { Name = name, Dock = DockStyle.Fill };
-            slider.ValueChangedEvent += changed;
-            return slider;
-        }
-
-        private static ZentevikCheckBox Mask(string name, EventHandler changed)
-        {
-            var box = new ZentevikCheckBox { Name = name, LabelText = "MASK" };
-            box.CheckChangedEvent += changed;
-            return box;
-        }
-
-        private static ZentevikComboBox Combo(string name, EventHandler changed)
-        {
-            var combo = new ZentevikComboBox { Name = name, DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Fill };
-            combo.SelectedIndexChanged += changed;
-            return combo;
-        }
-
-        private ZentevikNumericUpDown Numeric(string name, EventHandler changed)
-        {
-            var numeric = new ZentevikNumericUpDown { Name = name, Maximum = 255 };
-            numeric.ValueChanged += changed;
-            numeric.Validating += NumericUpDownValidating;
-            return numeric;
-        }
-
-        private static ZentevikNumericUpDown[] Scenes(string suffix)
-        {
-            var scenes = new ZentevikNumericUpDown[16];
-            for (int i = 0; i < 16; i++) scenes[i] = new ZentevikNumericUpDown { Name = "nudScene" + i + suffix, Maximum = 255, Width = 50 };
-            return scenes;
-        }
-
-        private static ZentevikCheckBox[] Groups(string suffix)
-        {
-            var groups = new ZentevikCheckBox[16];
-            for (int i = 0; i < 16; i++) groups[i] = new ZentevikCheckBox { Name = "chkGroup" + i + suffix, LabelText = i.ToString(), Width = 50 };
-            return groups;
-        }
-
-        /// <summary>
-        /// A group box holding the sixteen scene or group widgets in two rows, each wired to the
-        /// channel's handler.
-        /// </summary>
-        private ZentevikGroupBox Box(string name, string text, Control[] items, EventHandler changed)
-        {
-            var table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 8, RowCount = 2 };
-            for (int i = 0; i < items.Length; i++)
-            {
-                if (items[i] is ZentevikNumericUpDown numeric)
-                {
-                    numeric.ValueChanged += changed;
-                    numeric.Validating += NumericUpDownValidating;
-                }
-                else
-                {
-                    ((ZentevikCheckBox)items[i]).CheckChangedEvent += changed;
-                }
-                table.Controls.Add(items[i], i % 8, i / 8);
-            }
-            var box = new ZentevikGroupBox { Name = name, Text = text, Dock = DockStyle.Fill, Height = 90 };
-            box.Controls.Add(table);
-            return box;
-        }
-
-        private GroupBox Channel(int channel, out Panel panel, Control powerOn, Control powerOnMask, Control systemFailure, Control systemFailureMask,
-            Control maxLevel, Control minLevel, Control fadeTime, Control fadeRate, Control extendedBase, Control extendedMultiplier,
-            Control operatingMode, Control shortAddress, Control scenes, Control groups)
-        {
-            var table = new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 3, RowCount = 9 };
-            table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 180F));
-            table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
-            table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
-            void Row(int row, string label, Control first, Control second)
-            {
-                table.Controls.Add(new ZentevikLabel { Text = label }, 0, row);
-                table.Controls.Add(first, 1, row);
-                if (second != null) table.Controls.Add(second, 2, row);
-            }
-            Row(0, "Power on level", powerOn, powerOnMask);
-            Row(1, "System failure level", systemFailure, systemFailureMask);
-            Row(2, "Max level", maxLevel, null);
-            Row(3, "Min level", minLevel, null);
-            Row(4, "Fade time / rate", fadeTime, fadeRate);
-            Row(5, "Extended fade time", extendedBase, extendedMultiplier);
-            Row(6, "Operating mode / short address", operatingMode, shortAddress);
-            table.Controls.Add(scenes, 0, 7);
-            table.SetColumnSpan(scenes, 3);
-            table.Controls.Add(groups, 0, 8);
-            table.SetColumnSpan(groups, 3);
-            // The channel is editable only while configuring is allowed (ConfiguringAllowed).
-            panel = new Panel { Dock = DockStyle.Fill, AutoSize = true, Enabled = _configuringAllowed };
-            panel.Controls.Add(table);
-            var box = new GroupBox { Text = "Channel " + channel, Dock = DockStyle.Top, AutoSize = true };
-            box.Controls.Add(panel);
-            return box;
         }
     }
 }
