@@ -89,5 +89,28 @@ namespace LordeMex.Features
         private void FireOnSystemFailureLevel3Changed() => OnBtnReadShortAddress3Click();
         private void FireOnItemCheckChanged(PropertyEventArgs e) => OnCheckBox2CheckedChanged(e);
         private void FireOnItemCheckStateChanged(PropertyEventArgs e) => OnCheckBox3CheckedChanged(e);
+
+        // The scenes that no piece holds, in the form of Scene8_3 of .18: reads come from the box,
+        // writes pass the cached field and go to the box on the UI thread.
+        public byte Scene2 { get { ThrowIfDisposed(); return (byte)nudScene2.Value; } set { ThrowIfDisposed(); if (_scene2 != value) { _scene2 = value; Threading.ExecuteAction(() => nudScene2.Value = value, this); } } }
+        public byte Scene3 { get { ThrowIfDisposed(); return (byte)nudScene3.Value; } set { ThrowIfDisposed(); if (_scene3 != value) { _scene3 = value; Threading.ExecuteAction(() => nudScene3.Value = value, this); } } }
+        public byte Scene4 { get { ThrowIfDisposed(); return (byte)nudScene4.Value; } set { ThrowIfDisposed(); if (_scene4 != value) { _scene4 = value; Threading.ExecuteAction(() => nudScene4.Value = value, this); } } }
+        public byte Scene5 { get { ThrowIfDisposed(); return (byte)nudScene5.Value; } set { ThrowIfDisposed(); if (_scene5 != value) { _scene5 = value; Threading.ExecuteAction(() => nudScene5.Value = value, this); } } }
+        public byte Scene6 { get { ThrowIfDisposed(); return (byte)nudScene6.Value; } set { ThrowIfDisposed(); if (_scene6 != value) { _scene6 = value; Threading.ExecuteAction(() => nudScene6.Value = value, this); } } }
+        public byte Scene7 { get { ThrowIfDisposed(); return (byte)nudScene7.Value; } set { ThrowIfDisposed(); if (_scene7 != value) { _scene7 = value; Threading.ExecuteAction(() => nudScene7.Value = value, this); } } }
+        public byte Scene8 { get { ThrowIfDisposed(); return (byte)nudScene8.Value; } set { ThrowIfDisposed(); if (_scene8 != value) { _scene8 = value; Threading.ExecuteAction(() => nudScene8.Value = value, this); } } }
+        public byte Scene2_2 { get { ThrowIfDisposed(); return (byte)nudScene2_2.Value; } set { ThrowIfDisposed(); if (_scene2_2 != value) { _scene2_2 = value; Threading.ExecuteAction(() => nudScene2_2.Value = value, this); } } }
+        public byte Scene3_2 { get { ThrowIfDisposed(); return (byte)nudScene3_2.Value; } set { ThrowIfDisposed(); if (_scene3_2 != value) { _scene3_2 = value; Threading.ExecuteAction(() => nudScene3_2.Value = value, this); } } }
+        public byte Scene4_2 { get { ThrowIfDisposed(); return (byte)nudScene4_2.Value; } set { ThrowIfDisposed(); if (_scene4_2 != value) { _scene4_2 = value; Threading.ExecuteAction(() => nudScene4_2.Value = value, this); } } }
+        public byte Scene5_2 { get { ThrowIfDisposed(); return (byte)nudScene5_2.Value; } set { ThrowIfDisposed(); if (_scene5_2 != value) { _scene5_2 = value; Threading.ExecuteAction(() => nudScene5_2.Value = value, this); } } }
+        public byte Scene6_2 { get { ThrowIfDisposed(); return (byte)nudScene6_2.Value; } set { ThrowIfDisposed(); if (_scene6_2 != value) { _scene6_2 = value; Threading.ExecuteAction(() => nudScene6_2.Value = value, this); } } }
+        public byte Scene7_2 { get { ThrowIfDisposed(); return (byte)nudScene7_2.Value; } set { ThrowIfDisposed(); if (_scene7_2 != value) { _scene7_2 = value; Threading.ExecuteAction(() => nudScene7_2.Value = value, this); } } }
+        public byte Scene8_2 { get { ThrowIfDisposed(); return (byte)nudScene8_2.Value; } set { ThrowIfDisposed(); if (_scene8_2 != value) { _scene8_2 = value; Threading.ExecuteAction(() => nudScene8_2.Value = value, this); } } }
+        public byte Scene2_3 { get { ThrowIfDisposed(); return (byte)nudScene2_3.Value; } set { ThrowIfDisposed(); if (_scene2_3 != value) { _scene2_3 = value; Threading.ExecuteAction(() => nudScene2_3.Value = value, this); } } }
+        public byte Scene3_3 { get { ThrowIfDisposed(); return (byte)nudScene3_3.Value; } set { ThrowIfDisposed(); if (_scene3_3 != value) { _scene3_3 = value; Threading.ExecuteAction(() => nudScene3_3.Value = value, this); } } }
+        public byte Scene4_3 { get { ThrowIfDisposed(); return (byte)nudScene4_3.Value; } set { ThrowIfDisposed(); if (_scene4_3 != value) { _scene4_3 = value; Threading.ExecuteAction(() => nudScene4_3.Value = value, this); } } }
+        public byte Scene5_3 { get { ThrowIfDisposed(); return (byte)nudScene5_3.Value; } set { ThrowIfDisposed(); if (_scene5_3 != value) { _scene5_3 = value; Threading.ExecuteAction(() => nudScene5_3.Value = value, this); } } }
+        public byte Scene6_3 { get { ThrowIfDisposed(); return (byte)nudScene6_3.Value; } set { ThrowIfDisposed(); if (_scene6_3 != value) { _scene6_3 = value; Threading.ExecuteAction(() => nudScene6_3.Value = value, this); } } }
+        public byte Scene7_3 { get { ThrowIfDisposed(); return (byte)nudScene7_3.Value; } set { ThrowIfDisposed(); if (_scene7_3 != value) { _scene7_3 = value; Threading.ExecuteAction(() => nudScene7_3.Value = value, this); } } }
     }
 }

@@ -1,9 +1,9 @@
 #region
 
-using MultiOne.Utility;
 using LordeMex.Features;
 using System;
 using System.Windows.Forms;
+using FeatureDali102;
 using FeatureDali102MC;
 
 #endregion
@@ -89,28 +89,28 @@ namespace MultiOne.Features.View
                 _controlMC3.SuspentEvents();
                 // Fade time and extended fade time base both take DefaultConfigurations. Fade rate
                 // and the extended multiplier each take their own list.
-                _controlMC3.FadeTimeConfigurations(Dali102MCViewModelDefaults.DefaultConfigurations);
-                _controlMC3.FadeRateConfigurations(Dali102MCViewModelDefaults.FadeRateConfigurations);
+                _controlMC3.FadeTimeConfigurations(Dali102ViewModelDefaults.DefaultConfigurations);
+                _controlMC3.FadeRateConfigurations(Dali102ViewModelDefaults.FadeRateConfigurations);
                 _controlMC3.ExtendedFadeTimeBaseConfigurations(
-                    Dali102MCViewModelDefaults.DefaultConfigurations);
+                    Dali102ViewModelDefaults.DefaultConfigurations);
                 _controlMC3.ExtendedFadeTimeMuliplierConfigurations(
-                    Dali102MCViewModelDefaults.ExtendedFadeTimeMultiplierConfigurations
+                    Dali102ViewModelDefaults.ExtendedFadeTimeMultiplierConfigurations
                 );
                 // Each channel gets the same four option lists as channel 1. A channel left out
                 // here would have empty fade choices.
-                _controlMC3.FadeTime2Configurations(Dali102MCViewModelDefaults.DefaultConfigurations);
-                _controlMC3.FadeRate2Configurations(Dali102MCViewModelDefaults.FadeRateConfigurations);
+                _controlMC3.FadeTime2Configurations(Dali102ViewModelDefaults.DefaultConfigurations);
+                _controlMC3.FadeRate2Configurations(Dali102ViewModelDefaults.FadeRateConfigurations);
                 _controlMC3.ExtendedFadeTimeBase2Configurations(
-                    Dali102MCViewModelDefaults.DefaultConfigurations);
+                    Dali102ViewModelDefaults.DefaultConfigurations);
                 _controlMC3.ExtendedFadeTimeMuliplier2Configurations(
-                    Dali102MCViewModelDefaults.ExtendedFadeTimeMultiplierConfigurations
+                    Dali102ViewModelDefaults.ExtendedFadeTimeMultiplierConfigurations
                 );
-                _controlMC3.FadeTime3Configurations(Dali102MCViewModelDefaults.DefaultConfigurations);
-                _controlMC3.FadeRate3Configurations(Dali102MCViewModelDefaults.FadeRateConfigurations);
+                _controlMC3.FadeTime3Configurations(Dali102ViewModelDefaults.DefaultConfigurations);
+                _controlMC3.FadeRate3Configurations(Dali102ViewModelDefaults.FadeRateConfigurations);
                 _controlMC3.ExtendedFadeTimeBase3Configurations(
-                    Dali102MCViewModelDefaults.DefaultConfigurations);
+                    Dali102ViewModelDefaults.DefaultConfigurations);
                 _controlMC3.ExtendedFadeTimeMuliplier3Configurations(
-                    Dali102MCViewModelDefaults.ExtendedFadeTimeMultiplierConfigurations
+                    Dali102ViewModelDefaults.ExtendedFadeTimeMultiplierConfigurations
                 );
                 // Events resume only after every channel's lists are set, so all configuration
                 // calls stay inside the bracket.
@@ -187,34 +187,34 @@ namespace MultiOne.Features.View
                 // This is the same suspend and resume bracket as in version 3, now covering four
                 // channels.
                 _controlMC4.SuspentEvents();
-                _controlMC4.FadeTimeConfigurations(Dali102MCViewModelDefaults.DefaultConfigurations);
-                _controlMC4.FadeRateConfigurations(Dali102MCViewModelDefaults.FadeRateConfigurations);
+                _controlMC4.FadeTimeConfigurations(Dali102ViewModelDefaults.DefaultConfigurations);
+                _controlMC4.FadeRateConfigurations(Dali102ViewModelDefaults.FadeRateConfigurations);
                 _controlMC4.ExtendedFadeTimeBaseConfigurations(
-                    Dali102MCViewModelDefaults.DefaultConfigurations);
+                    Dali102ViewModelDefaults.DefaultConfigurations);
                 _controlMC4.ExtendedFadeTimeMuliplierConfigurations(
-                    Dali102MCViewModelDefaults.ExtendedFadeTimeMultiplierConfigurations
+                    Dali102ViewModelDefaults.ExtendedFadeTimeMultiplierConfigurations
                 );
-                _controlMC4.FadeTime2Configurations(Dali102MCViewModelDefaults.DefaultConfigurations);
-                _controlMC4.FadeRate2Configurations(Dali102MCViewModelDefaults.FadeRateConfigurations);
+                _controlMC4.FadeTime2Configurations(Dali102ViewModelDefaults.DefaultConfigurations);
+                _controlMC4.FadeRate2Configurations(Dali102ViewModelDefaults.FadeRateConfigurations);
                 _controlMC4.ExtendedFadeTimeBase2Configurations(
-                    Dali102MCViewModelDefaults.DefaultConfigurations);
+                    Dali102ViewModelDefaults.DefaultConfigurations);
                 _controlMC4.ExtendedFadeTimeMuliplier2Configurations(
-                    Dali102MCViewModelDefaults.ExtendedFadeTimeMultiplierConfigurations
+                    Dali102ViewModelDefaults.ExtendedFadeTimeMultiplierConfigurations
                 );
-                _controlMC4.FadeTime3Configurations(Dali102MCViewModelDefaults.DefaultConfigurations);
-                _controlMC4.FadeRate3Configurations(Dali102MCViewModelDefaults.FadeRateConfigurations);
+                _controlMC4.FadeTime3Configurations(Dali102ViewModelDefaults.DefaultConfigurations);
+                _controlMC4.FadeRate3Configurations(Dali102ViewModelDefaults.FadeRateConfigurations);
                 _controlMC4.ExtendedFadeTimeBase3Configurations(
-                    Dali102MCViewModelDefaults.DefaultConfigurations);
+                    Dali102ViewModelDefaults.DefaultConfigurations);
                 _controlMC4.ExtendedFadeTimeMuliplier3Configurations(
-                    Dali102MCViewModelDefaults.ExtendedFadeTimeMultiplierConfigurations
+                    Dali102ViewModelDefaults.ExtendedFadeTimeMultiplierConfigurations
                 );
                 // Channel 4 gets the same option lists as the other channels.
-                _controlMC4.FadeTime4Configurations(Dali102MCViewModelDefaults.DefaultConfigurations);
-                _controlMC4.FadeRate4Configurations(Dali102MCViewModelDefaults.FadeRateConfigurations);
+                _controlMC4.FadeTime4Configurations(Dali102ViewModelDefaults.DefaultConfigurations);
+                _controlMC4.FadeRate4Configurations(Dali102ViewModelDefaults.FadeRateConfigurations);
                 _controlMC4.ExtendedFadeTimeBase4Configurations(
-                    Dali102MCViewModelDefaults.DefaultConfigurations);
+                    Dali102ViewModelDefaults.DefaultConfigurations);
                 _controlMC4.ExtendedFadeTimeMuliplier4Configurations(
-                    Dali102MCViewModelDefaults.ExtendedFadeTimeMultiplierConfigurations
+                    Dali102ViewModelDefaults.ExtendedFadeTimeMultiplierConfigurations
                 );
                 _controlMC4.ResumeEvents();
             }

@@ -1,12 +1,6 @@
 using FeatureDali102MC;
 using System.Windows.Forms;
-using MultiOne.ZentevikCore.Common;
-using MultiOne.LordeMex.Features;
-using MultiOne.LordeMex.Information;
 using PrivilegesWrapper;
-using FeaturesCommonNamespace.Scheduling;
-using FeatureGenerics.View;
-using TooltipWrapper;
 
 namespace MultiOne.Features.View
 {

@@ -1,5 +1,4 @@
 using FeatureDali102MC;
-using FeatureGenerics.View;
 using LordeMex.Features;
 using FeatureGenerics.ViewModel;
 
