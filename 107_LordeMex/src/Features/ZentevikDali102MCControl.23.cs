@@ -181,7 +181,7 @@ namespace LordeMex.Features
             // properties above.
             InvokeIfRequired(this, owner => InspectControl(owner, control =>
             {
-                // Every scene box takes the range; no field named nudPresent exists.
+                // Each scene box (nudScene0.., every channel) takes the range.
                 if (!(control is ZentevikNumericUpDown nudPresent) || !control.Name.StartsWith("nudScene")) return;
                 // Minimum is set before Maximum. If min is above the old Maximum, NumericUpDown
                 // raises Maximum to min, and the next line then sets the final value. If min is
