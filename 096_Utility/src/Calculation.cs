@@ -277,5 +277,37 @@ namespace Utility
             // always return false for a byte.
             return ((uint)(b & (1 << (position & 0x1F))) > 0U);
         }
+
+        /// <summary>
+        ///     Calculates the solar midnight, the point halfway between sunset and the next sunrise, of
+        ///     the night that begins on the date of <paramref name="midnight" />, as clock time of the
+        ///     given time zone (NOAA's approximation of the sun's declination and equation of time).
+        /// </summary>
+        /// <param name="latitude">Degrees, north positive.</param>
+        /// <param name="longitude">Degrees, east positive.</param>
+        /// <param name="timeZone">Hours from UTC.</param>
+        /// <param name="midnight">In: a date of the night's evening; out: the solar midnight.</param>
+        /// <param name="daylightSaving">True to add the hour of daylight saving time.</param>
+        /// <returns><c>false</c> when the sun does not set or does not rise on that day.</returns>
+        public static bool CalculateMidpoint(decimal latitude, decimal longitude, decimal timeZone, ref DateTime midnight, bool daylightSaving)
+        {
+            var date = midnight.Date;
+            var gamma = 2 * Math.PI / 365 * (date.DayOfYear - 1);
+            var equationOfTime = 229.18 * (0.000075 + 0.001868 * Math.Cos(gamma) - 0.032077 * Math.Sin(gamma)
+                                           - 0.014615 * Math.Cos(2 * gamma) - 0.040849 * Math.Sin(2 * gamma));
+            var declination = 0.006918 - 0.399912 * Math.Cos(gamma) + 0.070257 * Math.Sin(gamma) - 0.006758 * Math.Cos(2 * gamma)
+                              + 0.000907 * Math.Sin(2 * gamma) - 0.002697 * Math.Cos(3 * gamma) + 0.00148 * Math.Sin(3 * gamma);
+            var latitudeRadians = (double)latitude * Math.PI / 180;
+            var cosHourAngle = Math.Cos(90.833 * Math.PI / 180) / (Math.Cos(latitudeRadians) * Math.Cos(declination))
+                               - Math.Tan(latitudeRadians) * Math.Tan(declination);
+            if (cosHourAngle < -1 || cosHourAngle > 1)
+            {
+                return false;
+            }
+
+            var minutes = 24 * 60 - 4 * (double)longitude - equationOfTime + 60 * (double)timeZone + (daylightSaving ? 60 : 0);
+            midnight = date.AddMinutes(minutes);
+            return true;
+        }
     }
 }

@@ -7,6 +7,8 @@ using System.Globalization;
 internal static class NumericConstants
 {
     internal static int ltj(int key) { return key; }
+    internal static float mvf(int key) { return key; }
+    internal static double mvg(int key) { return key; }
 }
 
 /// <summary>Numbered strings of the widgets.</summary>

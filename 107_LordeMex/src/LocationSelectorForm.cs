@@ -29,14 +29,14 @@ internal partial class LocationSelectorForm : Form {
         this.InitializeToolTips();
         this.InitializeCoordinates();
         this.InitializeTimeZone();
-        this.SetDaylightSaving(viewModel.mde);
+        this.SetDaylightSaving(viewModel.IsActive);
         this.InitializeHemisphere();
-        // Captured before line 38 clears mdf, so that Cancel can set it again.
-        this._midnightShiftChanged = this.ViewModel.mdf;
-        if (this.ViewModel.mdf) {
-            this.lblMidnightValue.Text = this.ViewModel.mcv.ToString(CultureInfo.InvariantCulture);
-            this.ViewModel.mdf = false;
-            this.ViewModel.mdg = false;
+        // Captured before line 38 clears IsVisible, so that Cancel can set it again.
+        this._midnightShiftChanged = this.ViewModel.IsVisible;
+        if (this.ViewModel.IsVisible) {
+            this.lblMidnightValue.Text = this.ViewModel.Width.ToString(CultureInfo.InvariantCulture);
+            this.ViewModel.IsVisible = false;
+            this.ViewModel.IsEnabled = false;
         }
     }
 
@@ -67,7 +67,7 @@ internal partial class LocationSelectorForm : Form {
     private void InitializeHemisphere()
     {
         // Any value other than West shows East.
-        switch (this.ViewModel.mdh) {
+        switch (this.ViewModel.Facing) {
         case LocationViewModel.Hemisphere.West:
             this.radWest.Checked = true;
             break;
@@ -77,7 +77,7 @@ internal partial class LocationSelectorForm : Form {
         }
 
         // Any value other than North shows South.
-        switch (this.ViewModel.mdi) {
+        switch (this.ViewModel.LastDirection) {
         case LocationViewModel.Hemisphere.North:
             this.radNorth.Checked = true;
             break;
@@ -89,16 +89,16 @@ internal partial class LocationSelectorForm : Form {
 
     private void SetDaylightSaving(bool isChecked) => this.chkDayLightSaving.Checked = isChecked;
 
-    private void InitializeTimeZone() => this.tbTimeZone.Text = this.ViewModel.mcu.ToString(CultureInfo.InvariantCulture);
+    private void InitializeTimeZone() => this.tbTimeZone.Text = this.ViewModel.Amount.ToString(CultureInfo.InvariantCulture);
 
     private void InitializeCoordinates()
     {
-        this.tbLongtitudeDeg.Text = this.ViewModel.mcy.ToString(CultureInfo.InvariantCulture);
-        this.tbLongtitudeMin.Text = this.ViewModel.mcz.ToString(CultureInfo.InvariantCulture);
-        this.tbLongtitudeSec.Text = this.ViewModel.mda.ToString(CultureInfo.InvariantCulture);
-        this.tbLatitudeDeg.Text = this.ViewModel.mdb.ToString(CultureInfo.InvariantCulture);
-        this.tbLatitudeMin.Text = this.ViewModel.mdc.ToString(CultureInfo.InvariantCulture);
-        this.tbLatitudeSec.Text = this.ViewModel.mdd.ToString(CultureInfo.InvariantCulture);
+        this.tbLongtitudeDeg.Text = this.ViewModel.Total.ToString(CultureInfo.InvariantCulture);
+        this.tbLongtitudeMin.Text = this.ViewModel.Rate.ToString(CultureInfo.InvariantCulture);
+        this.tbLongtitudeSec.Text = this.ViewModel.Offset.ToString(CultureInfo.InvariantCulture);
+        this.tbLatitudeDeg.Text = this.ViewModel.Scale.ToString(CultureInfo.InvariantCulture);
+        this.tbLatitudeMin.Text = this.ViewModel.Speed.ToString(CultureInfo.InvariantCulture);
+        this.tbLatitudeSec.Text = this.ViewModel.Limit.ToString(CultureInfo.InvariantCulture);
     }
 
     private void InitializeToolTips()
@@ -137,7 +137,7 @@ internal partial class LocationSelectorForm : Form {
     {
         if (!this.ValidateInput()) return;
         // Set only after validation passes; Cancel sets it as well.
-        this.ViewModel.mdg = true;
+        this.ViewModel.IsEnabled = true;
         this.DialogResult = DialogResult.OK;
     }
 
@@ -187,15 +187,15 @@ internal partial class LocationSelectorForm : Form {
         if (!Calculation.CalculateMidpoint(latitude, longitude, timeZone, ref midnight, this.chkDayLightSaving.Checked)) {
             // On a failed calculation the label falls back to the last stored mcv, which is left
             // unchanged.
-            this.lblMidnightValue.Text = this.ViewModel.mcv.ToString(CultureInfo.InvariantCulture);
+            this.lblMidnightValue.Text = this.ViewModel.Width.ToString(CultureInfo.InvariantCulture);
             return;
         }
 
         // Shift is measured from a fixed reference midnight, not from the current date.
         var shift = midnight - this._referenceMidnight;
         // The int cast truncates toward zero: 90.6 minutes stores 90, and -90.6 stores -90.
-        this.ViewModel.mcv = (int)shift.TotalMinutes;
-        this.lblMidnightValue.Text = this.ViewModel.mcv.ToString(CultureInfo.InvariantCulture);
+        this.ViewModel.Width = (int)shift.TotalMinutes;
+        this.lblMidnightValue.Text = this.ViewModel.Width.ToString(CultureInfo.InvariantCulture);
     }
 
     private bool ValidateLongitude(out decimal locationLongitude, bool validating)
@@ -210,13 +210,13 @@ internal partial class LocationSelectorForm : Form {
         }
 
         // A West longitude leaves as a negative value, and East as positive.
-        if (this.ViewModel.mdh == LocationViewModel.Hemisphere.West) locationLongitude = -locationLongitude;
+        if (this.ViewModel.Facing == LocationViewModel.Hemisphere.West) locationLongitude = -locationLongitude;
         // With validating true, only the signed value comes out and the view model is left
         // untouched.
         if (validating) return true;
-        this.ViewModel.mcy = decimalDegrees.Degrees;
-        this.ViewModel.mcz = decimalDegrees.Minutes;
-        this.ViewModel.mda = decimalDegrees.Seconds;
+        this.ViewModel.Total = decimalDegrees.Degrees;
+        this.ViewModel.Rate = decimalDegrees.Minutes;
+        this.ViewModel.Offset = decimalDegrees.Seconds;
         return true;
     }
 
@@ -230,13 +230,13 @@ internal partial class LocationSelectorForm : Form {
             return false;
         }
 
-        if (this.ViewModel.mdi == LocationViewModel.Hemisphere.South) locationLatitude = -locationLatitude;
+        if (this.ViewModel.LastDirection == LocationViewModel.Hemisphere.South) locationLatitude = -locationLatitude;
 
         if (validating) return true;
 
-        this.ViewModel.mdb = decimalDegrees.Degrees;
-        this.ViewModel.mdc = decimalDegrees.Minutes;
-        this.ViewModel.mdd = decimalDegrees.Seconds;
+        this.ViewModel.Scale = decimalDegrees.Degrees;
+        this.ViewModel.Speed = decimalDegrees.Minutes;
+        this.ViewModel.Limit = decimalDegrees.Seconds;
         return true;
     }
 
@@ -245,7 +245,7 @@ internal partial class LocationSelectorForm : Form {
         timeZone = this.ParseTimeZone();
         if (timeZone > NumericConstants.ltj(18) || timeZone < NumericConstants.ltj(615)) { ZentevikMessageBox.Show(ZentevikDynadimmerStrings.mcd); } else
         {
-            if (validating == false) this.ViewModel.mcu = Convert.ToDecimal(timeZone);
+            if (validating == false) this.ViewModel.Amount = Convert.ToDecimal(timeZone);
             return true;
         }
 
@@ -263,6 +263,11 @@ internal partial class LocationSelectorForm : Form {
     private void DegreesKeyPress(object sender, KeyPressEventArgs e) => this.FilterKeyPress(e, new char[0]);
 
     private void MinutesSecondsKeyPress(object sender, KeyPressEventArgs e) => this.FilterKeyPress(e, new char[0]);
+
+    /// <summary>
+    /// A time zone may also hold a sign and a fraction of an hour.
+    /// </summary>
+    private void TimeZoneKeyPress(object sender, KeyPressEventArgs e) => this.FilterKeyPress(e, new[] { '-', '+', '.', ',' });
 
     private void TimeZoneValidating(object sender, CancelEventArgs e)
     {
@@ -340,31 +345,31 @@ internal partial class LocationSelectorForm : Form {
     private void DaylightSavingChanged(object sender, EventArgs e)
     {
         this.UpdateMidnightShift();
-        // The shift reads the check box directly, so it does not depend on mde being stored first.
-        this.ViewModel.mde = this.chkDayLightSaving.Checked;
+        // The shift reads the check box directly, so it does not depend on IsActive being stored first.
+        this.ViewModel.IsActive = this.chkDayLightSaving.Checked;
     }
 
     private void CancelButtonClick(object sender, EventArgs e)
     {
-        this.ViewModel.mdg = true;
-        // Sets mdf again only if it was set when the form opened, since the constructor cleared
+        this.ViewModel.IsEnabled = true;
+        // Sets IsVisible again only if it was set when the form opened, since the constructor cleared
         // it.
-        if (this._midnightShiftChanged) this.ViewModel.mdf = true;
+        if (this._midnightShiftChanged) this.ViewModel.IsVisible = true;
         this.DialogResult = DialogResult.Cancel;
     }
 
     private void DirectionChanged(object sender, EventArgs e)
     {
         if (this.radNorth.Checked) {
-            this.ViewModel.mdi = LocationViewModel.Hemisphere.North;
+            this.ViewModel.LastDirection = LocationViewModel.Hemisphere.North;
         } else if (this.radSouth.Checked) {
-            this.ViewModel.mdi = LocationViewModel.Hemisphere.South;
+            this.ViewModel.LastDirection = LocationViewModel.Hemisphere.South;
         }
 
         if (this.radEast.Checked) {
-            this.ViewModel.mdh = LocationViewModel.Hemisphere.East;
+            this.ViewModel.Facing = LocationViewModel.Hemisphere.East;
         } else if (this.radWest.Checked) {
-            this.ViewModel.mdh = LocationViewModel.Hemisphere.West;
+            this.ViewModel.Facing = LocationViewModel.Hemisphere.West;
         }
 
         // Runs after mdi and mdh are written, because the validators take the sign from the view

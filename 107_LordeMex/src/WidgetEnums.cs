@@ -49,6 +49,8 @@ namespace LordeMex
         Green = 37,
         Status2 = 38,
         LOST_FOCUS = 39,
+        NotSpecified = 40,
+        BackedOut = 41,
     }
 
     [ComVisible(false)]
@@ -103,6 +105,8 @@ namespace LordeMex
         Neither = 8,
         Fixed = 9,
         Neighbor = 10,
+        FirstPoint = 11,
+        LastPoint = 12,
     }
 
     [ComVisible(false)]

@@ -83,7 +83,7 @@ namespace LordeMex.Features
             this.lblDimLevel = new LordeMex.ZentevikLabel();
             this.lblWarning = new LordeMex.ZentevikLabel();
             this.warningPictureBox = new System.Windows.Forms.PictureBox();
-            this.graphNtcOnLedSet = new LordeMex.ZentevikNtcOnLedSetGraphControl();
+            this.graphNtcOnLedSet = new LordeMex.Features.ZentevikNtcOnLedSetGraphControl();
             this.tlpBaseLayout.SuspendLayout();
             this.tlpValues.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.warningPictureBox)).BeginInit();

@@ -1,6 +1,5 @@
 namespace LordeMex.Features
 {
-    using LordeMex.Shared;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
@@ -39,16 +38,18 @@ namespace LordeMex.Features
         {
             this.InitComponent();
 
+            // The range runs from the origin to the highest resistance and level. No file gives the
+            // tick sizes; a tenth of each range is used.
             this._graphControl = new GraphControl(
-                new PointF(MIN_X, MIN_Y),
-                new PointF(MIN_X, MAX_Y),
-                new PointF(MIN_X, MIN_Y),
-                new PointF(this._maxX, MAX_Y),
-                new PointF(MIN_X, MAX_Y),
-                new PointF(MIN_X, MIN_Y),
+                MIN_X,
+                this._maxX,
+                MIN_Y,
+                MAX_Y,
+                (this._maxX - MIN_X) / 10f,
+                (MAX_Y - MIN_Y) / 10f,
                 string.Empty,
-                "Helvetica, 6.75pt",
-                PlotStyle.LinesWithTics,
+                string.Empty,
+                PlotStyle.Plot,
                 false,
                 false,
                 ColorScheme.ZentevikGraphControlColors.DarkColor,
@@ -398,7 +399,7 @@ namespace LordeMex.Features
             dimPointMaxLevels.Properties.MaxX = this._maxX;
             dimPointMaxLevels.Properties.MoveDirection = this._dimLevelReadOnly ? Direction.Horizontal : Direction.Both;
             dimPointMaxLevels.Properties.MinY = this.MinDimLevel;
-            dimPointMaxLevels.Properties.LinkedYPoint = LinkedPoint.PreviousPoint;
+            dimPointMaxLevels.Properties.LinkedYPoint = LinkedPoint.Previous;
             dimPointMaxLevels.Properties.LinkedXPoint = LinkedPoint.FirstPoint;
             graphPoints.Add(dimPointMaxLevels);
 

@@ -80,6 +80,24 @@ namespace LordeMex.Properties {
         }
 
         /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap lxk {
+            get {
+                return ImageResource("lxk");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap warning {
+            get {
+                return ImageResource("warning");
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to DALI.
         /// </summary>
         internal static string PhySiteDimDriverInterfaceDALI {
