@@ -8,6 +8,8 @@ namespace LordeMex.Features
     {
         public ZentevikNtcOnLedSetControl()
         {
+            // The values exist before the sliders are made, whose change handlers compare them.
+            _fenraraValues = new FenraraValues(0, 0, 0, 0);
             InitializeComponent();
             _startDimDecorator = new ZentevikStatusDecorator(sliderStartDim);
             _stopDimDecorator = new ZentevikStatusDecorator(sliderStopDim);
