@@ -4,7 +4,6 @@ using System.Data;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using ResponsiveOffice;
 
 namespace LordeMex.Features
 {
@@ -25,7 +24,7 @@ namespace LordeMex.Features
         private readonly ToolTip _toolTip;
         private readonly List<ZentevikGroupBox> _comboView;
         private readonly List<ZentevikStatusDecorator> _combodecorators;
-        private LocationVM _locationVm;
+        private LocationViewModel _locationVm;
         private DataTable _values;
         private DataTable _valuesTwo;
         private bool _showTimeBased;
@@ -117,7 +116,7 @@ namespace LordeMex.Features
             _tableDecorator = new ZentevikStatusDecorator(zentevikGroupBox1Channel1);
             _tableDecorator2 = new ZentevikStatusDecorator(zentevikGroupBox2Channel2);
             _locationDecorator = new ZentevikStatusDecorator(locationGroupBox);
-            LocationViewModel = new LocationVM();
+            _locationVm = new LocationViewModel();
             // The decorator list starts empty here and is filled elsewhere.
             _combodecorators = new List<ZentevikStatusDecorator>();
             // The list order is the channel order: index 0 is channel 1 and index 1 is channel 2.

@@ -1,6 +1,4 @@
-using LordeMex.Controls;
 
-using Zentevik.Utility;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

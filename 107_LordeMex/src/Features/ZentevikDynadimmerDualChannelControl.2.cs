@@ -6,7 +6,6 @@ namespace LordeMex.Features
 {
     using System.Drawing;
     using Utility;
-    using ColorScheme = PctUIElements.ColorScheme;
 
     public partial class ZentevikDynadimmerDualChannelControl :
         UserControl,
@@ -39,7 +38,7 @@ namespace LordeMex.Features
             {
                 CheckDisposedStatus();
 
-                return LocationVm.MidnightLine;
+                return LocationVm.Width;
             }
             set
             {
@@ -64,7 +63,7 @@ namespace LordeMex.Features
 
                 Threading.ExecuteAction(state.ApplyMidnightValue, this);
 
-                LocationVm.MidnightLine = state.midnightLine;
+                LocationVm.Width = state.midnightLine;
 
                 OnMidnightLineChanged();
             }
@@ -347,17 +346,5 @@ namespace LordeMex.Features
             }
         }
         #endregion Properties
-
-        private sealed partial class MidnightLineState
-        {
-            /// <summary>
-            /// Carries the captured bounds and the clipped value between the separate actions run
-            /// by the setter.
-            /// </summary>
-            public ZentevikDynadimmerDualChannelControl Owner;
-            public decimal upDownMin;
-            public decimal upDownMax;
-            public int midnightLine;
-        }
     }
 }

@@ -1,9 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using LordeMex.Helpers;
-using LordeMex.SupportingWidgets;
-using LordeMex.ViewModels;
 using Utility;
 
 namespace LordeMex.Features

@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Languages;
-using FeatureGenericsProxys;
 using Utility;
 
 namespace LordeMex.Features
@@ -96,7 +94,7 @@ namespace LordeMex.Features
             // pictureBoxOverrideNote
             // 
             this.pictureBoxOverrideNote.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.pictureBoxOverrideNote.Image = global::Languages.Resources.ZentevikCharts_myActiveButton;
+            this.pictureBoxOverrideNote.Image = global::LordeMex.Properties.Resources.ZentevikCharts_myActiveButton;
             this.pictureBoxOverrideNote.Location = new System.Drawing.Point(10, 10);
             this.pictureBoxOverrideNote.Name = "pictureBoxOverrideNote";
             this.pictureBoxOverrideNote.Size = new System.Drawing.Size(69, 0);
@@ -204,7 +202,7 @@ namespace LordeMex.Features
             this.btnCustomCalculation.ImageFocused = null;
             this.btnCustomCalculation.ImageInactive = null;
             this.btnCustomCalculation.ImageMouseOver = null;
-            this.btnCustomCalculation.ImageNormal = global::Languages.Resources.MultipleScenes_48x48x32;
+            this.btnCustomCalculation.ImageNormal = global::LordeMex.Properties.Resources.MultipleScenes_48x48x32;
             this.btnCustomCalculation.ImagePressed = null;
             this.btnCustomCalculation.InnerBorderColor = System.Drawing.Color.LightGray;
             this.btnCustomCalculation.InnerBorderColor_Focus = System.Drawing.Color.LightBlue;
@@ -317,7 +315,7 @@ namespace LordeMex.Features
             this.btnNewScheduleChannel1.ImageFocused = null;
             this.btnNewScheduleChannel1.ImageInactive = null;
             this.btnNewScheduleChannel1.ImageMouseOver = null;
-            this.btnNewScheduleChannel1.ImageNormal = global::Languages.Resources.calendar_new1;
+            this.btnNewScheduleChannel1.ImageNormal = global::LordeMex.Properties.Resources.calendar_new1;
             this.btnNewScheduleChannel1.ImagePressed = null;
             this.btnNewScheduleChannel1.InnerBorderColor = System.Drawing.Color.LightGray;
             this.btnNewScheduleChannel1.InnerBorderColor_Focus = System.Drawing.Color.LightBlue;
@@ -497,7 +495,7 @@ namespace LordeMex.Features
             this.btnNewScheduleChannel2.ImageFocused = null;
             this.btnNewScheduleChannel2.ImageInactive = null;
             this.btnNewScheduleChannel2.ImageMouseOver = null;
-            this.btnNewScheduleChannel2.ImageNormal = global::Languages.Resources.calendar_new1;
+            this.btnNewScheduleChannel2.ImageNormal = global::LordeMex.Properties.Resources.calendar_new1;
             this.btnNewScheduleChannel2.ImagePressed = null;
             this.btnNewScheduleChannel2.InnerBorderColor = System.Drawing.Color.LightGray;
             this.btnNewScheduleChannel2.InnerBorderColor_Focus = System.Drawing.Color.LightBlue;

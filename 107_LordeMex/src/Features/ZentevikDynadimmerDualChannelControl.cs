@@ -3,7 +3,7 @@ namespace LordeMex.Features
     using System;
     using System.Windows.Forms;
     
-    public partial class ZentevikDynadimmerDualChannelControl : System.Windows.Forms.UserControl, LordeMex.Features.IDynadimmerDualChannelCommon
+    public partial class ZentevikDynadimmerDualChannelControl : System.Windows.Forms.UserControl, LordeMex.IDynadimmerDualChannelCommon
     {
         /// <summary>
         /// All five events use the same lock-free add and remove, so concurrent subscribe and

@@ -98,6 +98,33 @@ namespace LordeMex.Properties {
         }
 
         /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap calendar_new1 {
+            get {
+                return ImageResource("calendar_new1");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap MultipleScenes_48x48x32 {
+            get {
+                return ImageResource("MultipleScenes_48x48x32");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap ZentevikCharts_myActiveButton {
+            get {
+                return ImageResource("ZentevikCharts_myActiveButton");
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to DALI.
         /// </summary>
         internal static string PhySiteDimDriverInterfaceDALI {
