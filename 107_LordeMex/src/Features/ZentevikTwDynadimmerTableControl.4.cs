@@ -5,8 +5,6 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using ConfigurationMaster;
-using LordeMex.Common;
 using System.Resources;
 namespace LordeMex.Features
 {
@@ -73,16 +71,16 @@ namespace LordeMex.Features
 
 		private void InitMidnightLineGroup(object sender, EventArgs e)
 		{
-			// The dialog is built from a new MidnightTimeData made from MTData. This control's
-			// MTData changes only through the OK and Retry branches below, or through the mode set
+			// The dialog is built from a new LocationViewModel made from LocationVm. This control's
+			// LocationVm changes only through the OK and Retry branches below, or through the mode set
 			// just before the dialog is shown.
-			using (var previewDialog = new ZentevikMasterConfigToolsCalcMTTimeDialog(new MidnightTimeData(this.MTData)))
+			using (var previewDialog = new LocationSelectorForm(new LocationViewModel(this.LocationVm)))
 			{
-				// Any midnight text other than "Var" puts MTData into normal mode before the
+				// Any midnight text other than "Var" sets IsVisible before the
 				// dialog opens.
 				if (zentevikNumericUpDown1.Text != "Var")
 				{
-					this.MTData.MTNormalMode = true;
+					this.LocationVm.IsVisible = true;
 				}
 
 				var result = previewDialog.ShowDialog();
@@ -90,18 +88,18 @@ namespace LordeMex.Features
 				{
 					// On OK, the dialog's data is adopted only when its blocking flag is set. The
 					// flag is then cleared so later spin-box changes reset the calculation again.
-					if (previewDialog.MTData.MTBlockingFlag)
+					if (previewDialog.ViewModel.IsEnabled)
 					{
-						this.MTData = previewDialog.MTData;
-						this.MTData.MTBlockingFlag = false;
+						this.LocationVm = previewDialog.ViewModel;
+						this.LocationVm.IsEnabled = false;
 					}
 				}
 				else if (result == DialogResult.Retry)
 				{
-					// Retry takes over only the mode from the dialog and leaves the other MTData
+					// Retry takes over only the mode from the dialog and leaves the other LocationVm
 					// fields as they were.
-					this.MTData.MTNormalMode = previewDialog.MTData.MTNormalMode;
-					this.MTData.MTBlockingFlag = false;
+					this.LocationVm.IsVisible = previewDialog.ViewModel.IsVisible;
+					this.LocationVm.IsEnabled = false;
 				}
 			}
 		}
@@ -425,21 +423,21 @@ namespace LordeMex.Features
 		{
 			this.MidnightLine = (int)zentevikNumericUpDown1.Value;
 			// While the blocking flag is set, a change to the value keeps the calculated time.
-			// Otherwise the change forces normal mode and clears MTCalcTime to 0.
-			if (!this.MTData.MTBlockingFlag)
+			// Otherwise the change sets IsVisible and clears Height to 0.
+			if (!this.LocationVm.IsEnabled)
 			{
-				this.MTData.MTNormalMode = true;
-				this.MTData.MTCalcTime = 0;
+				this.LocationVm.IsVisible = true;
+				this.LocationVm.Height = 0;
 			}
 		}
 
 		private void zentevikNumericUpDown1_Validating(object sender, CancelEventArgs e)
 		{
-			// An emptied box is refilled from MTMidnightLine, formatted with the invariant
+			// An emptied box is refilled from the width, formatted with the invariant
 			// culture, so it never stays blank.
 			if (string.IsNullOrEmpty(zentevikNumericUpDown1.Text))
 			{
-				zentevikNumericUpDown1.Text = this.MTData.MTMidnightLine.ToString(CultureInfo.InvariantCulture);
+				zentevikNumericUpDown1.Text = this.LocationVm.Width.ToString(CultureInfo.InvariantCulture);
 			}
 		}
 

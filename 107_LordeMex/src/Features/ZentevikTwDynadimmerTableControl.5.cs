@@ -1,10 +1,5 @@
 namespace LordeMex.Features
 {
-    using global::Features;
-    using global::Features.DynadimmerCommon;
-    using global::LocationCommon;
-    using global::ScheduleCommon;
-    using ZentevikFeatureGenerics;
     using System;
     using System.ComponentModel;
     using System.Drawing;
@@ -231,10 +226,10 @@ namespace LordeMex.Features
             zentevikDataGridView1.Size = new Size(225, 190);
             zentevikDataGridView1.TabIndex = 83;
             zentevikDataGridView1.WidgetStatus = BorderStatus.Default;
-            zentevikDataGridView1.CellValidating += new DataGridViewCellValidatingEventHandler(scene_dataGrid_CellValidating);
-            zentevikDataGridView1.CellValueChanged += new DataGridViewCellEventHandler(scene_dataGrid_CellValueChanged);
-            zentevikDataGridView1.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(scene_dataGrid_EditingControlShowing);
-            zentevikDataGridView1.SelectionChanged += new EventHandler(scene_dataGrid_SelectionChanged);
+            zentevikDataGridView1.CellValidating += new DataGridViewCellValidatingEventHandler(zentevikDataGridView1_CellValidating);
+            zentevikDataGridView1.CellValueChanged += new DataGridViewCellEventHandler(FormatEditedCell);
+            zentevikDataGridView1.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(zentevikDataGridView1_EditingControlShowing);
+            zentevikDataGridView1.SelectionChanged += new EventHandler(zentevikDataGridView1_SelectionChanged);
 
             // 
             // btnDeleteScene
@@ -369,7 +364,7 @@ namespace LordeMex.Features
             btnCustomCalculation.TabIndex = 10;
             btnCustomCalculation.TextDropShadow = true;
             btnCustomCalculation.UseVisualStyleBackColor = false;
-            btnCustomCalculation.Click += new EventHandler(btnCustomCalculation_Click);
+            btnCustomCalculation.Click += new EventHandler(InitMidnightLineGroup);
             // 
             // locationGroupBox
             // 

@@ -2,9 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
-using LordeMex.GenericDataGridView;
-using Zentevik.Global.Features;
-using Zentevik.LL.Base.Constants;
 using System.Runtime.InteropServices;
 using LordeMex;
 
@@ -33,7 +30,7 @@ namespace LordeMex.Features
         private readonly ZentevikStatusDecorator _tableDecorator;
         private readonly ZentevikStatusDecorator _locationDecorator;
         private readonly ToolTip _toolTip;
-        private bpy _locationVm;
+        private LocationViewModel _locationVm;
         private DataTable _values;
         private bool _showTimeBased;
         private bool _showEnabled;
@@ -103,7 +100,7 @@ namespace LordeMex.Features
             _locationDecorator = new ZentevikStatusDecorator(locationGroupBox);
 
             // Assigned last, after the controls and decorators exist.
-            mdj = new bpy();
+            _locationVm = new LocationViewModel();
         }
         #endregion Constructor
 
