@@ -13,7 +13,7 @@ namespace FeatureDtlUnlock
 	/// <summary>
 	/// This script is used for accessing DTL_Unlock feature
 	/// </summary>
-	internal class DtlUnlockScript : FeatureScript
+	internal class DtlUnlockScript : DtlUnlockScriptBase
 	{
 		private const ushort FEATURE_MB = 34560;
 
@@ -81,7 +81,7 @@ namespace FeatureDtlUnlock
 		{
 			switch (message.Result)
 			{
-				case Result.SUCCESS:
+				case Result.Ok:
 					FeatureData[Utility.FeatureSet.DtlUnlock.UnlockCommand].Rows.Add(message.Data[0]);
 					// Only bit 0 is kept, so a status byte of 0x03 is stored as 1.
 					FeatureData[Utility.FeatureSet.DtlUnlock.LockStatus].Rows.Add(message.Data[1] & LOCK_STATUS_MASK);//1st bit represents state (0: locked; 1: unlocked)
@@ -89,7 +89,7 @@ namespace FeatureDtlUnlock
 					// nothing.
 					UnlockStateChanged?.Invoke(this, true);
 					break;
-				case Result.ERROR_OCCURED:
+				case Result.Error:
 				// Every non-success result stores 0 for both rows, so a failed read cannot be told
 				// apart from a real zero by its values alone.
 				default:
