@@ -1,3 +1,5 @@
+using DeviceLayerInterface;
+using FeatureGenerics.DataHandler;
 using FeatureSelfContainedEmergency;
 using Utility;
 using Xunit;
@@ -5,12 +7,36 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The self-contained emergency part's validation only: its plug-in and every script/handler file
-	/// are left out of its build, and its banks come from the undecoded ParameterCodeTable, so nothing
-	/// of it reaches a driver; its view model holds the correction rules.
+	/// The self-contained emergency part's rules: its script takes bank and offsets from the undecoded
+	/// ParameterCodeTable, so no stand-in driver holds what it would read; the plug-in's initializer and
+	/// data handler and the view model's correction rules are tested instead.
 	/// </summary>
 	public class FeatureSelfContainedEmergencyTests
 	{
+		[Fact]
+		public void DeviceBatteryPropertiesReachTheModelAndSavedSettingsLoadBackByNameIntoANewModel()
+		{
+			var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.SelfContainedEmergency.FeatureId);
+			var model = (SelfContainedEmergencyViewModel)plugin.GetViewModel(1);
+			plugin.InitializeViewModel(new DeviceProperties { SelfContainedEmergencyBatteryType = 2, SelfContainedEmergencyBatteryTypeConfigurable = true }, model);
+			Assert.Equal(2, model.BatteryTypeProperty);
+			Assert.True(model.BatteryTypeConfigurableProperty);
+			Assert.NotNull(plugin.GetScript(FeatureSet.SelfContainedEmergency.FeatureId, CommLayer.CommunicationManager.Instance));
+
+			model.EmRegion.Value = (byte)RegionSelection.UnitedStates;
+			model.EmSelfTestMode.Value = (byte)SelfTestMode.CommandBased;
+			model.EmDurationTestAcceptTime.Value = 60;
+			model.EmBatteryType.Value = (byte)BatteryType.Lfp;
+			FeatureData saved = ((IFileDataHandler)plugin.GetDataHandler(model)).GetFeatureData(true);
+			Assert.Equal("UnitedStates", saved.ItemData[FeatureSet.SelfContainedEmergency.Values].FeatureData.Rows[0][FeatureSet.SelfContainedEmergency.EmRegion]);
+
+			var loaded = (SelfContainedEmergencyViewModelData)((IFileDataHandler)plugin.GetDataHandler(plugin.GetViewModel(1))).SetFeatureData(saved, true, true);
+			Assert.Equal((byte)RegionSelection.UnitedStates, loaded.EmRegion.Value);
+			Assert.Equal((byte)SelfTestMode.CommandBased, loaded.EmSelfTestMode.Value);
+			Assert.Equal(60, loaded.EmDurationTestAcceptTime.Value);
+			Assert.Equal((byte)BatteryType.Lfp, loaded.EmBatteryType.Value);
+		}
+
 		[Fact]
 		public void AustraliaAndAutomaticTestModeForceTheirFixedValuesOnCorrection()
 		{

@@ -17,7 +17,7 @@ namespace FeatureSelfContainedEmergency
         public static byte DurationTestTimeMin => 0;
         public static byte DurationTestTimeMax => byte.MaxValue;
         public static byte SelfTestModeMin => 0;
-        public static byte SelfTestModeMax => (byte)FeatureSelfContainedEmergency.SelfTestMode.CommandBased;
+        public static byte SelfTestModeMax => (byte)global::FeatureSelfContainedEmergency.SelfTestMode.CommandBased;
         public static byte SelfTestMode => 0;
         public static byte FunctionTestIntervalMin => 0;
         public static byte FunctionTestIntervalMax => byte.MaxValue;
@@ -27,7 +27,7 @@ namespace FeatureSelfContainedEmergency
         public static byte BatteryCapacityMax => byte.MaxValue;
         public static byte BatteryCapacity => 0;
         public static byte BatteryTypeDefault => 0;
-        public static byte BatteryTypeMax => (byte)FeatureSelfContainedEmergency.BatteryType.Lfp;
+        public static byte BatteryTypeMax => (byte)global::FeatureSelfContainedEmergency.BatteryType.Lfp;
         public static byte BatteryType => 0;
 
         // no file gives these tables; each holds every value of its byte, shown as its number
@@ -40,8 +40,8 @@ namespace FeatureSelfContainedEmergency
         /// model stores.
         /// </summary>
         public static Dictionary<byte, string> RegionDefaults { get; } = Names<RegionSelection>();
-        public static Dictionary<byte, string> SelfTestModeDefaults { get; } = Names<FeatureSelfContainedEmergency.SelfTestMode>();
-        public static Dictionary<byte, string> BatteryTypeDefaults { get; } = Names<FeatureSelfContainedEmergency.BatteryType>();
+        public static Dictionary<byte, string> SelfTestModeDefaults { get; } = Names<global::FeatureSelfContainedEmergency.SelfTestMode>();
+        public static Dictionary<byte, string> BatteryTypeDefaults { get; } = Names<global::FeatureSelfContainedEmergency.BatteryType>();
 
         private static Dictionary<byte, string> Names<T>() where T : Enum
         {
