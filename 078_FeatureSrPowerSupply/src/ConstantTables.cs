@@ -6,3 +6,9 @@ internal static class ArrayIndex
 {
     internal static int lw(int key) { return key; }
 }
+
+/// <summary>Numbered memory bank values and read/write states of the power supply monitor script.</summary>
+internal static class ConstantTable
+{
+    internal static int cc(int key) { return key; }
+}

@@ -2,13 +2,13 @@ using System.Data;
 using CommLayer;
 using CommLayerInterface;
 using NetworkLayout;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 
-internal class SrPowerSupplyFeature : PowerSupplyController
+internal class PowerSupplyMonitorScript : MemoryBankWriter
 {
     #region ReadWriteStates
 
-    public SrPowerSupplyFeature(ICommunicationManager commManager)
+    public PowerSupplyMonitorScript(ICommunicationManager commManager)
         : base(commManager)
     {
         // Each status flag gets its own single-column bool table, stored under the same key that
@@ -31,7 +31,7 @@ internal class SrPowerSupplyFeature : PowerSupplyController
 
     }
 
-    internal void ResetFeatureData(NetworkNode node)
+    internal void ReadSrPowerSupplyData(NetworkNode node)
     {
         FeatureData[SrPowerSupply.SrPsuCurrentSelect].Clear();
         FeatureData[SrPowerSupply.SrPsuAutoDisable].Clear();
@@ -42,7 +42,7 @@ internal class SrPowerSupplyFeature : PowerSupplyController
         QueueAction(() => ReadMemoryBankforPSU(node), SrPowerSupply.Values, (ReadWriteStatus)ConstantTable.cc(1), node);
     }
 
-    internal void WriteFeatureValues(byte[] values, NetworkNode node)
+    internal void WriteSrPowerSupplyData(byte[] values, NetworkNode node)
     {
         // The values are captured by the lambda and written only when the queued action runs, not
         // when this method is called.
@@ -80,7 +80,7 @@ internal class SrPowerSupplyFeature : PowerSupplyController
         bool heartBeat = message.Data[ConstantTable.cc(1)] == ConstantTable.cc(0);
         bool lastGaspSyncMessage = message.Data[ConstantTable.cc(4)] == ConstantTable.cc(0);
 
-        // Rows are added without clearing first. Clearing is left to ResetFeatureData, so a reply
+        // Rows are added without clearing first. Clearing is left to ReadSrPowerSupplyData, so a reply
         // that arrives without a prior reset adds a second row.
         FeatureData[SrPowerSupply.SrPsuCurrentSelect].Rows.Add(currentSelect);
         FeatureData[SrPowerSupply.SrPsuAutoDisable].Rows.Add(autoDisableEn);
