@@ -1,5 +1,4 @@
 using CommLayer;
-using DataGenerics;
 using CommLayerInterface;
 using FeatureGenerics.Scripts;
 using NetworkLayout;

@@ -1,7 +1,6 @@
 using DeviceLayerInterface;
 using DeviceLayerInterface.FeatureProperties;
 using FeatureGenerics;
-using FeatureGenerics.Permissions;
 using FeatureGenerics.ViewModel;
 using FeatureStartFadeUpTime;
 using System;

@@ -1,5 +1,4 @@
 using CommLayer;
-using DataGenerics;
 using DeviceLayerInterface;
 using DeviceLayerInterface.FeatureProperties;
 using CommLayerInterface;
@@ -7,7 +6,6 @@ using CommunicationLayerInterface;
 using FeatureGenerics;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.Interfaces;
-using FeatureGenerics.Permissions;
 using FeatureGenerics.Scripts;
 using FeatureGenerics.ViewModel;
 using NetworkLayout;
