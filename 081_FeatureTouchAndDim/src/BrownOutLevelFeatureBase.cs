@@ -29,7 +29,7 @@ internal abstract class BrownOutLevelFeatureBase : FeatureScript
     // it sees empty until the reply lands.
     FeatureData[FeatureSet.TouchAndDim.BrownOutLevel].Clear();
     QueueAction(() => ReadBrownOutLevel(node), FeatureSet.TouchAndDim.
-      BrownOutLevel, ReadWriteStatus.MultipleReadsDelayBetween, node);
+      BrownOutLevel, ReadWriteStatus.Read, node);
   }
 
   protected abstract void ReadBrownOutLevel(NetworkNode node);
@@ -42,14 +42,13 @@ internal abstract class BrownOutLevelFeatureBase : FeatureScript
     {
       throw new ArgumentException(string.Format(FeatureGenericStrings.
         Script_FeatureValueNotWithinRange, FeatureSet.TouchAndDim.
-        BrownOutLevel, NetworkNode.BrownOutLevel.FeatureDisabled + "-" +
-        NetworkNode.BrownOutLevel.RgbwHeartbeat));
+        BrownOutLevel, "0-6"));  // the checked range; no file holds the NetworkNode.BrownOutLevel names of its ends
     }
 
     FeatureData[FeatureSet.TouchAndDim.BrownOutLevel].Clear();
     QueueAction(() =>
       WriteBrownOutLevel(brownOutLevel, node), FeatureSet.TouchAndDim.
-      BrownOutLevel, ReadWriteStatus.MultipleReadsDelayAfter, node);
+      BrownOutLevel, ReadWriteStatus.Write, node);
   }
 
   protected abstract void WriteBrownOutLevel(int brownOutLevel, NetworkNode

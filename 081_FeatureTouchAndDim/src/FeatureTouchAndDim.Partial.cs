@@ -60,9 +60,9 @@ internal class TouchAndDimSetting : IgnoreToggleLimitsFeature
   protected void ReadEnabledState( NetworkNode node )
   {
       base.ReadMemoryBank(
-        (ushort)MemoryBankAccess.Access.TouchAndDim,
-        (byte)MemoryAddresses.TouchAndDim.Enabled,
-        (byte)MemoryLengths.TouchAndDim.Enabled,
+        FEATURE_MB,
+        ENABLED_ADDR,
+        (byte)1,
         ( ccsm ) => this.OnEnabledRead( ccsm ),
         node
       );
@@ -76,18 +76,18 @@ internal class TouchAndDimSetting : IgnoreToggleLimitsFeature
   {
     // Each write follows unlock, write, lock in that order, so every write to this bank reopens
     // and closes it itself.
-    base.UnlockMemoryBank( (ushort)MemoryBankAccess.Access.TouchAndDim, node );
+    base.UnlockMemoryBank( FEATURE_MB, node );
 
     base.WriteMemoryBank(
-          (ushort)MemoryBankAccess.Access.TouchAndDim,
-          (byte)MemoryAddresses.TouchAndDim.Enabled,
+          FEATURE_MB,
+          ENABLED_ADDR,
           new byte[1] { Convert.ToByte( enabled ) },
           node
           );
 
     // Relocks after the write so the bank is not left open; the unlock and write above must come
     // first or the write would target a locked bank.
-    base.LockMemoryBank( (ushort)MemoryBankAccess.Access.TouchAndDim, node );
+    base.LockMemoryBank( FEATURE_MB, node );
 
   }
 
@@ -97,18 +97,18 @@ internal class TouchAndDimSetting : IgnoreToggleLimitsFeature
   /// <param name="node">Selected Network Node</param>
   protected override void WriteBrownOutLevel( int brownOutLevel, NetworkNode node )
   {
-    base.UnlockMemoryBank( (ushort)MemoryBankAccess.Access.TouchAndDim, node );
+    base.UnlockMemoryBank( FEATURE_MB, node );
 
     // Convert.ToByte throws an OverflowException for values outside 0 to 255, so an out-of-range
     // level fails before anything is written, but after the bank was unlocked.
     base.WriteMemoryBank(
-          (ushort)MemoryBankAccess.Access.TouchAndDim,
-          (byte)MemoryAddresses.TouchAndDim.BrownOutLevel,
+          FEATURE_MB,
+          BROWN_OUT_LEVEL_ADDR,
           new byte[1] { Convert.ToByte( brownOutLevel ) },
           node
           );
 
-    base.LockMemoryBank( (ushort)MemoryBankAccess.Access.TouchAndDim, node );
+    base.LockMemoryBank( FEATURE_MB, node );
   }
 
   /// <summary>
@@ -117,16 +117,16 @@ internal class TouchAndDimSetting : IgnoreToggleLimitsFeature
   /// <param name="node">Selected Network Node</param>
   protected override void WriteIgnoreToggleLimits( bool ignoreToggleLimits, NetworkNode node )
   {
-    base.UnlockMemoryBank( (ushort)MemoryBankAccess.Access.TouchAndDim, node );
+    base.UnlockMemoryBank( FEATURE_MB, node );
 
     base.WriteMemoryBank(
-          (ushort)MemoryBankAccess.Access.TouchAndDim,
-          (byte)MemoryAddresses.TouchAndDim.IgnoreToggleLimits,
+          FEATURE_MB,
+          IGNORE_TOGGLE_LIMITS_LEVEL_ADDR,
           new byte[1] { Convert.ToByte( ignoreToggleLimits ) },
           node
           );
 
-    base.LockMemoryBank( (ushort)MemoryBankAccess.Access.TouchAndDim, node );
+    base.LockMemoryBank( FEATURE_MB, node );
   }
 
 

@@ -38,7 +38,7 @@ internal class IgnoreToggleLimitsFeature : BrownOutLevelFeature
     FeatureData[FeatureSet.TouchAndDim.IgnoreToggleLimits].Clear();
     QueueAction(() =>
       RequestIgnoreToggleLimits(node), FeatureSet.TouchAndDim.
-      IgnoreToggleLimits, ReadWriteStatus.MultipleReadsDelayBetween, node);
+      IgnoreToggleLimits, ReadWriteStatus.Read, node);
   }
 
   /// <summary>
@@ -50,7 +50,7 @@ internal class IgnoreToggleLimitsFeature : BrownOutLevelFeature
     FeatureData[FeatureSet.TouchAndDim.IgnoreToggleLimits].Clear();
     QueueAction(() =>
       WriteIgnoreToggleLimits(ignoreToggleLimits, node), FeatureSet.
-      TouchAndDim.IgnoreToggleLimits, ReadWriteStatus.MultipleReadsDelayAfter,
+      TouchAndDim.IgnoreToggleLimits, ReadWriteStatus.Write,
       node);
   }
 

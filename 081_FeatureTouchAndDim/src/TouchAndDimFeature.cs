@@ -28,19 +28,19 @@ internal class TouchAndDimFeature : TouchAndDimSetting
         // Clearing first leaves the table empty until the queued read adds its row, so no earlier
         // value is shown in the meantime.
         FeatureData[FeatureSet.TouchAndDim.TWEnabled].Clear();
-        QueueAction(() => ReadTouchEnabled(node), FeatureSet.TouchAndDim.TWEnabled, ReadWriteStatus.SINGLE, node);
+        QueueAction(() => ReadTouchEnabled(node), FeatureSet.TouchAndDim.TWEnabled, ReadWriteStatus.Read, node);
     }
 
     internal void ApplyTouchEnabled(bool enabled, NetworkNode node)
     {
         FeatureData[FeatureSet.TouchAndDim.TWEnabled].Clear();
-        QueueAction(() => WriteTouchEnabled(enabled, node), FeatureSet.TouchAndDim.TWEnabled, ReadWriteStatus.DOUBLE, node);
+        QueueAction(() => WriteTouchEnabled(enabled, node), FeatureSet.TouchAndDim.TWEnabled, ReadWriteStatus.Write, node);
     }
 
     internal void RefreshPowerOnCct(NetworkNode node)
     {
         FeatureData[FeatureSet.TouchAndDim.PowerOnCCT].Clear();
-        QueueAction(() => ReadPowerOnCct(node), FeatureSet.TouchAndDim.PowerOnCCT, ReadWriteStatus.SINGLE, node);
+        QueueAction(() => ReadPowerOnCct(node), FeatureSet.TouchAndDim.PowerOnCCT, ReadWriteStatus.Read, node);
     }
 
     internal void ApplyPowerOnCct(int value, NetworkNode node)
@@ -48,7 +48,7 @@ internal class TouchAndDimFeature : TouchAndDimSetting
         FeatureData[FeatureSet.TouchAndDim.PowerOnCCT].Clear();
         // The value must fit in 0..65535, because the cast keeps only the low 16 bits; 70000
         // becomes 4464.
-        QueueAction(() => WritePowerOnCct((ushort)value, node), FeatureSet.TouchAndDim.PowerOnCCT, ReadWriteStatus.DOUBLE, node);
+        QueueAction(() => WritePowerOnCct((ushort)value, node), FeatureSet.TouchAndDim.PowerOnCCT, ReadWriteStatus.Write, node);
     }
 
     protected void ReadTouchEnabled(NetworkNode node)
