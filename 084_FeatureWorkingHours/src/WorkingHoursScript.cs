@@ -11,6 +11,21 @@ using Utility;
 /// </summary>
 internal abstract class WorkingHoursScript : FeatureScript
 {
+  #region Protected Fields
+
+  // Banks, addresses, length and command of the writers. No file gives them here; the other versions
+  // of these scripts (FeatureWorkingHours.2.cs) take them from the undecoded ConstantPool table, the
+  // hours bank and its address and length as entries 5, 6 and 4, the minutes bank as 9 and the
+  // command as 11 and 12.
+  protected static readonly ushort User = (ushort)ConstantPool.lb(5);
+  protected static readonly ushort Reserved = (ushort)ConstantPool.lb(9);
+  protected static readonly byte MemoryWorkingHoursStart = (byte)ConstantPool.lb(6);
+  protected static readonly byte DataLenWorkingHours = (byte)ConstantPool.lb(4);
+  protected static readonly ushort CmdIdChangeWorkingHours = (ushort)ConstantPool.lb(11);
+  protected static readonly byte CmdOptParamIdChangeWorkingHours = (byte)ConstantPool.lb(12);
+
+  #endregion
+
   #region Constructor
 
   protected WorkingHoursScript(ICommunicationManager commManager)

@@ -8,12 +8,28 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The working hours part's settings-file path and range rule only: its plug-in class and all its
-	/// concrete scripts are left out of the build (only the abstract WorkingHoursScript builds), so no
-	/// device read or write can run; the part's own data handler is made by reflection, as the plug-in would.
+	/// The working hours part's rules: its writers take banks, addresses and command from the undecoded
+	/// ConstantPool table (each entry stands as its own number), so no stand-in driver holds what they
+	/// read; the writers' range rule reached through the plug-in's data handler, and the settings-file
+	/// path of that handler (made by reflection, as the plug-in does), are tested instead.
 	/// </summary>
 	public class FeatureWorkingHoursTests
 	{
+		[Fact]
+		public void EveryWriterRefusesMoreThanThreeHoursBeforeAnythingIsQueued()
+		{
+			var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.WorkingHours.FeatureId);
+			foreach (string scriptId in new[] { "WorkingHoursWriter", "WorkingMinutesWriter", "WorkingMinutesBankWriter" })
+			{
+				var model = (WorkingHoursViewModel)plugin.GetViewModel(1);
+				var handler = plugin.GetDataHandler(model);
+				handler.Script = plugin.GetScript(scriptId, CommLayer.CommunicationManager.Instance);
+				model.WorkingHours.Value = 4;
+
+				Assert.Throws<ArgumentException>(() => handler.WriteConfiguration());
+			}
+		}
+
 		[Fact]
 		public void HoursSurviveTheSettingsFileAndANegativeCountIsInvalidAndNotSaved()
 		{
