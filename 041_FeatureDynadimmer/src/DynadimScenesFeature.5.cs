@@ -11,14 +11,14 @@ using Utility;
 /// <summary>
 /// Reads and writes the Dynadim scenes of a node.
 /// </summary>
-internal class DynadimScenesFeature : DynadimmerSceneSync
+internal class DynadimScenesFeature : DynadimmerFeature
 {
     internal DynadimScenesFeature(ICommunicationManager commManager) : base(commManager)
     {
 
         var scenes = FeatureData[FeatureSet.Dynadim.Scenes];
         // Extra ID column added to the shared scene table when the feature is created.
-        scenes.Columns.Add(DynadimGenerics.Scene.ID, typeof(int));
+        scenes.Columns.Add("ID", typeof(int));
         FeatureData[FeatureSet.Dynadim.Scenes] = scenes;
     }
 
@@ -29,30 +29,30 @@ internal class DynadimScenesFeature : DynadimmerSceneSync
     public void SyncScenes(NetworkNode node, int maxNumberOfScenes)
     {
         FeatureData[FeatureSet.Dynadim.Scenes].Clear();
-        QueueAction(() => this.LoadScenes(node, maxNumberOfScenes), FeatureSet.Dynadim.Scenes, ReadWriteStatus.Write, node);
+        QueueAction(() => this.WriteScenes(node, maxNumberOfScenes), FeatureSet.Dynadim.Scenes, ReadWriteStatus.Write, node);
     }
-    protected override void LoadScenes(NetworkNode node, int maxNumberOfScenes)
+    protected override void WriteScenes(NetworkNode node, int maxNumberOfScenes)
     {
         _scenes = new List<DynadimScriptScene>();
 
-        this.ReadSceneCount(node, maxNumberOfScenes);
+        this.ReadSceneSlots(node, maxNumberOfScenes);
     }
 
     /// <summary>
     /// Reads the scenes in the selected node from the external memory.
     /// </summary>
     /// <param name="node"></param>
-    protected override void ReadSceneData(NetworkNode node, int maxNumberOfScenes)
+    protected override void ReadSceneBank(NetworkNode node, int maxNumberOfScenes)
     {
         // SceneCount must already have been read by ReadSceneCount, because it sets how many
         // 15-byte records are fetched from byte 128.
         ReadMemoryBank(99, 128, (byte)(15 * SceneCount), (message) =>
         {
-            this.ParseSceneData(message, maxNumberOfScenes);
+            this.HandleSceneMessage(message, maxNumberOfScenes);
         }, node);
     }
 
-    public override void WriteSceneToMemory(DynadimScriptScene scene, int sceneNumber, NetworkNode node, int maxNumberOfScenes)
+    public override void ApplyScene(DynadimScriptScene scene, int sceneNumber, NetworkNode node, int maxNumberOfScenes)
     {
         byte[] data = new byte[15];
         // Each scene takes 15 bytes in bank 99, starting at byte 128, so scene 2 begins at 128 + 2
@@ -74,11 +74,11 @@ internal class DynadimScenesFeature : DynadimmerSceneSync
     /// <summary>
     /// Writes the list to the memory.
     /// </summary>
-    public override void WriteScenes(List<DynadimScriptScene> scenes, NetworkNode node, int maxNumberOfScenes)
+    public override void ApplyScenes(List<DynadimScriptScene> scenes, NetworkNode node, int maxNumberOfScenes)
     {
-        QueueAction(() => this.WriteSortedScenes(scenes, node, maxNumberOfScenes), FeatureSet.Dynadim.Scenes, ReadWriteStatus.ReadAfterWrite, node);
+        QueueAction(() => this.WriteSceneList(scenes, node, maxNumberOfScenes), FeatureSet.Dynadim.Scenes, ReadWriteStatus.Write, node);
     }
-    protected override void WriteSortedScenes(List<DynadimScriptScene> scenes, NetworkNode node, int maxNumberOfScenes)
+    protected override void WriteSceneList(List<DynadimScriptScene> scenes, NetworkNode node, int maxNumberOfScenes)
     {
         // if any of the scenes is not valid the writing is skipped.
         foreach (DynadimScriptScene scene in scenes)
@@ -116,7 +116,7 @@ internal class DynadimScenesFeature : DynadimmerSceneSync
         for (int i = 0; i < orderedList.Count; i++)
         {
             int tempIndex = i;
-            WriteSceneToMemory(orderedList[tempIndex], tempIndex, node, maxNumberOfScenes);
+            ApplyScene(orderedList[tempIndex], tempIndex, node, maxNumberOfScenes);
         }
 
         // make sure that memory bank is locked at the end
@@ -141,7 +141,7 @@ internal class DynadimScenesFeature : DynadimmerSceneSync
     /// On message callback.
     /// </summary>
     /// <param name="message">Communication message.</param>
-    protected override void ParseSceneData(CommunicationMessage message, int maxNumberOfScenes)
+    protected override void HandleSceneMessage(CommunicationMessage message, int maxNumberOfScenes)
     {
         // in case that more scenes than the maximum are stored, no scene is read.
         var validConfiguration = this.SceneCount > maxNumberOfScenes ? false : true;
@@ -190,14 +190,15 @@ internal class DynadimScenesFeature : DynadimmerSceneSync
     {
         foreach (var scene in scenes)
         {
-            // Row values go by column position. Positions that are not set stay null.
-            object[] row = new object[13];
+            // Row values go by column position: Fade, DimLevel, SceneHour, SceneMinute,
+            // ConfigurationValid, then the column added in the constructor.
+            object[] row = new object[6];
             row[0] = scene.Fade;
             row[1] = scene.DimLevel;
             row[2] = scene.Hour;
-            row[6] = scene.Minute;
-            row[3] = configurationValid;
-            row[4] = scene.Cct;
+            row[3] = scene.Minute;
+            row[4] = configurationValid;
+            row[5] = scene.Cct;
             this.FeatureData[FeatureSet.Dynadim.Scenes].Rows.Add(row);
         }
     }
@@ -209,9 +210,9 @@ internal class DynadimScenesFeature : DynadimmerSceneSync
     /// <param name="scene"></param>
     protected void ValidateScene2(DynadimScriptScene scene)
     {
-        if (scene.Fade > 77777 || scene.Fade < 0) throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, DynadimGenerics.Scene.FadeTime, "[0, 77777]"));
-        if (scene.DimLevel > 1000 || scene.DimLevel < 0) throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, DynadimGenerics.Scene.DimLevel, "[0, 1000]lx"));
-        if (scene.Hour > 23 || scene.Hour < 0) throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, DynadimGenerics.Scene.Hour, "[0, 23]h"));
-        if (scene.Minute > 59 || scene.Minute < 0) throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, DynadimGenerics.Scene.Minute, "[0, 59]min"));
+        if (scene.Fade > 77777 || scene.Fade < 0) throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, FeatureSet.Dynadim.Scene_Fade, "[0, 77777]"));
+        if (scene.DimLevel > 1000 || scene.DimLevel < 0) throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, FeatureSet.Dynadim.Scene_DimLevel, "[0, 1000]lx"));
+        if (scene.Hour > 23 || scene.Hour < 0) throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, FeatureSet.Dynadim.Scene_Hour, "[0, 23]h"));
+        if (scene.Minute > 59 || scene.Minute < 0) throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, FeatureSet.Dynadim.Scene_Minute, "[0, 59]min"));
     }
 }

@@ -122,7 +122,7 @@ internal class DynadimmerDataHandler2 : FeatureDataHandlerBase, IFileDataHandler
         ExecuteReadWriteFunction(getMidnightLine, FeatureSet.DynadimLed.MidnightLine);
         // Time-based data is only read from, or written to, the device for latitude-based models.
         // The same check guards the write in WriteConfiguration.
-        if (Model.TimeBasedType == TimeType.Latitude_Based)
+        if (Model.TimeBasedType == DynadimTimeBased.Dual)
         {
             Action getTimeBased = () =>
             {
@@ -165,7 +165,7 @@ internal class DynadimmerDataHandler2 : FeatureDataHandlerBase, IFileDataHandler
             dynadimScript.ApplyScenes(scenes, WriteNode, Model.MaxNumberOfScenes);
         };
         ExecuteReadWriteFunction(setScenes, FeatureSet.DynadimLed.Scenes);
-        if (Model.TimeBasedType == TimeType.Latitude_Based)
+        if (Model.TimeBasedType == DynadimTimeBased.Dual)
         {
             // The flag values are captured outside the lambdas for the same reason. Their .Value
             // is read here, so a null value throws before anything is queued.
@@ -194,7 +194,7 @@ internal class DynadimmerDataHandler2 : FeatureDataHandlerBase, IFileDataHandler
             GetScenes(data, TModel);
             // When the model is not latitude based, no separate time-based read happens. The
             // time-based value is therefore initialised here once the scenes arrive.
-            if (Model.TimeBasedType != TimeType.Latitude_Based)
+            if (Model.TimeBasedType != DynadimTimeBased.Dual)
             {
                 TModel.InitTimeBasedValue();
             }
@@ -224,8 +224,8 @@ internal class DynadimmerDataHandler2 : FeatureDataHandlerBase, IFileDataHandler
         // The state switches to writing even when no light level is sent. The write only happens
         // for a DPS write node, and the light level is converted to DALI arc power and cast to a
         // byte first.
-        State = ReadWriteStatus.Writing_Configuration;
-        if (WriteNode != null && WriteNode.Type == NetworkLayout.NetworkNode.NODE_TYPE.DPS)
+        State = ReadWriteStatus.Writing;
+        if (WriteNode != null && WriteNode.Type == NetworkLayout.ProtocolType.Dali)
         {
             DynadimmerLedFeature dynadimScript = (DynadimmerLedFeature)Script;
             dynadimScript.QueueLightLevelWrite((byte)Utility.Dali.LightLevelToArcPower(e.LightLevel), WriteNode);

@@ -10,6 +10,26 @@ using FeatureGenerics;
 
 internal class DynadimmerLedFeature : DynadimScript
 {
+    // No file gives the scene locations in bank 95: the four 6-byte scenes follow the lock byte
+    // (location 2) back to back (README, "Values that no file gives").
+    private readonly byte[] _sceneAddr = { 3, 9, 15, 21 };
+
+    private List<DynadimScriptScene> _scenes;
+
+    private int _numberOfScenesRead;
+
+    public DynadimmerLedFeature(CommLayer.ICommunicationManager commManager)
+        : base(commManager)
+    {
+        DataTable midnightLine = new DataTable(FeatureSet.DynadimLed.MidnightLine);
+        midnightLine.Columns.Add("MidnightLine", typeof(int));
+        FeatureData.Add(FeatureSet.DynadimLed.MidnightLine, midnightLine);
+
+        DataTable overrideEnabled = new DataTable(FeatureSet.DynadimLed.Override);
+        overrideEnabled.Columns.Add(FeatureSet.DynadimLed.Override, typeof(bool));
+        FeatureData.Add(FeatureSet.DynadimLed.Override, overrideEnabled);
+    }
+
     public override List<ushort> UsedMemoryBanks()
     {
         return new List<ushort> { 95, 96, 97 };
@@ -54,7 +74,7 @@ internal class DynadimmerLedFeature : DynadimScript
             actions.Add(() => ApplyScene(sceneToWrite, sceneIdex, node, maxNumberOfScenes));
         }
 
-        QueueActions(actions, FeatureSet.DynadimLed.Scenes, ReadWriteStatus.AwaitingBatchComplete, node);
+        QueueActions(actions, FeatureSet.DynadimLed.Scenes, ReadWriteStatus.Write, node);
     }
 
     public override void ApplyScene(DynadimScriptScene scene, int sceneNumber, NetworkNode node, int maxNumberOfScenes)
@@ -89,7 +109,7 @@ internal class DynadimmerLedFeature : DynadimScript
     internal void ResetOverride(NetworkNode node)
     {
         FeatureData[FeatureSet.DynadimLed.Override].Clear();
-        QueueAction(() => ReadOverrideFlag(node), FeatureSet.DynadimLed.Override, ReadWriteStatus.AwaitingRead, node);
+        QueueAction(() => ReadOverrideFlag(node), FeatureSet.DynadimLed.Override, ReadWriteStatus.Read, node);
     }
 
     private void WriteOverrideFlag(bool enabled, NetworkNode node)
@@ -119,7 +139,7 @@ internal class DynadimmerLedFeature : DynadimScript
     internal void QueueOverrideEnable(bool enabled, NetworkNode node)
     {
         FeatureData[FeatureSet.DynadimLed.Override].Clear();
-        QueueAction(() => WriteOverrideFlag(enabled, node), FeatureSet.DynadimLed.Override, ReadWriteStatus.AwaitingBatchComplete, node);
+        QueueAction(() => WriteOverrideFlag(enabled, node), FeatureSet.DynadimLed.Override, ReadWriteStatus.Write, node);
     }
 
     protected override void WriteMinDimLevel(NetworkNode node)
