@@ -6,9 +6,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 
-internal class FccConfigBank : MemoryBankDevice
+internal class FccFeatureScript : FccTestScript
 {
-    public FccConfigBank(ICommunicationManager commManager) : base(commManager)
+    /// <summary>Last value read or written per address, the input of the checksum WriteCrc writes.</summary>
+    private readonly Dictionary<byte, byte> _writeValuesForCrcCalculation;
+
+    public FccFeatureScript(ICommunicationManager commManager) : base(commManager)
     {
         // The checksum covers every byte in this map, so each setting starts at 0x01 until it is
         // read or written. Values are taken in insertion order (0x05, 0x02, 0x09, 0x0A, 0x0B), and
@@ -30,10 +33,10 @@ internal class FccConfigBank : MemoryBankDevice
 
     protected override void ReadFccEnabled(NetworkNode networkNode)
     {
-        ReadMemoryBank(0x2E, 0x05, 0x00, HandleFccEnabledRead, networkNode);
+        ReadMemoryBank(0x2E, 0x05, 0x00, ProcessEnabledFccMessage, networkNode);
     }
 
-    protected override void HandleFccEnabledRead(CommunicationMessage message)
+    protected override void ProcessEnabledFccMessage(CommunicationMessage message)
     {
         // The flag is inverted on the device: 0x00 means active, so the name reports the opposite
         // of what is passed on.
@@ -41,7 +44,7 @@ internal class FccConfigBank : MemoryBankDevice
         // The raw byte is cached, not the bool, so the next checksum matches what the device
         // holds.
         _writeValuesForCrcCalculation[0x05] = message.Data[1];
-        OnFccEnabledRead(fccNotActive);
+        AddEnabledFccRow(fccNotActive);
     }
 
     protected override void WriteFccEnabled(bool enabledFcc, NetworkNode networkNode)
@@ -55,14 +58,14 @@ internal class FccConfigBank : MemoryBankDevice
 
     protected override void ReadFccTestId(NetworkNode networkNode)
     {
-        ReadMemoryBank(0x2E, 0x02, 0x00, HandleFccTestIdRead, networkNode);
+        ReadMemoryBank(0x2E, 0x02, 0x00, ProcessFccTestIdMessage, networkNode);
     }
 
-    protected override void HandleFccTestIdRead(CommunicationMessage message)
+    protected override void ProcessFccTestIdMessage(CommunicationMessage message)
     {
         byte m = message.Data[1];
         _writeValuesForCrcCalculation[0x02] = m;
-        OnFccTestIdRead(m);
+        AddFccTestIdRow(m);
     }
 
     protected override void WriteFccTestId(byte m, NetworkNode networkNode)
@@ -73,14 +76,14 @@ internal class FccConfigBank : MemoryBankDevice
 
     protected override void ReadZigbeeChannel(NetworkNode networkNode)
     {
-        ReadMemoryBank(0x2E, 0x09, 0x00, HandleZigbeeChannelRead, networkNode);
+        ReadMemoryBank(0x2E, 0x09, 0x00, ProcessZigbeeChannelMessage, networkNode);
     }
 
-    protected override void HandleZigbeeChannelRead(CommunicationMessage message)
+    protected override void ProcessZigbeeChannelMessage(CommunicationMessage message)
     {
         byte b = message.Data[1];
         _writeValuesForCrcCalculation[0x09] = b;
-        OnZigbeeChannelRead(b);
+        AddZigbeeChannelRow(b);
     }
 
     protected override void WriteZigbeeChannel(byte zigbeeChannel, NetworkNode networkNode)
@@ -91,14 +94,14 @@ internal class FccConfigBank : MemoryBankDevice
 
     protected override void ReadTxPower(NetworkNode networkNode)
     {
-        ReadMemoryBank(0x2E, 0x0A, 0x00, HandleTxPowerRead, networkNode);
+        ReadMemoryBank(0x2E, 0x0A, 0x00, ProcessTxPowerMessage, networkNode);
     }
 
-    protected override void HandleTxPowerRead(CommunicationMessage message)
+    protected override void ProcessTxPowerMessage(CommunicationMessage message)
     {
         byte o = message.Data[1];
         _writeValuesForCrcCalculation[0x0A] = o;
-        OnTxPowerRead(o);
+        AddTxPowerRow(o);
     }
 
     protected override void WriteTxPower(byte txPower, NetworkNode networkNode)
@@ -109,14 +112,14 @@ internal class FccConfigBank : MemoryBankDevice
 
     protected override void ReadLightLevel(NetworkNode networkNode)
     {
-        ReadMemoryBank(0x2E, 0x0B, 0x00, HandleLightLevelRead, networkNode);
+        ReadMemoryBank(0x2E, 0x0B, 0x00, ProcessLightLevelMessage, networkNode);
     }
 
-    protected override void HandleLightLevelRead(CommunicationMessage message)
+    protected override void ProcessLightLevelMessage(CommunicationMessage message)
     {
         byte p = message.Data[1];
         _writeValuesForCrcCalculation[0x0B] = p;
-        OnLightLevelRead(p);
+        AddLightLevelRow(p);
     }
 
     protected override void WriteLightLevel(byte lightLevel, NetworkNode networkNode)
@@ -125,18 +128,18 @@ internal class FccConfigBank : MemoryBankDevice
         WriteToMemoryBank(networkNode, 0x0B, lightLevel);
     }
 
-    protected override void ReadChecksum(NetworkNode networkNode)
+    protected override void ReadCrc(NetworkNode networkNode)
     {
-        ReadMemoryBank(0x2E, 0x0D, 0x00, HandleChecksumRead, networkNode);
+        ReadMemoryBank(0x2E, 0x0D, 0x00, ProcessCrcMessage, networkNode);
     }
 
-    protected override void HandleChecksumRead(CommunicationMessage message)
+    protected override void ProcessCrcMessage(CommunicationMessage message)
     {
         // The checksum is passed on as read and is not compared with the cached values here.
-        OnChecksumRead(message.Data[1]);
+        AddCrcRow(message.Data[1]);
     }
 
-    protected override void UpdateChecksum(NetworkNode networkNode)
+    protected override void WriteCrc(NetworkNode networkNode)
     {
         // The checksum is built only from cached values, so any setting not yet read or written
         // this session counts as 0x01. Call this after the writes it should cover.
