@@ -259,15 +259,15 @@ internal class DynadimmerDataHandler2 : FeatureDataHandlerBase, IFileDataHandler
         return data;
     }
     /// <summary>
-    /// Writes one row per scene in schedule order, with the columns Hour, Minute and DimLevel.
+    /// Writes one row per scene in schedule order, with the scene columns of the script (hours, minutes, power).
     /// GetScenes reads these same columns back.
     /// </summary>
     private DataTable ConvertToDataTale(ContainerParameter<DynadimScene> schedule)
     {
         DataTable table = new DataTable(FeatureSet.DynadimLed.Scenes);
-        table.Columns.Add("Hour", typeof(int));
-        table.Columns.Add("Minute", typeof(int));
-        table.Columns.Add("DimLevel", typeof(int));
+        table.Columns.Add(FeatureDynadimAttributes.SceneHour, typeof(int));
+        table.Columns.Add(FeatureDynadimAttributes.SceneMinute, typeof(int));
+        table.Columns.Add(FeatureDynadimAttributes.DimLevel, typeof(int));
         foreach (DynadimScene p in schedule.Parameters)
         {
             table.Rows.Add(p.Time.Value.Hour, p.Time.Value.Minute, p.DimLevel.Value);
@@ -340,11 +340,11 @@ internal class DynadimmerDataHandler2 : FeatureDataHandlerBase, IFileDataHandler
             DynadimScene scene = new DynadimScene(DynadimTwBased.Tw, DynadimExtendedFadeTime.One);
             try
             {
-                scene.Time.Value = new DateTime(2000, 1, 1, (int)row["Hour"], (int)row["Minute"], 0);
+                scene.Time.Value = new DateTime(2000, 1, 1, (int)row[FeatureDynadimAttributes.SceneHour], (int)row[FeatureDynadimAttributes.SceneMinute], 0);
                 // Hours 0 to 8 are moved onto the following day so the schedule sorts after the
                 // evening scenes. For example 02:30 becomes 2000-01-02 02:30 and stays later than
                 // 2000-01-01 22:00.
-                if (Enumerable.Range(0, 9).Contains((int)row["Hour"]))
+                if (Enumerable.Range(0, 9).Contains((int)row[FeatureDynadimAttributes.SceneHour]))
                 {
                     scene.Time.Value = scene.Time.Value.AddDays(1);
                 }
@@ -353,7 +353,7 @@ internal class DynadimmerDataHandler2 : FeatureDataHandlerBase, IFileDataHandler
             {
                 scene.Time.Value = new DateTime(2000, 1, 1, 0, 0, 0);
             }
-            scene.DimLevel.Value = (int)row["DimLevel"];
+            scene.DimLevel.Value = (int)row[FeatureDynadimAttributes.DimLevel];
             scene.FadeTime.Value = 0;
             scenes.Parameters.Add(scene);
         }
