@@ -227,11 +227,11 @@ internal class DynadimmerLedFeature : DynadimScript
         var sceneHour = message.Data[0];
         if (_numberOfScenesRead == 0)
         {
-            _scenes.Add(new DynadimScriptScene(0, scenePWMSetting , sceneMinut, sceneHour));
+            _scenes.Add(new DynadimScriptScene(0, scenePWMSetting, sceneHour, sceneMinut));
         }
         else
         {
-            var scene = new DynadimScriptScene(0, scenePWMSetting, sceneMinut, sceneHour);
+            var scene = new DynadimScriptScene(0, scenePWMSetting, sceneHour, sceneMinut);
             // A scene is added only when it differs from the previous one. This removes the
             // padding written by ApplyScenes, and it also drops real consecutive scenes that
             // are identical.

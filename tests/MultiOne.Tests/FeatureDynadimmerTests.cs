@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Threading;
+using CommLayer;
 using FeatureDynadimmer;
+using FeatureGenerics.DataHandler;
 using FeatureGenerics.ViewModel;
 using Utility;
 using Xunit;
@@ -7,13 +11,69 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The Dynadimmer part's schedule rule only (ScheduleValidator, through the view model's data class): its scripts
-	/// (DynadimFeature, DynadimmerLedFeature) and its plug-in class are not in the build, so no bank can be read. The
-	/// whole model is never valid here: MidnightOffset takes its limits from the undecoded ChangeFlags table (84..85,
-	/// value 0), so only the schedule is asserted.
+	/// The Dynadimmer part: its schedule rule (ScheduleValidator, through the view model's data class) and its two
+	/// plug-ins as FeaturePluginLoader loads them. The whole Dynadim model is never valid here: MidnightOffset takes its
+	/// limits from the undecoded ChangeFlags table (84..85, value 0), so only the schedule is asserted; the Dynadim
+	/// scripts' banks come from that table too, so its plug-in is tested by its data handler's file rule. The LED
+	/// script's banks are 95, 96 and 97 (DALI bank 0 sub-banks here, which the stand-in keeps read-only), so its
+	/// plug-in is read from the stand-in only.
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureDynadimmerTests
 	{
+		// Bank 0.95: scenes from location 3, six bytes each (hour, minute, level); 0.96: midnight line 300 at 26.
+		private const string LedGear = "{ \"shortAddress\": 41, \"randomAddress\": \"0x41A0B0\", \"memoryBanks\": { "
+			+ "\"0.95\": \"1F 00 FF 14 1E FF 00 00 00 17 00 00 00 00 00 05 0F 00 00 00 00 05 0F 00 00 00 00 00 00 00 00 00\", "
+			+ "\"0.96\": \"1F 00 FF 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 01 2C 00 00 00 00\" } }";
+
+		[Fact]
+		public void TheLedPluginReadsTheMidnightLineAndTheScenesFromTheDriverIntoTheViewModel()
+		{
+			using (new DaliFeatureBus.Scope(LedGear))
+			{
+				var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.DynadimLed.FeatureId);
+				var model = (DynadimmerViewModel)plugin.GetViewModel(1);
+				var handler = plugin.GetDataHandler(model);
+				var received = new HashSet<string>();
+				var both = new ManualResetEventSlim();
+				handler.FeatureDataReceived += (s, e) =>
+				{
+					handler.HandleFeatureDataReceived(e.FeatureName);
+					lock (received)
+					{
+						received.Add(e.FeatureName);
+						if (received.Contains(FeatureSet.DynadimLed.MidnightLine) && received.Contains(FeatureSet.DynadimLed.Scenes))
+							both.Set();
+					}
+				};
+				handler.Script = plugin.GetScript(FeatureSet.DynadimLed.Script.DimControlScriptId, CommunicationManager.Instance);
+				handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(41);
+				handler.TempModel = (FeatureViewModel)model.Clone();
+
+				handler.ReadConfiguration();
+
+				Assert.True(both.Wait(20000));
+				var got = (DynadimmerViewModelData)handler.TempModel;
+				Assert.Equal(300, got.MidnightOffset.Value);
+				Assert.Equal(new TimeSpan(20, 30, 0), got.Schedule.Parameters[0].Time.Value.TimeOfDay);
+				Assert.Equal(new TimeSpan(23, 0, 0), got.Schedule.Parameters[1].Time.Value.TimeOfDay);
+				Assert.Equal(new TimeSpan(5, 15, 0), got.Schedule.Parameters[2].Time.Value.TimeOfDay);
+			}
+		}
+
+		[Fact]
+		public void TheDynadimPluginLoadsNoFileThatLacksTheScheduleItems()
+		{
+			var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.Dynadim.FeatureId);
+			Assert.Equal("DynadimScenesFeature", plugin.GetScript(FeatureSet.Dynadim.Script.ScheduleScriptId, CommunicationManager.Instance).GetType().Name);
+			var handler = plugin.GetDataHandler(plugin.GetViewModel(1));
+			var errors = new List<string>();
+			handler.ErrorMessage += (s, e) => errors.Add(e.Message);
+
+			Assert.Null(((IFileDataHandler)handler).SetFeatureData(new FeatureData(FeatureSet.Dynadim.FeatureId, null, 1), true, true));
+			Assert.Single(errors);
+		}
+
 		private static DynadimScene Scene(int hour, int level)
 		{
 			var scene = new DynadimScene();

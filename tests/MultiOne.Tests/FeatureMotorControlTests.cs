@@ -10,9 +10,9 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The motor control part through its script, view model and data handler directly: its plug-in class
-	/// is left out of the build (its script id ConstValues.PI is in no folder). The script reads and writes
-	/// 30 bytes (tilt, pan, zoom; 10 each) of bank 199.3 (0xC703) from location 4.
+	/// The motor control part through its plug-in as FeaturePluginLoader loads it: its script (id ConstValues.PI,
+	/// "MotorControlScriptV1") reads and writes 30 bytes (tilt, pan, zoom; 10 each) of bank 199.3 (0xC703) from
+	/// location 4.
 	/// </summary>
 	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureMotorControlTests
@@ -24,10 +24,11 @@ namespace MultiOne.Tests
 		/// <summary>The handler passes the script's events on only to handlers attached before its script is set.</summary>
 		private static FeatureDataHandlerBase Handler(MotorControlViewModel model, ManualResetEventSlim read, ManualResetEventSlim written, bool[] writeResult)
 		{
-			var handler = new MotorControlDataHandler(model);
+			var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.MotorControl.FeatureId);
+			var handler = plugin.GetDataHandler(model);
 			handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); read.Set(); };
 			handler.FeatureDataWritten += (s, e) => { writeResult[0] = e.Result; written.Set(); };
-			handler.Script = new MotorControlScriptV1(CommunicationManager.Instance);
+			handler.Script = plugin.GetScript("MotorControlScriptV1", CommunicationManager.Instance);
 			handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(62);
 			handler.TempModel = (FeatureViewModel)model.Clone();
 			return handler;
@@ -38,7 +39,7 @@ namespace MultiOne.Tests
 		{
 			using (new DaliFeatureBus.Scope(Gear))
 			{
-				var model = new MotorControlViewModel(FeatureSet.MotorControl.FeatureId, FeatureSet.MotorControl.ShortName);
+				var model = (MotorControlViewModel)FeaturesHandlerTests.LoadedPlugin(FeatureSet.MotorControl.FeatureId).GetViewModel(1);
 				var read = new ManualResetEventSlim();
 				var written = new ManualResetEventSlim();
 				var result = new bool[1];
