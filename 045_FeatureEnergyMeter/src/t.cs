@@ -6,7 +6,7 @@ using DeviceLayerInterface;
 using NetworkLayout;
 using FeatureGenerics;
 
-internal class PowerConsumptionStore : EnergyCounterBankReader
+internal abstract class PowerConsumptionStore : EnergyMeterScript
 {
     public PowerConsumptionStore(ICommunicationManager commManager) : base(commManager)
     {
@@ -45,7 +45,7 @@ internal class PowerConsumptionStore : EnergyCounterBankReader
     }
 }
 
-internal class EnergyConsumptionStore : SecondaryEnergyMeter
+internal abstract class EnergyConsumptionStore : EnergyMeterScript
 {
     public EnergyConsumptionStore(ICommunicationManager commManager) : base(commManager)
     {

@@ -29,10 +29,10 @@ using CommLayer;
                 // before using it.
                 switch (scriptId)
                 {
-                    case FeatureSet.DiiAActiveEnergy.ActiveEnergyId: return new ActiveEnergyScript(commManager);
-                    case FeatureSet.DiiAApparentEnergy.ApparentEnergyId: return new ApparentEnergyScript(commManager);
-                    case FeatureSet.DiiAEnergyMeter.DiiAEnergyMeterId: return new DiiAEnergyMeterScript(commManager);
-                    case FeatureSet.DiiAReactiveEnergy.ReactiveEnergyId: return new ReactiveEnergyReading(commManager);
+                    case string id when id == FeatureSet.DiiAActiveEnergy.ActiveEnergyId: return new ActiveEnergyScript(commManager);
+                    case string id when id == FeatureSet.DiiAApparentEnergy.ApparentEnergyId: return new ApparentEnergyScript(commManager);
+                    case string id when id == FeatureSet.DiiAEnergyMeter.DiiAEnergyMeterId: return new DiiAEnergyMeterScript(commManager);
+                    case string id when id == FeatureSet.DiiAReactiveEnergy.ReactiveEnergyId: return new ReactiveEnergyReading(commManager);
                     default: return null;
                 }
             }
