@@ -44,7 +44,7 @@ internal class DynadimScenesFeature : DynadimmerFeature
     /// <param name="node"></param>
     protected override void ReadSceneBank(NetworkNode node, int maxNumberOfScenes)
     {
-        // SceneCount must already have been read by ReadSceneCount, because it sets how many
+        // SceneCount must already have been read by ReadSceneSlots, because it sets how many
         // 15-byte records are fetched from byte 128.
         ReadMemoryBank(99, 128, (byte)(15 * SceneCount), (message) =>
         {
@@ -59,7 +59,7 @@ internal class DynadimScenesFeature : DynadimmerFeature
         // * 15 = 158.
         byte page = (byte)(128 + sceneNumber * 15);
         // Layout per scene: byte 0 hour, 1 minute, 2 dim level, 3 and 6 fade (low, high), 4 and 13
-        // CCT (high, low). Bytes that are not set stay zero. ParseSceneData reads the same layout.
+        // CCT (high, low). Bytes that are not set stay zero. HandleSceneMessage reads the same layout.
         data[0] = (byte)(scene.Hour & 0xff);
         data[1] = (byte)(scene.Minute & 0xff);
         data[2] = (byte)(scene.DimLevel & 0xff);
