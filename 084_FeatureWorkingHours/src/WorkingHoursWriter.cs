@@ -40,10 +40,10 @@ class WorkingHoursWriter : WorkingHoursScript
         byte[] data = BitConverter.GetBytes(Convert.ToUInt32(workingHours));
         Array.Reverse(data);
 
-        // The write sits between lock and unlock of the same bank.
-        LockMemoryBank(User, node);
-        WriteMemoryBank(User, MemoryWorkingHoursStart, data, node);
+        // The write sits between unlock and lock of the same bank.
         UnlockMemoryBank(User, node);
+        WriteMemoryBank(User, MemoryWorkingHoursStart, data, node);
+        LockMemoryBank(User, node);
     }
 
     public override List<ushort> UsedMemoryBanks()

@@ -17,9 +17,9 @@ class WorkingMinutesBankWriter : WorkingMinutesWriter
     {
         byte[] data = ToThreeBytes(workingHours);
 
-        LockMemoryBank(Reserved, node);
-        WriteMemoryBank(Reserved, MemoryWorkingHoursStart, data, node);
         UnlockMemoryBank(Reserved, node);
+        WriteMemoryBank(Reserved, MemoryWorkingHoursStart, data, node);
+        LockMemoryBank(Reserved, node);
     }
 
     private byte[] ToThreeBytes(int value)
