@@ -83,6 +83,17 @@ namespace LordeMex
             }
         }
 
+        /// <summary>
+        /// Sets the range and then the value, so the value is taken inside the new range.
+        /// </summary>
+        public void InitializeValueAndRangeDefaults(int minimum, int maximum, int value)
+        {
+            RaiseExceptionWhenDisposed();
+            Minimum = minimum;
+            Maximum = maximum;
+            Value = value;
+        }
+
         protected override void Dispose(bool disposing)
         {
             base.Dispose(disposing);

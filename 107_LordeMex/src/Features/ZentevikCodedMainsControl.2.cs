@@ -3,7 +3,6 @@ namespace LordeMex.Features
     using System;
     using System.Threading;
     using System.Windows.Forms;
-    using Events;
     using Properties;
     using Utility;
 

@@ -30,11 +30,11 @@ namespace LordeMex.Features
                     // This runs through ExecuteAction after the selection update, so listeners are
                     // told after the combo box has been set. It fires only when the cached value
                     // changed.
-                    Utility.Threading.ExecuteAction(OnFadeTimeChanged, this);
+                    Utility.Threading.ExecuteAction(RaiseShowEnabledChanged, this);
                 }
             }
         }
-        public LordeMex.Features.BorderStatus FadeTimeStatus
+        public BorderStatus FadeTimeStatus
         {
             get
             {
@@ -103,7 +103,7 @@ namespace LordeMex.Features
                 }
             }
         }
-        public LordeMex.Features.BorderStatus FastFadeTimeStatus
+        public BorderStatus FastFadeTimeStatus
         {
             get
             {
@@ -222,7 +222,7 @@ namespace LordeMex.Features
             }
         }
 
-        public LordeMex.Features.BorderStatus FallbackDetectionTimeStatus
+        public BorderStatus FallbackDetectionTimeStatus
         {
             get
             {

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using LordeMex.Properties;
-using LordeMex.Widgets;
 using Utility;
 
 namespace LordeMex.Features

@@ -143,7 +143,7 @@ namespace LordeMex.Features {
                     // own direct children.
                     Control control1 = parent;
 
-                    Threading.InvokeAction(() => {
+                    Threading.ExecuteAction(() => {
 
                         foreach (Control e in control1.Controls) {
 
@@ -264,7 +264,7 @@ namespace LordeMex.Features {
 
             // The local copy keeps an unsubscribe between the null check and the call from leaving
             // a null delegate.
-            EventHandler copy = this.sceneChanged;
+            EventHandler copy = this.ChangedEnable;
             if (copy == null) {
                 return;
             }
@@ -278,7 +278,7 @@ namespace LordeMex.Features {
                 return;
             }
 
-            EventHandler copy = this.featureEnabledChanged;
+            EventHandler copy = this.ChangedOverride;
             if (copy == null) {
                 return;
             }
@@ -292,7 +292,7 @@ namespace LordeMex.Features {
                 return;
             }
 
-            EventHandler copy = this.showEnabledChanged;
+            EventHandler copy = this.ChangedFadeTime;
             if (copy == null) {
                 return;
             }
@@ -306,7 +306,7 @@ namespace LordeMex.Features {
                 return;
             }
 
-            EventHandler copy = this.enablingAllowedChanged;
+            EventHandler copy = this.ChangedFastFadeTime;
             if (copy == null) {
                 return;
             }
@@ -356,21 +356,21 @@ namespace LordeMex.Features {
             copy(this, e);
         }
 
-        private void OnSceneValueChanged(object sender, EventArgs e) {
+        private void OnEnabledCheckChanged(object sender, EventArgs e) {
             this.RaiseSceneChanged();
         }
 
-        private void OnFeatureCheckChanged(object sender, EventArgs e) {
+        private void OnOverrideCheckChanged(object sender, EventArgs e) {
             this.RaiseFeatureEnabledChanged();
         }
 
         private void OnFadeTimeSelectionChanged(object sender, EventArgs e) {
-            this.UpdateFadeTimeDecorator();
+            this.FadeTimeUpdateNumberFormatting();
             this.RaiseShowEnabledChanged();
         }
 
         private void OnFastFadeTimeSelectionChanged(object sender, EventArgs e) {
-            this.UpdateFastFadeTimeDecorator();
+            this.FastFadeTimeUpdateNumberFormatting();
             this.RaiseEnablingAllowedChanged();
         }
     }

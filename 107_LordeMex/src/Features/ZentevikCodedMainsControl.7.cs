@@ -60,11 +60,11 @@ private void FastFadeTimeUpdateNumberFormatting()
 }
 private void FadeTimeChanged(object sender, EventArgs e)
 {
-	UpdateFadeTime();
+	OnFadeTimeSelectionChanged(sender, e);
 }
 private void FastFadeTimeChanged(object sender, EventArgs e)
 {
-	UpdateFastFadeTime();
+	OnFastFadeTimeSelectionChanged(sender, e);
 }
 private void NumericValueChanged(object sender, EventArgs e)
 {
@@ -77,7 +77,7 @@ private void NumericValueChanged(object sender, EventArgs e)
 	}
 	// The host is told which property changed by the control's Name, so renaming a spinner changes
 	// the reported name.
-	OnPropertyChanged(new PropertyEventArgs(numericUpDown.Name));
+	RaisePropertyChanged(new PropertyEventArgs(numericUpDown.Name));
 }
 private void Scene0KeepLastDimLevelCheckedChanged(object sender, EventArgs e)
 {
@@ -87,7 +87,7 @@ private void Scene0KeepLastDimLevelCheckedChanged(object sender, EventArgs e)
 	// When the box is checked Scene0 is set to 255 whatever the spinner shows; unchecked, it takes
 	// the spinner's current value, so re-enabling restores that level rather than a stored one.
 	Scene0 = (byte)(cbScene0KeepLastDimLevel.Checked ? 255m : nudScene0.Value);
-	OnPropertyChanged(new PropertyEventArgs(nudScene0.Name));
+	RaisePropertyChanged(new PropertyEventArgs(nudScene0.Name));
 }
     }
 }

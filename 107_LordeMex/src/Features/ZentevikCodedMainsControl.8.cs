@@ -1,13 +1,5 @@
-using BarnOwl.Data;
-using BarnOwl.Enums;
-using BarnOwlData;
-using Common.FunctionEngine;
-using Common.Utility;
-using DataAccessControls;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using static Common.FunctionEngine.FunctionEngineConstants;
-using static Common.FunctionEngine.FunctionEngineEnumerations;
 
 namespace LordeMex.Features
 {

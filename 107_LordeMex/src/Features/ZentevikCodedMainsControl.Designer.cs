@@ -434,7 +434,7 @@ namespace LordeMex.Features {
 			this.nudScene12.Size = new System.Drawing.Size(93, 21);
 			this.nudScene12.TabIndex = 87;
 			this.nudScene12.WidgetStatus = BorderStatus.Inactive;
-			this.nudScene12.ValueChanged += new System.EventHandler(this.pubSceneLevel_ValueChanged);
+			this.nudScene12.ValueChanged += new System.EventHandler(this.NumericValueChanged);
 			// 
 			// label2
 			// 
@@ -646,7 +646,7 @@ namespace LordeMex.Features {
 			this.nudScene2.Size = new System.Drawing.Size(93, 21);
 			this.nudScene2.TabIndex = 48;
 			this.nudScene2.WidgetStatus = BorderStatus.Inactive;
-			this.nudScene2.ValueChanged += new System.EventHandler(this.pubSceneLevel_ValueChanged);
+			this.nudScene2.ValueChanged += new System.EventHandler(this.NumericValueChanged);
 			// 
 			// nudScene1
 			// 
@@ -662,7 +662,7 @@ namespace LordeMex.Features {
 			this.nudScene1.Size = new System.Drawing.Size(93, 21);
 			this.nudScene1.TabIndex = 108;
 			this.nudScene1.WidgetStatus = BorderStatus.Inactive;
-			this.nudScene1.ValueChanged += new System.EventHandler(this.pubSceneLevel_ValueChanged);
+			this.nudScene1.ValueChanged += new System.EventHandler(this.NumericValueChanged);
 			// 
 			// nudScene3
 			// 
@@ -678,7 +678,7 @@ namespace LordeMex.Features {
 			this.nudScene3.Size = new System.Drawing.Size(93, 21);
 			this.nudScene3.TabIndex = 50;
 			this.nudScene3.WidgetStatus = BorderStatus.Inactive;
-			this.nudScene3.ValueChanged += new System.EventHandler(this.pubSceneLevel_ValueChanged);
+			this.nudScene3.ValueChanged += new System.EventHandler(this.NumericValueChanged);
 			// 
 			// nudScene4
 			// 
@@ -694,7 +694,7 @@ namespace LordeMex.Features {
 			this.nudScene4.Size = new System.Drawing.Size(93, 21);
 			this.nudScene4.TabIndex = 182;
 			this.nudScene4.WidgetStatus = BorderStatus.Inactive;
-			this.nudScene4.ValueChanged += new System.EventHandler(this.pubSceneLevel_ValueChanged);
+			this.nudScene4.ValueChanged += new System.EventHandler(this.NumericValueChanged);
 			// 
 			// nudScene5
 			// 
@@ -710,7 +710,7 @@ namespace LordeMex.Features {
 			this.nudScene5.Size = new System.Drawing.Size(93, 21);
 			this.nudScene5.TabIndex = 180;
 			this.nudScene5.WidgetStatus = BorderStatus.Inactive;
-			this.nudScene5.ValueChanged += new System.EventHandler(this.pubSceneLevel_ValueChanged);
+			this.nudScene5.ValueChanged += new System.EventHandler(this.NumericValueChanged);
 			// 
 			// nudScene6
 			// 
@@ -726,7 +726,7 @@ namespace LordeMex.Features {
 			this.nudScene6.Size = new System.Drawing.Size(93, 21);
 			this.nudScene6.TabIndex = 183;
 			this.nudScene6.WidgetStatus = BorderStatus.Inactive;
-			this.nudScene6.ValueChanged += new System.EventHandler(this.pubSceneLevel_ValueChanged);
+			this.nudScene6.ValueChanged += new System.EventHandler(this.NumericValueChanged);
 			// 
 			// nudScene7
 			// 
@@ -742,7 +742,7 @@ namespace LordeMex.Features {
 			this.nudScene7.Size = new System.Drawing.Size(93, 21);
 			this.nudScene7.TabIndex = 53;
 			this.nudScene7.WidgetStatus = BorderStatus.Inactive;
-			this.nudScene7.ValueChanged += new System.EventHandler(this.pubSceneLevel_ValueChanged);
+			this.nudScene7.ValueChanged += new System.EventHandler(this.NumericValueChanged);
 			// 
 			// nudScene8
 			// 
@@ -758,7 +758,7 @@ namespace LordeMex.Features {
 			this.nudScene8.Size = new System.Drawing.Size(93, 21);
 			this.nudScene8.TabIndex = 51;
 			this.nudScene8.WidgetStatus = BorderStatus.Inactive;
-			this.nudScene8.ValueChanged += new System.EventHandler(this.pubSceneLevel_ValueChanged);
+			this.nudScene8.ValueChanged += new System.EventHandler(this.NumericValueChanged);
 			// 
 			// nudScene9
 			// 
@@ -774,7 +774,7 @@ namespace LordeMex.Features {
 			this.nudScene9.Size = new System.Drawing.Size(93, 21);
 			this.nudScene9.TabIndex = 178;
 			this.nudScene9.WidgetStatus = BorderStatus.Inactive;
-			this.nudScene9.ValueChanged += new System.EventHandler(this.pubSceneLevel_ValueChanged);
+			this.nudScene9.ValueChanged += new System.EventHandler(this.NumericValueChanged);
 			// 
 			// nudScene10
 			// 
@@ -790,7 +790,7 @@ namespace LordeMex.Features {
 			this.nudScene10.Size = new System.Drawing.Size(93, 21);
 			this.nudScene10.TabIndex = 157;
 			this.nudScene10.WidgetStatus = BorderStatus.Inactive;
-			this.nudScene10.ValueChanged += new System.EventHandler(this.pubSceneLevel_ValueChanged);
+			this.nudScene10.ValueChanged += new System.EventHandler(this.NumericValueChanged);
 			// 
 			// nudScene11
 			// 
@@ -806,7 +806,7 @@ namespace LordeMex.Features {
 			this.nudScene11.Size = new System.Drawing.Size(93, 21);
 			this.nudScene11.TabIndex = 7;
 			this.nudScene11.WidgetStatus = BorderStatus.Inactive;
-			this.nudScene11.ValueChanged += new System.EventHandler(this.pubSceneLevel_ValueChanged);
+			this.nudScene11.ValueChanged += new System.EventHandler(this.NumericValueChanged);
 			// 
 			// cbScene0KeepLastDimLevel
 			// 
@@ -822,7 +822,7 @@ namespace LordeMex.Features {
 			this.cbScene0KeepLastDimLevel.Size = new System.Drawing.Size(430, 89);
 			this.cbScene0KeepLastDimLevel.TabIndex = 65;
 			this.cbScene0KeepLastDimLevel.WidgetStatus = BorderStatus.Inactive;
-			this.cbScene0KeepLastDimLevel.CheckChangedEvent += new System.EventHandler(this.cbKeepLastDimLevel_CheckChangedEvent);
+			this.cbScene0KeepLastDimLevel.CheckChangedEvent += new System.EventHandler(this.Scene0KeepLastDimLevelCheckedChanged);
 			// 
 			// label33
 			// 
@@ -852,7 +852,7 @@ namespace LordeMex.Features {
 			this.nudScene0.Size = new System.Drawing.Size(93, 21);
 			this.nudScene0.TabIndex = 304;
 			this.nudScene0.WidgetStatus = BorderStatus.Inactive;
-			this.nudScene0.ValueChanged += new System.EventHandler(this.pubSceneLevel_ValueChanged);
+			this.nudScene0.ValueChanged += new System.EventHandler(this.NumericValueChanged);
 			// 
 			// enabledCheckBox
 			// 
@@ -867,7 +867,7 @@ namespace LordeMex.Features {
 			this.enabledCheckBox.Size = new System.Drawing.Size(299, 76);
 			this.enabledCheckBox.TabIndex = 165;
 			this.enabledCheckBox.WidgetStatus = BorderStatus.Inactive;
-			this.enabledCheckBox.CheckChangedEvent += new System.EventHandler(this.pubCheckBox_CheckChangedEvent);
+			this.enabledCheckBox.CheckChangedEvent += new System.EventHandler(this.OnEnabledCheckChanged);
 			// 
 			// overrideCheckBox
 			// 
@@ -882,7 +882,7 @@ namespace LordeMex.Features {
 			this.overrideCheckBox.Size = new System.Drawing.Size(299, 76);
 			this.overrideCheckBox.TabIndex = 98;
 			this.overrideCheckBox.WidgetStatus = BorderStatus.Inactive;
-			this.overrideCheckBox.CheckChangedEvent += new System.EventHandler(this.overrideCheckBox_CheckChangedEvent);
+			this.overrideCheckBox.CheckChangedEvent += new System.EventHandler(this.OnOverrideCheckChanged);
 			// 
 			// lblPowerOnLevel
 			// 
@@ -957,7 +957,7 @@ namespace LordeMex.Features {
 			this.cboFastFadeTime.Size = new System.Drawing.Size(257, 76);
 			this.cboFastFadeTime.TabIndex = 27;
 			this.cboFastFadeTime.WidgetStatus = BorderStatus.Inactive;
-			this.cboFastFadeTime.SelectedIndexChanged += new System.EventHandler(this.cbFastFadeTime_SelectedIndexChanged);
+			this.cboFastFadeTime.SelectedIndexChanged += new System.EventHandler(this.FastFadeTimeChanged);
 			// 
 			// cboFadeTime
 			// 
@@ -976,7 +976,7 @@ namespace LordeMex.Features {
 			this.cboFadeTime.Size = new System.Drawing.Size(257, 76);
 			this.cboFadeTime.TabIndex = 89;
 			this.cboFadeTime.WidgetStatus = BorderStatus.Inactive;
-			this.cboFadeTime.SelectedIndexChanged += new System.EventHandler(this.cbFadeTime_SelectedIndexChanged);
+			this.cboFadeTime.SelectedIndexChanged += new System.EventHandler(this.FadeTimeChanged);
 			// 
 			// slFallbackDetectionTime
 			// 

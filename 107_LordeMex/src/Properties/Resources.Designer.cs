@@ -91,6 +91,15 @@ namespace LordeMex.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        internal static System.Drawing.Bitmap _1118050_app__11_ {
+            get {
+                return ImageResource("_1118050_app__11_");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap ReadError {
             get {
                 return ImageResource("ReadError");

@@ -21,7 +21,7 @@ namespace MultiOne.Features.View
         /// started. Until then it is null, which is why PutValuesInView and InitializePrivileges
         /// check for null.
         /// </summary>
-        private ZentevikCodedMainsWidgetsControl _control;
+        private ZentevikCodedMainsControl _control;
 
         internal CodedMainsView(CodedMainsViewModel viewModel, IPrivilegesAdapter privileges) : base(viewModel)
         {
@@ -122,7 +122,7 @@ namespace MultiOne.Features.View
                 return;
             }
 
-            _control = new ZentevikCodedMainsWidgetsControl {Dock = System.Windows.Forms.DockStyle.Top};
+            _control = new ZentevikCodedMainsControl {Dock = System.Windows.Forms.DockStyle.Top};
             _control.ChangedEnable += ControlOnChangedEnable;
             _control.ChangedOverride += ControlOnChangedOverride;
             _control.ChangedFadeTime += ControlOnChangedFadeTime;

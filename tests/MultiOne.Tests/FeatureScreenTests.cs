@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FeatureCodedMains;
+using FeatureGenerics.ViewModel;
+using FeaturesHandler;
+using FeaturesHandler.FeatureFactories;
+using FeaturesHandler.MasterFeatureHandler;
+using LordeMex;
+using LordeMex.Features;
+using MultiOne.Forms;
+using PrivilegesWrapper;
+using Utility;
+using Xunit;
+
+namespace MultiOne.Tests
+{
+	/// <summary>
+	/// Feature screens as the features form builds them: MultiOneFeatureInfo creates the view over
+	/// the feature's view model (from the plug-in FeaturePluginLoader loaded), with the stand-in
+	/// licence, which grants no editing.
+	/// </summary>
+	public class FeatureScreenTests
+	{
+		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		private static void ShowScreen<TControl>(IFeatures feature, int version, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check) where TControl : Control
+		{
+			// The feature's info as the expert factory builds it for a device that reports the feature.
+			var infos = new List<IFeatureInfo>();
+			object privileges = Activator.CreateInstance(typeof(FeatureInfo).Assembly.GetType("PrivilegesNative", true), true);
+			typeof(ExpertFeatureFactory).GetMethod("BuildFeatureInfos", Members).Invoke(new ExpertFeatureFactory(), new[]
+			{
+				new List<IFeatures> { feature }, infos, new List<IFeatureSettings> { new FeatureSettings(feature.FeatureId, version) }, privileges
+			});
+			FeatureViewModel model = infos.Single().ViewModel;
+			prepare(model);
+			var page = new MultiOneFeatureInfo(feature.FeatureId, MasterFeatureHandlerFactory.CreateMasterFeatureHandler(infos, infos));
+			LordeMexControlTests.ShowInForm(() =>
+			{
+				typeof(MultiOneFeatureInfo).GetMethod("CreateFeaturePage", Members).Invoke(page, null);
+				typeof(MultiOneFeatureInfo).GetMethod("CreateFeatureView", Members).Invoke(page, new object[] { new PrivilegesAdapter() });
+				return page.FeaturePage.Control;
+			}, view => check(model, view.Controls.OfType<TControl>().Single()));
+		}
+
+		private static T Widget<T>(Control control, string name)
+		{
+			return (T)control.GetType().GetField(name, Members).GetValue(control);
+		}
+
+		[Fact]
+		public void CodedMainsScreenShowsItsSceneAndWritesAChangedSceneBack()
+		{
+			// The defaults of scenes 3 to 11 stand as their undecoded table numbers, outside the scenes' range
+			// (0 to 2 here), which the scene boxes refuse; they get values inside it.
+			ShowScreen<ZentevikCodedMainsControl>(FeatureSet.CodedMains, 1, model =>
+			{
+				var codedMains = (CodedMainsViewModel)model;
+				foreach (var scene in new[] { codedMains.Scene3, codedMains.Scene4, codedMains.Scene5, codedMains.Scene6, codedMains.Scene7, codedMains.Scene8, codedMains.Scene9, codedMains.Scene10, codedMains.Scene11 })
+					scene.Value = 0;
+				codedMains.Scene2.Value = 1;
+			}, (model, control) =>
+			{
+				var scene2 = Widget<ZentevikNumericUpDown>(control, "nudScene2");
+				Assert.Equal(1m, scene2.Value);
+				Assert.False(scene2.Enabled);
+
+				scene2.Value = 2;
+				Assert.Equal(2, ((CodedMainsViewModel)model).Scene2.Value);
+			});
+		}
+	}
+}
