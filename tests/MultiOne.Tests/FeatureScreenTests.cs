@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using FeatureBriretec;
 using FeatureCodedMains;
 using FeatureGenerics.ViewModel;
 using FeaturesHandler;
@@ -70,6 +71,19 @@ namespace MultiOne.Tests
 
 				scene2.Value = 2;
 				Assert.Equal(2, ((CodedMainsViewModel)model).Scene2.Value);
+			});
+		}
+
+		[Fact]
+		public void BriretecScreenShowsItsLevelAndWritesAChangedLevelBack()
+		{
+			ShowScreen<ZentevikBriretecControl>(FeatureSet.Briretec, 1, model => ((BriretecViewModel)model).BriretecValue.Value = 40, (model, control) =>
+			{
+				var level = Widget<ZentevikSlider>(control, "briretecSlider");
+				Assert.Equal(40, level.Value);
+
+				level.Value = 65;
+				Assert.Equal(65, ((BriretecViewModel)model).BriretecValue.Value);
 			});
 		}
 	}

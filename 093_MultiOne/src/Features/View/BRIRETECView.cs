@@ -8,9 +8,9 @@ using PrivilegesWrapper;
 namespace MultiOne.Features.View
 {
     /// <summary>
-    /// Panel for the BRIRETEC percentage: an enable checkbox and one slider bound to the view
-    /// model's BriretecValue parameter. When the device also has a BriretecMin feature, the slider
-    /// starts at that minimum, since a lower level is not written (see the Briretec master handler).
+    /// Panel for the BRIRETEC percentage: ZentevikBriretecControl's enable checkbox and slider bound
+    /// to the view model's BriretecValue parameter. When the device also has a BriretecMin feature,
+    /// the control shows its minimum too, and the level slider does not go below it.
     /// </summary>
     internal class BRIRETECView : ViewBase
     {
@@ -20,7 +20,7 @@ namespace MultiOne.Features.View
 
         private readonly IPrivilegesAdapter _privileges;
 
-        private readonly ZentevikSingleSliderControl _control;
+        private readonly ZentevikBriretecControl _control;
 
         internal BRIRETECView(BriretecViewModel viewModel, IPrivilegesAdapter privileges, BriretecMinViewModel briretecMinViewModel) : base(viewModel)
         {
@@ -30,7 +30,7 @@ namespace MultiOne.Features.View
             _briretecMinViewModel = briretecMinViewModel;
             _privileges = privileges;
 
-            _control = new ZentevikSingleSliderControl
+            _control = new ZentevikBriretecControl
             {
                 Dock = DockStyle.Fill
             };
@@ -47,6 +47,7 @@ namespace MultiOne.Features.View
             _viewModel.FeatureEnabledChanged += OnViewModelReplaced;
             if (_briretecMinViewModel != null)
             {
+                _control.BriretecMinValueChanged += ControlBriretecMinValueChanged;
                 _briretecMinViewModel.ViewModelReplaced += OnViewModelReplaced;
             }
         }
@@ -60,20 +61,23 @@ namespace MultiOne.Features.View
             }
             _control.FeatureEnabledChanged -= ControlFeatureEnabledChanged;
             _control.ValueChanged -= ControlValueChanged;
+            _control.BriretecMinValueChanged -= ControlBriretecMinValueChanged;
             return true;
         }
 
         protected sealed override void PutValuesInView()
         {
-            _control.HasEnabled = _viewModel.HasEnabled;
-            _control.FeatureEnabled = _viewModel.FeatureEnabled;
-            // The range is set before the value, so the slider does not clip the value against
-            // an old range.
-            _control.MinValue = _briretecMinViewModel == null
-                ? _viewModel.BriretecValue.Min
-                : Math.Max(_viewModel.BriretecValue.Min, _briretecMinViewModel.BriretecMinValue.Value);
-            _control.MaxValue = _viewModel.BriretecValue.Max;
+            _control.IsEnabled = _viewModel.FeatureEnabled;
+            // The range is set before the values, so the sliders do not clip them against an old
+            // range.
+            _control.Minimum = _viewModel.BriretecValue.Min;
+            _control.Maximum = _viewModel.BriretecValue.Max;
             _control.Unit = _viewModel.BriretecValue.Unit;
+            _control.HasBriretecMin = _briretecMinViewModel != null;
+            if (_briretecMinViewModel != null)
+            {
+                _control.BriretecMinValue = _briretecMinViewModel.BriretecMinValue.Value;
+            }
             _control.ValueStatus = _viewModel.BriretecValue.Status.ParameterStatusToBorderStatus();
             _control.ValueStatusMessage = _viewModel.BriretecValue.StatusMessage;
             _control.Value = _viewModel.BriretecValue.Value;
@@ -81,7 +85,12 @@ namespace MultiOne.Features.View
 
         private void ControlFeatureEnabledChanged(object sender, EventArgs eventArgs)
         {
-            _viewModel.FeatureEnabled = _control.FeatureEnabled;
+            _viewModel.FeatureEnabled = _control.IsEnabled;
+        }
+
+        private void ControlBriretecMinValueChanged(object sender, EventArgs eventArgs)
+        {
+            _briretecMinViewModel.BriretecMinValue.Value = _control.BriretecMinValue;
         }
 
         private void ControlValueChanged(object sender, EventArgs eventArgs)
