@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using FeatureBriretec;
+using FeatureCodedLightInjector;
 using FeatureCodedMains;
 using FeatureGenerics.ViewModel;
 using FeaturesHandler;
@@ -84,6 +85,20 @@ namespace MultiOne.Tests
 
 				level.Value = 65;
 				Assert.Equal(65, ((BriretecViewModel)model).BriretecValue.Value);
+			});
+		}
+
+		[Fact]
+		public void CodedLightInjectorScreenShowsItsImiAndWritesAChangedImiBack()
+		{
+			ShowScreen<ZentevikCodedLightInjectorControl>(FeatureSet.CodedLightInjector, 2, model => ((CodedLightInjectorViewModel)model).Imi.Value = 20, (model, control) =>
+			{
+				var imi = Widget<ZentevikSlider>(control, "imiSlider");
+				Assert.Equal(20, imi.Value);
+				Assert.False(imi.Enabled);
+
+				imi.Value = 25;
+				Assert.Equal(25, ((CodedLightInjectorViewModel)model).Imi.Value);
 			});
 		}
 	}

@@ -38,7 +38,8 @@ namespace FeatureCodedLightInjector
             internal const byte DataLength = DataLengthIndex;
             internal const byte DataLengthMin = 0x00;
             internal const byte DataLengthMax = 0x06;
-            internal const string CodedLightData = "";
+            // Five data bytes of 0 (the minimum), in the ten hexadecimal digits the control's five byte boxes take.
+            internal const string CodedLightData = "0000000000";
         }
     }
 }

@@ -48,7 +48,7 @@ namespace LordeMex.Features {
             // 
             this.tableLayoutPanel1.ColumnCount = 3;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize, 35F));
-            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute | System.Windows.Forms.SizeType.Percent, 5F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 5F));
             this.tableLayoutPanel1.Controls.Add(this.chkEnable, 2, 2);
             this.tableLayoutPanel1.Controls.Add(this.chkUseRData, 2, 3);
             this.tableLayoutPanel1.Controls.Add(this.chkUseCrc, 2, 0);
@@ -92,16 +92,16 @@ namespace LordeMex.Features {
             // tlpAbsRel
             // 
             this.tlpAbsRel.ColumnCount = 0;
-            this.tlpAbsRel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute | System.Windows.Forms.SizeType.Percent, 31F));
-            this.tlpAbsRel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute | System.Windows.Forms.SizeType.Percent, 31F));
+            this.tlpAbsRel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 31F));
+            this.tlpAbsRel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 31F));
             this.tlpAbsRel.Controls.Add(this.rbRelative, 2, 0);
             this.tlpAbsRel.Controls.Add(this.rbAbsolute, 2, 2);
             this.tlpAbsRel.Dock = System.Windows.Forms.DockStyle.Top;
             this.tlpAbsRel.Location = new System.Drawing.Point(35, 446);
             this.tlpAbsRel.Name = "tlpAbsRel";
             this.tlpAbsRel.RowCount = 3;
-            this.tlpAbsRel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute | System.Windows.Forms.SizeType.Percent, 31F));
-            this.tlpAbsRel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute | System.Windows.Forms.SizeType.Percent, 31F));
+            this.tlpAbsRel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 31F));
+            this.tlpAbsRel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 31F));
             this.tlpAbsRel.Size = new System.Drawing.Size(117, 7);
             this.tlpAbsRel.TabIndex = 21;
             // 
@@ -134,7 +134,7 @@ namespace LordeMex.Features {
             this.tlpCodedLightData.Margin = new System.Windows.Forms.Padding(0);
             this.tlpCodedLightData.Name = "tlpCodedLightData";
             this.tlpCodedLightData.RowCount = 0;
-            this.tlpCodedLightData.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute | System.Windows.Forms.SizeType.Percent, 5F));
+            this.tlpCodedLightData.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 5F));
             this.tlpCodedLightData.Size = new System.Drawing.Size(413, 98);
             this.tlpCodedLightData.TabIndex = 165;
             // 
@@ -223,7 +223,7 @@ namespace LordeMex.Features {
             this.lblCodedLightDataByte2.Size = new System.Drawing.Size(73, 98);
             this.lblCodedLightDataByte2.TabIndex = 11;
             this.lblCodedLightDataByte2.Text = "Data Byte";
-            this.lblCodedLightDataByte2.TextAlign = System.Drawing.ContentAlignment.TopLeft | System.Drawing.ContentAlignment.TopCenter | System.Drawing.ContentAlignment.TopRight;
+            this.lblCodedLightDataByte2.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // lblCodedLightDataByte1
             // 
@@ -238,7 +238,7 @@ namespace LordeMex.Features {
             this.lblCodedLightDataByte1.Size = new System.Drawing.Size(73, 98);
             this.lblCodedLightDataByte1.TabIndex = 3;
             this.lblCodedLightDataByte1.Text = "Data Byte";
-            this.lblCodedLightDataByte1.TextAlign = System.Drawing.ContentAlignment.TopLeft | System.Drawing.ContentAlignment.TopCenter | System.Drawing.ContentAlignment.TopRight;
+            this.lblCodedLightDataByte1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // lblCodedLightDataByte0
             // 
@@ -253,7 +253,7 @@ namespace LordeMex.Features {
             this.lblCodedLightDataByte0.Size = new System.Drawing.Size(73, 98);
             this.lblCodedLightDataByte0.TabIndex = 2;
             this.lblCodedLightDataByte0.Text = "Data Byte";
-            this.lblCodedLightDataByte0.TextAlign = System.Drawing.ContentAlignment.TopLeft | System.Drawing.ContentAlignment.TopCenter | System.Drawing.ContentAlignment.TopRight;
+            this.lblCodedLightDataByte0.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // lblCodedLightDataByte3
             // 
@@ -268,7 +268,7 @@ namespace LordeMex.Features {
             this.lblCodedLightDataByte3.Size = new System.Drawing.Size(73, 98);
             this.lblCodedLightDataByte3.TabIndex = 0;
             this.lblCodedLightDataByte3.Text = "Data Byte";
-            this.lblCodedLightDataByte3.TextAlign = System.Drawing.ContentAlignment.TopLeft | System.Drawing.ContentAlignment.TopCenter | System.Drawing.ContentAlignment.TopRight;
+            this.lblCodedLightDataByte3.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // lblCodedLightDataByte4
             // 
@@ -283,7 +283,7 @@ namespace LordeMex.Features {
             this.lblCodedLightDataByte4.Size = new System.Drawing.Size(73, 98);
             this.lblCodedLightDataByte4.TabIndex = 10;
             this.lblCodedLightDataByte4.Text = "Data Byte";
-            this.lblCodedLightDataByte4.TextAlign = System.Drawing.ContentAlignment.TopLeft | System.Drawing.ContentAlignment.TopCenter | System.Drawing.ContentAlignment.TopRight;
+            this.lblCodedLightDataByte4.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // tbCodedLightDataByte0
             // 
@@ -362,7 +362,7 @@ namespace LordeMex.Features {
             this.zentevikLabel1.Size = new System.Drawing.Size(145, 230);
             this.zentevikLabel1.TabIndex = 10;
             this.zentevikLabel1.Text = "CRC PreLoad Value (hex)";
-            this.zentevikLabel1.TextAlign = System.Drawing.ContentAlignment.TopLeft | System.Drawing.ContentAlignment.TopRight;
+            this.zentevikLabel1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // zentevikLabel3
             // 
@@ -377,7 +377,7 @@ namespace LordeMex.Features {
             this.zentevikLabel3.Size = new System.Drawing.Size(145, 89);
             this.zentevikLabel3.TabIndex = 1;
             this.zentevikLabel3.Text = "Data Length";
-            this.zentevikLabel3.TextAlign = System.Drawing.ContentAlignment.TopLeft | System.Drawing.ContentAlignment.TopRight;
+            this.zentevikLabel3.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // zentevikLabel4
             // 
@@ -392,7 +392,7 @@ namespace LordeMex.Features {
             this.zentevikLabel4.Size = new System.Drawing.Size(145, 230);
             this.zentevikLabel4.TabIndex = 12;
             this.zentevikLabel4.Text = "Custom Coded Light Data";
-            this.zentevikLabel4.TextAlign = System.Drawing.ContentAlignment.TopLeft | System.Drawing.ContentAlignment.TopRight;
+            this.zentevikLabel4.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // zentevikLabel5
             // 
@@ -407,7 +407,7 @@ namespace LordeMex.Features {
             this.zentevikLabel5.Size = new System.Drawing.Size(145, 83);
             this.zentevikLabel5.TabIndex = 13;
             this.zentevikLabel5.Text = "Modulation Depth";
-            this.zentevikLabel5.TextAlign = System.Drawing.ContentAlignment.TopLeft | System.Drawing.ContentAlignment.TopRight;
+            this.zentevikLabel5.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // zentevikLabel6
             // 
@@ -422,7 +422,7 @@ namespace LordeMex.Features {
             this.zentevikLabel6.Size = new System.Drawing.Size(145, 83);
             this.zentevikLabel6.TabIndex = 14;
             this.zentevikLabel6.Text = "IMI";
-            this.zentevikLabel6.TextAlign = System.Drawing.ContentAlignment.TopLeft | System.Drawing.ContentAlignment.TopRight;
+            this.zentevikLabel6.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // zentevikLabel7
             // 
@@ -437,7 +437,7 @@ namespace LordeMex.Features {
             this.zentevikLabel7.Size = new System.Drawing.Size(145, 83);
             this.zentevikLabel7.TabIndex = 15;
             this.zentevikLabel7.Text = "IPI";
-            this.zentevikLabel7.TextAlign = System.Drawing.ContentAlignment.TopLeft | System.Drawing.ContentAlignment.TopRight;
+            this.zentevikLabel7.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // zentevikLabel8
             // 
@@ -452,7 +452,7 @@ namespace LordeMex.Features {
             this.zentevikLabel8.Size = new System.Drawing.Size(145, 83);
             this.zentevikLabel8.TabIndex = 16;
             this.zentevikLabel8.Text = "Symbol Rate";
-            this.zentevikLabel8.TextAlign = System.Drawing.ContentAlignment.TopLeft | System.Drawing.ContentAlignment.TopRight;
+            this.zentevikLabel8.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // tbCrcPreloadValue
             // 
@@ -474,7 +474,7 @@ namespace LordeMex.Features {
             // 
             this.cbDataLength.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.cbDataLength.BackColor = System.Drawing.Color.White;
-            this.cbDataLength.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDown | System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbDataLength.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbDataLength.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F);
             this.cbDataLength.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(27)))), ((int)(((byte)(27)))), ((int)(((byte)(27)))));
             this.cbDataLength.FormattingEnabled = false;
@@ -591,7 +591,7 @@ namespace LordeMex.Features {
             this.lblAbsRel.Size = new System.Drawing.Size(145, 25);
             this.lblAbsRel.TabIndex = 76;
             this.lblAbsRel.Text = "Absolute/Relative";
-            this.lblAbsRel.TextAlign = System.Drawing.ContentAlignment.TopLeft | System.Drawing.ContentAlignment.TopRight;
+            this.lblAbsRel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // ZentevikCodedLightInjectorControl
             // 

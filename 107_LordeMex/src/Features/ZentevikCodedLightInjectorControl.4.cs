@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using LordeMex;
-using L = Language.Translator;
 using LordeMex.Features;
-using Language;
 
 namespace LordeMex.Features
 {

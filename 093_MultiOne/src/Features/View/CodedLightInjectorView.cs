@@ -1,46 +1,25 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using FeatureCodedLightInjector;
-using FeatureGenerics.ViewModel;
-using LordeMex;
+using LordeMex.Features;
 using PrivilegesWrapper;
 
 namespace MultiOne.Features.View
 {
     /// <summary>
-    /// Screen for the coded light injector: the enable switch, then one row per setting of the
-    /// view model, captioned with the parameter's readable name. The LordeMex control
-    /// ZentevikCodedLightInjectorControl does not build, so the view holds the widgets itself.
+    /// Screen for the coded light injector: ZentevikCodedLightInjectorControl over the view
+    /// model's enable switch, CRC and random data switches, CRC preload value, IMI, IPI, symbol
+    /// rate, modulation depth, absolute/relative mode, data length and coded light data.
     /// </summary>
     internal class CodedLightInjectorView : ViewBase
     {
-        /// <summary>
-        /// A number box with the parameter it edits and how to read and write that parameter's
-        /// range and value, whatever its number type.
-        /// </summary>
-        private sealed class NumberRow
-        {
-            internal ZentevikNumericUpDown Box;
-            internal Parameter Parameter;
-            internal Func<decimal> Min;
-            internal Func<decimal> Max;
-            internal Func<decimal> Get;
-            internal Action<decimal> Set;
-        }
-
         private readonly CodedLightInjectorViewModel _viewModel;
         private readonly IPrivilegesAdapter _privileges;
 
-        private readonly List<NumberRow> _numbers = new List<NumberRow>();
-        private readonly Dictionary<ZentevikCheckBox, Parameter<bool>> _switches = new Dictionary<ZentevikCheckBox, Parameter<bool>>();
-
-        private TableLayoutPanel _table;
-        private ZentevikCheckBox _enable;
-        private ZentevikTextBox _codedLightData;
+        private ZentevikCodedLightInjectorControl _control;
 
         /// <summary>
-        /// True while the values are copied into the widgets, so those changes are not written back.
+        /// True while the values are copied into the control, so those changes are not written back.
         /// </summary>
         private bool _updating;
 
@@ -56,173 +35,127 @@ namespace MultiOne.Features.View
 
         protected override bool DisposeControls()
         {
-            if (_table == null)
+            if (_control == null)
             {
                 return false;
             }
 
-            _enable.CheckChangedEvent -= EnableChanged;
-            _codedLightData.TextChanged -= CodedLightDataChanged;
-            foreach (var row in _numbers)
-            {
-                row.Box.ValueChanged -= NumberChanged;
-            }
-            foreach (var box in _switches.Keys)
-            {
-                box.CheckChangedEvent -= SwitchChanged;
-            }
-
+            _control.FeatureEnabledChanged -= ControlEnableChanged;
+            _control.UseCrcChanged -= ControlUseCrcChanged;
+            _control.UseRandomDataChanged -= ControlUseRandomDataChanged;
+            _control.CrcPreloadValueChanged -= ControlCrcPreloadValueChanged;
+            _control.ImiChanged -= ControlImiChanged;
+            _control.IpiChanged -= ControlIpiChanged;
+            _control.SymbolRateChanged -= ControlSymbolRateChanged;
+            _control.ModulationDepthChanged -= ControlModulationDepthChanged;
+            _control.AbsRelChanged -= ControlAbsRelChanged;
+            _control.DataLengthChanged -= ControlDataLengthChanged;
+            _control.CodedLightDataChanged -= ControlCodedLightDataChanged;
             return true;
         }
 
         protected sealed override void PutValuesInView()
         {
-            if (_table == null)
+            if (_control == null)
             {
                 return;
             }
 
             _updating = true;
-            _enable.Checked = _viewModel.FeatureEnabled;
-            foreach (var row in _numbers)
-            {
-                // The range is widened to hold the value, so a value outside the limits is shown
-                // as it is and marked by its status.
-                row.Box.Minimum = Math.Min(row.Min(), row.Get());
-                row.Box.Maximum = Math.Max(row.Max(), row.Get());
-                row.Box.Value = row.Get();
-                row.Box.WidgetStatus = row.Parameter.Status.ParameterStatusToBorderStatus();
-            }
-            foreach (var pair in _switches)
-            {
-                pair.Key.Checked = pair.Value.Value;
-                pair.Key.WidgetStatus = pair.Value.Status.ParameterStatusToBorderStatus();
-            }
-            _codedLightData.Text = _viewModel.CodedLightData.Value;
-            _codedLightData.WidgetStatus = _viewModel.CodedLightData.Status.ParameterStatusToBorderStatus();
+            _control.FeatureEnabled = _viewModel.FeatureEnabled;
+            _control.UseCrc = _viewModel.UseCrc.Value;
+            _control.UseCrcStatus = _viewModel.UseCrc.Status.ParameterStatusToBorderStatus();
+            _control.UseCrcStatusMessage = _viewModel.UseCrc.StatusMessage;
+            _control.UseRandomData = _viewModel.UseRandomData.Value;
+            _control.UseRandomDataStatus = _viewModel.UseRandomData.Status.ParameterStatusToBorderStatus();
+            _control.UseRandomDataStatusMessage = _viewModel.UseRandomData.StatusMessage;
+            _control.CrcPreloadValue = _viewModel.CrcPreloadValue.Value;
+            _control.CrcPreloadValueStatus = _viewModel.CrcPreloadValue.Status.ParameterStatusToBorderStatus();
+            _control.CrcPreloadValueStatusMessage = _viewModel.CrcPreloadValue.StatusMessage;
+            // The ranges go in before the values, so the sliders take the values.
+            _control.InitializeLimits(_viewModel.Imi.Min, _viewModel.Imi.Max, _viewModel.Ipi.Min, _viewModel.Ipi.Max,
+                _viewModel.SymbolRate.Min, _viewModel.SymbolRate.Max, _viewModel.ModulationDepth.Min, _viewModel.ModulationDepth.Max);
+            _control.Imi = _viewModel.Imi.Value;
+            _control.ImiStatus = _viewModel.Imi.Status.ParameterStatusToBorderStatus();
+            _control.Ipi = _viewModel.Ipi.Value;
+            _control.IpiStatus = _viewModel.Ipi.Status.ParameterStatusToBorderStatus();
+            _control.SymbolRate = _viewModel.SymbolRate.Value;
+            _control.SymbolRateStatus = _viewModel.SymbolRate.Status.ParameterStatusToBorderStatus();
+            _control.ModulationDepth = _viewModel.ModulationDepth.Value;
+            _control.ModulationDepthStatus = _viewModel.ModulationDepth.Status.ParameterStatusToBorderStatus();
+            _control.AbsoluteRelative = _viewModel.AbsRel.Value;
+            _control.AbsoluteRelativeStatusMessage = _viewModel.AbsRel.StatusMessage;
+            _control.DataLength = _viewModel.DataLength.Value;
+            _control.DataLengthStatus = _viewModel.DataLength.Status.ParameterStatusToBorderStatus();
+            _control.DataLengthStatusMessage = _viewModel.DataLength.StatusMessage;
+            _control.CodedLightData = _viewModel.CodedLightData.Value;
+            _control.CodedLightDataStatus = _viewModel.CodedLightData.Status.ParameterStatusToBorderStatus();
             _updating = false;
         }
 
         private void AddControls()
         {
-            if (Controls.Contains(_table))
+            if (Controls.Contains(_control))
             {
                 return;
             }
 
-            _table = new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 2 };
-            _table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 250F));
-            _table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
-
-            _enable = new ZentevikCheckBox { Dock = DockStyle.Left };
-            AddRow(_viewModel.ReadableName, _enable);
-
-            AddSwitch(_viewModel.UseCrc);
-            AddByte(_viewModel.CrcPreloadValue);
-            AddByte(_viewModel.Imi);
-            AddByte(_viewModel.Ipi);
-            AddSwitch(_viewModel.UseRandomData);
-            var symbolRate = _viewModel.SymbolRate;
-            AddNumber(symbolRate, () => symbolRate.Min, () => symbolRate.Max, () => symbolRate.Value, value => symbolRate.Value = (ushort)value);
-            AddByte(_viewModel.ModulationDepth);
-            AddByte(_viewModel.AbsRel);
-            AddByte(_viewModel.DataLength);
-
-            _codedLightData = new ZentevikTextBox { Dock = DockStyle.Fill };
-            AddRow(_viewModel.CodedLightData.ReadableName, _codedLightData);
-
-            Controls.Add(_table);
+            _control = new ZentevikCodedLightInjectorControl { Dock = DockStyle.Top };
+            _control.DataLengthConfigurations(CodedLightInjectorViewModelDefaults.DataLength.Keys);
+            Controls.Add(_control);
 
             PutValuesInView();
 
             // Both rights are asked once; the licence does not change while the screen is open.
-            _enable.Enabled = _privileges.OperationAllowedOnFeature(Feature.CodedLightInjector, FeatureOperation.EnabledModify);
-            var configuringAllowed = _privileges.OperationAllowedOnFeature(Feature.CodedLightInjector, FeatureOperation.ConfigurationModify);
-            _codedLightData.Enabled = configuringAllowed;
-            foreach (var row in _numbers)
-            {
-                row.Box.Enabled = configuringAllowed;
-            }
-            foreach (var box in _switches.Keys)
-            {
-                box.Enabled = configuringAllowed;
-            }
+            _control.EnablingAllowed = _privileges.OperationAllowedOnFeature(Feature.CodedLightInjector, FeatureOperation.EnabledModify);
+            _control.ConfiguringAllowed = _privileges.OperationAllowedOnFeature(Feature.CodedLightInjector, FeatureOperation.ConfigurationModify);
 
-            _enable.CheckChangedEvent += EnableChanged;
-            _codedLightData.TextChanged += CodedLightDataChanged;
-            foreach (var row in _numbers)
-            {
-                row.Box.ValueChanged += NumberChanged;
-            }
-            foreach (var box in _switches.Keys)
-            {
-                box.CheckChangedEvent += SwitchChanged;
-            }
+            _control.FeatureEnabledChanged += ControlEnableChanged;
+            _control.UseCrcChanged += ControlUseCrcChanged;
+            _control.UseRandomDataChanged += ControlUseRandomDataChanged;
+            _control.CrcPreloadValueChanged += ControlCrcPreloadValueChanged;
+            _control.ImiChanged += ControlImiChanged;
+            _control.IpiChanged += ControlIpiChanged;
+            _control.SymbolRateChanged += ControlSymbolRateChanged;
+            _control.ModulationDepthChanged += ControlModulationDepthChanged;
+            _control.AbsRelChanged += ControlAbsRelChanged;
+            _control.DataLengthChanged += ControlDataLengthChanged;
+            _control.CodedLightDataChanged += ControlCodedLightDataChanged;
         }
 
-        private void AddSwitch(Parameter<bool> parameter)
-        {
-            var box = new ZentevikCheckBox { Dock = DockStyle.Left };
-            _switches.Add(box, parameter);
-            AddRow(parameter.ReadableName, box);
-        }
-
-        private void AddByte(Parameter<byte> parameter)
-        {
-            AddNumber(parameter, () => parameter.Min, () => parameter.Max, () => parameter.Value, value => parameter.Value = (byte)value);
-        }
-
-        private void AddNumber(Parameter parameter, Func<decimal> min, Func<decimal> max, Func<decimal> get, Action<decimal> set)
-        {
-            var box = new ZentevikNumericUpDown { Dock = DockStyle.Left, Width = 120 };
-            _numbers.Add(new NumberRow { Box = box, Parameter = parameter, Min = min, Max = max, Get = get, Set = set });
-            var unit = string.IsNullOrEmpty(parameter.Unit) ? string.Empty : " (" + parameter.Unit + ")";
-            AddRow(parameter.ReadableName + unit, box);
-        }
-
-        private void AddRow(string text, Control widget)
-        {
-            var row = _table.RowCount;
-            _table.RowCount = row + 1;
-            _table.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
-            _table.Controls.Add(new ZentevikLabel { Dock = DockStyle.Fill, Text = text }, 0, row);
-            _table.Controls.Add(widget, 1, row);
-        }
-
-        private void EnableChanged(object sender, EventArgs e)
+        /// <summary>
+        /// Each change in the control writes its own setting back, unless the values are being
+        /// copied in.
+        /// </summary>
+        private void WriteBack(Action write)
         {
             if (!_updating)
             {
-                _viewModel.FeatureEnabled = _enable.Checked;
+                write();
             }
         }
 
-        private void NumberChanged(object sender, EventArgs e)
-        {
-            if (_updating)
-            {
-                return;
-            }
+        private void ControlEnableChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.FeatureEnabled = _control.FeatureEnabled);
 
-            var row = _numbers.Find(r => r.Box == sender);
-            row.Set(row.Box.Value);
-        }
+        private void ControlUseCrcChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.UseCrc.Value = _control.UseCrc);
 
-        private void SwitchChanged(object sender, EventArgs e)
-        {
-            if (!_updating)
-            {
-                _switches[(ZentevikCheckBox)sender].Value = ((ZentevikCheckBox)sender).Checked;
-            }
-        }
+        private void ControlUseRandomDataChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.UseRandomData.Value = _control.UseRandomData);
 
-        private void CodedLightDataChanged(object sender, EventArgs e)
-        {
-            if (!_updating)
-            {
-                _viewModel.CodedLightData.Value = _codedLightData.Text;
-            }
-        }
+        private void ControlCrcPreloadValueChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.CrcPreloadValue.Value = _control.CrcPreloadValue);
+
+        private void ControlImiChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.Imi.Value = (byte)_control.Imi);
+
+        private void ControlIpiChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.Ipi.Value = (byte)_control.Ipi);
+
+        private void ControlSymbolRateChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.SymbolRate.Value = (ushort)_control.SymbolRate);
+
+        private void ControlModulationDepthChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.ModulationDepth.Value = (byte)_control.ModulationDepth);
+
+        private void ControlAbsRelChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.AbsRel.Value = _control.AbsoluteRelative);
+
+        private void ControlDataLengthChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.DataLength.Value = _control.DataLength);
+
+        private void ControlCodedLightDataChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.CodedLightData.Value = _control.CodedLightData);
 
         private void InitializeComponent()
         {
