@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using FeatureBriretec;
 using FeatureCodedLightInjector;
 using FeatureCodedMains;
+using FeatureComBox;
 using FeatureGenerics.ViewModel;
 using FeaturesHandler;
 using FeaturesHandler.FeatureFactories;
@@ -28,6 +29,25 @@ namespace MultiOne.Tests
 	{
 		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
+		/// <summary>
+		/// The info of a feature that no plug-in builds (ComBox), holding only its view model.
+		/// </summary>
+		private sealed class ViewModelInfo : IFeatureInfo
+		{
+			public FeatureGenerics.DataHandler.IFileDataHandler FileHandler => null;
+			public FeaturesHandler.DataHandler.IScriptDataHandler ScriptHandler => null;
+			public FeaturesHandler.DataHandler.IFeatureDataHandlerFacade DataHandlerFacade => null;
+			public IFeatures Feature { get; set; }
+			public bool Selected { get; set; }
+			public FeatureViewModel ViewModel { get; set; }
+			public IFeatureSettings FeatureSettings { get; set; }
+			public FeatureType FeatureType { get; set; }
+			public bool IsOemReadProtected { get; set; }
+			public bool IsOemWriteProtectable { get; set; }
+			public bool IsWrittenToDevice { get; set; }
+			public bool IsSoftwareOnlyFeature { get; set; }
+		}
+
 		private static void ShowScreen<TControl>(IFeatures feature, int version, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check) where TControl : Control
 		{
 			// The feature's info as the expert factory builds it for a device that reports the feature.
@@ -37,6 +57,11 @@ namespace MultiOne.Tests
 			{
 				new List<IFeatures> { feature }, infos, new List<IFeatureSettings> { new FeatureSettings(feature.FeatureId, version) }, privileges
 			});
+			ShowScreen(feature, infos, prepare, check);
+		}
+
+		private static void ShowScreen<TControl>(IFeatures feature, List<IFeatureInfo> infos, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check) where TControl : Control
+		{
 			FeatureViewModel model = infos.Single().ViewModel;
 			prepare(model);
 			var page = new MultiOneFeatureInfo(feature.FeatureId, MasterFeatureHandlerFactory.CreateMasterFeatureHandler(infos, infos));
@@ -99,6 +124,23 @@ namespace MultiOne.Tests
 
 				imi.Value = 25;
 				Assert.Equal(25, ((CodedLightInjectorViewModel)model).Imi.Value);
+			});
+		}
+
+		[Fact]
+		public void ComBoxScreenShowsItsLampLifeTimeAndWritesAChangedLampLifeTimeBack()
+		{
+			// No plug-in builds the ComBox feature, so its info holds the view model alone.
+			var info = new ViewModelInfo { Feature = FeatureSet.ComBox, ViewModel = new ComBoxViewModel(FeatureSet.ComBox.FeatureId, FeatureSet.ComBox.ShortName) };
+			info.FeatureSettings = new FeatureSettings(FeatureSet.ComBox.FeatureId, info.ViewModel.FeatureVersion);
+			ShowScreen<ZentevikComBoxControl>(FeatureSet.ComBox, new List<IFeatureInfo> { info }, model => ((ComBoxViewModel)model).LampLifeTime.Value = 3, (model, control) =>
+			{
+				var lampLifeTime = Widget<ZentevikSlider>(control, "slrLampLifeTime");
+				Assert.Equal(3, lampLifeTime.Value);
+				Assert.False(lampLifeTime.Enabled);
+
+				lampLifeTime.Value = 5;
+				Assert.Equal(5, ((ComBoxViewModel)model).LampLifeTime.Value);
 			});
 		}
 	}

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
-using FeatureGenerics.Features;
 using Languages;
 using Utility;
-using Utility.Extensions;
 
 namespace LordeMex.Features
 {
@@ -16,13 +14,13 @@ namespace LordeMex.Features
         {
             get
             {
-                Finished();
+                ThrowIfDisposed();
 
                 return slrLampTechnology.Value;
             }
             set
             {
-                Finished();
+                ThrowIfDisposed();
                 // Setters go through Threading.ExecuteAction with this control, so they may be
                 // called from any thread; getters read the widgets directly on the calling thread.
                 Threading.ExecuteAction(() => slrLampTechnology.Value = value, this);
@@ -36,13 +34,13 @@ namespace LordeMex.Features
         {
             get
             {
-                Finished();
+                ThrowIfDisposed();
 
                 return slrLuxLumGain.Value;
             }
             set
             {
-                Finished();
+                ThrowIfDisposed();
                 Threading.ExecuteAction(() => slrLuxLumGain.Value = value, this);
             }
         }
@@ -54,13 +52,13 @@ namespace LordeMex.Features
         {
             get
             {
-                Finished();
+                ThrowIfDisposed();
 
                 return slrInvalbetoLuminair.WidgetStatus;
             }
             set
             {
-                Finished();
+                ThrowIfDisposed();
                 Threading.ExecuteAction(() => slrInvalbetoLuminair.WidgetStatus = value, this);
             }
         }
@@ -68,30 +66,27 @@ namespace LordeMex.Features
         {
             get
             {
-                Finished();
+                ThrowIfDisposed();
 
-                // The message is read from the decorator but written through the widget's
-                // WidgetStatusMessage, so a value just set may differ from what this getter
-                // returns until the decorator reflects it.
                 return _invalbetoLuminairDecorator.StatusMessage;
             }
             set
             {
-                Finished();
-                Threading.ExecuteAction(() => slrInvalbetoLuminair.WidgetStatusMessage = value, this);
+                ThrowIfDisposed();
+                Threading.ExecuteAction(() => _invalbetoLuminairDecorator.StatusMessage = value, this);
             }
         }
         public BorderStatus SwitchingStatus
         {
             get
             {
-                Finished();
+                ThrowIfDisposed();
 
                 return cboSwitching.WidgetStatus;
             }
             set
             {
-                Finished();
+                ThrowIfDisposed();
                 Threading.ExecuteAction(() => cboSwitching.WidgetStatus = value, this);
             }
         }
@@ -99,14 +94,14 @@ namespace LordeMex.Features
         {
             get
             {
-                Finished();
+                ThrowIfDisposed();
 
                 return _switchingDecorator.StatusMessage;
             }
             set
             {
-                Finished();
-                Threading.ExecuteAction(() => cboSwitching.WidgetStatusMessage = value, this);
+                ThrowIfDisposed();
+                Threading.ExecuteAction(() => _switchingDecorator.StatusMessage = value, this);
             }
         }
 
@@ -114,13 +109,13 @@ namespace LordeMex.Features
         {
             get
             {
-                Finished();
+                ThrowIfDisposed();
 
                 return slrPhotocellOnLevel.WidgetStatus;
             }
             set
             {
-                Finished();
+                ThrowIfDisposed();
                 Threading.ExecuteAction(() => slrPhotocellOnLevel.WidgetStatus = value, this);
             }
         }
@@ -128,27 +123,27 @@ namespace LordeMex.Features
         {
             get
             {
-                Finished();
+                ThrowIfDisposed();
 
                 return _photocellOnLevelDecorator.StatusMessage;
             }
             set
             {
-                Finished();
-                Threading.ExecuteAction(() => slrPhotocellOnLevel.WidgetStatusMessage = value, this);
+                ThrowIfDisposed();
+                Threading.ExecuteAction(() => _photocellOnLevelDecorator.StatusMessage = value, this);
             }
         }
         public BorderStatus PhotocellOffLevelStatus
         {
             get
             {
-                Finished();
+                ThrowIfDisposed();
 
                 return slrPhotocellOffLevel.WidgetStatus;
             }
             set
             {
-                Finished();
+                ThrowIfDisposed();
                 Threading.ExecuteAction(() => slrPhotocellOffLevel.WidgetStatus = value, this);
             }
         }
@@ -156,14 +151,14 @@ namespace LordeMex.Features
         {
             get
             {
-                Finished();
+                ThrowIfDisposed();
 
                 return _photocellOffLevelDecorator.StatusMessage;
             }
             set
             {
-                Finished();
-                Threading.ExecuteAction(() => slrPhotocellOffLevel.WidgetStatusMessage = value, this);
+                ThrowIfDisposed();
+                Threading.ExecuteAction(() => _photocellOffLevelDecorator.StatusMessage = value, this);
             }
         }
         /// <summary>
@@ -173,13 +168,13 @@ namespace LordeMex.Features
         {
             get
             {
-                Finished();
+                ThrowIfDisposed();
 
                 return slrLampLifeTime.WidgetStatus;
             }
             set
             {
-                Finished();
+                ThrowIfDisposed();
                 Threading.ExecuteAction(() => slrLampLifeTime.WidgetStatus = value, this);
             }
         }

@@ -2,7 +2,6 @@
 
 using System.Windows.Forms;
 using Utility;
-using Font = FeatureGenerics.Font;
 
 #endregion
 
@@ -18,14 +17,14 @@ namespace LordeMex.Features {
     /// </summary>
     public string LampLifeTimeStatusMessage {
       get   {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         return _lampLifeTimeDecorator.StatusMessage;
       }
       // The lock is taken on the calling thread before the write is queued, so a setter called
       // from a worker thread still passes through acquireFeatureLock before any UI work is
       // scheduled.
       set {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         Threading.ExecuteAction(() => {
           _lampLifeTimeDecorator.StatusMessage = value;
         }, this);
@@ -40,11 +39,11 @@ namespace LordeMex.Features {
     /// </summary>
     public BorderStatus DimmingInterfaceStatus {
       get {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         return slrDimmingInterface.WidgetStatus;
       }
       set {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         // The value is captured by the lambda, so the widget receives exactly the value passed to
         // this setter even if the action runs later.
         Threading.ExecuteAction(() => {
@@ -55,11 +54,11 @@ namespace LordeMex.Features {
 
     public string DimmingInterfaceStatusMessage {
       get {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         return _dimmingInterfaceDecorator.StatusMessage;
       }
       set {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         Threading.ExecuteAction(() => {
           _dimmingInterfaceDecorator.StatusMessage = value;
         }, this);
@@ -70,11 +69,11 @@ namespace LordeMex.Features {
 
     public BorderStatus NumberOfDriversStatus {
       get {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         return slrNumberOfDrivers.WidgetStatus;
       }
       set {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         Threading.ExecuteAction(() => {
           slrNumberOfDrivers.WidgetStatus = value;
         }, this);
@@ -83,11 +82,11 @@ namespace LordeMex.Features {
 
     public string NumberOfDriversStatusMessage {
       get {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         return _numberOfDriversDecorator.StatusMessage;
       }
       set {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         Threading.ExecuteAction(() => {
           _numberOfDriversDecorator.StatusMessage = value;
         }, this);
@@ -98,11 +97,11 @@ namespace LordeMex.Features {
 
     public BorderStatus NumberOfLampsStatus {
       get {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         return slrNumberOfLamps.WidgetStatus;
       }
       set {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         Threading.ExecuteAction(() => {
           slrNumberOfLamps.WidgetStatus = value;
         }, this);
@@ -111,11 +110,11 @@ namespace LordeMex.Features {
 
     public string NumberOfLampsStatusMessage {
       get {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         return _numberOfLampsDecorator.StatusMessage;
       }
       set {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         Threading.ExecuteAction(() => {
           _numberOfLampsDecorator.StatusMessage = value;
         }, this);
@@ -126,11 +125,11 @@ namespace LordeMex.Features {
 
     public BorderStatus LampTechnologyStatus {
       get {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         return slrLampTechnology.WidgetStatus;
       }
       set {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         Threading.ExecuteAction(() => {
           slrLampTechnology.WidgetStatus = value;
         }, this);
@@ -139,11 +138,11 @@ namespace LordeMex.Features {
 
     public string LampTechnologyStatusMessage {
       get {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         return _lampTechnologyDecorator.StatusMessage;
       }
       set {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         Threading.ExecuteAction(() => {
           _lampTechnologyDecorator.StatusMessage = value;
         }, this);
@@ -158,11 +157,11 @@ namespace LordeMex.Features {
     /// </summary>
     public BorderStatus LuxLumGainStatus {
       get {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         return slrLuxLumGain.WidgetStatus;
       }
       set {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         Threading.ExecuteAction(() => {
           slrLuxLumGain.WidgetStatus = value;
         }, this);
@@ -171,11 +170,11 @@ namespace LordeMex.Features {
 
     public string LuxLumGainStatusMessage {
       get {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         return _luxLumGainDecorator.StatusMessage;
       }
       set {
-        acquireFeatureLock();
+        ThrowIfDisposed();
         Threading.ExecuteAction(() => {
           _luxLumGainDecorator.StatusMessage = value;
         }, this);

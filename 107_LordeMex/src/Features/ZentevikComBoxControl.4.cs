@@ -11,14 +11,12 @@ namespace LordeMex.Features
     /// <summary>
     ///     It is a customized combo-box control.
     /// </summary>
-    [ComVisible(false)]
     public partial class ZentevikComBoxControl : UserControl
     {
         #region Globals
 
         /// <summary>
-        /// The field defaults to false until ConfiguringAllowed is set. Because of the early return
-        /// in the setter, the first assignment of false does not refresh the combo mode.
+        /// Configuring is allowed from construction until the host says otherwise.
         /// </summary>
         private bool _configuringAllowed;
 
@@ -35,14 +33,14 @@ namespace LordeMex.Features
             {
                 // The state check runs before the field is read, so a getter call is subject to
                 // the same check as a setter call.
-                VerifyState();
+                ThrowIfDisposed();
                 return _configuringAllowed;
             }
             set
             {
                 // The check runs before the field is compared or changed, so if it throws, the
                 // flag and the combo mode stay as they were.
-                VerifyState();
+                ThrowIfDisposed();
                 // An unchanged value returns early, so setting the same flag twice does not run
                 // the read-only refresh again.
                 if (_configuringAllowed == value)
@@ -53,7 +51,7 @@ namespace LordeMex.Features
                 // The mode is refreshed only after the field holds the new value, so
                 // SetComboReadOnlyMode reads the updated flag. The control is passed along so the
                 // update can run on the thread that owns it.
-                Utility.Threading.ExecuteAction((Action)SetComboReadOnlyMode, this);
+                Utility.Threading.ExecuteAction((Action)UpdateConfiguringState, this);
             }
         }
 
@@ -67,10 +65,10 @@ namespace LordeMex.Features
         {
             // Each range setter checks state first, so an invalid call stops before any update is
             // queued for the control.
-            VerifyState();
+            ThrowIfDisposed();
             // The value is captured by the lambda and applied when ExecuteAction runs it against
             // this control, not necessarily on the calling thread.
-            Utility.Threading.ExecuteAction(() => SetMaximumPossibleValue(value), this);
+            Utility.Threading.ExecuteAction(() => slrInvalbetoLuminair.Minimum = value, this);
         }
 
 
@@ -81,8 +79,8 @@ namespace LordeMex.Features
         /// <param name="value">An integer value that represents maximum value of Invalbeto Lighting Maximum</param>
         public void SetInvalbetoLuminairMax(int value)
         {
-            VerifyState();
-            Utility.Threading.ExecuteAction(() => SetMaximumPossibleValue(value), this);
+            ThrowIfDisposed();
+            Utility.Threading.ExecuteAction(() => slrInvalbetoLuminair.Maximum = value, this);
         }
 
 
@@ -93,8 +91,8 @@ namespace LordeMex.Features
         /// <param name="value">An integer value that represents Miminum possible value of Photocell On level</param>
         public void SetPhotocellOnLevelMin(int value)
         {
-            VerifyState();
-            Utility.Threading.ExecuteAction(() => SetMaximumPossibleValue(value), this);
+            ThrowIfDisposed();
+            Utility.Threading.ExecuteAction(() => slrPhotocellOnLevel.Minimum = value, this);
         }
 
 
@@ -107,8 +105,8 @@ namespace LordeMex.Features
         /// </param>
         public void SetPhotocellOnLevelMax(int value)
         {
-            VerifyState();
-            Utility.Threading.ExecuteAction(() => SetMaximumPossibleValue(value), this);
+            ThrowIfDisposed();
+            Utility.Threading.ExecuteAction(() => slrPhotocellOnLevel.Maximum = value, this);
         }
 
         
@@ -118,8 +116,8 @@ namespace LordeMex.Features
         /// <param name="value">An integer value that represents Minimum possible value of Photocell Off level</param>
         public void SetPhotocellOffLevelMin(int value)
         {
-            VerifyState();
-            Utility.Threading.ExecuteAction(() => SetMaximumPossibleValue(value), this);
+            ThrowIfDisposed();
+            Utility.Threading.ExecuteAction(() => slrPhotocellOffLevel.Minimum = value, this);
         }
 
         
@@ -129,8 +127,8 @@ namespace LordeMex.Features
         /// <param name="value">An integer value that represents maximum possible value of the Photocell Off level</param>
         public void SetPhotocellOffLevelMax(int value)
         {
-            VerifyState();
-            Utility.Threading.ExecuteAction(() => SetMaximumPossibleValue(value), this);
+            ThrowIfDisposed();
+            Utility.Threading.ExecuteAction(() => slrPhotocellOffLevel.Maximum = value, this);
         }
 
         
@@ -140,8 +138,8 @@ namespace LordeMex.Features
         /// <param name="value">An integer value that represents minimum possible value of Lamp Life Time</param>
         public void SetLampLifeTimeMin(int value) 
         {
-            VerifyState();
-            Utility.Threading.ExecuteAction(() => SetMaximumPossibleValue(value), this);
+            ThrowIfDisposed();
+            Utility.Threading.ExecuteAction(() => slrLampLifeTime.Minimum = value, this);
         }
 
 
@@ -152,8 +150,8 @@ namespace LordeMex.Features
         /// <param name="value">An integer value that represents Maximum possible value of Lamp Life Time</param>
        public void SetLampLifeTimeMax(int value) 
        {
-           VerifyState();
-           Utility.Threading.ExecuteAction(() => SetMaximumPossibleValue(value), this);
+           ThrowIfDisposed();
+           Utility.Threading.ExecuteAction(() => slrLampLifeTime.Maximum = value, this);
        }
 
 
@@ -164,8 +162,8 @@ namespace LordeMex.Features
         /// <param name="value"> An integer value that represents minimum value of  Dimmer Minimun</param>
        public void SetDimmingInterfaceMin(int value) 
        {
-            VerifyState();
-            Utility.Threading.ExecuteAction(() => SetMaximumPossibleValue(value), this);
+            ThrowIfDisposed();
+            Utility.Threading.ExecuteAction(() => slrDimmingInterface.Minimum = value, this);
        }
         
 
@@ -176,8 +174,8 @@ namespace LordeMex.Features
         /// <param name="value"> An integer value that represents Maximum value of Dimmer Maximum</param>
         public void SetDimmingInterfaceMax(int value) 
         {
-            VerifyState();
-            Utility.Threading.ExecuteAction(() => SetMaximumPossibleValue(value), this);
+            ThrowIfDisposed();
+            Utility.Threading.ExecuteAction(() => slrDimmingInterface.Maximum = value, this);
             }
 
 
@@ -188,8 +186,8 @@ namespace LordeMex.Features
         /// <param name="value"> An integer value that represents the  Minimum possible value of Number of Drivers</param>
         public void SetNumberOfDriversMin(int value) 
         {
-            VerifyState();
-            Utility.Threading.ExecuteAction(() => SetMaximumPossibleValue(value), this);
+            ThrowIfDisposed();
+            Utility.Threading.ExecuteAction(() => slrNumberOfDrivers.Minimum = value, this);
         }
         #endregion
     }

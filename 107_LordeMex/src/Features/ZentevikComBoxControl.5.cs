@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using LordeMex.Validation;
 using System.Windows.Forms;
 using LordeMex;
 
@@ -47,28 +46,6 @@ namespace LordeMex.Features
         public void SetSlrInvalbetoLuminairValue(string text)
         {
             this.SetSwitchingComboBoxValue(this.GetSlrInvalbetoLuminairComboKey(text));
-        }
-
-        /// <summary>
-        /// Sets the combo box value.
-        /// </summary>
-        /// <param name="index">The index.</param>
-        public void SetSwitchingComboBoxValue(int index)
-        {
-            // Invoke blocks the calling thread until the UI thread has run the delegate. A
-            // background caller that holds something the UI thread is waiting on will deadlock
-            // here.
-            if (this.InvokeRequired)
-            {
-                // This calls the same method again on the UI thread, where InvokeRequired is
-                // false, so the recursion is only one level deep. The other setters assign inside
-                // the lambda instead.
-                this.Invoke(new Action(() => this.SetSwitchingComboBoxValue(index)));
-            }
-            else
-            {
-                this.cboSwitching.Value = index;
-            }
         }
 
         /// <summary>

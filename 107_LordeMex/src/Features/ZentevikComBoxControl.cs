@@ -1,10 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Features.ZentevikControls;
-using Features.ZentevikControls.SetOptions;
-using LordeMex.Enumerations;
-using LordeMex.ZentevikControls.LocalStrings;
 using Utility;
 
 namespace LordeMex.Features
@@ -49,11 +45,6 @@ namespace LordeMex.Features
         /// looking like user edits to listeners.
         /// </summary>
         private bool _fireEvents;
-        /// <summary>
-        /// Kept alongside the event gate; both flags are plain fields with no locking, which is
-        /// sound only because every access is confined to the UI thread.
-        /// </summary>
-        private bool _configuringAllowed;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private ZentevikLabel lblInvalbetoLuminair;
         private ZentevikSlider slrInvalbetoLuminair;

@@ -13,7 +13,7 @@ namespace LordeMex.Features
             ThrowIfDisposed();
             Threading.ExecuteAction(delegate()
             {
-                _numberOfDriversDecorator.ManualValue = value;
+                slrNumberOfDrivers.Maximum = value;
             }, this);
         }
 
@@ -22,7 +22,7 @@ namespace LordeMex.Features
             ThrowIfDisposed();
             Threading.ExecuteAction(delegate()
             {
-                _numberOfLampsDecorator.ManualMinimumValue = value;
+                slrNumberOfLamps.Minimum = value;
             }, this);
         }
 
@@ -31,7 +31,7 @@ namespace LordeMex.Features
             ThrowIfDisposed();
             Threading.ExecuteAction(delegate()
             {
-                _numberOfLampsDecorator.ManualValue = value;
+                slrNumberOfLamps.Maximum = value;
             }, this);
         }
 
@@ -40,7 +40,7 @@ namespace LordeMex.Features
             ThrowIfDisposed();
             Threading.ExecuteAction(delegate()
             {
-                _lampTechnologyDecorator.ManualMinimumValue = value;
+                slrLampTechnology.Minimum = value;
             }, this);
         }
 
@@ -49,7 +49,7 @@ namespace LordeMex.Features
             ThrowIfDisposed();
             Threading.ExecuteAction(delegate()
             {
-                _lampTechnologyDecorator.ManualValue = value;
+                slrLampTechnology.Maximum = value;
             }, this);
         }
 
@@ -58,7 +58,7 @@ namespace LordeMex.Features
             ThrowIfDisposed();
             Threading.ExecuteAction(delegate()
             {
-                _luxLumGainDecorator.ManualMinimumValue = value;
+                slrLuxLumGain.Minimum = value;
             }, this);
         }
 
@@ -67,7 +67,7 @@ namespace LordeMex.Features
             ThrowIfDisposed();
             Threading.ExecuteAction(delegate()
             {
-                _luxLumGainDecorator.ManualValue = value;
+                slrLuxLumGain.Maximum = value;
             }, this);
         }
 
@@ -161,7 +161,7 @@ namespace LordeMex.Features
         {
             // Copy the delegate first so a handler removed on another thread between the null
             // check and the call cannot cause a null invocation.
-            var iccd = valueChanged;
+            var iccd = ValuesChanged;
 
             if (iccd != null)
             {

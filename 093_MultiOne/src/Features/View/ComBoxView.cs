@@ -1,18 +1,17 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
 using FeatureComBox;
 using FeatureGenerics.ViewModel;
 using LordeMex;
+using LordeMex.Features;
 using PrivilegesWrapper;
 
 namespace MultiOne.Features.View
 {
     /// <summary>
-    /// Screen for the ComBox settings: switching, photocell on and off levels, lamp life time,
-    /// dimming interface, number of drivers and lamps, lamp technology, lux/lum gain and the
-    /// invalbeto luminaire. The view holds the widgets itself, one per view model parameter.
+    /// Screen for the ComBox settings: the enable switch above ZentevikComBoxControl, which shows
+    /// switching, photocell on and off levels, lamp life time, dimming interface, number of drivers
+    /// and lamps, lamp technology, lux/lum gain and the invalbeto luminaire.
     /// </summary>
     internal class ComBoxView : ViewBase
     {
@@ -20,18 +19,11 @@ namespace MultiOne.Features.View
 
         private readonly IPrivilegesAdapter _privileges;
 
-        private TableLayoutPanel _table;
         private ZentevikCheckBox _chkEnabled;
-        private ZentevikComboBox _cboSwitching;
+        private ZentevikComBoxControl _control;
 
         /// <summary>
-        /// One numeric field per int parameter other than Switching.
-        /// </summary>
-        private readonly Dictionary<ZentevikNumericUpDown, Func<Parameter<int>>> _numerics =
-            new Dictionary<ZentevikNumericUpDown, Func<Parameter<int>>>();
-
-        /// <summary>
-        /// True while the view fills its widgets, so their change events are not written back.
+        /// True while the view fills the control, so its change events are not written back.
         /// </summary>
         private bool _filling;
 
@@ -47,111 +39,95 @@ namespace MultiOne.Features.View
         protected override bool DisposeControls()
         {
             _chkEnabled.CheckChangedEvent -= EnabledChanged;
-            _cboSwitching.SelectedIndexChanged -= SwitchingChanged;
-            foreach (var numeric in _numerics.Keys)
-            {
-                numeric.ValueChanged -= NumericChanged;
-            }
+            _control.ValuesChanged -= ControlValuesChanged;
             return true;
         }
 
         protected sealed override void PutValuesInView()
         {
             _filling = true;
+            _control.SuspendEvents();
 
             _chkEnabled.Visible = _viewModel.HasEnabled;
             _chkEnabled.Checked = _viewModel.FeatureEnabled;
 
-            // The model is read through the view model at each call, since Copy replaces values.
-            _cboSwitching.WidgetStatus = _viewModel.Switching.Status.ParameterStatusToBorderStatus();
-            if (((List<KeyValuePair<int, string>>)_cboSwitching.DataSource).Any(choice => choice.Key == _viewModel.Switching.Value))
-                _cboSwitching.SelectedValue = _viewModel.Switching.Value;
-            else
-                _cboSwitching.SelectedIndex = -1;
+            // The limits are set before the values, so each value is taken inside its range.
+            _control.SetInvalbetoLuminairMin(_viewModel.InvalbetoLuminaire.Min);
+            _control.SetInvalbetoLuminairMax(_viewModel.InvalbetoLuminaire.Max);
+            _control.SetPhotocellOnLevelMin(_viewModel.PhotocellOnLevel.Min);
+            _control.SetPhotocellOnLevelMax(_viewModel.PhotocellOnLevel.Max);
+            _control.SetPhotocellOffLevelMin(_viewModel.PhotocellOffLevel.Min);
+            _control.SetPhotocellOffLevelMax(_viewModel.PhotocellOffLevel.Max);
+            _control.SetLampLifeTimeMin(_viewModel.LampLifeTime.Min);
+            _control.SetLampLifeTimeMax(_viewModel.LampLifeTime.Max);
+            _control.SetDimmingInterfaceMin(_viewModel.DimmingInterface.Min);
+            _control.SetDimmingInterfaceMax(_viewModel.DimmingInterface.Max);
+            _control.SetNumberOfDriversMin(_viewModel.NumberOfDrivers.Min);
+            _control.SetNumberOfDriversMax(_viewModel.NumberOfDrivers.Max);
+            _control.SetNumberOfLampsMin(_viewModel.NumberOfLamps.Min);
+            _control.SetNumberOfLampsMax(_viewModel.NumberOfLamps.Max);
+            _control.SetLampTechnologyMin(_viewModel.LampTechnology.Min);
+            _control.SetLampTechnologyMax(_viewModel.LampTechnology.Max);
+            _control.SetLuxLumGainMin(_viewModel.LuxLumGain.Min);
+            _control.SetLuxLumGainMax(_viewModel.LuxLumGain.Max);
 
-            // The limits are set before the value, so the value is checked against the current range.
-            foreach (var pair in _numerics)
-            {
-                Parameter<int> parameter = pair.Value();
-                pair.Key.WidgetStatus = parameter.Status.ParameterStatusToBorderStatus();
-                pair.Key.Minimum = parameter.Min;
-                pair.Key.Maximum = parameter.Max;
-                pair.Key.Value = Math.Max(pair.Key.Minimum, Math.Min(pair.Key.Maximum, parameter.Value));
-            }
+            _control.InvalbetoLuminair = _viewModel.InvalbetoLuminaire.Value;
+            _control.Switching = _viewModel.Switching.Value;
+            _control.PhotocellOnLevel = _viewModel.PhotocellOnLevel.Value;
+            _control.PhotocellOffLevel = _viewModel.PhotocellOffLevel.Value;
+            _control.LampLifeTime = _viewModel.LampLifeTime.Value;
+            _control.DimmingInterface = _viewModel.DimmingInterface.Value;
+            _control.NumberOfDrivers = _viewModel.NumberOfDrivers.Value;
+            _control.NumberOfLamps = _viewModel.NumberOfLamps.Value;
+            _control.LampTechnology = _viewModel.LampTechnology.Value;
+            _control.LuxLumGain = _viewModel.LuxLumGain.Value;
 
+            _control.InvalbetoLuminairStatus = Status(_viewModel.InvalbetoLuminaire);
+            _control.InvalbetoLuminairStatusMessage = _viewModel.InvalbetoLuminaire.StatusMessage;
+            _control.SwitchingStatus = Status(_viewModel.Switching);
+            _control.SwitchingStatusMessage = _viewModel.Switching.StatusMessage;
+            _control.PhotocellOnLevelStatus = Status(_viewModel.PhotocellOnLevel);
+            _control.PhotocellOnLevelStatusMessage = _viewModel.PhotocellOnLevel.StatusMessage;
+            _control.PhotocellOffLevelStatus = Status(_viewModel.PhotocellOffLevel);
+            _control.PhotocellOffLevelStatusMessage = _viewModel.PhotocellOffLevel.StatusMessage;
+            _control.LampLifeTimeStatus = Status(_viewModel.LampLifeTime);
+            _control.LampLifeTimeStatusMessage = _viewModel.LampLifeTime.StatusMessage;
+            _control.DimmingInterfaceStatus = Status(_viewModel.DimmingInterface);
+            _control.DimmingInterfaceStatusMessage = _viewModel.DimmingInterface.StatusMessage;
+            _control.NumberOfDriversStatus = Status(_viewModel.NumberOfDrivers);
+            _control.NumberOfDriversStatusMessage = _viewModel.NumberOfDrivers.StatusMessage;
+            _control.NumberOfLampsStatus = Status(_viewModel.NumberOfLamps);
+            _control.NumberOfLampsStatusMessage = _viewModel.NumberOfLamps.StatusMessage;
+            _control.LampTechnologyStatus = Status(_viewModel.LampTechnology);
+            _control.LampTechnologyStatusMessage = _viewModel.LampTechnology.StatusMessage;
+            _control.LuxLumGainStatus = Status(_viewModel.LuxLumGain);
+            _control.LuxLumGainStatusMessage = _viewModel.LuxLumGain.StatusMessage;
+
+            // Resuming raises one ValuesChanged, which the fill flag keeps from being written back.
+            _control.ResumeEvents();
             _filling = false;
+        }
+
+        private static BorderStatus Status(Parameter<int> parameter)
+        {
+            return parameter.Status.ParameterStatusToBorderStatus();
         }
 
         private void AddControls()
         {
-            if (Controls.Contains(_table))
-            {
-                return;
-            }
-
-            _table = new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 2 };
-            _table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 150F));
-            _table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 200F));
-
-            _chkEnabled = new ZentevikCheckBox { LabelText = _viewModel.ReadableName, Width = 200, Height = 24 };
-            _table.Controls.Add(_chkEnabled, 0, 0);
-            _table.SetColumnSpan(_chkEnabled, 2);
-
-            _table.Controls.Add(new Label { Text = _viewModel.Switching.ReadableName, AutoSize = true, Anchor = AnchorStyles.Left }, 0, 1);
-            // The key is the value the parameter takes, the text is shown.
-            _cboSwitching = new ZentevikComboBox
-            {
-                DropDownStyle = ComboBoxStyle.DropDownList,
-                Anchor = AnchorStyles.Left | AnchorStyles.Right,
-                ValueMember = "Key",
-                DisplayMember = "Value",
-                DataSource = ComBoxViewModelDefaults.SwitchingOptions.ToList()
-            };
-            _table.Controls.Add(_cboSwitching, 1, 1);
-
-            AddNumeric(() => _viewModel.PhotocellOnLevel);
-            AddNumeric(() => _viewModel.PhotocellOffLevel);
-            AddNumeric(() => _viewModel.LampLifeTime);
-            AddNumeric(() => _viewModel.DimmingInterface);
-            AddNumeric(() => _viewModel.NumberOfDrivers);
-            AddNumeric(() => _viewModel.NumberOfLamps);
-            AddNumeric(() => _viewModel.LampTechnology);
-            AddNumeric(() => _viewModel.LuxLumGain);
-            AddNumeric(() => _viewModel.InvalbetoLuminaire);
-
-            Controls.Add(_table);
+            _chkEnabled = new ZentevikCheckBox { LabelText = _viewModel.ReadableName, Dock = DockStyle.Top, Height = 24 };
+            _control = new ZentevikComBoxControl { Dock = DockStyle.Top };
+            _control.InitializeSwitchingComboBox(ComBoxViewModelDefaults.SwitchingOptions);
+            Controls.Add(_control);
+            Controls.Add(_chkEnabled);
 
             PutValuesInView();
-            InitializePrivileges();
+
+            _chkEnabled.Enabled = _privileges.OperationAllowedOnFeature(Feature.ComBox, FeatureOperation.EnabledModify);
+            _control.ConfiguringAllowed = _privileges.OperationAllowedOnFeature(Feature.ComBox, FeatureOperation.ConfigurationModify);
 
             _chkEnabled.CheckChangedEvent += EnabledChanged;
-            _cboSwitching.SelectedIndexChanged += SwitchingChanged;
-            foreach (var numeric in _numerics.Keys)
-            {
-                numeric.ValueChanged += NumericChanged;
-            }
-        }
-
-        private void AddNumeric(Func<Parameter<int>> parameter)
-        {
-            int row = _numerics.Count + 2;
-            _table.Controls.Add(new Label { Text = parameter().ReadableName, AutoSize = true, Anchor = AnchorStyles.Left }, 0, row);
-
-            var numeric = new ZentevikNumericUpDown { Anchor = AnchorStyles.Left };
-            _table.Controls.Add(numeric, 1, row);
-            _numerics.Add(numeric, parameter);
-        }
-
-        private void InitializePrivileges()
-        {
-            _chkEnabled.Enabled = _privileges.OperationAllowedOnFeature(Feature.ComBox, FeatureOperation.EnabledModify);
-
-            bool configuring = _privileges.OperationAllowedOnFeature(Feature.ComBox, FeatureOperation.ConfigurationModify);
-            _cboSwitching.Enabled = configuring;
-            foreach (var numeric in _numerics.Keys)
-            {
-                numeric.Enabled = configuring;
-            }
+            _control.ValuesChanged += ControlValuesChanged;
         }
 
         private void EnabledChanged(object sender, EventArgs e)
@@ -160,17 +136,24 @@ namespace MultiOne.Features.View
                 _viewModel.FeatureEnabled = _chkEnabled.Checked;
         }
 
-        private void SwitchingChanged(object sender, EventArgs e)
+        /// <summary>
+        /// The control reports that values changed, not which; every setting is written back.
+        /// </summary>
+        private void ControlValuesChanged(object sender, EventArgs e)
         {
-            if (!_filling && _cboSwitching.SelectedValue is int value)
-                _viewModel.Switching.Value = value;
-        }
+            if (_filling)
+                return;
 
-        private void NumericChanged(object sender, EventArgs e)
-        {
-            var numeric = (ZentevikNumericUpDown)sender;
-            if (!_filling)
-                _numerics[numeric]().Value = (int)numeric.Value;
+            _viewModel.InvalbetoLuminaire.Value = _control.InvalbetoLuminair;
+            _viewModel.Switching.Value = _control.Switching;
+            _viewModel.PhotocellOnLevel.Value = _control.PhotocellOnLevel;
+            _viewModel.PhotocellOffLevel.Value = _control.PhotocellOffLevel;
+            _viewModel.LampLifeTime.Value = _control.LampLifeTime;
+            _viewModel.DimmingInterface.Value = _control.DimmingInterface;
+            _viewModel.NumberOfDrivers.Value = _control.NumberOfDrivers;
+            _viewModel.NumberOfLamps.Value = _control.NumberOfLamps;
+            _viewModel.LampTechnology.Value = _control.LampTechnology;
+            _viewModel.LuxLumGain.Value = _control.LuxLumGain;
         }
 
         private void InitializeComponent()
