@@ -83,18 +83,18 @@ namespace LordeMex.Features
     {
       if (_holdEvents)
         return;
-      if (dnb == null)
+      if (coolLedLanralinHandler == null)
         return;
-      dnb(this, EventArgs.Empty);
+      coolLedLanralinHandler(this, EventArgs.Empty);
     }
 
     private void LedLanraLinWarmChangedEC()
     {
       if (_holdEvents)
         return;
-      if (dnc == null)
+      if (warmLedLanralinHandler == null)
         return;
-      dnc(this, EventArgs.Empty);
+      warmLedLanralinHandler(this, EventArgs.Empty);
     }
 
     private void LEDLmWarmChangedEC()

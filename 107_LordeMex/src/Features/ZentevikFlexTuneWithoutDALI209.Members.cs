@@ -18,8 +18,9 @@ namespace LordeMex.Features
         private EventHandler dmu;
         private EventHandler dmv;
         private EventHandler dmw;
-        private EventHandler dnb;
-        private EventHandler dnc;
+        private EventHandler coolLedLanralinHandler;
+        private EventHandler warmLedLanralinHandler;
+        private EventHandler tcOffsetHandler;
         private EventHandler coolRatedLumenHandler;
         private EventHandler warmRatedLumenHandler;
         private EventHandler lightOutputOverTcRangeHandler;
@@ -58,16 +59,6 @@ namespace LordeMex.Features
 
         #endregion Constructor
 
-        #region Events
-
-        public event EventHandler ChangedCoolLedLanralin { add { dnb += value; } remove { dnb -= value; } }
-
-        public event EventHandler ChangedWarmLedLanralin { add { dnc += value; } remove { dnc -= value; } }
-
-        public event EventHandler ChangedTcOffset;
-
-        #endregion Events
-
         #region Properties
 
         public bool ConfiguringAllowed
@@ -82,83 +73,6 @@ namespace LordeMex.Features
                 DN();
                 _configuringAllowed = value;
                 Threading.ExecuteAction(UpdateStatus, this);
-            }
-        }
-
-        /// <summary>
-        /// The selected configuration method: 0 edits the colour points by x/y, 1 by Tc.
-        /// </summary>
-        public int LedStringConfiguration
-        {
-            get
-            {
-                DN();
-                return cbsLedStringConfiguration.SelectedIndex;
-            }
-            set
-            {
-                DN();
-                Threading.ExecuteAction(() =>
-                {
-                    cbsLedStringConfiguration.SelectedIndex = value;
-                    UpdateStatus();
-                }, this);
-            }
-        }
-
-        public BorderStatus LedStringConfigurationStatus
-        {
-            get
-            {
-                DN();
-                return cbsLedStringConfiguration.WidgetStatus;
-            }
-            set
-            {
-                DN();
-                Threading.ExecuteAction(() => cbsLedStringConfiguration.WidgetStatus = value, this);
-            }
-        }
-
-        public string LedStringConfigurationMessage
-        {
-            get
-            {
-                DN();
-                return _decoratorLedStringConfiguration.StatusMessage;
-            }
-            set
-            {
-                DN();
-                Threading.ExecuteAction(() => _decoratorLedStringConfiguration.StatusMessage = value, this);
-            }
-        }
-
-        public string CoolRatedCurrent
-        {
-            get
-            {
-                DN();
-                return tbCoolRatedCurrent.Text;
-            }
-            set
-            {
-                DN();
-                Threading.ExecuteAction(() => tbCoolRatedCurrent.Text = value, this);
-            }
-        }
-
-        public BorderStatus CoolRatedCurrentStatus
-        {
-            get
-            {
-                DN();
-                return tbCoolRatedCurrent.WidgetStatus;
-            }
-            set
-            {
-                DN();
-                Threading.ExecuteAction(() => tbCoolRatedCurrent.WidgetStatus = value, this);
             }
         }
 
@@ -309,6 +223,55 @@ namespace LordeMex.Features
         /// <summary>
         /// Use after disposal throws, naming the control, instead of touching disposed widgets.
         /// </summary>
+        /// <summary>
+        /// Each context carries one value to the widget that ZentevikUserControl.c.cs's setters
+        /// hand to Threading.ExecuteAction.
+        /// </summary>
+        private sealed class LedStringConfigurationContext
+        {
+            public ZentevikFlexTuneWithoutDALI209 Owner;
+            public int value;
+
+            internal void SetLedStringIndex() => Owner.cbsLedStringConfiguration.SelectedIndex = value;
+
+            /// <summary>
+            /// The configuration method decides which fields can be edited.
+            /// </summary>
+            internal void NotifyLedStringIndexChanged() => Owner.UpdateStatus();
+        }
+
+        private sealed class LedStringConfigurationStatusContext
+        {
+            public ZentevikFlexTuneWithoutDALI209 Owner;
+            public BorderStatus value;
+
+            internal void SetLedStringStatus() => Owner.cbsLedStringConfiguration.WidgetStatus = value;
+        }
+
+        private sealed class LedStringConfigurationMessageContext
+        {
+            public ZentevikFlexTuneWithoutDALI209 Owner;
+            public string value;
+
+            internal void SetLedStringMessage() => Owner._decoratorLedStringConfiguration.StatusMessage = value;
+        }
+
+        private sealed class CoolRatedCurrentContext
+        {
+            public ZentevikFlexTuneWithoutDALI209 Owner;
+            public string value;
+
+            internal void SetCoolRatedCurrentText() => Owner.tbCoolRatedCurrent.Text = value;
+        }
+
+        private sealed class CoolRatedCurrentStatusContext
+        {
+            public ZentevikFlexTuneWithoutDALI209 Owner;
+            public BorderStatus value;
+
+            internal void SetCoolRatedCurrentStatus() => Owner.tbCoolRatedCurrent.WidgetStatus = value;
+        }
+
         private void DN()
         {
             if (IsDisposed)
@@ -379,7 +342,7 @@ namespace LordeMex.Features
 
         private void dnj() => RaiseEvent(warmRatedLumenHandler);
 
-        private void dnk() => RaiseEvent(ChangedTcOffset);
+        private void dnk() => RaiseEvent(tcOffsetHandler);
 
         #endregion Methods
 

@@ -32,7 +32,7 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureInitialized();
+				DN();
 				// SelectedIndex is -1 when no entry is selected, so callers must accept a negative
 				// configuration.
 				return cbsLedStringConfiguration.SelectedIndex;
@@ -45,7 +45,7 @@ namespace LordeMex.Features
 				context.Owner = this;
 				context.value = value;
 				// Initialization comes before the controls are touched.
-				EnsureInitialized();
+				DN();
 				Threading.ExecuteAction(context.SetLedStringIndex, this);
 				// The notification is a separate step after the index is set, so keep this order
 				// when changing the setter.
@@ -57,7 +57,7 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureInitialized();
+				DN();
 				return cbsLedStringConfiguration.WidgetStatus;
 			}
 			set
@@ -65,7 +65,7 @@ namespace LordeMex.Features
 				var context = new LedStringConfigurationStatusContext();
 				context.Owner = this;
 				context.value = value;
-				EnsureInitialized();
+				DN();
 				Threading.ExecuteAction(context.SetLedStringStatus, this);
 			}
 		}
@@ -74,7 +74,7 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureInitialized();
+				DN();
 				return _decoratorLedStringConfiguration.StatusMessage;
 			}
 			set
@@ -82,7 +82,7 @@ namespace LordeMex.Features
 				var context = new LedStringConfigurationMessageContext();
 				context.Owner = this;
 				context.value = value;
-				EnsureInitialized();
+				DN();
 				Threading.ExecuteAction(context.SetLedStringMessage, this);
 			}
 		}
@@ -91,7 +91,7 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureInitialized();
+				DN();
 				return tbCoolRatedCurrent.Text;
 			}
 			set
@@ -99,7 +99,7 @@ namespace LordeMex.Features
 				var context = new CoolRatedCurrentContext();
 				context.Owner = this;
 				context.value = value;
-				EnsureInitialized();
+				DN();
 				Threading.ExecuteAction(context.SetCoolRatedCurrentText, this);
 			}
 		}
@@ -108,7 +108,7 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureInitialized();
+				DN();
 				return tbCoolRatedCurrent.WidgetStatus;
 			}
 			set
@@ -116,7 +116,7 @@ namespace LordeMex.Features
 				var context = new CoolRatedCurrentStatusContext();
 				context.Owner = this;
 				context.value = value;
-				EnsureInitialized();
+				DN();
 				Threading.ExecuteAction(context.SetCoolRatedCurrentStatus, this);
 			}
 		}
