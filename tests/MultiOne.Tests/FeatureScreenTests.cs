@@ -8,6 +8,7 @@ using FeatureCodedLightInjector;
 using FeatureCodedMains;
 using FeatureComBox;
 using FeatureGenerics.ViewModel;
+using FeatureZenmetix;
 using FeaturesHandler;
 using FeaturesHandler.FeatureFactories;
 using FeaturesHandler.MasterFeatureHandler;
@@ -48,7 +49,7 @@ namespace MultiOne.Tests
 			public bool IsSoftwareOnlyFeature { get; set; }
 		}
 
-		private static void ShowScreen<TControl>(IFeatures feature, int version, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check) where TControl : Control
+		private static void ShowScreen<TControl>(IFeatures feature, int version, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check, bool shown = true) where TControl : Control
 		{
 			// The feature's info as the expert factory builds it for a device that reports the feature.
 			var infos = new List<IFeatureInfo>();
@@ -57,20 +58,29 @@ namespace MultiOne.Tests
 			{
 				new List<IFeatures> { feature }, infos, new List<IFeatureSettings> { new FeatureSettings(feature.FeatureId, version) }, privileges
 			});
-			ShowScreen(feature, infos, prepare, check);
+			ShowScreen(feature, infos, prepare, check, shown);
 		}
 
-		private static void ShowScreen<TControl>(IFeatures feature, List<IFeatureInfo> infos, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check) where TControl : Control
+		private static void ShowScreen<TControl>(IFeatures feature, List<IFeatureInfo> infos, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check, bool shown = true) where TControl : Control
 		{
 			FeatureViewModel model = infos.Single().ViewModel;
 			prepare(model);
 			var page = new MultiOneFeatureInfo(feature.FeatureId, MasterFeatureHandlerFactory.CreateMasterFeatureHandler(infos, infos));
-			LordeMexControlTests.ShowInForm(() =>
+			Func<Control> create = () =>
 			{
 				typeof(MultiOneFeatureInfo).GetMethod("CreateFeaturePage", Members).Invoke(page, null);
 				typeof(MultiOneFeatureInfo).GetMethod("CreateFeatureView", Members).Invoke(page, new object[] { new PrivilegesAdapter() });
 				return page.FeaturePage.Control;
-			}, view => check(model, view.Controls.OfType<TControl>().Single()));
+			};
+			if (shown)
+			{
+				LordeMexControlTests.ShowInForm(create, view => check(model, view.Controls.OfType<TControl>().Single()));
+			}
+			else
+			{
+				using (Control view = create())
+					check(model, view.Controls.OfType<TControl>().Single());
+			}
 		}
 
 		private static T Widget<T>(Control control, string name)
@@ -142,6 +152,25 @@ namespace MultiOne.Tests
 				lampLifeTime.Value = 5;
 				Assert.Equal(5, ((ComBoxViewModel)model).LampLifeTime.Value);
 			});
+		}
+
+		/// <summary>
+		/// The Zenmetix screen is built but not shown: its mode list (anchored top and bottom) keeps
+		/// Mono's layout and painting busy for good once shown. The active dim level's range stands
+		/// as an undecoded table number (1 to 13 here).
+		/// </summary>
+		[Fact]
+		public void ZenmetixScreenShowsItsActiveDimLevelAndWritesAChangedActiveDimLevelBack()
+		{
+			ShowScreen<ZentevikZenmetixControl>(FeatureSet.Zenmetix, 1, model => ((ZenmetixViewModel)model).ActiveDimLevel.Value = 5, (model, control) =>
+			{
+				var activeDimLevel = Widget<ZentevikSlider>(control, "activeDimLevelSlider");
+				Assert.Equal(5, activeDimLevel.Value);
+				Assert.False(activeDimLevel.Enabled);
+
+				activeDimLevel.Value = 9;
+				Assert.Equal(9, ((ZenmetixViewModel)model).ActiveDimLevel.Value);
+			}, shown: false);
 		}
 	}
 }

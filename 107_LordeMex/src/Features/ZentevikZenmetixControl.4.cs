@@ -112,7 +112,7 @@ namespace LordeMex.Features
                 EnsureNotDisposed();
                 // The checked state of the low-level radio button alone decides which lookup is
                 // returned, so the result depends on what the setter last marked as checked.
-                return activeWhenLowLevelPresentRadioButton.Checked ? ValueLookup.GetInt32(2) : ValueLookup.GetInt32(0);
+                return activeWhenLowLevelPresentRadioButton.Checked ? ValueLookup.ltj(2) : ValueLookup.ltj(0);
             }
             set
             {

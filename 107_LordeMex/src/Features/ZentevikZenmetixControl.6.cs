@@ -13,7 +13,7 @@ namespace LordeMex.Features
     public partial class ZentevikZenmetixControl : UserControl
     {
         /// <summary>
-        /// Sets the multiply factor for the <see cref="ActiveDimLevelSpinBox" />.
+        /// Sets the multiply factor for the <see cref="activeDimLevelSlider" />.
         /// </summary>
         /// <param name="value">The multiply factor.</param>
         public void SetActiveDimLevelMultiplyFactor(double value)
@@ -22,20 +22,18 @@ namespace LordeMex.Features
             // a closed panel fails here with ObjectDisposedException.
             EnsureNotDisposed();
 
-            // Converting double to decimal throws OverflowException for NaN, infinity or
-            // magnitudes beyond the decimal range.
-            Threading.ExecuteAction(() => ActiveDimLevelSpinBox.MultiplyFactor = (decimal)value, this);
+            Threading.ExecuteAction(() => activeDimLevelSlider.MultiplyFactorDecimal = value, this);
         }
 
         /// <summary>
-        /// Sets the multiply factor for the <see cref="InactiveDimLevelSpinBox" />.
+        /// Sets the multiply factor for the <see cref="inactiveDimLevelSlider" />.
         /// </summary>
         /// <param name="value">The multiply factor.</param>
         public void SetInactiveDimLevelMultiplyFactor(double value)
         {
             EnsureNotDisposed();
 
-            Threading.ExecuteAction(() => InactiveDimLevelSpinBox.MultiplyFactor = (decimal)value, this);
+            Threading.ExecuteAction(() => inactiveDimLevelSlider.MultiplyFactorDecimal = value, this);
         }
 
         /// <summary>
@@ -183,7 +181,7 @@ namespace LordeMex.Features
         {
             // Copying the delegate to a local means a subscriber removed between the null check
             // and the call cannot cause a NullReferenceException.
-            var handler = modeChanged;
+            var handler = ModeChanged;
 
             if (handler is null)
             {
@@ -195,7 +193,7 @@ namespace LordeMex.Features
 
         private void RaiseActiveDimLevelChanged()
         {
-            var handler = activeDimLevelChanged;
+            var handler = ActiveDimLevelChanged;
 
             if (handler is null)
             {
@@ -207,7 +205,7 @@ namespace LordeMex.Features
 
         private void RaiseInactiveDimLevelChanged()
         {
-            var handler = gen;
+            var handler = InactiveDimLevelChanged;
 
             if (handler is null)
             {
@@ -219,7 +217,7 @@ namespace LordeMex.Features
 
         private void RaisePolarityChanged()
         {
-            var handler = polarityChanged;
+            var handler = fadeOnTimeChanged;
 
             if (handler is null)
             {
@@ -231,7 +229,7 @@ namespace LordeMex.Features
 
         private void RaiseFadeOnTimeChanged()
         {
-            var handler = fadeOnTimeChanged;
+            var handler = fadeOnTimeHandler;
 
             if (handler is null)
             {
@@ -243,7 +241,7 @@ namespace LordeMex.Features
 
         private void RaiseHoldOffDelayChanged()
         {
-            var handler = fadeOnTimeHandler;
+            var handler = fadeOffTimeChanged;
 
             if (handler is null)
             {
@@ -255,7 +253,7 @@ namespace LordeMex.Features
 
         private void RaiseFadeOffTimeChanged()
         {
-            var handler = fadeOffTimeChanged;
+            var handler = fadeOffTimeHandler;
 
             if (handler is null)
             {
@@ -267,7 +265,7 @@ namespace LordeMex.Features
 
         private void RaiseSwitchOffDelayChanged()
         {
-            var handler = fadeOffTimeHandler;
+            var handler = enableOutputOffChanged;
 
             if (handler is null)
             {
@@ -279,7 +277,7 @@ namespace LordeMex.Features
 
         private void RaiseEnableOutputOffChanged()
         {
-            var handler = enableOutputOffChanged;
+            var handler = enableOutputOffHandler;
 
             if (handler is null)
             {
@@ -291,7 +289,7 @@ namespace LordeMex.Features
 
         private void RaiseSelectionChanged()
         {
-            var handler = enableOutputOffHandler;
+            var handler = FeatureEnabledChanged;
 
             if (handler is null)
             {

@@ -2,11 +2,9 @@ using LordeMex.Properties;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using UtilityClasses;
 
 namespace LordeMex.Features
 {
-[ComVisible(false)]
 public partial class ZentevikZenmetixControl : UserControl
 {
 #region Initialize
@@ -78,7 +76,6 @@ this.enabledCheckBox.ParentTag = null;
 this.enabledCheckBox.Size = new Size(145, 184);
 this.enabledCheckBox.TabIndex = 0;
 this.enabledCheckBox.WidgetStatus = BorderStatus.Undefined;
-this.enabledCheckBox.CheckChangedEvent += this.EnabledCheckBox_CheckChangedEvent;
 //
 // this._polarityLabel
 //
@@ -120,7 +117,6 @@ this.inactiveDimLevelSlider.Size = new Size(515, 184);
 this.inactiveDimLevelSlider.TabIndex = 11;
 this.inactiveDimLevelSlider.Unit = "%";
 this.inactiveDimLevelSlider.WidgetStatus = BorderStatus.Undefined;
-this.inactiveDimLevelSlider.ValueChangedEvent += this.InactiveDimLevelSlider_ValueChangedEvent;
 //
 // this._activeDimLevelLabel
 //
@@ -220,7 +216,6 @@ this.activeWhenHighLevelPresentRadioButton.ParentTag = null;
 this.activeWhenHighLevelPresentRadioButton.Size = new Size(517, 27);
 this.activeWhenHighLevelPresentRadioButton.TabIndex = 12;
 this.activeWhenHighLevelPresentRadioButton.WidgetStatus = BorderStatus.Undefined;
-this.activeWhenHighLevelPresentRadioButton.CheckChangedEvent += this.ActiveWhenHighLevelPresentRadioButton_CheckChangedEvent;
 //
 // this._activeWhenLowLevelPresentRadioButton
 //
@@ -235,7 +230,6 @@ this.activeWhenLowLevelPresentRadioButton.ParentTag = null;
 this.activeWhenLowLevelPresentRadioButton.Size = new Size(517, 89);
 this.activeWhenLowLevelPresentRadioButton.TabIndex = 1;
 this.activeWhenLowLevelPresentRadioButton.WidgetStatus = BorderStatus.Undefined;
-this.activeWhenLowLevelPresentRadioButton.CheckChangedEvent += this.ActiveWhenHighLevelPresentRadioButton_CheckChangedEvent;
 //
 // this._modeComboBox
 //
@@ -254,7 +248,6 @@ this.modeComboBox.Name = "modeComboBox";
 this.modeComboBox.Size = new Size(170, 76);
 this.modeComboBox.TabIndex = 3;
 this.modeComboBox.WidgetStatus = BorderStatus.Undefined;
-this.modeComboBox.SelectedIndexChanged += this.ModeComboBox_SelectedIndexChanged;
 //
 // this._holdOffDelaySlider
 //
@@ -268,7 +261,6 @@ this.holdOffDelaySlider.Size = new Size(515, 184);
 this.holdOffDelaySlider.TabIndex = 14;
 this.holdOffDelaySlider.Unit = "s";
 this.holdOffDelaySlider.WidgetStatus = BorderStatus.Undefined;
-this.holdOffDelaySlider.ValueChangedEvent += this.HoldOffDelaySlider_ValueChangedEvent;
 //
 // this._switchOffDelayLabel
 //
@@ -296,7 +288,6 @@ this.switchOffDelaySlider.Size = new Size(515, 184);
 this.switchOffDelaySlider.TabIndex = 16;
 this.switchOffDelaySlider.Unit = "s";
 this.switchOffDelaySlider.WidgetStatus = BorderStatus.Undefined;
-this.switchOffDelaySlider.ValueChangedEvent += this.SwitchOffDelaySlider_ValueChangedEvent;
 //
 // this._fadeOffTimeLabel
 //
@@ -324,7 +315,6 @@ this.fadeOffTimeSlider.Size = new Size(515, 184);
 this.fadeOffTimeSlider.TabIndex = 15;
 this.fadeOffTimeSlider.Unit = "s";
 this.fadeOffTimeSlider.WidgetStatus = BorderStatus.Undefined;
-this.fadeOffTimeSlider.ValueChangedEvent += this.FadeOffTimeSlider_ValueChangedEvent;
 //
 // this._fadeOnTimeSlider
 //
@@ -338,7 +328,6 @@ this.fadeOnTimeSlider.Size = new Size(515, 184);
 this.fadeOnTimeSlider.TabIndex = 13;
 this.fadeOnTimeSlider.Unit = "s";
 this.fadeOnTimeSlider.WidgetStatus = BorderStatus.Undefined;
-this.fadeOnTimeSlider.ValueChangedEvent += this.FadeOnTimeSlider_ValueChangedEvent;
 //
 // this._activeDimLevelSlider
 //
@@ -352,7 +341,6 @@ this.activeDimLevelSlider.Size = new Size(515, 184);
 this.activeDimLevelSlider.TabIndex = 10;
 this.activeDimLevelSlider.Unit = "%";
 this.activeDimLevelSlider.WidgetStatus = BorderStatus.Undefined;
-this.activeDimLevelSlider.ValueChangedEvent += this.ActiveDimLevelSlider_ValueChangedEvent;
 //
 // this._enableOutputOffCheckBox
 //
@@ -367,7 +355,6 @@ this.enableOutputOffCheckBox.ParentTag = null;
 this.enableOutputOffCheckBox.Size = new Size(145, 184);
 this.enableOutputOffCheckBox.TabIndex = 17;
 this.enableOutputOffCheckBox.WidgetStatus = BorderStatus.Undefined;
-this.enableOutputOffCheckBox.CheckChangedEvent += this.EnableOutputOffCheckBox_CheckChangedEvent;
 this.controlLayoutPanel.Controls.Add(this.enabledCheckBox, 2, 2);
 this.controlLayoutPanel.Controls.Add(this.modeLabel, 2, 0);
 this.controlLayoutPanel.Controls.Add(this.modeComboBox, 0, 0);
@@ -402,15 +389,6 @@ this.ResumeLayout(true);
 }
 #endregion Initialize
 #region Variables
-private TableLayoutPanel controlLayoutPanel;
-private ZentevikCheckBox enabledCheckBox;
-private ZentevikLabel polarityLabel;
-private ZentevikLabel inactiveDimLevelLabel;
-private ZentevikSlider inactiveDimLevelSlider;
-private ZentevikLabel activeDimLevelLabel;
-private ZentevikLabel modeLabel;
-private ZentevikLabel fadeOnTimeLabel;
-private ZentevikLabel holdOffDelayLabel;
 #endregion Variables
 }
 }

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using LordeMex;
-using CoreUtilityManaged;
-using Zentevik.RED.Widgets.Localization;
 
 namespace LordeMex.Features
 {

@@ -1,11 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using LordeMex.Features.Feedback;
-using LordeMex.Features.FeedbackContracts;
-using LordeMex.Features.Internals;
-using LordeMex.Features.Internals.Attributes;
-using LordeMex.Features.Internals.Zenmetix;
 using Utility;
 
 namespace LordeMex.Features
@@ -79,6 +74,7 @@ namespace LordeMex.Features
             // Attaching after every decorator is assigned keeps handlers from reaching an unset
             // readonly field.
             AttachEventHandlers();
+            UpdateControlsEnabled();
         }
 
         /// <summary>

@@ -1,18 +1,16 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Windows.Forms;
 using FeatureGenerics.ViewModel;
 using FeatureZenmetix;
 using LordeMex;
+using LordeMex.Features;
 using PrivilegesWrapper;
 
 namespace MultiOne.Features.View
 {
     /// <summary>
-    /// Screen for the Zenmetix lighting output: enabled, mode, polarity, the two dim levels, the
-    /// fade and delay times and the output-off switch. The LordeMex Zenmetix control does not
-    /// build yet, so the view holds LordeMex widgets itself.
+    /// Screen for the Zenmetix lighting output: ZentevikZenmetixControl over the view model's
+    /// enabled flag, mode, polarity, the two dim levels, the fade and delay times and the
+    /// output-off switch.
     /// </summary>
     internal class ZenmetixView : ViewBase
     {
@@ -20,19 +18,12 @@ namespace MultiOne.Features.View
 
         private readonly IPrivilegesAdapter _privileges;
 
-        /// <summary>
-        /// Each slider with the parameter it edits.
-        /// </summary>
-        private readonly Dictionary<ZentevikSlider, Parameter<int>> _sliders = new Dictionary<ZentevikSlider, Parameter<int>>();
+        private ZentevikZenmetixControl _control;
 
         /// <summary>
-        /// Each list with the parameter it edits.
+        /// True while the values are copied into the control, so those changes are not written back.
         /// </summary>
-        private readonly Dictionary<ZentevikComboBox, Parameter<int>> _lists = new Dictionary<ZentevikComboBox, Parameter<int>>();
-
-        private TableLayoutPanel _table;
-        private ZentevikCheckBox _enabled;
-        private ZentevikCheckBox _enableOutputOff;
+        private bool _filling;
 
         internal ZenmetixView(ZenmetixViewModel viewModel, IPrivilegesAdapter privileges)
             : base(viewModel)
@@ -48,163 +39,130 @@ namespace MultiOne.Features.View
         protected override bool DisposeControls()
         {
             _viewModel.FeatureEnabledChanged -= OnViewModelReplaced;
-            _enabled.CheckChangedEvent -= EnabledChanged;
-            _enableOutputOff.CheckChangedEvent -= EnableOutputOffChanged;
-            foreach (var slider in _sliders.Keys)
-            {
-                slider.ValueChangedEvent -= SliderValueChanged;
-            }
-            foreach (var list in _lists.Keys)
-            {
-                list.SelectedValueChanged -= ListSelectedValueChanged;
-            }
-
+            _control.FeatureEnabledChanged -= ControlEnabledChanged;
+            _control.ModeChanged -= ControlModeChanged;
+            _control.ActiveDimLevelChanged -= ControlActiveDimLevelChanged;
+            _control.InactiveDimLevelChanged -= ControlInactiveDimLevelChanged;
+            _control.PolarityChanged -= ControlPolarityChanged;
+            _control.FadeOnTimeChanged -= ControlFadeOnTimeChanged;
+            _control.HoldOffDelayChanged -= ControlHoldOffDelayChanged;
+            _control.FadeOffTimeChanged -= ControlFadeOffTimeChanged;
+            _control.SwitchOffDelayChanged -= ControlSwitchOffDelayChanged;
+            _control.EnableOutputOffChanged -= ControlEnableOutputOffChanged;
             return true;
         }
 
         protected sealed override void PutValuesInView()
         {
-            SetUpdateState(true);
-            _enabled.Checked = _viewModel.FeatureEnabled;
-            foreach (var pair in _lists)
-            {
-                pair.Key.WidgetStatus = pair.Value.Status.ParameterStatusToBorderStatus();
-                pair.Key.SelectedValue = pair.Value.Value;
-            }
-            foreach (var pair in _sliders)
-            {
-                pair.Key.WidgetStatus = pair.Value.Status.ParameterStatusToBorderStatus();
-                pair.Key.Value = pair.Value.Value;
-            }
-            _enableOutputOff.WidgetStatus = _viewModel.EnableOutputOff.Status.ParameterStatusToBorderStatus();
-            _enableOutputOff.Checked = _viewModel.EnableOutputOff.Value;
-            SetUpdateState(false);
+            _filling = true;
+            _control.FeatureEnabled = _viewModel.FeatureEnabled;
+            _control.Mode = _viewModel.Mode.Value;
+            _control.ModeStatus = Status(_viewModel.Mode);
+            _control.ModeStatusMessage = _viewModel.Mode.StatusMessage;
+            // The ranges go in before the values, so the sliders take the values.
+            _control.MinActiveDimLevel = _viewModel.ActiveDimLevel.Min;
+            _control.MaxActiveDimLevel = _viewModel.ActiveDimLevel.Max;
+            _control.ActiveDimLevel = _viewModel.ActiveDimLevel.Value;
+            _control.ActiveDimLevelStatus = Status(_viewModel.ActiveDimLevel);
+            _control.ActiveDimLevelStatusMessage = _viewModel.ActiveDimLevel.StatusMessage;
+            _control.MinInactiveDimLevel = _viewModel.InactiveDimLevel.Min;
+            _control.MaxInactiveDimLevel = _viewModel.InactiveDimLevel.Max;
+            _control.InactiveDimLevel = _viewModel.InactiveDimLevel.Value;
+            _control.InactiveDimLevelStatus = Status(_viewModel.InactiveDimLevel);
+            _control.InactiveDimLevelStatusMessage = _viewModel.InactiveDimLevel.StatusMessage;
+            _control.Polarity = _viewModel.Polarity.Value;
+            _control.PolarityStatus = Status(_viewModel.Polarity);
+            _control.PolarityStatusMessage = _viewModel.Polarity.StatusMessage;
+            _control.MinFadeOnTime = _viewModel.FadeOnTime.Min;
+            _control.MaxFadeOnTime = _viewModel.FadeOnTime.Max;
+            _control.FadeOnTime = _viewModel.FadeOnTime.Value;
+            _control.FadeOnTimeStatus = Status(_viewModel.FadeOnTime);
+            _control.FadeOnTimeStatusMessage = _viewModel.FadeOnTime.StatusMessage;
+            _control.MinHoldOffDelay = _viewModel.HoldOffDelay.Min;
+            _control.MaxHoldOffDelay = _viewModel.HoldOffDelay.Max;
+            _control.HoldOffDelay = _viewModel.HoldOffDelay.Value;
+            _control.HoldOffDelayStatus = Status(_viewModel.HoldOffDelay);
+            _control.HoldOffDelayStatusMessage = _viewModel.HoldOffDelay.StatusMessage;
+            _control.MinFadeOffTime = _viewModel.FadeOffTime.Min;
+            _control.MaxFadeOffTime = _viewModel.FadeOffTime.Max;
+            _control.FadeOffTime = _viewModel.FadeOffTime.Value;
+            _control.FadeOffTimeStatus = Status(_viewModel.FadeOffTime);
+            _control.FadeOffTimeStatusMessage = _viewModel.FadeOffTime.StatusMessage;
+            _control.MinSwitchOffDelay = _viewModel.SwitchOffDelay.Min;
+            _control.MaxSwitchOffDelay = _viewModel.SwitchOffDelay.Max;
+            _control.SwitchOffDelay = _viewModel.SwitchOffDelay.Value;
+            _control.SwitchOffDelayStatus = Status(_viewModel.SwitchOffDelay);
+            _control.SwitchOffDelayStatusMessage = _viewModel.SwitchOffDelay.StatusMessage;
+            _control.EnableOutputOff = _viewModel.EnableOutputOff.Value;
+            _control.EnableOutputOffStatus = _viewModel.EnableOutputOff.Status.ParameterStatusToBorderStatus();
+            _control.EnableOutputOffStatusMessage = _viewModel.EnableOutputOff.StatusMessage;
+            _filling = false;
+        }
+
+        private static BorderStatus Status(Parameter<int> parameter)
+        {
+            return parameter.Status.ParameterStatusToBorderStatus();
         }
 
         private void AddControls()
         {
-            _table = new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 2 };
-            _table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 150F));
-            _table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
-
-            _enabled = new ZentevikCheckBox { Dock = DockStyle.Fill, LabelText = string.Empty };
-            AddRow(_viewModel.ReadableName, _enabled);
-            AddList(_viewModel.Mode, ZenmetixViewModelDefaults.Modes);
-            // The polarity has two settings; they are listed by their number.
-            AddList(_viewModel.Polarity, new Dictionary<int, string> { { 0, "0" }, { 1, "1" } });
-            AddSlider(_viewModel.ActiveDimLevel);
-            AddSlider(_viewModel.InactiveDimLevel);
-            AddSlider(_viewModel.FadeOnTime);
-            AddSlider(_viewModel.HoldOffDelay);
-            AddSlider(_viewModel.FadeOffTime);
-            AddSlider(_viewModel.SwitchOffDelay);
-            _enableOutputOff = new ZentevikCheckBox { Dock = DockStyle.Fill, LabelText = string.Empty };
-            AddRow(_viewModel.EnableOutputOff.ReadableName, _enableOutputOff);
-            Controls.Add(_table);
+            _control = new ZentevikZenmetixControl { Dock = System.Windows.Forms.DockStyle.Top };
+            _control.InitializeModesComboBox(ZenmetixViewModelDefaults.Modes);
+            Controls.Add(_control);
 
             PutValuesInView();
-            InitializePrivileges();
 
-            _enabled.CheckChangedEvent += EnabledChanged;
-            _enableOutputOff.CheckChangedEvent += EnableOutputOffChanged;
-            foreach (var slider in _sliders.Keys)
+            _control.EnablingAllowed = _privileges.OperationAllowedOnFeature(Feature.Zenmetix, FeatureOperation.EnabledModify);
+            _control.ConfiguringAllowed = _privileges.OperationAllowedOnFeature(Feature.Zenmetix, FeatureOperation.ConfigurationModify);
+
+            _control.FeatureEnabledChanged += ControlEnabledChanged;
+            _control.ModeChanged += ControlModeChanged;
+            _control.ActiveDimLevelChanged += ControlActiveDimLevelChanged;
+            _control.InactiveDimLevelChanged += ControlInactiveDimLevelChanged;
+            _control.PolarityChanged += ControlPolarityChanged;
+            _control.FadeOnTimeChanged += ControlFadeOnTimeChanged;
+            _control.HoldOffDelayChanged += ControlHoldOffDelayChanged;
+            _control.FadeOffTimeChanged += ControlFadeOffTimeChanged;
+            _control.SwitchOffDelayChanged += ControlSwitchOffDelayChanged;
+            _control.EnableOutputOffChanged += ControlEnableOutputOffChanged;
+        }
+
+        /// <summary>
+        /// Each change in the control writes its own setting back, unless the values are being
+        /// copied in.
+        /// </summary>
+        private void WriteBack(Action write)
+        {
+            if (!_filling)
             {
-                slider.ValueChangedEvent += SliderValueChanged;
-            }
-            foreach (var list in _lists.Keys)
-            {
-                list.SelectedValueChanged += ListSelectedValueChanged;
+                write();
             }
         }
 
-        private void InitializePrivileges()
-        {
-            _enabled.Enabled = _privileges.OperationAllowedOnFeature(Feature.Zenmetix, FeatureOperation.EnabledModify);
-            var configuringAllowed = _privileges.OperationAllowedOnFeature(Feature.Zenmetix, FeatureOperation.ConfigurationModify);
-            _enableOutputOff.Enabled = configuringAllowed;
-            foreach (Control control in _sliders.Keys.Cast<Control>().Concat(_lists.Keys))
-            {
-                control.Enabled = configuringAllowed;
-            }
-        }
+        private void ControlEnabledChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.FeatureEnabled = _control.FeatureEnabled);
 
-        private void AddSlider(Parameter<int> parameter)
-        {
-            // The range is set before any value, so a stored value is never clipped to the
-            // slider's default range.
-            var slider = new ZentevikSlider { Dock = DockStyle.Fill, Unit = parameter.Unit ?? string.Empty };
-            slider.Maximum = parameter.Max;
-            slider.Minimum = parameter.Min;
-            _sliders.Add(slider, parameter);
-            AddRow(parameter.ReadableName, slider);
-        }
+        private void ControlModeChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.Mode.Value = _control.Mode);
 
-        private void AddList(Parameter<int> parameter, Dictionary<int, string> entries)
-        {
-            var list = new ZentevikComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
-            list.ValueMember = nameof(KeyValuePair<int, string>.Key);
-            list.DisplayMember = nameof(KeyValuePair<int, string>.Value);
-            list.DataSource = entries.ToList();
-            _lists.Add(list, parameter);
-            AddRow(parameter.ReadableName, list);
-        }
+        private void ControlActiveDimLevelChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.ActiveDimLevel.Value = _control.ActiveDimLevel);
 
-        private void AddRow(string text, Control control)
-        {
-            var row = _table.RowCount;
-            _table.RowCount = row + 1;
-            _table.RowStyles.Add(new RowStyle(SizeType.Absolute, 40F));
-            _table.Controls.Add(new ZentevikLabel { Dock = DockStyle.Fill, Text = text }, 0, row);
-            _table.Controls.Add(control, 1, row);
-        }
+        private void ControlInactiveDimLevelChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.InactiveDimLevel.Value = _control.InactiveDimLevel);
 
-        private void EnabledChanged(object sender, EventArgs e)
-        {
-            if (ViewIsUpdating)
-            {
-                return;
-            }
+        private void ControlPolarityChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.Polarity.Value = _control.Polarity);
 
-            _viewModel.FeatureEnabled = _enabled.Checked;
-        }
+        private void ControlFadeOnTimeChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.FadeOnTime.Value = _control.FadeOnTime);
 
-        private void EnableOutputOffChanged(object sender, EventArgs e)
-        {
-            if (ViewIsUpdating)
-            {
-                return;
-            }
+        private void ControlHoldOffDelayChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.HoldOffDelay.Value = _control.HoldOffDelay);
 
-            _viewModel.EnableOutputOff.Value = _enableOutputOff.Checked;
-        }
+        private void ControlFadeOffTimeChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.FadeOffTime.Value = _control.FadeOffTime);
 
-        private void SliderValueChanged(object sender, EventArgs e)
-        {
-            if (ViewIsUpdating)
-            {
-                return;
-            }
+        private void ControlSwitchOffDelayChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.SwitchOffDelay.Value = _control.SwitchOffDelay);
 
-            var slider = (ZentevikSlider)sender;
-            _sliders[slider].Value = slider.Value;
-        }
-
-        private void ListSelectedValueChanged(object sender, EventArgs e)
-        {
-            var list = (ZentevikComboBox)sender;
-            if (ViewIsUpdating || !(list.SelectedValue is int))
-            {
-                return;
-            }
-
-            _lists[list].Value = (int)list.SelectedValue;
-        }
+        private void ControlEnableOutputOffChanged(object sender, EventArgs e) => WriteBack(() => _viewModel.EnableOutputOff.Value = _control.EnableOutputOff);
 
         private void InitializeComponent()
         {
             SuspendLayout();
-            AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            AutoScaleMode = AutoScaleMode.Font;
+            AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             Name = "ZenmetixView";
             ResumeLayout(false);
         }
