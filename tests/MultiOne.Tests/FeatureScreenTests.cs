@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FeatureBriretec;
+using FeatureCodedLightInjector;
+using FeatureCodedMains;
+using FeatureComBox;
+using FeatureGenerics.ViewModel;
+using FeatureZenmetix;
+using FeaturesHandler;
+using FeaturesHandler.FeatureFactories;
+using FeaturesHandler.MasterFeatureHandler;
+using LordeMex;
+using LordeMex.Features;
+using MultiOne.Forms;
+using PrivilegesWrapper;
+using Utility;
+using Xunit;
+
+namespace MultiOne.Tests
+{
+	/// <summary>
+	/// Feature screens as the features form builds them: MultiOneFeatureInfo creates the view over
+	/// the feature's view model (from the plug-in FeaturePluginLoader loaded), with the stand-in
+	/// licence, which grants no editing.
+	/// </summary>
+	public class FeatureScreenTests
+	{
+		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		/// <summary>
+		/// The info of a feature that no plug-in builds (ComBox), holding only its view model.
+		/// </summary>
+		private sealed class ViewModelInfo : IFeatureInfo
+		{
+			public FeatureGenerics.DataHandler.IFileDataHandler FileHandler => null;
+			public FeaturesHandler.DataHandler.IScriptDataHandler ScriptHandler => null;
+			public FeaturesHandler.DataHandler.IFeatureDataHandlerFacade DataHandlerFacade => null;
+			public IFeatures Feature { get; set; }
+			public bool Selected { get; set; }
+			public FeatureViewModel ViewModel { get; set; }
+			public IFeatureSettings FeatureSettings { get; set; }
+			public FeatureType FeatureType { get; set; }
+			public bool IsOemReadProtected { get; set; }
+			public bool IsOemWriteProtectable { get; set; }
+			public bool IsWrittenToDevice { get; set; }
+			public bool IsSoftwareOnlyFeature { get; set; }
+		}
+
+		private static void ShowScreen<TControl>(IFeatures feature, int version, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check, bool shown = true) where TControl : Control
+		{
+			// The feature's info as the expert factory builds it for a device that reports the feature.
+			var infos = new List<IFeatureInfo>();
+			object privileges = Activator.CreateInstance(typeof(FeatureInfo).Assembly.GetType("PrivilegesNative", true), true);
+			typeof(ExpertFeatureFactory).GetMethod("BuildFeatureInfos", Members).Invoke(new ExpertFeatureFactory(), new[]
+			{
+				new List<IFeatures> { feature }, infos, new List<IFeatureSettings> { new FeatureSettings(feature.FeatureId, version) }, privileges
+			});
+			ShowScreen(feature, infos, prepare, check, shown);
+		}
+
+		private static void ShowScreen<TControl>(IFeatures feature, List<IFeatureInfo> infos, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check, bool shown = true) where TControl : Control
+		{
+			FeatureViewModel model = infos.Single().ViewModel;
+			prepare(model);
+			var page = new MultiOneFeatureInfo(feature.FeatureId, MasterFeatureHandlerFactory.CreateMasterFeatureHandler(infos, infos));
+			Func<Control> create = () =>
+			{
+				typeof(MultiOneFeatureInfo).GetMethod("CreateFeaturePage", Members).Invoke(page, null);
+				typeof(MultiOneFeatureInfo).GetMethod("CreateFeatureView", Members).Invoke(page, new object[] { new PrivilegesAdapter() });
+				return page.FeaturePage.Control;
+			};
+			if (shown)
+			{
+				LordeMexControlTests.ShowInForm(create, view => check(model, view.Controls.OfType<TControl>().Single()));
+			}
+			else
+			{
+				using (Control view = create())
+					check(model, view.Controls.OfType<TControl>().Single());
+			}
+		}
+
+		private static T Widget<T>(Control control, string name)
+		{
+			return (T)control.GetType().GetField(name, Members).GetValue(control);
+		}
+
+		[Fact]
+		public void CodedMainsScreenShowsItsSceneAndWritesAChangedSceneBack()
+		{
+			// The defaults of scenes 3 to 11 stand as their undecoded table numbers, outside the scenes' range
+			// (0 to 2 here), which the scene boxes refuse; they get values inside it.
+			ShowScreen<ZentevikCodedMainsControl>(FeatureSet.CodedMains, 1, model =>
+			{
+				var codedMains = (CodedMainsViewModel)model;
+				foreach (var scene in new[] { codedMains.Scene3, codedMains.Scene4, codedMains.Scene5, codedMains.Scene6, codedMains.Scene7, codedMains.Scene8, codedMains.Scene9, codedMains.Scene10, codedMains.Scene11 })
+					scene.Value = 0;
+				codedMains.Scene2.Value = 1;
+			}, (model, control) =>
+			{
+				var scene2 = Widget<ZentevikNumericUpDown>(control, "nudScene2");
+				Assert.Equal(1m, scene2.Value);
+				Assert.False(scene2.Enabled);
+
+				scene2.Value = 2;
+				Assert.Equal(2, ((CodedMainsViewModel)model).Scene2.Value);
+			});
+		}
+
+		[Fact]
+		public void BriretecScreenShowsItsLevelAndWritesAChangedLevelBack()
+		{
+			ShowScreen<ZentevikBriretecControl>(FeatureSet.Briretec, 1, model => ((BriretecViewModel)model).BriretecValue.Value = 40, (model, control) =>
+			{
+				var level = Widget<ZentevikSlider>(control, "briretecSlider");
+				Assert.Equal(40, level.Value);
+
+				level.Value = 65;
+				Assert.Equal(65, ((BriretecViewModel)model).BriretecValue.Value);
+			});
+		}
+
+		[Fact]
+		public void CodedLightInjectorScreenShowsItsImiAndWritesAChangedImiBack()
+		{
+			ShowScreen<ZentevikCodedLightInjectorControl>(FeatureSet.CodedLightInjector, 2, model => ((CodedLightInjectorViewModel)model).Imi.Value = 20, (model, control) =>
+			{
+				var imi = Widget<ZentevikSlider>(control, "imiSlider");
+				Assert.Equal(20, imi.Value);
+				Assert.False(imi.Enabled);
+
+				imi.Value = 25;
+				Assert.Equal(25, ((CodedLightInjectorViewModel)model).Imi.Value);
+			});
+		}
+
+		[Fact]
+		public void ComBoxScreenShowsItsLampLifeTimeAndWritesAChangedLampLifeTimeBack()
+		{
+			// No plug-in builds the ComBox feature, so its info holds the view model alone.
+			var info = new ViewModelInfo { Feature = FeatureSet.ComBox, ViewModel = new ComBoxViewModel(FeatureSet.ComBox.FeatureId, FeatureSet.ComBox.ShortName) };
+			info.FeatureSettings = new FeatureSettings(FeatureSet.ComBox.FeatureId, info.ViewModel.FeatureVersion);
+			ShowScreen<ZentevikComBoxControl>(FeatureSet.ComBox, new List<IFeatureInfo> { info }, model => ((ComBoxViewModel)model).LampLifeTime.Value = 3, (model, control) =>
+			{
+				var lampLifeTime = Widget<ZentevikSlider>(control, "slrLampLifeTime");
+				Assert.Equal(3, lampLifeTime.Value);
+				Assert.False(lampLifeTime.Enabled);
+
+				lampLifeTime.Value = 5;
+				Assert.Equal(5, ((ComBoxViewModel)model).LampLifeTime.Value);
+			});
+		}
+
+		/// <summary>
+		/// The Zenmetix screen is built but not shown: its mode list (anchored top and bottom) keeps
+		/// Mono's layout and painting busy for good once shown. The active dim level's range stands
+		/// as an undecoded table number (1 to 13 here).
+		/// </summary>
+		[Fact]
+		public void ZenmetixScreenShowsItsActiveDimLevelAndWritesAChangedActiveDimLevelBack()
+		{
+			ShowScreen<ZentevikZenmetixControl>(FeatureSet.Zenmetix, 1, model => ((ZenmetixViewModel)model).ActiveDimLevel.Value = 5, (model, control) =>
+			{
+				var activeDimLevel = Widget<ZentevikSlider>(control, "activeDimLevelSlider");
+				Assert.Equal(5, activeDimLevel.Value);
+				Assert.False(activeDimLevel.Enabled);
+
+				activeDimLevel.Value = 9;
+				Assert.Equal(9, ((ZenmetixViewModel)model).ActiveDimLevel.Value);
+			}, shown: false);
+		}
+	}
+}
