@@ -24,7 +24,7 @@ internal static class cdp
 namespace LordeMex.Features
 {
     /// <summary>Numbered values of the feature controls.</summary>
-    internal static class ValueLookup
+    internal static partial class ValueLookup
     {
         internal static int ltj(int key) { return key; }
         internal static float mvf(int key) { return key; }

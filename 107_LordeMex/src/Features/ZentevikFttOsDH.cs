@@ -62,7 +62,7 @@ namespace LordeMex.Features
             // null controls if moved above it.
             InitializeComponent();
             // Fills the mode combo box before its decorator is attached.
-            AddOccupancyModes(occupancyModes);
+            SetValue(occupancyModes);
             // Each editable control gets its own status decorator, created once here and never
             // replaced since the fields are readonly.
             _holdTimeStatusDecorator = new ZentevikStatusDecorator(slrHoldTime);

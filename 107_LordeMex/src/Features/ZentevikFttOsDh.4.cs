@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using Common;
-using FeatureGenerics.Features;
 using Utility;
 
 namespace LordeMex.Features

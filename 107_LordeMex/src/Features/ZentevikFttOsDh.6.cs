@@ -131,67 +131,67 @@ namespace LordeMex.Features
             // The delegate is copied to a local first, so an unsubscribe between the null check
             // and the call cannot leave a null to invoke. The same pattern is used in every Raise
             // method below.
-            EventHandler handler = kkt;
+            EventHandler handler = OccupancyChanged;
             handler?.Invoke(this, new EventArgs());
         }
 
         private void RaiseDaylightBaseControlChangedEvent()
         {
-            EventHandler handler = kku;
+            EventHandler handler = DaylightBasedControlChanged;
             handler?.Invoke(this, new EventArgs());
         }
 
         private void RaiseLedIndicatorChangedEvent()
         {
-            EventHandler handler = kkv;
+            EventHandler handler = LedIndicatorChanged;
             handler?.Invoke(this, new EventArgs());
         }
 
         private void RaiseOccupencyModeComboBoxChangedEvent()
         {
-            EventHandler handler = kkw;
+            EventHandler handler = OccupancyModeChanged;
             handler?.Invoke(this, new EventArgs());
         }
 
         private void RaiseFieldTaskLevelChangedEvent()
         {
-            EventHandler handler = kkx;
+            EventHandler handler = fieldTaskLevelHandler;
             handler?.Invoke(this, new EventArgs());
         }
 
         private void RaiseEcoOnLevelChangedEvent()
         {
-            EventHandler handler = kky;
+            EventHandler handler = ecoOnLevelHandler;
             handler?.Invoke(this, new EventArgs());
         }
 
         private void RaiseBackgroundLightLevelChangedEvent()
         {
-            EventHandler handler = kkz;
+            EventHandler handler = backgroundLightLevelHandler;
             handler?.Invoke(this, new EventArgs());
         }
 
         private void RaiseHoldTimeChangedEvent()
         {
-            EventHandler handler = kla;
+            EventHandler handler = holdTimeHandler;
             handler?.Invoke(this, new EventArgs());
         }
 
         private void RaiseProlongTimeChangedEvent()
         {
-            EventHandler handler = klb;
+            EventHandler handler = prolongTimeHandler;
             handler?.Invoke(this, new EventArgs());
         }
 
         private void RaiseGraceFadingTimeChangedEvent()
         {
-            EventHandler handler = kld;
+            EventHandler handler = graceFadingChangedHandler;
             handler?.Invoke(this, new EventArgs());
         }
 
         private void RaiseProlongTimeInfiniteChangedEvent()
         {
-            EventHandler handler = klc;
+            EventHandler handler = prolongTimeChangedHandler;
             handler?.Invoke(this, new EventArgs());
         }
 

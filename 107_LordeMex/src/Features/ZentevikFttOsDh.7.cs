@@ -1,4 +1,3 @@
-using LordeMex.LightingWidgets;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -189,7 +188,7 @@ namespace LordeMex.Features
             chkOccupancy.Size = new Size(32, 69);
             chkOccupancy.TabIndex = 0;
             chkOccupancy.WidgetStatus = BorderStatus.Enabled;
-            chkOccupancy.CheckChangedEvent += chkOccupancy_CheckChangedEvent;
+            chkOccupancy.CheckChangedEvent += chkOccupancy_CheckChanged;
             // 
             // chkDaylightBasedControl
             // 
@@ -205,7 +204,7 @@ namespace LordeMex.Features
             chkDaylightBasedControl.Size = new Size(32, 69);
             chkDaylightBasedControl.TabIndex = 3;
             chkDaylightBasedControl.WidgetStatus = BorderStatus.Enabled;
-            chkDaylightBasedControl.CheckChangedEvent += chkDaylightBasedControl_CheckChangedEvent;
+            chkDaylightBasedControl.CheckChangedEvent += chkDaylightBasedControl_CheckChanged;
             // 
             // chkLedIndicator
             // 
@@ -221,7 +220,7 @@ namespace LordeMex.Features
             chkLedIndicator.Size = new Size(32, 69);
             chkLedIndicator.TabIndex = 10;
             chkLedIndicator.WidgetStatus = BorderStatus.Enabled;
-            chkLedIndicator.CheckChangedEvent += chkLedIndicator_CheckChangedEvent;
+            chkLedIndicator.CheckChangedEvent += chkLedIndicator_CheckChanged;
             // 
             // cboOccupancyMode
             // 
@@ -250,7 +249,7 @@ namespace LordeMex.Features
             slrProlongTime.TabIndex = 87;
             slrProlongTime.Unit = "Min";
             slrProlongTime.WidgetStatus = BorderStatus.Enabled;
-            slrProlongTime.ValueChangedEvent += slrProlongTime_ValueChangedEvent;
+            slrProlongTime.ValueChangedEvent += slrProlongTime_ValueChanged;
             // 
             // slrGraceFading
             // 
@@ -263,7 +262,7 @@ namespace LordeMex.Features
             slrGraceFading.TabIndex = 69;
             slrGraceFading.Unit = "%";
             slrGraceFading.WidgetStatus = BorderStatus.Enabled;
-            slrGraceFading.ValueChangedEvent += slrGraceFading_ValueChangedEvent;
+            slrGraceFading.ValueChangedEvent += slrGraceFading_ValueChanged;
             // 
             // slrEcoOnLevel
             // 
@@ -276,7 +275,7 @@ namespace LordeMex.Features
             slrEcoOnLevel.TabIndex = 16;
             slrEcoOnLevel.Unit = "%";
             slrEcoOnLevel.WidgetStatus = BorderStatus.Enabled;
-            slrEcoOnLevel.ValueChangedEvent += slrEcoOnLevel_ValueChangedEvent;
+            slrEcoOnLevel.ValueChangedEvent += slrEcoOnLevel_ValueChanged;
             // 
             // slrFieldTaskLevel
             // 
@@ -289,7 +288,7 @@ namespace LordeMex.Features
             slrFieldTaskLevel.TabIndex = 15;
             slrFieldTaskLevel.Unit = "%";
             slrFieldTaskLevel.WidgetStatus = BorderStatus.Enabled;
-            slrFieldTaskLevel.ValueChangedEvent += slrFieldTaskLevel_ValueChangedEvent;
+            slrFieldTaskLevel.ValueChangedEvent += slrFieldTaskLevel_ValueChanged;
             // 
             // slrBackgroundLightLevel
             // 
@@ -302,7 +301,7 @@ namespace LordeMex.Features
             slrBackgroundLightLevel.TabIndex = 17;
             slrBackgroundLightLevel.Unit = "%";
             slrBackgroundLightLevel.WidgetStatus = BorderStatus.Enabled;
-            slrBackgroundLightLevel.ValueChangedEvent += slrBackgroundLightLevel_ValueChangedEvent;
+            slrBackgroundLightLevel.ValueChangedEvent += slrBackgroundLightLevel_ValueChanged;
             // 
             // slrHoldTime
             // 
@@ -315,7 +314,7 @@ namespace LordeMex.Features
             slrHoldTime.TabIndex = 18;
             slrHoldTime.Unit = "Min";
             slrHoldTime.WidgetStatus = BorderStatus.Enabled;
-            slrHoldTime.ValueChangedEvent += slrHoldTime_ValueChangedEvent;
+            slrHoldTime.ValueChangedEvent += slrHoldTime_ValueChanged;
             // 
             // chkProlongTimeInfinite
             // 
@@ -330,7 +329,7 @@ namespace LordeMex.Features
             chkProlongTimeInfinite.Size = new Size(97, 184);
             chkProlongTimeInfinite.TabIndex = 66;
             chkProlongTimeInfinite.WidgetStatus = BorderStatus.Enabled;
-            chkProlongTimeInfinite.CheckChangedEvent += chkProlongTimeInfinite_CheckChangedEvent;
+            chkProlongTimeInfinite.CheckChangedEvent += ChkProlongTimeInfinite_CheckChanged;
             // 
             // ZentevikFtt_OS_DH_V2_0
             // 

@@ -60,7 +60,7 @@ namespace LordeMex.Features
 		/// </summary>
 		private void @__SetOccupancyModeValue(byte value)
 		{
-			@__SetOccupancyModeValueHelper(value);
+			SetValue(value);
 		}
 
 		private void @__SetOccupancyModeWidgetStatus(global::LordeMex.BorderStatus value)

@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Forms;
-using ZentevikControls.Types;
 
 namespace LordeMex.Features
 {
-    [System.Runtime.InteropServices.ComVisible(false)]
     public partial class ZentevikFttOsDh : UserControl
     {
         #region Events

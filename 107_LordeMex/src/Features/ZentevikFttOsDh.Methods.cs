@@ -4,8 +4,6 @@ namespace LordeMex.Features
 {
     using System;
     using System.Windows.Forms;
-    using Controls;
-    using Enumerators;
     using Utility;
 
     /// <summary>
@@ -50,7 +48,7 @@ namespace LordeMex.Features
                 this.SetOccupancyUpdating(ValueLookup.GetValue(2) != 0);
                 // The lambda captures value, and the control itself is passed to ExecuteAction
                 // along with the apply.
-                Utility.Threading.ExecuteAction(() => this.ApplyOccupancy(value), this);
+                Utility.Threading.ExecuteAction(() => this.@__SetOccupancyStatusValue(value), this);
                 this.SetOccupancyUpdating(ValueLookup.GetValue(0) != 0);
             }
 
@@ -71,7 +69,7 @@ namespace LordeMex.Features
             set
             {
                 this.EnsureNotDisposed();
-                Utility.Threading.ExecuteAction(() => this.ApplyOccupancyStatus(value), this);
+                Utility.Threading.ExecuteAction(() => this.@__SetOccupancyStatusWidgetStatus(value), this);
             }
 
             get
@@ -89,7 +87,7 @@ namespace LordeMex.Features
             set
             {
                 this.EnsureNotDisposed();
-                Utility.Threading.ExecuteAction(() => this.ApplyOccupancyStatusMessage(value), this);
+                Utility.Threading.ExecuteAction(() => this.@__SetOccupancyStatusStatusMessage(value), this);
             }
 
             get
@@ -110,7 +108,7 @@ namespace LordeMex.Features
                 this.EnsureNotDisposed();
                 // This uses the same flag bracketing around the apply as Occupancy.
                 this.SetDaylightBasedControlUpdating(ValueLookup.GetValue(2) != 0);
-                Utility.Threading.ExecuteAction(() => this.ApplyDaylightBasedControl(value), this);
+                Utility.Threading.ExecuteAction(() => this.@__SetDaylightBasedControlValue(value), this);
                 this.SetDaylightBasedControlUpdating(ValueLookup.GetValue(0) != 0);
             }
 
@@ -129,7 +127,7 @@ namespace LordeMex.Features
             set
             {
                 this.EnsureNotDisposed();
-                Utility.Threading.ExecuteAction(() => this.ApplyDaylightBasedControlStatus(value), this);
+                Utility.Threading.ExecuteAction(() => this.@__SetDaylightBasedControlWidgetStatus(value), this);
             }
 
             get
@@ -147,7 +145,7 @@ namespace LordeMex.Features
             set
             {
                 this.EnsureNotDisposed();
-                Utility.Threading.ExecuteAction(() => this.ApplyDaylightBasedControlStatusMessage(value), this);
+                Utility.Threading.ExecuteAction(() => this.@__SetDaylightBasedControlStatusMessage(value), this);
             }
 
             get
@@ -167,7 +165,7 @@ namespace LordeMex.Features
                 this.EnsureNotDisposed();
                 // This uses the same flag bracketing around the apply as Occupancy.
                 this.SetLedIndicatorUpdating(ValueLookup.GetValue(2) != 0);
-                Utility.Threading.ExecuteAction(() => this.ApplyLedIndicator(value), this);
+                Utility.Threading.ExecuteAction(() => this.@__SetLedIndicatorValue(value), this);
                 this.SetLedIndicatorUpdating(ValueLookup.GetValue(0) != 0);
             }
 
