@@ -1,10 +1,7 @@
 using System.Windows.Forms;
 
-using LordeMex.Resources;
-using LordeMex.Controls;
 
 using Utility;
-using Language = Resources.Languages.Language;
 
 namespace LordeMex.Features
 {

@@ -47,11 +47,11 @@ namespace LordeMex.Features
                 ThrowIfDisposed();
 
                 int selectedValue = NumericConstants.ltj(2);
-                Threading.ExecuteAction(() => { selectedValue = cboOccupancySharing.SelectedNumericalValue; }, this);
+                Threading.ExecuteAction(() => { selectedValue = GetComboBoxValue(cboOccupancySharing); }, this);
 
                 return selectedValue;
             }
-            set { ThrowIfDisposed(); Threading.ExecuteAction(() => { cboOccupancySharing.SelectedNumericalValue = value; }, this); }
+            set { ThrowIfDisposed(); Threading.ExecuteAction(() => { SetComboBoxValue(cboOccupancySharing, value); }, this); }
         }
 
         public BorderStatus OccupancySharingStatus

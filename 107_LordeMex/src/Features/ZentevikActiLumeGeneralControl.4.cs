@@ -52,10 +52,10 @@ namespace LordeMex.Features
                 var isBurnInOn = false;
                 // The checkbox is read inside the delegate and copied out through a captured local
                 // that is returned after the call. This relies on the delegate having run before
-                // ExecuteRequireMainAction returns; if it has not, false is returned.
-                Threading.ExecuteRequireMainAction(delegate
+                // ExecuteAction returns; if it has not, false is returned.
+                Threading.ExecuteAction(delegate
                 {
-                    isBurnInOn = chkBurnIn.IsChecked;
+                    isBurnInOn = chkBurnIn.Checked;
                 }, this);
                 return isBurnInOn;
             }
@@ -64,7 +64,7 @@ namespace LordeMex.Features
             {
                 Threading.ExecuteAction(delegate
                 {
-                    chkBurnIn.IsChecked = value;
+                    chkBurnIn.Checked = value;
                 }, this);
             }
         }
@@ -111,9 +111,9 @@ namespace LordeMex.Features
             {
                 var isWalkTestOn = false;
                 // Reads the walk-test checkbox the same way as BurnIn, through a captured local.
-                Threading.ExecuteRequireMainAction(delegate
+                Threading.ExecuteAction(delegate
                 {
-                    isWalkTestOn = chkWalkTest.IsChecked;
+                    isWalkTestOn = chkWalkTest.Checked;
                 }, this);
                 return isWalkTestOn;
             }
@@ -122,7 +122,7 @@ namespace LordeMex.Features
             {
                 Threading.ExecuteAction(delegate
                 {
-                    chkWalkTest.IsChecked = value;
+                    chkWalkTest.Checked = value;
                 }, this);
             }
         }

@@ -101,7 +101,7 @@ namespace LordeMex.Features
         {
             get
             {
-                ThrowIfObjectDisposed();
+                ThrowIfDisposed();
 
                 int ret = 0;
                 Utility.Threading.ExecuteAction(delegate
@@ -117,7 +117,7 @@ namespace LordeMex.Features
 
             set
             {
-                ThrowIfObjectDisposed();
+                ThrowIfDisposed();
 
                 Utility.Threading.ExecuteAction(delegate
                 {
@@ -127,20 +127,19 @@ namespace LordeMex.Features
         }
 
         /// <summary>
-        /// Reading the status goes to the combo box's WidgetStatus directly, while writing goes
-        /// through the decorator on the control's thread.
+        /// The status is the combo box's WidgetStatus; writing it runs on the control's thread.
         /// </summary>
         public BorderStatus ConfigurationStatus
         {
             get
             {
-                ThrowIfObjectDisposed();
+                ThrowIfDisposed();
                 return cboConfiguration.WidgetStatus;
             }
             set
             {
-                ThrowIfObjectDisposed();
-                Utility.Threading.ExecuteAction(delegate { _configurationDecorator.WidgetStatus = value; }, this);
+                ThrowIfDisposed();
+                Utility.Threading.ExecuteAction(delegate { cboConfiguration.WidgetStatus = value; }, this);
             }
         }
 
@@ -151,13 +150,13 @@ namespace LordeMex.Features
         {
             get
             {
-                ThrowIfObjectDisposed();
+                ThrowIfDisposed();
                 return _configurationDecorator.StatusMessage;
             }
 
             set
             {
-                ThrowIfObjectDisposed();
+                ThrowIfDisposed();
                 Utility.Threading.ExecuteAction(delegate { _configurationDecorator.StatusMessage = value; }, this);
             }
         }
@@ -172,7 +171,7 @@ namespace LordeMex.Features
         {
             get
             {
-                ThrowIfObjectDisposed();
+                ThrowIfDisposed();
 
                 int ret = 0;
                 Utility.Threading.ExecuteAction(delegate
@@ -185,7 +184,7 @@ namespace LordeMex.Features
 
             set
             {
-                ThrowIfObjectDisposed();
+                ThrowIfDisposed();
 
                 Utility.Threading.ExecuteAction(delegate
                 {
@@ -195,20 +194,19 @@ namespace LordeMex.Features
         }
 
         /// <summary>
-        /// Reading comes from cboMode.WidgetStatus, while writing goes through _modeDecorator on
-        /// the control's thread.
+        /// The status is cboMode.WidgetStatus; writing it runs on the control's thread.
         /// </summary>
         public BorderStatus ModeStatus
         {
             get
             {
-                ThrowIfObjectDisposed();
+                ThrowIfDisposed();
                 return cboMode.WidgetStatus;
             }
             set
             {
-                ThrowIfObjectDisposed();
-                Utility.Threading.ExecuteAction(delegate { _modeDecorator.WidgetStatus = value; }, this);
+                ThrowIfDisposed();
+                Utility.Threading.ExecuteAction(delegate { cboMode.WidgetStatus = value; }, this);
             }
         }
 
@@ -216,13 +214,13 @@ namespace LordeMex.Features
         {
             get
             {
-                ThrowIfObjectDisposed();
+                ThrowIfDisposed();
                 return _modeDecorator.StatusMessage;
             }
 
             set
             {
-                ThrowIfObjectDisposed();
+                ThrowIfDisposed();
                 Utility.Threading.ExecuteAction(delegate { _modeDecorator.StatusMessage = value; }, this);
             }
         }

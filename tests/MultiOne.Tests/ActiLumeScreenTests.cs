@@ -1,0 +1,60 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using FeatureActiLume.ViewModel;
+using LordeMex;
+using LordeMex.Features;
+using PrivilegesWrapper;
+using Xunit;
+
+namespace MultiOne.Tests
+{
+	/// <summary>
+	/// The ActiLume and task tuning screens: each view is built with the constructor
+	/// MultiOneFeatureInfo calls (the views are internal to the program, so by reflection), over
+	/// its feature's view model, and shown in a form. A view-model value shows in the LordeMex
+	/// control the view hosts, and a change made in that control reaches the view model.
+	/// </summary>
+	public class ActiLumeScreenTests
+	{
+		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		private static Control View(string name, params object[] arguments)
+		{
+			var type = typeof(MultiOne.PreferencesManager).Assembly.GetType("MultiOne.Features.View." + name);
+			return (Control)Activator.CreateInstance(type, Members, null, arguments, null);
+		}
+
+		private static T Field<T>(object target, string name)
+		{
+			return (T)target.GetType().GetField(name, Members).GetValue(target);
+		}
+
+		[Fact]
+		public void ActiLumeGeneralViewShowsItsViewModelInZentevikActiLumeGeneralControlAndWritesEditsBack()
+		{
+			var viewModel = new ActiLumeGeneralViewModel("ActiLumeGeneral", "ActiLume general", true);
+			viewModel.Configuration.Value = 4;
+			viewModel.IrChannel.Value = 5;
+			viewModel.WalkTest.Value = true;
+
+			LordeMexControlTests.ShowInForm(() => View("ActiLumeGeneralView", viewModel, new PrivilegesAdapter()), view =>
+			{
+				var control = Field<ZentevikActiLumeGeneralControl>(view, "_control");
+				Assert.Same(view, control.Parent);
+				// Keys 4 and 5 are the third and fourth entries of their tables.
+				Assert.Equal("17x + 40x", Field<ZentevikComboBox>(control, "cboConfiguration").Text);
+				Assert.Equal(4, control.IrChannel);
+				Assert.True(control.WalkTest);
+				// The licence stand-in is not activated, so configuring is not allowed.
+				Assert.False(control.ConfiguringAllowed);
+
+				Field<ZentevikComboBox>(control, "cboConfiguration").SelectedIndex = 1;
+				Field<ZentevikCheckBox>(control, "chkWalkTest").Checked = false;
+
+				Assert.Equal(2, viewModel.Configuration.Value);
+				Assert.False(viewModel.WalkTest.Value);
+			});
+		}
+	}
+}
