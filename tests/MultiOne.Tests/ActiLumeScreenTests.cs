@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using FeatureActiLume.ViewModel;
@@ -54,6 +55,29 @@ namespace MultiOne.Tests
 
 				Assert.Equal(2, viewModel.Configuration.Value);
 				Assert.False(viewModel.WalkTest.Value);
+			});
+		}
+
+		[Fact]
+		public void ActiLumeSceneViewShowsItsGroupsInZentevikActiLumeSceneControlAndWritesEditsBack()
+		{
+			var viewModel = new ActiLumeSceneViewModel("ActiLumeScene", "ActiLume scene", 1, true);
+			var groups = viewModel.GroupData.Parameters.ToList();
+			groups[1].DimLevel.Value = 40;
+			groups[1].EnableDaylight.Value = true;
+
+			LordeMexControlTests.ShowInForm(() => View("ActiLumeSceneView", viewModel, new PrivilegesAdapter()), view =>
+			{
+				var control = Field<ZentevikActiLumeSceneControl>(view, "_control");
+				Assert.Same(view, control.Parent);
+				Assert.Equal(40, control.Group2DimLevel);
+				Assert.True(control.Group2EnableDaylight);
+				Assert.False(control.Enabled);
+
+				Field<ZentevikCheckBox>(control, "chkGroup3EnableDaylight").Checked = true;
+
+				Assert.True(groups[2].EnableDaylight.Value);
+				Assert.Equal(40, groups[1].DimLevel.Value);
 			});
 		}
 	}

@@ -12,11 +12,11 @@ namespace LordeMex.Features
         /// </summary>
         public string Group3DimLevelStatusMessage
         {
-            get { InitializeTrial(); return _group3DimLevelDecorator.StatusMessage; }
+            get { ValidateState(); return _group3DimLevelDecorator.StatusMessage; }
             set
             {
                 // Every accessor calls InitializeTrial before it touches a widget or decorator.
-                InitializeTrial();
+                ValidateState();
                 Threading.ExecuteAction(() => _group3DimLevelDecorator.StatusMessage = value, this);
             }
         }
@@ -27,10 +27,10 @@ namespace LordeMex.Features
         /// </summary>
         public int Group4DimLevel
         {
-            get { InitializeTrial(); return GetValue(txtGroup4DimLevel); }
+            get { ValidateState(); return GetIntegerFromTextBox(txtGroup4DimLevel); }
             set
             {
-                InitializeTrial();
+                ValidateState();
                 int res;
                 // Text is rewritten and listeners told only when it differs from value; text that
                 // does not parse as int always counts as different. Example: "40" with value 40
@@ -51,10 +51,10 @@ namespace LordeMex.Features
         /// </summary>
         public BorderStatus Group4DimLevelStatus
         {
-            get { InitializeTrial(); return txtGroup4DimLevel.WidgetStatus; }
+            get { ValidateState(); return txtGroup4DimLevel.WidgetStatus; }
             set
             {
-                InitializeTrial();
+                ValidateState();
                 Threading.ExecuteAction(() => txtGroup4DimLevel.WidgetStatus = value, this);
             }
         }
@@ -64,10 +64,10 @@ namespace LordeMex.Features
         /// </summary>
         public string Group4DimLevelStatusMessage
         {
-            get { InitializeTrial(); return _group4DimLevelDecorator.StatusMessage; }
+            get { ValidateState(); return _group4DimLevelDecorator.StatusMessage; }
             set
             {
-                InitializeTrial();
+                ValidateState();
                 Threading.ExecuteAction(() => _group4DimLevelDecorator.StatusMessage = value, this);
             }
         }
@@ -80,10 +80,10 @@ namespace LordeMex.Features
         /// </summary>
         public int Group5DimLevel
         {
-            get { InitializeTrial(); return GetValue(txtGroup5DimLevel); }
+            get { ValidateState(); return GetIntegerFromTextBox(txtGroup5DimLevel); }
             set
             {
-                InitializeTrial();
+                ValidateState();
                 int res;
                 // Same rule as group 4: an equal parsed number causes no write and no
                 // notification.
@@ -101,10 +101,10 @@ namespace LordeMex.Features
         /// </summary>
         public BorderStatus Group5DimLevelStatus
         {
-            get { InitializeTrial(); return txtGroup5DimLevel.WidgetStatus; }
+            get { ValidateState(); return txtGroup5DimLevel.WidgetStatus; }
             set
             {
-                InitializeTrial();
+                ValidateState();
                 Threading.ExecuteAction(() => txtGroup5DimLevel.WidgetStatus = value, this);
             }
         }
@@ -114,10 +114,10 @@ namespace LordeMex.Features
         /// </summary>
         public string Group5DimLevelStatusMessage
         {
-            get { InitializeTrial(); return _group5DimLevelDecorator.StatusMessage; }
+            get { ValidateState(); return _group5DimLevelDecorator.StatusMessage; }
             set
             {
-                InitializeTrial();
+                ValidateState();
                 Threading.ExecuteAction(() => _group5DimLevelDecorator.StatusMessage = value, this);
             }
         }
@@ -131,7 +131,7 @@ namespace LordeMex.Features
         {
             get
             {
-                InitializeTrial();
+                ValidateState();
 
                 bool result = false;
                 // The check box is read through Threading.ExecuteAction into a local that starts
@@ -141,7 +141,7 @@ namespace LordeMex.Features
             }
             set
             {
-                InitializeTrial();
+                ValidateState();
                 // Unlike the dim level setters, this writes every time and does not call
                 // InvokeValuesChanged.
                 Threading.ExecuteAction(() => chkGroup1EnableDaylight.Checked = value, this);
@@ -156,10 +156,10 @@ namespace LordeMex.Features
         /// </summary>
         public BorderStatus Group1EnableDaylightStatus
         {
-            get { InitializeTrial(); return chkGroup1EnableDaylight.WidgetStatus; }
+            get { ValidateState(); return chkGroup1EnableDaylight.WidgetStatus; }
             set
             {
-                InitializeTrial();
+                ValidateState();
                 Threading.ExecuteAction(() => chkGroup1EnableDaylight.WidgetStatus = value, this);
             }
         }

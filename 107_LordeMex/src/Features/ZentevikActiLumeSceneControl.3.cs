@@ -5,10 +5,7 @@ using System.Windows.Forms;
 
 using Languages;
 
-using Properties;
 
-using Utility.Constants;
-using Utility.Diagnostics;
 using Utility.Types;
 
 namespace LordeMex.Features
@@ -26,12 +23,12 @@ namespace LordeMex.Features
         {
             get
             {
-                jbk();
+                ValidateState();
                 return _group1EnableDaylightDecorator.StatusMessage;
             }
             set
             {
-                jbk();
+                ValidateState();
                 Utility.Threading.ExecuteAction(() => _group1EnableDaylightDecorator.StatusMessage = value, this);
             }
         }
@@ -45,7 +42,7 @@ namespace LordeMex.Features
         {
             get
             {
-                jbk();
+                ValidateState();
                 bool isChecked = false;
                 // The checkbox is read inside the action and copied into the captured local. If
                 // the action never assigns it, the getter returns false.
@@ -54,7 +51,7 @@ namespace LordeMex.Features
             }
             set
             {
-                jbk();
+                ValidateState();
                 Utility.Threading.ExecuteAction(() => chkGroup2EnableDaylight.Checked = value, this); 
                 // This runs after the Checked write so the dependent controls are refreshed from
                 // the new state. Swapping the two calls would refresh them from the old value.
@@ -69,12 +66,12 @@ namespace LordeMex.Features
         {
             get
             {
-                jbk();
+                ValidateState();
                 return chkGroup2EnableDaylight.WidgetStatus;
             }
             set
             {
-                jbk();
+                ValidateState();
                 Utility.Threading.ExecuteAction(() => chkGroup2EnableDaylight.WidgetStatus = value, this);
             }
         }
@@ -83,12 +80,12 @@ namespace LordeMex.Features
         {
             get
             {
-                jbk();
+                ValidateState();
                 return _group2EnableDaylightDecorator.StatusMessage;
             }
             set
             {
-                jbk();
+                ValidateState();
                 Utility.Threading.ExecuteAction(() => _group2EnableDaylightDecorator.StatusMessage = value, this);
             }
         }
@@ -97,7 +94,7 @@ namespace LordeMex.Features
         {
             get
             {
-                jbk();
+                ValidateState();
                 bool isChecked = false;
                 // This uses the same captured-local read as Group2EnableDaylight.
                 Utility.Threading.ExecuteAction(() => isChecked = chkGroup3EnableDaylight.Checked, this);
@@ -105,7 +102,7 @@ namespace LordeMex.Features
             }
             set
             {
-                jbk();
+                ValidateState();
                 Utility.Threading.ExecuteAction(() => chkGroup3EnableDaylight.Checked = value, this);
                 // The Checked write must come before the refresh, as in Group2EnableDaylight.
                 Utility.Threading.ExecuteAction(() => UpdateDaylightControlStates(), this);
@@ -116,12 +113,12 @@ namespace LordeMex.Features
         {
             get
             {
-                jbk();
+                ValidateState();
                 return chkGroup3EnableDaylight.WidgetStatus;
             }
             set
             {
-                jbk();
+                ValidateState();
                 Utility.Threading.ExecuteAction(() => chkGroup3EnableDaylight.WidgetStatus = value, this);
             }
         }
@@ -130,12 +127,12 @@ namespace LordeMex.Features
         {
             get
             {
-                jbk();
+                ValidateState();
                 return _group3EnableDaylightDecorator.StatusMessage;
             }
             set
             {
-                jbk();
+                ValidateState();
                 Utility.Threading.ExecuteAction(() => _group3EnableDaylightDecorator.StatusMessage = value, this);
             }
         }
@@ -144,14 +141,14 @@ namespace LordeMex.Features
         {
             get
             {
-                jbk();
+                ValidateState();
                 bool isChecked = false;
                 Utility.Threading.ExecuteAction(() => isChecked = chkGroup4EnableDaylight.Checked, this);
                 return isChecked;
             }
             set
             {
-                jbk();
+                ValidateState();
                 Utility.Threading.ExecuteAction(() => chkGroup4EnableDaylight.Checked = value, this);
                 // The Checked write must come before the refresh, as in Group2EnableDaylight.
                 Utility.Threading.ExecuteAction(() => UpdateDaylightControlStates(), this);

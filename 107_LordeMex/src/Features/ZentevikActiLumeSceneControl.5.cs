@@ -58,6 +58,14 @@ namespace LordeMex.Features
             this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 1.5F));
             this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 2.6F));
             this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 1.5F));
+            // Columns 11 to 16: the piece lists 12 of its 18 column styles; these six keep its
+            // 2.6/1.5 pattern (no file gives them), and the constructor sets 15 and 16.
+            this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 2.6F));
+            this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 1.5F));
+            this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 2.6F));
+            this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 1.5F));
+            this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 2.6F));
+            this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 1.5F));
             this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 0.5F));
             this.tableLayoutPanel.Controls.Add(this.chkGroup1OverrideDaylight, 0, 1);
             this.tableLayoutPanel.Controls.Add(this.chkGroup4OverrideDaylight, 13, 1);
@@ -111,7 +119,7 @@ namespace LordeMex.Features
             this.chkGroup1OverrideDaylight.Name = "chkGroup1OverrideDaylight";
             this.chkGroup1OverrideDaylight.Size = new System.Drawing.Size(249, 230);
             this.chkGroup1OverrideDaylight.TabIndex = 10;
-            this.chkGroup1OverrideDaylight.WidgetStatus = Utility.BorderStatus.Normal;
+            this.chkGroup1OverrideDaylight.WidgetStatus = BorderStatus.Normal;
             this.chkGroup1OverrideDaylight.CheckChangedEvent += new System.EventHandler(this.CHKOverrideDaylightCheckChangedEvent);
             // 
             // chkGroup4OverrideDaylight
@@ -124,7 +132,7 @@ namespace LordeMex.Features
             this.chkGroup4OverrideDaylight.Name = "chkGroup4OverrideDaylight";
             this.chkGroup4OverrideDaylight.Size = new System.Drawing.Size(249, 230);
             this.chkGroup4OverrideDaylight.TabIndex = 18;
-            this.chkGroup4OverrideDaylight.WidgetStatus = Utility.BorderStatus.Normal;
+            this.chkGroup4OverrideDaylight.WidgetStatus = BorderStatus.Normal;
             this.chkGroup4OverrideDaylight.CheckChangedEvent += new System.EventHandler(this.CHKOverrideDaylightCheckChangedEvent);
             // 
             // chkGroup3OverrideDaylight
@@ -137,7 +145,7 @@ namespace LordeMex.Features
             this.chkGroup3OverrideDaylight.Name = "chkGroup3OverrideDaylight";
             this.chkGroup3OverrideDaylight.Size = new System.Drawing.Size(249, 230);
             this.chkGroup3OverrideDaylight.TabIndex = 15;
-            this.chkGroup3OverrideDaylight.WidgetStatus = Utility.BorderStatus.Normal;
+            this.chkGroup3OverrideDaylight.WidgetStatus = BorderStatus.Normal;
             this.chkGroup3OverrideDaylight.CheckChangedEvent += new System.EventHandler(this.CHKOverrideDaylightCheckChangedEvent);
             // 
             // chkGroup2OverrideDaylight
@@ -150,7 +158,7 @@ namespace LordeMex.Features
             this.chkGroup2OverrideDaylight.Name = "chkGroup2OverrideDaylight";
             this.chkGroup2OverrideDaylight.Size = new System.Drawing.Size(249, 230);
             this.chkGroup2OverrideDaylight.TabIndex = 12;
-            this.chkGroup2OverrideDaylight.WidgetStatus = Utility.BorderStatus.Normal;
+            this.chkGroup2OverrideDaylight.WidgetStatus = BorderStatus.Normal;
             this.chkGroup2OverrideDaylight.CheckChangedEvent += new System.EventHandler(this.CHKOverrideDaylightCheckChangedEvent);
             // 
             // lblOverrideDaylight
@@ -247,7 +255,7 @@ namespace LordeMex.Features
             this.chkGroup1EnableDaylight.Name = "chkGroup1EnableDaylight";
             this.chkGroup1EnableDaylight.Size = new System.Drawing.Size(249, 230);
             this.chkGroup1EnableDaylight.TabIndex = 0;
-            this.chkGroup1EnableDaylight.WidgetStatus = Utility.BorderStatus.Normal;
+            this.chkGroup1EnableDaylight.WidgetStatus = BorderStatus.Normal;
             this.chkGroup1EnableDaylight.CheckChangedEvent += new System.EventHandler(this.CHKEnableDaylightCheckChangedEvent);
             // 
             // chkGroup2EnableDaylight
@@ -260,7 +268,7 @@ namespace LordeMex.Features
             this.chkGroup2EnableDaylight.Name = "chkGroup2EnableDaylight";
             this.chkGroup2EnableDaylight.Size = new System.Drawing.Size(249, 230);
             this.chkGroup2EnableDaylight.TabIndex = 11;
-            this.chkGroup2EnableDaylight.WidgetStatus = Utility.BorderStatus.Normal;
+            this.chkGroup2EnableDaylight.WidgetStatus = BorderStatus.Normal;
             this.chkGroup2EnableDaylight.CheckChangedEvent += new System.EventHandler(this.CHKEnableDaylightCheckChangedEvent);
             // 
             // chkGroup3EnableDaylight
@@ -273,7 +281,7 @@ namespace LordeMex.Features
             this.chkGroup3EnableDaylight.Name = "chkGroup3EnableDaylight";
             this.chkGroup3EnableDaylight.Size = new System.Drawing.Size(249, 230);
             this.chkGroup3EnableDaylight.TabIndex = 13;
-            this.chkGroup3EnableDaylight.WidgetStatus = Utility.BorderStatus.Normal;
+            this.chkGroup3EnableDaylight.WidgetStatus = BorderStatus.Normal;
             this.chkGroup3EnableDaylight.CheckChangedEvent += new System.EventHandler(this.CHKEnableDaylightCheckChangedEvent);
             // 
             // chkGroup4EnableDaylight
@@ -286,7 +294,7 @@ namespace LordeMex.Features
             this.chkGroup4EnableDaylight.Name = "chkGroup4EnableDaylight";
             this.chkGroup4EnableDaylight.Size = new System.Drawing.Size(249, 230);
             this.chkGroup4EnableDaylight.TabIndex = 16;
-            this.chkGroup4EnableDaylight.WidgetStatus = Utility.BorderStatus.Normal;
+            this.chkGroup4EnableDaylight.WidgetStatus = BorderStatus.Normal;
             this.chkGroup4EnableDaylight.CheckChangedEvent += new System.EventHandler(this.CHKEnableDaylightCheckChangedEvent);
             // 
             // lblDimLevel
@@ -382,7 +390,7 @@ namespace LordeMex.Features
             this.chkGroup5EnableDaylight.Name = "chkGroup5EnableDaylight";
             this.chkGroup5EnableDaylight.Size = new System.Drawing.Size(249, 230);
             this.chkGroup5EnableDaylight.TabIndex = 87;
-            this.chkGroup5EnableDaylight.WidgetStatus = Utility.BorderStatus.Normal;
+            this.chkGroup5EnableDaylight.WidgetStatus = BorderStatus.Normal;
             this.chkGroup5EnableDaylight.CheckChangedEvent += new System.EventHandler(this.CHKEnableDaylightCheckChangedEvent);
             // 
             // zentevikLabel4
@@ -409,7 +417,7 @@ namespace LordeMex.Features
             this.chkGroup5OverrideDaylight.Name = "chkGroup5OverrideDaylight";
             this.chkGroup5OverrideDaylight.Size = new System.Drawing.Size(249, 230);
             this.chkGroup5OverrideDaylight.TabIndex = 66;
-            this.chkGroup5OverrideDaylight.WidgetStatus = Utility.BorderStatus.Normal;
+            this.chkGroup5OverrideDaylight.WidgetStatus = BorderStatus.Normal;
             this.chkGroup5OverrideDaylight.CheckChangedEvent += new System.EventHandler(this.CHKOverrideDaylightCheckChangedEvent);
             // 
             // txtGroup1DimLevel
@@ -424,7 +432,7 @@ namespace LordeMex.Features
             this.txtGroup1DimLevel.Name = "txtGroup1DimLevel";
             this.txtGroup1DimLevel.Size = new System.Drawing.Size(249, 230);
             this.txtGroup1DimLevel.TabIndex = 3;
-            this.txtGroup1DimLevel.WidgetStatus = Utility.BorderStatus.Normal;
+            this.txtGroup1DimLevel.WidgetStatus = BorderStatus.Normal;
             this.txtGroup1DimLevel.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TXTPercentKeyPress);
             this.txtGroup1DimLevel.Validating += new System.ComponentModel.CancelEventHandler(this.TXTPercentValidating);
             // 
@@ -440,7 +448,7 @@ namespace LordeMex.Features
             this.txtGroup2DimLevel.Name = "txtGroup2DimLevel";
             this.txtGroup2DimLevel.Size = new System.Drawing.Size(249, 230);
             this.txtGroup2DimLevel.TabIndex = 1;
-            this.txtGroup2DimLevel.WidgetStatus = Utility.BorderStatus.Normal;
+            this.txtGroup2DimLevel.WidgetStatus = BorderStatus.Normal;
             this.txtGroup2DimLevel.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TXTPercentKeyPress);
             this.txtGroup2DimLevel.Validating += new System.ComponentModel.CancelEventHandler(this.TXTPercentValidating);
             // 
@@ -456,7 +464,7 @@ namespace LordeMex.Features
             this.txtGroup3DimLevel.Name = "txtGroup3DimLevel";
             this.txtGroup3DimLevel.Size = new System.Drawing.Size(249, 230);
             this.txtGroup3DimLevel.TabIndex = 14;
-            this.txtGroup3DimLevel.WidgetStatus = Utility.BorderStatus.Normal;
+            this.txtGroup3DimLevel.WidgetStatus = BorderStatus.Normal;
             this.txtGroup3DimLevel.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TXTPercentKeyPress);
             this.txtGroup3DimLevel.Validating += new System.ComponentModel.CancelEventHandler(this.TXTPercentValidating);
             // 
@@ -472,7 +480,7 @@ namespace LordeMex.Features
             this.txtGroup4DimLevel.Name = "txtGroup4DimLevel";
             this.txtGroup4DimLevel.Size = new System.Drawing.Size(249, 230);
             this.txtGroup4DimLevel.TabIndex = 17;
-            this.txtGroup4DimLevel.WidgetStatus = Utility.BorderStatus.Normal;
+            this.txtGroup4DimLevel.WidgetStatus = BorderStatus.Normal;
             this.txtGroup4DimLevel.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TXTPercentKeyPress);
             this.txtGroup4DimLevel.Validating += new System.ComponentModel.CancelEventHandler(this.TXTPercentValidating);
             // 
@@ -488,7 +496,7 @@ namespace LordeMex.Features
             this.txtGroup5DimLevel.Name = "txtGroup5DimLevel";
             this.txtGroup5DimLevel.Size = new System.Drawing.Size(249, 230);
             this.txtGroup5DimLevel.TabIndex = 69;
-            this.txtGroup5DimLevel.WidgetStatus = Utility.BorderStatus.Normal;
+            this.txtGroup5DimLevel.WidgetStatus = BorderStatus.Normal;
             this.txtGroup5DimLevel.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TXTPercentKeyPress);
             this.txtGroup5DimLevel.Validating += new System.ComponentModel.CancelEventHandler(this.TXTPercentValidating);
             // 

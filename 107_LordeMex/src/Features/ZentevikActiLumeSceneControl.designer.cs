@@ -11,13 +11,13 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyControlState();
+                ValidateState();
                 return this.chkGroup4EnableDaylight.WidgetStatus;
             }
 
             set
             {
-                VerifyControlState();
+                ValidateState();
                 Utility.Threading.ExecuteAction(new Action(delegate { this.chkGroup4EnableDaylight.WidgetStatus = value; }), this);
             }
         }
@@ -26,13 +26,13 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyControlState();
+                ValidateState();
                 return this._group4EnableDaylightDecorator.StatusMessage;
             }
 
             set
             {
-                VerifyControlState();
+                ValidateState();
                 Utility.Threading.ExecuteAction(new Action(delegate { this._group4EnableDaylightDecorator.StatusMessage = value; }), this);
             }
         }
@@ -41,16 +41,16 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyControlState();
+                ValidateState();
                 bool enabled = false;
-                Utility.Threading.ExecuteAction(new Action(delegate { enabled = (bool)this.chkGroup5EnableDaylight.Object; }), this);
+                Utility.Threading.ExecuteAction(new Action(delegate { enabled = (bool)this.chkGroup5EnableDaylight.Checked; }), this);
                 return enabled;
             }
 
             set
             {
-                VerifyControlState();
-                Utility.Threading.ExecuteAction(new Action(delegate { this.chkGroup5EnableDaylight.Object = value; }), this);
+                ValidateState();
+                Utility.Threading.ExecuteAction(new Action(delegate { this.chkGroup5EnableDaylight.Checked = value; }), this);
                 Utility.Threading.ExecuteAction(new Action(this.UpdateDaylightControlStates), this);
             }
         }
@@ -59,13 +59,13 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyControlState();
+                ValidateState();
                 return this.chkGroup5EnableDaylight.WidgetStatus;
             }
 
             set
             {
-                VerifyControlState();
+                ValidateState();
                 Utility.Threading.ExecuteAction(new Action(delegate { this.chkGroup5EnableDaylight.WidgetStatus = value; }), this);
             }
         }
@@ -74,13 +74,13 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyControlState();
+                ValidateState();
                 return this._group5EnableDaylightDecorator.StatusMessage;
             }
 
             set
             {
-                VerifyControlState();
+                ValidateState();
                 Utility.Threading.ExecuteAction(new Action(delegate { this._group5EnableDaylightDecorator.StatusMessage = value; }), this);
             }
         }
@@ -89,16 +89,16 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyControlState();
+                ValidateState();
                 bool enabled = false;
-                Utility.Threading.ExecuteAction(new Action(delegate { enabled = (bool)this.chkGroup1OverrideDaylight.Object; }), this);
+                Utility.Threading.ExecuteAction(new Action(delegate { enabled = (bool)this.chkGroup1OverrideDaylight.Checked; }), this);
                 return enabled;
             }
 
             set
             {
-                VerifyControlState();
-                Utility.Threading.ExecuteAction(new Action(delegate { this.chkGroup1OverrideDaylight.Object = value; }), this);
+                ValidateState();
+                Utility.Threading.ExecuteAction(new Action(delegate { this.chkGroup1OverrideDaylight.Checked = value; }), this);
             }
         }
 
@@ -106,13 +106,13 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyControlState();
+                ValidateState();
                 return this.chkGroup1OverrideDaylight.WidgetStatus;
             }
 
             set
             {
-                VerifyControlState();
+                ValidateState();
                 Utility.Threading.ExecuteAction(new Action(delegate { this.chkGroup1OverrideDaylight.WidgetStatus = value; }), this);
             }
         }
@@ -121,13 +121,13 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyControlState();
+                ValidateState();
                 return this._group1OverrideDaylightDecorator.StatusMessage;
             }
 
             set
             {
-                VerifyControlState();
+                ValidateState();
                 Utility.Threading.ExecuteAction(new Action(delegate { this._group1OverrideDaylightDecorator.StatusMessage = value; }), this);
             }
         }
