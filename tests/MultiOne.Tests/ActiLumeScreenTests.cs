@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
 using FeatureActiLume.ViewModel;
 using LordeMex;
@@ -29,6 +31,33 @@ namespace MultiOne.Tests
 		private static T Field<T>(object target, string name)
 		{
 			return (T)target.GetType().GetField(name, Members).GetValue(target);
+		}
+
+		/// <summary>Like LordeMexControlTests.ShowInForm, but the form holding the view is not shown.</summary>
+		private static void InForm(Func<Control> create, Action<Control> check)
+		{
+			Exception error = null;
+			var thread = new Thread(() =>
+			{
+				try
+				{
+					using (var form = new Form())
+					{
+						var view = create();
+						form.Controls.Add(view);
+						check(view);
+					}
+				}
+				catch (Exception e)
+				{
+					error = e;
+				}
+			});
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			Assert.True(thread.Join(60000));
+			if (error != null)
+				ExceptionDispatchInfo.Capture(error).Throw();
 		}
 
 		[Fact]
@@ -78,6 +107,31 @@ namespace MultiOne.Tests
 
 				Assert.True(groups[2].EnableDaylight.Value);
 				Assert.Equal(40, groups[1].DimLevel.Value);
+			});
+		}
+
+		[Fact]
+		public void ActiLumeWiredSceneViewShowsItsGroupsInZentevikActiLumeWiredSceneControlAndWritesEditsBack()
+		{
+			var viewModel = new ActiLumeWiredSceneViewModel("ActiLumeWiredScene", "ActiLume wired scene", 1, true);
+			var groups = viewModel.GroupData.Parameters.ToList();
+			groups[0].DimBehavior.Value = 4;
+			groups[0].DimLevel.Value = 12;
+
+			// Not shown: under Mono a shown ZentevikComboBox of this screen keeps repainting, and
+			// DoEvents does not return.
+			InForm(() => View("ActiLumeWiredSceneView", viewModel, new PrivilegesAdapter()), view =>
+			{
+				var control = Field<ZentevikActiLumeWiredSceneControl>(view, "_control");
+				Assert.Same(view, control.Parent);
+				Assert.Equal(4, control.Group1DimBehavior);
+				Assert.Equal("12", Field<ZentevikTextBox>(control, "tbGroup1DimLevel").Text);
+				Assert.False(control.ConfiguringAllowed);
+
+				Field<ZentevikComboBox>(control, "cboGroup2DimBehavior").SelectedIndex = 1;
+
+				Assert.Equal(2, groups[1].DimBehavior.Value);
+				Assert.Equal(12, groups[0].DimLevel.Value);
 			});
 		}
 	}
