@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -132,6 +133,32 @@ namespace MultiOne.Tests
 
 				Assert.Equal(2, groups[1].DimBehavior.Value);
 				Assert.Equal(12, groups[0].DimLevel.Value);
+			});
+		}
+
+		[Fact]
+		public void ActiLumeWiredGeneralViewShowsItsViewModelInZentevikActiLumeWiredGeneralControlAndWritesEditsBack()
+		{
+			var viewModel = new ActiLumeWiredGeneralViewModel("ActiLumeWiredGeneral", "ActiLume wired general", new List<int> { 1, 2, 3 });
+			viewModel.Configuration.Value = 4;
+			viewModel.IrChannel.Value = 8;
+			viewModel.LocalPresenceSensing.Value = true;
+
+			InForm(() => View("ActiLumeWiredGeneralView", viewModel, new PrivilegesAdapter()), view =>
+			{
+				var control = Field<ZentevikActiLumeWiredGeneralControl>(view, "_control");
+				Assert.Same(view, control.Parent);
+				Assert.Equal("General_ConfigurationNightLighting", Field<ZentevikComboBox>(control, "cboConfiguration").Text);
+				// Key 8 is the fifth IR channel entry.
+				Assert.Equal(4, control.IrChannel);
+				Assert.True(control.LocalPresenceSensing);
+
+				Field<ZentevikComboBox>(control, "cboIrChannel").SelectedIndex = 1;
+				Field<ZentevikCheckBox>(control, "chkLocalPresenceSensing").Checked = false;
+
+				Assert.Equal(2, viewModel.IrChannel.Value);
+				Assert.False(viewModel.LocalPresenceSensing.Value);
+				Assert.Equal(4, viewModel.Configuration.Value);
 			});
 		}
 	}

@@ -115,17 +115,15 @@ namespace LordeMex.Features
                 {
                     ThrowIfDisposed();
                     int sensitivity = 0;
-                    // Same capture pattern, with 0 as the default. If Value holds a fractional
-                    // number, Convert.ToInt32 rounds to the nearest integer with ties to even, so
-                    // 2.5 gives 2 and 3.5 gives 4.
-                    Utility.Threading.ExecuteAction(() => sensitivity = Convert.ToInt32(cboPresenceSensorSensitivity.Value), this);
+                    // Same capture pattern, with 0 as the default.
+                    Utility.Threading.ExecuteAction(() => sensitivity = GetComboBoxValue(cboPresenceSensorSensitivity), this);
                     return sensitivity;
                 }
                 set
                 {
                     ThrowIfDisposed();
                     // No range check is done here before assigning.
-                    Utility.Threading.ExecuteAction(() =>  cboPresenceSensorSensitivity.Value =     value, this);
+                    Utility.Threading.ExecuteAction(() =>  SetComboBoxValue(cboPresenceSensorSensitivity, value), this);
                 }
         }
     }

@@ -27,7 +27,7 @@ namespace LordeMex.Features
                 {
                     // Unboxing requires every item in the combo box to be a boxed int; any other
                     // item type throws an InvalidCastException here.
-                    result = cboNightModeProlongTime.SelectedItem == null ? -1 : (int)cboNightModeProlongTime.SelectedItem;
+                    result = cboNightModeProlongTime.SelectedItem == null ? -1 : GetComboBoxValue(cboNightModeProlongTime);
                 }, this);
                 return result;
             }
@@ -40,7 +40,7 @@ namespace LordeMex.Features
                 {
                     // The assigned int is boxed and matched against the items by Equals, so it
                     // selects an entry with the same numeric value.
-                    cboNightModeProlongTime.SelectedItem = value;
+                    SetComboBoxValue(cboNightModeProlongTime, value);
                 }, this);
             }
         }

@@ -2,13 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using FeatureGenerics;
-using Feature_ActiLumeStatusdecorator;
-using Feature_ActiLumeWiredStatusdecorator;
 using Languages;
-using LordeMex.SubFeatures.ZentevikActilumeDatalayer;
 using Utility;
-using Utility.Graphic;
-using Utility.Primitives.Strings;
 
 namespace LordeMex.Features
 {

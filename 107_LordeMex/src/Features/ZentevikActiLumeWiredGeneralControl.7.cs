@@ -3,9 +3,6 @@ namespace LordeMex.Features
     using System.Collections.Generic;
     using System.Globalization;
     using System.Windows.Forms;
-    using LordeMex.Utilities;
-    using LordeMex.UiControls.Contracts.FeatureAbstractions;
-    using Language.Lang;
 
     /// <summary>
     ///     General tab for Wired devices

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using LordeMex.Attributes;
 
 namespace LordeMex.Features
 {
@@ -14,24 +13,24 @@ namespace LordeMex.Features
         private void InitializeComponent()
         {
             this.tlpMain = new System.Windows.Forms.TableLayoutPanel();
-            this.cboRegion = new Features.ZentevikComboBox();
-            this.cboIrChannel = new Features.ZentevikComboBox();
-            this.cboMode = new Features.ZentevikComboBox();
-            this.cboConfiguration = new Features.ZentevikComboBox();
-            this.cboOccupancySharing = new Features.ZentevikComboBox();
-            this.chkLocalDaylightSensing = new Features.ZentevikCheckBox();
-            this.chkLocalPresenceSensing = new Features.ZentevikCheckBox();
-            this.cboPresenceSensorSensitivity = new Features.ZentevikComboBox();
-            this.gbNightMode = new Features.ZentevikGroupBox();
+            this.cboRegion = new ZentevikComboBox();
+            this.cboIrChannel = new ZentevikComboBox();
+            this.cboMode = new ZentevikComboBox();
+            this.cboConfiguration = new ZentevikComboBox();
+            this.cboOccupancySharing = new ZentevikComboBox();
+            this.chkLocalDaylightSensing = new ZentevikCheckBox();
+            this.chkLocalPresenceSensing = new ZentevikCheckBox();
+            this.cboPresenceSensorSensitivity = new ZentevikComboBox();
+            this.gbNightMode = new ZentevikGroupBox();
             this.tlpNightMode = new System.Windows.Forms.TableLayoutPanel();
-            this.cboNightModeProlongTime = new Features.ZentevikComboBox();
-            this.cboNightModeBackgroundLevel = new Features.ZentevikComboBox();
-            this.cboNightModeHoldTime = new Features.ZentevikComboBox();
-            this.gbBms = new Features.ZentevikGroupBox();
+            this.cboNightModeProlongTime = new ZentevikComboBox();
+            this.cboNightModeBackgroundLevel = new ZentevikComboBox();
+            this.cboNightModeHoldTime = new ZentevikComboBox();
+            this.gbBms = new ZentevikGroupBox();
             this.tlpBms = new System.Windows.Forms.TableLayoutPanel();
-            this.chkDaliOccupancyReporting = new Features.ZentevikCheckBox();
-            this.chkSendHvacMessages = new Features.ZentevikCheckBox();
-            this.lblCalibratedSetpoint = new Features.ZentevikLabel();
+            this.chkDaliOccupancyReporting = new ZentevikCheckBox();
+            this.chkSendHvacMessages = new ZentevikCheckBox();
+            this.lblCalibratedSetpoint = new ZentevikLabel();
 
             ZentevikLabel lblRegion = new ZentevikLabel();
             ZentevikLabel lblIrChannel = new ZentevikLabel();
@@ -269,8 +268,8 @@ namespace LordeMex.Features
             this.cboRegion.Name = "cboRegion";
             this.cboRegion.Size = new System.Drawing.Size(141, 76);
             this.cboRegion.TabIndex = 11;
-            this.cboRegion.WidgetStatus = BorderStatus.Edited;
-            this.cboRegion.SelectedIndexChanged += new System.EventHandler(this.OnValueChanged);
+            this.cboRegion.WidgetStatus = BorderStatus.Normal;
+            this.cboRegion.SelectedIndexChanged += new System.EventHandler(this.HandleValuesChanged);
             // 
             // cboIrChannel
             // 
@@ -285,8 +284,8 @@ namespace LordeMex.Features
             this.cboIrChannel.Name = "cboIrChannel";
             this.cboIrChannel.Size = new System.Drawing.Size(141, 76);
             this.cboIrChannel.TabIndex = 10;
-            this.cboIrChannel.WidgetStatus = BorderStatus.Edited;
-            this.cboIrChannel.SelectedIndexChanged += new System.EventHandler(this.OnValueChanged);
+            this.cboIrChannel.WidgetStatus = BorderStatus.Normal;
+            this.cboIrChannel.SelectedIndexChanged += new System.EventHandler(this.HandleValuesChanged);
             // 
             // cboMode
             // 
@@ -301,8 +300,8 @@ namespace LordeMex.Features
             this.cboMode.Name = "cboMode";
             this.cboMode.Size = new System.Drawing.Size(141, 76);
             this.cboMode.TabIndex = 2;
-            this.cboMode.WidgetStatus = BorderStatus.Edited;
-            this.cboMode.SelectedIndexChanged += new System.EventHandler(this.OnValueChanged);
+            this.cboMode.WidgetStatus = BorderStatus.Normal;
+            this.cboMode.SelectedIndexChanged += new System.EventHandler(this.HandleValuesChanged);
             // 
             // cboConfiguration
             // 
@@ -317,8 +316,8 @@ namespace LordeMex.Features
             this.cboConfiguration.Name = "cboConfiguration";
             this.cboConfiguration.Size = new System.Drawing.Size(141, 76);
             this.cboConfiguration.TabIndex = 1;
-            this.cboConfiguration.WidgetStatus = BorderStatus.Edited;
-            this.cboConfiguration.SelectedIndexChanged += new System.EventHandler(this.OnValueChanged);
+            this.cboConfiguration.WidgetStatus = BorderStatus.Normal;
+            this.cboConfiguration.SelectedIndexChanged += new System.EventHandler(this.HandleValuesChanged);
             // 
             // cboOccupancySharing
             // 
@@ -333,8 +332,8 @@ namespace LordeMex.Features
             this.cboOccupancySharing.Name = "cboOccupancySharing";
             this.cboOccupancySharing.Size = new System.Drawing.Size(141, 76);
             this.cboOccupancySharing.TabIndex = 5;
-            this.cboOccupancySharing.WidgetStatus = BorderStatus.Edited;
-            this.cboOccupancySharing.SelectedIndexChanged += new System.EventHandler(this.OnValueChanged);
+            this.cboOccupancySharing.WidgetStatus = BorderStatus.Normal;
+            this.cboOccupancySharing.SelectedIndexChanged += new System.EventHandler(this.HandleValuesChanged);
             // 
             // chkLocalDaylightSensing
             // 
@@ -346,8 +345,8 @@ namespace LordeMex.Features
             this.chkLocalDaylightSensing.Name = "chkLocalDaylightSensing";
             this.chkLocalDaylightSensing.Size = new System.Drawing.Size(85, 230);
             this.chkLocalDaylightSensing.TabIndex = 14;
-            this.chkLocalDaylightSensing.WidgetStatus = BorderStatus.Edited;
-            this.chkLocalDaylightSensing.CheckChangedEvent += new System.EventHandler(this.OnValueChanged);
+            this.chkLocalDaylightSensing.WidgetStatus = BorderStatus.Normal;
+            this.chkLocalDaylightSensing.CheckChangedEvent += new System.EventHandler(this.HandleValuesChanged);
             // 
             // chkLocalPresenceSensing
             // 
@@ -359,8 +358,8 @@ namespace LordeMex.Features
             this.chkLocalPresenceSensing.Name = "chkLocalPresenceSensing";
             this.chkLocalPresenceSensing.Size = new System.Drawing.Size(85, 230);
             this.chkLocalPresenceSensing.TabIndex = 15;
-            this.chkLocalPresenceSensing.WidgetStatus = BorderStatus.Edited;
-            this.chkLocalPresenceSensing.CheckChangedEvent += new System.EventHandler(this.OnValueChanged);
+            this.chkLocalPresenceSensing.WidgetStatus = BorderStatus.Normal;
+            this.chkLocalPresenceSensing.CheckChangedEvent += new System.EventHandler(this.HandleValuesChanged);
             // 
             // cboPresenceSensorSensitivity
             // 
@@ -375,8 +374,8 @@ namespace LordeMex.Features
             this.cboPresenceSensorSensitivity.Name = "cboPresenceSensorSensitivity";
             this.cboPresenceSensorSensitivity.Size = new System.Drawing.Size(141, 76);
             this.cboPresenceSensorSensitivity.TabIndex = 16;
-            this.cboPresenceSensorSensitivity.WidgetStatus = BorderStatus.Edited;
-            this.cboPresenceSensorSensitivity.SelectedIndexChanged += new System.EventHandler(this.OnValueChanged);
+            this.cboPresenceSensorSensitivity.WidgetStatus = BorderStatus.Normal;
+            this.cboPresenceSensorSensitivity.SelectedIndexChanged += new System.EventHandler(this.HandleValuesChanged);
             // 
             // gbNightMode
             // 
@@ -390,7 +389,7 @@ namespace LordeMex.Features
             this.gbNightMode.TabIndex = 86;
             this.gbNightMode.TabStop = false;
             this.gbNightMode.Text = "Nightmode";
-            this.gbNightMode.WidgetStatus = BorderStatus.Edited;
+            this.gbNightMode.WidgetStatus = BorderStatus.Normal;
             // 
             // tlpNightMode
             // 
@@ -426,8 +425,8 @@ namespace LordeMex.Features
             this.cboNightModeProlongTime.Name = "cboNightModeProlongTime";
             this.cboNightModeProlongTime.Size = new System.Drawing.Size(141, 76);
             this.cboNightModeProlongTime.TabIndex = 87;
-            this.cboNightModeProlongTime.WidgetStatus = BorderStatus.Edited;
-            this.cboNightModeProlongTime.SelectedIndexChanged += new System.EventHandler(this.OnValueChanged);
+            this.cboNightModeProlongTime.WidgetStatus = BorderStatus.Normal;
+            this.cboNightModeProlongTime.SelectedIndexChanged += new System.EventHandler(this.HandleValuesChanged);
             // 
             // cboNightModeBackgroundLevel
             // 
@@ -441,8 +440,8 @@ namespace LordeMex.Features
             this.cboNightModeBackgroundLevel.Name = "cboNightModeBackgroundLevel";
             this.cboNightModeBackgroundLevel.Size = new System.Drawing.Size(141, 76);
             this.cboNightModeBackgroundLevel.TabIndex = 18;
-            this.cboNightModeBackgroundLevel.WidgetStatus = BorderStatus.Edited;
-            this.cboNightModeBackgroundLevel.SelectedIndexChanged += new System.EventHandler(this.OnValueChanged);
+            this.cboNightModeBackgroundLevel.WidgetStatus = BorderStatus.Normal;
+            this.cboNightModeBackgroundLevel.SelectedIndexChanged += new System.EventHandler(this.HandleValuesChanged);
             // 
             // cboNightModeHoldTime
             // 
@@ -456,8 +455,8 @@ namespace LordeMex.Features
             this.cboNightModeHoldTime.Name = "cboNightModeHoldTime";
             this.cboNightModeHoldTime.Size = new System.Drawing.Size(141, 76);
             this.cboNightModeHoldTime.TabIndex = 17;
-            this.cboNightModeHoldTime.WidgetStatus = BorderStatus.Edited;
-            this.cboNightModeHoldTime.SelectedIndexChanged += new System.EventHandler(this.OnValueChanged);
+            this.cboNightModeHoldTime.WidgetStatus = BorderStatus.Normal;
+            this.cboNightModeHoldTime.SelectedIndexChanged += new System.EventHandler(this.HandleValuesChanged);
             // 
             // gbBms
             // 
@@ -471,7 +470,7 @@ namespace LordeMex.Features
             this.gbBms.TabIndex = 93;
             this.gbBms.TabStop = false;
             this.gbBms.Text = "BACnet MS/TP";
-            this.gbBms.WidgetStatus = BorderStatus.Edited;
+            this.gbBms.WidgetStatus = BorderStatus.Normal;
             // 
             // tlpBms
             // 
@@ -499,8 +498,8 @@ namespace LordeMex.Features
             this.chkDaliOccupancyReporting.Name = "chkDaliOccupancyReporting";
             this.chkDaliOccupancyReporting.Size = new System.Drawing.Size(250, 230);
             this.chkDaliOccupancyReporting.TabIndex = 66;
-            this.chkDaliOccupancyReporting.WidgetStatus = BorderStatus.Edited;
-            this.chkDaliOccupancyReporting.CheckChangedEvent += new System.EventHandler(this.OnValueChanged);
+            this.chkDaliOccupancyReporting.WidgetStatus = BorderStatus.Normal;
+            this.chkDaliOccupancyReporting.CheckChangedEvent += new System.EventHandler(this.HandleValuesChanged);
             // 
             // chkSendHvacMessages
             // 
@@ -512,8 +511,8 @@ namespace LordeMex.Features
             this.chkSendHvacMessages.Name = "chkSendHvacMessages";
             this.chkSendHvacMessages.Size = new System.Drawing.Size(250, 230);
             this.chkSendHvacMessages.TabIndex = 69;
-            this.chkSendHvacMessages.WidgetStatus = BorderStatus.Edited;
-            this.chkSendHvacMessages.CheckChangedEvent += new System.EventHandler(this.OnValueChanged);
+            this.chkSendHvacMessages.WidgetStatus = BorderStatus.Normal;
+            this.chkSendHvacMessages.CheckChangedEvent += new System.EventHandler(this.HandleValuesChanged);
             // 
             // lblCalibratedSetpoint
             // 

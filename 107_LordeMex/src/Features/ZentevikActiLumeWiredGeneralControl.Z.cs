@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Utility;
 
@@ -51,16 +52,15 @@ namespace LordeMex.Features
 			get
 			{
 				this.ThrowIfDisposed();
-				// This fallback is returned whenever the selected item is not a boxed int,
-				// including when nothing is selected (null).
+				// This fallback is returned whenever nothing is selected.
 				int result = ValueLookup.ltj(2);
 				// The delegate writes to the captured result, so the selection is only reflected
 				// if ExecuteAction runs it before returning.
 				Threading.ExecuteAction(() => 
 				{
-					if (this.cboNightModeHoldTime.SelectedItem is int)
+					if (this.cboNightModeHoldTime.SelectedItem is KeyValuePair<int, string> entry)
 					{
-						result = (int)this.cboNightModeHoldTime.SelectedItem;
+						result = entry.Key;
 					}
 				}, this);
 				return result;
@@ -71,11 +71,7 @@ namespace LordeMex.Features
 				Threading.ExecuteAction(() => 
 				{
 					this.ThrowIfDisposed();
-					// The old items and decorator status are cleared before ltp runs, so nothing
-					// from the previous value remains.
-					this.cboNightModeHoldTime.Items.Clear();
-					this._nightModeHoldTimeDecorator.ClearAll();
-					this.cboNightModeHoldTime.ltp(value);
+					this.SetComboBoxValue(this.cboNightModeHoldTime, value);
 				}, this);
 			}
 		}
@@ -125,9 +121,9 @@ namespace LordeMex.Features
 				int result = ValueLookup.ltj(2);
 				Threading.ExecuteAction(() => 
 				{
-					if (this.cboNightModeBackgroundLevel.SelectedItem is int)
+					if (this.cboNightModeBackgroundLevel.SelectedItem is KeyValuePair<int, string> entry)
 					{
-						result = (int)this.cboNightModeBackgroundLevel.SelectedItem;
+						result = entry.Key;
 					}
 				}, this);
 				return result;
@@ -138,10 +134,7 @@ namespace LordeMex.Features
 				Threading.ExecuteAction(() => 
 				{
 					this.ThrowIfDisposed();
-					// Same clearing order as NightModeHoldTime.
-					this.cboNightModeBackgroundLevel.Items.Clear();
-					this._nightModeBackgroundLevelDecorator.ClearAll();
-					this.cboNightModeBackgroundLevel.ltp(value);
+					this.SetComboBoxValue(this.cboNightModeBackgroundLevel, value);
 				}, this);
 			}
 		}

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 
-using ZentevikUIElements.Data;
 using Utility;
-using Utility.Controls;
 
 namespace LordeMex.Features
 {
@@ -72,7 +70,7 @@ namespace LordeMex.Features
                 // The read runs through Threading.ExecuteAction with this control, so a caller off
                 // the UI thread gets the combo box value read by the control's own thread; result
                 // keeps Undefined if the action never assigns it.
-                Threading.ExecuteAction(() => result = cboConfiguration.Value, this);
+                Threading.ExecuteAction(() => result = GetComboBoxValue(cboConfiguration), this);
 
                 return result;
             }
@@ -83,7 +81,7 @@ namespace LordeMex.Features
 
                 // The assignment runs through Threading.ExecuteAction, so the combo box is changed
                 // by the control's own thread whichever thread sets the property.
-                Threading.ExecuteAction(() => cboConfiguration.Value = value, this);
+                Threading.ExecuteAction(() => SetComboBoxValue(cboConfiguration, value), this);
             }
         }
 
@@ -144,7 +142,7 @@ namespace LordeMex.Features
 
                 int result = WidgetConstants.Undefined;
 
-                Threading.ExecuteAction(() => result = cboMode.Value, this);
+                Threading.ExecuteAction(() => result = GetComboBoxValue(cboMode), this);
 
                 return result;
             }
@@ -153,7 +151,7 @@ namespace LordeMex.Features
             {
                 this.ThrowIfDisposed();
 
-                Threading.ExecuteAction(() => cboMode.Value = value, this);
+                Threading.ExecuteAction(() => SetComboBoxValue(cboMode, value), this);
             }
         }
 
