@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using FeatureActiLume.ViewModel;
+using LordeMex;
+using LordeMex.Features;
+using PrivilegesWrapper;
+using Xunit;
+
+namespace MultiOne.Tests
+{
+	/// <summary>
+	/// The ActiLume and task tuning screens: each view is built with the constructor
+	/// MultiOneFeatureInfo calls (the views are internal to the program, so by reflection), over
+	/// its feature's view model, and shown in a form. A view-model value shows in the LordeMex
+	/// control the view hosts, and a change made in that control reaches the view model.
+	/// </summary>
+	public class ActiLumeScreenTests
+	{
+		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		private static Control View(string name, params object[] arguments)
+		{
+			var type = typeof(MultiOne.PreferencesManager).Assembly.GetType("MultiOne.Features.View." + name);
+			return (Control)Activator.CreateInstance(type, Members, null, arguments, null);
+		}
+
+		private static T Field<T>(object target, string name)
+		{
+			return (T)target.GetType().GetField(name, Members).GetValue(target);
+		}
+
+		/// <summary>Like LordeMexControlTests.ShowInForm, but the form holding the view is not shown.</summary>
+		private static void InForm(Func<Control> create, Action<Control> check)
+		{
+			Exception error = null;
+			var thread = new Thread(() =>
+			{
+				try
+				{
+					using (var form = new Form())
+					{
+						var view = create();
+						form.Controls.Add(view);
+						check(view);
+					}
+				}
+				catch (Exception e)
+				{
+					error = e;
+				}
+			});
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			Assert.True(thread.Join(60000));
+			if (error != null)
+				ExceptionDispatchInfo.Capture(error).Throw();
+		}
+
+		[Fact]
+		public void ActiLumeGeneralViewShowsItsViewModelInZentevikActiLumeGeneralControlAndWritesEditsBack()
+		{
+			var viewModel = new ActiLumeGeneralViewModel("ActiLumeGeneral", "ActiLume general", true);
+			viewModel.Configuration.Value = 4;
+			viewModel.IrChannel.Value = 5;
+			viewModel.WalkTest.Value = true;
+
+			LordeMexControlTests.ShowInForm(() => View("ActiLumeGeneralView", viewModel, new PrivilegesAdapter()), view =>
+			{
+				var control = Field<ZentevikActiLumeGeneralControl>(view, "_control");
+				Assert.Same(view, control.Parent);
+				// Keys 4 and 5 are the third and fourth entries of their tables.
+				Assert.Equal("17x + 40x", Field<ZentevikComboBox>(control, "cboConfiguration").Text);
+				Assert.Equal(4, control.IrChannel);
+				Assert.True(control.WalkTest);
+				// The licence stand-in is not activated, so configuring is not allowed.
+				Assert.False(control.ConfiguringAllowed);
+
+				Field<ZentevikComboBox>(control, "cboConfiguration").SelectedIndex = 1;
+				Field<ZentevikCheckBox>(control, "chkWalkTest").Checked = false;
+
+				Assert.Equal(2, viewModel.Configuration.Value);
+				Assert.False(viewModel.WalkTest.Value);
+			});
+		}
+
+		[Fact]
+		public void ActiLumeSceneViewShowsItsGroupsInZentevikActiLumeSceneControlAndWritesEditsBack()
+		{
+			var viewModel = new ActiLumeSceneViewModel("ActiLumeScene", "ActiLume scene", 1, true);
+			var groups = viewModel.GroupData.Parameters.ToList();
+			groups[1].DimLevel.Value = 40;
+			groups[1].EnableDaylight.Value = true;
+
+			LordeMexControlTests.ShowInForm(() => View("ActiLumeSceneView", viewModel, new PrivilegesAdapter()), view =>
+			{
+				var control = Field<ZentevikActiLumeSceneControl>(view, "_control");
+				Assert.Same(view, control.Parent);
+				Assert.Equal(40, control.Group2DimLevel);
+				Assert.True(control.Group2EnableDaylight);
+				Assert.False(control.Enabled);
+
+				Field<ZentevikCheckBox>(control, "chkGroup3EnableDaylight").Checked = true;
+
+				Assert.True(groups[2].EnableDaylight.Value);
+				Assert.Equal(40, groups[1].DimLevel.Value);
+			});
+		}
+
+		[Fact]
+		public void ActiLumeWiredSceneViewShowsItsGroupsInZentevikActiLumeWiredSceneControlAndWritesEditsBack()
+		{
+			var viewModel = new ActiLumeWiredSceneViewModel("ActiLumeWiredScene", "ActiLume wired scene", 1, true);
+			var groups = viewModel.GroupData.Parameters.ToList();
+			groups[0].DimBehavior.Value = 4;
+			groups[0].DimLevel.Value = 12;
+
+			// Not shown: under Mono a shown ZentevikComboBox of this screen keeps repainting, and
+			// DoEvents does not return.
+			InForm(() => View("ActiLumeWiredSceneView", viewModel, new PrivilegesAdapter()), view =>
+			{
+				var control = Field<ZentevikActiLumeWiredSceneControl>(view, "_control");
+				Assert.Same(view, control.Parent);
+				Assert.Equal(4, control.Group1DimBehavior);
+				Assert.Equal("12", Field<ZentevikTextBox>(control, "tbGroup1DimLevel").Text);
+				Assert.False(control.ConfiguringAllowed);
+
+				Field<ZentevikComboBox>(control, "cboGroup2DimBehavior").SelectedIndex = 1;
+
+				Assert.Equal(2, groups[1].DimBehavior.Value);
+				Assert.Equal(12, groups[0].DimLevel.Value);
+			});
+		}
+
+		[Fact]
+		public void ActiLumeWiredGeneralViewShowsItsViewModelInZentevikActiLumeWiredGeneralControlAndWritesEditsBack()
+		{
+			var viewModel = new ActiLumeWiredGeneralViewModel("ActiLumeWiredGeneral", "ActiLume wired general", new List<int> { 1, 2, 3 });
+			viewModel.Configuration.Value = 4;
+			viewModel.IrChannel.Value = 8;
+			viewModel.LocalPresenceSensing.Value = true;
+
+			InForm(() => View("ActiLumeWiredGeneralView", viewModel, new PrivilegesAdapter()), view =>
+			{
+				var control = Field<ZentevikActiLumeWiredGeneralControl>(view, "_control");
+				Assert.Same(view, control.Parent);
+				Assert.Equal("General_ConfigurationNightLighting", Field<ZentevikComboBox>(control, "cboConfiguration").Text);
+				// Key 8 is the fifth IR channel entry.
+				Assert.Equal(4, control.IrChannel);
+				Assert.True(control.LocalPresenceSensing);
+
+				Field<ZentevikComboBox>(control, "cboIrChannel").SelectedIndex = 1;
+				Field<ZentevikCheckBox>(control, "chkLocalPresenceSensing").Checked = false;
+
+				Assert.Equal(2, viewModel.IrChannel.Value);
+				Assert.False(viewModel.LocalPresenceSensing.Value);
+				Assert.Equal(4, viewModel.Configuration.Value);
+			});
+		}
+	}
+}
