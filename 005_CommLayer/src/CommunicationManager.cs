@@ -265,10 +265,11 @@ namespace CommLayer
                 TransactionId = transactionId
             };
 
-            SendMessage(node, message);
-
-            // start collecting data after the message is sent
+            // start collecting data before the message is sent, so a reply that comes at once finds
+            // its handler and the caller already holds its transaction id
             StartDataCollection(transactionId, dataChangedHandler, transactionIdHandler);
+
+            SendMessage(node, message);
         }
 
         public void DataContainerWrite(NetworkNode node, ushort dc, byte addr, byte[] data, DataCollector.DataChangedHandler dataChangedHandler, TransactionIdCallback transactionIdHandler)
@@ -291,10 +292,11 @@ namespace CommLayer
                 TransactionId = transactionId
             };
 
-            SendMessage(node, message);
-
-            // start collecting data after the message is sent
+            // start collecting data before the message is sent, so a reply that comes at once finds
+            // its handler and the caller already holds its transaction id
             StartDataCollection(transactionId, dataChangedHandler, transactionIdHandler);
+
+            SendMessage(node, message);
         }
 
         public void CmdRead(NetworkNode node, int[] cmdId, DataCollector.DataChangedHandler dataChangedHandler, TransactionIdCallback transactionIdHandler)
@@ -315,10 +317,11 @@ namespace CommLayer
                 TransactionId = transactionId
             };
 
-            SendMessage(node, message);
-
-            // start collecting data after the message is sent
+            // start collecting data before the message is sent, so a reply that comes at once finds
+            // its handler and the caller already holds its transaction id
             StartDataCollection(transactionId, dataChangedHandler, transactionIdHandler);
+
+            SendMessage(node, message);
         }
 
         public void CmdWrite(NetworkNode node, int[] cmdId, byte[] data, DataCollector.DataChangedHandler dataChangedHandler, TransactionIdCallback transactionIdHandler)
@@ -340,10 +343,11 @@ namespace CommLayer
                 TransactionId = transactionId
             };
 
-            SendMessage(node, message);
-
-            // start collecting data after the message is sent
+            // start collecting data before the message is sent, so a reply that comes at once finds
+            // its handler and the caller already holds its transaction id
             StartDataCollection(transactionId, dataChangedHandler, transactionIdHandler);
+
+            SendMessage(node, message);
         }
 
         public Commands GetCommands(CommType type)

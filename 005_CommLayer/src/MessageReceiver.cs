@@ -55,9 +55,9 @@ namespace CommLayer
 
                 if (message != null)
                 {
-                    // Each message gets its own thread, so subscribers may see messages out of
-                    // order and concurrently.
-                    Threading.ThreadedExecution(() => { OnMessageReceived(message); }, "OnMessageReceived");
+                    // Handed on here, one after another in the order they came: the scripts put
+                    // together the replies of one action in the order they sent their requests.
+                    OnMessageReceived(message);
                 }
                 else
                 {

@@ -19,6 +19,7 @@ namespace MultiOne.Tests
 	/// its feature's view model, and shown in a form. A view-model value shows in the LordeMex
 	/// control the view hosts, and a change made in that control reaches the view model.
 	/// </summary>
+	[Collection(nameof(Screens))]
 	public class ActiLumeScreenTests
 	{
 		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;

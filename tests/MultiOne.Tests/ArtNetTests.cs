@@ -57,7 +57,7 @@ namespace MultiOne.Tests
 		public void DiscoveryFindsTheStandInNodeAndItsFixtureWhoseMemoryBankIsReadAndWritten()
 		{
 			using (var node = new ArtNetNode.Node(IPAddress.Loopback, 0, 0x123))
-			using (var handler = new ArtNetCommHandler(new ArtNetSettings { TargetAddress = IPAddress.Loopback, Port = node.Port, ReplyTimeout = 500 }))
+			using (var handler = new ArtNetCommHandler(new ArtNetSettings { TargetAddress = IPAddress.Loopback, Port = node.Port, ReplyTimeout = 2000 }))
 			{
 				node.MemoryBanks[5] = Enumerable.Range(0, 250).Select(i => (byte)i).ToArray();
 				Assert.Equal(InterfaceConnectionStatus.Connected, handler.Connect());

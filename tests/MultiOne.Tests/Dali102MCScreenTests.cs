@@ -12,6 +12,7 @@ using Xunit;
 
 namespace MultiOne.Tests
 {
+	[Collection(nameof(Screens))]
 	public class Dali102MCScreenTests
 	{
 		/// <summary>

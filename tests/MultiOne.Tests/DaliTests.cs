@@ -12,6 +12,7 @@ namespace MultiOne.Tests
 	/// <summary>
 	/// The DALI module against the stand-in interface; each test gives the stand-in its own bus file.
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class DaliTests
 	{
 		private static ICommHandler ConnectToBus(string busFile)

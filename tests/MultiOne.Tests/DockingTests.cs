@@ -5,6 +5,7 @@ using Xunit;
 
 namespace MultiOne.Tests
 {
+	[Collection(nameof(Screens))]
 	public class DockingTests
 	{
 		/// <summary>

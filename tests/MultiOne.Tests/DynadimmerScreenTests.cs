@@ -24,6 +24,7 @@ namespace MultiOne.Tests
 	/// ContentAlignment), and the NtcOnLedSet view model names its Strings resource by an undecoded
 	/// ResourceLookup entry ("27285.resources" is in no assembly).
 	/// </summary>
+	[Collection(nameof(Screens))]
 	public class DynadimmerScreenTests
 	{
 		/// <summary>Only what MultiOneFeatureInfo reads to build a view: the feature and its view model.</summary>

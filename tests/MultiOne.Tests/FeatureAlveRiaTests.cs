@@ -14,6 +14,7 @@ namespace MultiOne.Tests
 	/// The AlveRia (CALVETO) part's validation only: its script takes bank, offset and length from the
 	/// undecoded ConstantValues table (each entry stands as its own number), so it cannot reach a real bank.
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureAlveRiaTests
 	{
 		[Fact]

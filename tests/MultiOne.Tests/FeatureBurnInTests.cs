@@ -16,6 +16,7 @@ namespace MultiOne.Tests
 	/// from the undecoded ConstantValues table (each entry stands as its own number), so it cannot
 	/// reach a real bank.
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureBurnInTests
 	{
 		[Fact]

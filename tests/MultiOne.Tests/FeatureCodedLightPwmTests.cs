@@ -13,6 +13,7 @@ namespace MultiOne.Tests
 	/// takes its banks and offsets only from the undecoded ConstantTable, so the rule its data handler
 	/// applies to what the script received is tested instead: duty cycles go to the model by channel.
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureCodedLightPwmTests
 	{
 		[Fact]

@@ -12,6 +12,7 @@ namespace MultiOne.Tests
 	/// No file gives where the feature's enabled flag lives on a device, so its script writes nothing and
 	/// the handler reports the write as failed rather than as done.
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureCodedLightRandomizeTests
 	{
 		[Fact]

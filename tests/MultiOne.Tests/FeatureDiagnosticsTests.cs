@@ -63,6 +63,7 @@ namespace MultiOne.Tests
 	/// control gear bank, so the rule its data handler applies is tested: a read through the control gear
 	/// script is reported as failed and leaves the model without values.
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureDiiADiagnosticsTests
 	{
 		[Fact]

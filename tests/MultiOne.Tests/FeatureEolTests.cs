@@ -11,6 +11,7 @@ namespace MultiOne.Tests
 	/// The end-of-life part's validation only: its scripts take every bank, offset and length from the
 	/// undecoded NumericConstants table (each entry stands as its own number), so they cannot reach a real bank.
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureEolTests
 	{
 		[Fact]

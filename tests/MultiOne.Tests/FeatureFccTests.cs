@@ -11,6 +11,7 @@ namespace MultiOne.Tests
 	/// numbers of an undecoded table (its bank number is a DALI bank 0 sub-bank, read-only on the stand-in), so the
 	/// rule its data handler applies to a write is tested instead.
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureFccTests
 	{
 		[Fact]

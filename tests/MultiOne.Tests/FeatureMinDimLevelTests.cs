@@ -12,6 +12,7 @@ namespace MultiOne.Tests
 	/// part has no plug-in class, and its scripts take every bank, offset and length from the undecoded ConstantTable
 	/// (each entry stands as its own number; the reads ask for 0 bytes), so they cannot reach a real bank.
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureMinDimLevelTests
 	{
 		[Fact]

@@ -8,6 +8,7 @@ namespace MultiOne.Tests
 	/// The reset-modules part: its view model's rule, and the rule the data handler of the plug-in that 072's
 	/// FeaturePluginLoader loads applies to read values (the script's bank and offsets are an undecoded table).
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureResetModulesValuesCommandTests
 	{
 		[Fact]

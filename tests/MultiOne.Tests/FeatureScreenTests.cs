@@ -26,6 +26,7 @@ namespace MultiOne.Tests
 	/// the feature's view model (from the plug-in FeaturePluginLoader loaded), with the stand-in
 	/// licence, which grants no editing.
 	/// </summary>
+	[Collection(nameof(Screens))]
 	public class FeatureScreenTests
 	{
 		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;

@@ -11,6 +11,7 @@ namespace MultiOne.Tests
 	/// ParameterCodeTable, so no stand-in driver holds what it would read; the plug-in's initializer and
 	/// data handler and the view model's correction rules are tested instead.
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureSelfContainedEmergencyTests
 	{
 		[Fact]

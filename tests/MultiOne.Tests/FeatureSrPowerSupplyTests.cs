@@ -13,6 +13,7 @@ namespace MultiOne.Tests
 	/// as its own number), so they cannot reach a real bank; the plug-in's binder and data handler and
 	/// the model's copy rule are tested instead.
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureSrPowerSupplyTests
 	{
 		[Fact]

@@ -13,6 +13,7 @@ namespace MultiOne.Tests
 	/// read; the plug-in's updater, the script's range check reached through the data handler and the
 	/// model's range are tested instead.
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureStartFadeUpTimeTests
 	{
 		[Fact]

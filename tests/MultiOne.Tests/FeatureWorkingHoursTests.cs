@@ -13,6 +13,7 @@ namespace MultiOne.Tests
 	/// read; the writers' range rule reached through the plug-in's data handler, and the settings-file
 	/// path of that handler (made by reflection, as the plug-in does), are tested instead.
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureWorkingHoursTests
 	{
 		[Fact]

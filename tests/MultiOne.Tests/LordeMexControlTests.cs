@@ -10,6 +10,13 @@ using Xunit;
 
 namespace MultiOne.Tests
 {
+	/// <summary>Test collection of the tests that build screens: libgdiplus draws text through pango, which crashes when two threads draw at once.</summary>
+	[CollectionDefinition(nameof(Screens), DisableParallelization = true)]
+	public class Screens
+	{
+	}
+
+	[Collection(nameof(Screens))]
 	public class LordeMexControlTests
 	{
 		private class NumericBox : ZentevikNumericTextbox
