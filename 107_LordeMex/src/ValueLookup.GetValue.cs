@@ -5,5 +5,9 @@ namespace LordeMex.Features
     internal static partial class ValueLookup
     {
         internal static int GetValue(int key) { return key; }
+
+        internal static int Get(int key) { return key; }
+
+        internal static int GetInt32(int key) { return key; }
     }
 }

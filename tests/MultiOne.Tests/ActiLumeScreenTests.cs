@@ -162,5 +162,32 @@ namespace MultiOne.Tests
 				Assert.Equal(4, viewModel.Configuration.Value);
 			});
 		}
+
+		[Fact]
+		public void ActiLumeWiredModeViewShowsItsViewModelInZentevikActiLumeWiredModeControlAndWritesEditsBack()
+		{
+			var viewModel = new ActiLumeWiredModeViewModel("ActiLumeWiredMode", "ActiLume wired mode", 2, 3, true);
+			viewModel.HoldTimer.Value = 7;
+			var groups = viewModel.GroupData.Parameters.ToList();
+			groups[0].OccupancyMode.Value = 4;
+			groups[1].DaylightRegulation.Value = true;
+
+			InForm(() => View("ActiLumeWiredModeView", viewModel, new List<string> { "1", "2", "3" }, new PrivilegesAdapter()), view =>
+			{
+				var control = Field<ZentevikActiLumeWiredModeControl>(view, "_control");
+				Assert.Same(view, control.Parent);
+				Assert.Equal("7", Field<ZentevikTextBox>(control, "tbHoldTime").Text);
+				Assert.Equal("General_OccupancyAuto", Field<ZentevikComboBox>(control, "cboGroup1OccupancyMode").Text);
+				Assert.True(control.Group2DaylightRegulation);
+				Assert.False(control.ConfiguringAllowed);
+
+				Field<ZentevikComboBox>(control, "cboGroup2OccupancyMode").SelectedIndex = 1;
+				Field<ZentevikCheckBox>(control, "chkGroup3DaylightSwitching").Checked = true;
+
+				Assert.Equal(2, groups[1].OccupancyMode.Value);
+				Assert.True(groups[2].DaylightSwitching.Value);
+				Assert.Equal(7, viewModel.HoldTimer.Value);
+			});
+		}
 	}
 }

@@ -1,8 +1,3 @@
-using Common.Definitions;
-using Zentevik.ZentevikActiLume;
-using Zentevik.ZentevikActiLume.Light;
-using Zentevik.ZentevikActiLume.Sensor.Calibration;
-using Zentevik.ZentevikActiLume.Sensor.Calibration.TransportDTO;
 using LordeMex.Properties;
 using Utility;
 

@@ -58,7 +58,7 @@ namespace LordeMex.Features
                 Utility.Threading.ExecuteAction(() => chkGroup5DaylightRegulation.Checked = value, this);
                 // Called after the Checked write so the dependent control states follow the value
                 // just set.
-                Utility.Threading.ExecuteAction(UpdateDaylightControlStates, this);
+                Utility.Threading.ExecuteAction(UpdateControlStates, this);
             }
         }
 

@@ -20,14 +20,14 @@ namespace LordeMex.Features
                 // int if the action does not assign it. Otherwise the combo box value replaces the
                 // seed.
                 int result = ValueLookup.GetValue(2);
-                Threading.ExecuteAction(() => { result = cboGroup3DaylightOffset.Value; }, this);
+                Threading.ExecuteAction(() => { result = GetComboBoxValue(cboGroup3DaylightOffset); }, this);
                 return result;
             }
 
             set
             {
                 EnsureNotDisposed();
-                Threading.ExecuteAction(() => { cboGroup3DaylightOffset.Value = value; }, this);
+                Threading.ExecuteAction(() => { SetComboBoxValue(cboGroup3DaylightOffset, value); }, this);
             }
         }
 
@@ -75,14 +75,14 @@ namespace LordeMex.Features
                 EnsureNotDisposed();
                 // Seeded the same way as group 3.
                 int result = ValueLookup.GetValue(2);
-                Threading.ExecuteAction(() => { result = cboGroup4DaylightOffset.Value; }, this);
+                Threading.ExecuteAction(() => { result = GetComboBoxValue(cboGroup4DaylightOffset); }, this);
                 return result;
             }
 
             set
             {
                 EnsureNotDisposed();
-                Threading.ExecuteAction(() => { cboGroup4DaylightOffset.Value = value; }, this);
+                Threading.ExecuteAction(() => { SetComboBoxValue(cboGroup4DaylightOffset, value); }, this);
             }
         }
 
@@ -123,14 +123,14 @@ namespace LordeMex.Features
                 EnsureNotDisposed();
                 // Seeded the same way as group 3.
                 int result = ValueLookup.GetValue(2);
-                Threading.ExecuteAction(() => { result = cboGroup5DaylightOffset.Value; }, this);
+                Threading.ExecuteAction(() => { result = GetComboBoxValue(cboGroup5DaylightOffset); }, this);
                 return result;
             }
 
             set
             {
                 EnsureNotDisposed();
-                Threading.ExecuteAction(() => { cboGroup5DaylightOffset.Value = value; }, this);
+                Threading.ExecuteAction(() => { SetComboBoxValue(cboGroup5DaylightOffset, value); }, this);
             }
         }
 

@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using Feature.Features;
-using LordeMex.Helpers;
 using Utility;
 
 namespace LordeMex.Features

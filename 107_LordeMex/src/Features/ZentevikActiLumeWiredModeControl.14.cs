@@ -43,7 +43,7 @@ namespace LordeMex.Features
 			set
 			{
 				EnsureNotDisposed();
-				Threading.ExecuteAction(() => _group4SwitchOnLevelDecorator.WidgetStatus = value, this);
+				Threading.ExecuteAction(() => tbGroup4SwitchOnLevel.WidgetStatus = value, this);
 			}
 		}
 
@@ -93,7 +93,7 @@ namespace LordeMex.Features
 			set
 			{
 				EnsureNotDisposed();
-				Threading.ExecuteAction(() => _group5SwitchOnLevelDecorator.WidgetStatus = value, this);
+				Threading.ExecuteAction(() => tbGroup5SwitchOnLevel.WidgetStatus = value, this);
 			}
 		}
 
@@ -123,7 +123,7 @@ namespace LordeMex.Features
 			set
 			{
 				EnsureNotDisposed();
-				Threading.ExecuteAction(() => _modeBasedLinkingDecorator.WidgetStatus = value, this);
+				Threading.ExecuteAction(() => gbModeBasedLink.WidgetStatus = value, this);
 			}
 		}
 
@@ -153,7 +153,7 @@ namespace LordeMex.Features
 			set
 			{
 				EnsureNotDisposed();
-				Threading.ExecuteAction(() => _groupBasedLinkingDecorator.WidgetStatus = value, this);
+				Threading.ExecuteAction(() => gbGroupBasedLinking.WidgetStatus = value, this);
 			}
 		}
 

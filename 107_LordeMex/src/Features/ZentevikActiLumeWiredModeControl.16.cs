@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using LordeMex.ControlsAndLayouts.CustomControls;
 
 namespace LordeMex.Features
 {
@@ -15,14 +14,14 @@ namespace LordeMex.Features
             EnsureNotDisposed();
             Utility.Threading.ExecuteAction(() =>
                               	{
-									cbRetentionTime.Items.Clear();
+									cboRetentionTime.Items.Clear();
 
 									// The indexer throws KeyNotFoundException if any of the three
 									// keys is missing. Item order sets the combobox indices:
 									// infinite, 2 s, 10 s.
-									cbRetentionTime.Items.Add(retentionTimes[ActiLumeGroupSettings.SettingValues.RetentionTimeInfinite]);
-                                    cbRetentionTime.Items.Add(retentionTimes[ActiLumeGroupSettings.SettingValues.RetentionTime2s]);
-                                    cbRetentionTime.Items.Add(retentionTimes[ActiLumeGroupSettings.SettingValues.RetentionTime10s]);
+									cboRetentionTime.Items.Add(retentionTimes[ActiLumeGroupSettings.SettingValues.RetentionTimeInfinite]);
+                                    cboRetentionTime.Items.Add(retentionTimes[ActiLumeGroupSettings.SettingValues.RetentionTime2s]);
+                                    cboRetentionTime.Items.Add(retentionTimes[ActiLumeGroupSettings.SettingValues.RetentionTime10s]);
 								  }, this);
 		}
 
@@ -88,7 +87,7 @@ namespace LordeMex.Features
         {
             // Common parameters are refreshed before listeners are notified, so they see the new
             // mode's state.
-            UpdateCommonParameters();
+            UpdateControlStates();
             InvokeValuesChanged();
         }
 

@@ -679,7 +679,7 @@ namespace LordeMex.Features
             this.cboBaseGroup.Size = new System.Drawing.Size(141, 76);
             this.cboBaseGroup.TabIndex = 185;
             this.cboBaseGroup.WidgetStatus =  BorderStatus.Changed;
-            this.cboBaseGroup.SelectedIndexChanged += new System.EventHandler(this.OnCboBaseGroupChanged);
+            this.cboBaseGroup.SelectedIndexChanged += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // cboSecondaryGroup
             // 
@@ -693,7 +693,7 @@ namespace LordeMex.Features
             this.cboSecondaryGroup.Size = new System.Drawing.Size(141, 76);
             this.cboSecondaryGroup.TabIndex = 4;
             this.cboSecondaryGroup.WidgetStatus =  BorderStatus.Changed;
-            this.cboSecondaryGroup.SelectedIndexChanged += new System.EventHandler(this.OnCboBaseGroupChanged);
+            this.cboSecondaryGroup.SelectedIndexChanged += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // cboLightStatus
             // 
@@ -709,7 +709,7 @@ namespace LordeMex.Features
             this.cboLightStatus.Size = new System.Drawing.Size(106, 76);
             this.cboLightStatus.TabIndex = 11;
             this.cboLightStatus.WidgetStatus =  BorderStatus.Changed;
-            this.cboLightStatus.SelectedIndexChanged += new System.EventHandler(this.OnParameterChanged);
+            this.cboLightStatus.SelectedIndexChanged += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // cboGroup4OccupancyMode
             // 
@@ -724,7 +724,7 @@ namespace LordeMex.Features
             this.cboGroup4OccupancyMode.Size = new System.Drawing.Size(141, 76);
             this.cboGroup4OccupancyMode.TabIndex = 27;
             this.cboGroup4OccupancyMode.WidgetStatus =  BorderStatus.Changed;
-            this.cboGroup4OccupancyMode.SelectedIndexChanged += new System.EventHandler(this.OnParameterChanged);
+            this.cboGroup4OccupancyMode.SelectedIndexChanged += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // cboGroup3OccupancyMode
             // 
@@ -739,7 +739,7 @@ namespace LordeMex.Features
             this.cboGroup3OccupancyMode.Size = new System.Drawing.Size(141, 76);
             this.cboGroup3OccupancyMode.TabIndex = 230;
             this.cboGroup3OccupancyMode.WidgetStatus =  BorderStatus.Changed;
-            this.cboGroup3OccupancyMode.SelectedIndexChanged += new System.EventHandler(this.OnParameterChanged);
+            this.cboGroup3OccupancyMode.SelectedIndexChanged += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // cboGroup2OccupancyMode
             // 
@@ -754,7 +754,7 @@ namespace LordeMex.Features
             this.cboGroup2OccupancyMode.Size = new System.Drawing.Size(141, 76);
             this.cboGroup2OccupancyMode.TabIndex = 87;
             this.cboGroup2OccupancyMode.WidgetStatus =  BorderStatus.Changed;
-            this.cboGroup2OccupancyMode.SelectedIndexChanged += new System.EventHandler(this.OnParameterChanged);
+            this.cboGroup2OccupancyMode.SelectedIndexChanged += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // cboGroup1OccupancyMode
             // 
@@ -769,7 +769,7 @@ namespace LordeMex.Features
             this.cboGroup1OccupancyMode.Size = new System.Drawing.Size(141, 76);
             this.cboGroup1OccupancyMode.TabIndex = 14;
             this.cboGroup1OccupancyMode.WidgetStatus =  BorderStatus.Changed;
-            this.cboGroup1OccupancyMode.SelectedIndexChanged += new System.EventHandler(this.OnParameterChanged);
+            this.cboGroup1OccupancyMode.SelectedIndexChanged += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // cboGroup4DaylightOffset
             // 
@@ -784,7 +784,7 @@ namespace LordeMex.Features
             this.cboGroup4DaylightOffset.Size = new System.Drawing.Size(249, 76);
             this.cboGroup4DaylightOffset.TabIndex = 83;
             this.cboGroup4DaylightOffset.WidgetStatus =  BorderStatus.Changed;
-            this.cboGroup4DaylightOffset.SelectedIndexChanged += new System.EventHandler(this.OnParameterChanged);
+            this.cboGroup4DaylightOffset.SelectedIndexChanged += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // cboGroup3DaylightOffset
             // 
@@ -799,7 +799,7 @@ namespace LordeMex.Features
             this.cboGroup3DaylightOffset.Size = new System.Drawing.Size(249, 76);
             this.cboGroup3DaylightOffset.TabIndex = 98;
             this.cboGroup3DaylightOffset.WidgetStatus =  BorderStatus.Changed;
-            this.cboGroup3DaylightOffset.SelectedIndexChanged += new System.EventHandler(this.OnParameterChanged);
+            this.cboGroup3DaylightOffset.SelectedIndexChanged += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // cboGroup2DaylightOffset
             // 
@@ -814,7 +814,7 @@ namespace LordeMex.Features
             this.cboGroup2DaylightOffset.Size = new System.Drawing.Size(249, 76);
             this.cboGroup2DaylightOffset.TabIndex = 78;
             this.cboGroup2DaylightOffset.WidgetStatus =  BorderStatus.Changed;
-            this.cboGroup2DaylightOffset.SelectedIndexChanged += new System.EventHandler(this.OnParameterChanged);
+            this.cboGroup2DaylightOffset.SelectedIndexChanged += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // tableLayoutPanel
             // 
@@ -956,9 +956,9 @@ namespace LordeMex.Features
             this.tbDaylightRegulationCutoff.Size = new System.Drawing.Size(106, 230);
             this.tbDaylightRegulationCutoff.TabIndex = 554;
             this.tbDaylightRegulationCutoff.WidgetStatus =  BorderStatus.Changed;
-            this.tbDaylightRegulationCutoff.KeyPress += new KeyPressEventHandler(this.OnTextBoxKeyPress);
-            this.tbDaylightRegulationCutoff.Validating += new System.ComponentModel.CancelEventHandler(this.OnTextBoxValidating);
-            this.tbDaylightRegulationCutoff.Validated += new System.EventHandler(this.OnTbDaylightRegulationCutoffValidated);
+            this.tbDaylightRegulationCutoff.KeyPress += new KeyPressEventHandler(this.FilterDigitKeyPress);
+            this.tbDaylightRegulationCutoff.Validating += new System.ComponentModel.CancelEventHandler(this.ValidateIntegerTextBox);
+            this.tbDaylightRegulationCutoff.Validated += new System.EventHandler(this.DaylightRegulationCutoffChanged);
             // 
             // lblRetentionTimeUnit
             // 
@@ -988,7 +988,7 @@ namespace LordeMex.Features
             this.cboRetentionTime.Size = new System.Drawing.Size(106, 76);
             this.cboRetentionTime.TabIndex = 556;
             this.cboRetentionTime.WidgetStatus =  BorderStatus.Changed;
-            this.cboRetentionTime.SelectedIndexChanged += new System.EventHandler(this.OnParameterChanged);
+            this.cboRetentionTime.SelectedIndexChanged += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // chkGraceFading
             // 
@@ -1004,7 +1004,7 @@ namespace LordeMex.Features
             this.chkGraceFading.Size = new System.Drawing.Size(557, 230);
             this.chkGraceFading.TabIndex = 558;
             this.chkGraceFading.WidgetStatus =  BorderStatus.Changed;
-            this.chkGraceFading.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGraceFading.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // lblGraceTimerUnit
             // 
@@ -1034,7 +1034,7 @@ namespace LordeMex.Features
             this.cboGraceTimer.Size = new System.Drawing.Size(106, 76);
             this.cboGraceTimer.TabIndex = 560;
             this.cboGraceTimer.WidgetStatus =  BorderStatus.Changed;
-            this.cboGraceTimer.SelectedIndexChanged += new System.EventHandler(this.OnParameterChanged);
+            this.cboGraceTimer.SelectedIndexChanged += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // lblRetentionTime
             // 
@@ -1077,9 +1077,9 @@ namespace LordeMex.Features
             this.tbGroup5SwitchOnLevel.Size = new System.Drawing.Size(249, 230);
             this.tbGroup5SwitchOnLevel.TabIndex = 563;
             this.tbGroup5SwitchOnLevel.WidgetStatus =  BorderStatus.Changed;
-            this.tbGroup5SwitchOnLevel.KeyPress += new KeyPressEventHandler(this.OnTextBoxKeyPress);
-            this.tbGroup5SwitchOnLevel.Validating += new System.ComponentModel.CancelEventHandler(this.OnTextBoxValidating);
-            this.tbGroup5SwitchOnLevel.Validated += new System.EventHandler(this.OnTbGroup5SwitchOnLevelValidated);
+            this.tbGroup5SwitchOnLevel.KeyPress += new KeyPressEventHandler(this.FilterDigitKeyPress);
+            this.tbGroup5SwitchOnLevel.Validating += new System.ComponentModel.CancelEventHandler(this.ValidateIntegerTextBox);
+            this.tbGroup5SwitchOnLevel.Validated += new System.EventHandler(this.Group5SwitchOnLevelChanged);
             // 
             // cboGroup5DaylightOffset
             // 
@@ -1094,7 +1094,7 @@ namespace LordeMex.Features
             this.cboGroup5DaylightOffset.Size = new System.Drawing.Size(249, 76);
             this.cboGroup5DaylightOffset.TabIndex = 564;
             this.cboGroup5DaylightOffset.WidgetStatus =  BorderStatus.Changed;
-            this.cboGroup5DaylightOffset.SelectedIndexChanged += new System.EventHandler(this.OnParameterChanged);
+            this.cboGroup5DaylightOffset.SelectedIndexChanged += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // cboGroup5OccupancyMode
             // 
@@ -1109,7 +1109,7 @@ namespace LordeMex.Features
             this.cboGroup5OccupancyMode.Size = new System.Drawing.Size(141, 76);
             this.cboGroup5OccupancyMode.TabIndex = 565;
             this.cboGroup5OccupancyMode.WidgetStatus =  BorderStatus.Changed;
-            this.cboGroup5OccupancyMode.SelectedIndexChanged += new System.EventHandler(this.OnParameterChanged);
+            this.cboGroup5OccupancyMode.SelectedIndexChanged += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // chkGroup5DaylightOverride
             // 
@@ -1124,7 +1124,7 @@ namespace LordeMex.Features
             this.chkGroup5DaylightOverride.Size = new System.Drawing.Size(249, 230);
             this.chkGroup5DaylightOverride.TabIndex = 4;
             this.chkGroup5DaylightOverride.WidgetStatus =  BorderStatus.Changed;
-            this.chkGroup5DaylightOverride.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGroup5DaylightOverride.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // chkGroup4DaylightOverride
             // 
@@ -1139,7 +1139,7 @@ namespace LordeMex.Features
             this.chkGroup4DaylightOverride.Size = new System.Drawing.Size(249, 230);
             this.chkGroup4DaylightOverride.TabIndex = 186;
             this.chkGroup4DaylightOverride.WidgetStatus =  BorderStatus.Changed;
-            this.chkGroup4DaylightOverride.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGroup4DaylightOverride.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // chkGroup3DaylightOverride
             // 
@@ -1154,7 +1154,7 @@ namespace LordeMex.Features
             this.chkGroup3DaylightOverride.Size = new System.Drawing.Size(249, 230);
             this.chkGroup3DaylightOverride.TabIndex = 21;
             this.chkGroup3DaylightOverride.WidgetStatus =  BorderStatus.Changed;
-            this.chkGroup3DaylightOverride.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGroup3DaylightOverride.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // chkGroup2DaylightOverride
             // 
@@ -1168,7 +1168,7 @@ namespace LordeMex.Features
             this.chkGroup2DaylightOverride.ParentTag = null;
             this.chkGroup2DaylightOverride.Size = new System.Drawing.Size(249, 230);            this.chkGroup2DaylightOverride.TabIndex = 69;
             this.chkGroup2DaylightOverride.WidgetStatus =  BorderStatus.Changed;
-            this.chkGroup2DaylightOverride.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGroup2DaylightOverride.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // chkGroup1DaylightOverride
             // 
@@ -1183,7 +1183,7 @@ namespace LordeMex.Features
             this.chkGroup1DaylightOverride.Size = new System.Drawing.Size(249, 230);
             this.chkGroup1DaylightOverride.TabIndex = 15;
             this.chkGroup1DaylightOverride.WidgetStatus =  BorderStatus.Changed;
-            this.chkGroup1DaylightOverride.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGroup1DaylightOverride.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // tbCalibratedSetpoint
             // 
@@ -1199,9 +1199,9 @@ namespace LordeMex.Features
             this.tbCalibratedSetpoint.Size = new System.Drawing.Size(106, 230);
             this.tbCalibratedSetpoint.TabIndex = 13;
             this.tbCalibratedSetpoint.WidgetStatus =  BorderStatus.Changed;
-            this.tbCalibratedSetpoint.KeyPress += new KeyPressEventHandler(this.OnTextBoxKeyPress);
-            this.tbCalibratedSetpoint.Validating += new System.ComponentModel.CancelEventHandler(this.OnTextBoxValidating);
-            this.tbCalibratedSetpoint.Validated += new System.EventHandler(this.OnTbCalibratedSetpointValidated);
+            this.tbCalibratedSetpoint.KeyPress += new KeyPressEventHandler(this.FilterDigitKeyPress);
+            this.tbCalibratedSetpoint.Validating += new System.ComponentModel.CancelEventHandler(this.ValidateIntegerTextBox);
+            this.tbCalibratedSetpoint.Validated += new System.EventHandler(this.CalibratedSetpointChanged);
             // 
             // tbDwellTime
             // 
@@ -1217,9 +1217,9 @@ namespace LordeMex.Features
             this.tbDwellTime.Size = new System.Drawing.Size(106, 230);
             this.tbDwellTime.TabIndex = 12;
             this.tbDwellTime.WidgetStatus =  BorderStatus.Changed;
-            this.tbDwellTime.KeyPress += new KeyPressEventHandler(this.OnTextBoxKeyPress);
-            this.tbDwellTime.Validating += new System.ComponentModel.CancelEventHandler(this.OnTextBoxValidating);
-            this.tbDwellTime.Validated += new System.EventHandler(this.OnTbDwellTimeValidated);
+            this.tbDwellTime.KeyPress += new KeyPressEventHandler(this.FilterDigitKeyPress);
+            this.tbDwellTime.Validating += new System.ComponentModel.CancelEventHandler(this.ValidateIntegerTextBox);
+            this.tbDwellTime.Validated += new System.EventHandler(this.DwellTimeChanged);
             // 
             // chkGroup1DaylightSwitching
             // 
@@ -1234,7 +1234,7 @@ namespace LordeMex.Features
             this.chkGroup1DaylightSwitching.Size = new System.Drawing.Size(249, 230);
             this.chkGroup1DaylightSwitching.TabIndex = 16;
             this.chkGroup1DaylightSwitching.WidgetStatus =  BorderStatus.Changed;
-            this.chkGroup1DaylightSwitching.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGroup1DaylightSwitching.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // chkGroup1DaylightRegulation
             // 
@@ -1249,7 +1249,7 @@ namespace LordeMex.Features
             this.chkGroup1DaylightRegulation.Size = new System.Drawing.Size(249, 230);
             this.chkGroup1DaylightRegulation.TabIndex = 44;
             this.chkGroup1DaylightRegulation.WidgetStatus =  BorderStatus.Changed;
-            this.chkGroup1DaylightRegulation.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGroup1DaylightRegulation.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // chkGroup2DaylightSwitching
             // 
@@ -1264,7 +1264,7 @@ namespace LordeMex.Features
             this.chkGroup2DaylightSwitching.Size = new System.Drawing.Size(249, 230);
             this.chkGroup2DaylightSwitching.TabIndex = 66;
             this.chkGroup2DaylightSwitching.WidgetStatus =  BorderStatus.Changed;
-            this.chkGroup2DaylightSwitching.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGroup2DaylightSwitching.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // chkGroup2DaylightRegulation
             // 
@@ -1279,7 +1279,7 @@ namespace LordeMex.Features
             this.chkGroup2DaylightRegulation.Size = new System.Drawing.Size(249, 230);
             this.chkGroup2DaylightRegulation.TabIndex = 5;
             this.chkGroup2DaylightRegulation.WidgetStatus =  BorderStatus.Changed;
-            this.chkGroup2DaylightRegulation.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGroup2DaylightRegulation.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // chkGroup3DaylightSwitching
             // 
@@ -1294,7 +1294,7 @@ namespace LordeMex.Features
             this.chkGroup3DaylightSwitching.Size = new System.Drawing.Size(249, 230);
             this.chkGroup3DaylightSwitching.TabIndex = 76;
             this.chkGroup3DaylightSwitching.WidgetStatus =  BorderStatus.Changed;
-            this.chkGroup3DaylightSwitching.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGroup3DaylightSwitching.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // chkGroup3DaylightRegulation
             // 
@@ -1309,7 +1309,7 @@ namespace LordeMex.Features
             this.chkGroup3DaylightRegulation.Size = new System.Drawing.Size(249, 230);
             this.chkGroup3DaylightRegulation.TabIndex = 165;
             this.chkGroup3DaylightRegulation.WidgetStatus =  BorderStatus.Changed;
-            this.chkGroup3DaylightRegulation.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGroup3DaylightRegulation.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // chkGroup4DaylightSwitching
             // 
@@ -1324,7 +1324,7 @@ namespace LordeMex.Features
             this.chkGroup4DaylightSwitching.Size = new System.Drawing.Size(249, 230);
             this.chkGroup4DaylightSwitching.TabIndex = 73;
             this.chkGroup4DaylightSwitching.WidgetStatus =  BorderStatus.Changed;
-            this.chkGroup4DaylightSwitching.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGroup4DaylightSwitching.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // chkGroup4DaylightRegulation
             // 
@@ -1339,7 +1339,7 @@ namespace LordeMex.Features
             this.chkGroup4DaylightRegulation.Size = new System.Drawing.Size(249, 230);
             this.chkGroup4DaylightRegulation.TabIndex = 130;
             this.chkGroup4DaylightRegulation.WidgetStatus =  BorderStatus.Changed;
-            this.chkGroup4DaylightRegulation.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGroup4DaylightRegulation.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // chkGroup5DaylightSwitching
             // 
@@ -1354,7 +1354,7 @@ namespace LordeMex.Features
             this.chkGroup5DaylightSwitching.Size = new System.Drawing.Size(249, 230);
             this.chkGroup5DaylightSwitching.TabIndex = 154;
             this.chkGroup5DaylightSwitching.WidgetStatus =  BorderStatus.Changed;
-            this.chkGroup5DaylightSwitching.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGroup5DaylightSwitching.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // chkGroup5DaylightRegulation
             // 
@@ -1369,7 +1369,7 @@ namespace LordeMex.Features
             this.chkGroup5DaylightRegulation.Size = new System.Drawing.Size(249, 230);
             this.chkGroup5DaylightRegulation.TabIndex = 184;
             this.chkGroup5DaylightRegulation.WidgetStatus =  BorderStatus.Changed;
-            this.chkGroup5DaylightRegulation.CheckChangedEvent += new System.EventHandler(this.OnParameterChanged);
+            this.chkGroup5DaylightRegulation.CheckChangedEvent += new System.EventHandler(this.OnGenericValueChanged);
             // 
             // tbGroup1SwitchOnLevel
             // 
@@ -1384,9 +1384,9 @@ namespace LordeMex.Features
             this.tbGroup1SwitchOnLevel.Size = new System.Drawing.Size(249, 230);
             this.tbGroup1SwitchOnLevel.TabIndex = 153;
             this.tbGroup1SwitchOnLevel.WidgetStatus =  BorderStatus.Changed;
-            this.tbGroup1SwitchOnLevel.KeyPress += new KeyPressEventHandler(this.OnTextBoxKeyPress);
-            this.tbGroup1SwitchOnLevel.Validating += new System.ComponentModel.CancelEventHandler(this.OnTextBoxValidating);
-            this.tbGroup1SwitchOnLevel.Validated += new System.EventHandler(this.OnTbGroup1SwitchOnLevelValidated);
+            this.tbGroup1SwitchOnLevel.KeyPress += new KeyPressEventHandler(this.FilterDigitKeyPress);
+            this.tbGroup1SwitchOnLevel.Validating += new System.ComponentModel.CancelEventHandler(this.ValidateIntegerTextBox);
+            this.tbGroup1SwitchOnLevel.Validated += new System.EventHandler(this.Group1SwitchOnLevelChanged);
             // 
             // tbGroup2SwitchOnLevel
             // 
@@ -1401,9 +1401,9 @@ namespace LordeMex.Features
             this.tbGroup2SwitchOnLevel.Size = new System.Drawing.Size(249, 230);
             this.tbGroup2SwitchOnLevel.TabIndex = 79;
             this.tbGroup2SwitchOnLevel.WidgetStatus =  BorderStatus.Changed;
-            this.tbGroup2SwitchOnLevel.KeyPress += new KeyPressEventHandler(this.OnTextBoxKeyPress);
-            this.tbGroup2SwitchOnLevel.Validating += new System.ComponentModel.CancelEventHandler(this.OnTextBoxValidating);
-            this.tbGroup2SwitchOnLevel.Validated += new System.EventHandler(this.OnTbGroup2SwitchOnLevelValidated);
+            this.tbGroup2SwitchOnLevel.KeyPress += new KeyPressEventHandler(this.FilterDigitKeyPress);
+            this.tbGroup2SwitchOnLevel.Validating += new System.ComponentModel.CancelEventHandler(this.ValidateIntegerTextBox);
+            this.tbGroup2SwitchOnLevel.Validated += new System.EventHandler(this.Group2SwitchOnLevelChanged);
             // 
             // tbGroup3SwitchOnLevel
             // 
@@ -1417,9 +1417,9 @@ namespace LordeMex.Features
             this.tbGroup3SwitchOnLevel.Name = "tbGroup3SwitchOnLevel";
             this.tbGroup3SwitchOnLevel.Size = new System.Drawing.Size(249, 230);            this.tbGroup3SwitchOnLevel.TabIndex = 89;
             this.tbGroup3SwitchOnLevel.WidgetStatus =  BorderStatus.Changed;
-            this.tbGroup3SwitchOnLevel.KeyPress += new KeyPressEventHandler(this.OnTextBoxKeyPress);
-            this.tbGroup3SwitchOnLevel.Validating += new System.ComponentModel.CancelEventHandler(this.OnTextBoxValidating);
-            this.tbGroup3SwitchOnLevel.Validated += new System.EventHandler(this.OnTbGroup3SwitchOnLevelValidated);
+            this.tbGroup3SwitchOnLevel.KeyPress += new KeyPressEventHandler(this.FilterDigitKeyPress);
+            this.tbGroup3SwitchOnLevel.Validating += new System.ComponentModel.CancelEventHandler(this.ValidateIntegerTextBox);
+            this.tbGroup3SwitchOnLevel.Validated += new System.EventHandler(this.Group3SwitchOnLevelChanged);
             // 
             // tbGroup4SwitchOnLevel
             // 
@@ -1434,9 +1434,9 @@ namespace LordeMex.Features
             this.tbGroup4SwitchOnLevel.Size = new System.Drawing.Size(249, 230);
             this.tbGroup4SwitchOnLevel.TabIndex = 24;
             this.tbGroup4SwitchOnLevel.WidgetStatus =  BorderStatus.Changed;
-            this.tbGroup4SwitchOnLevel.KeyPress += new KeyPressEventHandler(this.OnTextBoxKeyPress);
-            this.tbGroup4SwitchOnLevel.Validating += new System.ComponentModel.CancelEventHandler(this.OnTextBoxValidating);
-            this.tbGroup4SwitchOnLevel.Validated += new System.EventHandler(this.OnTbGroup4SwitchOnLevelValidated);
+            this.tbGroup4SwitchOnLevel.KeyPress += new KeyPressEventHandler(this.FilterDigitKeyPress);
+            this.tbGroup4SwitchOnLevel.Validating += new System.ComponentModel.CancelEventHandler(this.ValidateIntegerTextBox);
+            this.tbGroup4SwitchOnLevel.Validated += new System.EventHandler(this.Group4SwitchOnLevelChanged);
             // 
             // tbBackgroundLevel
             // 
@@ -1452,9 +1452,9 @@ namespace LordeMex.Features
             this.tbBackgroundLevel.Size = new System.Drawing.Size(106, 230);
             this.tbBackgroundLevel.TabIndex = 1;
             this.tbBackgroundLevel.WidgetStatus =  BorderStatus.Changed;
-            this.tbBackgroundLevel.KeyPress += new KeyPressEventHandler(this.OnTextBoxKeyPress);
-            this.tbBackgroundLevel.Validating += new System.ComponentModel.CancelEventHandler(this.OnTextBoxValidating);
-            this.tbBackgroundLevel.Validated += new System.EventHandler(this.OnTbBackgroundLevelValidated);
+            this.tbBackgroundLevel.KeyPress += new KeyPressEventHandler(this.FilterDigitKeyPress);
+            this.tbBackgroundLevel.Validating += new System.ComponentModel.CancelEventHandler(this.ValidateIntegerTextBox);
+            this.tbBackgroundLevel.Validated += new System.EventHandler(this.BackgroundLevelChanged);
             // 
             // tbHoldTime
             // 
@@ -1470,9 +1470,9 @@ namespace LordeMex.Features
             this.tbHoldTime.Size = new System.Drawing.Size(106, 230);
             this.tbHoldTime.TabIndex = 2;
             this.tbHoldTime.WidgetStatus =  BorderStatus.Changed;
-            this.tbHoldTime.KeyPress += new KeyPressEventHandler(this.OnTextBoxKeyPress);
-            this.tbHoldTime.Validating += new System.ComponentModel.CancelEventHandler(this.OnTextBoxValidating);
-            this.tbHoldTime.Validated += new System.EventHandler(this.OnTbHoldTimeValidated);
+            this.tbHoldTime.KeyPress += new KeyPressEventHandler(this.FilterDigitKeyPress);
+            this.tbHoldTime.Validating += new System.ComponentModel.CancelEventHandler(this.ValidateIntegerTextBox);
+            this.tbHoldTime.Validated += new System.EventHandler(this.HoldTimeChanged);
             // 
             // tbProlongTime
             // 
@@ -1488,9 +1488,9 @@ namespace LordeMex.Features
             this.tbProlongTime.Size = new System.Drawing.Size(106, 230);
             this.tbProlongTime.TabIndex = 0;
             this.tbProlongTime.WidgetStatus =  BorderStatus.Changed;
-            this.tbProlongTime.KeyPress += new KeyPressEventHandler(this.OnTextBoxKeyPress);
-            this.tbProlongTime.Validating += new System.ComponentModel.CancelEventHandler(this.OnTextBoxValidating);
-            this.tbProlongTime.Validated += new System.EventHandler(this.OnTbProlongTimeValidated);
+            this.tbProlongTime.KeyPress += new KeyPressEventHandler(this.FilterDigitKeyPress);
+            this.tbProlongTime.Validating += new System.ComponentModel.CancelEventHandler(this.ValidateIntegerTextBox);
+            this.tbProlongTime.Validated += new System.EventHandler(this.ProlongTimeChanged);
             // 
             // tbSmartTime
             // 
@@ -1506,9 +1506,9 @@ namespace LordeMex.Features
             this.tbSmartTime.Size = new System.Drawing.Size(106, 230);
             this.tbSmartTime.TabIndex = 10;
             this.tbSmartTime.WidgetStatus =  BorderStatus.Changed;
-            this.tbSmartTime.KeyPress += new KeyPressEventHandler(this.OnTextBoxKeyPress);
-            this.tbSmartTime.Validating += new System.ComponentModel.CancelEventHandler(this.OnTextBoxValidating);
-            this.tbSmartTime.Validated += new System.EventHandler(this.OnTbSmartTimeValidated);
+            this.tbSmartTime.KeyPress += new KeyPressEventHandler(this.FilterDigitKeyPress);
+            this.tbSmartTime.Validating += new System.ComponentModel.CancelEventHandler(this.ValidateIntegerTextBox);
+            this.tbSmartTime.Validated += new System.EventHandler(this.SmartTimeChanged);
             // 
             // chkProlongTimeInfinite
             // 
@@ -1523,7 +1523,7 @@ namespace LordeMex.Features
             this.chkProlongTimeInfinite.Size = new System.Drawing.Size(7, 230);
             this.chkProlongTimeInfinite.TabIndex = 3;
             this.chkProlongTimeInfinite.WidgetStatus =  BorderStatus.Changed;
-            this.chkProlongTimeInfinite.CheckChangedEvent += new System.EventHandler(this.OnChkProlongTimeInfiniteChanged);
+            this.chkProlongTimeInfinite.CheckChangedEvent += new System.EventHandler(this.OnProlongTimeInfiniteChanged);
             // 
             // gbModeBasedLink
             // 

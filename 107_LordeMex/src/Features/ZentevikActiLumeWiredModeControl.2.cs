@@ -12,7 +12,7 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckInit();
+                EnsureNotDisposed();
                 // Status getters read the widget directly without ExecuteAction, while setters
                 // marshal through it.
                 return tbProlongTime.WidgetStatus;
@@ -20,7 +20,7 @@ namespace LordeMex.Features
 
             set
             {
-                CheckInit();
+                EnsureNotDisposed();
                 Threading.ExecuteAction(()=>tbProlongTime.WidgetStatus = value, this);
             }
         }
@@ -30,13 +30,13 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckInit();
+                EnsureNotDisposed();
                 return _prolongTimeDecorator.StatusMessage;
             }
 
             set
             {
-                CheckInit();
+                EnsureNotDisposed();
                 Threading.ExecuteAction(()=>_prolongTimeDecorator.StatusMessage=value, this);
             }
         }
@@ -46,7 +46,7 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckInit();
+                EnsureNotDisposed();
                 // Returns the cached value, not the text box, so edits typed into tbSmartTime are
                 // not reflected here.
                 return _smartTime;
@@ -54,7 +54,7 @@ namespace LordeMex.Features
 
             set
             {
-                CheckInit();
+                EnsureNotDisposed();
                 // Comparing the cached field skips the marshalled write when the value is
                 // unchanged, so the box is not rewritten with the same text.
                 if (_smartTime != value)
@@ -70,13 +70,13 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckInit();
+                EnsureNotDisposed();
                 return tbSmartTime.WidgetStatus;
             }
 
             set
             {
-                CheckInit();
+                EnsureNotDisposed();
                 Threading.ExecuteAction(()=> tbSmartTime.WidgetStatus=value, this);
             }
         }
@@ -86,13 +86,13 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckInit();
+                EnsureNotDisposed();
                 return _smartTimeDecorator.StatusMessage;
             }
 
             set
             {
-                CheckInit();
+                EnsureNotDisposed();
                 Threading.ExecuteAction(()=>_smartTimeDecorator.StatusMessage = value, this);
             }
 
@@ -106,14 +106,14 @@ namespace LordeMex.Features
                 // Stays 0 only if the action does not run before return; the getter relies on
                 // ExecuteAction finishing the read before returning.
                 int ret = 0;
-                CheckInit();
+                EnsureNotDisposed();
                 // Throws if no item is selected, since a null SelectedValue cannot be cast to int.
                 Threading.ExecuteAction(() => ret = (int)cboGraceTimer.SelectedValue, this);
                 return ret;
             }
             set
             {
-                CheckInit();
+                EnsureNotDisposed();
                 Threading.ExecuteAction(()=> cboGraceTimer.SelectedValue = value, this);
             }
         }
@@ -122,13 +122,13 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckInit();
+                EnsureNotDisposed();
                 return cboGraceTimer.WidgetStatus;
             }
 
             set
             {
-                CheckInit();
+                EnsureNotDisposed();
                 Threading.ExecuteAction(()=> cboGraceTimer.WidgetStatus = value, this);
             }
         }
@@ -138,13 +138,13 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckInit();
+                EnsureNotDisposed();
                 return _graceTimerDecorator.StatusMessage;
             }
 
             set
             {
-                CheckInit();
+                EnsureNotDisposed();
                 Threading.ExecuteAction(()=>_graceTimerDecorator.StatusMessage = value, this);
             }
 
@@ -158,15 +158,15 @@ namespace LordeMex.Features
                 // Same pattern as GraceTimer: the checkbox is read through ExecuteAction and
                 // copied out via the captured local.
                 bool ret = false;
-                CheckInit();
-                Threading.ExecuteAction(() => ret = cbGraceFading.Checked, this);
+                EnsureNotDisposed();
+                Threading.ExecuteAction(() => ret = chkGraceFading.Checked, this);
                 return ret;
             }
 
             set
             {
-                CheckInit();
-                Threading.ExecuteAction(()=> cbGraceFading.Checked=value, this);
+                EnsureNotDisposed();
+                Threading.ExecuteAction(()=> chkGraceFading.Checked=value, this);
             }
         }
     }

@@ -44,13 +44,13 @@ namespace LordeMex.Features
                 // The combo is read through ExecuteAction and the result comes back through the
                 // captured local, so an empty selection yields 0, the same as an item whose value
                 // is 0.
-                Utility.Threading.ExecuteAction(() => value = (cboRetentionTime.SelectedItem == null) ? 0 : (int)cboRetentionTime.SelectedItem.Value, this);
+                Utility.Threading.ExecuteAction(() => value = cboRetentionTime.SelectedIndex < 0 ? 0 : GetComboBoxValue(cboRetentionTime), this);
                 return value;
             }
             set
             {
                 EnsureNotDisposed();
-                Utility.Threading.ExecuteAction(() => cboRetentionTime.SelectedItem = cboRetentionTime.Items.Find(value), this);
+                Utility.Threading.ExecuteAction(() => SetComboBoxValue(cboRetentionTime, value), this);
             }
         }
         public BorderStatus RetentionTimeStatus
@@ -86,13 +86,13 @@ namespace LordeMex.Features
                 int value = 0;
                 EnsureNotDisposed();
                 // As with RetentionTime, an empty selection reads as 0.
-                Utility.Threading.ExecuteAction(() => value = (cboLightStatus.SelectedItem == null) ? 0 : (int)cboLightStatus.SelectedItem.Value, this);
+                Utility.Threading.ExecuteAction(() => value = cboLightStatus.SelectedIndex < 0 ? 0 : GetComboBoxValue(cboLightStatus), this);
                 return value;
             }
             set
             {
                 EnsureNotDisposed();
-                Utility.Threading.ExecuteAction(() => cboLightStatus.SelectedItem = cboLightStatus.Items.Find(value), this);
+                Utility.Threading.ExecuteAction(() => SetComboBoxValue(cboLightStatus, value), this);
             }
         }
         public BorderStatus LightStatusStatus

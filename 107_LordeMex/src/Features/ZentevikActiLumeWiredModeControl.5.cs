@@ -1,15 +1,5 @@
 using System.Windows.Forms;
 using Utility;
-using Utility.Modules;
-using Utility.Util;
-using Feature.Generics;
-using Feature.Generics.Consts;
-using Feature.Generics.Resources;
-using Languages.Extensions;
-using LordeMex.Consts;
-using LordeMex.ZentevikExtensions;
-using WidgetEnums = Feature.Generics.Consts.WidgetEnums;
-using WidgetStrings = Feature.Generics.Consts.WidgetStrings;
 
 namespace LordeMex.Features
 {

@@ -1,9 +1,8 @@
 using System;
-using Zentevik.LordeMexpecific;
 
 namespace LordeMex.Features
 {
-    public partial class ZentevikActiLumeWiredModeControl : Zentevik.LordeMexpecific.ZentevikActiLumeParentControl
+    public partial class ZentevikActiLumeWiredModeControl : ZentevikActiLumeParentControl
     {
         #region [ ACTILUME PROPERTIES ]
         /// <summary>

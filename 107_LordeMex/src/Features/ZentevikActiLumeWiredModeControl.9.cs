@@ -121,9 +121,9 @@ namespace LordeMex.Features
                 EnsureNotDisposed();
                 Threading.ExecuteAction(() => chkGroup1DaylightRegulation.Checked = value, this);
                 // Runs only after the new checked state is applied, so
-                // UpdateDaylightRegulationDependencies works from the value just set rather than
+                // UpdateControlStates works from the value just set rather than
                 // the previous one.
-                Threading.ExecuteAction(UpdateDaylightRegulationDependencies, this);
+                Threading.ExecuteAction(UpdateControlStates, this);
             }
         }
 

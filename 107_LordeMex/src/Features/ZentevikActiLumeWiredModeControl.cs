@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Languages;
 using FeatureGenerics;
 using Utility;
-using Utility.Components.TableLayoutPanel;
 
 namespace LordeMex.Features
 {
@@ -184,12 +183,12 @@ namespace LordeMex.Features
             {
                 // Every accessor calls EnsureInitialized first, so the properties can be used
                 // before the control is fully set up.
-                EnsureInitialized();
+                EnsureNotDisposed();
                 return _hasGroupBasedLinking;
             }
             set
             {
-                EnsureInitialized();
+                EnsureNotDisposed();
                 if (_hasGroupBasedLinking != value)
                 {
                     _hasGroupBasedLinking = value;
@@ -205,12 +204,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                EnsureNotDisposed();
                 return _hasModeBasedLinking;
             }
             set
             {
-                EnsureInitialized();
+                EnsureNotDisposed();
                 if (_hasModeBasedLinking != value)
                 {
                     _hasModeBasedLinking = value;
@@ -223,12 +222,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                EnsureNotDisposed();
                 return _hasGroup5;
             }
             set
             {
-                EnsureInitialized();
+                EnsureNotDisposed();
                 if (_hasGroup5 != value)
                 {
                     _hasGroup5 = value;
@@ -241,12 +240,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                EnsureNotDisposed();
                 return _holdTime;
             }
             set
             {
-                EnsureInitialized();
+                EnsureNotDisposed();
                 // Only a changed value is written to the text box. This avoids redundant
                 // cross-thread calls and control updates when the same value is set again.
                 if (_holdTime != value)
@@ -255,7 +254,7 @@ namespace LordeMex.Features
                     // The cached field is written at once on the calling thread, while the text
                     // box is updated through Threading.ExecuteAction against this control. The
                     // getter can therefore return the new value before the text box shows it.
-                    Threading.ExecuteAction(() => tbHoldTime.Value = value, this);
+                    Threading.ExecuteAction(() => tbHoldTime.Text = value.ToString(), this);
                 }
             }
         }
@@ -267,14 +266,14 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                EnsureNotDisposed();
                 // The border status lives only on the text box and has no cached field, so reading
                 // it returns whatever the control currently holds.
                 return tbHoldTime.WidgetStatus;
             }
             set
             {
-                EnsureInitialized();
+                EnsureNotDisposed();
                 Threading.ExecuteAction(() => tbHoldTime.WidgetStatus = value, this);
             }
         }
@@ -286,12 +285,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                EnsureNotDisposed();
                 return _holdTimeDecorator.StatusMessage;
             }
             set
             {
-                EnsureInitialized();
+                EnsureNotDisposed();
                 // The status message is kept on the decorator rather than on the text box;
                 // HoldTimerStatus and this message are set separately.
                 Threading.ExecuteAction(() => _holdTimeDecorator.StatusMessage = value, this);
@@ -305,14 +304,14 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                EnsureNotDisposed();
                 // The infinite flag is read straight from the check box, so a pending
                 // ExecuteAction that has not yet run is not reflected here.
                 return chkProlongTimeInfinite.Checked;
             }
             set
             {
-                EnsureInitialized();
+                EnsureNotDisposed();
                 Threading.ExecuteAction(() => chkProlongTimeInfinite.Checked = value, this);
             }
         }
@@ -321,18 +320,18 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                EnsureNotDisposed();
                 return _prolongTime;
             }
             set
             {
-                EnsureInitialized();
+                EnsureNotDisposed();
                 if (_prolongTime != value)
                 {
                     // The prolong time is cached apart from the infinite check box, so the stored
                     // number remains even while infinite is checked.
                     _prolongTime = value;
-                    Threading.ExecuteAction(() => tbProlongTime.Value = value, this);
+                    Threading.ExecuteAction(() => tbProlongTime.Text = value.ToString(), this);
                 }
             }
         }

@@ -18,7 +18,7 @@ namespace LordeMex.Features
 				// ExecuteAction takes an action with no result, so the checkbox state is copied
 				// out through this captured local; false is only its starting value.
 				bool temp = false;
-				Threading.ExecuteAction(() => { temp = chkGroup1DaylightOverride.IsChecked; }, this);
+				Threading.ExecuteAction(() => { temp = chkGroup1DaylightOverride.Checked; }, this);
 				return temp;
 			}
 			set
@@ -26,7 +26,7 @@ namespace LordeMex.Features
 				EnsureNotDisposed();
 				// Writes go through ExecuteAction with this control so the checkbox changes on the
 				// interface thread.
-				Threading.ExecuteAction(() => { chkGroup1DaylightOverride.IsChecked = value; }, this);
+				Threading.ExecuteAction(() => { chkGroup1DaylightOverride.Checked = value; }, this);
 			}
 		}
 
@@ -68,13 +68,13 @@ namespace LordeMex.Features
 			{
 				EnsureNotDisposed();
 				bool value = false;
-				Threading.ExecuteAction(() => { value = chkGroup2DaylightOverride.IsChecked; }, this);
+				Threading.ExecuteAction(() => { value = chkGroup2DaylightOverride.Checked; }, this);
 				return value;
 			}
 			set
 			{
 				EnsureNotDisposed();
-				Threading.ExecuteAction(() => { chkGroup2DaylightOverride.IsChecked = value; }, this);
+				Threading.ExecuteAction(() => { chkGroup2DaylightOverride.Checked = value; }, this);
 			}
 		}
 
@@ -112,13 +112,13 @@ namespace LordeMex.Features
 			{
 				EnsureNotDisposed();
 				bool value = false;
-				Threading.ExecuteAction(() => { value = chkGroup3DaylightOverride.IsChecked; }, this);
+				Threading.ExecuteAction(() => { value = chkGroup3DaylightOverride.Checked; }, this);
 				return value;
 			}
 			set
 			{
 				EnsureNotDisposed();
-				Threading.ExecuteAction(() => { chkGroup3DaylightOverride.IsChecked = value; }, this);
+				Threading.ExecuteAction(() => { chkGroup3DaylightOverride.Checked = value; }, this);
 			}
 		}
 
