@@ -51,6 +51,7 @@ namespace LordeMex
         LOST_FOCUS = 39,
         NotSpecified = 40,
         BackedOut = 41,
+        Required = 42,
     }
 
     [ComVisible(false)]

@@ -6,7 +6,7 @@ using Utility;
 namespace LordeMex
 {
   [ComVisible(false)]
-  public class ZentevikStatusDecorator : IDisposable
+  public partial class ZentevikStatusDecorator : IDisposable
   {
     private readonly Control _control;
     private string _statusMessage;

@@ -162,5 +162,32 @@ namespace MultiOne.Tests
 				Assert.Equal(4, viewModel.Configuration.Value);
 			});
 		}
+
+		[Fact]
+		public void ActiLumeModeViewShowsItsViewModelInZentevikActiLumeModeControlAndWritesEditsBack()
+		{
+			var viewModel = new ActiLumeModeViewModel("ActiLumeMode", "ActiLume mode", 1, true);
+			var groups = viewModel.GroupData.Parameters.ToList();
+			viewModel.HoldTimer.Value = 5;
+			groups[2].DaylightOverride.Value = true;
+
+			InForm(() => View("ActiLumeModeView", viewModel, new PrivilegesAdapter()), view =>
+			{
+				var control = Field<ZentevikActiLumeModeControl>(view, "_control");
+				Assert.Same(view, control.Parent);
+				Assert.Equal(5, control.HoldTimer);
+				Assert.True(control.Group3DaylightOverride);
+				Assert.False(control.ConfiguringAllowed);
+
+				// Key 4 is the third prolong timer entry.
+				Field<ZentevikComboBox>(control, "cboProlongTimer").SelectedIndex = 2;
+				Field<ZentevikCheckBox>(control, "chkGroup2DaylightSwitching").Checked = true;
+
+				Assert.Equal(4, viewModel.ProlongTimer.Value);
+				Assert.True(groups[1].DaylightSwitching.Value);
+				Assert.Equal(5, viewModel.HoldTimer.Value);
+				Assert.True(groups[2].DaylightOverride.Value);
+			});
+		}
 	}
 }

@@ -1,8 +1,5 @@
 #region using
 
-using FeatureGenerics.LayoutModel.Builder;
-using Zentevik.XMLSerializerLib;
-using ZentevikStyle;
 using Utility;
 using System.Windows.Forms;
 

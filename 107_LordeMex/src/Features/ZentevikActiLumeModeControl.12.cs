@@ -42,7 +42,7 @@ namespace LordeMex.Features
                 bool isChecked = false;
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    isChecked = chkGroup1DaylightRegulation.IsChecked;
+                    isChecked = chkGroup1DaylightRegulation.Checked;
                 }, this);
                 return isChecked;
             }
@@ -58,7 +58,7 @@ namespace LordeMex.Features
                     if (chkGroup1DaylightRegulation != null)
                     {
                         // Saving the value.
-                        chkGroup1DaylightRegulation.IsChecked = value;
+                        chkGroup1DaylightRegulation.Checked = value;
                     }
                 }, this);
                 // Runs after the check box write so the offset controls are enabled from the new
@@ -122,7 +122,7 @@ namespace LordeMex.Features
                 bool isChecked = false;
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    isChecked = chkGroup2DaylightRegulation.IsChecked;
+                    isChecked = chkGroup2DaylightRegulation.Checked;
                 }, this);
                 return isChecked;
             }
@@ -132,7 +132,7 @@ namespace LordeMex.Features
                 Utility.Threading.ExecuteAction(() =>
                 {
                     // Setting the value.
-                    chkGroup2DaylightRegulation.IsChecked = value;
+                    chkGroup2DaylightRegulation.Checked = value;
                 }, this);
                 // Kept after the write for the same reason as in group 1.
                 Utility.Threading.ExecuteAction(UpdateDaylightOffsetEnabled, this);
@@ -187,7 +187,7 @@ namespace LordeMex.Features
                 bool isChecked = false;
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    isChecked = chkGroup3DaylightRegulation.IsChecked;
+                    isChecked = chkGroup3DaylightRegulation.Checked;
                 }, this);
                 return isChecked;
             }
@@ -200,7 +200,7 @@ namespace LordeMex.Features
                     if (chkGroup3DaylightRegulation != null)
                     {
                         // Saving the value.
-                        chkGroup3DaylightRegulation.IsChecked = value;
+                        chkGroup3DaylightRegulation.Checked = value;
                     }
                 }, this);
                 Utility.Threading.ExecuteAction(UpdateDaylightOffsetEnabled, this);

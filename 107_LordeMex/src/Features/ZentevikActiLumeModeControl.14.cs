@@ -21,7 +21,7 @@ namespace LordeMex.Features
                 // otherwise the initial value is returned.
                 Threading.ExecuteAction(delegate
                 {
-                    v = Utility.SafeConvert.ToInt(cboGroup2DaylightOffset.SelectedItem, -1);
+                    v = Utility.SafeConvert.ToInt(cboGroup2DaylightOffset.SelectedValue, -1);
                 }, this);
                 return v;
             }
@@ -30,7 +30,7 @@ namespace LordeMex.Features
                 ThrowIfDisposed();
                 Threading.ExecuteAction(delegate
                 {
-                    cboGroup2DaylightOffset.SelectedItem = value;
+                    cboGroup2DaylightOffset.SelectedValue = value;
                 }, this);
             }
         }
@@ -87,7 +87,7 @@ namespace LordeMex.Features
                 int v = ValueLookup.ltj(2);
                 Threading.ExecuteAction(delegate
                 {
-                    v = Utility.SafeConvert.ToInt(cboGroup3DaylightOffset.SelectedItem, -1);
+                    v = Utility.SafeConvert.ToInt(cboGroup3DaylightOffset.SelectedValue, -1);
                 }, this);
                 return v;
             }
@@ -96,7 +96,7 @@ namespace LordeMex.Features
                 ThrowIfDisposed();
                 Threading.ExecuteAction(delegate
                 {
-                    cboGroup3DaylightOffset.SelectedItem = value;
+                    cboGroup3DaylightOffset.SelectedValue = value;
                 }, this);
             }
         }
@@ -143,7 +143,7 @@ namespace LordeMex.Features
                 int v = ValueLookup.ltj(2);
                 Threading.ExecuteAction(delegate
                 {
-                    v = Utility.SafeConvert.ToInt(cboGroup4DaylightOffset.SelectedItem, -1);
+                    v = Utility.SafeConvert.ToInt(cboGroup4DaylightOffset.SelectedValue, -1);
                 }, this);
                 return v;
             }
@@ -152,7 +152,7 @@ namespace LordeMex.Features
                 ThrowIfDisposed();
                 Threading.ExecuteAction(delegate
                 {
-                    cboGroup4DaylightOffset.SelectedItem = value;
+                    cboGroup4DaylightOffset.SelectedValue = value;
                 }, this);
             }
         }

@@ -1,8 +1,5 @@
-using Feature;
-using Zentevik.CustomWidgets;
 using System;
 using Utility;
-using Utility.ComponentModel;
 
 namespace LordeMex.Features
 {
@@ -34,7 +31,7 @@ namespace LordeMex.Features
                 // The combo holds the offset shifted by LowerOffsetValue, so it is added back
                 // here. If LowerOffsetValue were -5, a combo value of 0 would read as -5. The
                 // result is written into the local from inside the UI-thread action.
-                Threading.ExecuteAction(() => offset = cboGroup5DaylightOffset.ValueAsInt + LowerOffsetValue, this);
+                Threading.ExecuteAction(() => offset = Convert.ToInt32(cboGroup5DaylightOffset.SelectedValue) + LowerOffsetValue, this);
                 return offset;
             }
             set
@@ -42,7 +39,7 @@ namespace LordeMex.Features
                 ThrowIfDisposed();
                 // This is the inverse of the getter's shift. If LowerOffsetValue were -5, an
                 // offset of 3 would store 8 in the combo.
-                Threading.ExecuteAction(() => cboGroup5DaylightOffset.ValueAsInt = value - LowerOffsetValue, this);
+                Threading.ExecuteAction(() => cboGroup5DaylightOffset.SelectedValue = value - LowerOffsetValue, this);
             }
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Utility;
 using FeatureGenerics;
-using static FeatureGenerics.Helpers.Constants;
 using static System.Convert;
 
 namespace LordeMex.Features
@@ -57,10 +56,10 @@ namespace LordeMex.Features
             switch (index)
             {
                 case (int)DriverGroup.OneAndTwo:
-                    Threading.ExecuteAction(() => Converter.ComboboxSelected(comboBoxGroupLinkingOneAndTwo, value), this);
+                    Threading.ExecuteAction(() => Converter.ComboboxSelected(cboBaseGroup, value), this);
                     break;
                 case (int)DriverGroup.ThreeAndFour:
-                    Threading.ExecuteAction(() => Converter.ComboboxSelected(comboBoxGroupLinkingThreeAndFour, value), this);
+                    Threading.ExecuteAction(() => Converter.ComboboxSelected(cboSecondaryGroup, value), this);
                     break;
                 default:
                     // The parameter name is passed as both paramName and message.
@@ -88,10 +87,10 @@ namespace LordeMex.Features
             switch (index)
             {
                 case (int)DriverGroup.OneAndTwo:
-                    Threading.ExecuteAction(() => value = Converter.ComboboxSelected(comboBoxGroupLinkingOneAndTwo), this);
+                    Threading.ExecuteAction(() => value = Converter.ComboboxSelected(cboBaseGroup), this);
                     break;
                 case (int)DriverGroup.ThreeAndFour:
-                    Threading.ExecuteAction(() => value = Converter.ComboboxSelected(comboBoxGroupLinkingThreeAndFour), this);
+                    Threading.ExecuteAction(() => value = Converter.ComboboxSelected(cboSecondaryGroup), this);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(index), nameof(index));
@@ -107,7 +106,7 @@ namespace LordeMex.Features
         public void SetHoldTimerValues(Dictionary<int, string> holdTimerValues)
         {
             ThrowIfDisposed();
-            Threading.ExecuteAction(() => Converter.InitializeCombobox(comboBoxHoldTimer, holdTimerValues), this);
+            Threading.ExecuteAction(() => Converter.InitializeCombobox(cboHoldTimer, holdTimerValues), this);
         }
 
         /// <summary>
@@ -117,7 +116,7 @@ namespace LordeMex.Features
         public void SetProlongTimerValues(Dictionary<int, string> prolongTimerValues)
         {
             ThrowIfDisposed();
-            Threading.ExecuteAction(() => Converter.InitializeCombobox(comboBoxProlongTimer, prolongTimerValues), this);
+            Threading.ExecuteAction(() => Converter.InitializeCombobox(cboProlongTimer, prolongTimerValues), this);
         }
 
         /// <summary>
@@ -127,7 +126,7 @@ namespace LordeMex.Features
         public void SetSmartTimerValues(Dictionary<int, string> smartTimerValues)
         {
             ThrowIfDisposed();
-            Threading.ExecuteAction(() => Converter.InitializeCombobox(comboBoxSmartTimer, smartTimerValues), this);
+            Threading.ExecuteAction(() => Converter.InitializeCombobox(cboSmartTimer, smartTimerValues), this);
         }
 
         /// <summary>
@@ -150,8 +149,8 @@ namespace LordeMex.Features
             ThrowIfDisposed();
             // Group boxes go through InitializeComboboxGroupSettings rather than
             // InitializeCombobox. Keep the two helpers paired with their own boxes.
-            Threading.ExecuteAction(() => Converter.InitializeComboboxGroupSettings(comboBoxGroupLinkingOneAndTwo, options), this);
-            Threading.ExecuteAction(() => Converter.InitializeComboboxGroupSettings(comboBoxGroupLinkingThreeAndFour, options), this);
+            Threading.ExecuteAction(() => Converter.InitializeComboboxGroupSettings(cboBaseGroup, options), this);
+            Threading.ExecuteAction(() => Converter.InitializeComboboxGroupSettings(cboSecondaryGroup, options), this);
         }
 
         /// <summary>
@@ -161,7 +160,7 @@ namespace LordeMex.Features
         public void SetGraceTimerValues(Dictionary<int, string> graceTimerValues)
         {
             ThrowIfDisposed();
-            Threading.ExecuteAction(() => Converter.InitializeCombobox(comboBoxGraceTimer, graceTimerValues), this);
+            Threading.ExecuteAction(() => Converter.InitializeCombobox(cboGraceTimer, graceTimerValues), this);
         }
 
         /// <summary>
@@ -171,7 +170,7 @@ namespace LordeMex.Features
         public void SetLightStatusValues(Dictionary<int, string> lightStatusValues)
         {
             ThrowIfDisposed();
-            Threading.ExecuteAction(() => Converter.InitializeCombobox(comboBoxLightStatus, lightStatusValues), this);
+            Threading.ExecuteAction(() => Converter.InitializeCombobox(cboLightStatus, lightStatusValues), this);
         }
     }
 }

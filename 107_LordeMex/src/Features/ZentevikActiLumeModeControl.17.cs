@@ -107,7 +107,7 @@ namespace LordeMex.Features
         private void SetConfigurableState()
         {
             // Turns all inputs in the layout on or off as a single block.
-            tableLayoutPanel1.Enabled = _configuringAllowed;
+            tableLayoutPanel.Enabled = _configuringAllowed;
         }
 
         private void ThrowIfDisposed()

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Feature.Common;
 
 namespace LordeMex.Features
 {
@@ -16,7 +15,7 @@ namespace LordeMex.Features
 					// The lambda writes the selection into this captured local; the lookup value
 					// is only the starting value.
 					int value = ValueLookup.ltj(2);
-					Utility.Threading.ExecuteAction(() => value = cboProlongTimer.SelectedValueInteger, this);
+					Utility.Threading.ExecuteAction(() => value = Convert.ToInt32(cboProlongTimer.SelectedValue), this);
 					return value;
 				}
 				catch (IndexOutOfRangeException)
@@ -37,7 +36,7 @@ namespace LordeMex.Features
 				{
 					_prolongTimerValue = value;
 					int value1 = value;
-					Utility.Threading.ExecuteAction(() => cboProlongTimer.SelectedValueInteger = value1, this);
+					Utility.Threading.ExecuteAction(() => cboProlongTimer.SelectedValue = value1, this);
 				}
 			}
 		}
@@ -80,7 +79,7 @@ namespace LordeMex.Features
 				// Unlike ProlongTimer, there is no fallback here; a failed read propagates to the
 				// caller.
 				int value = ValueLookup.ltj(2);
-				Utility.Threading.ExecuteAction(() => value = cboSmartTimer.SelectedValueInteger, this);
+				Utility.Threading.ExecuteAction(() => value = Convert.ToInt32(cboSmartTimer.SelectedValue), this);
 				return value;
 			}
 
@@ -89,7 +88,7 @@ namespace LordeMex.Features
 				ThrowIfDisposed();
 				// Pushed to the control on every set, with no cache or change check.
 				int value1 = value;
-				Utility.Threading.ExecuteAction(() => cboSmartTimer.SelectedValueInteger = value1, this);
+				Utility.Threading.ExecuteAction(() => cboSmartTimer.SelectedValue = value1, this);
 			}
 		}
 
@@ -130,7 +129,7 @@ namespace LordeMex.Features
 			{
 				ThrowIfDisposed();
 				int value = ValueLookup.ltj(2);
-				Utility.Threading.ExecuteAction(() => value = cboGraceTimer.SelectedValueInteger, this);
+				Utility.Threading.ExecuteAction(() => value = Convert.ToInt32(cboGraceTimer.SelectedValue), this);
 				return value;
 			}
 
@@ -138,7 +137,7 @@ namespace LordeMex.Features
 			{
 				ThrowIfDisposed();
 				int value1 = value;
-				Utility.Threading.ExecuteAction(() => cboGraceTimer.SelectedValueInteger = value1, this);
+				Utility.Threading.ExecuteAction(() => cboGraceTimer.SelectedValue = value1, this);
 			}
 		}
 

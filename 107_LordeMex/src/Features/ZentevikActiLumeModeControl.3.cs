@@ -32,17 +32,17 @@ namespace LordeMex.Features
             get
             {
                 ThrowIfDisposed();
-                // The view is read inside the delegate so it is touched on the interface thread.
+                // The combo box is read inside the delegate so it is touched on the interface thread.
                 // The captured local carries the value back, and it stays 0 if the delegate never
                 // assigns it.
                 int v = 0;
-                Utility.Threading.ExecuteAction(() => v = View.LightStatus, this);
+                Utility.Threading.ExecuteAction(() => v = System.Convert.ToInt32(cboLightStatus.SelectedValue), this);
                 return v;
             }
             set
             {
                 ThrowIfDisposed();
-                Utility.Threading.ExecuteAction(() => View.LightStatus = value, this);
+                Utility.Threading.ExecuteAction(() => cboLightStatus.SelectedValue = value, this);
             }
         }
 
@@ -80,13 +80,13 @@ namespace LordeMex.Features
             {
                 ThrowIfDisposed();
                 int v = 0;
-                Utility.Threading.ExecuteAction(() => v = View.BackgroundLevel, this);
+                Utility.Threading.ExecuteAction(() => v = System.Convert.ToInt32(cboBackgroundLevel.SelectedValue), this);
                 return v;
             }
             set
             {
                 ThrowIfDisposed();
-                Utility.Threading.ExecuteAction(() => View.BackgroundLevel = value, this);
+                Utility.Threading.ExecuteAction(() => cboBackgroundLevel.SelectedValue = value, this);
             }
         }
 
@@ -126,13 +126,13 @@ namespace LordeMex.Features
                 // This uses the same capture pattern as LightStatus. False is returned if the
                 // delegate never assigns the local.
                 bool v = false;
-                Utility.Threading.ExecuteAction(() => v = View.GraceFading, this);
+                Utility.Threading.ExecuteAction(() => v = chkGraceFading.Checked, this);
                 return v;
             }
             set
             {
                 ThrowIfDisposed();
-                Utility.Threading.ExecuteAction(() => View.GraceFading = value, this);
+                Utility.Threading.ExecuteAction(() => chkGraceFading.Checked = value, this);
             }
         }
 

@@ -1,7 +1,4 @@
 using System.Windows.Forms;
-using ZentevikBaseLibrary;
-using ZentevikBaseLibrary.UI;
-using ZentevikBaseLibrary.WindowAutomation;
 using Utility;
 
 namespace LordeMex.Features

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Feature;
 using Utility;
 
 namespace LordeMex.Features
@@ -32,7 +31,7 @@ namespace LordeMex.Features
                 // The lambda writes into this local, so the getter returns whatever the action
                 // stored there. If the action does not run, the result is 0.
                 int value = 0;
-                Threading.ExecuteAction(() => value = (int)cboGroup5OccupancyMode.SelectedComboItem, this);
+                Threading.ExecuteAction(() => value = (int)cboGroup5OccupancyMode.SelectedValue, this);
                 return value;
             }
             set
@@ -40,7 +39,7 @@ namespace LordeMex.Features
                 ThrowIfDisposed();
                 // The setter stores a plain int as the selected item, and the getter above casts
                 // it back to int.
-                Threading.ExecuteAction(() => cboGroup5OccupancyMode.SelectedComboItem = value, this);
+                Threading.ExecuteAction(() => cboGroup5OccupancyMode.SelectedValue = value, this);
             }
         }
 

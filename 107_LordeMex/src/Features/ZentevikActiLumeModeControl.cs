@@ -59,7 +59,7 @@ namespace LordeMex.Features
         private readonly ZentevikStatusDecorator _modeBasedLinkingDecorator;
         private readonly ZentevikStatusDecorator _groupBasedLinkingDecorator;
         private int _prolongTimerValue;
-        private readonly bool _configuringAllowed;
+        private bool _configuringAllowed;
         private ZentevikLabel lblHoldTimer;
         private ZentevikLabel lblProlongTimer;
         private ZentevikLabel lblSmartTimer;
@@ -307,21 +307,21 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 // -1 is both the starting value and the value used when SelectedItemKey is null.
                 // Callers cannot tell "no selection" apart from the action not having assigned a
                 // value.
                 var value = -1;
                 // The result is read from the captured local after ExecuteAction returns. The
                 // action must therefore have finished by then, or the getter returns -1.
-                Threading.ExecuteAction(() => value = cboHoldTimer.SelectedItemKey ?? -1, this);
+                Threading.ExecuteAction(() => value = (int?)cboHoldTimer.SelectedValue ?? -1, this);
                 return value;
             }
             set
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 // Each write goes through ExecuteAction with this control, like the getter.
-                Threading.ExecuteAction(() => cboHoldTimer.SelectedItemKey = value, this);
+                Threading.ExecuteAction(() => cboHoldTimer.SelectedValue = value, this);
             }
 
         }
@@ -334,14 +334,14 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 // The read goes to WidgetStatus directly without ExecuteAction. The setter below
                 // does go through ExecuteAction.
                 return cboHoldTimer.WidgetStatus;
             }
             set
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 Threading.ExecuteAction(() => cboHoldTimer.WidgetStatus = value, this);
             }
         }
@@ -354,12 +354,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 return _holdTimerDecorator.StatusMessage;
             }
             set
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 // The message is set on the decorator, not on the combo box. Anything reading it
                 // must go through _holdTimerDecorator.
                 Threading.ExecuteAction(() => _holdTimerDecorator.StatusMessage = value, this);
