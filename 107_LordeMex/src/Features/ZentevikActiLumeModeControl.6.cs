@@ -37,7 +37,7 @@ namespace LordeMex.Features
             set
             {
                 ThrowIfDisposed();
-                // The setter stores a plain int as the selected item, and the getter above casts
+                // The setter stores a plain int as the selected value (the key), and the getter above casts
                 // it back to int.
                 Threading.ExecuteAction(() => cboGroup5OccupancyMode.SelectedValue = value, this);
             }

@@ -308,7 +308,7 @@ namespace LordeMex.Features
             get
             {
                 ThrowIfDisposed();
-                // -1 is both the starting value and the value used when SelectedItemKey is null.
+                // -1 is both the starting value and the value used when SelectedValue is null.
                 // Callers cannot tell "no selection" apart from the action not having assigned a
                 // value.
                 var value = -1;
