@@ -52,6 +52,7 @@ namespace LordeMex
         NotSpecified = 40,
         BackedOut = 41,
         Changed = 42,
+        Required = 43,
     }
 
     [ComVisible(false)]

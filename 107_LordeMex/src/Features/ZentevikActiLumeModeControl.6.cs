@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Feature;
 using Utility;
 
 namespace LordeMex.Features
@@ -32,15 +31,15 @@ namespace LordeMex.Features
                 // The lambda writes into this local, so the getter returns whatever the action
                 // stored there. If the action does not run, the result is 0.
                 int value = 0;
-                Threading.ExecuteAction(() => value = (int)cboGroup5OccupancyMode.SelectedComboItem, this);
+                Threading.ExecuteAction(() => value = (int)cboGroup5OccupancyMode.SelectedValue, this);
                 return value;
             }
             set
             {
                 ThrowIfDisposed();
-                // The setter stores a plain int as the selected item, and the getter above casts
+                // The setter stores a plain int as the selected value (the key), and the getter above casts
                 // it back to int.
-                Threading.ExecuteAction(() => cboGroup5OccupancyMode.SelectedComboItem = value, this);
+                Threading.ExecuteAction(() => cboGroup5OccupancyMode.SelectedValue = value, this);
             }
         }
 
