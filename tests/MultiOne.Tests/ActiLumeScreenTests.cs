@@ -153,6 +153,7 @@ namespace MultiOne.Tests
 				// Key 8 is the fifth IR channel entry.
 				Assert.Equal(4, control.IrChannel);
 				Assert.True(control.LocalPresenceSensing);
+				Assert.False(Field<TableLayoutPanel>(control, "tlpMain").Enabled);
 
 				Field<ZentevikComboBox>(control, "cboIrChannel").SelectedIndex = 1;
 				Field<ZentevikCheckBox>(control, "chkLocalPresenceSensing").Checked = false;

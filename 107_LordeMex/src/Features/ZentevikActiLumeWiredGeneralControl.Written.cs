@@ -47,14 +47,15 @@ namespace LordeMex.Features
         }
 
         /// <summary>
-        /// The settings entry the constructor starts ConfiguringAllowed from. No file gives it: not
-        /// allowed, the least.
+        /// The settings entry the constructor starts ConfiguringAllowed from. No file gives it:
+        /// allowed, as the designer lays the panels out enabled, so a licence that denies editing
+        /// disables them.
         /// </summary>
         private sealed class Settings
         {
             internal static readonly Settings Default = new Settings();
 
-            internal bool ConfigureActiLume => false;
+            internal bool ConfigureActiLume => true;
         }
     }
 }
