@@ -176,22 +176,6 @@ namespace MultiOne.Features.View
             model.DaliOccupancyReporting.Value = daliOccupancyReporting;
         }
 
-        /// <summary>
-        /// The position of a key in its table, as its combo box lists it; -1 when it is not there.
-        /// </summary>
-        private static int IndexOf(Dictionary<int, string> names, int key)
-        {
-            return names.Keys.ToList().IndexOf(key);
-        }
-
-        /// <summary>
-        /// The key at a combo box position; the current value when nothing is selected.
-        /// </summary>
-        private static int KeyAt(Dictionary<int, string> names, int index, int current)
-        {
-            return index >= 0 && index < names.Count ? names.Keys.ElementAt(index) : current;
-        }
-
         private void InitializeComponent()
         {
             SuspendLayout();

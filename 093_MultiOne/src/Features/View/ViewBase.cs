@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using FeatureGenerics.ViewModel;
 using Utility;
@@ -74,6 +76,22 @@ namespace MultiOne.Features.View
             {
                 Threading.ExecuteAction(PutValuesInView, this);
             }
+        }
+
+        /// <summary>
+        /// The position of a key in its table, as its combo box lists it; -1 when it is not there.
+        /// </summary>
+        protected static int IndexOf(Dictionary<int, string> names, int key)
+        {
+            return names.Keys.ToList().IndexOf(key);
+        }
+
+        /// <summary>
+        /// The key at a combo box position; the current value when nothing is selected.
+        /// </summary>
+        protected static int KeyAt(Dictionary<int, string> names, int index, int current)
+        {
+            return index >= 0 && index < names.Count ? names.Keys.ElementAt(index) : current;
         }
 
         /// <summary>
