@@ -29,24 +29,23 @@ internal class DiiAEnergyMeterScript : EnergyMeterScriptBase
 
     protected override void HandleMessage(CommunicationMessage message)
     {
-        var energyFactor = (sbyte)EnergyCounterConverter.ExtractBytes(message.Data, SCALE_FACTOR_FOR_ENERGY_START_ADDRESS, SCALE_FACTOR_LENGTH, START_ADDRESS)[0];
-        EnergyMeterValues.Add(new EnergyMeterValue
-        {
-            DisplayName = FeatureEnergyMeter.DiiA.Strings.SecondDisplayName,
-            DisplayUnit = EnergyCounterConverter.GetUnitSymbol(energyFactor) + ENERGY_UNIT,
-            DisplayValue = EnergyCounterConverter.DecodeEnergyCounter(EnergyCounterConverter.ExtractBytes(message.Data, ENERGY_START_ADDRESS, ENERGY_LENGTH, START_ADDRESS)),
-            DisplayNumberOfDecimalDigits = 0,
-            DisplayValueFactor = EnergyCounterConverter.GetMultiplier(energyFactor)
-        });
+        AddValue(message, FeatureEnergyMeter.DiiA.Strings.SecondDisplayName, ENERGY_UNIT, SCALE_FACTOR_FOR_ENERGY_START_ADDRESS, ENERGY_START_ADDRESS, ENERGY_LENGTH);
+        AddValue(message, FeatureEnergyMeter.DiiA.Strings.FirstDisplayName, POWER_UNIT, SCALE_FACTOR_FOR_POWER_START_ADDRESS, POWER_START_ADDRESS, POWER_LENGTH);
+    }
 
-        var powerFactor = (sbyte)EnergyCounterConverter.ExtractBytes(message.Data, SCALE_FACTOR_FOR_POWER_START_ADDRESS, SCALE_FACTOR_LENGTH, START_ADDRESS)[0];
+    /// <summary>
+    /// One reading of the bank: its counter, shown with the unit its scale factor gives.
+    /// </summary>
+    private void AddValue(CommunicationMessage message, string displayName, string unit, int scaleFactorAddress, int valueAddress, int valueLength)
+    {
+        var factor = (sbyte)EnergyCounterConverter.ExtractBytes(message.Data, scaleFactorAddress, SCALE_FACTOR_LENGTH, START_ADDRESS)[0];
         EnergyMeterValues.Add(new EnergyMeterValue
         {
-            DisplayName = FeatureEnergyMeter.DiiA.Strings.FirstDisplayName,
-            DisplayUnit = EnergyCounterConverter.GetUnitSymbol(powerFactor) + POWER_UNIT,
-            DisplayValue = EnergyCounterConverter.DecodeEnergyCounter(EnergyCounterConverter.ExtractBytes(message.Data, POWER_START_ADDRESS, POWER_LENGTH, START_ADDRESS)),
+            DisplayName = displayName,
+            DisplayUnit = EnergyCounterConverter.GetUnitSymbol(factor) + unit,
+            DisplayValue = EnergyCounterConverter.DecodeEnergyCounter(EnergyCounterConverter.ExtractBytes(message.Data, valueAddress, valueLength, START_ADDRESS)),
             DisplayNumberOfDecimalDigits = 0,
-            DisplayValueFactor = EnergyCounterConverter.GetMultiplier(powerFactor)
+            DisplayValueFactor = EnergyCounterConverter.GetMultiplier(factor)
         });
     }
 }
