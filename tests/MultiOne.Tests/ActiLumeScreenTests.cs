@@ -35,33 +35,6 @@ namespace MultiOne.Tests
 			return (T)target.GetType().GetField(name, Members).GetValue(target);
 		}
 
-		/// <summary>Like LordeMexControlTests.ShowInForm, but the form holding the view is not shown.</summary>
-		private static void InForm(Func<Control> create, Action<Control> check)
-		{
-			Exception error = null;
-			var thread = new Thread(() =>
-			{
-				try
-				{
-					using (var form = new Form())
-					{
-						var view = create();
-						form.Controls.Add(view);
-						check(view);
-					}
-				}
-				catch (Exception e)
-				{
-					error = e;
-				}
-			});
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.Start();
-			Assert.True(thread.Join(60000));
-			if (error != null)
-				ExceptionDispatchInfo.Capture(error).Throw();
-		}
-
 		[Fact]
 		public void ActiLumeGeneralViewShowsItsViewModelInZentevikActiLumeGeneralControlAndWritesEditsBack()
 		{
@@ -122,7 +95,7 @@ namespace MultiOne.Tests
 
 			// Not shown: under Mono a shown ZentevikComboBox of this screen keeps repainting, and
 			// DoEvents does not return.
-			InForm(() => View("ActiLumeWiredSceneView", viewModel, new PrivilegesAdapter()), view =>
+			LordeMexControlTests.ShowInForm(() => View("ActiLumeWiredSceneView", viewModel, new PrivilegesAdapter()), view =>
 			{
 				var control = Field<ZentevikActiLumeWiredSceneControl>(view, "_control");
 				Assert.Same(view, control.Parent);
@@ -134,7 +107,7 @@ namespace MultiOne.Tests
 
 				Assert.Equal(2, groups[1].DimBehavior.Value);
 				Assert.Equal(12, groups[0].DimLevel.Value);
-			});
+			}, false);
 		}
 
 		[Fact]
@@ -145,7 +118,7 @@ namespace MultiOne.Tests
 			viewModel.IrChannel.Value = 8;
 			viewModel.LocalPresenceSensing.Value = true;
 
-			InForm(() => View("ActiLumeWiredGeneralView", viewModel, new PrivilegesAdapter()), view =>
+			LordeMexControlTests.ShowInForm(() => View("ActiLumeWiredGeneralView", viewModel, new PrivilegesAdapter()), view =>
 			{
 				var control = Field<ZentevikActiLumeWiredGeneralControl>(view, "_control");
 				Assert.Same(view, control.Parent);
@@ -161,7 +134,7 @@ namespace MultiOne.Tests
 				Assert.Equal(2, viewModel.IrChannel.Value);
 				Assert.False(viewModel.LocalPresenceSensing.Value);
 				Assert.Equal(4, viewModel.Configuration.Value);
-			});
+			}, false);
 		}
 
 		[Fact]
@@ -173,7 +146,7 @@ namespace MultiOne.Tests
 			groups[0].OccupancyMode.Value = 4;
 			groups[1].DaylightRegulation.Value = true;
 
-			InForm(() => View("ActiLumeWiredModeView", viewModel, new List<string> { "1", "2", "3" }, new PrivilegesAdapter()), view =>
+			LordeMexControlTests.ShowInForm(() => View("ActiLumeWiredModeView", viewModel, new List<string> { "1", "2", "3" }, new PrivilegesAdapter()), view =>
 			{
 				var control = Field<ZentevikActiLumeWiredModeControl>(view, "_control");
 				Assert.Same(view, control.Parent);
@@ -188,7 +161,7 @@ namespace MultiOne.Tests
 				Assert.Equal(2, groups[1].OccupancyMode.Value);
 				Assert.True(groups[2].DaylightSwitching.Value);
 				Assert.Equal(7, viewModel.HoldTimer.Value);
-			});
+			}, false);
 		}
 
 		[Fact]
@@ -199,7 +172,7 @@ namespace MultiOne.Tests
 			viewModel.HoldTimer.Value = 5;
 			groups[2].DaylightOverride.Value = true;
 
-			InForm(() => View("ActiLumeModeView", viewModel, new PrivilegesAdapter()), view =>
+			LordeMexControlTests.ShowInForm(() => View("ActiLumeModeView", viewModel, new PrivilegesAdapter()), view =>
 			{
 				var control = Field<ZentevikActiLumeModeControl>(view, "_control");
 				Assert.Same(view, control.Parent);
@@ -215,7 +188,7 @@ namespace MultiOne.Tests
 				Assert.True(groups[1].DaylightSwitching.Value);
 				Assert.Equal(5, viewModel.HoldTimer.Value);
 				Assert.True(groups[2].DaylightOverride.Value);
-			});
+			}, false);
 		}
 	}
 }

@@ -27,23 +27,6 @@ namespace MultiOne.Tests
 	[Collection(nameof(Screens))]
 	public class DynadimmerScreenTests
 	{
-		/// <summary>Only what MultiOneFeatureInfo reads to build a view: the feature and its view model.</summary>
-		private sealed class ViewModelInfo : IFeatureInfo
-		{
-			public IScriptDataHandler ScriptHandler => null;
-			public IFileDataHandler FileHandler => null;
-			public IFeatureDataHandlerFacade DataHandlerFacade => null;
-			public IFeatures Feature { get; set; }
-			public bool Selected { get; set; }
-			public FeatureViewModel ViewModel { get; set; }
-			public IFeatureSettings FeatureSettings => null;
-			public FeatureType FeatureType { get; set; }
-			public bool IsOemReadProtected { get; set; }
-			public bool IsOemWriteProtectable { get; set; }
-			public bool IsWrittenToDevice { get; set; }
-			public bool IsSoftwareOnlyFeature { get; set; }
-		}
-
 		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
 		/// <summary>

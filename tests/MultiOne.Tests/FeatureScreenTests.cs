@@ -26,29 +26,29 @@ namespace MultiOne.Tests
 	/// the feature's view model (from the plug-in FeaturePluginLoader loaded), with the stand-in
 	/// licence, which grants no editing.
 	/// </summary>
+	/// <summary>
+	/// The info of a feature that holds only its view model: what MultiOneFeatureInfo reads to build a view.
+	/// </summary>
+	internal sealed class ViewModelInfo : IFeatureInfo
+	{
+		public FeatureGenerics.DataHandler.IFileDataHandler FileHandler => null;
+		public FeaturesHandler.DataHandler.IScriptDataHandler ScriptHandler => null;
+		public FeaturesHandler.DataHandler.IFeatureDataHandlerFacade DataHandlerFacade => null;
+		public IFeatures Feature { get; set; }
+		public bool Selected { get; set; }
+		public FeatureViewModel ViewModel { get; set; }
+		public IFeatureSettings FeatureSettings { get; set; }
+		public FeatureType FeatureType { get; set; }
+		public bool IsOemReadProtected { get; set; }
+		public bool IsOemWriteProtectable { get; set; }
+		public bool IsWrittenToDevice { get; set; }
+		public bool IsSoftwareOnlyFeature { get; set; }
+	}
+
 	[Collection(nameof(Screens))]
 	public class FeatureScreenTests
 	{
 		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-		/// <summary>
-		/// The info of a feature that no plug-in builds (ComBox), holding only its view model.
-		/// </summary>
-		private sealed class ViewModelInfo : IFeatureInfo
-		{
-			public FeatureGenerics.DataHandler.IFileDataHandler FileHandler => null;
-			public FeaturesHandler.DataHandler.IScriptDataHandler ScriptHandler => null;
-			public FeaturesHandler.DataHandler.IFeatureDataHandlerFacade DataHandlerFacade => null;
-			public IFeatures Feature { get; set; }
-			public bool Selected { get; set; }
-			public FeatureViewModel ViewModel { get; set; }
-			public IFeatureSettings FeatureSettings { get; set; }
-			public FeatureType FeatureType { get; set; }
-			public bool IsOemReadProtected { get; set; }
-			public bool IsOemWriteProtectable { get; set; }
-			public bool IsWrittenToDevice { get; set; }
-			public bool IsSoftwareOnlyFeature { get; set; }
-		}
 
 		private static void ShowScreen<TControl>(IFeatures feature, int version, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check, bool shown = true) where TControl : Control
 		{
@@ -73,15 +73,7 @@ namespace MultiOne.Tests
 				typeof(MultiOneFeatureInfo).GetMethod("CreateFeatureView", Members).Invoke(page, new object[] { new PrivilegesAdapter() });
 				return page.FeaturePage.Control;
 			};
-			if (shown)
-			{
-				LordeMexControlTests.ShowInForm(create, view => check(model, view.Controls.OfType<TControl>().Single()));
-			}
-			else
-			{
-				using (Control view = create())
-					check(model, view.Controls.OfType<TControl>().Single());
-			}
+			LordeMexControlTests.ShowInForm(create, view => check(model, view.Controls.OfType<TControl>().Single()), shown);
 		}
 
 		private static T Widget<T>(Control control, string name)

@@ -29,8 +29,11 @@ namespace MultiOne.Tests
 			public bool Refuses(char key) { var e = new KeyPressEventArgs(key); OnKeyPress(e); return e.Handled; }
 		}
 
-		/// <summary>Creates the control on an STA thread, shows it in a Form (under Xvfb) and runs the check there.</summary>
-		internal static void ShowInForm<T>(Func<T> create, Action<T> check) where T : Control
+		/// <summary>
+		/// Creates the control on an STA thread, shows it in a Form (under Xvfb) and runs the check there;
+		/// with shown false the form holding it is not shown.
+		/// </summary>
+		internal static void ShowInForm<T>(Func<T> create, Action<T> check, bool shown = true) where T : Control
 		{
 			Exception error = null;
 			var thread = new Thread(() =>
@@ -41,11 +44,15 @@ namespace MultiOne.Tests
 					{
 						T control = create();
 						form.Controls.Add(control);
-						form.Show();
-						Application.DoEvents();
-						Assert.True(control.Visible);
+						if (shown)
+						{
+							form.Show();
+							Application.DoEvents();
+							Assert.True(control.Visible);
+						}
 						check(control);
-						form.Close();
+						if (shown)
+							form.Close();
 					}
 				}
 				catch (Exception e)
