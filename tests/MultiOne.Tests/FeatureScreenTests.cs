@@ -50,19 +50,27 @@ namespace MultiOne.Tests
 	{
 		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-		private static void ShowScreen<TControl>(IFeatures feature, int version, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check, bool shown = true) where TControl : Control
+		/// <summary>
+		/// The feature's infos as the expert factory builds them for a device that reports the feature,
+		/// each through the plug-in FeaturePluginLoader found for it.
+		/// </summary>
+		internal static List<IFeatureInfo> BuildFeatureInfos(IFeatures feature, int version)
 		{
-			// The feature's info as the expert factory builds it for a device that reports the feature.
 			var infos = new List<IFeatureInfo>();
 			object privileges = Activator.CreateInstance(typeof(FeatureInfo).Assembly.GetType("PrivilegesNative", true), true);
 			typeof(ExpertFeatureFactory).GetMethod("BuildFeatureInfos", Members).Invoke(new ExpertFeatureFactory(), new[]
 			{
 				new List<IFeatures> { feature }, infos, new List<IFeatureSettings> { new FeatureSettings(feature.FeatureId, version) }, privileges
 			});
-			ShowScreen(feature, infos, prepare, check, shown);
+			return infos;
 		}
 
-		private static void ShowScreen<TControl>(IFeatures feature, List<IFeatureInfo> infos, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check, bool shown = true) where TControl : Control
+		internal static void ShowScreen<TControl>(IFeatures feature, int version, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check, bool shown = true) where TControl : Control
+		{
+			ShowScreen(feature, BuildFeatureInfos(feature, version), prepare, check, shown);
+		}
+
+		internal static void ShowScreen<TControl>(IFeatures feature, List<IFeatureInfo> infos, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check, bool shown = true) where TControl : Control
 		{
 			FeatureViewModel model = infos.Single().ViewModel;
 			prepare(model);
@@ -76,7 +84,7 @@ namespace MultiOne.Tests
 			LordeMexControlTests.ShowInForm(create, view => check(model, view.Controls.OfType<TControl>().Single()), shown);
 		}
 
-		private static T Widget<T>(Control control, string name)
+		internal static T Widget<T>(Control control, string name)
 		{
 			return (T)control.GetType().GetField(name, Members).GetValue(control);
 		}
