@@ -30,6 +30,6 @@ internal static class ActiLumeNodeUpdater
             return;
 
         // Defaults are chosen by the node's name together with the device version.
-        model.SetModeDefaults(ActiLumeModeDefaultsFactory.GetDefaults(networkNode.Name, deviceNode.Version));
+        model.InitializeFromDeviceDefaults(ActiLumeModeDefaultsFactory.GetDefaults(networkNode.Name, deviceNode.Version));
     }
 }

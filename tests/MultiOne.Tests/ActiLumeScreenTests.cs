@@ -6,9 +6,11 @@ using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using FeatureActiLume.ViewModel;
+using FeatureGenerics.DataHandler;
 using LordeMex;
 using LordeMex.Features;
 using PrivilegesWrapper;
+using Utility;
 using Xunit;
 
 namespace MultiOne.Tests
@@ -167,15 +169,16 @@ namespace MultiOne.Tests
 		[Fact]
 		public void ActiLumeModeViewShowsItsViewModelInZentevikActiLumeModeControlAndWritesEditsBack()
 		{
-			var viewModel = new ActiLumeModeViewModel("ActiLumeMode", "ActiLume mode", 1, true);
-			var groups = viewModel.GroupData.Parameters.ToList();
-			viewModel.HoldTimer.Value = 5;
-			groups[2].DaylightOverride.Value = true;
-
-			LordeMexControlTests.ShowInForm(() => View("ActiLumeModeView", viewModel, new PrivilegesAdapter()), view =>
+			var infos = FeatureActiLumeModeSceneTests.FactoryInfos("BuildFeaturesForActiLumeGroup", FeatureSet.ActiLumeMode, 2);
+			FeatureScreenTests.ShowScreen<ZentevikActiLumeModeControl>(FeatureSet.ActiLumeMode, infos, model =>
 			{
-				var control = Field<ZentevikActiLumeModeControl>(view, "_control");
-				Assert.Same(view, control.Parent);
+				var mode = (ActiLumeModeViewModel)model;
+				mode.HoldTimer.Value = 5;
+				mode.GroupData.Parameters.ToList()[2].DaylightOverride.Value = true;
+			}, (model, control) =>
+			{
+				var viewModel = (ActiLumeModeViewModel)model;
+				var groups = viewModel.GroupData.Parameters.ToList();
 				Assert.Equal(5, control.HoldTimer);
 				Assert.True(control.Group3DaylightOverride);
 				Assert.False(control.ConfiguringAllowed);
@@ -189,6 +192,13 @@ namespace MultiOne.Tests
 				Assert.Equal(5, viewModel.HoldTimer.Value);
 				Assert.True(groups[2].DaylightOverride.Value);
 			}, false);
+
+			// The mode's script banks stand behind the hidden ConstantTable: its values go to and from project files.
+			FeatureData saved = infos.Single().FileHandler.GetFeatureData(true);
+			var loaded = (ActiLumeModeViewModelData)FeatureActiLumeModeSceneTests.FactoryInfos("BuildFeaturesForActiLumeGroup", FeatureSet.ActiLumeMode, 2)
+				.Single().FileHandler.SetFeatureData(saved, true, true);
+			Assert.Equal(new[] { 5, 4 }, new[] { loaded.HoldTimer.Value, loaded.ProlongTimer.Value });
+			Assert.True(loaded.GroupData.Parameters.ToList()[1].DaylightSwitching.Value);
 		}
 	}
 }

@@ -336,5 +336,23 @@ namespace FeatureActiLume.ViewModelDefaults.DeviceSpecificDefaults
             // once, and the group must lie within the array.
             return modeDefault[mode][group];
         }
+
+        // No file gives the values below (README "Values that no file gives"): each is the minimum,
+        // and no mode-based linking value is set.
+        public int GetProlongTimer(int mode) { return 0; }
+
+        public int GetSmartTimer(int mode) { return 0; }
+
+        public int GetLightStatus(int mode) { return 0; }
+
+        public int GetBackgroundLevel(int mode) { return 0; }
+
+        public int[] GetModeBasedLinkingValues(int mode) { return new int[0]; }
+
+        public int GetOccupancyMode(int mode, int group) { return 0; }
+
+        public bool GetDaylightRegulation(int mode, int group) { return false; }
+
+        public bool GetActivateDaylightRegulation(int mode, int group) { return false; }
     }
 }
