@@ -40,7 +40,7 @@ internal class ActiLumeFeature : FeatureScript
 
     public override List<ushort> UsedMemoryBanks()
     {
-        return new List<ushort> { (ushort)MemoryBank.ActilumeManagement };
+        return new List<ushort> { PRESET_CHANNEL_SETTINGS_MB };
     }
 
     /// <summary>
@@ -66,7 +66,7 @@ internal class ActiLumeFeature : FeatureScript
             // one row per channel.
             actions.Add(() => ReadDefaultSettings(node));
         }
-        QueueActions(actions, key, ReadWriteStatus.OperationCompleteReading, node);
+        QueueActions(actions, key, ReadWriteStatus.Reading, node);
     }
 
     /// <summary>
@@ -113,7 +113,7 @@ internal class ActiLumeFeature : FeatureScript
             actions.Add(() => WriteSceneData(thisSceneData, channelDup, sceneNumber, node));
         }
 
-        QueueActions(actions, key, ReadWriteStatus.OperationCompleteWriting, node);
+        QueueActions(actions, key, ReadWriteStatus.Writing, node);
     }
 
     /// <summary>
@@ -126,7 +126,7 @@ internal class ActiLumeFeature : FeatureScript
         string key = FeatureSet.ActiLumeScene.Values;
         // The trailing 0x02 selects the request variant of the command entry for this scene.
         var parameters = new byte[] { (byte)sceneNumber, 0x02 };
-        QueueAction(() => WriteCommandEntry((ushort)MemoryBank.ActilumeControlsCommand, (byte)CommandByte.WriteCommandEntry, parameters, node, true), key, ReadWriteStatus.OperationCompleteReading, node);
+        QueueAction(() => WriteCommandEntry(CONTROLS_COMMAND_ENTRY_MB, PRESET_CHANNEL_SETTINGS_CMD, parameters, node, true), key, ReadWriteStatus.Reading, node);
     }
 
     private void AddScene(ActiLumeSceneData actiLumeSceneData)
@@ -137,8 +137,8 @@ internal class ActiLumeFeature : FeatureScript
 
     private void ReadDefaultSettings(NetworkNode node)
     {
-        ReadMemoryBank((ushort)MemoryBank.ActilumeManagement, 0x04, 0x01, ReadPresetByte, node);
-        ReadMemoryBank((ushort)MemoryBank.ActilumeManagement, 0x05, 0x01, ReadPresetByte, node);
+        ReadMemoryBank(PRESET_CHANNEL_SETTINGS_MB, 0x04, 0x01, ReadPresetByte, node);
+        ReadMemoryBank(PRESET_CHANNEL_SETTINGS_MB, 0x05, 0x01, ReadPresetByte, node);
     }
 
     private void WriteSceneData(ActiLumeSceneData actiLumeSceneData, int group, int sceneNumber, NetworkNode node)
@@ -157,11 +157,11 @@ internal class ActiLumeFeature : FeatureScript
 
         // The management bank is unlocked before the two preset bytes are written and locked again
         // only after the command entry, so the command runs while the new bytes are in place.
-        UnlockMemoryBank((ushort)MemoryBank.ActilumeManagement, node);
-        WriteMemoryBank((ushort)MemoryBank.ActilumeManagement, 0x04, new byte[] { finalDimLevelEntry }, node);
-        WriteMemoryBank((ushort)MemoryBank.ActilumeManagement, 0x05, new byte[] { overrideEntry }, node);
-        WriteCommandEntry((ushort)MemoryBank.ActilumeControlsCommand, (byte)CommandByte.WriteCommandEntry, parameters, node, true);
-        LockMemoryBank((ushort)MemoryBank.ActilumeManagement, node);
+        UnlockMemoryBank(PRESET_CHANNEL_SETTINGS_MB, node);
+        WriteMemoryBank(PRESET_CHANNEL_SETTINGS_MB, 0x04, new byte[] { finalDimLevelEntry }, node);
+        WriteMemoryBank(PRESET_CHANNEL_SETTINGS_MB, 0x05, new byte[] { overrideEntry }, node);
+        WriteCommandEntry(CONTROLS_COMMAND_ENTRY_MB, PRESET_CHANNEL_SETTINGS_CMD, parameters, node, true);
+        LockMemoryBank(PRESET_CHANNEL_SETTINGS_MB, node);
     }
 
     private void ReadPresetByte(CommunicationMessage message)
@@ -193,6 +193,6 @@ internal class ActiLumeFeature : FeatureScript
     private void ReadSceneData(int channel, int sceneNumber, NetworkNode node)
     {
         var parameters = new byte[] { (byte)channel, (byte)sceneNumber, 0x00 };
-        WriteCommandEntry((ushort)MemoryBank.ActilumeControlsCommand, (byte)CommandByte.WriteCommandEntry, parameters, node, true);
+        WriteCommandEntry(CONTROLS_COMMAND_ENTRY_MB, PRESET_CHANNEL_SETTINGS_CMD, parameters, node, true);
     }
 }

@@ -190,9 +190,9 @@ internal class ActiLumeSceneDataHandler : FeatureDataHandlerBase, IFileDataHandl
         foreach (ActiLumeSceneGroupData groupData in this.Model.GroupData.Parameters)
         {
             sceneData = new ActiLumeSceneData();
-            sceneData.DimLevel = groupData.DimLevel.Value;
-            sceneData.OverrideDaylight = groupData.OverrideDaylight.Value;
-            sceneData.EnableDaylight = groupData.EnableDaylight.Value;
+            sceneData.GroupDimLevel = groupData.DimLevel.Value;
+            sceneData.GroupOverrideDaylight = groupData.OverrideDaylight.Value;
+            sceneData.GroupEnableDaylight = groupData.EnableDaylight.Value;
             scenesData.Add(sceneData);
         }
 

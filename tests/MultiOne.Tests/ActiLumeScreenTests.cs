@@ -67,15 +67,15 @@ namespace MultiOne.Tests
 		[Fact]
 		public void ActiLumeSceneViewShowsItsGroupsInZentevikActiLumeSceneControlAndWritesEditsBack()
 		{
-			var viewModel = new ActiLumeSceneViewModel("ActiLumeScene", "ActiLume scene", 1, true);
-			var groups = viewModel.GroupData.Parameters.ToList();
-			groups[1].DimLevel.Value = 40;
-			groups[1].EnableDaylight.Value = true;
-
-			LordeMexControlTests.ShowInForm(() => View("ActiLumeSceneView", viewModel, new PrivilegesAdapter()), view =>
+			var infos = FeatureActiLumeModeSceneTests.FactoryInfos("BuildFeaturesForActiLumeGroup", FeatureSet.ActiLumeScene, 1);
+			FeatureScreenTests.ShowScreen<ZentevikActiLumeSceneControl>(FeatureSet.ActiLumeScene, infos, model =>
 			{
-				var control = Field<ZentevikActiLumeSceneControl>(view, "_control");
-				Assert.Same(view, control.Parent);
+				var group2 = ((ActiLumeSceneViewModel)model).GroupData.Parameters.ToList()[1];
+				group2.DimLevel.Value = 40;
+				group2.EnableDaylight.Value = true;
+			}, (model, control) =>
+			{
+				var groups = ((ActiLumeSceneViewModel)model).GroupData.Parameters.ToList();
 				Assert.Equal(40, control.Group2DimLevel);
 				Assert.True(control.Group2EnableDaylight);
 				Assert.False(control.Enabled);

@@ -1,19 +1,32 @@
 using System;
 using System.Collections.Generic;
+using System.Dynamic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
+using CommLayer;
+using FeatureActiLume.ViewModel;
+using FeatureGenerics.DataHandler;
+using FeatureGenerics.ViewModel;
 using FeaturesHandler;
 using FeaturesHandler.FeatureFactories;
 using Utility;
+using Xunit;
 
 namespace MultiOne.Tests
 {
 	/// <summary>
 	/// The ActiLume mode, scene and wireless mode plug-ins (part FeatureActiLume) as 072's ActiLume
-	/// builders take them from FeaturePluginLoader.
+	/// builders take them from FeaturePluginLoader, against the DALI stand-in: the scene script selects
+	/// a group's preset with a command entry in bank 0x6402 (bank 100, DTR2 2) and keeps it at locations
+	/// 4 (dim level in bits 1-7, daylight in bit 0) and 5 (override daylight) of bank 0x6410 (DTR2 0x10).
 	/// </summary>
+	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureActiLumeModeSceneTests
 	{
+		private const string Gear = "{ \"shortAddress\": 23, \"randomAddress\": \"0x236410\", \"memoryBanks\": { "
+			+ "\"100.16\": \"05 00 FF 00 15 01\", \"100.2\": \"0D 00 FF 00 00 00 00 00 00 00 00 00 00 00\" } }";
+
 		/// <summary>
 		/// The infos that 072's named ActiLume builder (e.g. BuildFeaturesForActiLumeGroup) makes for a
 		/// device whose feature list holds the feature with this extension, with full functionality.
@@ -26,6 +39,55 @@ namespace MultiOne.Tests
 			var arguments = new List<object> { infos, new List<IFeatureSettings> { new FeatureSettings(feature.FeatureId, version, extension) }, privileges, true };
 			build.Invoke(new ExpertFeatureFactory(), arguments.Take(build.GetParameters().Length).ToArray());
 			return infos;
+		}
+
+		/// <summary>
+		/// The handler of the loaded plug-in over a view model made with the builder's special parameter
+		/// (the factory's own script data handler names each reading through the hidden FeatureSet names,
+		/// whose stand-in lacks these), reading and writing driver 23 through the plug-in's script.
+		/// </summary>
+		private static FeatureDataHandlerBase Handler(IFeatures feature, object special, Semaphore done, Action<bool> report)
+		{
+			var plugin = FeaturesHandlerTests.LoadedPlugin(feature.FeatureId);
+			FeatureDataHandlerBase handler = plugin.GetDataHandler(plugin.GetViewModel(1, specialParametersObject: special));
+			handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); report(e.Result); done.Release(); };
+			handler.FeatureDataWritten += (s, e) => { report(e.Result); done.Release(); };
+			handler.Script = plugin.GetScript(null, CommunicationManager.Instance, true);
+			handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(23);
+			handler.TempModel = (FeatureViewModel)handler.Model.Clone();
+			return handler;
+		}
+
+		[Fact]
+		public void SceneGroupsAreReadFromThePresetBankAndAChangedGroupIsWrittenBack()
+		{
+			using (new DaliFeatureBus.Scope(Gear))
+			{
+				var done = new Semaphore(0, 20);
+				bool result = true;
+				IDictionary<string, object> scene = new ExpandoObject();
+				scene["ActiLumeSceneId"] = 3;
+				scene["HasOwp"] = true;
+				FeatureDataHandlerBase handler = Handler(FeatureSet.ActiLumeScene, scene, done, r => result &= r);
+
+				handler.ReadConfiguration();
+				Assert.True(done.WaitOne(10000));
+				Assert.True(result);
+				// The stand-in keeps one preset, so every group reads the same: dim level 10 with daylight, override.
+				var read = ((ActiLumeSceneViewModelData)handler.TempModel).GroupData.Parameters.ToList();
+				Assert.All(read, g => Assert.Equal(new object[] { 10, true, true }, new object[] { g.DimLevel.Value, g.EnableDaylight.Value, g.OverrideDaylight.Value }));
+
+				handler.Model.Copy(handler.TempModel);
+				var group5 = ((ActiLumeSceneViewModelData)handler.Model).GroupData.Parameters.ToList()[4];
+				group5.DimLevel.Value = 20;
+				group5.OverrideDaylight.Value = false;
+				handler.WriteConfiguration();
+				Assert.True(done.WaitOne(10000));
+				Assert.True(result);
+				// Group 5 is written last: its preset stays in the bank, and its store command (group 5, scene 3) in the command entry.
+				Assert.Equal(new byte[] { 0x29, 0x00 }, DaliFeatureBus.ReadBank(DaliFeatureBus.Driver(23), 0x6410, 4, 2));
+				Assert.Equal(new byte[] { 5, 3, 1, 0x74 }, DaliFeatureBus.ReadBank(DaliFeatureBus.Driver(23), 0x6402, 9, 4));
+			}
 		}
 	}
 }
