@@ -14,6 +14,7 @@ class ActiLumeWirelessModeDataHandler : FeatureDataHandlerBase, IFileDataHandler
     /// node.
     /// </summary>
     private const int PROLONG_TIME_INFINITE_VALUE = 255;
+    private const int FIRST_INDEX_IN_ARRAY = 0;
 
     public ActiLumeWirelessModeDataHandler(ActiLumeWirelessModeViewModel viewModel) : base(viewModel, Utility.FeatureSet.ActiLumeWirelessMode)
     { }
@@ -212,8 +213,8 @@ class ActiLumeWirelessModeDataHandler : FeatureDataHandlerBase, IFileDataHandler
     {
         ActiLumeWirelessModeGeneralData actiLumeWirelessModeGeneralData = new ActiLumeWirelessModeGeneralData()
         {
-            HoldTimer = CurrentViewModel.HoldTimer.Value,
-            ProlongTimer = CurrentViewModel.ProlongTimeInfinite.Value ? PROLONG_TIME_INFINITE_VALUE : CurrentViewModel.ProlongTimer.Value,
+            HoldTime = CurrentViewModel.HoldTimer.Value,
+            ProlongTimeTimer = CurrentViewModel.ProlongTimeInfinite.Value ? PROLONG_TIME_INFINITE_VALUE : CurrentViewModel.ProlongTimer.Value,
             ProlongTimeBackgroundLevel = CurrentViewModel.ProlongTimeBackgroundLevel.Value,
             LightStatusOnPowerUp = CurrentViewModel.LightStatus.Value,
             CalibratedSetpoint = CurrentViewModel.CalibratedSetpoint.Value
@@ -234,7 +235,7 @@ class ActiLumeWirelessModeDataHandler : FeatureDataHandlerBase, IFileDataHandler
         {
             FeatureActiLume.Scripts.ActiLumeWirelessModeGroupData actiLumeWirelessModeGroupData = new FeatureActiLume.Scripts.ActiLumeWirelessModeGroupData()
             {
-                OccupancyMode = group.OccupancyMode.Value
+                GroupOccupancyMode = group.OccupancyMode.Value
             };
             actiLumeWirelessModeGroupDataList.Add(actiLumeWirelessModeGroupData);
         }

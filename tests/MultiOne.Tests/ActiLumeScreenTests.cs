@@ -200,5 +200,31 @@ namespace MultiOne.Tests
 			Assert.Equal(new[] { 5, 4 }, new[] { loaded.HoldTimer.Value, loaded.ProlongTimer.Value });
 			Assert.True(loaded.GroupData.Parameters.ToList()[1].DaylightSwitching.Value);
 		}
+
+		[Fact]
+		public void ActiLumeWirelessModeViewShowsItsViewModelInZentevikActiLumeWirelessModeControlAndWritesEditsBack()
+		{
+			var infos = FeatureActiLumeModeSceneTests.FactoryInfos("BuildFeaturesForActiLumeGarraNixroup", FeatureSet.ActiLumeWirelessMode, 5);
+			// Not shown: under Mono a shown ZentevikComboBox of this screen keeps repainting.
+			FeatureScreenTests.ShowScreen<ZentevikActiLumeWirelessModeControl>(FeatureSet.ActiLumeWirelessMode, infos, model =>
+			{
+				var mode = (ActiLumeWirelessModeViewModel)model;
+				mode.HoldTimer.Value = 12;
+				mode.CalibratedSetpoint.Value = 17;
+				mode.GroupData.Parameters[0].OccupancyMode.Value = 4;
+			}, (model, control) =>
+			{
+				var mode = (ActiLumeWirelessModeViewModel)model;
+				Assert.Equal(new[] { 12, 17, 4 }, new[] { control.HoldTimer, control.CalibratedSetpoint, control.Group1OccupancyMode });
+				Assert.Equal("12", Field<ZentevikTextBox>(control, "tbHoldTime").Text);
+				Assert.False(control.ConfiguringAllowed);
+
+				// The light status and occupancy boxes select by key: 2 is the second entry of each.
+				Field<ZentevikComboBox>(control, "cboGroup1OccupancyMode").SelectedIndex = 1;
+				Field<ZentevikComboBox>(control, "cboLightStatus").SelectedIndex = 1;
+
+				Assert.Equal(new[] { 2, 2, 12, 17 }, new[] { mode.GroupData.Parameters[0].OccupancyMode.Value, mode.LightStatus.Value, mode.HoldTimer.Value, mode.CalibratedSetpoint.Value });
+			}, false);
+		}
 	}
 }

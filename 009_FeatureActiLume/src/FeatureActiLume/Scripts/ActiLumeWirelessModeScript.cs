@@ -9,6 +9,7 @@ using NetworkLayout;
 using Utility;
 using CommLayer;
 using DeviceLayerInterface;
+using FeatureActiLume.ViewModelDefaults;
 
 namespace FeatureActiLume.Scripts
 {
@@ -89,7 +90,7 @@ namespace FeatureActiLume.Scripts
             };
             // Order matters: the command entry selects the mode on the device before its bank is
             // read.
-            QueueActions(method, i, ReadWriteStatus.ReadAll, node);
+            QueueActions(method, i, ReadWriteStatus.Read, node);
         }
 
         internal void QueueGroupRequests(int modeNumber, NetworkNode node)
@@ -107,7 +108,7 @@ namespace FeatureActiLume.Scripts
 
             // The channel command runs before the bank read so that the read returns the settings
             // of that channel and mode.
-            QueueActions(method, i, ReadWriteStatus.ReadAll, node);
+            QueueActions(method, i, ReadWriteStatus.Read, node);
         }
 
         internal void SetGeneralSettings(ActiLumeWirelessModeGeneralData generalData, int modeNumber, NetworkNode node)
@@ -121,7 +122,7 @@ namespace FeatureActiLume.Scripts
 
             FeatureActiLumeUtility.ValidateValueIsWithinRange(Strings.hold_time, generalData.HoldTime,
                 0,
-                ActiLumeModeHoldTimeUpperBound.MAXIMUM_HOLD_TIME);
+                ActiLumeWirelessModeViewModelDefaults.MaxHoldTimer);
 
             FeatureActiLumeUtility.ValidateValueIsWithinRange(nameof(generalData.LightStatusOnPowerUp),
                 generalData.LightStatusOnPowerUp,
@@ -131,20 +132,20 @@ namespace FeatureActiLume.Scripts
             FeatureActiLumeUtility.ValidateValueIsWithinRange(Strings.prolong_time_background_level,
                 generalData.ProlongTimeBackgroundLevel, 
                 0, 
-                ActiLumeModeLevel.MAXIMUM_LEVEL);
+                ActiLumeWirelessModeViewModelDefaults.MaxBackgroundLevel);
 
             FeatureActiLumeUtility.ValidateValueIsWithinRange(Strings.calibrated_setpoint,
                 generalData.CalibratedSetpoint, 
                 0, 
-                ActiLumeWirelessModeCalibratedSetpoint.MAXIMUM_CALIBRATED_SETPOINT);
+                ActiLumeWirelessModeViewModelDefaults.MaxCalibratedSetpoint);
 
-            // The prolong time is accepted if it is in 0..MAXIMUM_PROLONG_TIME or exactly equal to
-            // MINIMUM_PROLONG_DISABLED. Anything between the two, or above the second, is
+            // The prolong time is accepted if it is in 0..MaxProlongTimer or exactly equal to
+            // ProlongTimerInfiniteOn. Anything between the two, or above the second, is
             // rejected.
             if (generalData.ProlongTimeTimer < 0
-                || (generalData.ProlongTimeTimer > ActiLumeWirelessModeProlongTime.MAXIMUM_PROLONG_TIME
-                    && generalData.ProlongTimeTimer < ActiLumeWirelessModeProlongTime.MINIMUM_PROLONG_DISABLED)
-                || generalData.ProlongTimeTimer > ActiLumeWirelessModeProlongTime.MINIMUM_PROLONG_DISABLED)
+                || (generalData.ProlongTimeTimer > ActiLumeWirelessModeViewModelDefaults.MaxProlongTimer
+                    && generalData.ProlongTimeTimer < ViewModel.ActiLumeWirelessModeData.ProlongTimerInfiniteOn)
+                || generalData.ProlongTimeTimer > ViewModel.ActiLumeWirelessModeData.ProlongTimerInfiniteOn)
             {
                 throw new ArgumentException(
                     string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,

@@ -6,7 +6,7 @@ namespace FeatureActiLume.ViewModelDefaults.DeviceSpecificDefaults.ActiLumeWirel
   /// Per-mode, per-group default occupancy modes for a DALI OEM driver. Unlike the Zentevik tables,
   /// the mode keyed by arr(7) has its first group set.
   /// </summary>
-  public class ActiLumeWirelessModeDaliOemDefaults_4_1_2 : IActiLumeWirelessModeDeviceSpecificDefaults
+  public class ActiLumeWirelessModeDaliOemDefaults_4_1_2 : ActiLumeWirelessModeMinimumDefaults, IActiLumeWirelessModeDeviceSpecificDefaults
   {
     /// <summary>
     /// The table is rebuilt on every call. A mode that is not a key throws KeyNotFoundException,

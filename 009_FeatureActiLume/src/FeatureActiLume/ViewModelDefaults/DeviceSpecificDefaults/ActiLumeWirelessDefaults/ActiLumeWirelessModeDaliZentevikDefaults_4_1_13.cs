@@ -6,7 +6,7 @@ namespace FeatureActiLume.ViewModelDefaults.DeviceSpecificDefaults.ActiLumeWirel
   /// Per-mode, per-group default occupancy modes for DALI Zentevik firmware 4_1_13. Unlike the OEM
   /// table, the mode keyed by arr(7) stays all zero.
   /// </summary>
-  public class ActiLumeWirelessModeDaliZentevikDefaults_4_1_13 : IActiLumeWirelessModeDeviceSpecificDefaults
+  public class ActiLumeWirelessModeDaliZentevikDefaults_4_1_13 : ActiLumeWirelessModeMinimumDefaults, IActiLumeWirelessModeDeviceSpecificDefaults
   {
     /// <summary>
     /// The table is rebuilt on every call. An unknown mode throws KeyNotFoundException, and an

@@ -6,7 +6,7 @@ namespace FeatureActiLume.ViewModelDefaults.DeviceSpecificDefaults.ActiLumeWirel
   /// Per-mode, per-group default occupancy modes for DALI Zentevik 4_1_2. The contents are
   /// currently identical to the 4_1_13 table.
   /// </summary>
-  public class ActiLumeWirelessModeDaliZentevikDefaults_4_1_2 : IActiLumeWirelessModeDeviceSpecificDefaults
+  public class ActiLumeWirelessModeDaliZentevikDefaults_4_1_2 : ActiLumeWirelessModeMinimumDefaults, IActiLumeWirelessModeDeviceSpecificDefaults
   {
     /// <summary>
     /// The table is rebuilt on every call. An unknown mode throws KeyNotFoundException, and an

@@ -5,7 +5,7 @@ namespace FeatureActiLume.ViewModelDefaults.DeviceSpecificDefaults.ActiLumeWirel
     /// <summary>
     /// Default occupancy behaviour per mode and group for the 1-10V wireless device.
     /// </summary>
-    public class ActiLumeWirelessModeOneToTenVZentevikDefaults_4_1_2 : IActiLumeWirelessModeDeviceSpecificDefaults
+    public class ActiLumeWirelessModeOneToTenVZentevikDefaults_4_1_2 : ActiLumeWirelessModeMinimumDefaults, IActiLumeWirelessModeDeviceSpecificDefaults
     {
 
         public int GetOccupancyMode(int mode, int group)
