@@ -19,7 +19,9 @@ namespace MultiOne.Tests
 	/// The ActiLume and task tuning screens: each view is built with the constructor
 	/// MultiOneFeatureInfo calls (the views are internal to the program, so by reflection), over
 	/// its feature's view model, and shown in a form. A view-model value shows in the LordeMex
-	/// control the view hosts, and a change made in that control reaches the view model.
+	/// control the view hosts, and a change made in that control reaches the view model. The mode, scene
+	/// and wireless mode screens are built as the features form builds them (FeatureScreenTests.ShowScreen),
+	/// over the info 072's ActiLume builders make through the plug-in FeaturePluginLoader found.
 	/// </summary>
 	[Collection(nameof(Screens))]
 	public class ActiLumeScreenTests
