@@ -95,7 +95,7 @@ internal class ActiLumeGarraNixeneralFeature : FeatureGenerics.Scripts.FeatureSc
         _generalDataReadBuffer = new ActiLumeGarraNixeneralData();
 
         // Wire a QueueAction for the messaging action
-        QueueAction(() => ReadGeneralDataBanks(node), FeatureSet.ActiLumeGarraNixeneral.Values, ReadWriteStatus.FAILED_GENERAL, node);
+        QueueAction(() => ReadGeneralDataBanks(node), FeatureSet.ActiLumeGarraNixeneral.Values, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
@@ -108,7 +108,7 @@ internal class ActiLumeGarraNixeneralFeature : FeatureGenerics.Scripts.FeatureSc
         FeatureData[FeatureSet.ActiLumeGarraNixeneral.BurnIn].Clear();
 
         // Read the Burn-In States
-        QueueAction(() => ReadExtendedDataBanks(node), FeatureSet.ActiLumeGarraNixeneral.BurnIn, ReadWriteStatus.FAILED_GENERAL, node);
+        QueueAction(() => ReadExtendedDataBanks(node), FeatureSet.ActiLumeGarraNixeneral.BurnIn, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
@@ -141,7 +141,7 @@ internal class ActiLumeGarraNixeneralFeature : FeatureGenerics.Scripts.FeatureSc
 
         // Region and calibrated setpoint are read but never written here; WriteGeneralDataBanks
         // writes only mode, IR channel, correction factor and occupancy override.
-        QueueAction(() => WriteGeneralDataBanks(generalData, node), FeatureSet.ActiLumeGarraNixeneral.Values, ReadWriteStatus.FAILED_WRITING, node);
+        QueueAction(() => WriteGeneralDataBanks(generalData, node), FeatureSet.ActiLumeGarraNixeneral.Values, ReadWriteStatus.Write, node);
     }
 
     /// <summary>
@@ -155,7 +155,7 @@ internal class ActiLumeGarraNixeneralFeature : FeatureGenerics.Scripts.FeatureSc
         // called again.
         FeatureData[FeatureSet.ActiLumeGarraNixeneral.BurnIn].Clear();
 
-        QueueAction(() => WriteBurnInCommand(burnIn, node), FeatureSet.ActiLumeGarraNixeneral.BurnIn, ReadWriteStatus.FAILED_WRITING, node);
+        QueueAction(() => WriteBurnInCommand(burnIn, node), FeatureSet.ActiLumeGarraNixeneral.BurnIn, ReadWriteStatus.Write, node);
     }
 
     protected void AppendGeneralDataRow(ActiLumeGarraNixeneralData actiLumeGarraNixeneralData)

@@ -173,10 +173,10 @@ internal class ActiLumeGarraNixeneralFileHandler : FeatureDataHandlerBase, IFile
         // Burn-in permission is derived rather than stored: with an empty AvailableModes list it
         // is false, with 3 modes it is true.
         data.WriteIsBurnInAllowed = PelrizoModel.AvailableModes.Count > 0;
-        data.WriteSetpointCorrectionValue = PelrizoModel.SetpointCorrectionFactor.Value;
-        data.WriteIrChannel = PelrizoModel.IrChannel.Value;
-        data.WriteMode = PelrizoModel.Mode.Value;
-        data.WriteOccupancyOverride = PelrizoModel.OccupancyModeOverride.Value;
+        data.SetpointCorrectionFactor = PelrizoModel.SetpointCorrectionFactor.Value;
+        data.IrChannel = PelrizoModel.IrChannel.Value;
+        data.Mode = PelrizoModel.Mode.Value;
+        data.OccupancyModeOverride = PelrizoModel.OccupancyModeOverride.Value;
 
         return data;
     }

@@ -316,14 +316,14 @@ internal class ActiLumeWiredModeDataHandler : FeatureGenerics.DataHandler.Featur
 	{
 		var generalData = new FeatureActiLume.Scripts.ActiLumeWiredModeGeneralData();
 
-		generalData.HoldTimer = Model.HoldTimer.Value;
+		generalData.HoldTime = Model.HoldTimer.Value;
 		// With the infinite flag set, 255 is sent in place of the timer value. The stored
 		// ProlongTimer is ignored, so writing and then reading back gives the flag again and not a
 		// duration of 255.
-		generalData.ProlongTimer = (this.Model.ProlongTimeInfinite.Value ? PROLONG_TIME_INFINITE_VALUE : Model.ProlongTimer.Value);
-		generalData.SmartTimer = Model.SmartTimer.Value;
+		generalData.ProlongTime = (this.Model.ProlongTimeInfinite.Value ? PROLONG_TIME_INFINITE_VALUE : Model.ProlongTimer.Value);
+		generalData.SmartTime = Model.SmartTimer.Value;
 		generalData.LightStatusOnPowerUp = Model.LightStatus.Value;
-		generalData.BackgroundLevel = Model.BackgroundLevel.Value;
+		generalData.BackGroundLevel = Model.BackgroundLevel.Value;
 		generalData.DwellTime = Model.DwellTime.Value;
 		generalData.CalibratedSetpoint = Model.CalibratedSetpoint.Value;
 		generalData.DaylightRegulationCutoff = Model.DaylightRegulationCutoff.Value;
@@ -331,8 +331,8 @@ internal class ActiLumeWiredModeDataHandler : FeatureGenerics.DataHandler.Featur
 		// defaults of ActiLumeWiredModeGeneralData.
 		if (Model.FullFunctionality)
 		{
-			generalData.GraceTimer = Model.GraceTimer.Value;
-			generalData.GraceFading = Model.GraceFading.Value;
+			generalData.GraceTime = Model.GraceTimer.Value;
+			generalData.GraceFadingToOff = Model.GraceFading.Value;
 			generalData.RetentionTime = Model.RetentionTime.Value;
 		}
 
@@ -438,12 +438,12 @@ internal class ActiLumeWiredModeDataHandler : FeatureGenerics.DataHandler.Featur
         {
             var groupItem = new Scripts.ActiLumeWiredModeGroupData();
 
-			groupItem.OccupancyMode = groupParameters.OccupancyMode.Value;
-			groupItem.DaylightOverride = groupParameters.DaylightOverride.Value;
-			groupItem.DaylightSwitching = groupParameters.DaylightSwitching.Value;
-			groupItem.DaylightRegulation = groupParameters.DaylightRegulation.Value;
-			groupItem.DaylightOffset = groupParameters.DaylightOffset.Value;
-			groupItem.SwitchOnLevel = groupParameters.SwitchOnLevel.Value;
+			groupItem.GroupOccupancyMode = groupParameters.OccupancyMode.Value;
+			groupItem.GroupDaylightOverride = groupParameters.DaylightOverride.Value;
+			groupItem.GroupDaylightSwitching = groupParameters.DaylightSwitching.Value;
+			groupItem.GroupDaylightRegulation = groupParameters.DaylightRegulation.Value;
+			groupItem.GroupDaylightOffset = groupParameters.DaylightOffset.Value;
+			groupItem.GroupLocalOccupancySwitchOnLevel = groupParameters.SwitchOnLevel.Value;
 
             groupData.Add(groupItem);
         }

@@ -232,7 +232,7 @@ internal class ActiLumeWiredModeFeature : FeatureScript
                 Strings.ActiLumeWiredModeFeatureScript_Write_ProlongTime,
                 Strings.ActiLumeWiredModeFeatureScript_Write_0__2_can_be_used__255_used_to_select_default_value));
         }
-        const string featureName = Utility.FeatureSet.ActiLumeWiredMode.GeneralValues;
+        string featureName = Utility.FeatureSet.ActiLumeWiredMode.GeneralValues;
         FeatureData[featureName].Clear();
         var actions = new List<Action>
         {
@@ -293,7 +293,7 @@ internal class ActiLumeWiredModeFeature : FeatureScript
             throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,
                 Strings.ActiLumeWiredModeFeatureScript_Write_Groupbasedlinkingdata_element_, Strings.ActiLumeWiredModeFeatureScript_Write_0_15));
         }
-        const string featureName = Utility.FeatureSet.ActiLumeWiredMode.GroupBasedLinking;
+        string featureName = Utility.FeatureSet.ActiLumeWiredMode.GroupBasedLinking;
         FeatureData[featureName].Clear();
         var actions = new List<Action>
         {
@@ -316,7 +316,7 @@ internal class ActiLumeWiredModeFeature : FeatureScript
         {
             throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, Strings.ActiLumeWiredModeFeatureScript_Write_Mode_based_linking_data_element_, Strings.ActiLumeWiredModeFeatureScript_Write_0_15));
         }
-        const string featureName = Utility.FeatureSet.ActiLumeWiredMode.ModeBasedLinking;
+        string featureName = Utility.FeatureSet.ActiLumeWiredMode.ModeBasedLinking;
         FeatureData[featureName].Clear();
         var actions = new List<Action>
         {
@@ -328,7 +328,7 @@ internal class ActiLumeWiredModeFeature : FeatureScript
 
     internal void QueueModeSettingsEntry(int modeNumber, NetworkNode node)
     {
-        const string featureName = Utility.FeatureSet.ActiLumeWiredMode.GeneralValues;
+        string featureName = Utility.FeatureSet.ActiLumeWiredMode.GeneralValues;
         var parameters = new byte[2];
         // Convert.ToByte throws OverflowException if modeNumber is outside 0 to 255.
         parameters[0] = Convert.ToByte(modeNumber);
@@ -337,40 +337,40 @@ internal class ActiLumeWiredModeFeature : FeatureScript
         parameters[1] = 2;
         QueueAction(
             () => WriteCommandEntry(CONTROLS_COMMAND_ENTRY_MB, APPLICATION_MODE_SETTINGS_CMD, parameters, node, true),
-            featureName, ReadWriteStatus.Execute, node);
+            featureName, ReadWriteStatus.Reset, node);
     }
 
     internal void QueueChannelSettingsEntry(int modeNumber, NetworkNode node)
     {
-        const string featureName = Utility.FeatureSet.ActiLumeWiredMode.GroupValues;
+        string featureName = Utility.FeatureSet.ActiLumeWiredMode.GroupValues;
         var parameters = new byte[2];
         parameters[0] = Convert.ToByte(modeNumber);
         parameters[1] = 2;
         QueueAction(
             () => WriteCommandEntry(CONTROLS_COMMAND_ENTRY_MB, APPLICATION_MODE_CHANNEL_SETTINGS_CMD, parameters, node, true),
-            featureName, ReadWriteStatus.Execute, node);
+            featureName, ReadWriteStatus.Reset, node);
     }
 
     internal void QueueModeLinkingEntry(int modeNumber, NetworkNode node)
     {
-        const string featureName = Utility.FeatureSet.ActiLumeWiredMode.ModeBasedLinking;
+        string featureName = Utility.FeatureSet.ActiLumeWiredMode.ModeBasedLinking;
         var parameters = new byte[2];
         parameters[0] = Convert.ToByte(modeNumber);
         parameters[1] = 2;
         QueueAction(
             () => WriteCommandEntry(CONTROLS_COMMAND_ENTRY_MB, APPLICATION_MODE_MODEBASED_LINKING_CMD, parameters, node, true),
-            featureName, ReadWriteStatus.Execute, node);
+            featureName, ReadWriteStatus.Reset, node);
     }
 
     internal void QueueGroupLinkingEntry(int modeNumber, NetworkNode node)
     {
-        const string featureName = Utility.FeatureSet.ActiLumeWiredMode.GroupBasedLinking;
+        string featureName = Utility.FeatureSet.ActiLumeWiredMode.GroupBasedLinking;
         var parameters = new byte[2];
         parameters[0] = Convert.ToByte(modeNumber);
         parameters[1] = 2;
         QueueAction(
             () => WriteCommandEntry(CONTROLS_COMMAND_ENTRY_MB, APPLICATION_MODE_GROUPBASED_LINKING_CMD, parameters, node, true),
-            featureName, ReadWriteStatus.Execute, node);
+            featureName, ReadWriteStatus.Reset, node);
     }
 
     /// <summary>

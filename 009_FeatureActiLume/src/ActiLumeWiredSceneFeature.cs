@@ -76,7 +76,7 @@ class ActiLumeWiredSceneFeature : FeatureScript
             actions.Add(() => WriteChannelSettings(channel1, sceneNumber, node));
             actions.Add(() => ReadGroupsCount(node));
         }
-        QueueActions(actions, tableName, CommLayerInterface.ReadWriteStatus.ReadingMemoryBank, node);
+        QueueActions(actions, tableName, CommLayerInterface.ReadWriteStatus.Read, node);
 	}
 
 	internal void QueueSceneDataWrites(List<ActiLumeWiredSceneData> sceneData, int sceneNumber, NetworkNode node)
@@ -115,7 +115,7 @@ class ActiLumeWiredSceneFeature : FeatureScript
             // Each channel is first selected with mode 0, then written with mode 1.
             actions.Add(() => WriteChannelSettings(thisSceneData, channel1, sceneNumber, node));
         }
-        QueueActions(actions, tableName, CommLayerInterface.ReadWriteStatus.WritingMemoryBank, node);
+        QueueActions(actions, tableName, CommLayerInterface.ReadWriteStatus.Write, node);
     }
 
     internal void QueueSceneRecall(int sceneNumber, NetworkNode node)
@@ -125,7 +125,7 @@ class ActiLumeWiredSceneFeature : FeatureScript
         byte[] parameters = { (byte)sceneNumber, 2 };
         string tableName = FeatureSet.ActiLumeWiredScene.Values;
 
-        QueueAction(() => WriteCommandEntry(MemoryBank.CommandEntry, PRESET_CHANNEL_SETTINGS_CMD, parameters, node, true), tableName, CommLayerInterface.ReadWriteStatus.WritingCommandEntry, node);
+        QueueAction(() => WriteCommandEntry(MemoryBank.CommandEntry, PRESET_CHANNEL_SETTINGS_CMD, parameters, node, true), tableName, CommLayerInterface.ReadWriteStatus.Reset, node);
     }
 
     #endregion Feature API functions

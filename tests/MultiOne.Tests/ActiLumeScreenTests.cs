@@ -9,6 +9,7 @@ using FeatureActiLume.ViewModel;
 using LordeMex;
 using LordeMex.Features;
 using PrivilegesWrapper;
+using Utility;
 using Xunit;
 
 namespace MultiOne.Tests
@@ -88,17 +89,19 @@ namespace MultiOne.Tests
 		[Fact]
 		public void ActiLumeWiredSceneViewShowsItsGroupsInZentevikActiLumeWiredSceneControlAndWritesEditsBack()
 		{
-			var viewModel = new ActiLumeWiredSceneViewModel("ActiLumeWiredScene", "ActiLume wired scene", 1, true);
-			var groups = viewModel.GroupData.Parameters.ToList();
-			groups[0].DimBehavior.Value = 4;
-			groups[0].DimLevel.Value = 12;
+			var infos = FeatureActiLumeGarraNixWiredTests.ActiLumeInfos("BuildFeaturesForActiLumeWiredGroup", FeatureSet.ActiLumeWiredScene, true,
+				new FeatureSettings(FeatureSet.ActiLumeWiredScene.FeatureId, 1, 1));
 
 			// Not shown: under Mono a shown ZentevikComboBox of this screen keeps repainting, and
 			// DoEvents does not return.
-			LordeMexControlTests.ShowInForm(() => View("ActiLumeWiredSceneView", viewModel, new PrivilegesAdapter()), view =>
+			FeatureScreenTests.ShowScreen<ZentevikActiLumeWiredSceneControl>(FeatureSet.ActiLumeWiredScene, infos, model =>
 			{
-				var control = Field<ZentevikActiLumeWiredSceneControl>(view, "_control");
-				Assert.Same(view, control.Parent);
+				var groups = ((ActiLumeWiredSceneViewModel)model).GroupData.Parameters;
+				groups[0].DimBehavior.Value = 4;
+				groups[0].DimLevel.Value = 12;
+			}, (model, control) =>
+			{
+				var groups = ((ActiLumeWiredSceneViewModel)model).GroupData.Parameters;
 				Assert.Equal(4, control.Group1DimBehavior);
 				Assert.Equal("12", Field<ZentevikTextBox>(control, "tbGroup1DimLevel").Text);
 				Assert.False(control.ConfiguringAllowed);
@@ -140,16 +143,20 @@ namespace MultiOne.Tests
 		[Fact]
 		public void ActiLumeWiredModeViewShowsItsViewModelInZentevikActiLumeWiredModeControlAndWritesEditsBack()
 		{
-			var viewModel = new ActiLumeWiredModeViewModel("ActiLumeWiredMode", "ActiLume wired mode", 2, 3, true);
-			viewModel.HoldTimer.Value = 7;
-			var groups = viewModel.GroupData.Parameters.ToList();
-			groups[0].OccupancyMode.Value = 4;
-			groups[1].DaylightRegulation.Value = true;
+			var infos = FeatureActiLumeGarraNixWiredTests.ActiLumeInfos("BuildFeaturesForActiLumeWiredGroup", FeatureSet.ActiLumeWiredMode, true,
+				new FeatureSettings(FeatureSet.ActiLumeWiredMode.FeatureId, 1, 2));
 
-			LordeMexControlTests.ShowInForm(() => View("ActiLumeWiredModeView", viewModel, new List<string> { "1", "2", "3" }, new PrivilegesAdapter()), view =>
+			FeatureScreenTests.ShowScreen<ZentevikActiLumeWiredModeControl>(FeatureSet.ActiLumeWiredMode, infos, model =>
 			{
-				var control = Field<ZentevikActiLumeWiredModeControl>(view, "_control");
-				Assert.Same(view, control.Parent);
+				var wiredMode = (ActiLumeWiredModeViewModel)model;
+				wiredMode.HoldTimer.Value = 7;
+				wiredMode.GroupData.Parameters[0].OccupancyMode.Value = 4;
+				wiredMode.GroupData.Parameters[1].DaylightRegulation.Value = true;
+			}, (model, control) =>
+			{
+				var wiredMode = (ActiLumeWiredModeViewModel)model;
+				var groups = wiredMode.GroupData.Parameters;
+				Assert.Equal(2, wiredMode.Mode);
 				Assert.Equal("7", Field<ZentevikTextBox>(control, "tbHoldTime").Text);
 				Assert.Equal("General_OccupancyAuto", Field<ZentevikComboBox>(control, "cboGroup1OccupancyMode").Text);
 				Assert.True(control.Group2DaylightRegulation);
@@ -160,8 +167,41 @@ namespace MultiOne.Tests
 
 				Assert.Equal(2, groups[1].OccupancyMode.Value);
 				Assert.True(groups[2].DaylightSwitching.Value);
-				Assert.Equal(7, viewModel.HoldTimer.Value);
-			}, false);
+				Assert.Equal(7, wiredMode.HoldTimer.Value);
+			}, false, new List<string> { "2" });
+		}
+
+		/// <summary>
+		/// The GarraNix general view holds a table of LordeMex widgets, one row per setting (region,
+		/// mode, setpoint, IR channel, burn-in, setpoint correction, occupancy override).
+		/// </summary>
+		[Fact]
+		public void ActiLumeGarraNixeneralViewShowsItsViewModelInItsWidgetsAndWritesEditsBack()
+		{
+			var infos = FeatureActiLumeGarraNixWiredTests.ActiLumeInfos("BuildFeaturesForActiLumeGarraNixroup", FeatureSet.ActiLumeGarraNixeneral, true,
+				new FeatureSettings(FeatureSet.ActiLumeGarraNixeneral.FeatureId, 1), new FeatureSettings(FeatureSet.ActiLumeWirelessMode.FeatureId, 1, 1),
+				new FeatureSettings(FeatureSet.ActiLumeWirelessMode.FeatureId, 1, 3));
+
+			FeatureScreenTests.ShowScreen<TableLayoutPanel>(FeatureSet.ActiLumeGarraNixeneral, infos, model =>
+			{
+				((ActiLumeGarraNixeneralViewModel)model).Mode.Value = 3;
+				((ActiLumeGarraNixeneralViewModel)model).BurnIn.Value = true;
+			}, (model, table) =>
+			{
+				var garraNix = (ActiLumeGarraNixeneralViewModel)model;
+				Assert.Equal(new[] { 1, 3 }, garraNix.AvailableModes);
+				var mode = (ZentevikNumericUpDown)table.GetControlFromPosition(1, 1);
+				var burnIn = (ZentevikCheckBox)table.GetControlFromPosition(1, 4);
+				Assert.Equal(3m, mode.Value);
+				Assert.True(burnIn.Checked);
+				Assert.False(mode.Enabled);
+
+				mode.Value = 1;
+				burnIn.Checked = false;
+
+				Assert.Equal(1, garraNix.Mode.Value);
+				Assert.False(garraNix.BurnIn.Value);
+			});
 		}
 
 		[Fact]

@@ -70,11 +70,14 @@ namespace MultiOne.Tests
 			ShowScreen(feature, BuildFeatureInfos(feature, version), prepare, check, shown);
 		}
 
-		internal static void ShowScreen<TControl>(IFeatures feature, List<IFeatureInfo> infos, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check, bool shown = true) where TControl : Control
+		/// <param name="actiLumeModes">The wired ActiLume modes the features form gives a wired mode's page.</param>
+		internal static void ShowScreen<TControl>(IFeatures feature, List<IFeatureInfo> infos, Action<FeatureViewModel> prepare, Action<FeatureViewModel, TControl> check, bool shown = true, List<string> actiLumeModes = null) where TControl : Control
 		{
 			FeatureViewModel model = infos.Single().ViewModel;
 			prepare(model);
-			var page = new MultiOneFeatureInfo(feature.FeatureId, MasterFeatureHandlerFactory.CreateMasterFeatureHandler(infos, infos));
+			var handler = MasterFeatureHandlerFactory.CreateMasterFeatureHandler(infos, infos);
+			var page = actiLumeModes == null ? new MultiOneFeatureInfo(feature.FeatureId, handler)
+				: new MultiOneFeatureInfo(feature.FeatureId, actiLumeModes, handler, DockStyle.Top, feature.ShortName, feature.LongName);
 			Func<Control> create = () =>
 			{
 				typeof(MultiOneFeatureInfo).GetMethod("CreateFeaturePage", Members).Invoke(page, null);

@@ -17,6 +17,7 @@ namespace FeatureActiLume
         internal static string ActiLumeWiredModeFeatureScript_Write_CalibratedSetpoint => "ActiLumeWiredModeFeatureScript_Write_CalibratedSetpoint";
         internal static string ActiLumeWiredModeFeatureScript_Write_DwellTime => "ActiLumeWiredModeFeatureScript_Write_DwellTime";
         internal static string ActiLumeWiredModeFeatureScript_Write_GraceTime => "ActiLumeWiredModeFeatureScript_Write_GraceTime";
+        internal static string ActiLumeWiredModeFeatureScript_Write_Groupbasedlinkingdata_cannot_be_null => "ActiLumeWiredModeFeatureScript_Write_Groupbasedlinkingdata_cannot_be_null";
         internal static string ActiLumeWiredModeFeatureScript_Write_Groupbasedlinkingdata_element_ => "ActiLumeWiredModeFeatureScript_Write_Groupbasedlinkingdata_element_";
         internal static string ActiLumeWiredModeFeatureScript_Write_Groupbasedlinkingdata_invalid_element_count => "ActiLumeWiredModeFeatureScript_Write_Groupbasedlinkingdata_invalid_element_count";
         internal static string ActiLumeWiredModeFeatureScript_Write_HoldTime => "ActiLumeWiredModeFeatureScript_Write_HoldTime";
