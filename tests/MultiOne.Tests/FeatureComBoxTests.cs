@@ -1,9 +1,14 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
 using CommLayer;
 using FeatureComBox;
+using FeatureGenerics.FileHandler;
 using FeatureGenerics.ViewModel;
+using FeaturesHandler;
+using FeaturesHandler.FileHandler;
 using Utility;
 using Xunit;
 
@@ -11,8 +16,8 @@ namespace MultiOne.Tests
 {
 	/// <summary>
 	/// The ComBox part: its read-only plug-in reads the device info texts from bank 0x5300 of the DALI
-	/// stand-in (it writes nothing). The writable ComBox plug-in and scripts are left out of the build,
-	/// so only its view model's switching check is tested.
+	/// stand-in (it writes nothing). The writable ComBox plug-in has no script (no file gives its bank
+	/// and offsets): its values go to and from project files.
 	/// </summary>
 	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureComBoxTests
@@ -26,6 +31,34 @@ namespace MultiOne.Tests
 			byte[] bank = new byte[] { 0x93, 0x00, 0xFF, 0x00 }.Concat(Encoding.ASCII.GetBytes(Text)).ToArray();
 			return "{ \"shortAddress\": 27, \"randomAddress\": \"0x27A0B0\", \"memoryBanks\": { \"83\": \""
 				+ string.Join(" ", bank.Select(b => b.ToString("X2"))) + "\" } }";
+		}
+
+		/// <summary>
+		/// The feature's data, as the file handler of the info the factory built gives it, saved to a
+		/// project file, opened again and loaded back through that handler.
+		/// </summary>
+		internal static FeatureViewModel SavedAndLoaded(IFeatureInfo info)
+		{
+			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+			try
+			{
+				FeatureFileHandler.SaveFeatureFile(path, new SaveData { Features = { info.FileHandler.GetFeatureData(true) } });
+				return info.FileHandler.SetFeatureData(FeatureFileHandler.OpenFeatureFile(path).Features.Single(), true, true);
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
+		[Fact]
+		public void ComBoxValuesSavedToAProjectFileLoadBack()
+		{
+			IFeatureInfo info = FeatureScreenTests.BuildFeatureInfos(FeatureSet.ComBox, 1).Single();
+			((ComBoxViewModel)info.ViewModel).LampLifeTime.Value = 40000;
+			info.ViewModel.Validate();
+
+			Assert.Equal(40000, ((ComBoxViewModelData)SavedAndLoaded(info)).LampLifeTime.Value);
 		}
 
 		[Fact]

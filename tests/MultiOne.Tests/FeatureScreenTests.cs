@@ -141,10 +141,7 @@ namespace MultiOne.Tests
 		[Fact]
 		public void ComBoxScreenShowsItsLampLifeTimeAndWritesAChangedLampLifeTimeBack()
 		{
-			// No plug-in builds the ComBox feature, so its info holds the view model alone.
-			var info = new ViewModelInfo { Feature = FeatureSet.ComBox, ViewModel = new ComBoxViewModel(FeatureSet.ComBox.FeatureId, FeatureSet.ComBox.ShortName) };
-			info.FeatureSettings = new FeatureSettings(FeatureSet.ComBox.FeatureId, info.ViewModel.FeatureVersion);
-			ShowScreen<ZentevikComBoxControl>(FeatureSet.ComBox, new List<IFeatureInfo> { info }, model => ((ComBoxViewModel)model).LampLifeTime.Value = 3, (model, control) =>
+			ShowScreen<ZentevikComBoxControl>(FeatureSet.ComBox, 1, model => ((ComBoxViewModel)model).LampLifeTime.Value = 3, (model, control) =>
 			{
 				var lampLifeTime = Widget<ZentevikSlider>(control, "slrLampLifeTime");
 				Assert.Equal(3, lampLifeTime.Value);
