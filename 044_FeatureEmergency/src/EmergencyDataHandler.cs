@@ -7,7 +7,7 @@ using FeatureGenerics.DataHandler;
 using FeatureGenerics.ViewModel;
 using Utility;
 using System.Data;
-using FeatureGenerics.ScriptData;
+using FeatureScriptBase = FeatureGenerics.Interfaces.IFeatureScript;
 #region FeatureEmergencyDataHandler
 /// <summary>
 /// Moves emergency settings between saved feature data, the view model and the device script.
@@ -40,6 +40,40 @@ class EmergencyDataHandler
     public bool IsDataValidForSaving()
     {
         return base.Model.IsValid;
+    }
+
+    /// <summary>
+    /// Writes the four items SetFeatureData reads, each a one-row table whose table and column
+    /// are named after the item. An invalid model returns the header with no items after raising
+    /// an error; allowSaving false returns it without one.
+    /// </summary>
+    public FeatureData GetFeatureData(bool allowSaving)
+    {
+        FeatureData featureData = new FeatureData(FeatureId, base.Model.FeatureIdExtension, base.Model.FeatureVersion);
+
+        if (!base.Model.IsValid)
+        {
+            InvokeErrorMessage(string.Format(FeatureGenericStrings.DataHandler_Error_FeatureDataIsInvalid, FeatureId), null);
+            return featureData;
+        }
+
+        if (allowSaving)
+        {
+            AddItem(featureData, FeatureSet.Emergency.EmergencyLevel, typeof(int), Model.EmergencyLevel.Value);
+            AddItem(featureData, FeatureSet.Emergency.EmergencyEnabled, typeof(bool), Model.FeatureEnabled);
+            AddItem(featureData, FeatureSet.Emergency.EmergencyDimmingEnabled, typeof(bool), Model.DimmingEnabled.Value);
+            AddItem(featureData, FeatureSet.Emergency.EmergencyLevelInArcPower, typeof(bool), Model.LevelInArcPower);
+        }
+
+        return featureData;
+    }
+
+    private static void AddItem(FeatureData featureData, string itemName, System.Type type, object value)
+    {
+        DataTable table = new DataTable(itemName);
+        table.Columns.Add(itemName, type);
+        table.Rows.Add(value);
+        featureData.ItemData.Add(itemName, new FeatureItemData { ItemName = itemName, FeatureData = table });
     }
     
     public FeatureViewModel SetFeatureData(FeatureData data, bool allowLoadingEnabled, bool allowLoadingConfiguration)

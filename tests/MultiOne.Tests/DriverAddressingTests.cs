@@ -1,11 +1,35 @@
 using System;
+using System.Collections.Generic;
+using FeatureDriverAddressing;
+using FeaturesHandler;
+using LordeMex.Features;
+using Utility;
 using Xunit;
 
 namespace MultiOne.Tests
 {
-	/// <summary>The address assignment rules of 038's driver addressing script, checked before anything is queued.</summary>
+	/// <summary>
+	/// 038's driver addressing plug-in (built as FeatureDriverAddressing), and the address assignment rules
+	/// of its scripts, checked before anything is queued. The scripts' bank and offsets stand in an
+	/// undecoded table (ConstantTable.me: each entry stands as its own number), so the values go to and
+	/// from project files.
+	/// </summary>
+	[Collection(nameof(Screens))]
 	public class DriverAddressingTests
 	{
+		[Fact]
+		public void DriverAddressingScreenShowsItsDmxAddressAndTheAddressRoundTripsAProjectFile()
+		{
+			List<IFeatureInfo> infos = FeatureScreenTests.BuildFeatureInfos(FeatureSet.DriverAddressing, 1);
+			FeatureScreenTests.ShowScreen<ZentevikDriverAddressingControl>(FeatureSet.DriverAddressing, infos, model =>
+			{
+				((DriverAddressingViewModel)model).DmxAddress.Value = 100;
+				model.Validate();
+			}, (model, control) => Assert.Equal(100, control.DmxAddress));
+
+			Assert.Equal(100, ((DriverAddressingViewModelData)FeatureComBoxTests.SavedAndLoaded(infos[0])).DmxAddress.Value);
+		}
+
 		[Theory]
 		[InlineData(-1)]
 		[InlineData(1024)]

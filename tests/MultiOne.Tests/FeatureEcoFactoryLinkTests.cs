@@ -1,22 +1,42 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using FeatureEcoFactoryLink;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.ViewModel;
+using FeaturesHandler;
+using LordeMex.Features;
 using Utility;
 using Xunit;
 
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The EcoFactoryLink part's file path and validation rule, through its own data handler (internal,
-	/// made by reflection): it has no plug-in class and its Read/WriteConfiguration send nothing, and
-	/// its allowed character range comes from an undecoded table (FlagReader.lg: each entry stands as
-	/// its own number), so only empty names pass the character check and are used here.
+	/// The EcoFactoryLink plug-in, and the part's file path and validation rule through its own data
+	/// handler (internal, made by reflection): it has no script and its Read/WriteConfiguration send
+	/// nothing, and its allowed character range comes from an undecoded table (FlagReader.lg: each entry
+	/// stands as its own number), so only empty names pass the character check and are used here. Its
+	/// screen is built but not shown: once shown, Mono keeps painting its combo box for good.
 	/// </summary>
+	[Collection(nameof(Screens))]
 	public class FeatureEcoFactoryLinkTests
 	{
+		[Fact]
+		public void FactoryLinkScreenShowsItsLuminairesAndTheSelectionRoundTripsAProjectFile()
+		{
+			List<IFeatureInfo> infos = FeatureScreenTests.BuildFeatureInfos(FeatureSet.EcoFactoryLink, 1);
+			FeatureScreenTests.ShowScreen<ZentevikFactoryLinkControl>(FeatureSet.EcoFactoryLink, infos, model =>
+			{
+				((FactoryLinkViewModel)model).Luminaires.Add(Tuple.Create(string.Empty, string.Empty));
+				model.Validate();
+			}, (model, control) => Assert.Equal(new[] { " " }, control.Luminaires), shown: false);
+
+			var loaded = (FactoryLinkViewModelData)FeatureComBoxTests.SavedAndLoaded(infos[0]);
+			Assert.True(loaded.IsValid);
+			Assert.Equal(string.Empty, loaded.Luminaire.Value);
+		}
+
 		private static FeatureData File(string luminaire, string version)
 		{
 			var data = new FeatureData(FeatureSet.EcoFactoryLink.FeatureId, null, 1);
