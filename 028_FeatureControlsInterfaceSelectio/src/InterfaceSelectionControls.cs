@@ -41,6 +41,11 @@ internal class InterfaceSelectionControls : InterfaceSelectionFeature
             FeatureControlsInterfaceSelection.Interfaces.DynaDim,
         };
 
+    internal InterfaceSelectionControls(CommLayer.ICommunicationManager commManager)
+        : base(commManager)
+    {
+    }
+
     /*
       * for reading the values of a node
       * */
@@ -104,7 +109,7 @@ internal class InterfaceSelectionControls : InterfaceSelectionFeature
             ProcessValueIdMessages(availableInterfaces, node);
         };
 
-        QueueAction(readAction, Utility.FeatureSet.ControlsInterfaceSelection.SelectedInterface, CommLayerInterface.ReadWriteStatus.ReadError, node);
+        QueueAction(readAction, Utility.FeatureSet.ControlsInterfaceSelection.SelectedInterface, CommLayerInterface.ReadWriteStatus.Read, node);
     }
 
     internal void QueueSelectionChange(FeatureControlsInterfaceSelection.Interfaces selectedInterface, List<FeatureControlsInterfaceSelection.Interfaces> availableInterfaces, List<FeatureControlsInterfaceSelection.Interfaces> overrideInterfaces, NetworkLayout.NetworkNode node)
@@ -130,7 +135,7 @@ internal class InterfaceSelectionControls : InterfaceSelectionFeature
             ApplyInterfaceOverrides(selectedInterface, availableInterfaces, overrideInterfaces, node);
         });
 
-        QueueActions(actionCollection, Utility.FeatureSet.ControlsInterfaceSelection.SelectedInterface, CommLayerInterface.ReadWriteStatus.WriteError, node);
+        QueueActions(actionCollection, Utility.FeatureSet.ControlsInterfaceSelection.SelectedInterface, CommLayerInterface.ReadWriteStatus.Write, node);
     }
 
     protected virtual void ProcessValueIdMessages(List<FeatureControlsInterfaceSelection.Interfaces> availableInterfaces, NetworkLayout.NetworkNode node)
@@ -231,7 +236,7 @@ internal class InterfaceSelectionControls : InterfaceSelectionFeature
         }
     }
 
-    protected override void ProcessMessageResponse(CommLayerInterface.CommunicationMessage message)
+    protected virtual void ProcessMessageResponse(CommLayerInterface.CommunicationMessage message)
     {
         // The DC field of the reply identifies the bank. Replies from other banks, and the DynaDim
         // general byte, which has its own callback, fall to default and are ignored.
@@ -434,7 +439,7 @@ internal class InterfaceSelectionControls : InterfaceSelectionFeature
                     ModifyDynaDimOverride(node, enabled);
                 });
 
-                QueueActionsToExistingSubQueue(actions, Utility.FeatureSet.ControlsInterfaceSelection.SelectedInterface, CommLayerInterface.ReadWriteStatus.WriteError, node);
+                QueueActionsToExistingSubQueue(actions, Utility.FeatureSet.ControlsInterfaceSelection.SelectedInterface, CommLayerInterface.ReadWriteStatus.Write, node);
 
                 break;
             case FeatureControlsInterfaceSelection.Interfaces.CodedMains:

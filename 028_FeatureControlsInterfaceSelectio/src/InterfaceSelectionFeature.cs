@@ -23,6 +23,11 @@ internal class InterfaceSelectionFeature : InterfaceSelectionFeatureBase
 
  protected FeatureControlsInterfaceSelection.Interfaces[] SupportedInterfaces { get; set; }
 
+ internal InterfaceSelectionFeature(CommLayer.ICommunicationManager commManager)
+  : base(commManager)
+ {
+ }
+
 
  public override List<ushort> UsedMemoryBanks()
  {

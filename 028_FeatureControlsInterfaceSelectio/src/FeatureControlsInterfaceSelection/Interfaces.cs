@@ -21,6 +21,24 @@ namespace FeatureControlsInterfaceSelection
         LumiStep,
         BACnetMSTP,
         SDIDmxRdmMIB16,
-        Automatic
+        Automatic,
+
+        // The names InterfaceSelectionControls gives the interfaces above (LineSwitch's bank 0x6405 is
+        // LineSwitchScript's); ZTV (0-10 V) is taken as the 1-10 V interface.
+        LinearSwitch = LineSwitch,
+        AmplitudeDimming = AmpDim,
+        LuminanceStep = LumiStep,
+        DynaDim = Dynadimmer,
+        ZTV = MinDimLevelOneToTenVolt,
+
+        // The states and interfaces InterfaceSelectionFeature and InterfaceSelectionFeature2 report.
+        Pmbus,
+        Dynadimmerpmbus,
+        None,
+        AuxDI0,
+        AuxDI1,
+        AuxDI2,
+        Multiple,
+        Disabled
     }
 }
