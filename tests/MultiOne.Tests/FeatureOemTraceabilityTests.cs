@@ -1,17 +1,29 @@
 using FeatureGenerics.ViewModel;
 using FeatureOemTraceability;
+using LordeMex.Features;
 using Utility;
 using Xunit;
 
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The OEM traceability part's identification number rule only (GeneralFieldsValidator, through the view model's
-	/// Validate): the part has no plug-in class, and its scripts take the bank number and bank index from the
-	/// undecoded CodeSource table (each entry stands as its own number), so they cannot reach a real bank.
+	/// The OEM traceability part through its plug-in as FeaturePluginLoader loads it: its scripts take the bank
+	/// number and bank index from the undecoded CodeSource table (each entry stands as its own number), so they
+	/// cannot reach a real bank. Nor can its values go to a project file: the text limits and the GTIN length come
+	/// from undecoded tables too, so no model is valid and the data handler saves none. The screen is built but not
+	/// shown: once shown, Mono's layout of it does not end. Also its identification number rule
+	/// (GeneralFieldsValidator, through the view model's Validate).
 	/// </summary>
+	[Collection(nameof(Screens))]
 	public class FeatureOemTraceabilityTests
 	{
+		[Fact]
+		public void TheScreenShowsTheGtinOfTheModelThePluginBuilt()
+		{
+			FeatureScreenTests.ShowScreen<ZentevikOemTraceabilityControl>(FeatureSet.OemTraceability, 1, model => ((OemTraceabilityViewModel)model).Gtin.Value = "8712345678906",
+				(model, control) => Assert.Equal("8712345678906", control.Gtin), shown: false);
+		}
+
 		[Fact]
 		public void ATypedIdentificationNumberMustBeANumberAndLosesItsLeadingZeros()
 		{
