@@ -1,21 +1,41 @@
+using System.Collections.Generic;
 using System.Linq;
 using FeatureClo;
 using FeatureCloDualChannel;
+using FeatureGenerics.DataHandler;
+using FeaturesHandler;
+using LordeMex.Features;
 using Utility;
 using Xunit;
 
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The CLO dual channel part's schedule correction only (ScheduleValidator.NormalizeSchedules, through the view
-	/// model's ValidateAndCorrect): the part has no plug-in class, and its scripts take every bank, offset and length
-	/// from the undecoded ConstantLookup table (each entry stands as its own number), so they cannot reach a real bank.
+	/// The CLO dual channel part through its plug-in as FeaturePluginLoader loads it, and its schedule correction
+	/// (ScheduleValidator.NormalizeSchedules, through the view model's ValidateAndCorrect): its scripts take every
+	/// bank, offset and length from the undecoded ConstantLookup table (each entry stands as its own number), so they
+	/// cannot reach a real bank; its values go to and from the project file.
 	/// Its ordering check (CheckLocalScenes) is not reachable either: it runs only on a valid channel, and a CLOScene
 	/// is never valid here (CLOScene.IsValid starts from FeatureClo's undecoded ConfigurationValues.mx(0), which stands
 	/// as 0). The scenes are built with their own step (1), hours and level limits.
 	/// </summary>
+	[Collection(nameof(Screens))]
 	public class FeatureCloDualChannelTests
 	{
+		[Fact]
+		public void TheScreenShowsTheModelThePluginBuiltEnabledAndTheEnabledFlagSavedLoadsBack()
+		{
+			List<IFeatureInfo> infos = FeatureScreenTests.BuildFeatureInfos(FeatureSet.CloDualChannel, 1);
+			FeatureScreenTests.ShowScreen<ZentevikCloDualChannelControl>(FeatureSet.CloDualChannel, infos, model => model.FeatureEnabled = true,
+				(model, control) => Assert.True(control.IsEnabled));
+
+			IFileDataHandler handler = infos[0].FileHandler;
+			infos[0].ViewModel.Validate();
+			FeatureData saved = handler.GetFeatureData(true);
+			infos[0].ViewModel.FeatureEnabled = false;
+			Assert.True(handler.SetFeatureData(saved, true, true).FeatureEnabled);
+		}
+
 		private static CLOScene Scene(int hours, int level)
 		{
 			var scene = new CLOScene(1, 100000, 100);
