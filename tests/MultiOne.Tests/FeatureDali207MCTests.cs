@@ -1,8 +1,8 @@
-using System;
 using System.Threading;
 using CommLayer;
 using FeatureDali207MC;
 using FeatureGenerics.DataHandler;
+using FeatureGenerics.Interfaces;
 using FeatureGenerics.ViewModel;
 using Utility;
 using Xunit;
@@ -10,8 +10,9 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The Dali207MC part through its own script (Dali207MCScriptV1) and data handler (internal, so created by
-	/// reflection): the part has no plug-in class.
+	/// The Dali207MC part through its plug-in as FeaturePluginLoader loads it: its script Dali207MCScriptV1 and data
+	/// handler against the DALI stand-in. The expert factory cannot build its info: 072's FeatureMapper gives
+	/// Dali207MC no licence feature code, so the script data handler refuses it ("The feature type is invalid").
 	/// </summary>
 	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureDali207MCTests
@@ -26,8 +27,9 @@ namespace MultiOne.Tests
 		{
 			using (new DaliFeatureBus.Scope(Gear))
 			{
-				var model = NewModel();
-				var handler = (FeatureDataHandlerBase)Activator.CreateInstance(typeof(Dali207MCScript).Assembly.GetType("Dali207MCDataHandler", true), model);
+				IFeaturePlugin plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.Dali207MC.FeatureId);
+				var model = (Dali207MCViewModel)plugin.GetViewModel(3);
+				FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
 				handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(33);
 				handler.TempModel = (FeatureViewModel)model.Clone();
 				var read = new ManualResetEventSlim();
@@ -36,7 +38,7 @@ namespace MultiOne.Tests
 				var written = new CountdownEvent(3);
 				int failed = 0;
 				handler.FeatureDataWritten += (s, e) => { if (!e.Result) failed++; written.Signal(); };
-				handler.Script = new Dali207MCScriptV1(CommunicationManager.Instance);
+				handler.Script = plugin.GetScript(nameof(Dali207MCScriptV1), CommunicationManager.Instance);
 
 				handler.ReadConfiguration();
 
