@@ -11,16 +11,17 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The AlveRia (CALVETO) part's validation only: its script takes bank, offset and length from the
-	/// undecoded ConstantValues table (each entry stands as its own number), so it cannot reach a real bank.
+	/// The CALVETO plug-in as FeaturePluginLoader finds it in FeatureAlveRia.dll: its script takes bank, offset
+	/// and length from the undecoded ConstantValues table (each entry stands as its own number), so it cannot
+	/// reach a real bank; a value goes to and from a project file, and only one within the device limits.
 	/// </summary>
 	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureAlveRiaTests
 	{
 		[Fact]
-		public void OnlyAValueWithinTheDeviceLimitsIsSavedAndTheScriptRefusesANegativeOne()
+		public void ASavedValueLoadsBackOnlyAValueWithinTheDeviceLimitsIsSavedAndTheScriptRefusesANegativeOne()
 		{
-			IFeaturePlugin plugin = new AlveRia.AlveRia();
+			IFeaturePlugin plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.Calveto.FeatureId);
 			var model = (CALVETOViewModel)plugin.GetViewModel(1);
 			plugin.InitializeViewModel(new DeviceProperties { CALVETOMinPower = 10, CALVETOMaxPower = 200, CALVETODefaultValue = 50 }, model);
 			FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
@@ -30,6 +31,8 @@ namespace MultiOne.Tests
 			model.Validate();
 			FeatureData saved = ((IFileDataHandler)handler).GetFeatureData(true);
 			Assert.Equal(50, saved.ItemData[FeatureSet.Calveto.Value].FeatureData.Rows[0][FeatureSet.Calveto.Value]);
+			model.CALVETOValue.Value = 70;
+			Assert.Equal(50, ((CALVETOViewModelData)((IFileDataHandler)handler).SetFeatureData(saved, true, true)).CALVETOValue.Value);
 			model.CALVETOValue.Value = 250;
 			model.Validate();
 			Assert.False(model.IsValid);

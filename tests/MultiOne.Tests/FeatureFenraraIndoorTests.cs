@@ -80,6 +80,18 @@ namespace MultiOne.Tests
 		}
 
 		/// <summary>
+		/// FeaturePluginLoader finds the NTC-on-LED-set plug-in, but the factory stops at its view model: the
+		/// view model's Strings resource name is an undecoded ResourceLookup entry, which is in no assembly.
+		/// </summary>
+		[Fact]
+		public void TheNtcOnLedSetPluginIsFoundAndItsPageStopsAtTheUndecodedStringsResourceName()
+		{
+			Assert.IsType<FeatureNtcOnLedSet>(FeaturesHandlerTests.LoadedPlugin(FeatureSet.NtcOnLedSet.FeatureId));
+			var stop = Assert.Throws<TargetInvocationException>(() => FeatureScreenTests.BuildFeatureInfos(FeatureSet.NtcOnLedSet, 1));
+			Assert.IsType<System.Resources.MissingManifestResourceException>(stop.GetBaseException());
+		}
+
+		/// <summary>
 		/// The NTC setting the indoor plug-in's script reads from location 0 of bank 16.16 (0x1010), which on
 		/// the stand-in is the bank's first byte. The indoor view model cannot be made (its Strings resource
 		/// name is an undecoded ResourceLookup entry), so the script's internal read is called by reflection.
