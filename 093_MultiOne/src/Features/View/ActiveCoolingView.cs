@@ -1,6 +1,8 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
 using FeatureActiveCooling;
+using FeatureGenerics.ViewModel;
 using LordeMex;
 using LordeMex.Features;
 using PrivilegesWrapper;
@@ -8,9 +10,9 @@ using PrivilegesWrapper;
 namespace MultiOne.Features.View
 {
     /// <summary>
-    /// Screen for active cooling: the enabled switch and the fan curve graph (minimum, start and
-    /// maximum fan level against the fan start and full-speed temperatures), bound to the view
-    /// model's schedule.
+    /// Screen for active cooling: the enabled switch, and the fan level table beside the fan curve
+    /// graph (minimum, start and maximum fan level against the fan start and full-speed
+    /// temperatures), both bound to the view model's schedule.
     /// </summary>
     internal class ActiveCoolingView : ViewBase
     {
@@ -21,6 +23,8 @@ namespace MultiOne.Features.View
         private ZentevikCheckBox _enable;
 
         private ZentevikActiveCoolingGraphControl _graph;
+
+        private ZentevikActiveCoolingTableControl _table;
 
         internal ActiveCoolingView(ActiveCoolingViewModel viewModel, IPrivilegesAdapter privileges)
             : base(viewModel)
@@ -40,6 +44,7 @@ namespace MultiOne.Features.View
             {
                 _enable.CheckChangedEvent -= EnableChanged;
                 _graph.ValuesChanged -= GraphValuesChanged;
+                _table.ValuesChanged -= TableValuesChanged;
             }
 
             return true;
@@ -63,6 +68,30 @@ namespace MultiOne.Features.View
             _graph.FanMaxTemp = _viewModel.TempSchedule.FanMax;
             _graph.GraphStatus = _viewModel.Schedule.Status.ParameterStatusToBorderStatus();
             _graph.GraphStatusMessage = _viewModel.Schedule.StatusMessage;
+            _table.Values = LevelTable();
+            _table.ValuesStatus = _viewModel.Schedule.Status.ParameterStatusToBorderStatus();
+            _table.ValuesStatusMessage = _viewModel.Schedule.StatusMessage;
+        }
+
+        /// <summary>
+        /// The fan levels the table lists, highest first (the table keeps its first row at or above
+        /// the second): maximum, start and minimum.
+        /// </summary>
+        private Parameter<int>[] Levels => new[] { _viewModel.Schedule.FanMaxLevel, _viewModel.Schedule.FanStartLevel, _viewModel.Schedule.FanMinLevel };
+
+        /// <summary>
+        /// The table's rows: each level's name and value.
+        /// </summary>
+        private DataTable LevelTable()
+        {
+            var table = new DataTable();
+            table.Columns.Add("PWM", typeof(string));
+            table.Columns.Add("RPM", typeof(int));
+            foreach (Parameter<int> level in Levels)
+            {
+                table.Rows.Add(level.Name, level.Value);
+            }
+            return table;
         }
 
         private void AddControls()
@@ -73,8 +102,11 @@ namespace MultiOne.Features.View
             }
 
             _graph = new ZentevikActiveCoolingGraphControl { Dock = DockStyle.Fill };
+            _table = new ZentevikActiveCoolingTableControl { Dock = DockStyle.Left };
             _enable = new ZentevikCheckBox { Dock = DockStyle.Top, Text = _viewModel.ReadableName };
+            // Docked in reverse order: the switch on top, the table at the left, the graph beside it.
             Controls.Add(_graph);
+            Controls.Add(_table);
             Controls.Add(_enable);
 
             // Values are put in before the handlers are attached, so filling the controls does not
@@ -84,6 +116,7 @@ namespace MultiOne.Features.View
 
             _enable.CheckChangedEvent += EnableChanged;
             _graph.ValuesChanged += GraphValuesChanged;
+            _table.ValuesChanged += TableValuesChanged;
         }
 
         private void InitializePrivileges()
@@ -95,6 +128,7 @@ namespace MultiOne.Features.View
 
             _enable.Enabled = _privileges.OperationAllowedOnFeature(Feature.ActiveCooling, FeatureOperation.EnabledModify);
             _graph.ConfiguringAllowed = _privileges.OperationAllowedOnFeature(Feature.ActiveCooling, FeatureOperation.ConfigurationModify);
+            _table.ConfiguringAllowed = _graph.ConfiguringAllowed;
         }
 
         private void EnableChanged(object sender, EventArgs e)
@@ -113,6 +147,20 @@ namespace MultiOne.Features.View
             _viewModel.Schedule.FanMaxLevel.Value = _graph.FanMaxLevel;
             _viewModel.TempSchedule.FanStart = _graph.FanStartTemp;
             _viewModel.TempSchedule.FanMax = _graph.FanMaxTemp;
+        }
+
+        /// <summary>
+        /// The table's rows go to the levels in their order. The table is taken once: each level
+        /// set refills the controls with a new table.
+        /// </summary>
+        private void TableValuesChanged(object sender, EventArgs e)
+        {
+            DataTable values = _table.Values;
+            Parameter<int>[] levels = Levels;
+            for (int row = 0; row < levels.Length; row++)
+            {
+                levels[row].Value = (int)values.Rows[row][1];
+            }
         }
 
         private void InitializeComponent()
