@@ -87,7 +87,7 @@ internal class AmpDimLedDataHandler : FeatureDataHandlerBase, IFileDataHandler
     {
         AmpDimFeature ampdimScript = (AmpDimFeature)Script;
 
-        ExecuteReadWriteFunction(() => ampdimScript.ReadNode(ReadNode), FeatureSet.AmpDimLed.Values);
+        ExecuteReadWriteFunction(() => ampdimScript.ProcessNode(ReadNode), FeatureSet.AmpDimLed.Values);
     }
 
     public override void WriteConfiguration()

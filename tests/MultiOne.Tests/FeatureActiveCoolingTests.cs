@@ -23,6 +23,15 @@ namespace MultiOne.Tests
 	[Collection(nameof(Screens))]
 	public class FeatureActiveCoolingTests
 	{
+		/// <summary>
+		/// A cell of a table control's grid is edited and the edit ends, as the user commits it.
+		/// </summary>
+		internal static void EndEdit(DataGridView grid, int column, int row, int value)
+		{
+			grid[column, row].Value = value;
+			typeof(DataGridView).GetMethod("OnCellEndEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
+		}
+
 		private static void Prepare(FeatureViewModel model)
 		{
 			var activeCooling = (ActiveCoolingViewModel)model;
@@ -45,10 +54,7 @@ namespace MultiOne.Tests
 				Assert.Equal(3, table.Values.Rows[1][1]);
 				Assert.Equal(3, graph.FanStartLevel);
 
-				// The start level's row is edited in the grid and the edit ends.
-				var grid = FeatureScreenTests.Widget<ZentevikDataGridView>(table, "dgvValues");
-				((DataTable)grid.DataSource).Rows[1][1] = 4;
-				typeof(DataGridView).GetMethod("OnCellEndEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, 1) });
+				EndEdit(FeatureScreenTests.Widget<ZentevikDataGridView>(table, "dgvValues"), 1, 1, 4);
 				Assert.Equal(4, ((ActiveCoolingViewModel)model).Schedule.FanStartLevel.Value);
 				Assert.Equal(4, graph.FanStartLevel);
 			});

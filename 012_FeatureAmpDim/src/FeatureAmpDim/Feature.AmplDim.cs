@@ -5,6 +5,7 @@ using CommLayerInterface;
 using DeviceLayerInterface;
 using FeatureGenerics;
 using NetworkLayout;
+using System.Data;
 using System.Linq;
 using Utility;
 
@@ -21,6 +22,13 @@ namespace FeatureAmpDim
 
         internal AmpDimFeature(ICommunicationManager commManager) : base(commManager)
         {
+            // The values are kept under the AmpDimLed names that the AmpDimLed data handler reads.
+            DataTable table = new DataTable(FeatureSet.AmpDimLed.Values);
+            table.Columns.Add(FeatureSet.AmpDimLed.StartVoltage, typeof(int));
+            table.Columns.Add(FeatureSet.AmpDimLed.StopVoltage, typeof(int));
+            table.Columns.Add(FeatureSet.AmpDimLed.StartLevel, typeof(int));
+            table.Columns.Add(FeatureSet.AmpDimLed.StopLevel, typeof(int));
+            FeatureData.Add(FeatureSet.AmpDimLed.Values, table);
         }
 
         public override List<UInt16> UsedMemoryBanks()
@@ -28,7 +36,7 @@ namespace FeatureAmpDim
             return new List<UInt16> { FEATURE_MB };
         }
 
-        internal override void ReadConfiguration(NetworkNode node)
+        internal override void ProcessNode(NetworkNode node)
         {
             // Clearing first keeps rows from an earlier read out of the results table.
             FeatureData[FeatureSet.AmpDimLed.Values].Clear();
@@ -110,7 +118,7 @@ namespace FeatureAmpDim
             int stopVoltage = (message.Data[3] << 8) + message.Data[2];
             int startlevel = (int)Math.Round(message.Data[4] / Constant.GAIN);
             int stopLevel = (int)Math.Round(message.Data[13] / Constant.GAIN);
-            AddValuesRow(startVoltage, stopVoltage, startlevel, stopLevel);
+            FeatureData[FeatureSet.AmpDimLed.Values].Rows.Add(startVoltage, stopVoltage, startlevel, stopLevel);
         }
     }
 }

@@ -8,7 +8,8 @@ namespace MultiOne.Features.View
 {
     /// <summary>
     /// Panel for amplitude dimming: an enable checkbox and a table with the stop and start
-    /// levels and voltages of the view model's Values parameter. Used for AmpDim and AmpDimLed.
+    /// levels and voltages of the view model's Values parameter, beside the graph of the same
+    /// values. Used for AmpDim and AmpDimLed.
     /// </summary>
     internal class AmpDimView : ViewBase
     {
@@ -17,6 +18,8 @@ namespace MultiOne.Features.View
         private readonly IPrivilegesAdapter _privileges;
 
         private readonly ZentevikAmpDimTableControl _control;
+
+        private readonly ZentevikAmpDimGraphControl _graph;
 
         internal AmpDimView(AmpDimViewModel viewModel, IPrivilegesAdapter privileges) : base(viewModel)
         {
@@ -30,8 +33,17 @@ namespace MultiOne.Features.View
 
             _control = new ZentevikAmpDimTableControl
             {
+                Dock = DockStyle.Left
+            };
+            // The graph spans the levels from the lowest stop level to the highest start level and
+            // the voltages from the lowest stop voltage to the highest start voltage.
+            _graph = new ZentevikAmpDimGraphControl(_viewModel.Values.StopLevel.Min, _viewModel.Values.StartLevel.Max,
+                _viewModel.Values.StopVoltage.Min, _viewModel.Values.StartVoltage.Max, _viewModel.MinvaluesDistance)
+            {
                 Dock = DockStyle.Fill
             };
+            // Docked in reverse order: the table at the left, the graph beside it.
+            Controls.Add(_graph);
             Controls.Add(_control);
 
             PutValuesInView();
@@ -40,6 +52,7 @@ namespace MultiOne.Features.View
             // values back into the view model.
             _control.FeatureEnabledChanged += ControlFeatureEnabledChanged;
             _control.ValuesChanged += ControlValuesChanged;
+            _graph.ValuesChanged += ControlValuesChanged;
             _viewModel.FeatureEnabledChanged += OnViewModelReplaced;
         }
 
@@ -48,6 +61,7 @@ namespace MultiOne.Features.View
             _viewModel.FeatureEnabledChanged -= OnViewModelReplaced;
             _control.FeatureEnabledChanged -= ControlFeatureEnabledChanged;
             _control.ValuesChanged -= ControlValuesChanged;
+            _graph.ValuesChanged -= ControlValuesChanged;
             return true;
         }
 
@@ -57,13 +71,17 @@ namespace MultiOne.Features.View
             _control.FeatureEnabled = _viewModel.FeatureEnabled;
             _control.ValuesStatus = _viewModel.Values.Status.ParameterStatusToBorderStatus();
             _control.ValuesStatusMessage = _viewModel.Values.StatusMessage;
-            _control.Values = new AmpDimValues
+            var values = new AmpDimValues
             {
                 StopLevel = _viewModel.Values.StopLevel.Value,
                 StopVoltage = _viewModel.Values.StopVoltage.Value,
                 StartLevel = _viewModel.Values.StartLevel.Value,
                 StartVoltage = _viewModel.Values.StartVoltage.Value
             };
+            _control.Values = values;
+            _graph.ValuesStatus = _viewModel.Values.Status.ParameterStatusToBorderStatus();
+            _graph.ValuesStatusMessage = _viewModel.Values.StatusMessage;
+            _graph.Values = values;
         }
 
         private void ControlFeatureEnabledChanged(object sender, EventArgs eventArgs)
@@ -71,9 +89,12 @@ namespace MultiOne.Features.View
             _viewModel.FeatureEnabled = _control.FeatureEnabled;
         }
 
+        /// <summary>
+        /// Both the table and the graph raise this; the values come from the one that changed.
+        /// </summary>
         private void ControlValuesChanged(object sender, EventArgs eventArgs)
         {
-            AmpDimValues values = _control.Values;
+            AmpDimValues values = sender == _graph ? _graph.Values : _control.Values;
             _viewModel.Values.StopLevel.Value = values.StopLevel;
             _viewModel.Values.StopVoltage.Value = values.StopVoltage;
             _viewModel.Values.StartLevel.Value = values.StartLevel;
