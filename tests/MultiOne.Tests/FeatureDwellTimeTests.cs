@@ -1,16 +1,40 @@
 using System;
+using System.Linq;
 using FeatureDwellTime;
+using FeatureGenerics.DataHandler;
 using FeatureGenerics.ViewModel;
+using LordeMex.Features;
+using Utility;
 using Xunit;
 
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The dwell time part's comparison rule on its view model only: the part holds no script, data
-	/// handler or plug-in class, so nothing reads or writes a bank.
+	/// The dwell time part: no file holds its script, so its plug-in's data handler keeps the settings in
+	/// project files only; and the comparison rule of its view model.
 	/// </summary>
+	[Collection(nameof(Screens))]
 	public class FeatureDwellTimeTests
 	{
+		[Fact]
+		public void TheFactoryBuildsTheScreenThroughThePluginAndTheSettingsLoadBackFromAProjectFile()
+		{
+			var infos = FeatureScreenTests.BuildFeatureInfos(FeatureSet.DwellTime, 1);
+			FeatureScreenTests.ShowScreen<ZentevikDwellTimeControl>(FeatureSet.DwellTime, infos, model => ((DwellTimeViewModel)model).Active.Value = true, (model, control) =>
+			{
+				Assert.True(control.ActiveValue);
+				Assert.False(control.EnabledValue);
+			});
+
+			IFileDataHandler handler = infos.Single().FileHandler;
+			infos.Single().ViewModel.Validate();
+			FeatureData saved = handler.GetFeatureData(true);
+			((DwellTimeViewModel)infos.Single().ViewModel).Active.Value = false;
+			var loaded = (DwellTimeViewModelData)handler.SetFeatureData(saved, true, true);
+			Assert.True(loaded.Active.Value);
+			Assert.False(loaded.Enabled.Value);
+		}
+
 		[Fact]
 		public void ADeviceModelDiffersWhenActiveDiffersAndAModelOfAnotherFeatureIsRefused()
 		{
