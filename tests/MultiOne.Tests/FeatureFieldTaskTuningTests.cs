@@ -1,16 +1,38 @@
 using System;
+using System.Linq;
 using FeatureFieldTaskTuning;
+using FeatureGenerics.DataHandler;
 using FeatureGenerics.ViewModel;
+using LordeMex;
+using Utility;
 using Xunit;
 
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The field task tuning part's comparison rule on its view model only: its bank writer files do not
-	/// build (left out in its csproj) and it has no plug-in class, so nothing reads or writes a bank.
+	/// The field task tuning part: its script's bank stands behind the undecoded MemoryMap table (each entry
+	/// its own number), so no stand-in driver holds what it reads; the plug-in's data handler keeps the value
+	/// in project files; and the view model's comparison rule.
 	/// </summary>
+	[Collection(nameof(Screens))]
 	public class FeatureFieldTaskTuningTests
 	{
+		[Fact]
+		public void TheFactoryBuildsTheScreenThroughThePluginAndTheTuningValueLoadsBackFromAProjectFile()
+		{
+			var infos = FeatureScreenTests.BuildFeatureInfos(FeatureSet.FieldTaskTuning, 1);
+			FeatureScreenTests.ShowScreen<ZentevikSlider>(FeatureSet.FieldTaskTuning, infos, model => ((FieldTaskTuningViewModel)model).FieldTaskTuningValue.Value = 40,
+				(model, slider) => Assert.Equal(40, slider.Value));
+
+			var tuning = (FieldTaskTuningViewModel)infos.Single().ViewModel;
+			tuning.Validate();
+			FeatureData saved = infos.Single().FileHandler.GetFeatureData(true);
+			tuning.FieldTaskTuningValue.Value = 0;
+			var loaded = (FieldTaskTuningViewModelData)infos.Single().FileHandler.SetFeatureData(saved, true, true);
+			Assert.True(loaded.IsValid);
+			Assert.Equal(40, loaded.FieldTaskTuningValue.Value);
+		}
+
 		[Fact]
 		public void ADeviceModelDiffersWhenTheTuningValueDiffersAndAModelOfAnotherFeatureIsRefused()
 		{

@@ -48,7 +48,8 @@ namespace FeatureFieldTaskTuning
         {
             Parameters = new Dictionary<string, Parameter>
             {
-                { FieldTaskTuningValueKey, new Parameter<int>(FieldTaskTuningValueKey, FieldTaskTuningValueKey) }
+                // No file gives the limits: the full range of the percent the views show it in.
+                { FieldTaskTuningValueKey, new Parameter<int>(FieldTaskTuningValueKey, FieldTaskTuningValueKey, 0, 100, true) }
             };
         }
     }
