@@ -33,6 +33,19 @@ namespace LordeMex.Features
         public event EventHandler ExecutorStateValueChanged;
         public event EventHandler TestIdValueChanged;
 
+        /// <summary>
+        /// No file held the constructor. The combo boxes start locked, as configuring is not
+        /// allowed until the host sets ConfiguringAllowed.
+        /// </summary>
+        public ZentevikLptControl()
+        {
+            InitializeComponent();
+            // The decorators wrap controls made by InitializeComponent, so they are created after it.
+            _executionStatusDecorator = new ZentevikStatusDecorator(cboExecutionState);
+            _testIdDecorator = new ZentevikStatusDecorator(cboTestId);
+            ConfigureChildControls();
+        }
+
         public byte ExecutionState
         {
             get
