@@ -35,6 +35,20 @@ namespace LordeMex.Features
 
         #endregion Controls 
 
+        /// <summary>
+        /// Written for the constructor no file holds, in the form of ZentevikDali207DCControl's:
+        /// the decorators wrap the combo boxes, so they come after InitializeComponent.
+        /// </summary>
+        public ZentevikDali207Control()
+        {
+            _configuringAllowed = true;
+
+            InitializeComponent();
+
+            _decoratorDimCurve = new ZentevikStatusDecorator(cboDimmingCurve);
+            _decoratorFadeTime = new ZentevikStatusDecorator(cboFastFadeTime);
+        }
+
         #region Events (2) 
 
         public event EventHandler ChangedFastFadeTime;
