@@ -1,12 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using FeatureDali102MC;
+using FeatureGenerics.DataHandler;
 using FeatureGenerics.ViewModel;
 using FeaturesHandler;
-using FeaturesHandler.MasterFeatureHandler;
-using MultiOne.Forms;
-using PrivilegesWrapper;
 using Utility;
 using Xunit;
 
@@ -15,41 +14,51 @@ namespace MultiOne.Tests
 	[Collection(nameof(Screens))]
 	public class Dali102MCScreenTests
 	{
-		/// <summary>
-		/// The feature's view as MultiOneFeatureInfo.CreateFeatureView builds it for Dali102MC, over a
-		/// view model of the given version, with the licence stand-in's privileges.
-		/// </summary>
-		private static Control BuildView(Dali102MCViewModel viewModel)
-		{
-			var handler = new MasterFeatureHandlerBase();
-			handler.AddFeatureInfo((IFeatureInfo)Activator.CreateInstance(typeof(FeatureInfo), BindingFlags.NonPublic | BindingFlags.Instance, null,
-				new object[] { null, FeatureSet.Dali102MC, viewModel, viewModel.FeatureVersion, null, false, FeatureType.Custom }, null));
-			var info = new MultiOneFeatureInfo(FeatureSet.Dali102MC.FeatureId, handler, DockStyle.Fill, "DALI 102 MC", "DALI 102 MC");
-			typeof(MultiOneFeatureInfo).GetMethod("CreateFeatureView", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(info, new object[] { new PrivilegesAdapter() });
-			return info.FeaturePage.Control;
-		}
-
 		private static NumericUpDown Box(Control view, string name) => (NumericUpDown)view.Controls.Find(name, true)[0];
 
-		[Theory]
-		[InlineData(3, "nudScene12_2", "Scene12_2")]
-		[InlineData(4, "nudScene5_4", "Scene5_4")]
-		public void ViewShowsTheViewModelInItsControlAndTakesBackTheControlsChanges(int version, string box, string scene)
+		private static Parameter<byte> Scene(FeatureViewModel model, string scene) => (Parameter<byte>)typeof(Dali102MCViewModel).GetProperty(scene).GetValue(model);
+
+		/// <summary>
+		/// The feature's info over the view model of the plug-in FeaturePluginLoader found. The factory
+		/// cannot build it: 072's licence feature codes (FeatureMapper, FeatureCode) hold no Dali102MC,
+		/// so its ScriptDataHandler and FeatureDataHandlerFacade refuse the feature.
+		/// </summary>
+		private static List<IFeatureInfo> PluginInfos(FeatureViewModel model)
 		{
-			var viewModel = new Dali102MCViewModel(FeatureSet.Dali102MC.FeatureId, "DALI 102 MC", version);
-			var parameter = (Parameter<byte>)typeof(Dali102MCViewModel).GetProperty(scene).GetValue(viewModel);
-			parameter.Value = 42;
-
-			LordeMexControlTests.ShowInForm(() => BuildView(viewModel), view =>
+			return new List<IFeatureInfo>
 			{
-				Assert.Equal(version == 3 ? "ZentevikDali102MCControl" : "ZentevikDali102MC4Control", view.Controls[0].GetType().Name);
+				(IFeatureInfo)Activator.CreateInstance(typeof(FeatureInfo), BindingFlags.NonPublic | BindingFlags.Instance, null,
+					new object[] { null, FeatureSet.Dali102MC, model, model.FeatureVersion, null, false, FeatureType.Custom }, null)
+			};
+		}
+
+		/// <summary>
+		/// The feature's view as MultiOneFeatureInfo.CreateFeatureView builds it for Dali102MC, over the
+		/// plug-in's view model, with the licence stand-in's privileges.
+		/// </summary>
+		[Theory]
+		[InlineData(3, "nudScene12_2", "Scene12_2", "ZentevikDali102MCControl")]
+		[InlineData(4, "nudScene5_4", "Scene5_4", "ZentevikDali102MC4Control")]
+		public void ViewShowsTheViewModelTakesBackTheControlsChangesAndTheChangeSavedToAProjectFileLoadsBack(int version, string box, string scene, string controlType)
+		{
+			var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.Dali102MC.FeatureId);
+			var viewModel = plugin.GetViewModel(version);
+			var fileHandler = (IFileDataHandler)plugin.GetDataHandler(viewModel);
+			FeatureScreenTests.ShowScreen<UserControl>(FeatureSet.Dali102MC, PluginInfos(viewModel), model => Scene(model, scene).Value = 42, (model, control) =>
+			{
+				Assert.Equal(controlType, control.GetType().Name);
 				// The licence stand-in grants nothing, so the channel widgets are not editable.
-				Assert.False(Box(view, box).Enabled);
-				Assert.Equal(42, Box(view, box).Value);
+				Assert.False(Box(control, box).Enabled);
+				Assert.Equal(42, Box(control, box).Value);
 
-				Box(view, box).Value = 77;
+				Box(control, box).Value = 77;
 
-				Assert.Equal(77, parameter.Value);
+				Assert.Equal(77, Scene(model, scene).Value);
+
+				model.Validate();
+				var saved = fileHandler.GetFeatureData(true);
+				Scene(model, scene).Value = 1;
+				Assert.Equal(77, Scene(fileHandler.SetFeatureData(saved, true, true), scene).Value);
 			});
 		}
 	}
