@@ -69,7 +69,7 @@ namespace MultiOne.Tests
 		[Fact]
 		public void ActiLumeSceneViewShowsItsGroupsInZentevikActiLumeSceneControlAndWritesEditsBack()
 		{
-			var infos = FeatureActiLumeModeSceneTests.FactoryInfos("BuildFeaturesForActiLumeGroup", FeatureSet.ActiLumeScene, 1);
+			var infos = FeatureActiLumeGarraNixWiredTests.ActiLumeInfos("BuildFeaturesForActiLumeGroup", FeatureSet.ActiLumeScene, true, new FeatureSettings(FeatureSet.ActiLumeScene.FeatureId, 1, 1));
 			FeatureScreenTests.ShowScreen<ZentevikActiLumeSceneControl>(FeatureSet.ActiLumeScene, infos, model =>
 			{
 				var group2 = ((ActiLumeSceneViewModel)model).GroupData.Parameters.ToList()[1];
@@ -210,7 +210,7 @@ namespace MultiOne.Tests
 		[Fact]
 		public void ActiLumeModeViewShowsItsViewModelInZentevikActiLumeModeControlAndWritesEditsBack()
 		{
-			var infos = FeatureActiLumeModeSceneTests.FactoryInfos("BuildFeaturesForActiLumeGroup", FeatureSet.ActiLumeMode, 2);
+			var infos = FeatureActiLumeGarraNixWiredTests.ActiLumeInfos("BuildFeaturesForActiLumeGroup", FeatureSet.ActiLumeMode, true, new FeatureSettings(FeatureSet.ActiLumeMode.FeatureId, 1, 2));
 			FeatureScreenTests.ShowScreen<ZentevikActiLumeModeControl>(FeatureSet.ActiLumeMode, infos, model =>
 			{
 				var mode = (ActiLumeModeViewModel)model;
@@ -236,7 +236,7 @@ namespace MultiOne.Tests
 
 			// The mode's script banks stand behind the hidden ConstantTable: its values go to and from project files.
 			FeatureData saved = infos.Single().FileHandler.GetFeatureData(true);
-			var loaded = (ActiLumeModeViewModelData)FeatureActiLumeModeSceneTests.FactoryInfos("BuildFeaturesForActiLumeGroup", FeatureSet.ActiLumeMode, 2)
+			var loaded = (ActiLumeModeViewModelData)FeatureActiLumeGarraNixWiredTests.ActiLumeInfos("BuildFeaturesForActiLumeGroup", FeatureSet.ActiLumeMode, true, new FeatureSettings(FeatureSet.ActiLumeMode.FeatureId, 1, 2))
 				.Single().FileHandler.SetFeatureData(saved, true, true);
 			Assert.Equal(new[] { 5, 4 }, new[] { loaded.HoldTimer.Value, loaded.ProlongTimer.Value });
 			Assert.True(loaded.GroupData.Parameters.ToList()[1].DaylightSwitching.Value);
@@ -245,7 +245,7 @@ namespace MultiOne.Tests
 		[Fact]
 		public void ActiLumeWirelessModeViewShowsItsViewModelInZentevikActiLumeWirelessModeControlAndWritesEditsBack()
 		{
-			var infos = FeatureActiLumeModeSceneTests.FactoryInfos("BuildFeaturesForActiLumeGarraNixroup", FeatureSet.ActiLumeWirelessMode, 5);
+			var infos = FeatureActiLumeGarraNixWiredTests.ActiLumeInfos("BuildFeaturesForActiLumeGarraNixroup", FeatureSet.ActiLumeWirelessMode, true, new FeatureSettings(FeatureSet.ActiLumeWirelessMode.FeatureId, 1, 5));
 			// Not shown: under Mono a shown ZentevikComboBox of this screen keeps repainting.
 			FeatureScreenTests.ShowScreen<ZentevikActiLumeWirelessModeControl>(FeatureSet.ActiLumeWirelessMode, infos, model =>
 			{

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -30,13 +31,12 @@ namespace MultiOne.Tests
 		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
 		/// <summary>
-		/// The page's view that MultiOneFeatureInfo creates for the feature over the view model, under
-		/// the program's licence (the stand-in grants no right).
+		/// The page's view that MultiOneFeatureInfo creates for the feature over the infos the factory built,
+		/// under the program's licence (the stand-in grants no right).
 		/// </summary>
-		private static Control CreateView(IFeatures feature, FeatureViewModel viewModel)
+		private static Control CreateView(IFeatures feature, List<IFeatureInfo> infos)
 		{
-			var handler = new MasterFeatureHandlerBase();
-			handler.AddFeatureInfo(new ViewModelInfo { Feature = feature, ViewModel = viewModel });
+			var handler = MasterFeatureHandlerFactory.CreateMasterFeatureHandler(infos, infos);
 			var info = new MultiOneFeatureInfo(feature.FeatureId, handler, DockStyle.Fill, feature.ShortName, feature.LongName);
 			typeof(MultiOneFeatureInfo).GetMethod("CreateFeaturePage", Members).Invoke(info, null);
 			typeof(MultiOneFeatureInfo).GetMethod("CreateFeatureView", Members).Invoke(info, new object[] { new PrivilegesAdapter() });
@@ -51,12 +51,13 @@ namespace MultiOne.Tests
 		[Fact]
 		public void DualChannelDynadimmerScreenShowsBothSchedulesAndWritesAnEditedSceneBack()
 		{
-			var viewModel = (DynadimmerDualChannelViewModel)FeaturesHandlerTests.LoadedPlugin(FeatureSet.DynadimmerDualChannel.FeatureId).GetViewModel(1);
+			var infos = FeatureScreenTests.BuildFeatureInfos(FeatureSet.DynadimmerDualChannel, 1);
+			var viewModel = (DynadimmerDualChannelViewModel)infos.Single().ViewModel;
 			viewModel.NewSchedule();
 			viewModel.NewScheduleTwo();
 			viewModel.AddSceneTwo();
 
-			LordeMexControlTests.ShowInForm(() => CreateView(FeatureSet.DynadimmerDualChannel, viewModel), view =>
+			LordeMexControlTests.ShowInForm(() => CreateView(FeatureSet.DynadimmerDualChannel, infos), view =>
 			{
 				var control = Find<ZentevikDynadimmerDualChannelControl>(view);
 				Assert.Equal(50, control.DynadimmerSchedule.Rows[0][ZentevikDynadimmerTableControl.SCENE_DIM_LEVEL]);

@@ -42,9 +42,10 @@ namespace MultiOne.Tests
 			var infos = new List<IFeatureInfo>();
 			object privileges = Activator.CreateInstance(typeof(FeatureInfo).Assembly.GetType("PrivilegesNative", true), true);
 			MethodInfo build = typeof(AbstractFeatureFactory).GetMethod(builder, BindingFlags.Instance | BindingFlags.NonPublic);
-			build.Invoke(new ExpertFeatureFactory(), build.GetParameters().Length == 3
-				? new[] { infos, device.Features, privileges }
-				: new[] { infos, device.Features, device, privileges, fullFunctionality });
+			object[] arguments = build.GetParameters().Length == 5
+				? new object[] { infos, device.Features, device, privileges, fullFunctionality }
+				: new object[] { infos, device.Features, privileges, fullFunctionality };
+			build.Invoke(new ExpertFeatureFactory(), arguments.Take(build.GetParameters().Length).ToArray());
 			return infos.Where(info => info.Feature.FeatureId == feature.FeatureId).ToList();
 		}
 

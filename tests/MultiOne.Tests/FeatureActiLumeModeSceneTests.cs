@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Dynamic;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using CommLayer;
 using FeatureActiLume.ViewModel;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.ViewModel;
-using FeaturesHandler;
-using FeaturesHandler.FeatureFactories;
 using Utility;
 using Xunit;
 
@@ -31,20 +28,6 @@ namespace MultiOne.Tests
 			+ "\"100.16\": \"05 00 FF 00 15 01\", \"100.2\": \"0D 00 FF 00 00 00 00 00 00 00 00 00 00 00\", "
 			+ "\"100.64\": \"0F 00 FF 00 0C 00 00 09 00 01 0F 00 00 00 00 11\", \"100.65\": \"04 00 FF 00 02\", "
 			+ "\"100.61\": \"0D 00 FF 00 00 00 00 00 00 00 00 00 00 00\" } }";
-
-		/// <summary>
-		/// The infos that 072's named ActiLume builder (e.g. BuildFeaturesForActiLumeGroup) makes for a
-		/// device whose feature list holds the feature with this extension, with full functionality.
-		/// </summary>
-		internal static List<IFeatureInfo> FactoryInfos(string builder, IFeatures feature, int extension, int version = 1)
-		{
-			var infos = new List<IFeatureInfo>();
-			object privileges = Activator.CreateInstance(typeof(FeatureInfo).Assembly.GetType("PrivilegesNative", true), true);
-			MethodInfo build = typeof(AbstractFeatureFactory).GetMethod(builder, BindingFlags.Instance | BindingFlags.NonPublic);
-			var arguments = new List<object> { infos, new List<IFeatureSettings> { new FeatureSettings(feature.FeatureId, version, extension) }, privileges, true };
-			build.Invoke(new ExpertFeatureFactory(), arguments.Take(build.GetParameters().Length).ToArray());
-			return infos;
-		}
 
 		/// <summary>
 		/// The handler of the loaded plug-in over a view model made with the builder's special parameter

@@ -26,25 +26,6 @@ namespace MultiOne.Tests
 	/// the feature's view model (from the plug-in FeaturePluginLoader loaded), with the stand-in
 	/// licence, which grants no editing.
 	/// </summary>
-	/// <summary>
-	/// The info of a feature that holds only its view model: what MultiOneFeatureInfo reads to build a view.
-	/// </summary>
-	internal sealed class ViewModelInfo : IFeatureInfo
-	{
-		public FeatureGenerics.DataHandler.IFileDataHandler FileHandler => null;
-		public FeaturesHandler.DataHandler.IScriptDataHandler ScriptHandler => null;
-		public FeaturesHandler.DataHandler.IFeatureDataHandlerFacade DataHandlerFacade => null;
-		public IFeatures Feature { get; set; }
-		public bool Selected { get; set; }
-		public FeatureViewModel ViewModel { get; set; }
-		public IFeatureSettings FeatureSettings { get; set; }
-		public FeatureType FeatureType { get; set; }
-		public bool IsOemReadProtected { get; set; }
-		public bool IsOemWriteProtectable { get; set; }
-		public bool IsWrittenToDevice { get; set; }
-		public bool IsSoftwareOnlyFeature { get; set; }
-	}
-
 	[Collection(nameof(Screens))]
 	public class FeatureScreenTests
 	{
