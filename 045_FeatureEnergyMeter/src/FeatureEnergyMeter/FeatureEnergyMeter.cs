@@ -25,10 +25,16 @@ using CommLayer;
 
             public FeatureScript GetScript(string scriptId, ICommunicationManager commManager, object specialParametersObject = null)
             {
-                // No file holds an energy meter script that EnergyMeterFeature takes (an
-                // EnergyMeterScript or values script); the DiiA scripts are served by
-                // FeatureDiiAEnergyMeter, whose handler reads them. Callers check for null.
-                return null;
+                // Any script id not listed here yields null, so callers must check the result
+                // before using it.
+                switch (scriptId)
+                {
+                    case string id when id == FeatureSet.DiiAActiveEnergy.ActiveEnergyId: return new ActiveEnergyScript(commManager);
+                    case string id when id == FeatureSet.DiiAApparentEnergy.ApparentEnergyId: return new ApparentEnergyScript(commManager);
+                    case string id when id == FeatureSet.DiiAEnergyMeter.DiiAEnergyMeterId: return new DiiAEnergyMeterScript(commManager);
+                    case string id when id == FeatureSet.DiiAReactiveEnergy.ReactiveEnergyId: return new ReactiveEnergyReading(commManager);
+                    default: return null;
+                }
             }
 
             /// <summary>

@@ -21,16 +21,8 @@ namespace FeatureEnergyMeter.DiiA
 
         public FeatureScript GetScript(string scriptId, ICommunicationManager commManager, object specialParametersObject = null)
         {
-            // Any script id not listed here yields null, so callers must check the result
-            // before using it.
-            switch (scriptId)
-            {
-                case string id when id == FeatureSet.DiiAActiveEnergy.ActiveEnergyId: return new ActiveEnergyScript(commManager);
-                case string id when id == FeatureSet.DiiAApparentEnergy.ApparentEnergyId: return new ApparentEnergyScript(commManager);
-                case string id when id == FeatureSet.DiiAEnergyMeter.DiiAEnergyMeterId: return new DiiAEnergyMeterScript(commManager);
-                case string id when id == FeatureSet.DiiAReactiveEnergy.ReactiveEnergyId: return new ReactiveEnergyReading(commManager);
-                default: return null;
-            }
+            // The energy meter plug-in holds the DiiA scripts by their ids; any other id yields null.
+            return new FeatureEnergyMeter().GetScript(scriptId, commManager, specialParametersObject);
         }
 
         /// <summary>
