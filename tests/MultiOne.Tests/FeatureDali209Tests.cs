@@ -1,13 +1,15 @@
 using FeatureDali209;
+using LordeMex;
+using LordeMex.Features;
 using Utility;
 using Xunit;
 
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The DALI 209 info as the factory builds it through the loaded plug-in. Its screen is not shown:
-	/// 107's ZentevikDali209Control has no constructor or designer part, so its widgets never exist.
+	/// The DALI 209 info as the factory builds it through the loaded plug-in, and its screen.
 	/// </summary>
+	[Collection(nameof(Screens))]
 	public class FeatureDali209Tests
 	{
 		[Fact]
@@ -24,6 +26,21 @@ namespace MultiOne.Tests
 
 			Assert.Equal(4000, loaded.Scene3.Value);
 			Assert.Equal(Dali209ViewModelData.MASK_VALUE, loaded.Scene4.Value);
+		}
+
+		[Fact]
+		public void ScreenShowsASceneAndWritesAChangedSceneBack()
+		{
+			FeatureScreenTests.ShowScreen<ZentevikDali209Control>(FeatureSet.Dali209, 1, model => ((Dali209ViewModel)model).Scene5.Value = 3000, (model, control) =>
+			{
+				var scene5 = FeatureScreenTests.Widget<ZentevikNumericTextbox>(control, "scene5Textbox");
+				Assert.Equal("3000", scene5.Text);
+				// The licence stand-in grants nothing, so the scenes are not editable.
+				Assert.False(scene5.Enabled);
+
+				scene5.Text = "4500";
+				Assert.Equal(4500, ((Dali209ViewModel)model).Scene5.Value);
+			});
 		}
 	}
 }
