@@ -29,10 +29,15 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
-		public void ScreenShowsASceneAndWritesAChangedSceneBack()
+		public void ScreenShowsASceneAndTheStepAndWritesAChangedSceneBack()
 		{
-			FeatureScreenTests.ShowScreen<ZentevikDali209Control>(FeatureSet.Dali209, 1, model => ((Dali209ViewModel)model).Scene5.Value = 3000, (model, control) =>
+			FeatureScreenTests.ShowScreen<ZentevikDali209Control>(FeatureSet.Dali209, 1, model =>
 			{
+				((Dali209ViewModel)model).Scene5.Value = 3000;
+				((Dali209ViewModel)model).CCTStep.Value = 50;
+			}, (model, control) =>
+			{
+				Assert.Equal(50m, FeatureScreenTests.Widget<ZentevikNumericUpDown>(control, "numericCCTStep209").Value);
 				var scene5 = FeatureScreenTests.Widget<ZentevikNumericTextbox>(control, "scene5Textbox");
 				Assert.Equal("3000", scene5.Text);
 				// The licence stand-in grants nothing, so the scenes are not editable.

@@ -67,6 +67,7 @@ namespace LordeMex.Features
                     _cctCoolestStatus = value;
                     Threading.ExecuteAction(() =>
                     {
+                        cctCoolestTextbox.WidgetStatus = value;
                         Invalidate();
                     }, this);
                 }
@@ -95,6 +96,7 @@ namespace LordeMex.Features
                     _cctCoolestStatusMessage = value;
                     Threading.ExecuteAction(() =>
                     {
+                        _decoratorCCTCoolest.StatusMessage = value;
                         Invalidate();
                     }, this);
                 }
@@ -139,7 +141,6 @@ namespace LordeMex.Features
             {
                 EnsureNotDisposed();
 
-                // Reads the widget's status, while the setter writes _cctWarmestStatus.
                 return cctWarmestTextbox.WidgetStatus;
             }
             set
@@ -150,6 +151,7 @@ namespace LordeMex.Features
                     _cctWarmestStatus = value;
                     Threading.ExecuteAction(() =>
                     {
+                        cctWarmestTextbox.WidgetStatus = value;
                         Invalidate();
                     }, this);
                 }
@@ -166,7 +168,6 @@ namespace LordeMex.Features
             {
                 EnsureNotDisposed();
 
-                // Reads the decorator's message, while the setter writes _cctWarmestStatusMessage.
                 return _decoratorCCTWarmest.StatusMessage;
             }
             set
@@ -177,6 +178,7 @@ namespace LordeMex.Features
                     _cctWarmestStatusMessage = value;
                     Threading.ExecuteAction(() =>
                     {
+                        _decoratorCCTWarmest.StatusMessage = value;
                         Invalidate();
                     }, this);
                 }
@@ -201,14 +203,12 @@ namespace LordeMex.Features
             set
             {
                 EnsureNotDisposed();
-                // The change test uses _cctStep, while the getter reads numericCCTStep209, so a
-                // value set here is not what the getter returns until the control's value matches
-                // it.
                 if (_cctStep != value)
                 {
                     _cctStep = value;
                     Threading.ExecuteAction(() =>
                     {
+                        numericCCTStep209.Value = value;
                         Invalidate();
                     }, this);
                 }
@@ -225,7 +225,6 @@ namespace LordeMex.Features
             {
                 EnsureNotDisposed();
 
-                // Reads the widget's status, while the setter writes _cctStepStatus.
                 return numericCCTStep209.WidgetStatus;
             }
             set
@@ -236,6 +235,7 @@ namespace LordeMex.Features
                     _cctStepStatus = value;
                     Threading.ExecuteAction(() =>
                     {
+                        numericCCTStep209.WidgetStatus = value;
                         Invalidate();
                     }, this);
                 }
@@ -252,7 +252,6 @@ namespace LordeMex.Features
             {
                 EnsureNotDisposed();
 
-                // Reads the decorator's message, while the setter writes _cctStepStatusMessage.
                 return _decoratorCCTStep.StatusMessage;
             }
             set
@@ -263,6 +262,7 @@ namespace LordeMex.Features
                     _cctStepStatusMessage = value;
                     Threading.ExecuteAction(() =>
                     {
+                        _decoratorCCTStep.StatusMessage = value;
                         Invalidate();
                     }, this);
                 }
@@ -290,6 +290,7 @@ namespace LordeMex.Features
                     _sceneStatus = value;
                     Threading.ExecuteAction(() =>
                     {
+                        grpScenes209.WidgetStatus = value;
                         Invalidate();
                     }, this);
                 }

@@ -248,6 +248,7 @@ namespace LordeMex.Features
                     () =>
                     {
                         EnsureNotDisposed();
+                        MainTableLayout209.Enabled = value;
                     }, this);
             }
         }
