@@ -7,6 +7,7 @@ using DatabaseHandler;
 using DaliCommunicationModule;
 using DeviceLayerInterface;
 using DevLayer;
+using FeaturesHandler.FeatureFactories;
 using NetworkLayout;
 using Utility;
 using Xunit;
@@ -67,7 +68,7 @@ namespace MultiOne.Tests
 			Assert.Equal("LED driver A8", device.DisplayName);
 			Assert.True(device.HasFeature("Dali102"));
 			Assert.True(device.HasFeature("MinDimLevel"));
-			Assert.False(device.HasFeature("Cct"));
+			Assert.False(device.HasFeature("DwellTime"));
 			Assert.Equal("Dali102", device.GetFeatureScriptId("Dali102"));
 			Assert.Equal(SupportStatus.Supported, known.SupportStatus);
 			IDevice other = layer.GetPhysicalDevices().Find(d => d.Node == unknown);
@@ -85,10 +86,33 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void TheFeaturesFormsFactoryBuildsThePagesOfEachDatabaseDevice()
+		{
+			DeviceLayer layer = Layer();
+			var root = new NetworkNode(ProtocolType.Dali);
+			root.AddNode(Driver(10, 0xA8));
+			root.AddNode(Driver(20, 0xB9));
+			layer.LoadDevices(root, ApplicationProfile.Expert);
+			try
+			{
+				foreach (IDevice device in layer.GetPhysicalDevices())
+				{
+					// A feature the licence mapping does not know makes the factory throw; the licence stand-in
+					// allows no feature to be shown, so no page is left.
+					Assert.Empty(FeatureFactoryFactory.GetFeatureFactory(ApplicationProfile.Expert).InitializeFeatures(device.Features, device));
+				}
+			}
+			finally
+			{
+				layer.ClearDevices();
+			}
+		}
+
+		[Fact]
 		public void LoadingFailsWithADatabaseExceptionWhenTheDatabaseCannotBeOpened()
 		{
 			DeviceLayer layer = Layer();
-			Assert.Equal(new[] { "Dali102", "Cct" }, FeatureIds(SqliteDatabaseHandler.Instance.GetDeviceFeatures("07EDFAFF37B9", "1.2")));
+			Assert.Equal(new[] { "Dali102", "DwellTime" }, FeatureIds(SqliteDatabaseHandler.Instance.GetDeviceFeatures("07EDFAFF37B9", "1.2")));
 			Assert.Null(SqliteDatabaseHandler.Instance.GetDeviceName("07EDFAFF37B9", "9.9"));
 			var root = new NetworkNode(ProtocolType.Dali);
 			root.AddNode(Driver(20, 0xB9));

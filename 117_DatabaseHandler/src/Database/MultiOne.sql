@@ -46,7 +46,7 @@ INSERT INTO DEVICE_FEATURES VALUES
     ('07EDFAFF37A8', '1.2', 'MinDimLevel', 1, NULL, NULL),
     ('07EDFAFF37A8', '1.2', 'StartUpFadeTime', 1, NULL, NULL),
     ('07EDFAFF37B9', '1.2', 'Dali102', 1, NULL, 'Dali102'),
-    ('07EDFAFF37B9', '1.2', 'Cct', 1, NULL, NULL);
+    ('07EDFAFF37B9', '1.2', 'DwellTime', 1, NULL, NULL);
 
 -- The luminaire types last downloaded from each cloud (DatabaseEnvironment name); each download
 -- replaces that cloud's rows.
