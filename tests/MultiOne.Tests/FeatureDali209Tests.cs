@@ -29,7 +29,7 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
-		public void ScreenShowsASceneAndTheStepAndWritesAChangedSceneBack()
+		public void ScreenShowsASceneAndTheStepAndWritesAChangedSceneAndPowerOnValueBack()
 		{
 			FeatureScreenTests.ShowScreen<ZentevikDali209Control>(FeatureSet.Dali209, 1, model =>
 			{
@@ -45,6 +45,8 @@ namespace MultiOne.Tests
 
 				scene5.Text = "4500";
 				Assert.Equal(4500, ((Dali209ViewModel)model).Scene5.Value);
+				FeatureScreenTests.Widget<ZentevikNumericTextbox>(control, "powerOnCCTTextbox").Text = "3500";
+				Assert.Equal(3500, ((Dali209ViewModel)model).PowerOnCCT.Value);
 			});
 		}
 	}

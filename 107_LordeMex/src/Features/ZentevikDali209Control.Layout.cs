@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -7,8 +8,8 @@ namespace LordeMex.Features
     /// The designer part no file holds: the constructor, the widgets the pieces name, their layout
     /// and the handlers .9 holds for them. The step box raises ChangedCCTStep, every text box raises
     /// ChangedScenes with its name (the view acts on scene0Textbox..scene15Textbox only) and passes
-    /// on its focus and validation; no piece raises ChangedPowerOnCCT, ChangedSystemFailureCCT,
-    /// ChangedCCTCoolest or ChangedCCTWarmest.
+    /// on its focus and validation; the four colour temperature boxes also raise ChangedPowerOnCCT,
+    /// ChangedSystemFailureCCT, ChangedCCTCoolest and ChangedCCTWarmest, which no piece raises.
     /// </summary>
     public partial class ZentevikDali209Control
     {
@@ -75,6 +76,16 @@ namespace LordeMex.Features
             systemFailureCCTTextbox = Box("systemFailureCCTTextbox");
             cctCoolestTextbox = Box("cctCoolestTextbox");
             cctWarmestTextbox = Box("cctWarmestTextbox");
+            // The four colour temperature boxes raise their own change event, which no piece raises.
+            void RaiseOnTextChanged(Control box, Func<EventHandler> changed) => box.TextChanged += (sender, e) =>
+            {
+                if (!_holdEvents)
+                    changed()?.Invoke(this, e);
+            };
+            RaiseOnTextChanged(powerOnCCTTextbox, () => ChangedPowerOnCCT);
+            RaiseOnTextChanged(systemFailureCCTTextbox, () => ChangedSystemFailureCCT);
+            RaiseOnTextChanged(cctCoolestTextbox, () => ChangedCCTCoolest);
+            RaiseOnTextChanged(cctWarmestTextbox, () => ChangedCCTWarmest);
             lblPowerOnCCTUnit = Label("lblPowerOnCCTUnit", "K");
             lblSystemFailureUnit = Label("lblSystemFailureUnit", "K");
             lblCCTCoolestUnit = Label("lblCCTCoolestUnit", "K");
