@@ -1,18 +1,8 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
-using System.Windows.Forms;
 using FeatureDynadimmerDualChannel;
-using FeatureGenerics.DataHandler;
-using FeatureGenerics.ViewModel;
-using FeaturesHandler;
-using FeaturesHandler.DataHandler;
-using FeaturesHandler.MasterFeatureHandler;
 using LordeMex;
 using LordeMex.Features;
-using MultiOne.Forms;
-using PrivilegesWrapper;
 using Utility;
 using Xunit;
 
@@ -30,36 +20,18 @@ namespace MultiOne.Tests
 	{
 		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-		/// <summary>
-		/// The page's view that MultiOneFeatureInfo creates for the feature over the infos the factory built,
-		/// under the program's licence (the stand-in grants no right).
-		/// </summary>
-		private static Control CreateView(IFeatures feature, List<IFeatureInfo> infos)
-		{
-			var handler = MasterFeatureHandlerFactory.CreateMasterFeatureHandler(infos, infos);
-			var info = new MultiOneFeatureInfo(feature.FeatureId, handler, DockStyle.Fill, feature.ShortName, feature.LongName);
-			typeof(MultiOneFeatureInfo).GetMethod("CreateFeaturePage", Members).Invoke(info, null);
-			typeof(MultiOneFeatureInfo).GetMethod("CreateFeatureView", Members).Invoke(info, new object[] { new PrivilegesAdapter() });
-			var view = info.FeaturePage.Control;
-			view.Size = new System.Drawing.Size(700, 900);
-			return view;
-		}
-
-		private static T Find<T>(Control parent) where T : Control =>
-			parent.Controls.OfType<T>().FirstOrDefault() ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(c => c != null);
-
 		[Fact]
 		public void DualChannelDynadimmerScreenShowsBothSchedulesAndWritesAnEditedSceneBack()
 		{
-			var infos = FeatureScreenTests.BuildFeatureInfos(FeatureSet.DynadimmerDualChannel, 1);
-			var viewModel = (DynadimmerDualChannelViewModel)infos.Single().ViewModel;
-			viewModel.NewSchedule();
-			viewModel.NewScheduleTwo();
-			viewModel.AddSceneTwo();
-
-			LordeMexControlTests.ShowInForm(() => CreateView(FeatureSet.DynadimmerDualChannel, infos), view =>
+			FeatureScreenTests.ShowScreen<ZentevikDynadimmerDualChannelControl>(FeatureSet.DynadimmerDualChannel, 1, model =>
 			{
-				var control = Find<ZentevikDynadimmerDualChannelControl>(view);
+				var dualChannel = (DynadimmerDualChannelViewModel)model;
+				dualChannel.NewSchedule();
+				dualChannel.NewScheduleTwo();
+				dualChannel.AddSceneTwo();
+			}, (model, control) =>
+			{
+				var viewModel = (DynadimmerDualChannelViewModel)model;
 				Assert.Equal(50, control.DynadimmerSchedule.Rows[0][ZentevikDynadimmerTableControl.SCENE_DIM_LEVEL]);
 				Assert.Equal(2, control.DynadimmerScheduleTwo.Rows.Count);
 				// The stand-in licence grants no right, so nothing can be edited.
