@@ -59,13 +59,21 @@ namespace MultiOne.Tests
 		private static FeatureDataHandlerBase Handler(string builder, IFeatures feature, Semaphore done, Action<bool> report, params FeatureSettings[] deviceFeatures)
 		{
 			FeatureGenerics.ViewModel.FeatureViewModel model = ActiLumeInfos(builder, feature, false, deviceFeatures).Single().ViewModel;
+			return Handler(feature, model, model is FeatureViewModelWithFullFunctionality actiLume ? (object)actiLume.FullFunctionality : null, 40, done, report);
+		}
+
+		/// <summary>
+		/// A handler of the feature's loaded plug-in over the view model, with the plug-in's script made with
+		/// the script parameter, reading and writing the driver at the short address.
+		/// </summary>
+		internal static FeatureDataHandlerBase Handler(IFeatures feature, FeatureGenerics.ViewModel.FeatureViewModel model, object scriptParameter, byte shortAddress, Semaphore done, Action<bool> report)
+		{
 			FeatureGenerics.Interfaces.IFeaturePlugin plugin = FeaturesHandlerTests.LoadedPlugin(feature.FeatureId);
 			FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
 			handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); report(e.Result); done.Release(); };
 			handler.FeatureDataWritten += (s, e) => { report(e.Result); done.Release(); };
-			handler.Script = plugin.GetScript(null, CommLayer.CommunicationManager.Instance,
-				model is FeatureViewModelWithFullFunctionality actiLume ? (object)actiLume.FullFunctionality : null);
-			handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(40);
+			handler.Script = plugin.GetScript(null, CommLayer.CommunicationManager.Instance, scriptParameter);
+			handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(shortAddress);
 			handler.TempModel = (FeatureGenerics.ViewModel.FeatureViewModel)model.Clone();
 			return handler;
 		}

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Dynamic;
 using System.Linq;
 using System.Threading;
-using CommLayer;
 using FeatureActiLume.ViewModel;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.ViewModel;
@@ -36,14 +35,8 @@ namespace MultiOne.Tests
 		/// </summary>
 		private static FeatureDataHandlerBase Handler(IFeatures feature, object special, Semaphore done, Action<bool> report)
 		{
-			var plugin = FeaturesHandlerTests.LoadedPlugin(feature.FeatureId);
-			FeatureDataHandlerBase handler = plugin.GetDataHandler(plugin.GetViewModel(1, specialParametersObject: special));
-			handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); report(e.Result); done.Release(); };
-			handler.FeatureDataWritten += (s, e) => { report(e.Result); done.Release(); };
-			handler.Script = plugin.GetScript(null, CommunicationManager.Instance, true);
-			handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(23);
-			handler.TempModel = (FeatureViewModel)handler.Model.Clone();
-			return handler;
+			var model = FeaturesHandlerTests.LoadedPlugin(feature.FeatureId).GetViewModel(1, specialParametersObject: special);
+			return FeatureActiLumeGarraNixWiredTests.Handler(feature, model, true, 23, done, report);
 		}
 
 		[Fact]
