@@ -257,6 +257,28 @@ namespace ArtNetCommunicationLibrary
             catch (ObjectDisposedException)
             {
             }
+            catch (SocketException)
+            {
+                // A receive error such as a port-unreachable reply ends only this receive; post
+                // the next one so the loop keeps running.
+                var failedState = (ReceiveState)ar.AsyncState;
+                var retryReceiveBuffer = new ReceiveState
+                {
+                    Client = failedState.Client,
+                };
+                EndPoint retryEndPoint = new IPEndPoint(_ipAddress, _endPointPort);
+                try
+                {
+                    retryReceiveBuffer.Client.Client.BeginReceiveMessageFrom(retryReceiveBuffer.Buffer, 0, retryReceiveBuffer.BufferLength, SocketFlags.None, ref retryEndPoint, new AsyncCallback(ReceiveCallback), retryReceiveBuffer);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
+                catch (SocketException)
+                {
+                    IsActive = false;
+                }
+            }
         }
 
         /// <summary>
