@@ -50,9 +50,9 @@ namespace CapabilitiesModule
 
         private void MemoryBankReader_MemBankRead(object sender, EventArgs eventArgs)
         {
-            // Results are matched to readers by completion count, not by sender, so readers must
-            // complete in list order.
-            _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(_readerList[_readersRead].MemoryBankId, _readerList[_readersRead].BankVersion));
+            // Results are taken from the sender, so readers may complete in any order.
+            var reader = (BankReaderBase)sender;
+            _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(reader.MemoryBankId, reader.BankVersion));
 
             if (_memoryBanksRead.Count.Equals(_readerList.Count))
             {
