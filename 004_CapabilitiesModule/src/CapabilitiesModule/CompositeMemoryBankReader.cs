@@ -88,9 +88,10 @@ namespace CapabilitiesModule
         /// <param name="eventArgs">Used to pass information about the event to the receiver of the event.</param>
         private void ReadMemoryBankFinishedHandler(Object sender, EventArgs eventArgs)
         {
-            // The result is taken from the reader at position _readersRead in list order, and each
+            // The result is taken from the reader that sent the event, and each
             // finished event moves the position on by one.
-            _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(_readerList[_readersRead].BankId, _readerList[_readersRead].BankVersion));
+            ReaderBase finishedReader = (ReaderBase)sender;
+            _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(finishedReader.BankId, finishedReader.BankVersion));
             int tempCount = _memoryBanksRead.Count;
             // Reading finishes when there is one result per reader, so with three readers it
             // finishes on the third event. With no readers no event ever arrives.
