@@ -54,9 +54,9 @@ namespace CapabilitiesModule
 
         private void OnReaderCompleted(object sender, EventArgs eventArgs)
         {
-            // Takes one entry per completion, in list order, with _readersRead as the index of the
-            // child being recorded.
-            _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(_readerList[_readersRead].MemoryBankId, _readerList[_readersRead].CurrentVersion));
+            // Takes one entry per completion, in completion order, from the child that raised it.
+            var reader = (MemoryBankReaderBase)sender;
+            _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(reader.MemoryBankId, reader.CurrentVersion));
 
             // Raised once, after every child has reported. An empty child list never raises it.
             if (_memoryBanksRead.Count.Equals(_readerList.Count))
