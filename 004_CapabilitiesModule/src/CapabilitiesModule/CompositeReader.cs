@@ -51,9 +51,9 @@ namespace CapabilitiesModule
         }
         private void OnReaderCompleted(object sender, System.EventArgs eventArgs)
         {
-            // The nth completion is credited to the nth reader in the list. The sender is not
-            // checked.
-            _memoryBanksRead.Add(new System.Tuple<ushort, CapabilitiesModule.MemoryBankVersion>(_readerList[_readersRead].MemoryBankId, _readerList[_readersRead].VersionInfo));
+            // Each completion is credited to the reader that raised it.
+            MemoryBankReaderBase completedReader = sender as MemoryBankReaderBase ?? _readerList[_readersRead];
+            _memoryBanksRead.Add(new System.Tuple<ushort, CapabilitiesModule.MemoryBankVersion>(completedReader.MemoryBankId, completedReader.VersionInfo));
             int memoryBanksReadCount = _memoryBanksRead.Count;
             // Completion is raised before the index advances. With 3 readers, the third result is
             // entry 2 and MemoryBankId reads it. With no readers it is never raised.
