@@ -246,9 +246,10 @@ namespace CapabilitiesModule
 
         private void FinishedReadingMemoryBankEventHandler(object sender, EventArgs eventArgs)
         {
-            // Each result is credited to the reader at position _readersRead, not to the sender,
-            // so readers must report completion in list order.
-            _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(_readerList[_readersRead].MemoryBankId, _readerList[_readersRead].CurrentVersion));
+            // Each result is credited to the sending reader, so readers may report completion in
+            // any order.
+            BankReaderBase finishedReader = (BankReaderBase)sender;
+            _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(finishedReader.MemoryBankId, finishedReader.CurrentVersion));
 
             // Completion is signalled before _readersRead advances, so MemoryBankId and
             // CurrentVersion still point at the last entry while the finish is handled.
