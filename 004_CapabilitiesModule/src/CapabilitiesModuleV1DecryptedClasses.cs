@@ -286,11 +286,11 @@ internal class MemoryBankReaderGroup
     private void OnReaderRead(object sender, EventArgs eventArgs)
     {
         // Save the memorybank version and ID
-        _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(_readerList[_readersRead].MemoryBankId, 
-         _readerList[_readersRead].BankVersion));
+        MemoryBankReaderBase reader = (MemoryBankReaderBase)sender;
+        _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(reader.MemoryBankId, 
+         reader.BankVersion));
 
-        // Each completion is recorded against the reader at position _readersRead, so the nth
-        // completion is paired with the nth reader in the list. Processing completes once, when
+        // Each completion is recorded against the reader that raised it. Processing completes once, when
         // every reader has recorded an entry.
         if (_memoryBanksRead.Count == _readerList.Count)
         {
