@@ -87,9 +87,9 @@ internal partial class CompositeBankReader : BankReader
     /// <param name="eventArgs"></param>
     private void _MemoryBankList_OnReadCompleted(object sender, EventArgs eventArgs)
     {
-        // Entries are paired by position: the Nth completion is recorded with the id and version
-        // of the Nth reader in _readerList.
-        _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(_readerList[_readersRead].MemoryBankId, _readerList[_readersRead].CurrentBankVersion));
+        // Each completion is recorded with the id and version of the reader that raised it.
+        BankReader completedReader = sender as BankReader ?? _readerList[_readersRead];
+        _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(completedReader.MemoryBankId, completedReader.CurrentBankVersion));
 
         // if we read the last one, the other readers have finished.
         if (_memoryBanksRead.Count.Equals(_readerList.Count))
