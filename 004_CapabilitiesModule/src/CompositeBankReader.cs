@@ -56,14 +56,13 @@ class CompositeBankReader : MemoryBankReaderBase
 
     private void RegisterReadEvent(object sender, System.EventArgs eventArgs)
     {
-        // The nth completion is recorded against the nth reader in the list, whichever reader
-        // raised it.
+        // Each completion is recorded against the reader that raised it.
         _memoryBanksRead.Add
         (
           new System.Tuple<ushort, MemoryBankVersion>
           (
-            _readerList[ _readersRead ].MemoryBankId,
-            _readerList[ _readersRead ].Version
+            ( (MemoryBankReaderBase)sender ).MemoryBankId,
+            ( (MemoryBankReaderBase)sender ).Version
           )
         );
 
