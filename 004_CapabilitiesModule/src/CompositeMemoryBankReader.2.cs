@@ -95,10 +95,11 @@ internal class CompositeMemoryBankReader : MemoryBankReader
     /// </summary>
     private void mbReader_StopwatchStop(object sender, EventArgs eventArgs)
     {
-        // The result is taken from the reader at the running index rather than from sender, so
-        // entries follow list order.
-        _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(_readerList[_readersRead].MemoryBankId,
-                                                             _readerList[_readersRead].MemoryBankVersion));
+        // The result is taken from sender, the reader that finished, so entries follow
+        // completion order.
+        MemoryBankReader finishedReader = (MemoryBankReader)sender;
+        _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(finishedReader.MemoryBankId,
+                                                             finishedReader.MemoryBankVersion));
 
         // Completion is reported once, when the results count reaches the readers count. With no
         // readers, completion is never reported.
