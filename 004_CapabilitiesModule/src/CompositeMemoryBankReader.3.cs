@@ -63,12 +63,13 @@ class CompositeMemoryBankReader : MemoryBankReaderBase
 
     private void Readers_Done(object sender, EventArgs eventArgs)
     {
-        // Input the reader at the current index to the list
+        // Input the reader that reported to the list
         // of memory banks read.
+        var reader = (MemoryBankReaderBase)sender;
         _memoryBanksRead.Add(
             new Tuple<ushort, MemoryBankVersion>(
-                _readerList[_readersRead].MemoryBankId,
-                _readerList[_readersRead].Version
+                reader.MemoryBankId,
+                reader.Version
             ));
 
 
