@@ -48,12 +48,12 @@ internal class CompositeMemoryBankReader: MemoryBankReaderBase
     }
     private void MemoryBankVersionNumberFound(object sender, EventArgs eventArgs)
     {
-        // The n-th completion is recorded under the n-th reader in the list; the sender is not
-        // consulted.
+        // Each completion is recorded under the reader that raised it.
+        var reader = sender as MemoryBankReaderBase ?? _readerList[_readersRead];
         _memoryBanksRead.Add(
             new Tuple<ushort, MemoryBankVersion>(
-                _readerList[_readersRead].MemoryBankId,
-                _readerList[_readersRead].MemoryBankVersion));
+                reader.MemoryBankId,
+                reader.MemoryBankVersion));
         // Completion fires on the last result, before the counter is incremented.
         if (_memoryBanksRead.Count.Equals(_readerList.Count) == true)
         {
