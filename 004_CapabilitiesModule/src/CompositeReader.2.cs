@@ -52,10 +52,10 @@ internal class CompositeReader : MemoryReader
 
     private void ReaderRead(object sender, EventArgs eventArgs)
     {
-        // Pairs each completion with the reader at position _readersRead, so completions are
-        // matched to readers by list order.
+        // Pairs each completion with the reader that raised it, taken from the sender, so
+        // completions are matched to readers whatever order they arrive in.
         _memoryBanksRead.Add(
-            new Tuple<ushort, MemoryBankVersion>(_readerList[_readersRead].BankId, _readerList[_readersRead].Version));
+            new Tuple<ushort, MemoryBankVersion>(((MemoryReader)sender).BankId, ((MemoryReader)sender).Version));
 
         // when all readers complete, raise the event
         if (_memoryBanksRead.Count.Equals(_readerList.Count))
