@@ -40,11 +40,11 @@ class CompositeReader : MemoryBankReaderBase
     /// </summary>
     private void ReaderOnPropertyChange(object sender, EventArgs eventArgs)
     {
-        // Readers are expected to finish in list order, because the entry comes from the reader at
-        // the current index rather than from the sender.
+        // The entry comes from the sender, so readers may finish in any order.
+        var reader = (MemoryBankReaderBase)sender;
         _memoryBanksRead.Add(
-            new Tuple<ushort, MemoryBankVersion>(_readerList[_readersRead].BankId,
-                _readerList[_readersRead].BankVersion));
+            new Tuple<ushort, MemoryBankVersion>(reader.BankId,
+                reader.BankVersion));
         
         if (_memoryBanksRead.Count == _readerList.Count)
         {
