@@ -303,19 +303,22 @@ internal class CompositeMemoryBankReader : MemoryBankReaderBase
     /// </summary>
     private void OnReaderReadComplete(object sender, EventArgs eventArgs)
     {
-        // The result is taken from the reader at index _readersRead, not from sender, so entries
-        // are stored in list order and match the right reader only if readers complete in the
-        // order they were passed in.
-        _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(_readerList[_readersRead].MemoryBankId,
-            _readerList[_readersRead].MemoryBankVersion));
+        // The result is taken from the reader that raised the event, so entries are stored in
+        // completion order and each matches the reader it came from.
+        MemoryBankReaderBase reader = (MemoryBankReaderBase)sender;
+        lock (_memoryBanksRead)
+        {
+            _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(reader.MemoryBankId,
+                reader.MemoryBankVersion));
 
-        // Completion is raised before the increment so that, while handlers run, _readersRead
-        // still indexes the last stored entry, which is the entry the MemoryBankId and
-        // MemoryBankVersion getters return.
-        if (_memoryBanksRead.Count.Equals(_readerList.Count))
-            base.ReadMemoryBankVersion();
+            // Completion is raised before the increment so that, while handlers run, _readersRead
+            // still indexes the last stored entry, which is the entry the MemoryBankId and
+            // MemoryBankVersion getters return.
+            if (_memoryBanksRead.Count.Equals(_readerList.Count))
+                base.ReadMemoryBankVersion();
 
-        _readersRead++;
+            _readersRead++;
+        }
     }
     #endregion
 }
