@@ -194,7 +194,8 @@ internal partial class CompositeReader : MemoryBankReadWrapper
   
   private void MemberReaderFinished(object sender,EventArgs eventArgs)
   {
-    _memoryBanksRead.Add(new Tuple<UInt16,MemoryBankVersion>(_readerList[_readersRead].MemoryBankId,_readerList[_readersRead].CurrentVersion));
+    var finishedReader = (MemoryBankReadWrapper)sender;
+    _memoryBanksRead.Add(new Tuple<UInt16,MemoryBankVersion>(finishedReader.MemoryBankId,finishedReader.CurrentVersion));
     if(_memoryBanksRead.Count.Equals(_readerList.Count))
       EmitReaderEvent();
     // The increment comes after EmitReaderEvent, so handlers of the composite's event see the last
