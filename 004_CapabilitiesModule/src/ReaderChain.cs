@@ -25,9 +25,9 @@ class ReaderChain : MemoryBankReader
         _readerList.ForEach(r => r.ReadProcessCompleted += HandleInnerReaderCompleted);
     }
 
-    internal override UInt16 MemoryBankId { get { return _memoryBanksRead[_readersRead].Item1; } }
+    internal override UInt16 MemoryBankId { get { return _memoryBanksRead[_memoryBanksRead.Count - 1].Item1; } }
 
-    internal override MemoryBankVersion MemoryBankVersion { get { return _memoryBanksRead[_readersRead].Item2; } }
+    internal override MemoryBankVersion MemoryBankVersion { get { return _memoryBanksRead[_memoryBanksRead.Count - 1].Item2; } }
 
     internal List<Tuple<ushort, MemoryBankVersion>> MemoryBanksRead { get { return _memoryBanksRead; } }
 
@@ -43,9 +43,9 @@ class ReaderChain : MemoryBankReader
 
     private void HandleInnerReaderCompleted(object sender, EventArgs eventArgs) 
     {
-        // The entry is taken by position, not from sender: the nth completion records the nth
-        // reader in the list.
-        _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(_readerList[_readersRead].MemoryBankId, _readerList[_readersRead].MemoryBankVersion));
+        // The entry is taken from sender: each completion records the reader that completed.
+        var reader = (MemoryBankReader)sender;
+        _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(reader.MemoryBankId, reader.MemoryBankVersion));
 
         if(_memoryBanksRead.Count.Equals(_readerList.Count))
         {
