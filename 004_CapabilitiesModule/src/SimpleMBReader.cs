@@ -120,11 +120,11 @@ internal class NetworkMemoryBankReader : MemoryBankReader
             // Replies are matched by their address, not by their position in the queue.
             if (message.Addr == ContentVersionAddr)
             {
-                _memoryBankLastAddressableLocation = message.Data[0];
+                _memoryBankContentVersion = message.Data[0];
             }
             else if (message.Addr == ValidAddressLocationAddr)
             {
-                _memoryBankContentVersion = message.Data[0];
+                _memoryBankLastAddressableLocation = message.Data[0];
             }
             else if (message.Addr == BootloaderMaxAddress)
             {
@@ -165,6 +165,6 @@ internal class CachedMemoryBankReader : NetworkMemoryBankReader
     internal override MemoryBankVersion MemoryBankVersion
     {
         // The last-addressable value read by the base class is not used here.
-        get { return new MemoryBankVersion(ContentVersion, 0); }
+        get { return new MemoryBankVersion(0, ContentVersion); }
     }
 }
