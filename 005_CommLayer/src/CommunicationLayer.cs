@@ -428,10 +428,10 @@ namespace CommLayer {
                     progress = 100.0;
                 if (_amountOfFeatures > 0) {
                     // Each feature gets an equal slice of 100. For example, with 4 features, the
-                    // second feature (index 1) at 50% gives 50/4 + 25*1 = 37.5. 100 /
-                    // _amountOfFeatures is integer division, so with 3 features each slice is 33,
-                    // not 33.3.
-                    progress = progress / _amountOfFeatures + 100 / _amountOfFeatures * _currentHandledFeature;
+                    // second feature (index 1) at 50% gives 50/4 + 25*1 = 37.5. 100.0 /
+                    // _amountOfFeatures is floating-point division, so with 3 features each slice
+                    // is 33.3.
+                    progress = progress / _amountOfFeatures + 100.0 / _amountOfFeatures * _currentHandledFeature;
                     // The feature index advances only when no counted messages remain queued, so
                     // the next batch starts in the next slice.
                     if ((int) numberOfRearrangedMessages == 0)
