@@ -12,7 +12,7 @@ namespace CommLayer.InterfaceProxy
         {
             ICommHandler commHandler = commManager.GetCommunicationHandler(commType);
             // Null when the handler for this link type does not implement IFirmwareUpdate; every
-            // method then does nothing or returns false, except InstallFallbackFlag.
+            // method then does nothing or returns false.
             _firmwareUpdate = commHandler as IFirmwareUpdate;
         }
 
@@ -43,8 +43,8 @@ namespace CommLayer.InterfaceProxy
 
         public bool InstallFallbackFlag(string fallbackFlagDirectory)
         {
-            // Unlike the checks above, this has no null guard.
-            return _firmwareUpdate.InstallFallbackFlag(fallbackFlagDirectory);
+            // Like the checks above, this returns false when there is no firmware update handler.
+            return _firmwareUpdate?.InstallFallbackFlag(fallbackFlagDirectory) ?? false;
         }
 
         /// <summary>
