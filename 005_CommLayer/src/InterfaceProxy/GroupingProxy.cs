@@ -138,39 +138,43 @@ namespace CommLayer.InterfaceProxy
 
         private void HandleGroupsQueried(object sender, ResultEventArgs args)
         {
-            // Unsubscribes from whichever handler `_grouping` holds now. Every call that looks up
-            // a handler replaces `_grouping`, so it may not be the handler that raised this event.
-            if (_grouping != null)
+            // Unsubscribes from the handler that raised this event, falling back to `_grouping`
+            // when the sender is not a grouping handler.
+            var grouping = sender as IGrouping ?? _grouping;
+            if (grouping != null)
             {
                 // Detaches after the first event, so each subscription reports exactly one result.
-                _grouping.GroupsQueried -= HandleGroupsQueried;
+                grouping.GroupsQueried -= HandleGroupsQueried;
                 OnGroupsQueried(args.Result);
             }
         }
 
         private void HandleDeviceAddedToGroup(object sender, ResultEventArgs args)
         {
-            if (_grouping != null)
+            var grouping = sender as IGrouping ?? _grouping;
+            if (grouping != null)
             {
-                _grouping.DeviceAddedToGroup -= HandleDeviceAddedToGroup;
+                grouping.DeviceAddedToGroup -= HandleDeviceAddedToGroup;
                 OnDeviceAddedToGroup(args.Result);
             }
         }
 
         private void HandleDeviceRemovedFromGroup(object sender, ResultEventArgs args)
         {
-            if (_grouping != null)
+            var grouping = sender as IGrouping ?? _grouping;
+            if (grouping != null)
             {
-                _grouping.DeviceRemovedFromGroup -= HandleDeviceRemovedFromGroup;
+                grouping.DeviceRemovedFromGroup -= HandleDeviceRemovedFromGroup;
                 OnDeviceRemovedFromGroup(args.Result);
             }
         }
 
         private void HandleGroupRemoved(object sender, ResultEventArgs args)
         {
-            if (_grouping != null)
+            var grouping = sender as IGrouping ?? _grouping;
+            if (grouping != null)
             {
-                _grouping.GroupRemoved -= HandleGroupRemoved;
+                grouping.GroupRemoved -= HandleGroupRemoved;
                 OnGroupRemoved(args.Result);
             }
         }
