@@ -18,9 +18,9 @@ namespace CommLayer
             _commHandler = commHandler;
             _commHandler.MessageReceivedEvent += CommHandlerOnMessageReceivedEvent;
             _messageQue = new Queue<CommunicationMessage>();
-            // Running is set before the loop starts on its own thread, so the loop keeps running
+            // _run is set before the loop starts on its own thread, so the loop keeps running
             // until Running is set false.
-            Running = true;
+            _run = true;
             Threading.ThreadedExecution(Start, "MessageReceiver");
         }
 
@@ -31,10 +31,15 @@ namespace CommLayer
             get { return _run; }
             set
             {
+                var wasRunning = _run;
                 _run = value;
                 // Pulse wakes a waiting loop so a change to Running takes effect without a new
                 // message.
                 _waitPulse.Pulse();
+                if (value && !wasRunning)
+                {
+                    Threading.ThreadedExecution(Start, "MessageReceiver");
+                }
             }
         }
 
