@@ -83,7 +83,16 @@ namespace CommLayerInterface
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + ((Node?.Address)?.GetHashCode() ?? 0);
+                hash = hash * 31 + Addr.GetHashCode();
+                hash = hash * 31 + (Cmd?.GetHashCode() ?? 0);
+                hash = hash * 31 + DC.GetHashCode();
+                hash = hash * 31 + Type.GetHashCode();
+                return hash;
+            }
         }
 
         public int CompareTo(object obj)
