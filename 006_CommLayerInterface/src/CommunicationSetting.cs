@@ -33,7 +33,7 @@ namespace CommLayerInterface
 
         public override int GetHashCode()
         {
-            return Groups?.GetHashCode() ?? 0;
+            return Groups?.Aggregate(0, (h, g) => (h * 397) ^ (g?.GetHashCode() ?? 0)) ?? 0;
         }
 
 
@@ -119,8 +119,8 @@ namespace CommLayerInterface
 
         public override int GetHashCode()
         {
-            // Values contributes its array reference hash, not a hash of the items.
-            return ((Name?.GetHashCode() ?? 0)*397) ^ (Values?.GetHashCode() ?? 0);
+            // Values contributes a hash of its items in order.
+            return ((Name?.GetHashCode() ?? 0)*397) ^ (Values?.Aggregate(0, (h, v) => (h * 397) ^ (v?.GetHashCode() ?? 0)) ?? 0);
         }
     }
 }
