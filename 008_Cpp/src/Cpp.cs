@@ -61,6 +61,8 @@ namespace Cpp
         {
             // Both events are routed to different OnApiResponseReceived overloads, chosen by their
             // event-args type.
+            _luminaireApiDownloadHandler.InitializeDone -= OnApiResponseReceived;
+            _luminaireApiDownloadHandler.LuminairesDownloadDone -= OnApiResponseReceived;
             _luminaireApiDownloadHandler.InitializeDone += OnApiResponseReceived;
             _luminaireApiDownloadHandler.LuminairesDownloadDone += OnApiResponseReceived;
             _luminaireApiDownloadHandler.Initialize();
@@ -113,6 +115,7 @@ namespace Cpp
             if (e.Result)
             {
                 _luminaireTypesSubset = new List<byte>();
+                _luminaireTypes.Clear();
                 // The first page starts at index 0. Later pages continue from the index returned
                 // by the previous page.
                 _luminaireApiDownloadHandler.DownloadLuminairesData((uint)NUMBER_OF_ITEMS, (uint)CHUNK_SIZE, 0);
@@ -192,14 +195,14 @@ namespace Cpp
             {
                 _luminaireTypesSubset = new List<byte>();
                 _luminaireApiDownloadHandler.DownloadLuminairesData((uint)NUMBER_OF_ITEMS, (uint)CHUNK_SIZE, collection.LastItemIndex);
+                return;
             }
             else
             {
                 _cloudDatabaseHandler.SaveLuminaireTypes(_luminaireTypes);
             }
 
-            // This event fires with true after every page, including pages that started a further
-            // request.
+            // This event fires with true once the last page has been received and saved.
             DownloadCompleted?.Invoke(this, new ResultEventArgs(true, null, null));
         }
 

@@ -16,6 +16,17 @@ namespace MultiOne.Tests
 		[Fact]
 		public void CppDownloadsTheLuminaireTypesPageByPageFromTheStandInCloudAndSavesThem()
 		{
+			DownloadFromTheStandInCloud(false);
+		}
+
+		[Fact]
+		public void CppDownloadsTheLuminaireTypesASecondTimeOnTheSameInstanceAndSavesThemOnce()
+		{
+			DownloadFromTheStandInCloud(true);
+		}
+
+		private static void DownloadFromTheStandInCloud(bool again)
+		{
 			// 1500 types: two of Cpp's 1000-type pages, each arriving in 1024-byte chunks. The names
 			// are new on each run, so rows saved by an earlier run do not count.
 			string run = Guid.NewGuid().ToString("N");
@@ -35,9 +46,14 @@ namespace MultiOne.Tests
 			AppDomain domain = AppDomain.CreateDomain("Cpp", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
 			try
 			{
+				if (again)
+				{
+					domain.SetData("again", true);
+				}
+
 				domain.DoCallBack(CheckConnectionAndDownload);
 				Assert.True((bool)domain.GetData("connected"));
-				Assert.Equal(new[] { true, true }, (bool[])domain.GetData("pages"));
+				Assert.Equal(new[] { true }, (bool[])domain.GetData("pages"));
 			}
 			finally
 			{
@@ -82,16 +98,26 @@ namespace MultiOne.Tests
 			cpp.CheckConnection();
 			AppDomain.CurrentDomain.SetData("connected", checkDone.Wait(10000) && connected);
 
-			var pages = new CountdownEvent(2);
+			var done = new ManualResetEventSlim();
 			var results = new List<bool>();
 			cpp.DownloadCompleted += (s, e) =>
 			{
 				results.Add(e.Result);
-				pages.Signal();
+				done.Set();
 			};
 			cpp.DownloadLuminairesData();
-			pages.Wait(10000);
+			done.Wait(10000);
 			AppDomain.CurrentDomain.SetData("pages", results.ToArray());
+
+			// A second download on the same instance, as the program runs one each time the user asks.
+			if (AppDomain.CurrentDomain.GetData("again") != null)
+			{
+				results.Clear();
+				done.Reset();
+				cpp.DownloadLuminairesData();
+				done.Wait(10000);
+				AppDomain.CurrentDomain.SetData("pages", results.ToArray());
+			}
 		}
 	}
 }
