@@ -82,9 +82,9 @@ internal class ActiLumeGarraNixeneralFileHandler : FeatureDataHandlerBase, IFile
     #region SetFeatureData
     public FeatureViewModel SetFeatureData(FeatureData data, bool allowLoadingEnabled, bool allowLoadingConfiguration)
     {
-        // Only the values table is checked; a file without the burn-in table still throws when its
-        // entry is read below, and an empty values table throws on Rows[0].
-        if (data.ItemData.ContainsKey(FeatureSet.ActiLumeGarraNixeneral.Values) == false)
+        // Both the values and burn-in tables are checked; an empty values table throws on Rows[0].
+        if (data.ItemData.ContainsKey(FeatureSet.ActiLumeGarraNixeneral.Values) == false ||
+            data.ItemData.ContainsKey(FeatureSet.ActiLumeGarraNixeneral.BurnIn) == false)
         {
             InvokeErrorMessage(string.Format(FeatureGenericStrings.DataHandler_Error_WhileLoadingFeatureValues, FeatureId));
             return null;

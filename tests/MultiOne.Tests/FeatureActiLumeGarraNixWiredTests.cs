@@ -123,6 +123,27 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void GarraNixGeneralFileWithTheValuesButNoBurnInTableIsRefused()
+		{
+			IFeatureInfo info = ActiLumeInfos("BuildFeaturesForActiLumeGarraNixroup", FeatureSet.ActiLumeGarraNixeneral, true,
+				new FeatureSettings(FeatureSet.ActiLumeGarraNixeneral.FeatureId, 1)).Single();
+			var errors = new List<string>();
+			((FeatureDataHandlerBase)info.FileHandler).ErrorMessage += (s, e) => errors.Add(e.Message);
+			// The values table as GetFeatureData writes it (mode 2, IR channel 6, correction factor 30, occupancy override 1),
+			// built here: the undecoded table's correction factor limits (min 25, max 21) leave no model valid to save.
+			var values = new System.Data.DataTable(FeatureSet.ActiLumeGarraNixeneral.Values);
+			foreach (string column in new[] { FeatureSet.ActiLumeGarraNixeneral.Mode, FeatureSet.ActiLumeGarraNixeneral.IrChannel,
+				FeatureSet.ActiLumeGarraNixeneral.SetpointCorrectionFactor, FeatureSet.ActiLumeGarraNixeneral.OccupancyModeOverride })
+				values.Columns.Add(column, typeof(int));
+			values.Rows.Add(2, 6, 30, 1);
+			var file = new FeatureData(FeatureSet.ActiLumeGarraNixeneral.FeatureId, null, 1);
+			file.ItemData.Add(values.TableName, new FeatureItemData { ItemName = values.TableName, FeatureData = values });
+
+			Assert.Null(info.FileHandler.SetFeatureData(file, true, true));
+			Assert.Single(errors);
+		}
+
+		[Fact]
 		public void WiredModeSettingsAreReadFromTheBanksAndAChangedHoldTimeIsWrittenBack()
 		{
 			// Hold 5, smart 6, dwell 7, prolong 8, power-up 1, background 9, setpoint 12, cutoff 3; each channel
