@@ -169,7 +169,7 @@ internal class ActiLumeWiredSceneHandler : FeatureDataHandlerBase, IFileDataHand
     void FromDataTableForGroupData(DataTable groupData, ActiLumeWiredSceneViewModelData model)
     {
         // Read every row in the group table and put it in the GroupData.Parameters list
-        int groupDataRowCount = Model.FullFunctionality ? groupData.Rows.Count : 8;
+        int groupDataRowCount = Model.FullFunctionality || groupData.Rows.Count < 8 ? groupData.Rows.Count : 8;
 
        for (int i = 0; i < groupDataRowCount; i++)
        {

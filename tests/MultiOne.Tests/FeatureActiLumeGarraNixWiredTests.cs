@@ -183,6 +183,28 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void WiredSceneReadWithoutFullFunctionalityTakesTheFiveChannelsTheDeviceGives()
+		{
+			// The scene script stages each channel's byte at location 8 of bank 0: 5 is dim level 2 with behaviour 5.
+			const string gear = "{ \"shortAddress\": 40, \"randomAddress\": \"0x40643D\", \"memoryBanks\": { "
+				+ "\"0\": \"1A 00 5E 07 ED FA FF 37 05 01 02 00 00 00 00 00 12 34 56 01 00 08 08 FF 00 01 00\", " + CommandEntry + " } }";
+			using (new DaliFeatureBus.Scope(gear))
+			{
+				var done = new Semaphore(0, 10);
+				bool result = true;
+				FeatureDataHandlerBase handler = Handler("BuildFeaturesForActiLumeWiredGroup", FeatureSet.ActiLumeWiredScene, done, r => result &= r,
+					new FeatureSettings(FeatureSet.ActiLumeWiredScene.FeatureId, 1, 2));
+
+				handler.ReadConfiguration();
+				Wait(done, 1);
+				Assert.True(result);
+				// The script's level lands in the model's DimBehavior and its behaviour in DimLevel, as its write takes them back.
+				Assert.All(((ActiLumeWiredSceneViewModelData)handler.TempModel).GroupData.Parameters,
+					group => Assert.Equal(new[] { 2, 5 }, new[] { group.DimBehavior.Value, group.DimLevel.Value }));
+			}
+		}
+
+		[Fact]
 		public void WiredSceneSavedToAProjectFileLoadsBackIntoANewModel()
 		{
 			IFeatureInfo info = ActiLumeInfos("BuildFeaturesForActiLumeWiredGroup", FeatureSet.ActiLumeWiredScene, true,
