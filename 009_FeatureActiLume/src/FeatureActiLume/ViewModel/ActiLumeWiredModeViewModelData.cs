@@ -105,6 +105,7 @@ namespace FeatureActiLume.ViewModel
             : base(model.FeatureId, model.ReadableName, model.FeatureVersion, model.FeatureIdExtension)
         {
             _mode = model.Mode;
+            _numberOfModes = model._numberOfModes;
             HasGroupBasedLinking = model.HasGroupBasedLinking;
             HasModeBasedLinking = model.HasModeBasedLinking;
             FullFunctionality = model.FullFunctionality;
