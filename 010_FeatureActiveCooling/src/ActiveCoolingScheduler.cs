@@ -92,7 +92,7 @@ internal static class ActiveCoolingScheduler
 
         if (tempValues[0] > tempValues[1])
         {
-            localModel.Schedule.RFanStartTemperature.Value = tempValues[1];
+            localModel.Schedule.RFanStartTemperature.Value = model.Schedule.RFanMaxTemperature.Value;
             changed = true;
         }
 
