@@ -75,6 +75,7 @@ namespace FeatureActiveCooling
             // This must come after the field assignments, because the dictionary stores the field
             // references as they are at call time.
             AddParameters();
+            WireParameterEvents();
             // Status and message are taken from the source as they are, not recomputed from the
             // cloned children.
             _status = schedule.Status;
