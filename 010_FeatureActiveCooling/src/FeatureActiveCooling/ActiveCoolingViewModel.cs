@@ -111,6 +111,7 @@ namespace FeatureActiveCooling
             {
                 case string key112 when key112 == ActiveCoolingParameters.Resistancevalue:
                     ValidateAndCorrect();
+                    UnsubscribeEvents();
                     break;
                 default:
                     break;
