@@ -47,6 +47,8 @@ namespace FeatureActiveCooling
             // The clone gets its own TempSchedule instead of sharing the source's, so
             // recalculating one model never changes the other.
             TempSchedule = new ActiveCoolingTempSchedule();
+            TempSchedule.FanStart = model.TempSchedule.FanStart;
+            TempSchedule.FanMax = model.TempSchedule.FanMax;
             ValidateModelDelegate = ActiveCoolingScheduler.ApplyFanSchedule;
             CorrectModelDelegate = ActiveCoolingScheduler.ValidateAndApplySchedule;
             // The dictionary must exist before base.Copy, which fills its entries. This calls
