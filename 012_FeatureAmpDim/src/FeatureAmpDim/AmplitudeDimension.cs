@@ -156,9 +156,9 @@ namespace FeatureAmpDim
 			// form one value.
 			int num = ((int)message.Data[0] << 8) + (int)message.Data[1];
 			int num2 = ((int)message.Data[2] << 8) + (int)message.Data[5];
-			int num3 = (((int)message.Data[6] << 8) + (int)message.Data[7]) / 256;
-			int num4 = ((int)message.Data[3] << 8) + (int)message.Data[4];
-			num2 = (int)(num2 / 256);
+			int num3 = ((int)message.Data[6] << 8) + (int)message.Data[7];
+			int num4 = (((int)message.Data[3] << 8) + (int)message.Data[4]) / 256;
+			num = (int)(num / 256);
 			this.__nd3bff2f46df9d97c71c9e1e2(num, num4, num2, num3);
 		}
 
