@@ -267,14 +267,14 @@ namespace FeatureAmpDim
             // The eight bytes hold four two-byte values. Each value is split by shifting with
             // LowBitmask and masking with HighBitmask, so the byte positions here must stay in
             // step with the offsets GetValuesReader reads.
-            data[Memory.AmpDim.StopVoltageLow] = (byte)(stopVoltage >> Memory.AmpDim.LowBitmask);
-            data[Memory.AmpDim.StopVoltageHigh] = (byte)(stopVoltage & Memory.AmpDim.HighBitmask);
-            data[Memory.AmpDim.StopLevelLow] = (byte)(stopLevelMilliAmps >> Memory.AmpDim.LowBitmask);
-            data[Memory.AmpDim.StopLevelHigh] = (byte)(stopLevelMilliAmps & Memory.AmpDim.HighBitmask);
-            data[Memory.AmpDim.StartVoltageLow] = (byte)(startVoltage >> Memory.AmpDim.LowBitmask);
-            data[Memory.AmpDim.StartVoltageHigh] = (byte)(startVoltage & Memory.AmpDim.HighBitmask);
-            data[Memory.AmpDim.StartLevelLow] = (byte)(startLevelMilliAmps >> Memory.AmpDim.LowBitmask);
-            data[Memory.AmpDim.StartLevelHigh] = (byte)(startLevelMilliAmps & Memory.AmpDim.HighBitmask);
+            data[Memory.AmpDim.StopVoltageHigh] = (byte)(stopVoltage >> Memory.AmpDim.LowBitmask);
+            data[Memory.AmpDim.StopVoltageLow] = (byte)(stopVoltage & Memory.AmpDim.HighBitmask);
+            data[Memory.AmpDim.StopLevelHigh] = (byte)(stopLevelMilliAmps >> Memory.AmpDim.LowBitmask);
+            data[Memory.AmpDim.StopLevelLow] = (byte)(stopLevelMilliAmps & Memory.AmpDim.HighBitmask);
+            data[Memory.AmpDim.StartVoltageHigh] = (byte)(startVoltage >> Memory.AmpDim.LowBitmask);
+            data[Memory.AmpDim.StartVoltageLow] = (byte)(startVoltage & Memory.AmpDim.HighBitmask);
+            data[Memory.AmpDim.StartLevelHigh] = (byte)(startLevelMilliAmps >> Memory.AmpDim.LowBitmask);
+            data[Memory.AmpDim.StartLevelLow] = (byte)(startLevelMilliAmps & Memory.AmpDim.HighBitmask);
 
             WriteCommandEntry(Memory.AmpDim.BankID, Memory.AmpDim.BankSize, data, node, true);
         }
