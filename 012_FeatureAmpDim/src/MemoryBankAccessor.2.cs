@@ -166,10 +166,10 @@ internal class MemoryBankAccessor : FeatureBase {
     private void OnValuesReceived(CommunicationMessage message) {
         // Each value is rebuilt as the high byte shifted plus the low byte, in int so it cannot
         // overflow. A reply shorter than the highest index read throws IndexOutOfRangeException.
-        int first = (message.Data[ConstantTable.mr(1)] << ConstantTable.mr(14)) + message.Data[ConstantTable.mr(0)];
-        int second = (message.Data[ConstantTable.mr(3)] << ConstantTable.mr(14)) + message.Data[ConstantTable.mr(4)];
-        int third = ((message.Data[ConstantTable.mr(2)] << ConstantTable.mr(14)) + message.Data[ConstantTable.mr(13)]) / ConstantTable.mr(6);
-        int fourth = ((message.Data[ConstantTable.mr(12)] << ConstantTable.mr(14)) + message.Data[ConstantTable.mr(20)]) / ConstantTable.mr(6);
+        int first = ((message.Data[ConstantTable.mr(1)] << ConstantTable.mr(14)) + message.Data[ConstantTable.mr(0)]) / ConstantTable.mr(6);
+        int second = ((message.Data[ConstantTable.mr(3)] << ConstantTable.mr(14)) + message.Data[ConstantTable.mr(4)]) / ConstantTable.mr(6);
+        int third = (message.Data[ConstantTable.mr(2)] << ConstantTable.mr(14)) + message.Data[ConstantTable.mr(13)];
+        int fourth = (message.Data[ConstantTable.mr(12)] << ConstantTable.mr(14)) + message.Data[ConstantTable.mr(20)];
         this.__nd3bff2f46df9d97c71c9e1e2(first, second, third, fourth);
     }
 }
