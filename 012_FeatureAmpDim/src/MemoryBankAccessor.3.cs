@@ -128,10 +128,10 @@ internal class MemoryBankAccessor : j
     private void OnValuesRead(CommunicationMessage message)
     {
         // Each pair is rebuilt high byte first, from the same positions the write method packs.
-        int high = (message.Data[MemoryAddressMap.mr(1)] << MemoryAddressMap.mr(14)) + message.Data[MemoryAddressMap.mr(0)];
-        int low = (message.Data[MemoryAddressMap.mr(3)] << MemoryAddressMap.mr(14)) + message.Data[MemoryAddressMap.mr(4)];
-        int stopLevel = ((message.Data[MemoryAddressMap.mr(2)] << MemoryAddressMap.mr(14)) + message.Data[MemoryAddressMap.mr(13)]) / MemoryAddressMap.mr(6);
-        int startLevel = ((message.Data[MemoryAddressMap.mr(12)] << MemoryAddressMap.mr(14)) + message.Data[MemoryAddressMap.mr(20)]) / MemoryAddressMap.mr(6);
+        int high = (message.Data[MemoryAddressMap.mr(2)] << MemoryAddressMap.mr(14)) + message.Data[MemoryAddressMap.mr(13)];
+        int low = (message.Data[MemoryAddressMap.mr(12)] << MemoryAddressMap.mr(14)) + message.Data[MemoryAddressMap.mr(20)];
+        int stopLevel = ((message.Data[MemoryAddressMap.mr(1)] << MemoryAddressMap.mr(14)) + message.Data[MemoryAddressMap.mr(0)]) / MemoryAddressMap.mr(6);
+        int startLevel = ((message.Data[MemoryAddressMap.mr(3)] << MemoryAddressMap.mr(14)) + message.Data[MemoryAddressMap.mr(4)]) / MemoryAddressMap.mr(6);
         this.__nd3bff2f46df9d97c71c9e1e2(high, low, stopLevel, startLevel);
     }
 }
