@@ -148,11 +148,11 @@ internal class MemoryBankDevice : FeatureDeviceBase
     private void ParseValues(CommunicationMessage message)
     {
         // These are the same offsets WriteRange fills. Each pair is read high byte first, so bytes
-        // 0x01, 0x2C give 300. Only the voltages are divided by mr(6) here.
-        int stopLevel = (message.Data[0] << 8) + message.Data[1];
-        int startLevel = (message.Data[ConstantTable.mr(3)] << 8) + message.Data[ConstantTable.mr(4)];
-        int stopVoltage = ((message.Data[ConstantTable.mr(2)] << 8) + message.Data[ConstantTable.mr(13)]) / ConstantTable.mr(6);
-        int startVoltage = ((message.Data[ConstantTable.mr(12)] << 8) + message.Data[ConstantTable.mr(20)]) / ConstantTable.mr(6);
+        // 0x01, 0x2C give 300. Only the levels are divided by mr(6) here.
+        int stopLevel = ((message.Data[0] << 8) + message.Data[1]) / ConstantTable.mr(6);
+        int startLevel = ((message.Data[ConstantTable.mr(3)] << 8) + message.Data[ConstantTable.mr(4)]) / ConstantTable.mr(6);
+        int stopVoltage = (message.Data[ConstantTable.mr(2)] << 8) + message.Data[ConstantTable.mr(13)];
+        int startVoltage = (message.Data[ConstantTable.mr(12)] << 8) + message.Data[ConstantTable.mr(20)];
 
         __nd3bff2f46df9d97c71c9e1e2(stopLevel, startLevel, stopVoltage, startVoltage);
     }
