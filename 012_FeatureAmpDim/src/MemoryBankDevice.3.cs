@@ -185,12 +185,12 @@ internal class MemoryBankDevice : FeatureBase
         int stopVoltage = 0, startLevel = 0, stopLevel = 0;
         // Each value is rebuilt as high byte shifted up plus low byte, and the bytes are promoted
         // to int before the shift, so the high byte is not truncated.
-        int startVoltage = (message.Data[MemoryOffsets.mr(1)] << MemoryOffsets.mr(14)) + message.Data[MemoryOffsets.mr(0)];
+        int startVoltage = (message.Data[MemoryOffsets.mr(12)] << MemoryOffsets.mr(14)) + message.Data[MemoryOffsets.mr(20)];
 
-        stopVoltage = (message.Data[MemoryOffsets.mr(3)] << MemoryOffsets.mr(14)) + message.Data[MemoryOffsets.mr(4)];
+        stopVoltage = (message.Data[MemoryOffsets.mr(2)] << MemoryOffsets.mr(14)) + message.Data[MemoryOffsets.mr(13)];
         // Dividing by the level factor undoes the scaling applied in BuildVoltageCommand.
-        startLevel = ((message.Data[MemoryOffsets.mr(2)] << MemoryOffsets.mr(14)) + message.Data[MemoryOffsets.mr(13)]) / MemoryOffsets.mr(6);
-        stopLevel = ((message.Data[MemoryOffsets.mr(12)] << MemoryOffsets.mr(14)) + message.Data[MemoryOffsets.mr(20)]) / MemoryOffsets.mr(6);
+        startLevel = ((message.Data[MemoryOffsets.mr(3)] << MemoryOffsets.mr(14)) + message.Data[MemoryOffsets.mr(4)]) / MemoryOffsets.mr(6);
+        stopLevel = ((message.Data[MemoryOffsets.mr(1)] << MemoryOffsets.mr(14)) + message.Data[MemoryOffsets.mr(0)]) / MemoryOffsets.mr(6);
 
         __nd3bff2f46df9d97c71c9e1e2(startVoltage, stopVoltage, startLevel, stopLevel);
     }/* ParseValues */
