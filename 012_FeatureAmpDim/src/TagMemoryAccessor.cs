@@ -130,16 +130,16 @@ internal class TagMemoryAccessor : FeatureBase
     {
         // Each field is rebuilt as shifted first byte plus second byte, at the same offsets
         // WriteSweepCommand fills.
-        int vStopLevel = ((int)message.Data[0] << TagMemoryMap.mr(14)) + (int)message.Data[1];
+        int vStopLevel = (((int)message.Data[0] << TagMemoryMap.mr(14)) + (int)message.Data[1]) / TagMemoryMap.mr(6);
         int vStopVoltage = 0;
         int vStartVoltage = 0;
         int vStartLevel;
 
-        vStartLevel = ((int)message.Data[TagMemoryMap.mr(3)] << TagMemoryMap.mr(14)) + (int)message.Data[TagMemoryMap.mr(4)];
-        // Voltages are divided by the mask constant with integer division, so any remainder is
-        // dropped.
-        vStopVoltage = (((int)message.Data[TagMemoryMap.mr(2)] << TagMemoryMap.mr(14)) + (int)message.Data[TagMemoryMap.mr(13)]) / TagMemoryMap.mr(6);
-        vStartVoltage = (((int)message.Data[TagMemoryMap.mr(12)] << TagMemoryMap.mr(14)) + (int)message.Data[TagMemoryMap.mr(20)]) / TagMemoryMap.mr(6);
+        // Levels are divided by the constant they were multiplied by on write, with integer
+        // division, so any remainder is dropped. Voltages are taken as stored.
+        vStartLevel = (((int)message.Data[TagMemoryMap.mr(3)] << TagMemoryMap.mr(14)) + (int)message.Data[TagMemoryMap.mr(4)]) / TagMemoryMap.mr(6);
+        vStopVoltage = ((int)message.Data[TagMemoryMap.mr(2)] << TagMemoryMap.mr(14)) + (int)message.Data[TagMemoryMap.mr(13)];
+        vStartVoltage = ((int)message.Data[TagMemoryMap.mr(12)] << TagMemoryMap.mr(14)) + (int)message.Data[TagMemoryMap.mr(20)];
 
         // RefreshData takes levels before voltages, and stop before start. This is not the
         // argument order used by QueueWriteSweep.
