@@ -31,8 +31,8 @@ namespace FeatureLanralin
                     Current_MA = System.Convert.ToInt32(model.LanralinValue.Value);
                 }
 
-                int maxAocvalue = model.LanralinValues.Max();
-                int minAocvalue = model.LanralinValues.Min();
+                int maxAocvalue = model.LanralinValues.Take(model.NumberOfPoints).Max();
+                int minAocvalue = model.LanralinValues.Take(model.NumberOfPoints).Min();
 
                 // Clamps to the calibration range so a bracketing point always exists below.
                 if (Current_MA < minAocvalue)
