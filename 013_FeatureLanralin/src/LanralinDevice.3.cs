@@ -103,10 +103,9 @@ internal class LanralinDevice : MemoryBankDevice2
         // lanralin value
         if (message.Addr == LanralinPwmAddr)
         {
-            // This read takes the bytes in host order, while OnValueMessageReceived reads the same
-            // address as big-endian, so the DisabledPulseWidth comparison depends on host byte
-            // order.
-            int pulseWidthValue = BitConverter.ToUInt16(message.Data, 0);
+            // This read takes the bytes high byte first, as OnValueMessageReceived reads the same
+            // address.
+            int pulseWidthValue = (message.Data[0] << 8) | message.Data[1];
             // A row is added only when the width reply arrives, and it uses whatever _enabledValue
             // is set at that point, so the enable reply must be handled first.
             bool pwmEnabled = (_enabledValue && (pulseWidthValue != DisabledPulseWidth)) ? true : false;
@@ -164,9 +163,9 @@ internal class LanralinDevice : MemoryBankDevice2
         // top bit of the 16-bit word, which holds the PWM enable flag.
         bool pwmEnabled = bits[bits.Length - 1];
 
-        // Only the low byte is masked, but the enable bit read above is the top bit of the high
-        // byte, so PwmPulseWidth can still carry that bit.
-        pulseWidthBytes[0] = (byte)(pulseWidthBytes[0] & EnableBitClearMask);
+        // The enable bit read above is the top bit of the high byte, so it is masked out of
+        // PwmPulseWidth.
+        pulseWidthBytes[1] = (byte)(pulseWidthBytes[1] & EnableBitClearMask);
 
         FeatureData[FeatureSet.Lanralin.PwmPeriod].Rows.Add(BitConverter.ToInt16(periodBytes, 0));
 
