@@ -131,7 +131,7 @@ internal class LanralinFeature : DeviceFeatureBase
 
         if (message.DC == Constants.ol(7) && message.Addr == Constants.ol(9))
         {
-            int v = BitConverter.ToUInt16(message.Data, 0);
+            int v = (message.Data[0] << 8) | message.Data[1];
             // Reports enabled only when the stored byte was 2 and the level differs from
             // Constants.ol(2); each call adds one row.
             var result = _enabledValue && v != Constants.ol(2);
@@ -172,7 +172,7 @@ internal class LanralinFeature : DeviceFeatureBase
         // BitArray numbers bits from the least significant bit of each byte in turn, so the last
         // bit is the top bit of width[1], which is the enable flag written by WritePwmConfig.
         var enabled = bits[bits.Length - 1];
-        width[0] = (byte)(width[0] & Constants.ol(11));
+        width[1] = (byte)(width[1] & Constants.ol(11));
 
         // ToInt16 is signed, so a field with its top bit set is stored as a negative number.
         FeatureData[FeatureSet.Lanralin.PwmPeriod].Rows.Add(new object[] { BitConverter.ToInt16(period, 0) });
