@@ -262,7 +262,7 @@ class LanralinFeatureDataHandler : FeatureDataHandlerBase, IFileDataHandler
                 DataTable pwmEnabledTable = Script.GetData(FeatureSet.Lanralin.PwmEnabled);
 
                 TempModelData.PwmWidth = pwmPulseWidthTable.Rows[0].Field<int>(FeatureSet.Lanralin.PwmPulseWidth);
-                ModelData.PwmPeriod = pwmPeriodTable.Rows[0].Field<int>(FeatureSet.Lanralin.PwmPeriod);
+                TempModelData.PwmPeriod = pwmPeriodTable.Rows[0].Field<int>(FeatureSet.Lanralin.PwmPeriod);
                 TempModelData.PwmEnabled = pwmEnabledTable.Rows[0].Field<bool>(FeatureSet.Lanralin.PwmEnabled);
             }
         }
