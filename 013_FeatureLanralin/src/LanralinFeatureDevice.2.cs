@@ -75,26 +75,26 @@ internal class LanralinFeatureDevice : FeatureDeviceBase {
 		// The period is a fixed value, so only the width and enable flag come from the caller.
 		byte[] val_pwmPeriodValue = BitConverter.GetBytes(Convert.ToUInt16(ConstantSource.ol(4)));
 
-		if (BitConverter.IsLittleEndian)
+		if (!BitConverter.IsLittleEndian)
 			Array.Reverse(val_pwmPeriodValue);
 
 		byte[] val_pwmWidthValue = BitConverter.GetBytes(Convert.ToUInt16(pwmWidthValue));
 
-		if (BitConverter.IsLittleEndian)
+		if (!BitConverter.IsLittleEndian)
 			Array.Reverse(val_pwmWidthValue);
 
 		// The buffer length uses the same constant that ReadAnalog uses for the read length, so a
 		// write and a read cover the same bytes.
 		byte[] valuesToWrite = new byte[ConstantSource.ol(5)];
 
-		// MSB
-		valuesToWrite[0] = val_pwmPeriodValue[0];
 		// LSB
+		valuesToWrite[0] = val_pwmPeriodValue[0];
+		// MSB
 		valuesToWrite[1] = val_pwmPeriodValue[1];
 
 		valuesToWrite[2] = val_pwmWidthValue[0];
 
-		// LSB
+		// MSB
 		valuesToWrite[ConstantSource.ol(10)] = (featureEnabled) ? (byte)(val_pwmWidthValue[1] | ConstantSource.ol(12)) : (byte)(val_pwmWidthValue[1] & ConstantSource.ol(11));
 
 		UnlockMemoryBank((ushort)ConstantSource.ol(6), node);
@@ -110,7 +110,7 @@ internal class LanralinFeatureDevice : FeatureDeviceBase {
 				_enabledValue = message.Data[0] == ConstantSource.ol(3);
 			else if (message.Addr == ConstantSource.ol(9))
 			{
-				int pwmWidthValue = BitConverter.ToUInt16(message.Data, 0);
+				int pwmWidthValue = (message.Data[0] << 8) | message.Data[1];
 
 				// Reports enabled only if the earlier state byte matched and the width is not the
 				// excluded value. This depends on the state read at ol(8) arriving before this
@@ -144,10 +144,10 @@ internal class LanralinFeatureDevice : FeatureDeviceBase {
 		periodValues[1] = data[1];
 
 		byte[] values = new byte[2];
-		values[1] = data[2];
-		values[0] = data[ConstantSource.ol(10)];
+		values[0] = data[2];
+		values[1] = data[ConstantSource.ol(10)];
 
-		// Bytes arrive most significant first, but values was filled low-byte-first, so only
+		// Bytes arrive least significant first, as WritePwmSettings writes them, so only
 		// big-endian hosts need the reverse.
 		if (!BitConverter.IsLittleEndian)
 		{
@@ -162,7 +162,7 @@ internal class LanralinFeatureDevice : FeatureDeviceBase {
 		bool bit = bitArray[bitArray.Length - 1];
 		// Masks the flag out of the byte before the width is converted, so the flag does not
 		// inflate the stored pulse width.
-		values[0] = (byte)(values[0] & ConstantSource.ol(11));
+		values[1] = (byte)(values[1] & ConstantSource.ol(11));
 
 		FeatureData[FeatureSet.Lanralin.PwmPeriod].Rows.Add(BitConverter.ToInt16(periodValues, 0));
 		FeatureData[FeatureSet.Lanralin.PwmPulseWidth].Rows.Add(BitConverter.ToInt16(values, 0));
