@@ -65,10 +65,10 @@ internal class LanralinFeatureDevice : FeatureDeviceBase
         bytes[1] = temp[1];
         bytes[0] = temp[0];
         bytes[2] = newBytes[0];
-        // Byte 10 holds the width's low byte together with the enable bit: when enabling, the
+        // Byte 10 holds the width's high byte together with the enable bit: when enabling, the
         // enable mask is ORed in, and when disabling, the disable mask is ANDed in.
         // HandlePwmMessage reads this bit back from the top of byte 10.
-        bytes[10] = featureEnabled ? (byte)(newBytes[0] | HardwareRamSettings.KH_LanralinPwmEnableValue) : (byte)(newBytes[0] & HardwareRamSettings.KH_LanralinPwmDisableValue);
+        bytes[10] = featureEnabled ? (byte)(newBytes[1] | HardwareRamSettings.KH_LanralinPwmEnableValue) : (byte)(newBytes[1] & HardwareRamSettings.KH_LanralinPwmDisableValue);
         UnlockMemoryBank((ushort)MemoryBank.HarcRamHW, node);
         WriteMemoryBank((ushort)MemoryBank.HarcRamHW, (byte)HardwareRamAddresses.KH_LanralinPwmPeriodAddrMsb, bytes, node);
         LockMemoryBank((ushort)MemoryBank.HarcRamHW, node);
@@ -79,7 +79,7 @@ internal class LanralinFeatureDevice : FeatureDeviceBase
         {
             if (message.Addr == (byte)CustomerRamAddresses.KH_LanralinAvgGainMsb)
             {
-                ushort gainValue = BitConverter.ToUInt16(message.Data, 0);
+                ushort gainValue = (ushort)((message.Data[0] << 8) | message.Data[1]);
                 // The feature counts as running only if the flag is set and the average gain is
                 // not the maximum threshold. This relies on the flag reply having been handled
                 // first, which ReadFeatureStatus arranges by issuing the flag read before the gain
@@ -131,9 +131,10 @@ internal class LanralinFeatureDevice : FeatureDeviceBase
         // Byte 10 is the second byte passed to BitArray, so the last index is the top bit of byte
         // 10. That bit is reported as the PWM enabled state.
         fastPwmReportMode = pwmBitArray[pwmBitArray.Length - 1];
-        // This masks byte 2, not byte 10, before the width is decoded. The enable bit therefore
-        // still sits in the high byte of the reported pulse width.
-        LSBbytes[0] = (byte)(LSBbytes[0] & HardwareRamSettings.KH_LanralinPwmDisableValue);
+        // This masks byte 10 before the width is decoded, so the enable bit is removed from the
+        // high byte of the reported pulse width.
+        int enableIndex = BitConverter.IsLittleEndian ? 1 : 0;
+        LSBbytes[enableIndex] = (byte)(LSBbytes[enableIndex] & HardwareRamSettings.KH_LanralinPwmDisableValue);
         // Bytes 0 and 1 are read here in the order ApplyPwmSettings wrote them, which is
         // little-endian order. On a little-endian host the period comes back unchanged, for
         // example a stored 0x34,0x12 gives 0x1234.
