@@ -172,7 +172,7 @@ partial class LanralinFeatureHandler : MemoryBankHandler
         }
         if (message.DC == LanralinMemoryBank && message.Addr == ValueAddress)
         {
-            int value = BitConverter.ToUInt16(message.Data, 0);
+            int value = (message.Data[0] << 8) | message.Data[1];
 
             bool retrieveResult;
             // The feature is reported on only when the enabled flag is set and the value differs
@@ -246,7 +246,8 @@ partial class LanralinFeatureHandler : MemoryBankHandler
             pwmEnabledValue = false;
         }
 
-        pwmWidth[0] = (byte)(pwmWidth[0] & PwmDisableMask);
+        int pwmWidthHigh = BitConverter.IsLittleEndian ? 1 : 0;
+        pwmWidth[pwmWidthHigh] = (byte)(pwmWidth[pwmWidthHigh] & PwmDisableMask);
 
         FeatureData[FeatureSet.Lanralin.PwmPeriod].Rows.Add(BitConverter.ToInt16(pwmPeriod, 0));
         FeatureData[FeatureSet.Lanralin.PwmPulseWidth].Rows.Add(BitConverter.ToInt16(pwmWidth, 0));
