@@ -147,7 +147,7 @@ internal partial class LanralinFeatureLayer : FeatureLayerBase
 
         if (message.DC == Constants.nm(7) && message.Addr == Constants.nm(9))
         {
-            int value = BitConverter.ToUInt16(message.Data, Constants.nm(1));
+            int value = (message.Data[Constants.nm(1)] << 8) | message.Data[Constants.nm(0)];
             // When _enabledValue is false, enabled comes from the constant comparison alone and
             // not from the received value.
             bool enabled = _enabledValue
