@@ -115,7 +115,7 @@ internal class LanralinFeatureNode : FeatureNodeBase
             {
                 // Enabled only holds the flag stored by the preceding reply from the other
                 // address, so ReadCalibrationBanks must read that address first.
-                int currentValue = System.BitConverter.ToUInt16(message.Data, 0);
+                int currentValue = (message.Data[0] << 8) | message.Data[1];
                 bool enabled = _enabledValue && currentValue != MemoryMap.Value(2);
 
                 FeatureData[FeatureSet.Lanralin.Enabled].Rows.Add(enabled);
@@ -162,7 +162,7 @@ internal class LanralinFeatureNode : FeatureNodeBase
         // written by WritePwmBanks.
         bool featureEnabled = bit[bit.Length - 1];
 
-        tmpValue[0] = (byte)(tmpValue[0] & MemoryMap.Value(11));
+        tmpValue[BitConverter.IsLittleEndian ? 1 : 0] = (byte)(tmpValue[BitConverter.IsLittleEndian ? 1 : 0] & MemoryMap.Value(11));
 
         FeatureData[FeatureSet.Lanralin.PwmPeriod].Rows.Add(System.BitConverter.ToInt16(period, 0));
         FeatureData[FeatureSet.Lanralin.PwmPulseWidth].Rows.Add(System.BitConverter.ToInt16(tmpValue, 0));
