@@ -212,11 +212,11 @@ partial class LanralinFeatureSync : BankFeatureHandler
         {
             if (message.Addr == MemoryMap.Mirror.Value)
             {
-                // The value reply is decoded in host byte order, unlike ProcessValueMessage, and
+                // The value reply is decoded high byte first, like ProcessValueMessage, and
                 // its row depends on _enabledValue, so the enable reply must be handled first.
                 // ReadAllFeatureBanks issues the enable read before the value read for this
                 // reason.
-                ushort value = BitConverter.ToUInt16(message.Data, 0);
+                ushort value = (ushort)((message.Data[0] << 8) | message.Data[1]);
 
                 bool state;
                 if (_enabledValue == true)
@@ -273,7 +273,7 @@ partial class LanralinFeatureSync : BankFeatureHandler
         // therefore the top bit of the high byte, which holds the enable flag.
         BitArray pulseWidthBits = new BitArray(pulseWidthBytes);
         bool pwmEnabled = pulseWidthBits[pulseWidthBits.Length - 1];
-        pulseWidthBytes[0] = (byte)(pulseWidthBytes[0] & MemoryMap.Pwm.EnableClearMask);
+        pulseWidthBytes[BitConverter.IsLittleEndian ? 1 : 0] = (byte)(pulseWidthBytes[BitConverter.IsLittleEndian ? 1 : 0] & MemoryMap.Pwm.EnableClearMask);
 
         // Period and pulse width are stored as signed 16-bit values, so a raw value of 0x8000 or
         // more reads as negative.
