@@ -103,7 +103,7 @@ internal class LanralinFeatures : FeatureDeviceBase
 
         // With the feature on, the top bit group from ol(12) is set in this byte; with it off, the
         // ol(11) mask clears it, leaving the pulse-width bits.
-        enableDisablePwmCorrection[ConstantLookup.ol(10)] = (byte)((featureEnabled) ? (pwmWidthData[0] | ConstantLookup.ol(12)) : (pwmWidthData[0] & ConstantLookup.ol(11)));
+        enableDisablePwmCorrection[ConstantLookup.ol(10)] = (byte)((featureEnabled) ? (pwmWidthData[1] | ConstantLookup.ol(12)) : (pwmWidthData[1] & ConstantLookup.ol(11)));
         #endregion
 
         // Unlock, write, lock run in this order on bank ol(6) so the settings block is only
@@ -121,9 +121,8 @@ internal class LanralinFeatures : FeatureDeviceBase
         }
         else if (message.DC == ConstantLookup.ol(7) && message.Addr == ConstantLookup.ol(9))
         {
-            // Read in host byte order, unlike OnValueReceived, which reverses the same address's
-            // bytes on little-endian hosts before converting.
-            int pwmWidth = BitConverter.ToUInt16(message.Data, 0);
+            // Read high byte first, like OnValueReceived reads the same address.
+            int pwmWidth = (message.Data[0] << 8) | message.Data[1];
             // The flag stored by the earlier single-byte read is combined here, so this answer
             // must arrive after that one; a stale flag from a previous read would otherwise be
             // used.
