@@ -114,7 +114,7 @@ internal class LanralinMemoryBankHandler : FeatureDeviceBase
         }
         else if (message.DC == ConstantLookup.ol(7) && message.Addr == ConstantLookup.ol(9))
         {
-            int valueFromDevice = BitConverter.ToUInt16(message.Data, ConstantLookup.ol(1));
+            int valueFromDevice = (message.Data[ConstantLookup.ol(1)] << 8) | message.Data[ConstantLookup.ol(0)];
 
             // The enabled row depends on both replies, so RequestFeatureBanks issues the enable
             // read before the value read.
