@@ -143,7 +143,7 @@ internal class LanralinMemoryDevice : BankedMemoryDevice
         // caller.
         byte[] periodData16 = BitConverter.GetBytes(Convert.ToUInt16(ConstantTable.ol(4)));    // 16 bit value
 
-        if (BitConverter.IsLittleEndian)
+        if (!BitConverter.IsLittleEndian)
         {
             Array.Reverse(periodData16);
         }
@@ -151,7 +151,7 @@ internal class LanralinMemoryDevice : BankedMemoryDevice
         // Convert.ToUInt16 throws OverflowException for a negative width or one above 65535.
         byte[] data16 = BitConverter.GetBytes(Convert.ToUInt16(pwmWidthValue));    // 16 bit value
 
-        if (BitConverter.IsLittleEndian)
+        if (!BitConverter.IsLittleEndian)
         {
             Array.Reverse(data16);
         }
@@ -207,9 +207,9 @@ internal class LanralinMemoryDevice : BankedMemoryDevice
             return;
         }
 
-        // This word is read in host byte order, while HandleValueMessage reverses the same bank
-        // and address before reading; a change to one side should be checked against the other.
-        ushort value = BitConverter.ToUInt16(message.Data, 0);
+        // This word is read high byte first, as HandleValueMessage reads the same bank and
+        // address; a change to one side should be checked against the other.
+        ushort value = (ushort)((message.Data[0] << 8) | message.Data[1]);
 
         // The feature counts as enabled only when the earlier enable reply was set and the value
         // differs from ol(2); if the enable reply has not arrived yet, the previous _enabledValue
@@ -235,9 +235,8 @@ internal class LanralinMemoryDevice : BankedMemoryDevice
         pulse[0] = data[ConstantTable.ol(3)];
         pulse[1] = data[ConstantTable.ol(10)];
 
-        // The node sends each word high byte first, while the two bytes are copied here low index
-        // first; the reverse happens only on big-endian hosts, so the resulting order depends on
-        // the host.
+        // The node sends each word low byte first, as WritePwmSettings writes it; the reverse
+        // happens only on big-endian hosts, so each word is read in host order.
         if (!BitConverter.IsLittleEndian)
         {
             Array.Reverse(period);
@@ -250,10 +249,10 @@ internal class LanralinMemoryDevice : BankedMemoryDevice
         // the high byte as sent by the node, which WritePwmSettings uses as the enable flag.
         bool enabled = bitMask[bitMask.Length - 1];
 
-        pulse[0] = (Byte)(pulse[0] & ConstantTable.ol(11));
+        pulse[1] = (Byte)(pulse[1] & ConstantTable.ol(11));
 
         // The width's top bit carries the enable flag, so it is cleared from the high byte before
-        // conversion; clearing it in pulse[0] only has that effect where the arrays stay
+        // conversion; clearing it in pulse[1] only has that effect where the arrays are
         // little-endian after the swap above.
         base.FeatureData[FeatureSet.Lanralin.PwmPeriod].Rows.Add(BitConverter.ToInt16(period, 0));
         base.FeatureData[FeatureSet.Lanralin.PwmPulseWidth].Rows.Add(BitConverter.ToInt16(pulse, 0));
