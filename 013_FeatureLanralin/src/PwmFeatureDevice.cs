@@ -155,8 +155,8 @@ internal class PwmFeatureDevice : LanralinPwmScript2
             }
             else if (message.Addr == ConstantTable.ol(9))
             {
-                // LANRALIN PWM enabled value
-                ushort pwmFieldValue = BitConverter.ToUInt16(message.Data, 0);
+                // LANRALIN PWM enabled value, stored high byte first as WriteValueBank writes it
+                ushort pwmFieldValue = (ushort)((message.Data[0] << 8) | message.Data[1]);
                 // Relies on the message at the other address having been handled first so that
                 // _enabledValue is current. ReadFeatureBanks requests them in that order.
                 bool pwmEnabledValue = _enabledValue && pwmFieldValue != ConstantTable.ol(2);
@@ -207,9 +207,10 @@ internal class PwmFeatureDevice : LanralinPwmScript2
         System.Collections.BitArray pwmBitArray = new System.Collections.BitArray(pwmPulseWidthValue);
         pwmEnabled = pwmBitArray[pwmBitArray.Length - 1];
 
-        // Masking is meant to strip the enable flag before the width is stored. After a big-endian
-        // reversal, index 0 holds the high byte.
-        pwmPulseWidthValue[0] = (byte)(pwmPulseWidthValue[0] & ConstantTable.ol(11));
+        // Masking strips the enable flag from the width's high byte before the width is stored:
+        // index 1 on a little-endian host, index 0 after the big-endian reversal.
+        int pwmHighIndex = BitConverter.IsLittleEndian ? 1 : 0;
+        pwmPulseWidthValue[pwmHighIndex] = (byte)(pwmPulseWidthValue[pwmHighIndex] & ConstantTable.ol(11));
 
         // Add the data to the chosen FeatureData-property.
         FeatureData[FeatureSet.Lanralin.PwmPeriod].Rows.Add(BitConverter.ToInt16(pwmPeriodValue, 0));
