@@ -88,5 +88,15 @@ namespace MultiOne.Tests
 			Assert.Empty(handler.GetFeatureData(true).ItemData);
 			Assert.Single(errors);
 		}
+
+		[Fact]
+		public void ADisabledDeviceModelMatchesTheSameDisabledModel()
+		{
+			var model = (LanralinMultiChannelViewModel)new FeatureLanralinMultiChannel.FeatureLanralinMultiChannel().GetViewModel(2);
+			model.FeatureEnabled = false;
+			var fromDevice = (LanralinMultiChannelViewModelData)model.Clone();
+
+			Assert.True(model.EqualsViewModelFromDevice(fromDevice, true, true));
+		}
 	}
 }

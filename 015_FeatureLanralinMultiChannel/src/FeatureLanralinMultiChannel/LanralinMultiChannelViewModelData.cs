@@ -193,10 +193,10 @@ namespace FeatureLanralinMultiChannel
             bool equals = (HasEnabled == model.HasEnabled);
             equals = equals & (FeatureVersion == model.FeatureVersion);
 
-            // When both sides are disabled the comparison reports them as different, even if
-            // everything else matches.
+            // When both sides are disabled only the fields above decide the result; the
+            // remaining values are not compared.
             if (compareEnable && !FeatureEnabled && !model.FeatureEnabled)
-                return false;
+                return equals;
 
             // Sum limits are compared only for a configuration comparison; the remaining
             // parameters are compared in EqualsWithParams.
