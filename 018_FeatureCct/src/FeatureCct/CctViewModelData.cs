@@ -20,12 +20,13 @@ namespace FeatureCct
         }
 
         /// <summary>
-        /// Copy constructor for Clone; CctList is not assigned here, so a clone keeps whatever
-        /// base.Copy gives it.
+        /// Copy constructor for Clone; the clone gets its own copy of CctList.
         /// </summary>
         private CctViewModelData(CctViewModelData model) : base(model.FeatureId, model.ReadableName, model.FeatureVersion, model.FeatureIdExtension)
         {
             InitializeParameterDictionary();
+
+            CctList = new List<int>(model.CctList);
             
             // The mode is set before base.Copy because the base copy handles only shared state.
             CctModeValue = model.CctModeValue;
