@@ -193,7 +193,7 @@ namespace FeatureCctMultiChannel
 
             equals &= this.Parameters.Count == other.Parameters.Count;
 
-            if (!compareEnable)
+            if (compareEnable)
                 equals &= this.FeatureEnabled == otherModel.FeatureEnabled;
 
             if (compareConfiguration)
