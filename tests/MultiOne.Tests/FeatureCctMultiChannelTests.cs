@@ -108,5 +108,20 @@ namespace MultiOne.Tests
 			Assert.Null(handler.SetFeatureData(file, true, true));
 			Assert.Single(errors);
 		}
+
+		[Fact]
+		public void ACctValueAboveTheMaximumShowsItsMessageOnTheCctValue()
+		{
+			IFeaturePlugin plugin = new FeatureCctMultiChannel.FeatureCctMultiChannel();
+			var model = (CctMultiChannelViewModel)plugin.GetViewModel(1);
+			model.MinCctValue.Value = 2700;
+			model.MaxCctValue.Value = 6500;
+			model.CctValue.Value = 7000;
+
+			model.Validate();
+
+			Assert.False(model.IsValid);
+			Assert.NotEmpty(model.CctValue.StatusMessage);
+		}
 	}
 }

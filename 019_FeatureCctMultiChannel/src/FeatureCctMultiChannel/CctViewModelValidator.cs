@@ -47,7 +47,7 @@ namespace FeatureCctMultiChannel
             if (concreteViewModel.CctValue.Value < concreteViewModel.MinCctValue.Value ||
                 concreteViewModel.CctValue.Value > concreteViewModel.MaxCctValue.Value)
             {
-                concreteViewModel.CctCurves.StatusMessage = Strings.LocalizedString9;
+                concreteViewModel.CctValue.StatusMessage = Strings.LocalizedString9;
                 //Set the status code so the control is updated to show new status
                 concreteViewModel.CctValue.Status = ParameterStatus.Invalid;
             }
