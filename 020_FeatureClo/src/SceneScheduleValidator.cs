@@ -65,7 +65,7 @@ internal static class SceneScheduleValidator
 
         if (model.Schedule.Parameters.Count > model.MaxNumberOfScenes)
         {
-            model.Schedule.Parameters.RemoveRange(model.MaxNumberOfScenes - 1, model.Schedule.Parameters.Count - model.MaxNumberOfScenes);
+            model.Schedule.Parameters.RemoveRange(model.MaxNumberOfScenes, model.Schedule.Parameters.Count - model.MaxNumberOfScenes);
         }
 
         // Resolves to the private overload, as in EnforceSceneLimit, so the per-scene repair runs

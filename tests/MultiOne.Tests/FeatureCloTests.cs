@@ -64,6 +64,26 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void CorrectingAScheduleWithTooManyScenesKeepsTheFirstSixteen()
+		{
+			IFeaturePlugin plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.Clo.FeatureId);
+			var model = (CLOViewModel)plugin.GetViewModel(1, null, null);
+			model.Schedule.Parameters.Clear();
+			for (int i = 0; i <= model.MaxNumberOfScenes; i++)
+			{
+				var scene = new CLOScene(500, 100000, 100);
+				scene.WorkingHours.Value = i * 500;
+				scene.DimLevel.Value = 100;
+				model.Schedule.Parameters.Add(scene);
+			}
+
+			model.ValidateAndCorrect();
+
+			Assert.Equal(16, model.Schedule.Parameters.Count);
+			Assert.Equal(15 * 500, model.Schedule.Parameters[15].WorkingHours.Value);
+		}
+
+		[Fact]
 		public void CloHidFileEnabledFlagLoadsAndAFileWithoutItIsRefused()
 		{
 			IFeaturePlugin plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.CloHid.FeatureId);
