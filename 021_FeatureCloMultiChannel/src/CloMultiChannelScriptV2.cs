@@ -168,8 +168,6 @@ class CloMultiChannelScriptV2 : CloMultiChannelScriptLegacy
             { 1 + 5 * channelLength, FeatureSet.CloMultiChannel.ChannelSixSettings},
         };
 
-        FeatureData[ FeatureSet.CloMultiChannel.NumberOfActiveChannels ].Rows.Add( message.Data[ 0 ] );
-
 		// The pairs before the first mapped offset go to channel one. Offset 1 is mapped to it
 		// anyway.
 		var clo = FeatureSet.CloMultiChannel.ChannelOneSettings;

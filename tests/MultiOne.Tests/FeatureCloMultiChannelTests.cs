@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using CommLayer;
 using FeatureCloMultiChannel;
@@ -44,6 +45,34 @@ namespace MultiOne.Tests
 				Assert.True(done.WaitOne(10000));
 				Assert.True(result);
 				Assert.Equal(new byte[] { 0x00 }, DaliFeatureBus.ReadBank(DaliFeatureBus.Driver(21), 0xC102, 0x22, 1));
+			}
+		}
+
+		[Fact]
+		public void AValuesReadAddsTheActiveChannelCountOnce()
+		{
+			// Six channels of 16 scenes (time, dim level) after the active channel count 3 at location 5; the bank ends at 0xC5.
+			string gear = "{ \"shortAddress\": 21, \"randomAddress\": \"0x21C102\", \"memoryBanks\": { \"193.2\": \"C5 00 FF 00 00 03"
+				+ string.Concat(Enumerable.Repeat(" 00 64", 6 * 16)) + "\" } }";
+			using (new DaliFeatureBus.Scope(gear))
+			{
+				IFeaturePlugin plugin = new FeatureCloMultiChannel.FeatureCloMultiChannel();
+				var model = (CloMultiChannelViewModel)plugin.GetViewModel(1, null, null);
+				FeatureDataHandlerBase handler = plugin.GetDataHandler(model, null);
+				handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(21);
+				handler.TempModel = (CloMultiChannelViewModelData)model.Clone();
+				var done = new AutoResetEvent(false);
+				bool result = false;
+				// The script's tables are checked as read: the handler's HandleFeatureDataReceived looks for channel
+				// columns (WorkingHours, DimLevel) that the script's tables (Time, Dim) do not have.
+				handler.FeatureDataReceived += (s, e) => { result = e.Result; done.Set(); };
+				handler.Script = plugin.GetScript(FeatureSet.CloMultiChannel.SetScriptSetDevice, CommunicationManager.Instance);
+
+				handler.ReadConfiguration();
+				Assert.True(done.WaitOne(10000));
+				Assert.True(result);
+				Assert.Equal(3, handler.Script.GetData(FeatureSet.CloMultiChannel.NumberOfActiveChannels).Rows[0][FeatureSet.CloMultiChannel.NumberOfActiveChannels]);
+				Assert.Equal(1, handler.Script.GetData(FeatureSet.CloMultiChannel.NumberOfActiveChannels).Rows.Count);
 			}
 		}
 
