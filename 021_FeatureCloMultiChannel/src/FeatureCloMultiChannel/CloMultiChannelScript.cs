@@ -213,9 +213,14 @@ namespace FeatureCloMultiChannel
         /// <param name="scenes">The scenes.</param>
         private void AddScenesUntilThereAreEnough(List<CloScene> scenes)
         {
-            // Padding copies the final scene, so an empty channel list makes Last() throw
-            // InvalidOperationException before anything is queued. A channel already holding
-            // sixteen or more scenes is left as it is, since nothing here trims it.
+            // Padding copies the final scene, so an empty channel list has nothing to copy and is
+            // left empty. A channel already holding sixteen or more scenes is left as it is, since
+            // nothing here trims it.
+            if (scenes.Count == 0)
+            {
+                return;
+            }
+
             var last = scenes.Last();
 
             // The reason for this is because the array of scenes has to be a fixed size, 
