@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using CommLayer;
+using DeviceLayerInterface;
 using FeatureCloMultiChannel;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.Interfaces;
@@ -74,6 +75,21 @@ namespace MultiOne.Tests
 				Assert.Equal(3, handler.Script.GetData(FeatureSet.CloMultiChannel.NumberOfActiveChannels).Rows[0][FeatureSet.CloMultiChannel.NumberOfActiveChannels]);
 				Assert.Equal(1, handler.Script.GetData(FeatureSet.CloMultiChannel.NumberOfActiveChannels).Rows.Count);
 			}
+		}
+
+		[Fact]
+		public void EditingASceneOfOneChannelLeavesTheOtherChannelsAsTheyWere()
+		{
+			IFeaturePlugin plugin = new FeatureCloMultiChannel.FeatureCloMultiChannel();
+			var model = (CloMultiChannelViewModel)plugin.GetViewModel(1, null, null);
+			plugin.InitializeViewModel(new DeviceProperties { BurninHoursClipInterval = 500, MaxPowerLevel = 80 }, model);
+			int dimLevel = model.ChannelOneSchedule.Parameters[0].DimLevel.Value;
+
+			model.ChannelTwoSchedule.Parameters[0].DimLevel.Value = dimLevel - 10;
+
+			Assert.Equal(dimLevel - 10, model.ChannelTwoSchedule.Parameters[0].DimLevel.Value);
+			Assert.Equal(dimLevel, model.ChannelOneSchedule.Parameters[0].DimLevel.Value);
+			Assert.Equal(dimLevel, model.ChannelSixSchedule.Parameters[0].DimLevel.Value);
 		}
 
 		[Fact]

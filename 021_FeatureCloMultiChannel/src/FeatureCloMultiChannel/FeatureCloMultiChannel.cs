@@ -278,11 +278,11 @@ namespace FeatureCloMultiChannel
                 scene.DimLevel.Value = AddressTable.le(16);
 
                 model.ChannelOneSchedule.Parameters.Add(scene);
-                model.ChannelTwoSchedule.Parameters.Add(scene);
-                model.ChannelThreeSchedule.Parameters.Add(scene);
-                model.ChannelFourSchedule.Parameters.Add(scene);
-                model.ChannelFiveSchedule.Parameters.Add(scene);
-                model.ChannelSixSchedule.Parameters.Add(scene);
+                model.ChannelTwoSchedule.Parameters.Add((CLOScene)scene.Clone());
+                model.ChannelThreeSchedule.Parameters.Add((CLOScene)scene.Clone());
+                model.ChannelFourSchedule.Parameters.Add((CLOScene)scene.Clone());
+                model.ChannelFiveSchedule.Parameters.Add((CLOScene)scene.Clone());
+                model.ChannelSixSchedule.Parameters.Add((CLOScene)scene.Clone());
 
                 sceneIndex++;
             }
