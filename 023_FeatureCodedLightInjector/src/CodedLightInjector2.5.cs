@@ -15,8 +15,8 @@ internal class CodedLightInjector2 : MemoryBankCommandBase
 {
     public CodedLightInjector2(CommLayer.ICommunicationManager commManager) : base(commManager)
     {
-        // Dictionary.Add throws on a duplicate key. Each address can therefore be written only
-        // once until ResetCrcTable replaces the table.
+        // A write to an address already in the table replaces its bytes until ResetCrcTable
+        // replaces the table.
         _calculateCrc = new Dictionary<byte, List<byte>>();
     }
 
@@ -33,7 +33,7 @@ internal class CodedLightInjector2 : MemoryBankCommandBase
         var data = enabled ? (byte) 1 : (byte) 0;
         // The byte is recorded before the write is issued, so the checksum table holds it even if
         // the write later fails.
-        _calculateCrc.Add(address, new List<byte> { data });
+        _calculateCrc[address] = new List<byte> { data };
         // Each write opens its own unlock, write and lock cycle on the bank. The bank is relocked
         // after every single write and never stays open between calls.
         UnlockMemoryBank((ushort) ConstantProvider.pk(15), node);
@@ -51,7 +51,7 @@ internal class CodedLightInjector2 : MemoryBankCommandBase
     {
         byte address = (byte)ConstantProvider.pk(10);
         var data = enabled ? (byte)1 : (byte)0;
-        _calculateCrc.Add(address, new List<byte> { data });
+        _calculateCrc[address] = new List<byte> { data };
         UnlockMemoryBank((ushort)ConstantProvider.pk(15), node);
         WriteMemoryBank((ushort)ConstantProvider.pk(15), address, new[] { data }, node);
         LockMemoryBank((ushort)ConstantProvider.pk(15), node);
@@ -94,7 +94,7 @@ internal class CodedLightInjector2 : MemoryBankCommandBase
     protected override void ProcessSymbolRate(byte data, NetworkNode node)
     {
         byte address = (byte)ConstantProvider.pk(3);
-        _calculateCrc.Add(address, new List<byte> { data });
+        _calculateCrc[address] = new List<byte> { data };
         UnlockMemoryBank((ushort)ConstantProvider.pk(15), node);
         WriteMemoryBank((ushort)ConstantProvider.pk(15), address, new[] { data }, node);
         LockMemoryBank((ushort)ConstantProvider.pk(15), node);
@@ -117,7 +117,7 @@ internal class CodedLightInjector2 : MemoryBankCommandBase
         Array.Reverse(symbolRates);
         // The list constructor copies the bytes, so later changes to the array do not alter the
         // checksum input.
-        _calculateCrc.Add(address, new List<byte>(symbolRates));
+        _calculateCrc[address] = new List<byte>(symbolRates);
         UnlockMemoryBank((ushort)ConstantProvider.pk(15), node);
         WriteMemoryBank((ushort)ConstantProvider.pk(15), address, symbolRates, node);
         LockMemoryBank((ushort)ConstantProvider.pk(15), node);
@@ -132,7 +132,7 @@ internal class CodedLightInjector2 : MemoryBankCommandBase
     protected override void ProcessDataLength(byte gainFactor, NetworkNode node)
     {
         byte address = (byte)ConstantProvider.pk(19);
-        _calculateCrc.Add(address, new List<byte> { gainFactor });
+        _calculateCrc[address] = new List<byte> { gainFactor };
         UnlockMemoryBank((ushort)ConstantProvider.pk(15), node);
         WriteMemoryBank((ushort)ConstantProvider.pk(15), address, new[] { gainFactor }, node);
         LockMemoryBank((ushort)ConstantProvider.pk(15), node);
@@ -141,7 +141,7 @@ internal class CodedLightInjector2 : MemoryBankCommandBase
     protected override void ProcessCodedLightData(byte absRel, NetworkNode node)
     {
         byte address = (byte)ConstantProvider.pk(16);
-        _calculateCrc.Add(address, new List<byte> { absRel });
+        _calculateCrc[address] = new List<byte> { absRel };
         UnlockMemoryBank((ushort)ConstantProvider.pk(15), node);
         WriteMemoryBank((ushort)ConstantProvider.pk(15), address, new[] { absRel }, node);
         LockMemoryBank((ushort)ConstantProvider.pk(15), node);
@@ -150,7 +150,7 @@ internal class CodedLightInjector2 : MemoryBankCommandBase
     protected override void ProcessCrc(byte dataLength, NetworkNode node)
     {
         byte address = (byte)ConstantProvider.pk(17);
-        _calculateCrc.Add(address, new List<byte> { dataLength });
+        _calculateCrc[address] = new List<byte> { dataLength };
         UnlockMemoryBank((ushort)ConstantProvider.pk(15), node);
         WriteMemoryBank((ushort)ConstantProvider.pk(15), address, new[] { dataLength }, node);
         LockMemoryBank((ushort)ConstantProvider.pk(15), node);
@@ -161,7 +161,7 @@ internal class CodedLightInjector2 : MemoryBankCommandBase
         byte address = (byte)ConstantProvider.pk(18);
         // The bytes are copied into the table. They go in the order given, with no reversal,
         // unlike the multi-byte write above.
-        _calculateCrc.Add(address, new List<byte>(codedLightData));
+        _calculateCrc[address] = new List<byte>(codedLightData);
         UnlockMemoryBank((ushort)ConstantProvider.pk(15), node);
         WriteMemoryBank((ushort)ConstantProvider.pk(15), address, codedLightData, node);
         LockMemoryBank((ushort)ConstantProvider.pk(15), node);
@@ -171,7 +171,7 @@ internal class CodedLightInjector2 : MemoryBankCommandBase
     {
         byte address = (byte)ConstantProvider.pk(6);
         var data = enabled ? (byte)1 : (byte)0;
-        _calculateCrc.Add(address, new List<byte> { data });
+        _calculateCrc[address] = new List<byte> { data };
         UnlockMemoryBank((ushort)ConstantProvider.pk(15), node);
         WriteMemoryBank((ushort)ConstantProvider.pk(15), address, new[] { data }, node);
         LockMemoryBank((ushort)ConstantProvider.pk(15), node);
@@ -192,7 +192,7 @@ internal class CodedLightInjector2 : MemoryBankCommandBase
     protected override void ProcessModulationDepth(byte imi, NetworkNode node)
     {
         byte address = (byte)ConstantProvider.pk(7);
-        _calculateCrc.Add(address, new List<byte> { imi });
+        _calculateCrc[address] = new List<byte> { imi };
         UnlockMemoryBank((ushort)ConstantProvider.pk(15), node);
         WriteMemoryBank((ushort)ConstantProvider.pk(15), address, new[] { imi }, node);
         LockMemoryBank((ushort)ConstantProvider.pk(15), node);
@@ -207,7 +207,7 @@ internal class CodedLightInjector2 : MemoryBankCommandBase
     protected override void ProcessAbsRel(byte data, NetworkNode node)
     {
         byte address = (byte)ConstantProvider.pk(8);
-        _calculateCrc.Add(address, new List<byte> { data });
+        _calculateCrc[address] = new List<byte> { data };
         UnlockMemoryBank((ushort)ConstantProvider.pk(15), node);
         WriteMemoryBank((ushort)ConstantProvider.pk(15), address, new[] { data }, node);
         LockMemoryBank((ushort)ConstantProvider.pk(15), node);
