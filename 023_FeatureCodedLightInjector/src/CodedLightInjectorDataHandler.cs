@@ -102,8 +102,8 @@ internal class CodedLightInjectorDataHandler : FeatureDataHandlerBase, IFileData
 
             data.ItemData.Add(useRandomDataItem.ItemName, useRandomDataItem);
 
-            // Enabled is written only when the model has it, but loading requires the key; see
-            // err__IsValidFeatureData.
+            // Enabled is written only when the model has it, so loading treats the key as
+            // optional; see err__IsValidFeatureData.
             if (Model.HasEnabled)
             {
                 DataTable featureEnabled = new DataTable(FeatureSet.CodedLightInjector.Enabled);
@@ -228,7 +228,7 @@ internal class CodedLightInjectorDataHandler : FeatureDataHandlerBase, IFileData
         // adopts the returned view model. Settings that the flags skip keep their current values.
         CodedLightInjectorViewModelData config = (CodedLightInjectorViewModelData)SourceModel.Clone();
 
-        if (allowLoadingEnabled)
+        if (allowLoadingEnabled && data.ItemData.ContainsKey(FeatureSet.CodedLightInjector.Enabled))
         {
             FeatureItemData enabled = data.ItemData[FeatureSet.CodedLightInjector.Enabled];
 
@@ -391,7 +391,6 @@ internal class CodedLightInjectorDataHandler : FeatureDataHandlerBase, IFileData
             FeatureSet.CodedLightInjector.CodedLightData,
             FeatureSet.CodedLightInjector.CrcPreloadValue,
             FeatureSet.CodedLightInjector.DataLength,
-            FeatureSet.CodedLightInjector.Enabled,
             FeatureSet.CodedLightInjector.Imi,
             FeatureSet.CodedLightInjector.Ipi,
             FeatureSet.CodedLightInjector.ModulationDepth,
@@ -401,9 +400,9 @@ internal class CodedLightInjectorDataHandler : FeatureDataHandlerBase, IFileData
         };
 
         // Every member must exist because SetFeatureData indexes ItemData directly, and a missing
-        // key would throw KeyNotFoundException there. Enabled is required here even though
-        // GetFeatureData writes it only when Model.HasEnabled is true, so a file saved without it
-        // fails this check and is rejected as invalid.
+        // key would throw KeyNotFoundException there. Enabled is not a member because
+        // GetFeatureData writes it only when Model.HasEnabled is true, and SetFeatureData reads it
+        // only when present.
         return members.All(data.ItemData.ContainsKey);
     }
 

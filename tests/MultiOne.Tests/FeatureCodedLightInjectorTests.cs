@@ -40,5 +40,21 @@ namespace MultiOne.Tests
 			Assert.Null(handler.SetFeatureData(saved, true, true));
 			Assert.Equal(2, errors.Count);
 		}
+
+		[Fact]
+		public void AFileSavedFromAModelWithoutAnEnabledFlagLoadsAgain()
+		{
+			IFeaturePlugin plugin = new FeatureCodedLightInjector.FeatureCodedLightInjector();
+			var model = (CodedLightInjectorViewModel)plugin.GetViewModel(2);
+			var handler = (IFileDataHandler)plugin.GetDataHandler(model);
+			model.HasEnabled = false;
+			model.Imi.Value = 33;
+			model.Validate();
+
+			FeatureData saved = handler.GetFeatureData(true);
+
+			Assert.False(saved.ItemData.ContainsKey(FeatureSet.CodedLightInjector.Enabled));
+			Assert.Equal((byte)33, ((CodedLightInjectorViewModelData)handler.SetFeatureData(saved, false, true)).Imi.Value);
+		}
 	}
 }
