@@ -92,6 +92,7 @@ namespace FeatureCodedLightInjector
             // not applied here because base.Copy overwrites them.
             InitializeParameterDictionary();
             base.Copy(model);
+            ModulationDepthMultiplyFactor = model.ModulationDepthMultiplyFactor;
         }
 
         /// <summary>
