@@ -67,12 +67,17 @@ internal class CodedLightPwmConfigurator : MemoryBankDevice
 		byte bankAddress;
 		byte lastPercentOfLowBank = (byte)ConfigValues.Get(2);
 
+		// Every value is range-checked before a bank is unlocked, so an out-of-range entry throws
+		// before any register is written or added to the checksum.
+		if (offsets.Any(o => new[] { o.Red, o.Green, o.Blue, o.Brightness, o.Array }.Any(data => data.Any(value => value > ConfigValues.Get(32) || value < ConfigValues.Get(33)))))
+		{
+			throw new ArgumentException(string.Format(FeatureGenerics.FeatureGenericStrings.Script_FeatureValueNotWithinRange, ErrorCodes.Get(4104), ErrorCodes.Get(4097)));
+		}
+
 		// Only the last entry's percent picks the bank, so the whole list must fall on one side of
 		// the split. A mixed list writes every entry into the bank chosen by its last entry.
 		if (offsets.Last().Percent <= lastPercentOfLowBank)
 		{
-			// A range check in WritePwmOffsetRegister can throw partway through the loop. Earlier
-			// registers stay written and the bank is left unlocked.
 			UnlockMemoryBank((ushort)ConfigValues.Get(25), node);
 
 			foreach (PwmOffsetSet offsetProperties in offsets)
