@@ -373,8 +373,8 @@ internal class CodedLightPwmDataHandler : FeatureDataHandlerBase, IFileDataHandl
         // One row is written per Offset entry, in container order, so the row order in the file
         // follows the order of Parameters.
         DataTable pwmOffsetTable = new DataTable(tableName);
-        pwmOffsetTable.Columns.Add("Offset @ - H", typeof(short));
-        pwmOffsetTable.Columns.Add("Offset @ - 1 Hz", typeof(short));
+        pwmOffsetTable.Columns.Add("Offset @- 1 Hz", typeof(short));
+        pwmOffsetTable.Columns.Add("Offset @- H", typeof(short));
         pwmOffsetTable.Columns.Add("Offset @ 0 Hz", typeof(short));
         pwmOffsetTable.Columns.Add("Offset @ + H", typeof(short));
         pwmOffsetTable.Columns.Add("Offset @ + 1 Hz", typeof(short));  

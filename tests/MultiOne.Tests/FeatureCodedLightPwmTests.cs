@@ -1,8 +1,10 @@
 using System.Data;
+using System.Linq;
 using CommLayer;
 using FeatureCodedLightPwm;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.Interfaces;
+using FeatureGenerics.ViewModel;
 using Utility;
 using Xunit;
 
@@ -36,6 +38,32 @@ namespace MultiOne.Tests
 			Assert.Equal(500, read.DutyCycle20Percent.Value);
 			Assert.Equal(1000, read.DutyCycle100Percent.Value);
 			Assert.Equal(dutyCycle30, read.DutyCycle30Percent.Value);
+		}
+
+		[Fact]
+		public void SavedOffsetsLoadAgainEachIntoItsOwnColumn()
+		{
+			IFeaturePlugin plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.CodedLightPwm.FeatureId);
+			var model = (CodedLightPwmViewModel)plugin.GetViewModel(1);
+			var handler = (IFileDataHandler)plugin.GetDataHandler(model);
+			// The offset limits come from the undecoded ConstantTable (minimum 33 above maximum 32), so
+			// they are first set to the outer bounds of the literal limits the Offset class states.
+			foreach (var offsets in model.Parameters.Values.OfType<ContainerParameter<Offset>>())
+				foreach (Offset offset in offsets.Parameters)
+					foreach (var limits in new[] { offset.MinusOne, offset.MinusH, offset.Zero, offset.PlusH, offset.PlusOne })
+					{
+						limits.Min = -64;
+						limits.Max = 64;
+					}
+			model.Offset10Percent.Parameters[0].MinusOne.Value = -10;
+			model.Offset10Percent.Parameters[0].MinusH.Value = -5;
+			model.Validate();
+
+			FeatureData saved = handler.GetFeatureData(true);
+			var loaded = (CodedLightPwmViewModelData)handler.SetFeatureData(saved, true, true);
+
+			Assert.Equal(-10, loaded.Offset10Percent.Parameters[0].MinusOne.Value);
+			Assert.Equal(-5, loaded.Offset10Percent.Parameters[0].MinusH.Value);
 		}
 	}
 }
