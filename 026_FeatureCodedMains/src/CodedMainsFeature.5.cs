@@ -40,7 +40,7 @@ internal class CodedMainsFeature : FeatureBase
     }
     protected override void ReadOverrideMode(NetworkLayout.NetworkNode node)
     {
-        base.ReadMemoryBank((ushort)0x15, (byte)0x06, (byte)0x02, new System.Action<CommLayerInterface.CommunicationMessage>(OnValuesRead), node);
+        base.ReadMemoryBank((ushort)0x15, (byte)0x06, (byte)0x13, new System.Action<CommLayerInterface.CommunicationMessage>(OnValuesRead), node);
     }
     protected override void WriteValues(System.Collections.Generic.Dictionary<string, byte> values, NetworkLayout.NetworkNode node)
     {
