@@ -54,8 +54,8 @@ internal class SceneSettingsDevice : MemoryBankAccessor
 
     protected override void ReadFadeTime(NetworkNode node)
     {
-        // Reads 9 bytes starting at offset 8. The reply is handled by OnSettingsRead.
-        this.ReadMemoryBank(6, 8, 9, OnSettingsRead, node);
+        // Reads 17 bytes starting at offset 8. The reply is handled by OnSettingsRead.
+        this.ReadMemoryBank(6, 8, 17, OnSettingsRead, node);
     }
 
     /// <summary>
@@ -138,21 +138,21 @@ internal class SceneSettingsDevice : MemoryBankAccessor
     private void OnSettingsRead(CommunicationMessage message)
     {
         this.FeatureData[FeatureSet.CodedMains.FadeTime].Rows.Add(new object[] { (byte)message.Data[0] });
-        this.FeatureData[FeatureSet.CodedMains.FastFadeTime].Rows.Add(new object[] { message.Data[1] });
-        this.FeatureData[FeatureSet.CodedMains.FallbackDetectionTime].Rows.Add(new object[] { message.Data[4] });
-        this.FeatureData[FeatureSet.CodedMains.PowerOnLevel].Rows.Add(new object[] { message.Data[25] });
-        this.FeatureData[FeatureSet.CodedMains.Scene0].Rows.Add(new object[] { message.Data[5] });
-        this.FeatureData[FeatureSet.CodedMains.Scene1].Rows.Add(new object[] { message.Data[7] });
-        this.FeatureData[FeatureSet.CodedMains.Scene2].Rows.Add(new object[] { message.Data[8] });
-        this.FeatureData[FeatureSet.CodedMains.Scene3].Rows.Add(new object[] { message.Data[22] });
-        this.FeatureData[FeatureSet.CodedMains.Scene4].Rows.Add(new object[] { message.Data[23] });
-        this.FeatureData[FeatureSet.CodedMains.Scene5].Rows.Add(new object[] { message.Data[24] });
-        this.FeatureData[FeatureSet.CodedMains.Scene6].Rows.Add(new object[] { message.Data[10] });
-        this.FeatureData[FeatureSet.CodedMains.Scene7].Rows.Add(new object[] { message.Data[11] });
-        this.FeatureData[FeatureSet.CodedMains.Scene8].Rows.Add(new object[] { message.Data[12] });
-        this.FeatureData[FeatureSet.CodedMains.Scene9].Rows.Add(new object[] { message.Data[13] });
-        this.FeatureData[FeatureSet.CodedMains.Scene10].Rows.Add(new object[] { message.Data[14] });
-        this.FeatureData[FeatureSet.CodedMains.Scene11].Rows.Add(new object[] { message.Data[15] });
-        this.FeatureData[FeatureSet.CodedMains.Scene12].Rows.Add(new object[] { message.Data[16] });
+        this.FeatureData[FeatureSet.CodedMains.FastFadeTime].Rows.Add(new object[] { message.Data[14] });
+        this.FeatureData[FeatureSet.CodedMains.FallbackDetectionTime].Rows.Add(new object[] { message.Data[15] });
+        this.FeatureData[FeatureSet.CodedMains.PowerOnLevel].Rows.Add(new object[] { message.Data[16] });
+        this.FeatureData[FeatureSet.CodedMains.Scene0].Rows.Add(new object[] { message.Data[2] });
+        this.FeatureData[FeatureSet.CodedMains.Scene1].Rows.Add(new object[] { message.Data[3] });
+        this.FeatureData[FeatureSet.CodedMains.Scene2].Rows.Add(new object[] { message.Data[4] });
+        this.FeatureData[FeatureSet.CodedMains.Scene3].Rows.Add(new object[] { message.Data[5] });
+        this.FeatureData[FeatureSet.CodedMains.Scene4].Rows.Add(new object[] { message.Data[6] });
+        this.FeatureData[FeatureSet.CodedMains.Scene5].Rows.Add(new object[] { message.Data[7] });
+        this.FeatureData[FeatureSet.CodedMains.Scene6].Rows.Add(new object[] { message.Data[8] });
+        this.FeatureData[FeatureSet.CodedMains.Scene7].Rows.Add(new object[] { message.Data[1] });
+        this.FeatureData[FeatureSet.CodedMains.Scene8].Rows.Add(new object[] { message.Data[9] });
+        this.FeatureData[FeatureSet.CodedMains.Scene9].Rows.Add(new object[] { message.Data[10] });
+        this.FeatureData[FeatureSet.CodedMains.Scene10].Rows.Add(new object[] { message.Data[11] });
+        this.FeatureData[FeatureSet.CodedMains.Scene11].Rows.Add(new object[] { message.Data[12] });
+        this.FeatureData[FeatureSet.CodedMains.Scene12].Rows.Add(new object[] { message.Data[13] });
     }
 }
