@@ -53,20 +53,22 @@ internal class ComBoxDevice : CommDeviceBase
         var fourByteValue = new byte[4];
         var threeByteValue = new byte[3];
 
-        // Byte 0 holds bits from 14 up and byte 1 holds bits from 9 up. Byte 2 is left zero and
+        // Byte 0 holds bits from 16 up and byte 1 holds bits from 8 up. Byte 2 is left zero and
         // byte 3 holds the low byte.
         var longValue = values[3];
-        fourByteValue[0] = (byte)(longValue >> 14);
-        fourByteValue[1] = (byte)(longValue >> 9);
+        fourByteValue[0] = (byte)(longValue >> 16);
+        fourByteValue[1] = (byte)(longValue >> 8);
         fourByteValue[3] = (byte)longValue;
 
-        // Example: 513 is stored as bytes 1 and 1, and reads back as 1 << 9 | 1 = 513.
+        // Example: 513 is stored as bytes 2 and 1, and reads back as 2 << 8 | 1 = 513.
         var shortValue = values[5];
-        threeByteValue[0] = (byte)(shortValue >> 9);
+        threeByteValue[0] = (byte)(shortValue >> 8);
         threeByteValue[1] = (byte)shortValue;
 
         // The writes only run between unlock and lock of the same bank.
         UnlockMemoryBank((ushort)MemoryBanks.Parameters, node);
+        try
+        {
         // Convert.ToByte throws OverflowException for values outside 0 to 255, including a -1 left
         // from an unanswered read.
         WriteMemoryBank((ushort)MemoryBanks.Parameters, 20,
@@ -89,7 +91,11 @@ internal class ComBoxDevice : CommDeviceBase
             new[] { Convert.ToByte(values[4]) }, node);
         WriteMemoryBank((ushort)MemoryBanks.Parameters, 29,
             threeByteValue, node);
+        }
+        finally
+        {
         LockMemoryBank((ushort)MemoryBanks.Parameters, node);
+        }
     }
 
     protected override void OnMessageReceived(CommunicationMessage message)
@@ -113,7 +119,7 @@ internal class ComBoxDevice : CommDeviceBase
         else if (message.Addr == 24)
         {
             // This reverses the packing in WriteValues. Byte 2 is ignored.
-            _values[3] = message.Data[0] << 14 | message.Data[1] << 9 |
+            _values[3] = message.Data[0] << 16 | message.Data[1] << 8 |
                          message.Data[3];
         }
         else if (message.Addr == 25)
@@ -134,7 +140,7 @@ internal class ComBoxDevice : CommDeviceBase
         }
         else if (message.Addr == 29)
         {
-            _values[5] = message.Data[0] << 9 | message.Data[1];
+            _values[5] = message.Data[0] << 8 | message.Data[1];
             // The report runs here even if earlier replies are missing or arrive after this one.
             _Report(_values);
         }
