@@ -81,6 +81,11 @@ internal class ComBoxFeature : MemoryBankFeature
         destinationID_3Byte[BankAddressMap.mq(0)] = (byte)(destinationIdValue >> BankAddressMap.mq(9));
         destinationID_3Byte[BankAddressMap.mq(1)] = (byte)destinationIdValue;
 
+        // The single-byte parameters are converted once here as well, so a value outside 0 to 255
+        // throws while the bank is still locked.
+        foreach (int singleValue in new[] { values[BankAddressMap.mq(1)], values[BankAddressMap.mq(10)], values[BankAddressMap.mq(9)], values[BankAddressMap.mq(8)], values[BankAddressMap.mq(0)], values[BankAddressMap.mq(6)], values[BankAddressMap.mq(7)], values[BankAddressMap.mq(4)] })
+            Convert.ToByte(singleValue);
+
         // The bank is unlocked before any write and locked again only after the last one.
         UnlockMemoryBank((ushort) BankAddressMap.mq(11), node);
 
