@@ -67,6 +67,8 @@ internal class ComBoxFeature : MemoryBankFeatureBase
 
         // Every write has to fall between this unlock and the LockMemoryBank call below.
         UnlockMemoryBank((ushort)AddressLookup.mq(11), node);
+        try
+        {
 
         // The table index used for each address must match the index that ProcessReceivedMessage
         // fills for that address.
@@ -80,8 +82,11 @@ internal class ComBoxFeature : MemoryBankFeatureBase
         WriteMemoryBank((ushort)AddressLookup.mq(11), (byte)AddressLookup.mq(27), CreateSingleByteData(values[AddressLookup.mq(7)]), node);
         WriteMemoryBank((ushort)AddressLookup.mq(11), (byte)AddressLookup.mq(28), CreateSingleByteData(values[AddressLookup.mq(4)]), node);
         WriteMemoryBank((ushort)AddressLookup.mq(11), (byte)AddressLookup.mq(29), data, node);
-
-        LockMemoryBank((ushort)AddressLookup.mq(11), node);
+        }
+        finally
+        {
+            LockMemoryBank((ushort)AddressLookup.mq(11), node);
+        }
     }
 
     protected override void ProcessReceivedMessage(CommunicationMessage message)
