@@ -30,12 +30,12 @@ internal class ComBoxLayer : CommunicationLayerBase {
         byte[] compatibilityBytes = new byte[3];
 
         int power = values[3];
-        powerBytes[0] = (byte)(power >> 14);
-        powerBytes[1] = (byte)(power >> 9);
+        powerBytes[0] = (byte)(power >> 16);
+        powerBytes[1] = (byte)(power >> 8);
         powerBytes[3] = (byte)power;
 
         int compatibility = values[5];
-        compatibilityBytes[0] = (byte)(compatibility >> 9);
+        compatibilityBytes[0] = (byte)(compatibility >> 8);
         compatibilityBytes[1] = (byte)compatibility;
 
         // Writes to bank 0x000B are wrapped in an unlock and a lock; every write must sit between
@@ -75,7 +75,7 @@ internal class ComBoxLayer : CommunicationLayerBase {
                 _values[8] = message.Data[0];
                 break;
             case 0x18:
-                _values[3] = message.Data[0] << 14 | message.Data[1] << 9 | message.Data[3];
+                _values[3] = message.Data[0] << 16 | message.Data[1] << 8 | message.Data[3];
                 break;
             case 0x19:
                 _values[0] = message.Data[0];
@@ -93,7 +93,7 @@ internal class ComBoxLayer : CommunicationLayerBase {
                 // The 0x1D reply is the only case that notifies listeners, because 0x1D is
                 // requested last in ReadMemoryBanks; adding or reordering reads must keep it last,
                 // or listeners get incomplete values.
-                _values[5] = message.Data[0] << 9 | message.Data[1];
+                _values[5] = message.Data[0] << 8 | message.Data[1];
                 di(_values);
                 break;
             default:
