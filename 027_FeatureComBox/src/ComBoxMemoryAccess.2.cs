@@ -87,12 +87,19 @@ internal class ComBoxMemoryAccess : MemoryBankDeviceBase
 
         // Writes are placed between unlock and lock because the bank is expected to accept them
         // only while unlocked. Any new write must also go before LockMemoryBank.
+        // Every single-byte setting is converted once before unlocking, so a value that cannot be
+        // converted throws before anything is sent.
+        foreach (int index in new[] { MemoryMapLookup.mq(1), MemoryMapLookup.mq(10), MemoryMapLookup.mq(9), MemoryMapLookup.mq(8), MemoryMapLookup.mq(0), MemoryMapLookup.mq(6), MemoryMapLookup.mq(7), MemoryMapLookup.mq(4) })
+        {
+            Convert.ToByte(values[index]);
+        }
+
         UnlockMemoryBank((ushort)MemoryMapLookup.mq(11), node);
 
         byte[] data20 = new byte[MemoryMapLookup.mq(1)];
         // Convert.ToByte throws OverflowException for values outside 0 to 255, including the -1
-        // placeholder from ResetValues. Writes that come earlier in the sequence will already have
-        // been sent when it throws.
+        // placeholder from ResetValues. Those values are converted before unlocking, so it throws
+        // there before any write is sent.
         data20[MemoryMapLookup.mq(0)] = Convert.ToByte(values[MemoryMapLookup.mq(1)]);
         WriteMemoryBank((ushort)MemoryMapLookup.mq(11), (byte)MemoryMapLookup.mq(20), data20, node);
 
