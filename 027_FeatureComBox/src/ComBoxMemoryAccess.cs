@@ -70,11 +70,12 @@ internal class ComBoxMemoryAccess : MemoryBankDeviceBase
 
         // The register writes below are only made between the unlock and the lock.
         UnlockMemoryBank((ushort)ConstantTable.mq(11), node);
+        try
+        {
 
         byte[] lockvalue = new byte[ConstantTable.mq(1)];
         // Convert.ToByte throws OverflowException for a value outside 0 to 255, including the -1
-        // left by ClearValues. If it throws here, the bank has already been unlocked and
-        // LockMemoryBank is not reached.
+        // left by ClearValues. If it throws here, the finally block still locks the bank.
         lockvalue[ConstantTable.mq(0)] = Convert.ToByte(values[ConstantTable.mq(1)]);
         WriteMemoryBank((ushort)ConstantTable.mq(11), (byte)ConstantTable.mq(20), lockvalue, node);
 
@@ -110,8 +111,11 @@ internal class ComBoxMemoryAccess : MemoryBankDeviceBase
         WriteMemoryBank((ushort)ConstantTable.mq(11), (byte)ConstantTable.mq(28), lockvalue, node);
 
         WriteMemoryBank((ushort)ConstantTable.mq(11), (byte)ConstantTable.mq(29), _temp, node);
-
-        LockMemoryBank((ushort)ConstantTable.mq(11), node);
+        }
+        finally
+        {
+            LockMemoryBank((ushort)ConstantTable.mq(11), node);
+        }
     }
     #endregion
     #region IServer
