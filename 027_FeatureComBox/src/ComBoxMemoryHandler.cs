@@ -53,9 +53,9 @@ internal class ComBoxMemoryHandler : MemoryBankDriver {
         // The writes are framed by unlock and lock. Any new write must stay between the two calls
         // so the bank is not left unlocked.
         UnlockMemoryBank((ushort)ConstantLookup.mq(11), node);
-
+        try {
         // Convert.ToByte throws OverflowException for anything outside 0 to 255, including the -1
-        // "not read" marker. A failure here stops the sequence before LockMemoryBank runs.
+        // "not read" marker. A failure here stops the remaining writes, but LockMemoryBank still runs.
         WriteMemoryBank((ushort)ConstantLookup.mq(11), (byte)ConstantLookup.mq(20), new byte[] { System.Convert.ToByte(values[ConstantLookup.mq(1)]) }, node);
         WriteMemoryBank((ushort)ConstantLookup.mq(11), (byte)ConstantLookup.mq(21), new byte[] { System.Convert.ToByte(values[ConstantLookup.mq(10)]) }, node);
         WriteMemoryBank((ushort)ConstantLookup.mq(11), (byte)ConstantLookup.mq(22), new byte[] { System.Convert.ToByte(values[ConstantLookup.mq(9)]) }, node);
@@ -67,7 +67,9 @@ internal class ComBoxMemoryHandler : MemoryBankDriver {
         WriteMemoryBank((ushort)ConstantLookup.mq(11), (byte)ConstantLookup.mq(28), new byte[] { System.Convert.ToByte(values[ConstantLookup.mq(4)]) }, node);
         WriteMemoryBank((ushort)ConstantLookup.mq(11), (byte)ConstantLookup.mq(29), shortValueBytes, node);
 
-        LockMemoryBank((ushort)ConstantLookup.mq(11), node);
+        } finally {
+            LockMemoryBank((ushort)ConstantLookup.mq(11), node);
+        }
     }
 
     protected override void ProcessMessage(CommLayerInterface.CommunicationMessage message) {
