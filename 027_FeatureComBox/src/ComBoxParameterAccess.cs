@@ -154,7 +154,8 @@ internal class ComBoxParameterAccess : GT_FeatureMultipleValues
         // The writes below fall between this unlock and the lock at the end. If the unlock step is
         // reordered or removed, the writes no longer happen inside the unlocked window.
         base.UnlockMemoryBank(bank, node);
-
+        try
+        {
         writeSingleByte(bank, MemoryAddressMap.mq(20), values[MemoryAddressMap.mq(1)], node);
         writeSingleByte(bank, MemoryAddressMap.mq(21), values[MemoryAddressMap.mq(10)], node);
         writeSingleByte(bank, MemoryAddressMap.mq(22), values[MemoryAddressMap.mq(9)], node);
@@ -166,8 +167,12 @@ internal class ComBoxParameterAccess : GT_FeatureMultipleValues
         writeSingleByte(bank, MemoryAddressMap.mq(28), values[MemoryAddressMap.mq(4)], node);
         base.WriteMemoryBank(bank, (Byte)MemoryAddressMap.mq(29), threeBytes, node);
 
+        }
+        finally
+        {
         // The bank is locked again after the final write. Any new write must go above this line.
         base.LockMemoryBank(bank, node);
+        }
     }
 
     #endregion Set_Messages
