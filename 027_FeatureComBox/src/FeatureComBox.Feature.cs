@@ -38,8 +38,9 @@ internal class FeatureComBoxLayer : MemoryBankLayer {
         extraData[AddressTable.mq(1)] = (byte)extraValue;
 
         // Every write sits between this unlock and the lock below. An exception partway through
-        // skips the lock and leaves the bank unlocked.
+        // still reaches the lock in the finally block, so the bank is not left unlocked.
         UnlockMemoryBank((ushort)AddressTable.mq(11), node);
+        try {
         WriteSingleByte(AddressTable.mq(20), values[AddressTable.mq(1)], node);
         WriteSingleByte(AddressTable.mq(21), values[AddressTable.mq(10)], node);
         WriteSingleByte(AddressTable.mq(22), values[AddressTable.mq(9)], node);
@@ -50,7 +51,9 @@ internal class FeatureComBoxLayer : MemoryBankLayer {
         WriteSingleByte(AddressTable.mq(27), values[AddressTable.mq(7)], node);
         WriteSingleByte(AddressTable.mq(28), values[AddressTable.mq(4)], node);
         WriteMemoryBank((ushort)AddressTable.mq(11), (byte)AddressTable.mq(29), extraData, node);
-        LockMemoryBank((ushort)AddressTable.mq(11), node);
+        } finally {
+            LockMemoryBank((ushort)AddressTable.mq(11), node);
+        }
     }
     /// <summary>
     /// Wraps one parameter as a one-byte write into the same memory bank that is read.
