@@ -90,12 +90,13 @@ namespace FeatureComBox
 
             //Step 1 - Unlock memory bank for writing
             UnlockMemoryBank((ushort)BankAddressTable.Get(11), node);
+            try
+            {
 
             //Step 2 - Write all values
             WriteMemoryBank((ushort)BankAddressTable.Get(11), (byte)BankAddressTable.Get(20), new[] { Convert.ToByte(values[BankAddressTable.Get(1)]) }, node);
             // Convert.ToByte throws OverflowException for anything outside 0 to 255, including a
-            // -1 slot left by an unanswered read, and the exception skips the remaining writes and
-            // the lock.
+            // -1 slot left by an unanswered read, and the exception skips the remaining writes.
             WriteMemoryBank((ushort)BankAddressTable.Get(11), (byte)BankAddressTable.Get(21), new[] { Convert.ToByte(values[BankAddressTable.Get(10)]) }, node);
             WriteMemoryBank((ushort)BankAddressTable.Get(11), (byte)BankAddressTable.Get(22), new[] { Convert.ToByte(values[BankAddressTable.Get(9)]) }, node);
             WriteMemoryBank((ushort)BankAddressTable.Get(11), (byte)BankAddressTable.Get(23), new[] { Convert.ToByte(values[BankAddressTable.Get(8)]) }, node);
@@ -105,9 +106,12 @@ namespace FeatureComBox
             WriteMemoryBank((ushort)BankAddressTable.Get(11), (byte)BankAddressTable.Get(27), new[] { Convert.ToByte(values[BankAddressTable.Get(7)]) }, node);
             WriteMemoryBank((ushort)BankAddressTable.Get(11), (byte)BankAddressTable.Get(28), new[] { Convert.ToByte(values[BankAddressTable.Get(4)]) }, node);
             WriteMemoryBank((ushort)BankAddressTable.Get(11), (byte)BankAddressTable.Get(29), refClick1, node);
-
+            }
+            finally
+            {
             //Step 3 - Lock memory bank for writing
             LockMemoryBank((ushort)BankAddressTable.Get(11), node);
+            }
 
         }
 
