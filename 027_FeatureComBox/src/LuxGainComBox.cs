@@ -61,6 +61,7 @@ internal class LuxGainComBox : MemoryBankHandler {
         luxRangeBytes[BankAddresses.Get(1)] = (byte)luxRange;
 
         UnlockMemoryBank((ushort)BankAddresses.Get(11), node);
+        try {
         // Convert.ToByte throws OverflowException for any value outside 0 to 255, including the -1
         // that the reset leaves in place.
         WriteMemoryBank((ushort)BankAddresses.Get(11), (byte)BankAddresses.Get(20), new byte[] { Convert.ToByte(values[BankAddresses.Get(1)]) }, node);
@@ -73,7 +74,9 @@ internal class LuxGainComBox : MemoryBankHandler {
         WriteMemoryBank((ushort)BankAddresses.Get(11), (byte)BankAddresses.Get(27), new byte[] { Convert.ToByte(values[BankAddresses.Get(7)]) }, node);
         WriteMemoryBank((ushort)BankAddresses.Get(11), (byte)BankAddresses.Get(28), new byte[] { Convert.ToByte(values[BankAddresses.Get(4)]) }, node);
         WriteMemoryBank((ushort)BankAddresses.Get(11), (byte)BankAddresses.Get(29), luxRangeBytes, node);
+        } finally {
         LockMemoryBank((ushort)BankAddresses.Get(11), node);
+        }
     }
 
     /// <summary>
