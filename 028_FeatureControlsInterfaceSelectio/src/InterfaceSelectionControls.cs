@@ -97,19 +97,27 @@ internal class InterfaceSelectionControls : InterfaceSelectionFeature
   * */
     internal void QueueInterfaceUpdate(List<FeatureControlsInterfaceSelection.Interfaces> availableInterfaces, NetworkLayout.NetworkNode node)
     {
-        // A new list for every queued read, so flags from an earlier read never carry into this
-        // one.
-        _enabledInterfaces = new List<FeatureControlsInterfaceSelection.Interfaces>();
-
         FeatureData[Utility.FeatureSet.ControlsInterfaceSelection.SelectedInterface].Clear();
 
         Action readAction = () =>
         {
+            // A new list for every read when it runs, so flags from an earlier read never carry
+            // into this one.
+            _enabledInterfaces = new List<FeatureControlsInterfaceSelection.Interfaces>();
+
             // The reads run later, when the queued action executes, not during this call.
             ProcessValueIdMessages(availableInterfaces, node);
         };
 
-        QueueAction(readAction, Utility.FeatureSet.ControlsInterfaceSelection.SelectedInterface, CommLayerInterface.ReadWriteStatus.Read, node);
+        // Without a DynaDim read no reply publishes the collected rows, so a second action in the
+        // same sub-queue publishes them once the reads are answered.
+        Action publishAction = () =>
+        {
+            if (!availableInterfaces.Contains(FeatureControlsInterfaceSelection.Interfaces.DynaDim) && availableInterfaces.Any())
+                RestoreEnabledInterfaces();
+        };
+
+        QueueActions(new List<Action> { readAction, publishAction }, Utility.FeatureSet.ControlsInterfaceSelection.SelectedInterface, CommLayerInterface.ReadWriteStatus.Read, node);
     }
 
     internal void QueueSelectionChange(FeatureControlsInterfaceSelection.Interfaces selectedInterface, List<FeatureControlsInterfaceSelection.Interfaces> availableInterfaces, List<FeatureControlsInterfaceSelection.Interfaces> overrideInterfaces, NetworkLayout.NetworkNode node)
@@ -145,8 +153,8 @@ internal class InterfaceSelectionControls : InterfaceSelectionFeature
         //Coded Mains
         if (availableInterfaces.Contains(FeatureControlsInterfaceSelection.Interfaces.CodedMains))
         {
-            // DynaDim is read last on purpose: its response is the one that publishes the
-            // collected rows (see OnReadValue_DYNADIM_ENABLED_ADDRESS).
+            // DynaDim is read last on purpose: when it is read, its response is the one that
+            // publishes the collected rows (see OnReadValue_DYNADIM_ENABLED_ADDRESS).
             ReadMemoryBank(CODEDMAINS_MB, CODEDMAINS_ENABLED_ADDRESS, 1, ProcessMessageResponse, node);
         }
 

@@ -68,6 +68,29 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void TheEnabledInterfaceIsReadWhenTheDeviceOffersNoDynadim()
+		{
+			using (new DaliFeatureBus.Scope(Gear))
+			{
+				IFeaturePlugin plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.ControlsInterfaceSelection.FeatureId);
+				var model = (ControlsInterfaceSelectionViewModel)plugin.GetViewModel(1);
+				Offer(model, FeatureSet.CodedMains.FeatureId, FeatureSet.LineSwitch.FeatureId);
+				FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
+				handler.ReadNode = DaliFeatureBus.Driver(28);
+				handler.TempModel = (FeatureViewModel)model.Clone();
+				var read = new ManualResetEventSlim();
+				bool result = false;
+				handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); result = e.Result; read.Set(); };
+				handler.Script = plugin.GetScript("InterfaceSelectionControls", CommunicationManager.Instance);
+
+				handler.ReadConfiguration();
+				Assert.True(read.Wait(10000));
+				Assert.True(result);
+				Assert.Equal(1, ((ControlsInterfaceSelectionViewModelData)handler.TempModel).SelectedInterface.Value);
+			}
+		}
+
+		[Fact]
 		public void OnlyADimmingInterfaceTakesOthersAsOverridesAnyOtherCombinationClearsTheSelection()
 		{
 			var model = new ControlsInterfaceSelectionViewModel("ControlsInterfaceSelection", "Controls interface");
