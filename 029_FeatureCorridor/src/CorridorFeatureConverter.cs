@@ -142,12 +142,14 @@ internal class CorridorFeatureConverter : IFeatureConversion
     }
 
     /// <summary>
-    /// Lowers the version of V3 feature data to V2 without changing its items.
+    /// Lowers the version of V3 feature data to V2 and removes the fade delay item.
     /// </summary>
     /// <param name="data">Data stored on the device in the device file.</param>
     private void ConvertV3ToV2(FeatureData data)
     {
         data.FeatureVersion = ValueProvider.oa(3);
+        //remove corridor time fade delay
+        data.ItemData.Remove(CorridorMode.FadeDelayTime);
     }
 
     /// <summary>
