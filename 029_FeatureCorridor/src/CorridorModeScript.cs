@@ -193,14 +193,14 @@ internal abstract class CorridorModeScript: FeatureGenerics.Scripts.FeatureScrip
     }
 
     /// <summary>
-    /// Only values strictly between zero and MaximumVolumeLevel pass this check. Zero and
-    /// MaximumVolumeLevel itself both throw, so with a maximum of 100 the accepted range is 1 to
-    /// 99. The table is cleared only after the check passes, so a rejected value leaves the cached
+    /// Only values above zero and up to MaximumVolumeLevel pass this check. Zero throws and
+    /// MaximumVolumeLevel itself is accepted, so with a maximum of 100 the accepted range is 1 to
+    /// 100. The table is cleared only after the check passes, so a rejected value leaves the cached
     /// level as it was.
     /// </summary>
     internal void SetNormalLevel(int normalLevel, NetworkLayout.NetworkNode node)
     {
-        if (normalLevel <= 0 || normalLevel >= FeatureSet.MaximumVolumeLevel)
+        if (normalLevel <= 0 || normalLevel > FeatureSet.MaximumVolumeLevel)
             throw new ArgumentException(
                                         message: string.Format(
                                                                format: FeatureGenerics.FeatureGenericStrings
@@ -225,12 +225,12 @@ internal abstract class CorridorModeScript: FeatureGenerics.Scripts.FeatureScrip
     }
 
     /// <summary>
-    /// Same exclusive bounds as SetNormalLevel: zero and MaximumVolumeLevel both throw. The cached
+    /// Same bounds as SetNormalLevel: zero throws and MaximumVolumeLevel is accepted. The cached
     /// background level is cleared only after the value passes the check.
     /// </summary>
     internal void SetBackgroundLevel(int backgroundLevel, NetworkLayout.NetworkNode node)
     {
-        if (backgroundLevel <= 0 || backgroundLevel >= FeatureSet.MaximumVolumeLevel)
+        if (backgroundLevel <= 0 || backgroundLevel > FeatureSet.MaximumVolumeLevel)
             throw new ArgumentException(
                                         message: string.Format(
                                                                format: FeatureGenerics.FeatureGenericStrings

@@ -54,5 +54,32 @@ namespace MultiOne.Tests
 				Assert.Equal(new byte[] { 50, 10, 3, 12, 5, 4, 1 }, DaliFeatureBus.ReadBank(DaliFeatureBus.Driver(26), 0x6406, 4, 7));
 			}
 		}
+
+		[Fact]
+		public void TheMaximumNormalLevelIsWritten()
+		{
+			using (new DaliFeatureBus.Scope(Gear))
+			{
+				IFeaturePlugin plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.CorridorMode.FeatureId);
+				var model = (CorridorViewModel)plugin.GetViewModel(1);
+				FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
+				handler.WriteNode = DaliFeatureBus.Driver(26);
+				var done = new Semaphore(0, 20);
+				bool result = true;
+				handler.FeatureDataWritten += (s, e) => { result &= e.Result; done.Release(); };
+				handler.Script = plugin.GetScript("WriteValues", CommunicationManager.Instance);
+
+				model.NormalLevel.Value = FeatureSet.MaximumVolumeLevel;
+				model.BackGroundLevel.Value = 10;
+				model.FadeTime.Value = 3;
+				model.ProlongTime.Value = 12;
+				model.ActivationTime.Value = 5;
+				handler.WriteConfiguration();
+				for (int i = 0; i < 5; i++)
+					Assert.True(done.WaitOne(10000));
+				Assert.True(result);
+				Assert.Equal(new byte[] { (byte)FeatureSet.MaximumVolumeLevel }, DaliFeatureBus.ReadBank(DaliFeatureBus.Driver(26), 0x6406, 4, 1));
+			}
+		}
 	}
 }
