@@ -45,8 +45,6 @@ static class ViewModelSynchronizer
         // Initialize the Minimum PWM
         if (properties.MinimumDimLevel != null)
         {
-            properties.MinimumDimLevel = 0;
-
             model.MinLevel.Min = (byte)Utility.Dali.LightLevelToArcPower(properties.MinimumDimLevel.Value);
             // Caps the minimum range at the current maximum value, so the minimum cannot be set
             // above the maximum.

@@ -46,6 +46,17 @@ namespace MultiOne.Tests
 			}
 		}
 
+		[Fact]
+		public void TheDevicesMinimumDimLevelBecomesTheMinimumLevel()
+		{
+			var plugin = new FeatureDali102DC.FeatureDali102DC();
+			var model = (Dali102DCViewModelData)plugin.GetViewModel(1);
+
+			plugin.InitializeViewModel(new DeviceLayerInterface.DeviceProperties { MinimumDimLevel = 10 }, model);
+
+			Assert.Equal(10, model.MinLevel.Value);
+		}
+
 		/// <summary>The model's own limits and defaults come from an undecoded table, so a saved file is not built here.</summary>
 		[Fact]
 		public void SettingsFileDataWithoutTheSecondChannelIsRefusedWithAnError()
