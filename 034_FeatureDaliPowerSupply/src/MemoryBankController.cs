@@ -34,9 +34,9 @@ internal class MemoryBankController : MemoryBankDeviceBase
 
     protected override void ApplyPowerState(bool enabled, NetworkNode node)
     {
-        bool allNodesState = enabled;
-        // The supply is switched on before the status is written, and only when enabling;
-        // disabling makes no supply call.
+        bool allNodesState = !enabled;
+        // The interface supply is switched on before the status is written, and only when disabling;
+        // enabling makes no supply call.
         if (allNodesState)
         {
             _commInterfaceProxy.EnablePowerSupply(node);
