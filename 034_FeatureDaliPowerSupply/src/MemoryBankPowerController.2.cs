@@ -45,6 +45,7 @@ internal class MemoryBankPowerController : MemoryBankDeviceBase
 
 		if (enabled)
 		{
+			UnlockMemoryBank((ushort)ConstantLookup.au(4), node);
 			byte val = (byte)ConstantLookup.au(0);
 			byte[] data = new byte[ConstantLookup.au(0)];
 			data[ConstantLookup.au(1)] = val;
