@@ -56,6 +56,25 @@ namespace MultiOne.Tests
 				values.OfType<BitDiagnosticsValue>().Where(v => v.DriverValue == true).Select(v => v.DisplayName));
 			Assert.Equal(10, values.Count);
 		}
+
+		[Fact]
+		public void AStatusWordTheDriverMarksUnavailableGivesNoFaultBits()
+		{
+			// The whole diagnostics bank is 0xFF, the status word at 0x21 too.
+			FeatureBriretecMinTests.ConnectToOwnBus(Bank("207.13", 0x92) + ", " + Bank("207.6", 0x20) + ", " + Bank("207.50", 0x30));
+			IFeaturePlugin plugin = new FeatureDiagnostics.FeatureDiagnostics();
+			var model = (DiagnosticsViewModel)plugin.GetViewModel(1);
+			FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
+			handler.TempModel = (FeatureViewModel)model.Clone();
+			var done = new AutoResetEvent(false);
+			handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); done.Set(); };
+			handler.Script = plugin.GetScript(DiagnosticsPlugin.DriverScriptId, CommunicationManager.Instance);
+			handler.ReadNode = new NetworkNode(ProtocolType.Dali) { Address = new DaliAddress(0) };
+
+			handler.ReadConfiguration();
+			Assert.True(done.WaitOne(10000));
+			Assert.Empty(((DiagnosticsViewModel)handler.TempModel).Values.OfType<BitDiagnosticsValue>());
+		}
 	}
 	/// <summary>
 	/// The DiiA diagnostics plug-in as FeaturePluginLoader loads it. Its light source script takes every

@@ -315,10 +315,14 @@ namespace FeatureDiagnostics
 
 		/// <summary>
 		/// Reads only the low byte, Data[1], of the two-byte status word; the high byte is ignored.
-		/// Unlike the other handlers, there is no FeatureAvailable check.
+		/// Like the other handlers, it adds nothing unless FeatureAvailable passes.
 		/// </summary>
 		protected void HandleBitValuesData(CommunicationMessage message)
 		{
+			if (!FeatureAvailable(message.Data))
+			{
+				return;
+			}
 			byte data = message.Data[1];
 			// BitArray puts the least significant bit at index 0, so bit 0 (value 0x01) is short
 			// circuit and bit 7 (value 0x80) is start fade-up active.
