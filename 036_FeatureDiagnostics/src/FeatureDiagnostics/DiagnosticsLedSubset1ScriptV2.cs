@@ -60,9 +60,9 @@ namespace FeatureDiagnostics
         /// <param name="node">Target node</param>
         protected override void ReadDriverMaxTemperature(NetworkNode node)
         {
-            // Driver temperature reads use the starts-information request code, whereas the other
-            // reads in this class use the lamp-failure code.
-            ReadMemoryBank(DiagnosticsLedSubset1ScriptV2.DIAGNOSTICS_MB, ABS_TEMP_DRIVER_MAX_ADDR, DM.RequestLampFailureValues.REQUEST_STARTS_INFORMATION, HandleSingleValuesData, node);
+            // Driver temperature reads use the lamp-failure request code, like the other reads in
+            // this class.
+            ReadMemoryBank(DiagnosticsLedSubset1ScriptV2.DIAGNOSTICS_MB, ABS_TEMP_DRIVER_MAX_ADDR, DM.RequestLampFailureValues.REQUEST_LAMP_FAILURE, HandleSingleValuesData, node);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace FeatureDiagnostics
         /// <param name="node">Target node</param>
         protected override void ReadDriverMinTemperature(NetworkNode node)
         {
-            ReadMemoryBank(DiagnosticsLedSubset1ScriptV2.DIAGNOSTICS_MB, ABS_TEMP_DRIVER_MIN_ADDR, DM.RequestLampFailureValues.REQUEST_STARTS_INFORMATION, HandleSingleValuesData, node);
+            ReadMemoryBank(DiagnosticsLedSubset1ScriptV2.DIAGNOSTICS_MB, ABS_TEMP_DRIVER_MIN_ADDR, DM.RequestLampFailureValues.REQUEST_LAMP_FAILURE, HandleSingleValuesData, node);
         }
 
         /// <summary>
