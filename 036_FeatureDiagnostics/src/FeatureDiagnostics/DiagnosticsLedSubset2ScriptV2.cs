@@ -105,6 +105,10 @@ namespace FeatureDiagnostics
             // The base handler must run first so the flags it already knows are still added
             // alongside the extra one below.
             base.HandleBitValuesData(message); //Need call to get extra bit field handling
+            if (!FeatureAvailable(message.Data))
+            {
+                return;
+            }
                        
             byte value = message.Data[0];
             // Only the first status byte is examined here; bit 0 of that byte is the
