@@ -71,7 +71,7 @@ namespace FeatureDiagnostics
 
             // The operator strings are compared exactly as they are stored in the layout, and any
             // operator not matched here leaves the value unchanged.
-            if (mathOperator == "ו")
+            if (mathOperator == "×")
                 return newValue * alt;
 
             // Integer division truncates toward zero, and an alteration of 0 throws
@@ -148,6 +148,12 @@ namespace FeatureDiagnostics
             }
 
             this.GetDiagnosticsStructure();
+
+            if (this._deviceLayer.SelectedDevice == null)
+            {
+                this.FinishDiagnosticsStructureGet();
+                return;
+            }
 
             // The handler is attached before the initialization starts, so the completion event
             // cannot be missed.
