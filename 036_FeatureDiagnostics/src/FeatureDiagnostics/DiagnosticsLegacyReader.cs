@@ -376,10 +376,9 @@ namespace FeatureDiagnostics
                 memoryBank = diagnosticsValue.MemoryBank;
                 swName = diagnosticsValue.SwName;
                 key = new DcDataKey { Node = node, DataContainer = memoryBank, Field = swName };
-                // Dictionary.Add throws on a duplicate key, so two entries with the same memory
-                // bank and SwName for the same node make the whole read fail before later requests
-                // are sent.
-                _keyDictionary.Add(key, diagnosticsValue);
+                // An array value listed several times maps to the same key, so the entry is simply
+                // stored again and every listed request is still sent.
+                _keyDictionary[key] = diagnosticsValue;
                 // The key is stored before the read is requested, because ValueSet must find it as
                 // soon as a reply comes in.
                 _memoryBankLoader.DataContainerRead(node, memoryBank, swName, ValueSet);
