@@ -277,13 +277,13 @@ namespace FeatureDiagnostics
 
         private void HandleDriverPropertiesResponse(CommunicationMessage message)
         {
-            if (message.Addr != NTC_CHARACTERISTICS_ADDRESS)
+            if (message.Result != Result.Ok || message.Addr != NTC_CHARACTERISTICS_ADDRESS)
             {
                 return;
             }
 
-            // Beta and resistance are big-endian 16-bit values, so each lies in 0 to 65535. No
-            // result check is made here; only the address decides whether the data is used.
+            // Beta and resistance are big-endian 16-bit values, so each lies in 0 to 65535. Only a
+            // successful response for this address is used.
             LedModuleBeta = (message.Data[0] << 8) | message.Data[1];
             LedModuleR = (message.Data[2] << 8) | message.Data[3];
         }
@@ -294,9 +294,9 @@ namespace FeatureDiagnostics
         /// <param name="message"></param>
         private void HandleProductProperties(CommunicationMessage message)
         {
-            // The histogram flags are set only when a response for this address arrives, so they
-            // stay false if the read never answers.
-            if (message.Addr == CURRENT_AND_VOLTAGE_ADDRESS)
+            // The histogram flags are set only when a successful response for this address arrives,
+            // so they stay false if the read fails or never answers.
+            if (message.Result == Result.Ok && message.Addr == CURRENT_AND_VOLTAGE_ADDRESS)
             {
                 CanCreateLedCurrentHistogram = true;
                 CanCreateLedVoltageHistogram = true;
