@@ -46,8 +46,13 @@ internal class DriverAddressingConverter : IFeatureConversion
                 switch (targetVersion)
                 {
                     case 1:
-                        // Throws if a version 2 item set has no Personality item or its table has
-                        // no row; the value must be stored as a byte.
+                        // Without a Personality item there is nothing to lose when downgrading.
+                        if (!data.ItemData.ContainsKey(FeatureSet.DriverAddressing.Personality))
+                        {
+                            return true;
+                        }
+                        // Throws if the Personality table has no row; the value must be stored
+                        // as a byte.
                         FeatureItemData personality = data.ItemData[FeatureSet.DriverAddressing.Personality];
                         // Version 1 can only stand for personality 1, so a higher personality
                         // would be lost when downgrading and the step is refused.

@@ -30,6 +30,19 @@ namespace MultiOne.Tests
 			Assert.Equal(100, ((DriverAddressingViewModelData)FeatureComBoxTests.SavedAndLoaded(infos[0])).DmxAddress.Value);
 		}
 
+		[Fact]
+		public void Version2DataOfADriverWithoutPersonalityLoadsIntoAVersion1Model()
+		{
+			IFeatureInfo saved = FeatureScreenTests.BuildFeatureInfos(FeatureSet.DriverAddressing, 2)[0];
+			((DriverAddressingViewModel)saved.ViewModel).DmxAddress.Value = 100;
+			saved.ViewModel.Validate();
+			IFeatureInfo loading = FeatureScreenTests.BuildFeatureInfos(FeatureSet.DriverAddressing, 1)[0];
+
+			var loaded = (DriverAddressingViewModelData)loading.FileHandler.SetFeatureData(saved.FileHandler.GetFeatureData(true), true, true);
+
+			Assert.Equal(100, loaded.DmxAddress.Value);
+		}
+
 		[Theory]
 		[InlineData(-1)]
 		[InlineData(1024)]
