@@ -56,9 +56,9 @@ class ExtendedTemperatureProtection : TemperatureProtectionModule
 
     protected override void ReadTemperatureValues(NetworkNode node)
     {
-        // Five bytes from offset 5, while the handler reads Data[8], so the reply must hold at
+        // Nine bytes from offset 5, because the handler reads Data[8], so the reply must hold at
         // least nine bytes.
-        ReadMemoryBank(10, 5, 5, OnTemperatureValuesRead, node);
+        ReadMemoryBank(10, 5, 9, OnTemperatureValuesRead, node);
     }
 
     protected override void ReadNothing(NetworkNode node)
