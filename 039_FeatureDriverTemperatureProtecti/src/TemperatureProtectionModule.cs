@@ -56,9 +56,9 @@ class TemperatureProtectionModule : MemoryBankFeatureBase
 
     protected override void ReadTemperatureValues(NetworkNode node)
     {
-        // Reads only two bytes from offset 4, but OnTemperatureValuesRead indexes up to Data[9],
+        // Reads ten bytes from offset 4, since OnTemperatureValuesRead indexes up to Data[9],
         // so it needs ten bytes of reply.
-        ReadMemoryBank(6, 4, 2, OnTemperatureValuesRead, node);
+        ReadMemoryBank(6, 4, 10, OnTemperatureValuesRead, node);
     }
 
     /// <summary>
