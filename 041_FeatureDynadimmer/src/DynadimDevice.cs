@@ -11,7 +11,7 @@ internal class DynadimDevice : DynadimFeature
     {
         //Dynadim
         DataTable dynadimData = new DataTable(FeatureSet.Dynadim.Override); //The name of the table is the feature name for this file.
-        FeatureData.Add(FeatureSet.DynadimLed.Override, dynadimData);
+        FeatureData.Add(FeatureSet.Dynadim.Override, dynadimData);
         // The single bool column lets AddOverrideRow pass the value positionally.
         dynadimData.Columns.Add(FeatureSet.Dynadim.Override, typeof(bool));
     }
