@@ -295,6 +295,10 @@ internal class DynadimFeature : MemoryBankFeatureBase
         // finish condition in ParseSceneResponse.
         id(_numberOfScenes = message.Data[0]);
 
+        // With no announced scenes no reads follow, so the empty list is reported here.
+        if (_numberOfScenes == 0)
+            ib(_scenes, true);
+
         var index = 0;
         // One read is queued for each announced scene. Each read passes the same fixed count
         // rather than the caller's maxNumberOfScenes.
