@@ -288,7 +288,7 @@ internal partial class DynadimFeature : GenericFeature {
 
     _numberOfScenesRead++;
 
-    if (_numberOfScenesRead == (int)ManufacturerValues.TotalScenes - 1) {
+    if (_numberOfScenesRead == (int)ManufacturerValues.TotalScenes) {
       ReadScenesToMemory(_scenes, true);
     }
   }
