@@ -254,7 +254,7 @@ internal class DynadimLedFeature : DynadimFeatureBase
     /// <inheritdoc/>
     protected override void WriteMidnightLineRegister(int midnightLine, NetworkNode node)
     {
-        byte first = (byte)((midnightLine >> (2 * 7)) & 90);
+        byte first = (byte)((midnightLine >> 8) & 0xFF);
         byte second = (byte)(midnightLine);
         byte[] completeValueArray = { first, second };
         UnlockMemoryBank(FeatureMemoryBankAddresses.ANALOG_AND_SENSOR_MEMBANK, node);
