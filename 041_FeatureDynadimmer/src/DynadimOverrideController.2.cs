@@ -64,12 +64,11 @@ class DynadimOverrideController : DynadimFeature
 
     protected virtual void WriteOverrideCommand(bool overrideEnabled, NetworkNode node)
     {
-        // The payload holds a single byte, so indexing it with Bytes.One only works while that
-        // value casts to 0.
+        // The payload holds a single byte, at index 0.
         byte[] payload = new byte[1];
         // This uses the same inverted encoding as the read. Disabling writes Values.One and
         // enabling writes Values.Zero, so a later read returns the value written here.
-        payload[(int)Bytes.One] = (byte)(overrideEnabled == false ? Values.One : Values.Zero);
+        payload[0] = (byte)(overrideEnabled == false ? Values.One : Values.Zero);
         int commandNumber = 109;
         
             WriteCommandEntry(100, (byte)commandNumber, payload, node, true);
