@@ -18,7 +18,7 @@ internal class DynadimOverrideDevice : DynadimFeature
         // Clearing before queueing leaves the table empty until the queued read's callback adds a
         // row, so an empty table means no result has arrived yet or the read never completed.
         base.FeatureData[FeatureSet.Dynadim.Override].Clear();
-        QueueAction(() => ReadOverrideBank(node), FeatureSet.Dynadim.Override, ReadWriteStatus.Pending, node);
+        QueueAction(() => ReadOverrideBank(node), FeatureSet.Dynadim.Override, ReadWriteStatus.Read, node);
     }
 
     internal virtual void SetOverride(bool overrideEnabled, NetworkNode node)
