@@ -105,6 +105,7 @@ internal class DynadimSceneFeature : DynadimFeature2
         // The device always holds five scene slots; padded entries use 0xff for hour and minute,
         // which ParseSceneResponse treats as an empty slot and skips. The count written above is
         // the real count, taken before padding.
+        scenes = new List<DynadimScriptScene>(scenes);
         for (; sceneCount < 5; sceneCount++)           //fill the table up to 5 scenes
             scenes.Add(new DynadimScriptScene(0, MaxDimLevel, 0xff, 0xff, 0x00, 0));
 
