@@ -153,15 +153,15 @@ internal class DynadimSceneManager : DynadimmerSceneController
         foreach (DynadimScriptScene scene in scenes)
         {
             // Values must follow the table's column order, with the configuration flag placed
-            // before CCT.
+            // last, after CCT.
             FeatureData[Utility.FeatureSet.Dynadim.Scenes].Rows.Add(new object[]
                     {
                         scene.Fade,
                         scene.DimLevel,
                         scene.Hour,
                         scene.Minute,
-                        configurationValid,
-                        scene.Cct
+                        scene.Cct,
+                        configurationValid
 
                     });
         }
