@@ -57,8 +57,8 @@ internal class DynadimSceneStore : DynadimFeatureBase
 		}
 
 		// The device always holds four slots, so unused ones repeat the last sorted scene. An
-		// empty list makes Last() throw here.
-		while (sceneCounter < 4)
+		// empty list has no scene to repeat, so no padding is queued for it.
+		while (sceneCounter < 4 && sortedScenes.Count > 0)
 		{
 			int sceneIdex = sceneCounter;
 			// This is the unscaled scene, so padding slots store its raw level rather than the
