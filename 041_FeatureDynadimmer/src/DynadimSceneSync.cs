@@ -145,6 +145,7 @@ internal class DynadimSceneSync : DynadimmerFeature
         // The count is written before padding, so it holds only the caller's scenes and not the
         // filler entries added below.
         SetScenesCount(sceneCount, node);
+        scenes = new List<DynadimScriptScene>(scenes);
 
         // Pads the list up to SCENE_SLOT_COUNT so every slot is rewritten. A list that already has
         // that many scenes or more gets no padding.
