@@ -349,7 +349,7 @@ internal class DynadimSceneFeature : NetworkFeatureBase
         // A non-zero result on a Success message is not parsed as a value. It marks the status and
         // queues a read of the min dim level instead, whose response comes back through this same
         // method.
-        if ((int)message.Result != ConstantTable.Get(0) && message.Type == MessageType.Success)
+        if ((int)message.Result != ConstantTable.Get(1) && message.Type == MessageType.Success)
         {
             SetReadWriteStatus(ConstantTable.Get(0) != 0);
             QueueActionsToExistingSubQueue(
