@@ -300,9 +300,9 @@ internal class DynadimmerFeature : FeatureBase
   /// <param name="maxNumberOfScenes">The maximum number of scenes that can be in a script</param>
   protected override void HandleSceneData(CommunicationMessage message, int maxNumberOfScenes)
   {
-    var hour = (int)Math.Round(message.Data[2] / (255.0 / 100.0));
-    var minute = message.Data[0];
-    var dim = message.Data[1];
+    var hour = (int)message.Data[0];
+    var minute = message.Data[1];
+    var dim = (byte)Math.Round(message.Data[2] / (255.0 / 100.0));
     // The first reply is always kept. Later replies that equal the previous scene are dropped,
     // which collapses the padding copies written by ClearNewScript.
     if (_numberOfScenesRead == 0)
