@@ -36,6 +36,7 @@ internal partial class DynadimmerFeature : FeatureBase
 		
 		// Slots are filled in time order, so slot 0 holds the earliest scene of the day.
 		var scenesList = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
+		var scaledScenes = new List<FeatureDynadimmer.DynadimScriptScene>();
 		
 		foreach (var scene in scenesList)
 		{
@@ -51,10 +52,14 @@ internal partial class DynadimmerFeature : FeatureBase
 			{
 				throw new ArgumentException(string.Format(FeatureGenerics.FeatureGenericStrings.Script_FeatureValueNotWithinRange, nameof(scene.DimLevel), 0, 100));
 			}
+			// The queued action writes a scaled copy, so the caller's scene keeps its percentage.
+			// For example, 50 becomes Math.Round(127.5), which is 128, and 100 becomes 255.
+			var scaledScene = new DynadimScriptScene(0, (int)Math.Round(scene.DimLevel * 255.0 / 100.0), scene.Hour, scene.Minute);
+			scaledScenes.Add(scaledScene);
 			var writeContext = new
 			{
 			feature = this,
-			sceneToWrite = scene,
+			sceneToWrite = scaledScene,
 			sceneIndex,
 			node,
 			maxNumberOfScenes
@@ -62,10 +67,6 @@ internal partial class DynadimmerFeature : FeatureBase
 			;
 			actionsList.Add(() => writeContext.feature.WriteScene(writeContext.sceneToWrite, writeContext.sceneIndex, writeContext.node, writeContext.maxNumberOfScenes));
 			
-			// The queued action reads this same scene object when it runs later, so it writes the
-			// scaled value and not the percentage. For example, 50 becomes Math.Round(127.5),
-			// which is 128, and 100 becomes 255.
-			scene.DimLevel = (int)Math.Round(scene.DimLevel * 255.0 / 100.0);
 			 sceneIndex++;
 		}
 		
@@ -76,7 +77,7 @@ internal partial class DynadimmerFeature : FeatureBase
 			var lastSceneContext = new
 			{
 			feature = this,
-			sceneToWrite = scenesList.Last(),
+			sceneToWrite = scaledScenes.Last(),
 			sceneIdex = sceneIndex,
 			node,
 			maxNumberOfScenes
