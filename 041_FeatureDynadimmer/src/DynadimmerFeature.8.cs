@@ -250,6 +250,7 @@ internal class DynadimmerFeature : OverrideController
 		int count = scenes.Count;
 		// The real scene count is written before padding, so the filler scenes are not counted.
 		WriteSceneCount(count, node);
+		scenes = new List<DynadimScriptScene>(scenes);
 		// Pads with filler scenes so every slot is rewritten and scenes left over from an earlier,
 		// longer schedule are overwritten.
 		for (; count < ConstantTable.ug(11); count += ConstantTable.ug(0))
