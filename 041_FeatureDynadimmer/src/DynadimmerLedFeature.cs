@@ -39,6 +39,7 @@ internal class DynadimmerLedFeature : DynadimScript
     {
         var actions = new List<Action>();
         var sceneIndex = 0;
+        var scaledScenes = new List<DynadimScriptScene>();
         // Scenes are sorted by hour, then minute, so slot 0 always receives the earliest scene.
         // Read-back relies on this order when it collapses repeated trailing scenes.
         var sortedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
@@ -56,21 +57,22 @@ internal class DynadimmerLedFeature : DynadimScript
             {
                 throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, "ScenePWMDutyCycle", "0-86"));
             }
-            var sceneToWrite = scene;
-            // The level is scaled by 255 before the byte cast. A level of 1 becomes 255, but any
-            // level above 1 wraps when cast to a byte.
-            sceneToWrite.DimLevel = (int)Math.Round(scene.DimLevel * 255d);
+            // The level is scaled from percent to the 0-255 duty cycle on a copy, so the caller's
+            // scene keeps its level. For example, 100 becomes 255.
+            var sceneToWrite = new DynadimScriptScene(scene.Fade, (int)Math.Round(scene.DimLevel * 255d / 100d), scene.Hour, scene.Minute);
+            scaledScenes.Add(sceneToWrite);
             var sceneNumber = sceneIndex;
             actions.Add(() => ApplyScene(sceneToWrite, sceneNumber, node, maxNumberOfScenes));
             sceneIndex++;
         }
 
-        // Four slots are always written. Unused slots repeat the last sorted scene so that
-        // HandleSceneMessage drops them as duplicates. An empty list makes Last() throw here.
-        for (; sceneIndex < 4; sceneIndex++)
+        // Four slots are always written. Unused slots repeat the last sorted scene, as scaled
+        // above, so that HandleSceneMessage drops them as duplicates. An empty list has no scene
+        // to repeat, so no padding is queued for it.
+        for (; sceneIndex < 4 && scaledScenes.Count > 0; sceneIndex++)
         {
             var sceneIdex = sceneIndex;
-            var sceneToWrite = sortedScenes.Last();
+            var sceneToWrite = scaledScenes.Last();
             actions.Add(() => ApplyScene(sceneToWrite, sceneIdex, node, maxNumberOfScenes));
         }
 
@@ -220,9 +222,9 @@ internal class DynadimmerLedFeature : DynadimScript
 
     protected override void HandleSceneMessage(CommunicationMessage message, int maxNumberOfScenes)
     {
-        // The stored byte is divided by 255, which undoes the scaling done on write. For example,
-        // 255 gives 1 and 127 gives 0.
-        var scenePWMSetting =  (int)Math.Round(message.Data[2] / (double)0xFF) ;
+        // The stored duty cycle is scaled back to percent, undoing the scaling done on write. For
+        // example, 255 gives 100 and 128 gives 50.
+        var scenePWMSetting =  (int)Math.Round(message.Data[2] / (255d / 100d)) ;
         var sceneMinut = message.Data[1];
         var sceneHour = message.Data[0];
         if (_numberOfScenesRead == 0)

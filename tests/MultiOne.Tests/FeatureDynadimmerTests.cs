@@ -62,6 +62,38 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void TheLedPluginReadsTheScenesDutyCyclesAsPercentLevels()
+		{
+			// Scene levels 0xFF, 0x80 and 0x00: full, half and off.
+			const string gear = "{ \"shortAddress\": 41, \"randomAddress\": \"0x41A0B0\", \"memoryBanks\": { "
+				+ "\"0.95\": \"1F 00 FF 14 1E FF 00 00 00 17 00 80 00 00 00 05 0F 00 00 00 00 05 0F 00 00 00 00 00 00 00 00 00\" } }";
+			using (new DaliFeatureBus.Scope(gear))
+			{
+				var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.DynadimLed.FeatureId);
+				var model = (DynadimmerViewModel)plugin.GetViewModel(1);
+				var handler = plugin.GetDataHandler(model);
+				var read = new ManualResetEventSlim();
+				handler.FeatureDataReceived += (s, e) =>
+				{
+					handler.HandleFeatureDataReceived(e.FeatureName);
+					if (e.FeatureName == FeatureSet.DynadimLed.Scenes)
+						read.Set();
+				};
+				handler.Script = plugin.GetScript(FeatureSet.DynadimLed.Script.DimControlScriptId, CommunicationManager.Instance);
+				handler.ReadNode = handler.WriteNode = DaliFeatureBus.Driver(41);
+				handler.TempModel = (FeatureViewModel)model.Clone();
+
+				handler.ReadConfiguration();
+
+				Assert.True(read.Wait(20000));
+				var got = (DynadimmerViewModelData)handler.TempModel;
+				Assert.Equal(100, got.Schedule.Parameters[0].DimLevel.Value);
+				Assert.Equal(50, got.Schedule.Parameters[1].DimLevel.Value);
+				Assert.Equal(0, got.Schedule.Parameters[2].DimLevel.Value);
+			}
+		}
+
+		[Fact]
 		public void TheDynadimPluginLoadsNoFileThatLacksTheScheduleItems()
 		{
 			var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.Dynadim.FeatureId);
