@@ -21,7 +21,7 @@ internal class DynadimmerSceneFeature : DynadimOverrideFeature
 	public override void WriteScenes(List<DynadimScriptScene> scenes, NetworkNode node, int maxNumberOfScenes)
 	{
 		// The write runs later from the queue, so the caller's list must not be changed before
-		// then. SendScenesToDevice also appends padding scenes to this same list.
+		// then. SendScenesToDevice pads a copy of this list, not the list itself.
 		QueueAction(() => SendScenesToDevice(scenes, node, maxNumberOfScenes), FeatureSet.Dynadim.Scenes, ReadWriteStatus.Write, node);
 	}
 
@@ -195,6 +195,7 @@ internal class DynadimmerSceneFeature : DynadimOverrideFeature
 		// the padded total.
 		int counterScenes = scenes.Count;
 		WriteScenesCount(counterScenes, node);
+		scenes = new List<DynadimScriptScene>(scenes);
 		// The list is padded up to the fixed number of scene slots with sentinel-time scenes. This
 		// overwrites stale entries left in unused slots.
 		for (; counterScenes < ConstantTable.vc(4); counterScenes += ConstantTable.vc(0))
