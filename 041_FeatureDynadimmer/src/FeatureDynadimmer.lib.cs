@@ -34,6 +34,7 @@ internal partial class DynadimSceneFeature : DynadimFeatureBase
         // padding and duplicate collapse depend on.
         var orderedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
         var sceneIndex = 0;
+        var scaledScenes = new List<DynadimScriptScene>();
         foreach (var sceneToWrite in orderedScenes)
         {
             // Each value must fit in one byte of the three-byte scene record, in range for a
@@ -47,13 +48,13 @@ internal partial class DynadimSceneFeature : DynadimFeatureBase
             if (sceneToWrite.DimLevel < 0 || sceneToWrite.DimLevel > 100)
                 throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, FeatureDynadimmerStrings.Script_DimLevelStringName, FeatureDynadimmerStrings.Script_DimLevelValidRange));
 
-            // Scaling mutates the caller's scene objects, so calling this twice with the same list
-            // would scale the dim levels twice.
-            sceneToWrite.DimLevel = (int)Math.Round(sceneToWrite.DimLevel * DimLevelScale);
+            // Scaling is applied to a copy so the caller's scene objects keep their dim levels.
+            var scaledScene = new DynadimScriptScene(0, (int)Math.Round(sceneToWrite.DimLevel * DimLevelScale), sceneToWrite.Hour, sceneToWrite.Minute);
+            scaledScenes.Add(scaledScene);
             {
                 // Copies are taken per iteration so each queued action keeps its own scene and
                 // index rather than the final loop values.
-                var sceneToWrite1 = sceneToWrite;
+                var sceneToWrite1 = scaledScene;
                 var sceneIndex1 = sceneIndex;
                 readWaitingActions.Add(() => WriteSceneData(sceneToWrite1, sceneIndex1, node, maxNumberOfScenes));
             }
@@ -67,7 +68,7 @@ internal partial class DynadimSceneFeature : DynadimFeatureBase
         {
             // Repeating the last scene keeps padded slots from adding a new time point; the read
             // side collapses these consecutive duplicates back into one scene.
-            var sceneToWrite = orderedScenes.Last(); // Remaining scenes are all written as the last scene of the 24 hour day chronologically
+            var sceneToWrite = scaledScenes.Last(); // Remaining scenes are all written as the last scene of the 24 hour day chronologically
             {
                 var sceneIndex1 = sceneIndex;
                 readWaitingActions.Add(() => WriteSceneData(sceneToWrite, sceneIndex1, node, maxNumberOfScenes));
