@@ -22,6 +22,7 @@ namespace FeatureDynadimmer
             // Sorted by time of day, so slot order on the device follows the schedule.
             var orderedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
             var nrOfScenesWritten = 0;
+            DynadimScriptScene lastScaledScene = null;
             foreach (DynadimScriptScene scene in orderedScenes)
             {
                 if (scene.Hour < 0 || scene.Hour > 23)
@@ -38,11 +39,12 @@ namespace FeatureDynadimmer
                 }
                 // These are copied per iteration so each queued closure keeps its own scene and
                 // slot index rather than the final loop values.
-                var sceneToWrite = scene;
+                var sceneToWrite = new DynadimScriptScene(0, scene.DimLevel, (byte)scene.Hour, (byte)scene.Minute);
                 var index = nrOfScenesWritten;
                 // Scales percent 0-100 to a byte 0-255. Math.Round rounds halves to even, so 50
                 // gives 127.5, which becomes 128, and 100 gives 255.
                 sceneToWrite.DimLevel = (int)Math.Round(scene.DimLevel * 2.55);
+                lastScaledScene = sceneToWrite;
                 writeCommands.Add(() => WriteScript(sceneToWrite, index, node, maxNumberOfScenes));
                 nrOfScenesWritten += 1;
             }
@@ -53,7 +55,7 @@ namespace FeatureDynadimmer
                 // Padding repeats the latest scene so every slot holds a valid entry. Reading back
                 // collapses these repeats. An empty scene list with slots still left to fill makes
                 // Last() throw InvalidOperationException.
-                var sceneToWrite = orderedScenes.Last();
+                var sceneToWrite = lastScaledScene ?? orderedScenes.Last();
                 var sceneIdex = i;
                 writeCommands.Add(() => WriteScript(sceneToWrite, sceneIdex, node, maxNumberOfScenes));
 
