@@ -257,7 +257,8 @@ namespace FeatureDynadimmer
             // the filler entries.
             WriteStreamTimeBased(scenesCount, node);
             // The list is padded to 11 entries with hour and minute 101, the value
-            // HandleSceneEntry treats as an empty slot and skips. This adds to the caller's list.
+            // HandleSceneEntry treats as an empty slot and skips. The padding goes into a copy of the caller's list.
+            scenes = new List<DynadimScriptScene>(scenes);
             while (scenesCount < 11)
             {
                 scenes.Add(new DynadimScriptScene(0x0, 0x0, 101, 101));
