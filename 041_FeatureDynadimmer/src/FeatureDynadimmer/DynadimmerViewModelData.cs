@@ -130,6 +130,8 @@ namespace FeatureDynadimmer
 
             HasOverride = model.HasOverride;
 
+            ClipToMinDimLevel = model.ClipToMinDimLevel;
+
             // base.Copy runs after the scene counts and flags are set.
             base.Copy(model);
 
