@@ -310,7 +310,18 @@ internal class DualChannelDimmerFeature : DualChannelDimmerFeatureBase
 
   protected virtual void QueueMinDimLevelFallback(NetworkNode node)
   {
-    ReadMemoryBank(87, 90, 1, new Action<CommunicationMessage>((CommunicationMessage message) => { QueryMinDimLevel(message, node); }), node);
+    ReadMemoryBank(87, 90, 1, new Action<CommunicationMessage>((CommunicationMessage message) => { QueryMinDimLevelFallback(message, node); }), node);
+  }
+
+  private void QueryMinDimLevelFallback(CommunicationMessage message, NetworkNode node)
+  {
+    if (message.Result != MessageResult.Success && message.Type == MessageType.Dali)
+    {
+      SetReadWriteStatus(true);
+      return;
+    }
+
+    QueryMinDimLevel(message, node);
   }
 
   protected override void QueryMidnightLine(CommunicationMessage message)
@@ -591,10 +602,10 @@ internal class DualChannelDimmerFeature : DualChannelDimmerFeatureBase
 
     StoreLightScenes(counter, node);
 
-    // Pads the list to six entries with hour and minute 255. The decoders skip such records, so
+    // Pads the list to five entries with hour and minute 255. The decoders skip such records, so
     // slots left over from an earlier, longer schedule read as empty. The count stored above is
     // the real count taken before padding, and the padding also adds to the caller's list.
-    for (; counter < 6; counter++)
+    for (; counter < 5; counter++)
     {
       scenes.Add(new DynadimmerDualChannelScriptScene(0, 255, 255, 255));
     }
