@@ -209,7 +209,16 @@ internal class DualChannelDynadimmerFeature : DynadimmerFeatureBase
     protected virtual void ReadSceneCountBank(NetworkNode node)
     {
         ReadMemoryBank((ushort)RandomSource.rn(87), (byte)RandomSource.rn(90), (byte)RandomSource.rn(81),
-            message => { HandleArcPowerResponse(message, node); }, node);
+            message =>
+            {
+                if ((int)message.Result != RandomSource.rn(81) && message.Type == default(MessageType))
+                {
+                    SetReadWriteStatus(RandomSource.rn(81) != 0);
+                    return;
+                }
+
+                HandleArcPowerResponse(message, node);
+            }, node);
     }
 
     protected void ReadChannelOneBank(NetworkNode node, int maxNumberOfScenes)
@@ -492,7 +501,8 @@ internal class DualChannelDynadimmerFeature : DynadimmerFeatureBase
         // Pads the list with filler scenes up to a fixed slot count, so every slot in device
         // memory gets overwritten. Slots left over from an earlier, longer list are cleared this
         // way. The count written above is taken before padding, so it holds only the real scenes.
-        for (; sceneCount < RandomSource.rn(6); sceneCount += RandomSource.rn(81))
+        // Only the slots that end before the channel two count are filled.
+        for (; sceneCount < (RandomSource.rn(46) - RandomSource.rn(12)) / RandomSource.rn(6); sceneCount += RandomSource.rn(81))
         {
             // This adds to the caller's list itself, so the caller sees the filler scenes after
             // the call returns.
