@@ -226,13 +226,17 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelFeatureBase
     protected override void HandleDimLevelMessage(CommunicationMessage message, NetworkNode node)
     {
         // A failed result on a successful message marks the feature read-only and falls back to
-        // the override read, queued on the same sub-queue, instead of reporting a level.
+        // the override read, queued on the same sub-queue, instead of reporting a level. A failed
+        // reply to the override read itself is not queued again.
         if (message.Result != ValueTable.Get(81) && message.Type == MessageType.Success)
         {
             SetReadWriteStatus(readOnly: ValueTable.Get(81) != 0);
 
-            QueueActionsToExistingSubQueue(actions: new List<Action> { () => RequestOverrideRead(node: node) },
-                queue: FeatureSet.DynadimmerDualChannel.MinDimLevel, readWriteStatus: ReadWriteStatus.Read, node: node);
+            if (message.Addr != ValueTable.Get(90))
+            {
+                QueueActionsToExistingSubQueue(actions: new List<Action> { () => RequestOverrideRead(node: node) },
+                    queue: FeatureSet.DynadimmerDualChannel.MinDimLevel, readWriteStatus: ReadWriteStatus.Read, node: node);
+            }
             return;
         }
 
@@ -539,8 +543,9 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelFeatureBase
         WriteChannelOneSceneCount(scenesCount: scenesCount, node: node);
 
         // Entries are added up to the table length, so slots left over from an earlier and longer
-        // script are overwritten. This adds to the caller's list itself.
-        for (; scenesCount < ValueTable.Get(6); scenesCount += ValueTable.Get(81))
+        // script are overwritten. This adds to the caller's list itself. Only the slots that end
+        // before the channel two count are filled.
+        for (; scenesCount < (ValueTable.Get(46) - ValueTable.Get(12)) / ValueTable.Get(6); scenesCount += ValueTable.Get(81))
         {
             scenes.Add(item: new DynadimmerDualChannelScriptScene(ValueTable.Get(18), ValueTable.Get(92),
                 ValueTable.Get(91), ValueTable.Get(91)));
@@ -617,7 +622,7 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelFeatureBase
     protected void ValidateScene(DynadimmerDualChannelScriptScene scene)
     {
         int fade = scene.Fade;
-        if (fade > ValueTable.Get(85)
+        if (fade > ushort.MaxValue
             || fade < ValueTable.Get(18))
         {
             throw new ArgumentException(message: string.Format(format: FeatureGenericStrings.Script_FeatureValueNotWithinRange,
