@@ -222,8 +222,11 @@ internal class DynadimmerDualChannelFeature : FeatureBase
         // results other than 1 on a Read are sent this way.
         if ((int)message.Result != 1 && message.Type == MessageType.Read)
         {
-            SetReadWriteStatus(true);
-            QueueActionsToExistingSubQueue(new List<Action> { () => ReadChannelStatus(node) }, FeatureSet.DynadimmerDualChannel.MinDimLevel, ReadWriteStatus.IsReadOnly, node);
+            if (message.Addr != 0x5A)
+            {
+                SetReadWriteStatus(true);
+                QueueActionsToExistingSubQueue(new List<Action> { () => ReadChannelStatus(node) }, FeatureSet.DynadimmerDualChannel.MinDimLevel, ReadWriteStatus.IsReadOnly, node);
+            }
             return;
         }
 
@@ -523,13 +526,13 @@ internal class DynadimmerDualChannelFeature : FeatureBase
 
         scenesCount = scenes.Count;
         // The stored count is the caller's count, taken before padding, so a read-back reads only
-        // the real scenes although six slots are written.
+        // the real scenes although five slots are written.
         WriteChannelOneSceneCount(scenesCount, node);
 
-        // Fills the list up to six entries with filler scenes whose hour and minute are 0x5A, the
-        // marker the decoder skips, so every one of the six slots is rewritten. The filler entries
-        // are added to the caller's list itself.
-        for (; scenesCount < 6; scenesCount++)
+        // Fills the list up to five entries with filler scenes whose hour and minute are 0x5A, the
+        // marker the decoder skips, so every one of the five slots below the channel two count at
+        // 0x2E is rewritten. The filler entries are added to the caller's list itself.
+        for (; scenesCount < 5; scenesCount++)
         {
             scenes.Add(new DynadimmerDualChannelScriptScene(0x00, 0x5B, 0x5A, 0x5A));
         }
