@@ -142,7 +142,7 @@ internal class DynadimmerDualChannelFeature : FeatureBase
             throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,DynadimmerDualChannelStrings.allowable_values,DynadimmerDualChannelStrings.dim_level_between_0_and_93));
         }
 
-        if (scene.Hour > 31)
+        if (scene.Hour > 23)
         {
             throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,DynadimmerDualChannelStrings.allowable_values, DynadimmerDualChannelStrings.hour_between_0_and_23));
         }
@@ -152,7 +152,7 @@ internal class DynadimmerDualChannelFeature : FeatureBase
             throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,DynadimmerDualChannelStrings.allowable_values, DynadimmerDualChannelStrings.hour_between_0_and_23));
         }
 
-        if (scene.Minute > 0x4c)
+        if (scene.Minute > 0x3b)
         {
             throw new ArgumentException(String.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,DynadimmerDualChannelStrings.allowable_values,DynadimmerDualChannelStrings.minute_between_0_and_59));
         }
@@ -276,7 +276,10 @@ internal class DynadimmerDualChannelFeature : FeatureBase
         {
             SetReadWriteStatus(true);
 
-            QueueActionsToExistingSubQueue(new List<Action>(new Action[] { () => ReadOverrideBank(node) }), FeatureSet.DynadimmerDualChannel.MinDimLevel, ReadWriteStatus.Read, node);
+            if (message.Addr != 0x20)
+            {
+                QueueActionsToExistingSubQueue(new List<Action>(new Action[] { () => ReadOverrideBank(node) }), FeatureSet.DynadimmerDualChannel.MinDimLevel, ReadWriteStatus.Read, node);
+            }
             return;
         }
 
@@ -459,12 +462,13 @@ internal class DynadimmerDualChannelFeature : FeatureBase
 
         var sceneCount = scenes.Count;
         // The count is written before padding, so the device records only the real scenes. For
-        // example, 2 scenes store count 2, but 6 blocks are still written.
+        // example, 2 scenes store count 2, but 5 blocks are still written.
         WriteChannelOneSceneCount(sceneCount, node);
 
         // Empty slots are filled with placeholder scenes whose hour and minute are 255. The
-        // parsers skip these. A list with 6 or more scenes gets no padding.
-        for (; sceneCount < 6; sceneCount++)
+        // parsers skip these. A list with 5 or more scenes gets no padding, so the filler stays
+        // below the channel two count at 0x2E.
+        for (; sceneCount < 5; sceneCount++)
         {
             scenes.Add(new DynadimmerDualChannelScriptScene(0, 0x5c, 255, 255));
         }
