@@ -191,7 +191,15 @@ internal class DynadimmerDualChannelFeature : FeatureBase
 
 	protected virtual void ReadMinDimLevel(NetworkNode node)
 	{
-		ReadMemoryBank((ushort)RandomNumbers.rn(87), (byte)RandomNumbers.rn(90), 1, message => HandleMinDimLevelResponse(message, node), node);
+		ReadMemoryBank((ushort)RandomNumbers.rn(87), (byte)RandomNumbers.rn(90), 1, message => HandleMinDimLevelRetryResponse(message, node), node);
+	}
+
+	private void HandleMinDimLevelRetryResponse(CommunicationMessage message, NetworkNode node)
+	{
+		// The retry is not repeated; a failed reply is dropped.
+		if (message.Result != ReadWriteStatus.Success && message.Type == MessageType.Dali)
+			return;
+		HandleMinDimLevelResponse(message, node);
 	}
 
 	protected override void ApplyDimLevelReply(CommunicationMessage message)
@@ -391,10 +399,11 @@ internal class DynadimmerDualChannelFeature : FeatureBase
 		// The count is written before padding, so the device stores only the number of real scenes
 		// and not the padded total.
 		WriteChannelOneSceneCount(count, node);
-		// This pads the caller's list in place with filler scenes up to the fixed slot count.
+		// This pads the caller's list in place with filler scenes in the slots that end before the
+		// channel two count.
 		// Their hour and minute use the same marker value that the parse methods skip when reading
 		// back.
-		for (; count < RandomNumbers.rn(6); count++)
+		for (; count < (RandomNumbers.rn(46) - RandomNumbers.rn(12)) / RandomNumbers.rn(6); count++)
 			scenes.Add(new DynadimmerDualChannelScriptScene(0, RandomNumbers.rn(92), RandomNumbers.rn(91), RandomNumbers.rn(91)));
 		FeatureData[Utility.FeatureSet.DynadimmerDualChannel.ChannelOneScenes].Rows.Clear();
 		// Scenes are stored chronologically by hour, then minute. OrderBy is stable, so scenes
