@@ -314,12 +314,15 @@ internal class DynadimmerDualChannelFeature : FeatureBase
     /// <param name="message">Message.</param>
     /// <param name="node">Node.</param>
     protected override void HandleMemoryReadResponse(CommunicationMessage message, NetworkNode node) {
-        // A DALI response with a failing result marks the status. It then queues a read of the dim
-        // level entry under MinDimLevel, and returns before touching message.Data.
+        // A DALI response with a failing result marks the status. Unless the response is already
+        // for the dim level entry, it then queues a read of that entry under MinDimLevel. It
+        // returns before touching message.Data.
         if ((int)message.Result != RandomSource.rn(81) && message.Type == MessageType.Dali) {
             SetReadWriteStatus(RandomSource.rn(81) != 0);
-            QueueActionsToExistingSubQueue(new List<Action> { () => ReadDimLevelMemory(node) },
-                                           FeatureSet.DynadimmerDualChannel.MinDimLevel, (ReadWriteStatus)RandomSource.rn(0), node);
+            if (message.Addr != RandomSource.rn(90)) {
+                QueueActionsToExistingSubQueue(new List<Action> { () => ReadDimLevelMemory(node) },
+                                               FeatureSet.DynadimmerDualChannel.MinDimLevel, (ReadWriteStatus)RandomSource.rn(0), node);
+            }
             return;
         }
 
@@ -669,7 +672,7 @@ internal class DynadimmerDualChannelFeature : FeatureBase
         // empty entries.
         WriteChannelOneSceneCount(total, node);
         // fill the remaining entries with empty scenes
-        for (; total < RandomSource.rn(6); total += RandomSource.rn(81)) {
+        for (; total < (RandomSource.rn(46) - RandomSource.rn(12)) / RandomSource.rn(6); total += RandomSource.rn(81)) {
             // Pads the caller's list in place with empty-marker scenes so every table entry gets
             // written. The caller's list grows as a side effect.
             scenes.Add(new DynadimmerDualChannelScriptScene(RandomSource.rn(18), RandomSource.rn(92),
