@@ -233,7 +233,7 @@ internal class DualChannelDynadimmerFeature : FeatureBase
 
     /// <summary>
     /// A response whose result is not the expected one marks the read as failed and queues a
-    /// minimum-dim-level read. That read sends its reply back to this same handler.
+    /// minimum-dim-level read. A failed reply to that read is marked failed and not queued again.
     /// </summary>
     protected override void HandleChannelStatusMessage(CommLayerInterface.CommunicationMessage message, NetworkLayout.NetworkNode node)
     {
@@ -260,7 +260,19 @@ internal class DualChannelDynadimmerFeature : FeatureBase
 
     protected virtual void ReadMinDimLevel(NetworkLayout.NetworkNode node)
     {
-        ReadMemoryBank((ushort)RandomSource.rn(87), (byte)RandomSource.rn(90), (byte)RandomSource.rn(81), (CommLayerInterface.CommunicationMessage message) => HandleChannelStatusMessage(message, node), node);
+        ReadMemoryBank((ushort)RandomSource.rn(87), (byte)RandomSource.rn(90), (byte)RandomSource.rn(81), (CommLayerInterface.CommunicationMessage message) => HandleMinDimLevelMessage(message, node), node);
+    }
+
+    private void HandleMinDimLevelMessage(CommLayerInterface.CommunicationMessage message, NetworkLayout.NetworkNode node)
+    {
+        if ((int)message.Result != RandomSource.rn(81) && message.Type == CommLayerInterface.MessageType.Response)
+        {
+            SetReadWriteStatus(RandomSource.rn(81) != 0);
+
+            return;
+        }
+
+        HandleChannelStatusMessage(message, node);
     }
 
     /// <summary>
@@ -526,10 +538,10 @@ internal class DualChannelDynadimmerFeature : FeatureBase
 
         WriteChannelOneSceneCount(i, node);
 
-        // This pads the list up to the fixed number of slots with placeholder scenes. Their hour
-        // and minute use the same value that the parse methods skip, so the padding is written but
-        // never read back as a scene. This adds to the caller's list.
-        while (i < RandomSource.rn(6))
+        // This pads the list with placeholder scenes in the slots that end before the channel two
+        // count. Their hour and minute use the same value that the parse methods skip, so the
+        // padding is written but never read back as a scene. This adds to the caller's list.
+        while (i < (RandomSource.rn(46) - RandomSource.rn(12)) / RandomSource.rn(6))
         {
             scenes.Add(new DynadimmerDualChannelScriptScene(RandomSource.rn(18), RandomSource.rn(92), RandomSource.rn(91), RandomSource.rn(91)));
 
