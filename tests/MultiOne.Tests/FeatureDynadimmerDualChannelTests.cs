@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+using DeviceLayerInterface;
 using FeatureDynadimmerDualChannel;
 using FeatureGenerics.ViewModel;
 using Xunit;
@@ -6,9 +9,8 @@ namespace MultiOne.Tests
 {
 	/// <summary>
 	/// The dual channel Dynadimmer part's validation rule only: its script takes every bank, offset and mask from the
-	/// undecoded NumberSource table (each entry stands as its own number), so it cannot reach a real bank; and no scene
-	/// can be built (DynadimmerDualChannelScene's constructors never create its parameter set), so only the schedule
-	/// rules that need no scene are tested.
+	/// undecoded NumberSource table (each entry stands as its own number), so it cannot reach a real bank, and only
+	/// the view model's rules are tested.
 	/// </summary>
 	public class FeatureDynadimmerDualChannelTests
 	{
@@ -30,5 +32,21 @@ namespace MultiOne.Tests
 			Assert.Equal(ParameterStatus.Invalid, model.ScheduleTwo.Status);
 			Assert.Equal("LocalizedText12", model.ScheduleTwo.StatusMessage);
 		}
+
+		[Fact]
+		public void AClonedModelKeepsTheFadeTimeSettingsSoItEqualsItsSourceAndItsNewScenesTakeTheExtendedFade()
+		{
+			var plugin = new FeatureDynadimmerDualChannel.FeatureDynadimmerDualChannel();
+			var model = (DynadimmerDualChannelViewModelData)plugin.GetViewModel(1, null, null);
+			plugin.InitializeViewModel(null, model);
+			model.HasExtendedFadeTime = DynadimExtendedFadeTime.EXTENDED_FADE_TIME_EXTENDED;
+
+			var clone = (DynadimmerDualChannelViewModelData)model.Clone();
+			clone.AddScene();
+
+			Assert.True(clone.ExtendedEquals(model));
+			Assert.Equal((int)DynadimFadeTimeEx.MAX_FADE_TIME_EX, clone.Schedule.Parameters.Last().FadeTime.Max);
+		}
+
 	}
 }

@@ -48,6 +48,8 @@ namespace FeatureDynadimmerDualChannel
         private DynadimmerDualChannelViewModelData(DynadimmerDualChannelViewModelData model) : base(model.FeatureId, model.ReadableName, model.FeatureVersion, model.FeatureIdExtension)
         {
             FillStartOfGraph = model.FillStartOfGraph;
+            HasFadeTime = model.HasFadeTime;
+            HasExtendedFadeTime = model.HasExtendedFadeTime;
             TimeBasedType = model.TimeBasedType;
             HasOverride = model.HasOverride;
             OverrideHandledByInterfaceSelection = model.OverrideHandledByInterfaceSelection;
