@@ -243,10 +243,10 @@ internal static class SceneScheduleValidator
                 }
 
                 time = scene.Time.Value;
-                // Hours before EndHour - 4, and a time already at its maximum, belong to the day
-                // after the start day. All other hours stay on the start day, so the night keeps
-                // its order when sorted by full DateTime.
-                if ((time.Hour >= 0 && time.Hour < concreteViewModel.EndHour - 4) || scene.Time.Value == scene.Time.Max)
+                // Hours up to and including EndHour - 4, and a time already at its maximum, belong
+                // to the day after the start day. All other hours stay on the start day, so the
+                // night keeps its order when sorted by full DateTime.
+                if ((time.Hour >= 0 && time.Hour <= concreteViewModel.EndHour - 4) || scene.Time.Value == scene.Time.Max)
                 {
                     scene.Time.Value = new DateTime(2017, 1, 2, time.Hour, time.Minute, 0);
                 }
@@ -289,7 +289,7 @@ internal static class SceneScheduleValidator
                 }
 
                 time = scene.Time.Value;
-                if ((time.Hour >= 0 && time.Hour < concreteViewModel.EndHour - 4) || scene.Time.Value == scene.Time.Max)
+                if ((time.Hour >= 0 && time.Hour <= concreteViewModel.EndHour - 4) || scene.Time.Value == scene.Time.Max)
                 {
                     scene.Time.Value = new DateTime(2017, 1, 2, time.Hour, time.Minute, 0);
                 }

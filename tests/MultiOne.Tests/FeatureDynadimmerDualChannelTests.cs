@@ -34,6 +34,27 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void AStepInTheNightGapNearerItsEndIsMovedToItsEndOnTheNextDayAndSortsAfterTheStart()
+		{
+			var model = (DynadimmerDualChannelViewModelData)new FeatureDynadimmerDualChannel.FeatureDynadimmerDualChannel().GetViewModel(1, null, null);
+			model.FillStartOfGraph = true;
+			// Not time based: the night runs from 15:00 to 10:00, and 06:00 to 15:00 is the gap.
+			foreach (var schedule in new[] { model.Schedule, model.ScheduleTwo })
+			{
+				schedule.Parameters.Add(Scene(15));
+				schedule.Parameters.Add(Scene(8));
+			}
+			model.NumberOfScenes = 2;
+
+			model.ValidateAndCorrect();
+
+			var sixNextDay = new DateTime(2017, 1, 2, 6, 0, 0);
+			Assert.Equal(sixNextDay, model.Schedule.Parameters.Last().Time.Value);
+			Assert.Equal(sixNextDay, model.ScheduleTwo.Parameters.Last().Time.Value);
+			Assert.NotEqual("LocalizedText14", model.Schedule.Parameters.Last().Time.StatusMessage);
+		}
+
+		[Fact]
 		public void AClonedModelKeepsTheFadeTimeSettingsSoItEqualsItsSourceAndItsNewScenesTakeTheExtendedFade()
 		{
 			var plugin = new FeatureDynadimmerDualChannel.FeatureDynadimmerDualChannel();
@@ -48,5 +69,12 @@ namespace MultiOne.Tests
 			Assert.Equal((int)DynadimFadeTimeEx.MAX_FADE_TIME_EX, clone.Schedule.Parameters.Last().FadeTime.Max);
 		}
 
+		private static DynadimmerDualChannelScene Scene(int hour)
+		{
+			var scene = new DynadimmerDualChannelScene();
+			scene.Time.Value = new DateTime(2017, 1, 1, hour, 0, 0);
+			scene.DimLevel.Value = 50;
+			return scene;
+		}
 	}
 }
