@@ -74,7 +74,7 @@ namespace FeatureEmergency
         {
             byte[] data = new byte[1];
 
-            data[0] = (byte)((featureEnabled) ? Functions.EmergencyState.STATE_DISABLED : Functions.EmergencyState.STATE_ENABLED);
+            data[0] = (byte)((featureEnabled) ? Functions.EmergencyState.STATE_ENABLED : Functions.EmergencyState.STATE_DISABLED);
 
             WriteCommandEntry(Common.PCCommandMemoryBank.MB_ADDRESS_COMMAND_MESSAGE, Common.PCCommandMemoryBank.MB_LEN_COMMAND, data, node, true); // Mandatory, when writing a command data increase the entry ID.
         }
