@@ -163,7 +163,7 @@ internal class LightingDeviceBase : MemoryBankDeviceBase
         byte[] data = new byte[CommLayerConstants.NON_SECURED_READ_LENGTH];
         // Prepare the data_
         data[CommLayerConstants.NON_SECURED_READ_DATA_BYTE_OFFSET] =
-            (featureEnabled ? CommLayerConstants.DISABLED : CommLayerConstants.ENABLED);
+            (featureEnabled ? CommLayerConstants.ENABLED : CommLayerConstants.DISABLED);
         // Send the write message to the node.
         WriteCommandEntry(CommLayerConstants.COMMAND_ENTRY_REF_BITS,
             FeatureEmergencyConstants.MANTENANCE_DIMMING_MODIFY_CMD, data, node, true);
