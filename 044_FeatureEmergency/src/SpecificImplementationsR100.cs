@@ -84,11 +84,11 @@ class MemoryBankReader : CommandBankBase
     }
     protected override void RequestDimmingState(NetworkNode node)
     {
-        ReadMemoryBank((ushort)ConstantTable.mb(5), (byte)ConstantTable.mb(7), (byte)ConstantTable.mb(1), GetDimmingEnabledMessage, node);
+        ReadMemoryBank((ushort)ConstantTable.mb(5), (byte)ConstantTable.mb(6), (byte)ConstantTable.mb(1), GetDimmingEnabledMessage, node);
     }
     protected override void RequestEmergencyLevelBank(NetworkNode node)
     {
-        ReadMemoryBank((ushort)ConstantTable.mb(5), (byte)ConstantTable.mb(6), (byte)ConstantTable.mb(1), GetFeatureEnabledMessage, node);
+        ReadMemoryBank((ushort)ConstantTable.mb(5), (byte)ConstantTable.mb(7), (byte)ConstantTable.mb(1), GetFeatureEnabledMessage, node);
     }
 
     protected override void SetEmergencyLevel(int emergencyLevel, NetworkNode node)
