@@ -57,8 +57,8 @@ internal class ActiveEnergyScript : EnergyMeterScriptBase
         var activeEnergyMeterVal = new EnergyMeterValue()
         {
             DisplayName = FeatureEnergyMeter.DiiA.Strings.ThirdDisplayName,
-            DisplayUnit = EnergyCounterConverter.GetUnitSymbol(whThFactor).ToString() + "KWh",
-            DisplayValue = EnergyCounterConverter.DecodeEnergyCounter(EnergyCounterConverter.ExtractBytes(message.Data, 13, 8, 3)),
+            DisplayUnit = EnergyCounterConverter.GetUnitSymbol(whThFactor).ToString() + "Wh",
+            DisplayValue = EnergyCounterConverter.DecodeEnergyCounter(EnergyCounterConverter.ExtractBytes(message.Data, 13, 6, 3)),
             DisplayValueFactor = EnergyCounterConverter.GetMultiplier(whThFactor)
         };
 
