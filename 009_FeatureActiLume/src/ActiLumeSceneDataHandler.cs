@@ -202,7 +202,7 @@ internal class ActiLumeSceneDataHandler : FeatureDataHandlerBase, IFileDataHandl
     private void ParseFeatureData(DataTable groupData, ActiLumeSceneViewModelData model)
     {
         // Fill the SceneParameter
-        int rows = (this.Model.FullFunctionality) ? groupData.Rows.Count : 8;
+        int rows = (this.Model.FullFunctionality || groupData.Rows.Count < 8) ? groupData.Rows.Count : 8;
         for (int i = 0; i < rows; i++)
         {
             // Field<int> and Field<bool> need the column values to match the types
