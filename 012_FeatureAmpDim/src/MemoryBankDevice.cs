@@ -138,11 +138,11 @@ internal class MemoryBankDevice : AmpDimScriptBase
     private void ParseValuesResponse(CommunicationMessage message)
     {
         //Voltages are stored in 2 bytes, Level is then stored in 1/10dB
-        var LevelHigh = (message.Data[0] << 8) + message.Data[1];
-        var LevelLow = (message.Data[2] << 8) + message.Data[3];
-        // Integer division drops the remainder, so a raw 0x01 0xF5 (501) gives 50.
-        var StopVoltage = ((message.Data[4] << 8) + message.Data[5])/10;
-        var StartVoltage = ((message.Data[6] << 8) + message.Data[7])/10;
-        AddValuesRow(LevelHigh, LevelLow, StopVoltage, StartVoltage);
+        // Integer division drops the remainder, so a raw 0x00 0x1F (31) gives 3.
+        var LevelHigh = ((message.Data[0] << 8) + message.Data[1])/10;
+        var LevelLow = ((message.Data[2] << 8) + message.Data[3])/10;
+        var StopVoltage = (message.Data[4] << 8) + message.Data[5];
+        var StartVoltage = (message.Data[6] << 8) + message.Data[7];
+        AddValuesRow(StartVoltage, StopVoltage, LevelLow, LevelHigh);
     }
 }
