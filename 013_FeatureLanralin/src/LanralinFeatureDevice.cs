@@ -98,9 +98,8 @@ internal class LanralinFeatureDevice : LanralinPwmScript2
 			}
 			else if (message.Addr == ConstantTable.ol(9))
 			{
-				// This setpoint is decoded in host order without the reversal that HandleValueMessage
-				// applies, so here it is compared as raw bytes.
-				var lanralinValue = BitConverter.ToUInt16(message.Data, 0);
+				// The setpoint is decoded high byte first, as HandleValueMessage reads it.
+				var lanralinValue = (ushort)((message.Data[0] << 8) | message.Data[1]);
 			    // The alarm counts as enabled only when the enable byte was read as 2 and the
 			    // setpoint is not the sentinel value. This relies on the address-8 read from
 			    // ReadFeatureBanks arriving before the address-9 read.
