@@ -61,7 +61,7 @@ class LanralinPwmScript : LanralinFeatureScript
 
         if (message.DC == ConstantTable.ol(7) && message.Addr == ConstantTable.ol(9))
         {
-            Int32 result = BitConverter.ToUInt16(message.Data, ConstantTable.ol(1));
+            Int32 result = (message.Data[ConstantTable.ol(1)] << 8) | message.Data[ConstantTable.ol(0)];
             bool enabled = _enabledValue ? ConstantTable.ol(0) != 0 : result == ConstantTable.ol(2);
             AddEnabledRow(enabled);
         }
