@@ -136,9 +136,8 @@ class PwmFeatureController : FeatureNodeBase
 
         if (message.Addr != APP_CONF_WIDTH) return;
 
-        // Here the width is decoded in host order without a reverse, unlike
-        // ReceiveReadValueMsgCallBack which treats it as high byte first.
-        int offTime = BitConverter.ToUInt16(message.Data, 0);
+        // Here the width is decoded high byte first, like ReceiveReadValueMsgCallBack.
+        int offTime = (message.Data[0] << 8) | message.Data[1];
 
         // The feature counts as enabled only if the enable byte was seen earlier and the width is
         // not NO_PERIOD_VALUE, so the enable read must arrive before the width read.
