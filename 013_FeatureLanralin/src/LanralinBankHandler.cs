@@ -106,7 +106,7 @@ internal class LanralinBankHandler : BankFeatureHandler
             return;
         }
 
-        int value = BitConverter.ToUInt16(message.Data, 0);
+        int value = (message.Data[0] << 8) | message.Data[1];
         bool enable = _enabledValue && value != ConstantSource.ol(2);
 
         FeatureData[FeatureSet.Lanralin.Enabled].Rows.Add(enable);
