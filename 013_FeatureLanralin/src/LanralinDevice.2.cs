@@ -132,7 +132,7 @@ internal partial class LanralinDevice : DeviceFeatureBase
         }
 
         if (message.Addr != Constants.ol(9)) return;
-        var value = BitConverter.ToUInt16(message.Data, 0);
+        var value = (message.Data[0] << 8) | message.Data[1];
         var isActive = _enabledValue && value != Constants.ol(2);
         FeatureData[FeatureSet.Lanralin.Enabled].Rows.Add(isActive);
     }
