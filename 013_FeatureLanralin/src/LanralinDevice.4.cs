@@ -116,7 +116,7 @@ internal class LanralinDevice : FeatureController
 
         if (message.DC == ConstantTable.nm(7) && message.Addr == ConstantTable.nm(9))
         {
-            int value = BitConverter.ToUInt16(message.Data, ConstantTable.nm(1));
+            int value = (message.Data[ConstantTable.nm(1)] << 8) | message.Data[ConstantTable.nm(0)];
 
             Boolean featureEnabled;
             if (_enabledValue)
