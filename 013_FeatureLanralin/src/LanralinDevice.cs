@@ -144,7 +144,7 @@ internal class LanralinDevice : CommFeatureNode
         {
             if (message.Addr == ValueAddress)
             {
-                UInt16 feature_value = BitConverter.ToUInt16(message.Data, 0);
+                UInt16 feature_value = (UInt16)((message.Data[0] << 8) | message.Data[1]);
                 // This relies on the enabled flag having arrived first, as ReadStatusBanks
                 // requests it before the value. Otherwise a stale _enabledValue is used.
                 bool enabled = _enabledValue && feature_value != ValueOff; //Evaluating enabled or disabled status
