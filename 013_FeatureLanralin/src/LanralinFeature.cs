@@ -179,9 +179,8 @@ internal class LanralinFeature : FeatureDeviceBase
             return;
         }
 
-        // BitConverter reads here in host byte order, unlike OnValueMessage, which reverses the
-        // bytes first.
-        int pwmValue = BitConverter.ToUInt16(message.Data, ConstantSource.ol(1));
+        // The word is read here high byte first, like OnValueMessage.
+        int pwmValue = (message.Data[ConstantSource.ol(1)] << 8) | message.Data[ConstantSource.ol(0)];
         // The result depends on _enabledValue, which is set only by the enabled-flag reply, so
         // ReadStatusBanks reads that address first; a value reply handled before any flag reply
         // uses whatever _enabledValue held before.
