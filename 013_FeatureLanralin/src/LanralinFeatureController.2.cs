@@ -130,9 +130,9 @@ internal partial class LanralinFeatureController : MemoryBankDevice
 
         if (message.Addr == ConstantTable.dt(9))
         {
-            // This decodes in host byte order, unlike monitor_LanralinGetBias, which reverses the same
-            // register first.
-            int wrValue = BitConverter.ToUInt16(message.Data, 0);
+            // This decodes high byte first, like monitor_LanralinGetBias, which reads the same
+            // register.
+            int wrValue = (message.Data[0] << 8) | message.Data[1];
             bool enabledMatches = _enabledValue && wrValue != ConstantTable.dt(2);
             FeatureData[FeatureSet.Lanralin.Enabled].Rows.Add(enabledMatches);
         }
