@@ -147,8 +147,8 @@ internal class LanralinFeatureController : MemoryBankDevice2
             }
             else if (message.Addr == ConstantSource.ol(9))
             {
-                // Read without reversal, so this uses host byte order, unlike ProcessValueReply.
-                int value = BitConverter.ToUInt16(message.Data, 0);
+                // Read high byte first, like ProcessValueReply.
+                int value = (message.Data[0] << 8) | message.Data[1];
                 // Depends on the flag reply arriving first; if the two replies come in the other
                 // order, a stale _enabledValue is combined with the new value.
                 bool result = _enabledValue && value != ConstantSource.ol(2);
