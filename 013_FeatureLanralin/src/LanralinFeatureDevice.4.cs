@@ -127,7 +127,7 @@ class LanralinFeatureDevice : MemoryBankDevice
         {
             if (message.Addr == Definitions.ADD_LANRALIN_GAIN)
             {
-                int actualValue = BitConverter.ToUInt16(message.Data, 0);
+                int actualValue = (message.Data[0] << 8) | message.Data[1];
                 // The feature counts as enabled only when the status byte was on and the gain
                 // differs from the initial value.
                 var enabled = (_enabledValue) ? (actualValue != Definitions.INIITAL_VALUE_LANRALIN) : false;
