@@ -121,7 +121,7 @@ internal class LanralinFeatureHandler : FeatureDeviceBase
 
         if (message.DC == ConstantSource.ol(7) && message.Addr == ConstantSource.ol(9))
         {
-            int width = BitConverter.ToUInt16(message.Data, ConstantSource.ol(1));
+            int width = (message.Data[ConstantSource.ol(1)] << 8) | message.Data[ConstantSource.ol(0)];
             bool expectedValue = _enabledValue && (width != ConstantSource.ol(2));
             FeatureData[Utility.FeatureSet.Lanralin.Enabled].Rows.Add(expectedValue);
         }
