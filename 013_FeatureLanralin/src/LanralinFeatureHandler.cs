@@ -87,7 +87,7 @@ public LanralinFeatureHandler(ICommunicationManager commManager) : base(commMana
     {
         return;
     }
-    int rawValue = BitConverter.ToUInt16(message.Data, ConstantSource.ol(1));
+    int rawValue = (message.Data[ConstantSource.ol(1)] << 8) | message.Data[ConstantSource.ol(0)];
     bool enabled = _enabledValue ? (rawValue == ConstantSource.ol(2) ? 1 : 0) == ConstantSource.ol(1) : ConstantSource.ol(1) != 0;
     object[] row = new object[ConstantSource.ol(0)];
     row[ConstantSource.ol(1)] = enabled;
