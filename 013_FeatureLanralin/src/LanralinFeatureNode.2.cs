@@ -165,7 +165,7 @@ internal class LanralinFeatureNode : MemoryBankHandler
         {
             // The interpretation of the value field depends on the flag stored from the previous
             // response.
-            int value = BitConverter.ToUInt16(message.Data, ConstantTable.ol(1));
+            int value = (message.Data[ConstantTable.ol(1)] << 8) | message.Data[ConstantTable.ol(0)];
             bool enabled = this._enabledValue
                 ? (value == ConstantTable.ol(2) ? 1 : 0) == ConstantTable.ol(1)
                 : ConstantTable.ol(1) != 0;
