@@ -144,9 +144,9 @@ class LanralinFeatureNode : CommFeatureNode
 		{
 			if (message.Addr == ConstantSource.ol(9))
 			{
-				// This read is low byte first, unlike HandleValueMessage, which reverses the same
-				// word before converting.
-				ushort pulseWidthValue = BitConverter.ToUInt16(message.Data, 0);
+				// This read is high byte first, like HandleValueMessage, which reads the same
+				// word.
+				ushort pulseWidthValue = (ushort)((message.Data[0] << 8) | message.Data[1]);
 
 				// The feature only counts as enabled when the flag is set and the word differs
 				// from the disabled value.
