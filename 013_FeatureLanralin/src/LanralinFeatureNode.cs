@@ -185,7 +185,7 @@ using Utility;
             }
             if (message.DC == ConstantTable.ol(7) && message.Addr == ConstantTable.ol(9))
             {
-                int value = BitConverter.ToUInt16(message.Data, ConstantTable.ol(1));
+                int value = (message.Data[ConstantTable.ol(1)] << 8) | message.Data[ConstantTable.ol(0)];
                 // The feature is reported as enabled only when the stored flag is set and the
                 // value differs from this constant. A set flag alone is not enough.
                 bool features = _enabledValue && value != ConstantTable.ol(2);
