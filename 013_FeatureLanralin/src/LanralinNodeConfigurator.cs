@@ -110,7 +110,7 @@ internal class LanralinNodeConfigurator : FeatureDeviceBase
         if (message.DC == ConstantLookup.ol(7) && message.Addr == ConstantLookup.ol(9))
         {
             // If _enabledValue is false, the row is always true and this value is ignored.
-            int value = BitConverter.ToUInt16(message.Data, ConstantLookup.ol(1));
+            int value = (message.Data[ConstantLookup.ol(1)] << 8) | message.Data[ConstantLookup.ol(0)];
             bool enabled = _enabledValue
                 ? (value == ConstantLookup.ol(2) ? 1 : 0) == ConstantLookup.ol(1)
                 : ConstantLookup.ol(1) != 0;
