@@ -130,9 +130,9 @@ internal class PwmFeatureController : MemoryBankDevice
 
         if (message.DC == _bank && message.Addr == _startAddr)
         {
-            // This decodes in host byte order with no reversal, unlike HandleValueMessage. The
-            // result is only compared with a constant.
-            int pwmValue = BitConverter.ToUInt16(message.Data, 0);
+            // This decodes high byte first, like HandleValueMessage. The result is only compared
+            // with a constant.
+            int pwmValue = (message.Data[0] << 8) | message.Data[1];
             // The enabled row depends on the last enable-flag reply, so it is stale if that reply
             // is missing or out of order.
             bool enabled = _enabledValue && pwmValue != RegisterMap.nm(2);
