@@ -35,10 +35,10 @@ namespace FeatureBriretec
             }
 
             // limit maximum LANRALIN value the same as Max value set on LANRALIN button.
-            int lanralin_max = model.LanralinValues.Max();
+            int lanralin_max = model.LanralinValues.Take(model.NumberOfPoints).Max();
 
             // If LANRALIN value is above or below the Max or Min case, limit to Max/Min.
-            int lanralin_min = model.LanralinValues.Min();
+            int lanralin_min = model.LanralinValues.Take(model.NumberOfPoints).Min();
 
             if (current_MA < lanralin_min)
                 current_MA = lanralin_min;
