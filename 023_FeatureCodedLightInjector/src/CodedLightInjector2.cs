@@ -83,9 +83,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
     protected override void SetUseRandomData(bool enabled, NetworkLayout.NetworkNode node)
     {
         var b = ToFlag(enabled);
-        // Dictionary.Add throws ArgumentException if this address was already recorded, so each
-        // setting can be applied only once between calls to ApplyDefaults.
-        _calculateCrc.Add(UseRandomDataAddress, new List<byte> { b });
+        _calculateCrc[UseRandomDataAddress] = new List<byte> { b };
         WriteSingleByte(UseRandomDataAddress, b, node);
     }
 
@@ -97,7 +95,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
     protected override void SetEnabled(bool enabled, NetworkLayout.NetworkNode node)
     {
         var b = ToFlag(enabled);
-        _calculateCrc.Add(EnabledAddress, new List<byte> { b });
+        _calculateCrc[EnabledAddress] = new List<byte> { b };
         WriteSingleByte(EnabledAddress, b, node);
     }
 
@@ -110,7 +108,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
     {
         // Records under AbsRelAddress even though the method name differs; the address decides
         // where the CRC byte sorts.
-        _calculateCrc.Add(AbsRelAddress, new List<byte> { data });
+        _calculateCrc[AbsRelAddress] = new List<byte> { data };
         WriteSingleByte(AbsRelAddress, data, node);
     }
 
@@ -121,7 +119,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
 
     protected override void SetDataLength(byte data, NetworkLayout.NetworkNode node)
     {
-        _calculateCrc.Add(DataLengthAddress, new List<byte> { data });
+        _calculateCrc[DataLengthAddress] = new List<byte> { data };
         WriteSingleByte(DataLengthAddress, data, node);
     }
 
@@ -136,7 +134,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
     {
         // The list is copied from the array, so later changes to data do not alter the recorded
         // CRC input.
-        _calculateCrc.Add(CodedLightDataAddress, new List<byte>(data));
+        _calculateCrc[CodedLightDataAddress] = new List<byte>(data);
         UnlockMemoryBank(MemoryBank, node);
         WriteMemoryBank(MemoryBank, CodedLightDataAddress, data, node);
         LockMemoryBank(MemoryBank, node);
@@ -152,7 +150,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         var b = ToFlag(enabled);
         // Recorded and written at UseCrcAddress; the CRC order follows this address, not the
         // method name.
-        _calculateCrc.Add(UseCrcAddress, new List<byte> { b });
+        _calculateCrc[UseCrcAddress] = new List<byte> { b };
         WriteSingleByte(UseCrcAddress, b, node);
     }
 
@@ -164,7 +162,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
     protected override void SetCrcPreload(byte data, NetworkLayout.NetworkNode node)
     {
         // Recorded and written at CrcPreloadAddress.
-        _calculateCrc.Add(CrcPreloadAddress, new List<byte> { data });
+        _calculateCrc[CrcPreloadAddress] = new List<byte> { data };
         WriteSingleByte(CrcPreloadAddress, data, node);
     }
 
@@ -175,7 +173,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
 
     protected override void SetImi(byte data, NetworkLayout.NetworkNode node)
     {
-        _calculateCrc.Add(ImiAddress, new List<byte> { data });
+        _calculateCrc[ImiAddress] = new List<byte> { data };
         WriteSingleByte(ImiAddress, data, node);
     }
 
@@ -186,7 +184,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
 
     protected override void SetIpi(byte data, NetworkLayout.NetworkNode node)
     {
-        _calculateCrc.Add(IpiAddress, new List<byte> { data });
+        _calculateCrc[IpiAddress] = new List<byte> { data };
         WriteSingleByte(IpiAddress, data, node);
     }
 
@@ -206,7 +204,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         // Reverses the caller's array in place, so the caller sees the reversed order afterwards;
         // the recorded CRC bytes and the written bytes both use this reversed order.
         Array.Reverse(data);
-        _calculateCrc.Add(SymbolRateAddress, new List<byte>(data));
+        _calculateCrc[SymbolRateAddress] = new List<byte>(data);
         UnlockMemoryBank(MemoryBank, node);
         WriteMemoryBank(MemoryBank, SymbolRateAddress, data, node);
         LockMemoryBank(MemoryBank, node);
@@ -220,7 +218,7 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
     protected override void SetModulationDepth(byte data, NetworkLayout.NetworkNode node)
     {
         // Recorded and written at ModulationDepthAddress.
-        _calculateCrc.Add(ModulationDepthAddress, new List<byte> { data });
+        _calculateCrc[ModulationDepthAddress] = new List<byte> { data };
         WriteSingleByte(ModulationDepthAddress, data, node);
     }
 
@@ -231,8 +229,8 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
 
     protected override void ApplyDefaults()
     {
-        // A new empty table is needed before reapplying settings, since Add rejects addresses
-        // already present.
+        // A new empty table drops the values of earlier writes, so the next CRC covers only the
+        // settings applied after this call.
         _calculateCrc = new Dictionary<byte, List<byte>>();
     }
 
