@@ -69,6 +69,13 @@ internal class CodedLightPwmMemory : CodedLightPwmScript
 		byte address;
 		byte threshold = (byte)ConstantTable.sb(2);
 
+		// Every table is range-checked before a bank is unlocked, so a value out of range sends
+		// nothing and leaves no bank unlocked.
+		if (offsets.Any(offset => new[] { offset.Levels, offset.RampUp, offset.RampDown, offset.HoldLevels, offset.FadeLevels }.Any(data => data.Any(value => value > ConstantTable.sb(32) || value < ConstantTable.sb(33)))))
+		{
+			throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, ResourceLookup.ry(35951), ResourceLookup.ry(35942)));
+		}
+
 		if (offsets.Last().Percent > threshold)
 		{
 			UnlockMemoryBank((ushort)ConstantTable.sb(26), node);
