@@ -38,10 +38,10 @@ internal class BankPowerController : MemoryBankClient
 
     protected override void ApplyPowerState(bool enabled, NetworkNode node)
     {
-        if (enabled)
+        if (!enabled)
         {
-            // Turning the supply on happens before the bank write, so the supply runs at once;
-            // disabling relies on the stored setting alone.
+            // The interface supply is switched on before the bank write, and only when disabling,
+            // so the bus keeps its power; enabling relies on the stored setting alone.
             _commInterfaceProxy.EnablePowerSupply(node);
         }
         var value = enabled ? ConfigValues.at(0) : ConfigValues.at(1);
