@@ -39,15 +39,14 @@ partial class FeatureComBoxLayer {
                 _values[8] = Convert.ToInt32(message.Data[0]);
                 break;
             case 23:
-                // Byte 2 is ignored; bytes 1, 33, ?, 7 give 16384 + 16896 + 7 = 33287, and
-                // overlapping bits in bytes 0 and 1 are merged by the OR.
-                _values[3] = Convert.ToInt32(message.Data[0] << 14 | message.Data[1] << 9 | message.Data[3]);
+                // Byte 2 is ignored; bytes 1, 33, ?, 7 give 65536 + 8448 + 7 = 73991.
+                _values[3] = Convert.ToInt32(message.Data[0] << 16 | message.Data[1] << 8 | message.Data[3]);
                 break;
             case 19:
                 _values[1] = Convert.ToInt32(message.Data[0]);
                 break;
             case 28:
-                _values[5] = Convert.ToInt32(message.Data[0] << 9 | message.Data[1]);
+                _values[5] = Convert.ToInt32(message.Data[0] << 8 | message.Data[1]);
                 // Reports the whole array once address 28 arrives, so any slot whose reply has not
                 // come yet still holds -1.
                 ValuesReceived(_values);
