@@ -62,6 +62,8 @@ internal class ComBoxDataAccess : MemoryBankDeviceBase
 
         // The bank is unlocked before the first write and locked again only after the last one.
         UnlockMemoryBank((ushort)BankIndexTable.Get(11), node);
+        try
+        {
         // Each address is written from the same value slot that ProcessReceivedMessage fills for
         // that address, so a read followed by a write leaves the device unchanged.
         WriteMemoryBank((ushort)BankIndexTable.Get(11), (byte)BankIndexTable.Get(20), ToSingleByte(values[BankIndexTable.Get(1)]), node);
@@ -74,7 +76,11 @@ internal class ComBoxDataAccess : MemoryBankDeviceBase
         WriteMemoryBank((ushort)BankIndexTable.Get(11), (byte)BankIndexTable.Get(27), ToSingleByte(values[BankIndexTable.Get(7)]), node);
         WriteMemoryBank((ushort)BankIndexTable.Get(11), (byte)BankIndexTable.Get(28), ToSingleByte(values[BankIndexTable.Get(4)]), node);
         WriteMemoryBank((ushort)BankIndexTable.Get(11), (byte)BankIndexTable.Get(29), doubleByteValue, node);
-        LockMemoryBank((ushort)BankIndexTable.Get(11), node);
+        }
+        finally
+        {
+            LockMemoryBank((ushort)BankIndexTable.Get(11), node);
+        }
     }
     /// <summary>
     /// Replies are told apart only by their address, so the order in which they arrive does not
