@@ -67,6 +67,8 @@ class ComBoxDevice : MemoryBankDevice
         // Writes land only between this unlock and the lock below; a write moved outside that span
         // would go to a locked bank.
         UnlockMemoryBank((ushort)AddressTable.mq(11), node);
+        try
+        {
 
         dataPacket = new byte[AddressTable.mq(1)];
         // Convert.ToByte throws OverflowException outside 0..255, so a slot still at -1 from an
@@ -106,9 +108,13 @@ class ComBoxDevice : MemoryBankDevice
 
         WriteMemoryBank((ushort)AddressTable.mq(11), (byte)AddressTable.mq(29), tempData, node);
 
-        // The bank is locked again only on this path, after the last write; if an earlier write
-        // throws, this line is never reached.
-        LockMemoryBank((ushort)AddressTable.mq(11), node);
+        // The bank is locked again after the last write, and also in the finally block when an
+        // earlier write throws.
+        }
+        finally
+        {
+            LockMemoryBank((ushort)AddressTable.mq(11), node);
+        }
     }
 
     protected override void StoreMessageValues(CommunicationMessage message)
