@@ -86,6 +86,8 @@ internal class ComBoxDevice : MemoryBankDevice
         // Every write sits between the unlock and the lock of the same bank. A write moved outside
         // this pair is not covered by the unlock.
         UnlockMemoryBank(bank, node);
+        try
+        {
         WriteSingleByte(bank, (byte)ConstantTable.Get(20), values[ConstantTable.Get(1)], node);
         WriteSingleByte(bank, (byte)ConstantTable.Get(21), values[ConstantTable.Get(10)], node);
         WriteSingleByte(bank, (byte)ConstantTable.Get(22), values[ConstantTable.Get(9)], node);
@@ -96,7 +98,11 @@ internal class ComBoxDevice : MemoryBankDevice
         WriteSingleByte(bank, (byte)ConstantTable.Get(27), values[ConstantTable.Get(7)], node);
         WriteSingleByte(bank, (byte)ConstantTable.Get(28), values[ConstantTable.Get(4)], node);
         WriteMemoryBank(bank, (byte)ConstantTable.Get(29), twoByteData, node);
-        LockMemoryBank(bank, node);
+        }
+        finally
+        {
+            LockMemoryBank(bank, node);
+        }
     }
 
     /// <summary>
