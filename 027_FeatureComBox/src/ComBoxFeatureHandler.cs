@@ -86,6 +86,8 @@ internal class ComBoxFeatureHandler : MemoryBankDevice
         // Every write between this unlock and the lock below targets the same bank; a new write
         // placed after LockMemoryBank falls outside that unlocked span.
         base.UnlockMemoryBank((ushort)ComBoxMemoryBanks.MB_ComBox, node);
+        try
+        {
 
         // Convert.ToByte throws OverflowException for values outside 0..255, including -1, so a
         // value never read back cannot be written through these single-byte fields.
@@ -108,7 +110,11 @@ internal class ComBoxFeatureHandler : MemoryBankDevice
             new byte[] { Convert.ToByte(values[(int)ComBoxParameters.PAR_ITEM_WIDTH0]) }, node);
         base.WriteMemoryBank((ushort)ComBoxMemoryBanks.MB_ComBox, (byte)FAddr.F0xA, arrayByteWidth, node);
 
-        base.LockMemoryBank((ushort)ComBoxMemoryBanks.MB_ComBox, node);
+        }
+        finally
+        {
+            base.LockMemoryBank((ushort)ComBoxMemoryBanks.MB_ComBox, node);
+        }
     }
     #endregion
 
