@@ -47,6 +47,8 @@ internal class ComBoxMemoryHandler : MemoryBankDevice {
 
         // Every register write happens between this unlock and the matching lock on the same bank.
         UnlockMemoryBank((ushort)ParameterMap.mq(11),node);
+        try
+        {
         WriteValue(20,values[ParameterMap.mq(1)],node);
         WriteValue(21,values[ParameterMap.mq(10)],node);
         WriteValue(22,values[ParameterMap.mq(9)],node);
@@ -57,7 +59,11 @@ internal class ComBoxMemoryHandler : MemoryBankDevice {
         WriteValue(27,values[ParameterMap.mq(7)],node);
         WriteValue(28,values[ParameterMap.mq(4)],node);
         WriteRegister(29,portBytes,node);
-        LockMemoryBank((ushort)ParameterMap.mq(11),node);
+        }
+        finally
+        {
+            LockMemoryBank((ushort)ParameterMap.mq(11),node);
+        }
     }
 
     /// <summary>
