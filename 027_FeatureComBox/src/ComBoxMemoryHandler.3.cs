@@ -108,6 +108,8 @@ internal class ComBoxMemoryHandler : CommunicationDevice
         // All writes sit between unlocking and locking the same memory bank; a write moved outside
         // this pair would go to a locked bank.
         UnlockMemoryBank((ushort)ParameterTable.Get(11), node);
+        try
+        {
 
         // Each address is written from the same values slot that ProcessMessage fills for it, so a
         // read followed by a write keeps each value at its own address.
@@ -134,7 +136,11 @@ internal class ComBoxMemoryHandler : CommunicationDevice
 
         // Locking again happens after the last write, so the bank is left locked once the full set
         // has been written.
-        LockMemoryBank((ushort)ParameterTable.Get(11), node);
+        }
+        finally
+        {
+            LockMemoryBank((ushort)ParameterTable.Get(11), node);
+        }
     }
 
     /// <summary>
