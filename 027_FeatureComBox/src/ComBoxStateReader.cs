@@ -67,6 +67,8 @@ class ComBoxStateReader : MemoryBankDevice
         // All writes sit between unlock and lock of the one bank. Any new write belongs inside
         // this span.
         UnlockMemoryBank((ushort)ConstantSource.cu(11), node);
+        try
+        {
         WriteMemoryBank((ushort)ConstantSource.cu(11), (byte)ConstantSource.cu(19), new byte[] { Convert.ToByte(values[ConstantSource.cu(1)]) }, node);
         WriteMemoryBank((ushort)ConstantSource.cu(11), (byte)ConstantSource.cu(20), new byte[] { Convert.ToByte(values[ConstantSource.cu(10)]) }, node);
         WriteMemoryBank((ushort)ConstantSource.cu(11), (byte)ConstantSource.cu(21), new byte[] { Convert.ToByte(values[ConstantSource.cu(9)]) }, node);
@@ -77,7 +79,11 @@ class ComBoxStateReader : MemoryBankDevice
         WriteMemoryBank((ushort)ConstantSource.cu(11), (byte)ConstantSource.cu(26), new byte[] { Convert.ToByte(values[ConstantSource.cu(7)]) }, node);
         WriteMemoryBank((ushort)ConstantSource.cu(11), (byte)ConstantSource.cu(27), new byte[] { Convert.ToByte(values[ConstantSource.cu(4)]) }, node);
         WriteMemoryBank((ushort)ConstantSource.cu(11), (byte)ConstantSource.cu(28), temp, node);
-        LockMemoryBank((ushort)ConstantSource.cu(11), node);
+        }
+        finally
+        {
+            LockMemoryBank((ushort)ConstantSource.cu(11), node);
+        }
     }
 
     protected override void ParseMessage(CommunicationMessage message)
