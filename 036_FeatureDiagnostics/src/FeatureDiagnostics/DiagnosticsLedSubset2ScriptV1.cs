@@ -160,11 +160,16 @@ namespace FeatureDiagnostics
         }
 
         /// <summary>
-        /// Unlike the single values, there is no feature-availability check here, and Data must
-        /// hold at least two bytes.
+        /// Like the single values, nothing is added unless the feature-availability check passes;
+        /// Data must hold at least two bytes.
         /// </summary>
         protected virtual void HandleBitValuesData(CommunicationMessage message)
         {
+            if (!FeatureAvailable(message.Data))
+            {
+                return;
+            }
+
             // BitArray index 0 is the least significant bit, so 0x05 sets ShortCircuit and
             // ModuleNtcMissing.
             var lowByteBitArray = new BitArray(new byte[] { message.Data[1] });
