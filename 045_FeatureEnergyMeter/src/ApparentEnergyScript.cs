@@ -62,7 +62,7 @@ internal class ApparentEnergyScript : EnergyMeterScriptBase
         {
             DisplayName = FeatureEnergyMeter.DiiA.Strings.FifthDisplayName,
             DisplayUnit = EnergyCounterConverter.GetUnitSymbol(whThFactor).ToString() + APPARENT_ENERGY_UNIT,
-            DisplayValue = EnergyCounterConverter.DecodeEnergyCounter(EnergyCounterConverter.ExtractBytes(message.Data, 13, 8, 3)),
+            DisplayValue = EnergyCounterConverter.DecodeEnergyCounter(EnergyCounterConverter.ExtractBytes(message.Data, 13, 6, 3)),
             DisplayValueFactor = EnergyCounterConverter.GetMultiplier(whThFactor)
         };
 
