@@ -18,7 +18,7 @@ internal class DynadimOverrideHandler : DynadimFeature {
 
         var dynadimTable = new DataTable(FeatureSet.Dynadim.Override);
         dynadimTable.Columns.Add(FeatureSet.Dynadim.Override, typeof(bool));
-        FeatureData.Add(FeatureSet.DynadimLed.Override, dynadimTable);
+        FeatureData.Add(FeatureSet.Dynadim.Override, dynadimTable);
 
         #endregion
     }
