@@ -98,11 +98,12 @@ internal class DynadimScenesFeature : DynadimmerFeature
         this.WriteDynadimSceneCount(writeCount, node);
 
         // fill the remaining slots with empty scenes.
+        scenes = new List<DynadimScriptScene>(scenes);
         for (int i = writeCount; i < 4; i++)
         {
             // The arguments are fade, dim level, hour, minute, CCT and number, so the padding has
             // hour and minute 0xFF and is skipped as empty when read back. The padding is added to
-            // the caller's list. Nothing is added when four or more scenes are given.
+            // a copy of the caller's list. Nothing is added when four or more scenes are given.
             scenes.Add(new DynadimScriptScene(0, 1000, 0xFF, 0xFF, 2000, 0));
         }
 
