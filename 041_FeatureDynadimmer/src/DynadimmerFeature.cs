@@ -234,8 +234,9 @@ internal class DynadimmerFeature : DynadimOverrideHandler {
       // The stored count is the real number of scenes, taken before padding, so placeholders are
       // not counted.
       WriteSceneCount(scenesCount, node);
-      // Pads the caller's list in place with placeholder scenes up to a fixed number of slots, so
+      // Pads a copy of the caller's list with placeholder scenes up to a fixed number of slots, so
       // unused slots on the device are overwritten too.
+      scenes = new List<DynadimScriptScene>(scenes);
       for (; scenesCount < ChangeFlags.vc(4); scenesCount += ChangeFlags.vc(0)) {
          scenes.Add(new DynadimScriptScene(ChangeFlags.vc(1), ChangeFlags.vc(1), ChangeFlags.vc(105), ChangeFlags.vc(105)));
       }
