@@ -106,6 +106,25 @@ namespace MultiOne.Tests
 			Assert.Single(errors);
 		}
 
+		[Fact]
+		public void TheDynadimScheduleScriptWritesTheCallersScenesWithoutAddingItsPaddingToThem()
+		{
+			using (new DaliFeatureBus.Scope(LedGear))
+			{
+				var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.Dynadim.FeatureId);
+				var script = plugin.GetScript(FeatureSet.Dynadim.Script.ScheduleScriptId, CommunicationManager.Instance);
+				var written = new ManualResetEventSlim();
+				script.FeatureWritten += (s, e) => written.Set();
+				var scenes = new List<DynadimScriptScene> { new DynadimScriptScene(0, 50, 20, 30) };
+
+				// ApplyScenes is the script's (internal) Dynadim entry point for a scene list.
+				script.GetType().GetMethod("ApplyScenes").Invoke(script, new object[] { scenes, DaliFeatureBus.Driver(41), 10 });
+
+				Assert.True(written.Wait(20000));
+				Assert.Single(scenes);
+			}
+		}
+
 		private static DynadimScene Scene(int hour, int level)
 		{
 			var scene = new DynadimScene();
