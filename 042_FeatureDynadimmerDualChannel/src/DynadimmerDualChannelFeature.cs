@@ -197,7 +197,16 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
 
     protected virtual void ReadMinDimLevel(NetworkNode node)
     {
-        base.ReadMemoryBank((ushort)NumberSource.rn(87), (byte)NumberSource.rn(90), 1, new Action<CommunicationMessage>(message => this.HandleCommandResponse(message, node)), node);
+        // The retry is made once: a failed reply to it ends the read as failed and is not queued
+        // again.
+        base.ReadMemoryBank((ushort)NumberSource.rn(87), (byte)NumberSource.rn(90), 1, new Action<CommunicationMessage>(message =>
+        {
+            if ((int)message.Result != 1 && message.Type == MessageType.DcRead)
+            {
+                return;
+            }
+            this.HandleCommandResponse(message, node);
+        }), node);
     }
 
     /// <summary>
@@ -434,8 +443,8 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
         this.WriteChannelOneSceneCount(count, node);
         // Free slots are filled with placeholder scenes. Their hour and minute carry the same
         // marker value that the read path skips, so stale records left in device memory are
-        // overwritten.
-        for (; count < NumberSource.rn(6); count++)
+        // overwritten. Only the slots that end before the channel two count are filled.
+        for (; count < (NumberSource.rn(46) - NumberSource.rn(12)) / NumberSource.rn(6); count++)
         {
             scenes.Add(new DynadimmerDualChannelScriptScene(0, NumberSource.rn(92), NumberSource.rn(91), NumberSource.rn(91)));
         }
