@@ -184,12 +184,16 @@ internal class DynadimmerDualChannelFeature : DualChannelFeatureBase
 
     protected override void HandleChannelOneReply(CommunicationMessage message, NetworkNode node)
     {
-        // A failed reply to a normal message sets the failure status and chains a read of the
-        // channel status address. Nothing is parsed from the failed reply.
+        // A failed reply to a normal message sets the failure status and chains one read of the
+        // channel status address; a failed reply to that read is not chained again. Nothing is
+        // parsed from the failed reply.
         if ((int)message.Result != RangeValues.rn(81) && message.Type == MessageType.Normal)
         {
             SetReadWriteStatus(RangeValues.rn(81) != 0);
-            QueueActionsToExistingSubQueue(new List<Action>() { () => ReadChannelStatus(node) }, FeatureSet.DynadimmerDualChannel.MinDimLevel, (ReadWriteStatus)RangeValues.rn(0), node);
+            if (message.Addr != RangeValues.rn(90))
+            {
+                QueueActionsToExistingSubQueue(new List<Action>() { () => ReadChannelStatus(node) }, FeatureSet.DynadimmerDualChannel.MinDimLevel, (ReadWriteStatus)RangeValues.rn(0), node);
+            }
             return;
         }
 
@@ -442,8 +446,9 @@ internal class DynadimmerDualChannelFeature : DualChannelFeatureBase
         int count = scenes.Count;
         WriteChannelOneSceneCount(count, node);
         // Padding fills every remaining slot with a placeholder whose hour and minute match the
-        // value the parsers skip. This changes the caller's list.
-        for (; count < RangeValues.rn(6); count += RangeValues.rn(81))
+        // value the parsers skip. This changes the caller's list. Only the slots that end before
+        // the channel two count are filled.
+        for (; count < (RangeValues.rn(46) - RangeValues.rn(12)) / RangeValues.rn(6); count += RangeValues.rn(81))
         {
             scenes.Add(new DynadimmerDualChannelScriptScene(RangeValues.rn(18), RangeValues.rn(92), RangeValues.rn(91), RangeValues.rn(91)));
         }
