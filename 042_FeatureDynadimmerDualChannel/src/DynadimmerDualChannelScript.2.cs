@@ -228,8 +228,8 @@ internal class DynadimmerDualChannelScript : FeatureScriptBase
 
     protected override void HandleMinDimLevelMessage(CommLayerInterface.CommunicationMessage message, NetworkNode node)
     {
-        // A failed unicast read is not reported. The status is marked and the same read is queued
-        // again in the current sub-queue.
+        // A failed unicast read is not reported. The status is marked and one read of the second
+        // address is queued in the current sub-queue.
         if ((int)message.Result != 1 && message.Type == CommLayerInterface.MessageType.Unicast)
         {
             SetReadWriteStatus(true);
@@ -253,7 +253,18 @@ internal class DynadimmerDualChannelScript : FeatureScriptBase
 
     protected virtual void ReadMinDimLevel(NetworkNode node)
     {
-        ReadMemoryBank((ushort)ValueProvider.rn(87), (byte)ValueProvider.rn(90), 1, (o) => { HandleMinDimLevelMessage(o, node); }, node);
+        ReadMemoryBank((ushort)ValueProvider.rn(87), (byte)ValueProvider.rn(90), 1, (o) => { HandleMinDimLevelRetryMessage(o, node); }, node);
+    }
+
+    private void HandleMinDimLevelRetryMessage(CommLayerInterface.CommunicationMessage message, NetworkNode node)
+    {
+        // The second read is made once; a failed reply to it is not queued again.
+        if ((int)message.Result != 1 && message.Type == CommLayerInterface.MessageType.Unicast)
+        {
+            return;
+        }
+
+        HandleMinDimLevelMessage(message, node);
     }
 
     /// <summary>
@@ -510,8 +521,8 @@ internal class DynadimmerDualChannelScript : FeatureScriptBase
         WriteChannelOneSceneCount(scenes.Count, node);
 
         // Pads the caller's own list with filler scenes, so the list passed in comes back longer
-        // than it went in.
-        while (scenes.Count < ValueProvider.rn(6))
+        // than it went in. Only the slots that end before the channel two count are filled.
+        while (scenes.Count < (ValueProvider.rn(46) - ValueProvider.rn(12)) / ValueProvider.rn(6))
         {
             scenes.Add(new DynadimmerDualChannelScriptScene(0, ValueProvider.rn(92), ValueProvider.rn(91), ValueProvider.rn(91)));
         }
