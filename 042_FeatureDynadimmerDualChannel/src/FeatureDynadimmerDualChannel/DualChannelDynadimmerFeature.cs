@@ -259,8 +259,8 @@ namespace FeatureDynadimmerDualChannel
 			int minDimLevel;
 
 			// If a read result carries a result code other than Sizes.One, it is treated as a
-			// failed read. The connection is marked active and the read is queued again in the
-			// same sub-queue, with no limit on retries.
+			// failed read. The connection is marked active and the min dim level address is read
+			// once in the same sub-queue; a failed reply to that read is not queued again.
 			if ((int)message.Result != (int)Sizes.One && message.Type == CommLayerInterface.MessageType.ReadResult)
 			{
 				// Refresh connected state
@@ -286,7 +286,15 @@ namespace FeatureDynadimmerDualChannel
 		protected virtual void ReadMinDimLevel(NetworkLayout.NetworkNode node)
 		{
 			ReadMemoryBank((ushort)Memory.BankNumber.Standard, (byte)Addresses.MinDimLevel, (byte)Sizes.One,
-				delegate(CommLayerInterface.CommunicationMessage message) { this.ProcessMinDimLevelResponse(message, node); }, node);
+				delegate(CommLayerInterface.CommunicationMessage message)
+				{
+					if ((int)message.Result != (int)Sizes.One && message.Type == CommLayerInterface.MessageType.ReadResult)
+					{
+						return;
+					}
+
+					this.ProcessMinDimLevelResponse(message, node);
+				}, node);
 		}
 
 		protected override void HandleMidnightLineReport(CommLayerInterface.CommunicationMessage message)
