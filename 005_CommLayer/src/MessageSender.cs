@@ -22,7 +22,7 @@ namespace CommLayer
             _waitPulse = new WaitPulse();
             _commHandler = commHandler;
             _messages = new List<CommunicationMessage>();
-            Running = true;
+            _run = true;
             Threading.ThreadedExecution(Start, "MessageSender");
         }
 
@@ -31,8 +31,13 @@ namespace CommLayer
             get { return _run; }
             set
             {
+                var wasRunning = _run;
                 _run = value;
                 _waitPulse.Pulse();
+                if (value && !wasRunning)
+                {
+                    Threading.ThreadedExecution(Start, "MessageSender");
+                }
             }
         }
 
