@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Xml.Serialization;
 
 namespace CommLayerInterface
@@ -136,9 +137,8 @@ namespace CommLayerInterface
                 result = (result * 397) ^ (Value == null ? 0 : Value.GetHashCode());
                 result = (result * 397) ^ (int)ItemType;
                 result = (result * 397) ^ (ChosenValue == null ? 0 : ChosenValue.GetHashCode());
-                // Items contributes its array reference hash, not the hash of its elements, so two
-                // equal-content arrays usually hash differently.
-                result = (result * 397) ^ (Items == null ? 0 : Items.GetHashCode());
+                // Items contributes a hash of its elements in order, as Equals compares them.
+                result = (result * 397) ^ (Items == null ? 0 : Items.Aggregate(0, (h, i) => (h * 397) ^ (i == null ? 0 : i.GetHashCode())));
                 result = (result * 397) ^ MaxValue;
                 result = (result * 397) ^ MinValue;
                 result = (result * 397) ^ IsValid.GetHashCode();
