@@ -156,8 +156,10 @@ internal class CompositeReader : MemoryBankReader
     private void ItemReadComplete(object sender, EventArgs eventArgs)
     {
         // when the item finishes reading, add a tuple of the memory bank id, and the associated memory bank version
+        // of the item that raised the event
+        var reader = (MemoryBankReader)sender;
         _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(
-            _readerList[_readersRead].MemoryBankId, _readerList[_readersRead].MemoryBankVersion));
+            reader.MemoryBankId, reader.MemoryBankVersion));
 
         // This runs before _readersRead is incremented, so MemoryBankId and MemoryBankVersion,
         // which index by _readersRead, point at the last recorded entry while completion is
