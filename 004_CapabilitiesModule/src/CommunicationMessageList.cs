@@ -206,9 +206,9 @@ internal class CompositeBankReader : MemoryBankReader
 
     private void ReadCompleted(object sender, EventArgs eventArgs)
     {
-        // Results are paired with readers by position, so completions are expected in the same
-        // order the readers were added.
-        _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(_readerList[_readersRead].MemoryBankId, _readerList[_readersRead].MemoryBankVersionInfo));
+        // Results are taken from the sender, so readers may complete in any order.
+        var reader = (MemoryBankReader)sender;
+        _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(reader.MemoryBankId, reader.MemoryBankVersionInfo));
 
         if (_memoryBanksRead.Count.Equals(_readerList.Count))
         {
