@@ -141,9 +141,10 @@ namespace CapabilitiesModule
 
         private void R_OnComplete(object sender, EventArgs eventArgs)
         {
-            // The nth completion is paired with the nth reader, not the sender, so readers must
-            // complete in list order.
-            _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(_readerList[_readersRead].MemoryBankId, _readerList[_readersRead].Version));
+            // Each completion is paired with the reader that raised it, so readers may complete in
+            // any order.
+            var reader = (MemoryBankReaderBase)sender;
+            _memoryBanksRead.Add(new Tuple<ushort, MemoryBankVersion>(reader.MemoryBankId, reader.Version));
             // With no readers, no event arrives and Complete is never raised.
             if (_memoryBanksRead.Count.Equals(_readerList.Count))
             {
