@@ -31,9 +31,9 @@ internal partial class MultiReaderAggregator : ReaderBase {
         _readerList.ForEach(new System.Action<ReaderBase>(e.ReadFromReader));
     }
     private void OnReaderMemoryBankRead(object sender, System.EventArgs eventArgs) {
-        // Entries are matched to readers by position, so each reader must report in list order; a
-        // reader reporting out of turn gets the wrong bank recorded.
-        _memoryBanksRead.Add(new System.Tuple<ushort, CapabilitiesModule.MemoryBankVersion>(_readerList[_readersRead].CurrentBankNumber, _readerList[_readersRead].CurrentBankVersion));
+        // Entries are taken from the reader that reported, so readers may report in any order.
+        ReaderBase reader = (ReaderBase)sender;
+        _memoryBanksRead.Add(new System.Tuple<ushort, CapabilitiesModule.MemoryBankVersion>(reader.CurrentBankNumber, reader.CurrentBankVersion));
         int count = _memoryBanksRead.Count;
         // Completion is signalled once entries equal readers; with no readers no event arrives and
         // it never fires.
