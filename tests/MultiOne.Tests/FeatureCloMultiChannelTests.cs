@@ -64,9 +64,7 @@ namespace MultiOne.Tests
 				handler.TempModel = (CloMultiChannelViewModelData)model.Clone();
 				var done = new AutoResetEvent(false);
 				bool result = false;
-				// The script's tables are checked as read: the handler's HandleFeatureDataReceived looks for channel
-				// columns (WorkingHours, DimLevel) that the script's tables (Time, Dim) do not have.
-				handler.FeatureDataReceived += (s, e) => { result = e.Result; done.Set(); };
+				handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); result = e.Result; done.Set(); };
 				handler.Script = plugin.GetScript(FeatureSet.CloMultiChannel.SetScriptSetDevice, CommunicationManager.Instance);
 
 				handler.ReadConfiguration();
@@ -74,6 +72,9 @@ namespace MultiOne.Tests
 				Assert.True(result);
 				Assert.Equal(3, handler.Script.GetData(FeatureSet.CloMultiChannel.NumberOfActiveChannels).Rows[0][FeatureSet.CloMultiChannel.NumberOfActiveChannels]);
 				Assert.Equal(1, handler.Script.GetData(FeatureSet.CloMultiChannel.NumberOfActiveChannels).Rows.Count);
+				var read = (CloMultiChannelViewModelData)handler.TempModel;
+				Assert.Equal(3, read.NumberOfActiveChannels.Value);
+				Assert.Equal(16, read.ChannelSixSchedule.Parameters.Count);
 			}
 		}
 

@@ -176,34 +176,35 @@ namespace FeatureCloMultiChannel
             // The channel tables are created without names, unlike the enabled and active-channel
             // tables; they are found only through their FeatureData keys.
             dt = new DataTable();
-            // Time and Dim are bytes, so each step value must fit in 0 to 255.
-            dt.Columns.Add(FeatureSet.Clo.Time, typeof(byte));
-            dt.Columns.Add(FeatureSet.Clo.Dim, typeof(byte));
+            // The columns carry the names the data handler reads them by; both are bytes, so each step
+            // value must fit in 0 to 255.
+            dt.Columns.Add(FeatureSet.CloMultiChannel.WorkingHours, typeof(byte));
+            dt.Columns.Add(FeatureSet.CloMultiChannel.DimLevel, typeof(byte));
             FeatureData.Add(FeatureSet.CloMultiChannel.ChannelOneSettings, dt);
 
             dt = new DataTable();
-            dt.Columns.Add(FeatureSet.Clo.Time, typeof(byte));
-            dt.Columns.Add(FeatureSet.Clo.Dim, typeof(byte));
+            dt.Columns.Add(FeatureSet.CloMultiChannel.WorkingHours, typeof(byte));
+            dt.Columns.Add(FeatureSet.CloMultiChannel.DimLevel, typeof(byte));
             FeatureData.Add(FeatureSet.CloMultiChannel.ChannelTwoSettings, dt);
 
             dt = new DataTable();
-            dt.Columns.Add(FeatureSet.Clo.Time, typeof(byte));
-            dt.Columns.Add(FeatureSet.Clo.Dim, typeof(byte));
+            dt.Columns.Add(FeatureSet.CloMultiChannel.WorkingHours, typeof(byte));
+            dt.Columns.Add(FeatureSet.CloMultiChannel.DimLevel, typeof(byte));
             FeatureData.Add(FeatureSet.CloMultiChannel.ChannelThreeSettings, dt);
 
             dt = new DataTable();
-            dt.Columns.Add(FeatureSet.Clo.Time, typeof(byte));
-            dt.Columns.Add(FeatureSet.Clo.Dim, typeof(byte));
+            dt.Columns.Add(FeatureSet.CloMultiChannel.WorkingHours, typeof(byte));
+            dt.Columns.Add(FeatureSet.CloMultiChannel.DimLevel, typeof(byte));
             FeatureData.Add(FeatureSet.CloMultiChannel.ChannelFourSettings, dt);
 
             dt = new DataTable();
-            dt.Columns.Add(FeatureSet.Clo.Time, typeof(byte));
-            dt.Columns.Add(FeatureSet.Clo.Dim, typeof(byte));
+            dt.Columns.Add(FeatureSet.CloMultiChannel.WorkingHours, typeof(byte));
+            dt.Columns.Add(FeatureSet.CloMultiChannel.DimLevel, typeof(byte));
             FeatureData.Add(FeatureSet.CloMultiChannel.ChannelFiveSettings, dt);
 
             dt = new DataTable();
-            dt.Columns.Add(FeatureSet.Clo.Time, typeof(byte));
-            dt.Columns.Add(FeatureSet.Clo.Dim, typeof(byte));
+            dt.Columns.Add(FeatureSet.CloMultiChannel.WorkingHours, typeof(byte));
+            dt.Columns.Add(FeatureSet.CloMultiChannel.DimLevel, typeof(byte));
             FeatureData.Add(FeatureSet.CloMultiChannel.ChannelSixSettings, dt);
         }
 
