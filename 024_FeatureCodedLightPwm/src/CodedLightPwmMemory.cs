@@ -285,18 +285,12 @@ internal class CodedLightPwmMemory : CodedLightPwmScript
 	}
 
 	/// <summary>
-	/// Range-checks one offset table and packs its values high byte first, in the layout that
-	/// PrepareFetchingDataForOffsets unpacks on read.
+	/// Packs one offset table's values high byte first, in the layout that
+	/// PrepareFetchingDataForOffsets unpacks on read. WriteOffsetValues has range-checked every
+	/// table before it unlocked the bank.
 	/// </summary>
 	private void WriteMemoryBank(short[] data, byte address, ushort memoryBank, NetworkNode node)
 	{
-		// The whole table is checked before anything is packed or sent, so a value out of range
-		// sends nothing for this table.
-		if (data.Any(value => value > ConstantTable.sb(32) || value < ConstantTable.sb(33)))
-		{
-			throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, ResourceLookup.ry(35951), ResourceLookup.ry(35942)));
-		}
-
 		byte[] tempData = new byte[ConstantTable.sb(4)];
 
 		tempData[ConstantTable.sb(0)] = (byte)(data[ConstantTable.sb(0)] >> ConstantTable.sb(19) & ConstantTable.sb(31));
