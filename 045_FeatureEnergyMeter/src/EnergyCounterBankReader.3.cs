@@ -56,9 +56,9 @@ class EnergyCounterBankReader : MemoryBankReaderBase
 		message[cn.pp(8)] = energyCounters[cn.pp(3)];
 		message[cn.pp(10)] = energyCounters[cn.pp(13)];
 		
-		// BitConverter reads in machine byte order, so on big-endian hosts the buffer is reversed
-		// to give the same number as on little-endian ones.
-		if (!BitConverter.IsLittleEndian)
+		// BitConverter reads in machine byte order, so on little-endian hosts the buffer is reversed
+		// to give the same number as on big-endian ones.
+		if (BitConverter.IsLittleEndian)
 		{
 			Array.Reverse(message);
 		}
