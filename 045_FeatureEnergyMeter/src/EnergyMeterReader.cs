@@ -34,7 +34,8 @@ internal class EnergyMeterReader : EnergyMeterScriptBase
         // Data must hold at least 28 bytes, because index 27 is read below.
         var unit = (CounterUnit)message.Data[10];
 
-        // Entries are appended and never cleared here, so each message adds two values.
+        // Entries are cleared first, so each message leaves two values.
+        EnergyMeterValues.Clear();
         EnergyMeterValues.Add(new EnergyMeterValue
         {
             DisplayName = Strings.SecondDisplayName,
