@@ -105,6 +105,15 @@ namespace FeatureEnergyMeter
                 DisplayValue = modelData.ActiveEnergyLoadsideResettableConsumption!.Value,
             };
 
+            var activeEnergyLoadsideResettableConsumption = activeEnergyLoadsideResettableConsumptionDataPoint.DisplayValue;
+            var isActiveEnergyResettableOutOfRange = activeEnergyLoadsideResettableConsumption > SIX_BYTE_MAX_RANGE;
+
+            if (isActiveEnergyResettableOutOfRange)
+            {
+                activeEnergyLoadsideResettableConsumptionDataPoint.DisplayUnit = string.Empty;
+                activeEnergyLoadsideResettableConsumptionDataPoint.DisplayValue = null;
+            }
+
             list.Add(activeEnergyLoadsideResettableConsumptionDataPoint);
 
             var actvicePowerLoadsideConsumptionDataPoint = new EnergyMeterValue
