@@ -48,7 +48,7 @@ internal class ChecksumMemoryDevice : MemoryBankDevice {
         MemoryBankId
     };
     protected override void ReadFccEnabled(NetworkNode node) {
-        ReadMemoryBank(MemoryBankId, FccEnabledAddress, ValueLength, dlMessage => CacheFccEnableState(dlMessage), node);
+        ReadMemoryBank(MemoryBankId, FccEnabledAddress, ValueLength, dlMessage => OnFccEnabledRead(dlMessage), node);
     }
     protected override void OnFccEnabledRead(CommunicationMessage message) {
         // Any byte other than EnabledValue reads as disabled. The raw byte is cached unchanged, so
@@ -69,7 +69,7 @@ internal class ChecksumMemoryDevice : MemoryBankDevice {
                     WriteMemoryBank(node, FccEnabledAddress, valueToWrite);
     }
     protected override void ReadFccTestId(NetworkNode node) {
-        ReadMemoryBank(MemoryBankId, FccTestIdAddress, ValueLength, dlMessage => CacheFccStatus(dlMessage), node);
+        ReadMemoryBank(MemoryBankId, FccTestIdAddress, ValueLength, dlMessage => OnFccTestIdRead(dlMessage), node);
     }
     protected override void OnFccTestIdRead(CommunicationMessage message) {
         _writeValuesForCrcCalculation[FccTestIdAddress] = message.Data[PayloadIndex];
@@ -80,7 +80,7 @@ internal class ChecksumMemoryDevice : MemoryBankDevice {
         WriteMemoryBank(node, FccTestIdAddress, fccTestId);
     }
     protected override void ReadZigbeeChannel(NetworkNode node) {
-        ReadMemoryBank(MemoryBankId, ZigbeeChannelAddress, ValueLength, dlMessage => CacheZigbeeChannel(dlMessage), node);
+        ReadMemoryBank(MemoryBankId, ZigbeeChannelAddress, ValueLength, dlMessage => OnZigbeeChannelRead(dlMessage), node);
     }
     protected override void OnZigbeeChannelRead(CommunicationMessage message) {
         _writeValuesForCrcCalculation[ZigbeeChannelAddress] = message.Data[PayloadIndex];
@@ -91,7 +91,7 @@ internal class ChecksumMemoryDevice : MemoryBankDevice {
         WriteMemoryBank(node, ZigbeeChannelAddress, zigbeeChannel);
     }
     protected override void ReadZigbeeTxPower(NetworkNode node) {
-        ReadMemoryBank(MemoryBankId, ZigbeeTxPowerAddress, ValueLength, dlMessage => CacheZigbeeTxPower(dlMessage), node);
+        ReadMemoryBank(MemoryBankId, ZigbeeTxPowerAddress, ValueLength, dlMessage => OnZigbeeTxPowerRead(dlMessage), node);
     }
     protected override void OnZigbeeTxPowerRead(CommunicationMessage message) {
         _writeValuesForCrcCalculation[ZigbeeTxPowerAddress] = message.Data[PayloadIndex];
