@@ -30,10 +30,10 @@ internal class MemoryBankConfigurator : MemoryBankDevice
 
     protected override void ReadFccTestEnabled(NetworkNode node)
     {
-        // This callback reports the value but does not cache it for the checksum; only
-        // HandleFccEnabledMessage does.
+        // This callback reports the value and caches it for the checksum through
+        // HandleFccEnabledMessage.
         ReadMemoryBank(MemoryBanksConstants.FACTORY_TEST_MEMORY_BANK_PHY_ID, 0x20, 0x01,
-            (message) => ReceiveFccTestEnabled(message.Data[0] == 0x01), node);
+            HandleFccEnabledMessage, node);
     }
 
     protected override void HandleFccEnabledMessage(CommunicationMessage message)
@@ -55,9 +55,9 @@ internal class MemoryBankConfigurator : MemoryBankDevice
 
     protected override void ReadFccTestId(NetworkNode node)
     {
-        // Reports the ID without caching it; HandleFccTestIdMessage caches it.
+        // Reports the ID and caches it through HandleFccTestIdMessage.
         ReadMemoryBank(MemoryBanksConstants.FACTORY_TEST_MEMORY_BANK_PHY_ID, 0x21, 0x01,
-            (message) => ReceiveFccTestId(message.Data[0]), node);
+            HandleFccTestIdMessage, node);
     }
 
     protected override void HandleFccTestIdMessage(CommunicationMessage message)
@@ -75,7 +75,7 @@ internal class MemoryBankConfigurator : MemoryBankDevice
     protected override void RequestZigbeeChannel(NetworkNode node)
     {
         ReadMemoryBank(MemoryBanksConstants.FACTORY_TEST_MEMORY_BANK_PHY_ID, 0x25, 0x01,
-            (message) => ReceiveZigbeeChannel(message.Data[0]), node);
+            HandleZigbeeChannelMessage, node);
     }
 
     protected override void HandleZigbeeChannelMessage(CommunicationMessage message)
@@ -93,7 +93,7 @@ internal class MemoryBankConfigurator : MemoryBankDevice
     protected override void RequestTxPower(NetworkNode node)
     {
         ReadMemoryBank(MemoryBanksConstants.FACTORY_TEST_MEMORY_BANK_PHY_ID, 0x26, 0x01,
-            (message) => ReceiveTxPowerLevel(message.Data[0]), node);
+            HandleTxPowerMessage, node);
     }
 
     protected override void HandleTxPowerMessage(CommunicationMessage message)
@@ -110,7 +110,7 @@ internal class MemoryBankConfigurator : MemoryBankDevice
 
     protected override void RequestLightLevel(NetworkNode node)
     {
-        // Unlike the other reads, this passes the handler, so the light level is also cached.
+        // Like the other reads, this passes the handler, so the light level is also cached.
         ReadMemoryBank(MemoryBanksConstants.FACTORY_TEST_MEMORY_BANK_PHY_ID, 0x27, 0x01,
             HandleLightLevelMessage, node);
     }
