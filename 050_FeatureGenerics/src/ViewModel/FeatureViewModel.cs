@@ -23,11 +23,11 @@ namespace FeatureGenerics.ViewModel
 		public event EventHandler ViewModelReplaced;
 
 		/// <summary>
-		/// Both flags start false and stay false until EqualsWithParams has run once. Until then,
-		/// Equals checks only the parameter count and ExtendedEquals.
+		/// Both flags start true, so Equals compares enable state and configuration unless
+		/// EqualsWithParams narrows them for a single call.
 		/// </summary>
-		private bool _compareConfiguration = false;
-		private bool _compareEnable = false;
+		private bool _compareConfiguration = true;
+		private bool _compareEnable = true;
 
 		/// <summary> When it is true, viewmodel has passed a starstopdim value        /// </summary>		
 		public bool Startstopdimhasvalue { get; set; }
