@@ -19,9 +19,9 @@ namespace FeatureLampSelection
             InitializeParameterDictionary();
 
             ((Parameter<int>)Parameters[LampSelectionParamKeys.SELECTED_LAMP_INDEX]).Max = ((ContainerParameter<LampSelection>)Parameters[LampSelectionParamKeys.SELECTABLE_LAMPS]).Parameters.Count - 1;
-            ((Parameter<int>)Parameters[LampSelectionParamKeys.SELECTED_LAMP_INDEX]).Min = 1;
+            ((Parameter<int>)Parameters[LampSelectionParamKeys.SELECTED_LAMP_INDEX]).Min = 0;
 
-            ((Parameter<int>)Parameters[LampSelectionParamKeys.SELECTED_LAMP_INDEX]).Value = 1;
+            ((Parameter<int>)Parameters[LampSelectionParamKeys.SELECTED_LAMP_INDEX]).Value = 0;
         }
 
         /// <summary>
