@@ -130,7 +130,10 @@ class LampSelectionFeature2 : LampSelectionScript
                     // The count is stored only on success. A failed read leaves the available list
                     // empty after the clear.
                     _numberOfLampTables = message.Data[0];
-                    GetLampType(node);
+                    if (_numberOfLampTables > 0)
+                    {
+                        GetLampType(node);
+                    }
                 }
             }, node);
 
@@ -148,12 +151,12 @@ class LampSelectionFeature2 : LampSelectionScript
         {
             OnLampAdded(lampNumber, lampType, lampVersion);
 
-            // Each successful read adds one row and triggers another read while the count is above
-            // zero. A count of 2 therefore gives three reads and three rows. A failed read ends
+            // Each successful read adds one row and triggers another read while tables remain.
+            // A count of 2 therefore gives two reads and two rows. A failed read ends
             // the chain.
+            _numberOfLampTables -= 1;
             if (_numberOfLampTables > 0)
             {
-                _numberOfLampTables -= 1;
                 GetLampType(node);
             }
         }
