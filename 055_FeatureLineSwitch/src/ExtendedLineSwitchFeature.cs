@@ -27,16 +27,16 @@ internal class ExtendedLineSwitchFeature : LineSwitchFeature2
     }
 
     /// <summary>
-    /// Writes the same offsets 24, 25 and 26 that the base class reads, instead of sending one
-    /// command; the delay takes two bytes at 25 and 26 are not overlapped because fade-off sits at
-    /// 26 only after the delay's two bytes start at 25.
+    /// Writes offsets 24, 25-26 and 27 of the bank, instead of sending one
+    /// command; the delay takes two bytes at 25 and 26, so fade-off sits at 27
+    /// after the delay's two bytes.
     /// </summary>
     protected override void WriteFadeCommand(int fadeOnTime, int switchOffDelayTime, int fadeOffTime, NetworkNode node)
     {
         this.UnlockMemoryBank((ushort)BankName.LineSwitch, node);
         this.WriteMemoryBank((ushort)BankName.LineSwitch, (byte)((int)Bits.BIT_4 + (int)Bits.BIT_3), new byte[] { (byte)fadeOnTime }, node);
         this.WriteMemoryBank((ushort)BankName.LineSwitch, (byte)((int)Bits.BIT_4 + (int)Bits.BIT_3 + (int)Bits.BIT_0), Conversion.ToBigEndianByteArray((ushort)switchOffDelayTime), node);
-        this.WriteMemoryBank((ushort)BankName.LineSwitch, (byte)((int)Bits.BIT_4 + (int)Bits.BIT_3 + (int)Bits.BIT_1), new byte[] { (byte)fadeOffTime }, node);
+        this.WriteMemoryBank((ushort)BankName.LineSwitch, (byte)((int)Bits.BIT_4 + (int)Bits.BIT_3 + (int)Bits.BIT_1 + (int)Bits.BIT_0), new byte[] { (byte)fadeOffTime }, node);
         this.LockMemoryBank((ushort)BankName.LineSwitch, node);
     }
 
