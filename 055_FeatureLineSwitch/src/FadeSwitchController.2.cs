@@ -68,11 +68,11 @@ internal class FadeSwitchController : LineSwitchController
     internal void WriteFadeValues(Int32 fadeOnTime, Int32 switchOffDelayTime, Int32 fadeOffTime, NetworkNode node)
     {
         #region Error Checking
-        // The fade times are checked against 16 bits, but both writers store each one as a single
-        // byte, so values above 255 lose their high bits.
-        if(fadeOnTime < 0x0000 || fadeOnTime > 0xFFFF)
+        // The fade times are checked against 8 bits, because both writers store each one as a single
+        // byte.
+        if(fadeOnTime < 0x0000 || fadeOnTime > 0xFF)
         {
-            throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,"fadeOnTime","65535"));
+            throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,"fadeOnTime","255"));
         }
 
         // The switch-off delay is limited to 12 bits (0 to 4095) before it is split into high and
@@ -82,9 +82,9 @@ internal class FadeSwitchController : LineSwitchController
             throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,"switchOffDelayTime","4095"));
         }
 
-        if(fadeOffTime < 0x0000 || fadeOffTime > 0xFFFF)
+        if(fadeOffTime < 0x0000 || fadeOffTime > 0xFF)
         {
-            throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,"fadeOffTime","65535"));
+            throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,"fadeOffTime","255"));
         }
 
         #endregion
@@ -158,9 +158,9 @@ internal class FadeSwitchController : LineSwitchController
         // The high part is the value shifted right by 7, so it matches the read handler. For
         // example, 400 gives 0x03.
         dataBytes[(int)__LegacySafeFeatureCommandIndices.__FADE__SWITCH_OFF_DELAY_TIME_HIGH] = (byte)((switchOffDelayTime >> 7) & (0x00FF));
-        // The low part keeps all 8 bits, so bit 7 overlaps the high part's lowest bit. For
-        // example, 400 gives 0x90, which reads back as 3*128 + 0x90 = 528.
-        dataBytes[(int)__LegacySafeFeatureCommandIndices.__FADE__SWITCH_OFF_DELAY_TIME_LOW] = (byte)(switchOffDelayTime & (0x00FF));
+        // The low part keeps the lower 7 bits, so it does not overlap the high part. For
+        // example, 400 gives 0x10, which reads back as 3*128 + 0x10 = 400.
+        dataBytes[(int)__LegacySafeFeatureCommandIndices.__FADE__SWITCH_OFF_DELAY_TIME_LOW] = (byte)(switchOffDelayTime & (0x007F));
         dataBytes[(int)__LegacySafeFeatureCommandIndices.__FADE__FADE_OFF_TIME] = (byte)fadeOffTime;
         // The last byte of the command is always set to 1.
         dataBytes[4] = 1;
