@@ -68,6 +68,14 @@ class LineSwitchConversion : IFeatureConversion
     {
         // The checks run in descending order and each step lowers FeatureVersion, so three to one
         // passes through both blocks in one call.
+        if (data.FeatureVersion == ConstantLookup.oi(1) && data.FeatureVersion > VersionThree && targetVersion <= VersionThree)
+        {
+            data.FeatureVersion = VersionThree;
+            data.ItemData.Remove(FeatureSet.LineSwitch.LevelTwoEnabled);
+            data.ItemData.Remove(FeatureSet.LineSwitch.LevelTwoDelayTime);
+            data.ItemData.Remove(FeatureSet.LineSwitch.LevelTwoValue);
+        }
+
         if (data.FeatureVersion == VersionThree && targetVersion < VersionThree)
         {
             ConvertDataFromVersionThreeToVersionTwo(data);
