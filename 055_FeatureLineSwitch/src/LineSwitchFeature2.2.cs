@@ -34,7 +34,7 @@ internal partial class LineSwitchFeature2 : LineSwitchFeature
     internal void QueueFadeRead(NetworkNode node)
     {
         // Cleared before queuing so the table holds only the row from this read; a read that never
-        // gets its offset 26 reply leaves it empty.
+        // gets its offset 27 reply leaves it empty.
         FeatureData[FeatureSet.LineSwitch.FadeValues].Clear();
         QueueAction(() => ReadFadeValues(node),
             FeatureSet.LineSwitch.FadeValues,
@@ -87,18 +87,18 @@ internal partial class LineSwitchFeature2 : LineSwitchFeature
     #region Privates
 
     /// <summary>
-    /// Issues three reads at offsets 24, 25 and 26; each reply goes to the message overload below,
+    /// Issues three reads at offsets 24, 25 and 27; each reply goes to the message overload below,
     /// which tells them apart by address.
     /// </summary>
     private void ReadFadeValues(NetworkNode node)
     {
         ReadMemoryBank((ushort)BankName.LineSwitch, (byte)((int)Bits.BIT_4 + (int)Bits.BIT_3), 1, ReadFadeValues, node);
         ReadMemoryBank((ushort)BankName.LineSwitch, (byte)((int)Bits.BIT_4 + (int)Bits.BIT_3 + (int)Bits.BIT_0), 2, ReadFadeValues, node);
-        ReadMemoryBank((ushort)BankName.LineSwitch, (byte)((int)Bits.BIT_4 + (int)Bits.BIT_3 + (int)Bits.BIT_1), 1, ReadFadeValues, node);
+        ReadMemoryBank((ushort)BankName.LineSwitch, (byte)((int)Bits.BIT_4 + (int)Bits.BIT_3 + (int)Bits.BIT_1 + (int)Bits.BIT_0), 1, ReadFadeValues, node);
     }
 
     /// <summary>
-    /// A row is added only when the offset 26 reply arrives, so the fields held from the offset 24
+    /// A row is added only when the offset 27 reply arrives, so the fields held from the offset 24
     /// and 25 replies must already be set by then, or the row carries values left from an earlier
     /// read.
     /// </summary>
@@ -117,7 +117,7 @@ internal partial class LineSwitchFeature2 : LineSwitchFeature
                 // Big-endian 16-bit value: bytes 0x03, 0xE8 give 3 * 256 + 232 = 1000.
                 _switchOffDelayTime = (message.Data[0] << 8) + message.Data[1];
             }
-            else if (message.Addr == (int)(Bits.BIT_4) + (int)(Bits.BIT_3) + (int)(Bits.BIT_1))
+            else if (message.Addr == (int)(Bits.BIT_4) + (int)(Bits.BIT_3) + (int)(Bits.BIT_1) + (int)(Bits.BIT_0))
             {
                 _fadeOffTime = message.Data[0];
                 AddFadeValues(_fadeOnTime, _switchOffDelayTime, _fadeOffTime);
