@@ -106,7 +106,7 @@ internal class LineSwitchFeature2 : LevelFeature {
 		// Splits the number at bit 7 to match the read side's (Data[0] << 7) + Data[1]; only the
 		// third byte is always zero.
 		data[0] = (byte)((levelTwoDelayTime >> 7) & 0xFF);
-		data[1] = (byte)(levelTwoDelayTime & 0xFF);
+		data[1] = (byte)(levelTwoDelayTime & 0x7F);
 		// Bank 8192 is unlocked before the write and locked again after it, and every write in
 		// this class keeps that order.
 		UnlockMemoryBank(8192, node);
@@ -121,7 +121,7 @@ internal class LineSwitchFeature2 : LevelFeature {
 	private void WriteLevelTwoValue(int levelTwoValue, NetworkNode node) {
 		byte[] data = new byte[3];
 		data[0] = (byte)((levelTwoValue >> 7) & 0xFF);
-		data[1] = (byte)(levelTwoValue & 0xFF);
+		data[1] = (byte)(levelTwoValue & 0x7F);
 		UnlockMemoryBank(8192, node);
 		WriteMemoryBank(8192, 29, data, node);
 		LockMemoryBank(8192, node);
