@@ -91,9 +91,10 @@ class DimmerConfiguration : MemoryBankDeviceBase
     /// <param name="node">The node to write to.</param>
     protected override void StoreMode(int mode, NetworkNode node)
     {
-        // Only values above 0xFF are rejected here. The error text still reports the configured
-        // operating-mode range.
-        if (mode > 0xFF)
+        // Values outside the configured operating-mode range are rejected here. The error text
+        // reports that range.
+        if (mode < (int)FeatureLimits.OUTPUT_AUTO_LIGHT_CONTROL_OPERATING_MODE_MIN
+            || mode > (int)FeatureLimits.OUTPUT_AUTO_LIGHT_CONTROL_OPERATING_MODE_MAX)
             throw new ArgumentException(String.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, OperationMode.operating_mode.ToString(),
                 string.Format("{0} and {1}", (int)FeatureLimits.OUTPUT_AUTO_LIGHT_CONTROL_OPERATING_MODE_MIN, (int)FeatureLimits.OUTPUT_AUTO_LIGHT_CONTROL_OPERATING_MODE_MAX)));
         
