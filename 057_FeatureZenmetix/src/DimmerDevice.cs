@@ -212,16 +212,16 @@ internal class DimmerDevice : MemoryBankDevice
        byte dataLoc1 = 1;
        byte dataLoc2 = 0;
        // These are the mask and shift pair used to split the value across the two bytes. Keep them
-       // matched with the shift of 9 in OnActiveDimLevelReceived, which rebuilds the value.
+       // matched with the shift of 8 in OnActiveDimLevelReceived, which rebuilds the value.
        UInt16 dataMask_UserActualActiveDimLevelValueAsSignedInt = 4095;
-       Byte shiftAmount_UserActualActiveDimLevelValueAsSignedInt = 9;
+       Byte shiftAmount_UserActualActiveDimLevelValueAsSignedInt = 8;
 
        // Write ActiveDimLevel
        dataStorage = new Byte[2];
        // Byte 1 receives the masked value cast to a byte, so only its low 8 bits are stored. For
        // example, 200 gives 200 here.
        dataStorage[dataLoc1] = (Byte)( activeDimLevel & dataMask_UserActualActiveDimLevelValueAsSignedInt);
-       // Byte 0 receives the value shifted right by 9. For example, 200 gives 0 here, so 200 is
+       // Byte 0 receives the value shifted right by 8. For example, 200 gives 0 here, so 200 is
        // written as [0, 200].
        dataStorage[dataLoc2] = (Byte)((activeDimLevel >> shiftAmount_UserActualActiveDimLevelValueAsSignedInt) & dataMask_UserActualActiveDimLevelValueAsSignedInt);
 
@@ -240,9 +240,9 @@ internal class DimmerDevice : MemoryBankDevice
     /// </param>
     protected override void OnActiveDimLevelReceived(CommunicationMessage message)
     {
-       // Rebuilds the level as Data[0] * 512 + Data[1]. For example, [0, 200] gives 0 * 512 + 200
+       // Rebuilds the level as Data[0] * 256 + Data[1]. For example, [0, 200] gives 0 * 256 + 200
        // = 200.
-       _activeDimLevel = ((int)(message.Data[0]) << 9) + (int)(message.Data[1]);
+       _activeDimLevel = ((int)(message.Data[0]) << 8) + (int)(message.Data[1]);
        Notify_ActiveDimLevel((Int32)_activeDimLevel);
     }
 
@@ -289,12 +289,12 @@ internal class DimmerDevice : MemoryBankDevice
        byte dataLoc1 = 1;
        byte dataLoc2 = 0;
        UInt16 dataMask_UserActualInactiveDimLevelValueAsSignedInt = 4095;
-       Byte shiftAmount_UserActualInactiveDimLevelValueAsSignedInt = 9;
+       Byte shiftAmount_UserActualInactiveDimLevelValueAsSignedInt = 8;
 
        // Write InactiveDimLevel
        dataStorage = new Byte[2];
        // Packing follows the same rule as the active level. Byte 1 holds the low 8 bits, and byte
-       // 0 holds the value shifted right by 9.
+       // 0 holds the value shifted right by 8.
        dataStorage[dataLoc1] = (Byte)( inactiveDimLevel & dataMask_UserActualInactiveDimLevelValueAsSignedInt);
        dataStorage[dataLoc2] = (Byte)((inactiveDimLevel >> shiftAmount_UserActualInactiveDimLevelValueAsSignedInt) & dataMask_UserActualInactiveDimLevelValueAsSignedInt);
 
@@ -313,8 +313,8 @@ internal class DimmerDevice : MemoryBankDevice
     /// </param>
     protected override void OnInactiveDimLevelReceived(CommunicationMessage message)
     {
-       // This is the inverse of the packing in WriteInactiveDimLevel: Data[0] * 512 + Data[1].
-       _inactiveDimLevel = ((int)(message.Data[0]) << 9) + (int)(message.Data[1]);
+       // This is the inverse of the packing in WriteInactiveDimLevel: Data[0] * 256 + Data[1].
+       _inactiveDimLevel = ((int)(message.Data[0]) << 8) + (int)(message.Data[1]);
        Notify_InactiveDimLevel((Int32)_inactiveDimLevel);
     }
 
@@ -494,17 +494,17 @@ internal class DimmerDevice : MemoryBankDevice
        byte RowLoc = 16;
        byte dataLoc1 = 1;
        byte dataLoc2 = 0;
-       // The mask and shift must stay matched with the shift of 9 in OnHoldOffDelayReceived.
+       // The mask and shift must stay matched with the shift of 8 in OnHoldOffDelayReceived.
        UInt16 dataMask_UserActualHoldOffDelayValueAsUnsignedInt = 8191;
-       Byte shiftAmount_UserActualHoldOffDelayValueAsUnsignedInt = 9;
+       Byte shiftAmount_UserActualHoldOffDelayValueAsUnsignedInt = 8;
 
        // Write HoldOffDelay
        dataStorage = new Byte[2];
        // Byte 1 holds the low 8 bits. For example, 300 gives 300 & 8191 = 300, and the byte cast
        // keeps 44.
        dataStorage[dataLoc1] = (Byte)( holdOffDelay & dataMask_UserActualHoldOffDelayValueAsUnsignedInt);
-       // Byte 0 holds the value shifted right by 9. For example, 300 >> 9 = 0, so 300 is written
-       // as [0, 44].
+       // Byte 0 holds the value shifted right by 8. For example, 300 >> 8 = 1, so 300 is written
+       // as [1, 44].
        dataStorage[dataLoc2] = (Byte)((holdOffDelay >> shiftAmount_UserActualHoldOffDelayValueAsUnsignedInt) & dataMask_UserActualHoldOffDelayValueAsUnsignedInt);
 
         UnlockMemoryBank(BankLoc, node);
@@ -522,8 +522,8 @@ internal class DimmerDevice : MemoryBankDevice
     /// </param>
     protected override void OnHoldOffDelayReceived(CommunicationMessage message)
     {
-       // Combines Data[0] * 512 + Data[1], using the same shift of 9 as the write.
-       _holdOffDelay = ((int)(message.Data[0]) << 9) + (int)(message.Data[1]);
+       // Combines Data[0] * 256 + Data[1], using the same shift of 8 as the write.
+       _holdOffDelay = ((int)(message.Data[0]) << 8) + (int)(message.Data[1]);
        Notify_HoldOffDelay((Int32)_holdOffDelay);
     }
 
@@ -637,13 +637,13 @@ internal class DimmerDevice : MemoryBankDevice
        byte dataLoc1 = 1;
        byte dataLoc2 = 0;
        UInt16 dataMask_UserActualSwitchOffDelayValueAsUnsignedInt = 8191;
-       Byte shiftAmount_UserActualSwitchOffDelayValueAsUnsignedInt = 9;
+       Byte shiftAmount_UserActualSwitchOffDelayValueAsUnsignedInt = 8;
 
        // Write SwitchOffDelay
        dataStorage = new Byte[2];
        // Byte 1 holds the low 8 bits of the masked value.
        dataStorage[dataLoc1] = (Byte)( switchOffDelay & dataMask_UserActualSwitchOffDelayValueAsUnsignedInt);
-       // Byte 0 holds the value shifted right by 9, which is the counterpart of the << 9 in
+       // Byte 0 holds the value shifted right by 8, which is the counterpart of the << 8 in
        // OnSwitchOffDelayReceived.
        dataStorage[dataLoc2] = (Byte)((switchOffDelay >> shiftAmount_UserActualSwitchOffDelayValueAsUnsignedInt) & dataMask_UserActualSwitchOffDelayValueAsUnsignedInt);
 
@@ -662,8 +662,8 @@ internal class DimmerDevice : MemoryBankDevice
     /// </param>
     protected override void OnSwitchOffDelayReceived(CommunicationMessage message)
     {
-       // The value is rebuilt as Data[0] * 512 + Data[1].
-       _switchOffDelay = ((int)(message.Data[0]) << 9) + (int)(message.Data[1]);
+       // The value is rebuilt as Data[0] * 256 + Data[1].
+       _switchOffDelay = ((int)(message.Data[0]) << 8) + (int)(message.Data[1]);
        Notify_SwitchOffDelay((Int32)_switchOffDelay);
     }
 
