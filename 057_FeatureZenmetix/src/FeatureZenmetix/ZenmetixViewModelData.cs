@@ -303,8 +303,8 @@ namespace FeatureZenmetix
             // starts at its maximum.
             InactiveDimLevel.Value = ConstantLookup.pd(22);
 
-            Polarity.Max = 0;
-            Polarity.Min = 1;
+            Polarity.Max = 1;
+            Polarity.Min = 0;
             Polarity.Value = 0;
 
             // Fade times share one upper limit and the two delays share another; a change to one
