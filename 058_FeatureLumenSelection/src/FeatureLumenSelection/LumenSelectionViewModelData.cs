@@ -123,6 +123,9 @@ namespace FeatureLumenSelection
                 // Device values are scaled by the output ratio in percent, e.g. 1000 lm at 80
                 // gives 800 for display.
                 int lumenLevel = (int)Math.Round(LumenLevel.Value * (Single)LuminaireOutputRatio.Value / 100);
+                // Without a step size there is no grid to snap onto.
+                if (GuiStepSize == 0)
+                    return lumenLevel;
                 // Snap the scaled level onto the step grid starting at the GUI minimum. Example:
                 // min 100, step 30, level 170 gives 160 below and 190 above. GuiStepSize must be
                 // nonzero here, or the division throws.
