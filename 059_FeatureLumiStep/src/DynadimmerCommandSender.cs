@@ -28,7 +28,7 @@ class DynadimmerCommandSender : DimmerScheduleController
 
     protected override void WriteMidnightLine(int midnightLine, bool timeReference, bool overrideEnabled, NetworkNode node)
     {
-        this.WriteMemoryBank(0x48c0, 0x11, Conversion.ToBigEndianByteArray((uint)midnightLine), node);
+        this.WriteMemoryBank(0x48c0, 0x11, Conversion.ToBigEndianByteArray((ushort)midnightLine), node);
 
         // Bit 0 carries the time reference; bit 1 is set when override is disabled, so false/false
         // gives 2.
@@ -62,7 +62,7 @@ class DynadimmerCommandSender : DimmerScheduleController
                     this.WriteMemoryBank(0x48c0, (byte)(sceneMemoryAddress + 0x02), new byte[] { (byte)scene.DimLevel }, node);
                     break;
                 case 3:
-                    this.WriteMemoryBank(0x48c0, (byte)(sceneMemoryAddress + 0x07), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+                    this.WriteMemoryBank(0x48c0, (byte)(sceneMemoryAddress + 0x07), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
                     break;
                 case 4:
                     break;
@@ -112,8 +112,7 @@ class DynadimmerCommandSender : DimmerScheduleController
         int hour = message.Data[0x00];
         int minute = message.Data[0x01];
         int dimLevel = message.Data[0x02];
-        // Fade is rebuilt from offset 0x03 plus offset 0x07 shifted left 14, while WriteSceneData
-        // writes the fade as one big-endian uint at offset 0x07.
+        // Fade is rebuilt from offset 0x03 plus offset 0x07 shifted left 14.
         int fadeTime = (message.Data[0x07] << 14) + message.Data[0x03];
 
         Scenes.Add(new DynadimScriptScene(fadeTime, dimLevel, hour, minute, sceneIndex));
