@@ -74,7 +74,7 @@ internal class DynadimmerSceneController : DimmerSceneFeature
 	{
 		int bank = AddressTable.oo(26);
 		int address = AddressTable.oo(17);
-		byte[] timeData = Conversion.ToBigEndianByteArray((uint)midnightLine);
+		byte[] timeData = Conversion.ToBigEndianByteArray((ushort)midnightLine);
 		WriteMemoryBank((ushort)bank, (byte)address, timeData, node);
 		int mode = timeReference ? AddressTable.oo(0) : AddressTable.oo(1);
 		mode += overrideEnabled ? AddressTable.oo(1) : AddressTable.oo(2);
@@ -114,9 +114,12 @@ internal class DynadimmerSceneController : DimmerSceneFeature
 		dimLevelData[AddressTable.oo(1)] = (byte)scene.DimLevel;
 		WriteMemoryBank((ushort)AddressTable.oo(26), (byte)(sceneAddress + AddressTable.oo(2)), dimLevelData, node);
 
-		// Fade is written as a big-endian uint. OnSceneRead rebuilds it from two reply bytes,
+		// Fade is written as two big-endian bytes. OnSceneRead rebuilds it from two reply bytes,
 		// shifting the first one up as the high part.
-		WriteMemoryBank((ushort)AddressTable.oo(26), (byte)(sceneAddress + AddressTable.oo(7)), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+		byte[] fadeData = new byte[AddressTable.oo(2)];
+		fadeData[AddressTable.oo(1)] = (byte)((uint)scene.Fade >> AddressTable.oo(14));
+		fadeData[AddressTable.oo(0)] = (byte)(uint)scene.Fade;
+		WriteMemoryBank((ushort)AddressTable.oo(26), (byte)(sceneAddress + AddressTable.oo(7)), fadeData, node);
 	}
 
 	protected override void __n8b9794607bbcacfe485db95b(NetworkNode node)
