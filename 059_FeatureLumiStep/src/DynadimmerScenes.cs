@@ -35,7 +35,7 @@ internal class DynadimmerScenes : DynadimScenesFeature
 
     protected override void WriteSceneTime(int midnightLine, bool  timeReference, bool overrideEnabled, NetworkNode node)
     {
-        WriteMemoryBank((ushort)ConstantTable.oo(26), (byte)ConstantTable.oo(17), Conversion.ToBigEndianByteArray((uint)midnightLine), node);
+        WriteMemoryBank((ushort)ConstantTable.oo(26), (byte)ConstantTable.oo(17), Conversion.ToBigEndianByteArray((ushort)midnightLine), node);
 
         // The options byte is built from one constant per flag; ReadIsMidnightEnabled masks the
         // same byte, so both must stay in step.
@@ -73,7 +73,7 @@ internal class DynadimmerScenes : DynadimScenesFeature
         dimLevelData[ConstantTable.oo(1)] = (byte)scene.DimLevel;
         WriteMemoryBank((ushort)ConstantTable.oo(26), (byte)(sceneStartAdd + ConstantTable.oo(2)), dimLevelData, node);
 
-        WriteMemoryBank((ushort)ConstantTable.oo(26), (byte)(sceneStartAdd + ConstantTable.oo(7)), Conversion.ToBigEndianByteArray((uint) scene.Fade), node);
+        WriteMemoryBank((ushort)ConstantTable.oo(26), (byte)(sceneStartAdd + ConstantTable.oo(7)), Conversion.ToBigEndianByteArray((ushort) scene.Fade), node);
     }
 
     protected override void ReadScenesCount(NetworkNode node)
