@@ -88,12 +88,12 @@ internal class DynadimmerScheduleFeature : DynadimmerScriptFeature
 	protected virtual void WriteSceneEntry(DynadimScriptScene scene, int sceneNumber, NetworkNode node)
 	{
 		// Each step takes a 0x11-byte slot after 0x1C: hour, minute and level at +0 to +2, and a
-		// four-byte big-endian fade at +7. For example, step 2 starts at 0x1C + 2 * 0x11 = 0x3E.
+		// two-byte big-endian fade at +7. For example, step 2 starts at 0x1C + 2 * 0x11 = 0x3E.
 		int bytesOffset = 0x1C + (sceneNumber * 0x11);
 		WriteMemoryBank(0x1A, (byte)bytesOffset, new byte[1] { (byte)scene.Hour }, node);
 		WriteMemoryBank(0x1A, (byte)(bytesOffset + 1), new byte[1] { (byte)scene.Minute }, node);
 		WriteMemoryBank(0x1A, (byte)(bytesOffset + 2), new byte[1] { (byte)scene.DimLevel }, node);
-		WriteMemoryBank(0x1A, (byte)(bytesOffset + 7), Utility.Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+		WriteMemoryBank(0x1A, (byte)(bytesOffset + 7), Utility.Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
 	}
 
 	protected virtual void ReadSceneCount(NetworkNode node)
