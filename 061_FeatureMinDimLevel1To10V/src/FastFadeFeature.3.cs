@@ -73,9 +73,9 @@ class FastFadeFeature : DimToOffFeature
 	/// </summary>
 	protected void StoreReadResult(CommLayerInterface.CommunicationMessage message)
 	{
-        // Enabled is true when Data[2] is zero, so a non-zero byte reads as fast fade disabled;
-        // the threshold comes from Data[0] and the message must hold at least three data bytes.
-        FeatureData[FeatureSet.MinDimLevelOneToTenVolt.FastFadeValues].Rows.Add(new object[] { (message.Data[2] == 0),message.Data[0]});
+        // Enabled is true when Data[0] is non-zero, so a zero byte reads as fast fade disabled;
+        // the threshold comes from Data[1] and the message must hold at least two data bytes.
+        FeatureData[FeatureSet.MinDimLevelOneToTenVolt.FastFadeValues].Rows.Add(new object[] { (message.Data[0] != 0),(int)message.Data[1]});
 	}
     #endregion //Private Callback Functions
 }
