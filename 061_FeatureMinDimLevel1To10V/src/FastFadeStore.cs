@@ -29,7 +29,7 @@ class FastFadeStore : DimToOffSettings
     }
     protected void ReadFadeFlags(NetworkLayout.NetworkNode node)
     {
-        ReadMemoryBank((ushort)FeatureConfig.MinDimV1To10VoltBankNumber, (byte)FeatureConfig.DIMOFFTHRESHOLDOffset, (byte)FeatureConfig.DIMOFFTHRESHOLDBitMask, AddFadeRow, node);
+        ReadMemoryBank((ushort)FeatureConfig.MinDimV1To10VoltBankNumber, (byte)FeatureConfig.DIMOFFTHRESHOLDOffset, (byte)2, AddFadeRow, node);
     }
     protected void WriteFadeFlags(byte[] values, NetworkLayout.NetworkNode node)
     {
