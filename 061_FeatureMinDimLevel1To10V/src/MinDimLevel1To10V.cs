@@ -117,12 +117,12 @@ internal class EnabledFeature : FeatureBase
 	
 	internal override void WriteMinDimLevelValue(int minDimLevel, NetworkNode node)
 	{
-		if (minDimLevel < 0)
+		if (minDimLevel < 10)
 		{
 			throw new ArgumentException(string.Format(FeatureGenerics.FeatureGenericStrings.Script_FeatureValueNotWithinRange, 10, 100));
 		}
 		
-		if (minDimLevel > 10)
+		if (minDimLevel > 100)
 		{
 			throw new ArgumentException(string.Format(FeatureGenerics.FeatureGenericStrings.Script_FeatureValueNotWithinRange, 10, 100));
 		}
@@ -139,7 +139,7 @@ internal class EnabledFeature : FeatureBase
 	protected override void WriteMinDimLevelBank(int minDimLevel, NetworkNode node)
 	{
 		byte[] data = new byte[0x01];
-		// Values outside 0 to 10 are rejected earlier, so the cast to byte keeps the value
+		// Values outside 10 to 100 are rejected earlier, so the cast to byte keeps the value
 		// unchanged.
 		data[0x00] = (byte) minDimLevel;
 		UnlockMemoryBank(0xD906, node);
