@@ -222,10 +222,16 @@ internal class MinDimLevel1To10VConverter : IFeatureConversion
     {
         data.FeatureVersion = 2;
         data.ItemData.Remove(FeatureSet.MinDimLevelOneToTenVolt.CurveSelection);
-        // Enabled is removed and then recreated with the default true, so a disabled state is not
-        // carried into version 2.
+        // Enabled is removed and then recreated, and its previous state is carried into version 2.
+        bool enabled = true;
+        FeatureItemData enabledItem;
+        if (data.ItemData.TryGetValue(FeatureSet.MinDimLevelOneToTenVolt.Enabled, out enabledItem))
+        {
+            enabled = enabledItem.FeatureData.Rows[0].Field<bool>(FeatureSet.MinDimLevelOneToTenVolt.Enabled);
+        }
         data.ItemData.Remove(FeatureSet.MinDimLevelOneToTenVolt.Enabled);
         AddEnableItemData(data);
+        data.ItemData[FeatureSet.MinDimLevelOneToTenVolt.Enabled].FeatureData.Rows[0][FeatureSet.MinDimLevelOneToTenVolt.Enabled] = enabled;
     }
 
     private static void ConvertFromV2ToV1(FeatureData data)
