@@ -251,6 +251,7 @@ namespace FeatureMotorControl
                 // saved table, with ranges already back in signed form.
                 tempModel.EnableTilt.Value = (bool)table.Rows[0][Strings.ro];
                 tempModel.EnablePan.Value = (bool)table.Rows[1][Strings.ro];
+                tempModel.EnableZoom.Value = (bool)table.Rows[2][Strings.ro];
                 tempModel.MinTiltRange.Value = (Int32)table.Rows[0][Strings.sl];
                 tempModel.MinPanRange.Value = (Int32)table.Rows[1][Strings.sl];
                 tempModel.MinZoomRange.Value = (Int32)table.Rows[2][Strings.sl];
