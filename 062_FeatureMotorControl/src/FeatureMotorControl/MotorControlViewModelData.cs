@@ -164,6 +164,7 @@ namespace FeatureMotorControl
             // notification in the override are skipped while the object is still being
             // constructed. SetDefaultValues is not called here; state comes from the source model.
             base.Copy(model);
+            this.RangeMultiplyFactor = model.RangeMultiplyFactor;
         }
 
         /// <summary>
@@ -259,7 +260,7 @@ namespace FeatureMotorControl
         {
             // The Enable switches take only a value; they have no Min or Max.
             this.EnableTilt.Value = ParameterLimitDefinition.EnableTilt;
-            // RangeMultiplyFactor has a private setter and is assigned only in this method.
+            // RangeMultiplyFactor has a private setter and is assigned only in this method and the copy constructor.
             this.RangeMultiplyFactor = ParameterLimitDefinition.RangeMultiplyFactor;
             // Max is written before Min for every parameter in this method.
             this.MinTiltRange.Max = ParameterLimitDefinition.MinTiltRangeMax;
