@@ -150,7 +150,7 @@ internal class FeatureDataConverter : IFeatureConversion
         data.FeatureVersion = 2;
 
         DataTable table = data.ItemData[FeatureSet.FenraraIndoor.Values].FeatureData;
-        table.Columns.Remove(FENRARAIndoorVariableDefinitions.LedLightEnginesEnabled);
+        table.Columns.Remove(FENRARAIndoorVariableDefinitions.EmergencyFeedback);
     }
 
     private static void FromVersion2ToVersion1(FeatureData data)
