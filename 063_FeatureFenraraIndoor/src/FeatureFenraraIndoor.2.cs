@@ -50,7 +50,7 @@ internal class ResistanceFeatureDevice : DimmerControllerAlt
         {
             throw new ArgumentException(string.Format(global::FeatureGenerics.FeatureGenericStrings.Script_FeatureValueNotWithinRange, FeatureSet.FenraraIndoor.BetaValue, NetworkLayoutConstants.Factory_Beta_Min));
         }
-        else if (betaValue > NetworkLayoutConstants.Fenrara_Indoor_Resistance_Max)
+        else if (betaValue > NetworkLayoutConstants.Factory_Beta_Max)
         {
             throw new ArgumentException(string.Format(global::FeatureGenerics.FeatureGenericStrings.Script_FeatureValueNotWithinRange, FeatureSet.FenraraIndoor.BetaValue, NetworkLayoutConstants.Factory_Beta_Max));
         }
