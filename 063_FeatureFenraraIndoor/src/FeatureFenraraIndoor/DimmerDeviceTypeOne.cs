@@ -103,17 +103,17 @@ namespace FeatureFenraraIndoor
             switch (message.Addr)
             {
                 case readAddress:
-                    // Payload bytes 2 and 3 hold the value low byte first. Example: 2C 01 gives
+                    // Payload bytes 0 and 1 hold the value low byte first. Example: 2C 01 gives
                     // 0x012C = 300.
-                    _dimStart = (message.Data[3] << 8) + message.Data[2];
+                    _dimStart = (message.Data[1] << 8) + message.Data[0];
                     break;
 
                 case (byte)EngineeringAddresses.DimMax:
-                    _dimStop = (message.Data[3] << 8) + message.Data[2];
+                    _dimStop = (message.Data[1] << 8) + message.Data[0];
                     break;
 
                 case (byte)EngineeringAddresses.CustomerApplicationExtendedVersionNumber:
-                    _switchOff = (message.Data[3] << 8) + message.Data[2];
+                    _switchOff = (message.Data[1] << 8) + message.Data[0];
 
                     OnCurveDimMinFinished(_dimStart, _dimStop, _switchOff);
                     break;
