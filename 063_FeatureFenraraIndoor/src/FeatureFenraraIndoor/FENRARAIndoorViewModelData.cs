@@ -184,7 +184,11 @@ namespace FeatureFenraraIndoor
             }
 
             var areEqual = true;
-            // When configuration is not compared, any two models of this type count as equal.
+            if (compareEnable)
+            {
+                areEqual &= _enabled == equalValuesToCompare._enabled;
+            }
+            // When configuration is not compared, only the enabled state counts, if requested.
             if (!compareConfiguration)
             {
                 return areEqual;
