@@ -169,7 +169,7 @@ namespace FeatureFenraraIndoor
                 {
                     if ((bool)properties.Ntc3Selectable)
                     {
-                        resistanceList.Add(new FenraraIndoorResistance((FENRARAIndoorViewModelData.NtcOptions)Resources.SnsrType3, Resources.BetaSns3, Resources.ResSns2, Resources.TurnoffPoint, (Resources.SnsrType1 != 0)));
+                        resistanceList.Add(new FenraraIndoorResistance((FENRARAIndoorViewModelData.NtcOptions)Resources.SnsrType3, Resources.BetaSns3, Resources.ResSns3, Resources.TurnoffPoint, (Resources.SnsrType1 != 0)));
                     }
 
                 }

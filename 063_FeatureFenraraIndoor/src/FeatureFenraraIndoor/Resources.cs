@@ -20,6 +20,7 @@ namespace FeatureFenraraIndoor
         internal static int BetaSns4 => 0;
         internal static int ResSns1 => 0;
         internal static int ResSns2 => 0;
+        internal static int ResSns3 => 0;
         internal static int ResSns4 => 0;
         internal static int TurnoffPoint => 0;
         internal static int TurnoffPointSns2 => 0;
