@@ -161,8 +161,8 @@ namespace FeatureFenraraIndoor.Outdoor
 	        }
 	        else if (selectedResistance == StatusCodes.tb(3))
 	        {
-	            // MinValueDistance is not reset in this branch, so it keeps whatever the previous
-	            // mode or copy left.
+	            // MinValueDistance is reset to the default gap in this branch.
+	            MinValueDistance = StatusCodes.tb(6);
 	            _maxTemperature = HasFENRARAExtend ? StatusCodes.tb(37) : StatusCodes.tb(36);
 	            ((FENRARAOutdoorSchedule) Parameters[FENRARAOutdoorParameters.Schedule]).TempStopDim.Value = StatusCodes.tb(38);
 	            ((FENRARAOutdoorSchedule) Parameters[FENRARAOutdoorParameters.Schedule]).TempStartDim.Value = StatusCodes.tb(39);
