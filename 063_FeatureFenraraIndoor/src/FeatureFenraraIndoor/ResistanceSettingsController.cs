@@ -103,7 +103,7 @@ namespace FeatureFenraraIndoor
             {
                 // High byte first, so Data {0x00, 0xC8} gives 200.
                 Int32 resistance = (message.Data[0] << 8) + message.Data[1];
-                FeatureData[FeatureSet.FenraraIndoor.Resistance].Rows.Add(_betaValue, resistance);
+                FeatureData[FeatureSet.FenraraIndoor.Resistance].Rows.Add(resistance, _betaValue);
             }
         }
     }
