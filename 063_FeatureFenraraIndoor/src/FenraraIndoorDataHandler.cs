@@ -160,23 +160,23 @@ internal class FenraraIndoorDataHandler : FeatureDataHandlerBase, IFileDataHandl
             // Create the view model as named clone of the current view model ...
             FENRARAIndoorViewModelData feature = (FENRARAIndoorViewModelData)this.Model.Clone();
 
+            // Access the values ...
+            FeatureItemData item = data.ItemData[FeatureSet.FenraraIndoor.Values];
+
+            // Check if feature is enabled and loading the enabled state is allowed ...
+            if (allowLoadingEnabled == true && feature.HasEnabled == true)
+            {
+                // Check if feature value is available ...
+                if (item.FeatureData.Columns.Contains(FenraraIndoorConstants.ColumnEnabled) == true)
+                {
+                    // ... and if it is ...
+                    feature.FeatureEnabled = (bool)item.FeatureData.Rows[0][FenraraIndoorConstants.ColumnEnabled];
+                }
+            }
+
             // If loading the configuration is allowed ...
             if (allowLoadingConfiguration == true)
             {
-                // Access the values ...
-                FeatureItemData item = data.ItemData[FeatureSet.FenraraIndoor.Values];
-
-                // Check if feature is enabled ...
-                if (feature.HasEnabled == true)
-                {
-                    // Check if feature value is available ...
-                    if (item.FeatureData.Columns.Contains(FenraraIndoorConstants.ColumnEnabled) == true)
-                    {
-                        // ... and if it is ...
-                        feature.FeatureEnabled = (bool)item.FeatureData.Rows[0][FenraraIndoorConstants.ColumnEnabled];
-                    }
-                }
-
                 // ... and assign the resistance column to the resistance.
                 FenraraIndoorResistance resistance = this.GetResistanceSetting(item.FeatureData);
                 // IndexOf gives -1 when the resolved resistance is not an entry of
