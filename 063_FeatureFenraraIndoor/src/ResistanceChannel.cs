@@ -126,8 +126,8 @@ internal class ResistanceChannel : SecondaryDimmerChannel
         UnlockMemoryBank((ushort)MemoryBanks.ConfigurationMemory, node);
 
         //write resistance and beta value
-        WriteMemoryBank((ushort)MemoryBanks.ConfigurationMemory, (byte)ConfigurationAddress.ResistanceStart, _betaValue, node);
-        WriteMemoryBank((ushort)MemoryBanks.ConfigurationMemory, (byte)ConfigurationAddress.BetaValue, _resistance, node);
+        WriteMemoryBank((ushort)MemoryBanks.ConfigurationMemory, (byte)ConfigurationAddress.ResistanceStart, _resistance, node);
+        WriteMemoryBank((ushort)MemoryBanks.ConfigurationMemory, (byte)ConfigurationAddress.BetaValue, _betaValue, node);
 
         //finished, lock config back
         LockMemoryBank((ushort)MemoryBanks.ConfigurationMemory, node);
