@@ -143,7 +143,7 @@ internal partial class ResistanceFeature : DimmerDeviceTypeTwo
 
             // A row is added only when the second register arrives. If the first register has not
             // been read since construction, the held beta is still 0.
-            this.FeatureData[FeatureSet.FenraraIndoor.Resistance].Rows.Add(this._betaValue, resistanceValue);
+            this.FeatureData[FeatureSet.FenraraIndoor.Resistance].Rows.Add(resistanceValue, this._betaValue);
         }
     }
 }
