@@ -21,9 +21,8 @@ internal class ResistanceFeature : DimmerNode
             // attenuation
             var tableResistance = new DataTable(Utility.FeatureSet.FenraraIndoor.FeatureId);
             {
-                // Column order matters: ReadAttenuationCB adds rows positionally as beta first,
-                // then resistance, so the "resistance" column receives the beta value and vice
-                // versa.
+                // Column order matters: ReadAttenuationCB adds rows positionally as resistance
+                // first, then beta value, matching this column order.
                 tableResistance.Columns.Add("resistance", typeof(int));
                 tableResistance.Columns.Add("betaValue", typeof(int));
             }
@@ -163,7 +162,7 @@ internal class ResistanceFeature : DimmerNode
             var resistance = (message.Data[IntTable.tb(2)] << IntTable.tb(32)) + message.Data[IntTable.tb(0)];
             // If no beta reply came first, _betaValue still holds whatever was left from an
             // earlier read.
-            FeatureData[Utility.FeatureSet.FenraraIndoor.Resistance].Rows.Add(new object[] { _betaValue, resistance });
+            FeatureData[Utility.FeatureSet.FenraraIndoor.Resistance].Rows.Add(new object[] { resistance, _betaValue });
         }
     }
     #endregion
