@@ -118,7 +118,7 @@ internal class ResistanceFeature : SecondaryDimmerDriver
                 int resistanceValue = (message.Data[C202Hc.MemBankLSB] << MoveNext) + message.Data[C202Hc.MemBankMSB];
                 // This row is added only when the resistance response arrives. It takes whatever
                 // beta value was last stored.
-                FeatureData[FeatureSet.FenraraIndoor.Resistance].Rows.Add(new object[] {_betaValue, resistanceValue});
+                FeatureData[FeatureSet.FenraraIndoor.Resistance].Rows.Add(new object[] {resistanceValue, _betaValue});
                 break;
             }
         }
