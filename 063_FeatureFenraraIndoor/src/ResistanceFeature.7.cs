@@ -22,7 +22,7 @@ internal class ResistanceFeature : DimmerNodeSecondary
 
     internal ResistanceFeature(ICommunicationManager commManager) : base(commManager)
     {
-        // Columns are added in the order beta-then-resistance of the callback's Rows.Add call, so
+        // Columns are added in the order resistance-then-beta of the callback's Rows.Add call, so
         // the row values line up by position.
         var table = new DataTable(FeatureSet.FenraraIndoor.FeatureId);
         table.Columns.Add(Resources.ColumnResistance, typeof(int));
@@ -125,7 +125,7 @@ internal class ResistanceFeature : DimmerNodeSecondary
             // If the beta reply never arrived, the row uses whatever beta value was kept from an
             // earlier read.
             var normalResistance = (data[0] << 8) + data[1];
-            FeatureData[FeatureSet.FenraraIndoor.Resistance].Rows.Add(_betaValue, normalResistance);
+            FeatureData[FeatureSet.FenraraIndoor.Resistance].Rows.Add(normalResistance, _betaValue);
         }
     }
 }
