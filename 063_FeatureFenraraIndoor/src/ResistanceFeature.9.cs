@@ -102,6 +102,6 @@ internal partial class ResistanceFeature : DimmerNodeBeta
 
         var resistanceValue = (message.Data[0] << 8) + message.Data[1];
 
-        FeatureData[FeatureSet.FenraraIndoor.Resistance].Rows.Add(_betaValue, resistanceValue);
+        FeatureData[FeatureSet.FenraraIndoor.Resistance].Rows.Add(resistanceValue, _betaValue);
     }
 }
