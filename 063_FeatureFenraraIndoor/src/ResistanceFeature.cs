@@ -108,7 +108,7 @@ internal partial class ResistanceFeature : DimmerProfileTwo
                 // Each completed pair of reads adds one row. A second-word reply with no earlier
                 // first-word reply in the same refresh pairs with whatever value was stored
                 // before.
-                FeatureData[FenraraIndoor.Resistance].Rows.Add(_betaValue, measuredThemistorResistance);
+                FeatureData[FenraraIndoor.Resistance].Rows.Add(measuredThemistorResistance, _betaValue);
                 break;
         }
     }
