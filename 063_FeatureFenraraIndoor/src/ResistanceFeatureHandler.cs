@@ -130,7 +130,7 @@ internal class ResistanceFeatureHandler : DimmerProfileB
             int resistanceValue = (message.Data[ConstantTable.tb(2)] << ConstantTable.tb(32)) + message.Data[ConstantTable.tb(0)];
 
             // Add the data to the datatable
-            base.FeatureData[FeatureSet.FenraraIndoor.Resistance].Rows.Add(new object[] { _betaValue, resistanceValue });
+            base.FeatureData[FeatureSet.FenraraIndoor.Resistance].Rows.Add(new object[] { resistanceValue, _betaValue });
         }
     }
 }
