@@ -91,13 +91,17 @@ internal static class ScheduleRules
         {
             // Start is lowered when that keeps it at or above its minimum; otherwise stop is
             // raised instead.
+            int oldStart = preVal.Schedule.TempStartDim.Value;
+            int oldStop = preVal.Schedule.TempStopDim.Value;
             if (preVal.Schedule.TempStartDim.Value - pause < preVal.Schedule.TempStartDim.Min)
                 preVal.Schedule.TempStopDim.Value += pause;
             else
                 preVal.Schedule.TempStartDim.Value -= pause;
+            preVal.Schedule.Clip();
 
-            // use this method recursively, until the values are really okay
-            CorrectSchedule(preVal);
+            // use this method recursively, until the values are really okay or can no longer change
+            if (preVal.Schedule.TempStartDim.Value != oldStart || preVal.Schedule.TempStopDim.Value != oldStop)
+                CorrectSchedule(preVal);
         }
 
         // set standard statuses
