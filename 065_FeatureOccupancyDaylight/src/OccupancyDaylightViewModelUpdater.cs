@@ -8,7 +8,7 @@ internal static class OccupancyDaylightViewModelUpdater
 {
     internal static void UpdateFromViewModel(IDeviceProperties properties, FeatureViewModel model)
     {
-        var ViewModelData = model as OccupancyDaylightViewModel;
+        var ViewModelData = model as OccupancyDaylightViewModelData;
 
         // A model of any other view model type gets here as null; the thrown message names its
         // feature id.
