@@ -44,7 +44,7 @@ internal partial class OccupancySensorDevice : CommunicationDevice
             (ushort)ConstantPool.nq(13),
             (byte)ConstantPool.nq(7),
             (byte)ConstantPool.nq(7),
-            de,
+            HandleSettingsMessage,
             node
         );
 
@@ -52,7 +52,7 @@ internal partial class OccupancySensorDevice : CommunicationDevice
             (ushort)ConstantPool.nq(14),
             (byte)ConstantPool.nq(7),
             (byte)ConstantPool.nq(6),
-            de,
+            HandleSettingsMessage,
             node
         );
     }
