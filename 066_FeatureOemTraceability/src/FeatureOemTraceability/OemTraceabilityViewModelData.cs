@@ -480,8 +480,8 @@ namespace FeatureOemTraceability
         }
 
         /// <summary>
-        /// Format 0 changes only the AdditionalInfo length limit. Cct and NominalLightOutput bounds
-        /// stay as the last format left them.
+        /// Format 0 sets the AdditionalInfo length limit and resets the Cct and NominalLightOutput
+        /// ceilings to their common values.
         /// </summary>
         private void CorrectModelFormat0()
         {
@@ -510,6 +510,8 @@ namespace FeatureOemTraceability
                     AdditionalInfo.Max = ADDITIONAL_INFO_FORMAT_0_MAX_LENGTH_VERSION_6;
                     break;
             }
+            Cct.Max = CodeSource.qj(48);
+            NominalLightOutput.Max = CodeSource.qj(47);
         }
 
         private void CorrectModelFormat1()
@@ -535,9 +537,8 @@ namespace FeatureOemTraceability
                     AdditionalInfo.Max = ADDITIONAL_INFO_FORMAT_1_MAX_LENGTH_VERSION_6;
                     break;
             }
-            // Formats 1 and 200 reset both ceilings, so switching away from format 3 does not keep
-            // its wider Cct limit. Format 0 does not touch them, so it keeps whatever the previous
-            // format set.
+            // Formats 0, 1 and 200 reset both ceilings, so switching away from format 3 does not
+            // keep its wider Cct limit.
             Cct.Max = CodeSource.qj(48);
             NominalLightOutput.Max = CodeSource.qj(47);
         }
