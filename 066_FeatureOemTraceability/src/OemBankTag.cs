@@ -50,12 +50,13 @@ class OemBankTag : TagLayoutSmall
     private void ReadOemBank(NetworkNode node)
     {
         NetworkLayout.ProtocolType type = node.Type;
-        // OEM_MB is overwritten by the conversion and kept, so each call on a matching protocol
-        // converts the already converted number again.
+        ushort bank = OEM_MB;
+        // The conversion goes to a local copy, so OEM_MB keeps the unconverted number for
+        // later calls.
         if (type.ToString().Contains(FormatStringTable.qg(36219)))
-            OEM_MB = MemoryBankConverter.ConvertMemorybankNumber(OEM_MB, true, node.SupportsSubMemoryBanks);
+            bank = MemoryBankConverter.ConvertMemorybankNumber(OEM_MB, true, node.SupportsSubMemoryBanks);
 
-        base.ReadMemoryBank(OEM_MB, USE_DEVICE_UID_ADDR, USE_DEVICE_UID_LENGTH, OnUseDeviceUidRead, node);
+        base.ReadMemoryBank(bank, USE_DEVICE_UID_ADDR, USE_DEVICE_UID_LENGTH, OnUseDeviceUidRead, node);
     }
 
     internal void WriteUseDeviceUid(bool value, NetworkNode node)
@@ -68,16 +69,17 @@ class OemBankTag : TagLayoutSmall
     {
         byte[] bytes = default(byte[]);
         NetworkLayout.ProtocolType type = node.Type;
+        ushort bank = OEM_MB;
         if (type.ToString().Contains(FormatStringTable.qg(36192)))
         {
-            OEM_MB = MemoryBankConverter.ConvertMemorybankNumber(OEM_MB, true, node.SupportsSubMemoryBanks);
+            bank = MemoryBankConverter.ConvertMemorybankNumber(OEM_MB, true, node.SupportsSubMemoryBanks);
         }
-        base.UnlockMemoryBank(OEM_MB, node);
+        base.UnlockMemoryBank(bank, node);
         // BitConverter.GetBytes(bool) yields one byte, 1 for true and 0 for false, matching
         // USE_DEVICE_UID_LENGTH.
         bytes = BitConverter.GetBytes(value);
-        base.WriteMemoryBank(OEM_MB, USE_DEVICE_UID_ADDR, bytes, node);
-        base.LockMemoryBank(OEM_MB, node);
+        base.WriteMemoryBank(bank, USE_DEVICE_UID_ADDR, bytes, node);
+        base.LockMemoryBank(bank, node);
     }
     private void OnUseDeviceUidRead(CommunicationMessage message)
     {
