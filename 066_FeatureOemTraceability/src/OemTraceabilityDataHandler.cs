@@ -159,10 +159,10 @@ internal class OemTraceabilityDataHandler : FeatureDataHandlerBase, IFileDataHan
             }
 
             // This is a new feature, old data files may not have this so we need to check if it exists
-            if (this.Viewmodel.HasUseDeviceUid)
+            if (this.Viewmodel.HasUseDeviceUid && data.ItemData.ContainsKey(FeatureSet.OemTraceability.UseDeviceUid))
             {
-                // The device UID flag is read only when the target model supports it; a file
-                // without this item then throws at the indexer.
+                // The device UID flag is read only when the target model supports it and the
+                // file contains the item.
                 FeatureItemData useDeviceUidData = data.ItemData[FeatureSet.OemTraceability.UseDeviceUid];
                 model.UseDeviceUid.Value = (bool)useDeviceUidData.FeatureData.Rows[0][FeatureSet.OemTraceability.UseDeviceUid];
             }
@@ -295,9 +295,9 @@ internal class OemTraceabilityDataHandler : FeatureDataHandlerBase, IFileDataHan
         this.ExecuteReadWriteFunction(() => script.SetGtin(this.Viewmodel.Gtin.Value, this.WriteNode), FeatureSet.OemTraceability.OemGtin);
         this.ExecuteReadWriteFunction(() => script.SetIdentificationNumber(this.Viewmodel.IdentificationNumber.Value, this.WriteNode), FeatureSet.OemTraceability.OemIdentificationNumber);
         this.ExecuteReadWriteFunction(() => script.SetFormatIdentifier(this.Viewmodel.FormatIdentifier.Value, this.WriteNode), FeatureSet.OemTraceability.FormatIdentifier);
-        // The codec comes from the temporary model's format identifier, but the bytes come from
+        // The codec comes from the live model's format identifier, and the bytes come from
         // the live model.
-        this.ExecuteReadWriteFunction(() => script.SetAdditionalInfo(TraceabilityFormatFactory.CreateFormat(this.TempViewmodel.FormatIdentifier.Value).SaveToBytes(this.Viewmodel), this.WriteNode), FeatureSet.OemTraceability.AdditionalInfo);
+        this.ExecuteReadWriteFunction(() => script.SetAdditionalInfo(TraceabilityFormatFactory.CreateFormat(this.Viewmodel.FormatIdentifier.Value).SaveToBytes(this.Viewmodel), this.WriteNode), FeatureSet.OemTraceability.AdditionalInfo);
 
         // Only scripts of type OemBankTag expose the device UID calls, so this cast relies on
         // HasUseDeviceUid being set only for such scripts.
