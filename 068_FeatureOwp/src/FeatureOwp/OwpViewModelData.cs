@@ -147,10 +147,12 @@ namespace FeatureOwp
                 // An id missing from enabledFeatureIds deselects the feature, so an empty list
                 // clears every selection except the rule below.
                 feature.Selected = enabledFeatureIds.Contains(feature.FeatureId);
+            }
 
-                // The Owp entry is forced on when any feature is already selected. Only features
-                // that come earlier in the list have been updated when this check runs, so later
-                // ones are judged on their old Selected value.
+            foreach (var feature in Features)
+            {
+                // The Owp entry is forced on when any feature is selected. Every feature has been
+                // updated before this check runs.
                 if (feature.FeatureId == FeatureSet.Owp.FeatureId && Features.Any(x=>x.Selected))
                 {
                     feature.Selected = true;
@@ -223,8 +225,9 @@ namespace FeatureOwp
                 return false;
             }
 
-            // Only the feature lists are compared, in order; password and verify values play no
-            // part here. Element equality uses OwpFeature.Equals.
+            // Only the feature lists are compared, in order; the password and verify values are
+            // parameters, which the base comparison has compared before this runs. Element
+            // equality uses OwpFeature.Equals.
             return Features.SequenceEqual(otherViewModel.Features);
         }
 
