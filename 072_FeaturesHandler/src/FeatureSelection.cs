@@ -35,8 +35,8 @@ internal static class FeatureSelection
 
     public int GetHashCode(IFeatureInfo obj)
     {
-      // The hash combines the id and the extension.
-      string id = obj.FeatureSettings.FeatureId + obj.FeatureSettings.FeatureIdExtension;
+      // The hash uses only the id, since a null extension matches any extension.
+      string id = string.Empty + obj.FeatureSettings.FeatureId;
 
       return id.GetHashCode();
     }
