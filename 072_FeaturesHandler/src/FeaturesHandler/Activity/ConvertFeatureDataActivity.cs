@@ -206,6 +206,7 @@ namespace FeaturesHandler.Activity {
             foreach (var featureFromFile in temp.Features) {
                 // This is 1 until a mapping line has been logged for this file feature, then 0.
                 byte addIdentifier = 1;   // Flag to track if we have added feature identifier yet
+                bool occurrenceCounted = false;
                 var settingsFromFile = new FeatureSettings(featureFromFile.FeatureId, featureFromFile.FeatureVersion, featureFromFile.FeatureIdExtension);
                 foreach (var kvPair in featuresForEachDevice) {
                     // SingleOrDefault throws if a device exposes the same ID and extension pair
@@ -217,10 +218,10 @@ namespace FeaturesHandler.Activity {
                     // validation can wait for all of the children.
                     if (featureInfoSupported == null) {
                         featureInfoSupported = ProcessIfGearType(kvPair.Value, featureFromFile);
-                        if (featureInfoSupported != null) {
-                            // The count goes up once per device, because this runs inside the
-                            // device loop. With more than one physical device, the count for a
-                            // master can pass its child count, and validation then never runs.
+                        if (featureInfoSupported != null && !occurrenceCounted) {
+                            occurrenceCounted = true;
+                            // The count goes up once per file entry, even though this runs
+                            // inside the device loop.
                             if (fieldTaskTuningFeatureIdsOccurrenceMapping.ContainsKey(featureInfoSupported.Feature.FeatureId)) {
                                 fieldTaskTuningFeatureIdsOccurrenceMapping[featureInfoSupported.Feature.FeatureId] += 1;
                             }
