@@ -119,7 +119,7 @@ namespace FeaturesHandler.Activity
                 // SingleOrDefault throws if two read feature infos have equal settings; each id,
                 // version and extension combination must appear at most once across all handlers.
                 var featureInfo = _featuresToRead.SelectMany(featureHandler => featureHandler.FeatureInfos).SingleOrDefault(x => x.FeatureSettings.Equals(featureSettings1));
-                if (featureInfo != null)
+                if (featureInfo?.DataHandlerFacade != null)
                     featureInfo.DataHandlerFacade.ErrorMessage += ResultMessage;
             }
         }
