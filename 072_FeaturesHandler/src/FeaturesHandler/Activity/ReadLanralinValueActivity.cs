@@ -119,8 +119,8 @@ namespace FeaturesHandler.Activity
 
         /// <summary>
         /// On completion both subscriptions are removed first, so a second report cannot finish the
-        /// activity twice. Only a first result that is not Cancel ends it unsuccessfully; an empty
-        /// result list or Cancel leaves the outcome to the view-model replacement.
+        /// activity twice. Only a first result that is neither Cancel nor Success ends it unsuccessfully;
+        /// an empty result list, Cancel or Success leaves the outcome to the view-model replacement.
         /// </summary>
         private void RequestDataCompleted(object sender, MasterFeatureHandlerResultEventArgs e)
         {
@@ -129,7 +129,8 @@ namespace FeaturesHandler.Activity
 
             if (e.ResultEventArgs.Any())
             {
-                bool flag = e.ResultEventArgs.First().Success != MasterFeatureHandlerResult.Cancel;
+                var firstResult = e.ResultEventArgs.First().Success;
+                bool flag = firstResult != MasterFeatureHandlerResult.Cancel && firstResult != MasterFeatureHandlerResult.Success;
                 if (flag)
                 {
                     IReadLanralinValueActivityContent readLanralinValueActivityContent = _activityContent;
