@@ -196,12 +196,12 @@ namespace FeaturesHandler.Export.Diagnostics
 
             handler.ReadDone += ReadDiagnostics;
 
-            handler.ReadConfiguration();
-
             // The completion handler and StopRefresh read this pair to know which device and
             // handler are current. It must refer to the handler whose ReadDone was subscribed
             // above.
             _currentDiagnosticsInfo = new KeyValuePair<IExportDevice, IDiagnosticsDataHandler>(activeDevice, handler);
+
+            handler.ReadConfiguration();
         }
 
         /// <summary>
@@ -366,11 +366,13 @@ namespace FeaturesHandler.Export.Diagnostics
 
             if (!selectedDevices.Any(x => x.ExportState != ExportProcessState.Finished))
             {
+                FinishProcess();
                 return;
             }
 
             if (StopRefresh(cancellationToken))
             {
+                FinishProcess();
                 return;
             }
 
