@@ -78,7 +78,9 @@ namespace FeaturesHandler.Export.Feature {
 
             // Unhooking here keeps a late initialization from starting feature reads after
             // cancellation.
-            _deviceUnderProcess.Device.CommInitializationDone -= _deviceUnderProcess_CommInitializationDone;
+            if (_deviceUnderProcess != null) {
+                _deviceUnderProcess.Device.CommInitializationDone -= _deviceUnderProcess_CommInitializationDone;
+            }
             List<IExportDevice> selectedDevices = _viewModel.Devices.Where(x => x.Selected).ToList();
             // Every selected device that is not Done, including ones not yet started, is marked
             // failed with Error.
@@ -107,6 +109,11 @@ namespace FeaturesHandler.Export.Feature {
                 _cancellationRegistration = _cancellationToken.Register(CancelCurrentCommunication_Work);
             }
 
+            // A token cancelled before the start has already finished the export in the callback.
+            if (_cancellationToken.IsCancellationRequested) {
+                return;
+            }
+
             IsExporting = true;
             List<IExportDevice> devices = _viewModel.Devices.Where(x => x.Selected).ToList();
 
@@ -117,14 +124,17 @@ namespace FeaturesHandler.Export.Feature {
             // not skipped.
             if (devices.Any(x => x.ExportState != ExportProcessState.Done)) {
                 _devicesToProcess = devices.Where(x => x.ExportState != ExportProcessState.Done).ToList();
-                StartNextSelectedDeviceScan();
 
-                // This reset runs after StartNextSelectedDeviceScan has returned, so it also
-                // overwrites the state of the first device while its read is in progress.
+                // This reset runs before StartNextSelectedDeviceScan, so it never overwrites the
+                // state of a device whose read is in progress.
                 foreach (IExportDevice item in _devicesToProcess) {
                     item.DeviceFailed = false;
                     item.ExportState = ExportProcessState.NotYetStarted;
                 }
+
+                StartNextSelectedDeviceScan();
+            } else {
+                UpdateIsExporting();
             }
         }
 
@@ -175,12 +185,12 @@ namespace FeaturesHandler.Export.Feature {
                 }
             }
 
-            // With no readable features the run ends here and ActionFinished is raised; any
-            // devices still queued are left unprocessed.
+            // With no readable features the device is finished at once and any devices still
+            // queued are processed next.
             LinkedListNode<IMasterFeatureHandler> firstFeatureToRead = _featuresToRead.First;
             if (firstFeatureToRead == null) {
-                IsExporting = false;
-                UpdateIsExporting();
+                _currentFeatureHandler = null;
+                OnFeatureInfoReadFinished();
             } else {
                 HandleFeatureInfoState(firstFeatureToRead);
             }
@@ -194,7 +204,7 @@ namespace FeaturesHandler.Export.Feature {
         }
 
         private void OnFeatureInfoReadFinished() {
-            LinkedListNode<IMasterFeatureHandler> nextFeatureHandler = _currentFeatureHandler.Next;
+            LinkedListNode<IMasterFeatureHandler> nextFeatureHandler = _currentFeatureHandler?.Next;
             if (nextFeatureHandler != null) {
                 HandleFeatureInfoState(nextFeatureHandler);
             } else {
