@@ -52,7 +52,8 @@ namespace FeaturesHandler.MasterFeatureHandler
 			{
 				// The level is about to be written but the stored minimum is not in this batch, so
 				// the minimum is read back first to check the level against it.
-				if (featureInfo.FeatureSettings.FeatureId == FeatureSet.Briretec.FeatureId &&
+				if (!_writeBriretecMinWithoutBriretec &&
+					featureInfo.FeatureSettings.FeatureId == FeatureSet.Briretec.FeatureId &&
 					FeatureInfosToHandle.All(f => f.FeatureSettings.FeatureId != FeatureSet.BriretecMin.FeatureId) &&
 					FeatureInfos.Any(f => f.FeatureSettings.FeatureId == FeatureSet.BriretecMin.FeatureId))
 				{
@@ -63,6 +64,7 @@ namespace FeaturesHandler.MasterFeatureHandler
 					_briretecMinFeatureInfo.DataHandlerFacade.ReadDone -= CommunicationDone;
 					_briretecMinFeatureInfo.DataHandlerFacade.ReadDone += RecoveryDone;
 					_briretecMinFeatureInfo.DataHandlerFacade.Read();
+					return;
 				}
 
 				if (featureInfo.FeatureSettings.FeatureId == FeatureSet.Briretec.FeatureId)
@@ -138,7 +140,7 @@ namespace FeaturesHandler.MasterFeatureHandler
 				CommunicationDone(this, e);
 				return;
 			}
-			Handle(CurrentFeatureInfoHandled);
+			HandleNextFeatureInfo(new LinkedListNode<IFeatureInfo>(CurrentFeatureInfoHandled));
 		}
 
 		private void BriretecReadDone(object sender, ResultEventArgs e)
