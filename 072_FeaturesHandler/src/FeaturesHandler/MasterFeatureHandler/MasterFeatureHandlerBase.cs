@@ -122,11 +122,11 @@ namespace FeaturesHandler.MasterFeatureHandler
 
             if (FeatureInfosToHandle.Count > 0)
             {
-                // Only the first queued feature is checked for a MasterViewModel; the counter is
+                // The first queued feature with a MasterViewModel is looked up; the counter is
                 // set to its number of sub-view-models, so the batch waits for that many script
                 // handler callbacks before moving on. Example: 3 sub-view-models need three
                 // ReadDone or WriteDone events.
-                if (FeatureInfosToHandle.First.Value.ViewModel is MasterViewModel featureViewModel)
+                if (FeatureInfosToHandle.Select(x => x.ViewModel).OfType<MasterViewModel>().FirstOrDefault() is MasterViewModel featureViewModel)
                     _combinedFeaturesCounter = featureViewModel.ViewModels.Count;
             }
 
@@ -265,8 +265,7 @@ namespace FeaturesHandler.MasterFeatureHandler
 
                 if (_combinedFeaturesCounter == 0)
                 {
-                    var masterFeatureInfo = FeatureInfosToHandle?.First;
-                    var masterViewModel = masterFeatureInfo?.Value?.ViewModel as MasterViewModel;
+                    var masterViewModel = FeatureInfosToHandle?.Select(x => x.ViewModel).OfType<MasterViewModel>().FirstOrDefault();
 
                     if (masterViewModel != null)
                         masterViewModel.Validate();
