@@ -48,7 +48,10 @@ namespace FeaturesHandler
             
             // 2) Led
              if (HasLedDiagnostics(selectedDevice))
-                 return new DiagnosticsMasterFeatureHandlerWrapper(CreateLedDiagnosticsMasterFeatureHandler(profile, selectedDevice, privileges, FeatureSet.DiagnosticsLed));
+             {
+                 var ledFeatureHandler = CreateLedDiagnosticsMasterFeatureHandler(profile, selectedDevice, privileges, FeatureSet.DiagnosticsLed);
+                 return ledFeatureHandler != null ? new DiagnosticsMasterFeatureHandlerWrapper(ledFeatureHandler) : null;
+             }
             
             // 3) LED subsets
             var fsh2 = CreateLedSubsetDiagnosticsFeatureHandler(profile, selectedDevice, privileges);
@@ -81,7 +84,11 @@ namespace FeaturesHandler
 
             // 2) Classic Diagnostics
             if(HasLedDiagnostics(selectedDevice))
-                featureHandlers.Add(CreateLedDiagnosticsMasterFeatureHandler(profile, selectedDevice, privileges, FeatureSet.Diagnostics));
+            {
+                var ledFeatureHandler = CreateLedDiagnosticsMasterFeatureHandler(profile, selectedDevice, privileges, FeatureSet.Diagnostics);
+                if (ledFeatureHandler != null)
+                    featureHandlers.Add(ledFeatureHandler);
+            }
             
             // 3) LED subsets
             var subsetLedFeatureHandler = CreateLedSubsetDiagnosticsFeatureHandler(profile, selectedDevice, privileges);
@@ -626,7 +633,9 @@ namespace FeaturesHandler
             {
                 // Motor controller and emergency each get a separate handler, one per matching
                 // device feature, rather than being grouped.
-                handlers.Add(CreateOtherDiagnosticsFeature(tuple.Item2, new List<IFeatureSettings>{tuple.Item1}, selectedDevice, profile, privileges));
+                var handler = CreateOtherDiagnosticsFeature(tuple.Item2, new List<IFeatureSettings>{tuple.Item1}, selectedDevice, profile, privileges);
+                if (handler != null)
+                    handlers.Add(handler);
             }
             return handlers;
         }
