@@ -49,7 +49,7 @@ namespace FeaturesHandler.ViewModel
         /// source or gets its event handlers.
         /// </summary>
         public ActiLumeModeGroupData(ActiLumeModeGroupData data)
-            : base(data.Name)
+            : base(data.Name, data.ReadableName)
         {
             _occupancyMode = (Parameter<int>)data.OccupancyMode.Clone();
             _daylightOffset = (Parameter<int>)data.DaylightOffset.Clone();
