@@ -53,7 +53,7 @@ namespace FeaturesHandler.ViewModel {
         /// event handlers with the source.
         /// </summary>
         public ActiLumeWiredModeGroupData(ActiLumeWiredModeGroupData data)
-            : base(data.Name, "") {
+            : base(data.Name, data.ReadableName) {
             // These readonly fields are assigned here instead of by their initializers; the
             // initializer objects are replaced before AddParameters registers anything.
             _occupancyMode = (Parameter<int>) data.OccupancyMode.Clone();
