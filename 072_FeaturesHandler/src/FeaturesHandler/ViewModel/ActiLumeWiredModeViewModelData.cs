@@ -268,9 +268,6 @@ namespace FeaturesHandler.ViewModel
 
             result &= Mode == otherViewModelData.Mode;
             result &= FullFunctionality == otherViewModelData.FullFunctionality;
-            result &= GraceTimer.Equals(otherViewModelData.GraceTimer);
-            result &= GraceFading.Equals(otherViewModelData.GraceFading);
-            result &= RetentionTime.Equals(otherViewModelData.RetentionTime);
             result &= HasGroupBasedLinking == otherViewModelData.HasGroupBasedLinking;
             result &= HasModeBasedLinking == otherViewModelData.HasModeBasedLinking;
 
