@@ -220,8 +220,9 @@ namespace FeaturesHandler.ViewModel
                 return;
             }
 
-            // MinValueDistance is not changed here, so the range keeps whatever distance the
-            // previous selection set.
+            // The extended range uses the default distance, whatever the previous selection set.
+            MinValueDistance = 2;
+
             _maxTemperature = _hasFENRARAExtend ? 91 : (MIN_TEMPERATURE + 40);
 
             // Fixed values for the extended range: stop 92 and start 53, assigned before the
