@@ -203,7 +203,7 @@ namespace FeaturesHandler.ViewModel
         {
             // A change to the minimum distance revalidates and then reports the schedule as
             // changed, because the schedule's validity depends on that distance.
-            if (eventArgs.PropertyThatChanged == FENRARAIndoorParameters.MinValueDistance)
+            if (eventArgs.PropertyThatChanged == ParameterChangedEventArgs.PropertyName.Value)
             {
                 this.Validate();
                 this.InvokePropertyChanged(FENRARAIndoorParameters.Schedule);
