@@ -117,7 +117,7 @@ namespace FeaturesHandler.ViewModelDefaults
             get
             {
                 var backgroundLevels = new Dictionary<int, string>();
-                backgroundLevels.Add(0, ActiLumeMode.Time_30Seconds);
+                backgroundLevels.Add(0, 0.ToString(CultureInfo.InvariantCulture));
                 // Keys 1 to 7 map to text twice the key, so 1 gives "2" and 7 gives "14". Key 0 is
                 // added separately above, so the loop starts at 1 to avoid adding a duplicate key,
                 // which would make Add throw.
