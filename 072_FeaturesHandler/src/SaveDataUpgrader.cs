@@ -613,7 +613,7 @@ internal static class SaveDataUpgrader
 
                     if (!interfaces.Any())
                     {
-                        if (properties.AvailableInterfaces != null)
+                        if (properties?.AvailableInterfaces != null)
                         {
                             interfaces = properties.AvailableInterfaces;
                         }
@@ -621,7 +621,7 @@ internal static class SaveDataUpgrader
                 }
                 else
                 {
-                    if (properties.AvailableInterfaces != null)
+                    if (properties?.AvailableInterfaces != null)
                     {
                         interfaces = properties.AvailableInterfaces;
                     }
@@ -842,7 +842,7 @@ internal static class SaveDataUpgrader
     private static void Adapt(SaveData data, IPropertiesFenraraIndoor properties)
     {
         // A device with no minimum dim level leaves the stored values untouched.
-        if (properties.MinimumDimLevel != null)
+        if (properties?.MinimumDimLevel != null)
         {
             foreach (var feature in data.Features)
             {
