@@ -133,11 +133,11 @@ internal class TraceabilityFeature : TraceabilityScript
     private void ConfigureTracingByNode(NetworkLayout.NetworkNode node, long userId, byte programmerType, byte interfaceType, int versionMajor, int versionMinor, int versionMicro, int versionUpdate, int timeStamp)
     {
         // Each user-id byte keeps only its low 7 bits (mask 0x7F), so every byte sent has its top
-        // bit clear. The shifts pick out segments 0, 7, 16, 21 and 28 bits up, and segment 4 is
+        // bit clear. The shifts pick out segments 0, 7, 14, 21 and 28 bits up, and segment 4 is
         // sent first.
         byte userIdSegment0 = (byte)(userId & 0x7F);
         byte userIdSegment1 = (byte)((userId >> 7) & 0x7F);
-        byte userIdSegment2 = (byte)((userId >> 16) & 0x7F);
+        byte userIdSegment2 = (byte)((userId >> 14) & 0x7F);
         byte userIdSegment3 = (byte)((userId >> 21) & 0x7F);
         byte userIdSegment4 = (byte)((userId >> 28) & 0x7F);
 
