@@ -212,9 +212,9 @@ namespace FeatureSoftwareUpdateDali
         private void ReadMemoryBank(NetworkNode node, ushort numberOfPackets)
         {
             // Status read length is one bit per packet rounded up, plus the nine fixed header
-            // bytes. Example: 20 packets gives ceil(20 / 8 + 9) = ceil(11.5) = 12 bytes. The cast
-            // to byte wraps once the sum passes 255, which happens from 1977 packets upward.
-            byte bytesToRead = (byte)Math.Ceiling(numberOfPackets / new decimal(BITS_IN_BYTE) + new decimal(STATUS_COMPLETE_LENGTH));
+            // bytes. Example: 20 packets gives ceil(20 / 8 + 9) = ceil(11.5) = 12 bytes. The
+            // length is capped at 255, the largest value the byte counter can hold.
+            byte bytesToRead = (byte)Math.Min(Math.Ceiling(numberOfPackets / new decimal(BITS_IN_BYTE) + new decimal(STATUS_COMPLETE_LENGTH)), byte.MaxValue);
             ReadMemoryBank(MB_SW_UPDATE_STATUS, STATUS_ADDR, bytesToRead, OnReadUpdateStatus, node);
         }
 
