@@ -189,23 +189,34 @@ namespace FeatureSrPowerSupply
                 // and holds a bool. An empty table or a DBNull value throws here.
                 tempModel.FeatureEnabled = (bool)enabled.FeatureData.Rows[0][FeatureSet.SrPowerSupply.Enabled];
 
-                // From version 2 on, all four option items are read without a key check. The
-                // conversion above must therefore leave every one of them in the data, or the
-                // dictionary lookup throws. On saving, by contrast, each item is written only when
-                // its Has flag is set.
+                // From version 2 on, each of the four option items is read only when it is present
+                // in the data, because on saving each item is written only when its Has flag is
+                // set.
                 if (Model.FeatureVersion > 1)
                 {
-                    enabled = data.ItemData[FeatureSet.SrPowerSupply.SrPsuCurrentSelect];
-                    tempModel.CurrentSelect.Value = (bool)enabled.FeatureData.Rows[0][FeatureSet.SrPowerSupply.SrPsuCurrentSelect];
+                    if (data.ItemData.ContainsKey(FeatureSet.SrPowerSupply.SrPsuCurrentSelect))
+                    {
+                        enabled = data.ItemData[FeatureSet.SrPowerSupply.SrPsuCurrentSelect];
+                        tempModel.CurrentSelect.Value = (bool)enabled.FeatureData.Rows[0][FeatureSet.SrPowerSupply.SrPsuCurrentSelect];
+                    }
 
-                    enabled = data.ItemData[FeatureSet.SrPowerSupply.SrPsuAutoDisable];
-                    tempModel.AutoDisable.Value = (bool)enabled.FeatureData.Rows[0][FeatureSet.SrPowerSupply.SrPsuAutoDisable];
+                    if (data.ItemData.ContainsKey(FeatureSet.SrPowerSupply.SrPsuAutoDisable))
+                    {
+                        enabled = data.ItemData[FeatureSet.SrPowerSupply.SrPsuAutoDisable];
+                        tempModel.AutoDisable.Value = (bool)enabled.FeatureData.Rows[0][FeatureSet.SrPowerSupply.SrPsuAutoDisable];
+                    }
 
-                    enabled = data.ItemData[FeatureSet.SrPowerSupply.SrPsuHeartBeat];
-                    tempModel.HeartBeat.Value = (bool)enabled.FeatureData.Rows[0][FeatureSet.SrPowerSupply.SrPsuHeartBeat];
+                    if (data.ItemData.ContainsKey(FeatureSet.SrPowerSupply.SrPsuHeartBeat))
+                    {
+                        enabled = data.ItemData[FeatureSet.SrPowerSupply.SrPsuHeartBeat];
+                        tempModel.HeartBeat.Value = (bool)enabled.FeatureData.Rows[0][FeatureSet.SrPowerSupply.SrPsuHeartBeat];
+                    }
 
-                    enabled = data.ItemData[FeatureSet.SrPowerSupply.SrPsuLastGasp];
-                    tempModel.LastGasp.Value = (bool)enabled.FeatureData.Rows[0][FeatureSet.SrPowerSupply.SrPsuLastGasp];
+                    if (data.ItemData.ContainsKey(FeatureSet.SrPowerSupply.SrPsuLastGasp))
+                    {
+                        enabled = data.ItemData[FeatureSet.SrPowerSupply.SrPsuLastGasp];
+                        tempModel.LastGasp.Value = (bool)enabled.FeatureData.Rows[0][FeatureSet.SrPowerSupply.SrPsuLastGasp];
+                    }
                 }
 
                 // The temp-model is validated after all values are set, so its validity reflects
