@@ -112,11 +112,11 @@ namespace FeatureStartFadeUpTime
             // parameters stop tracking this view model.
             Dictionary<string, Parameter> parameters = new Dictionary<string, Parameter>();
             // The unit label is fixed from AstUnit when the dictionary is built: 0 gives the
-            // milliseconds label, anything else seconds. Changing AstUnit later does not update
+            // seconds label, anything else milliseconds. Changing AstUnit later does not update
             // it.
             parameters.Add(ASTParameters.FadeTime, new Parameter<int>(ASTParameters.FadeTime, Strings.AdjustableStartupTime, true, (ulong)Definitions.NvMaxAdjustableFadeTime, false)
             {
-                Unit = AstUnit == 0 ? FeatureGenericStrings.ViewModel_MilliSeconds : FeatureGenericStrings.ViewModel_Seconds
+                Unit = AstUnit == 0 ? FeatureGenericStrings.ViewModel_Seconds : FeatureGenericStrings.ViewModel_MilliSeconds
             });
             Parameters = parameters;
         }
