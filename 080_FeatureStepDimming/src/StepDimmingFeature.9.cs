@@ -37,21 +37,22 @@ internal class StepDimmingFeature : MemoryBankFeature
     protected override void ReadDimmingLevels(NetworkNode node)
     {
         //Read the mode and all dim levels in one go
-        ReadMemoryBank(0x4, 0x5, 0x3, new Action<CommunicationMessage>(OnSettingsRead), node);
+        ReadMemoryBank(0x4, 0x5, 0x7, new Action<CommunicationMessage>(OnSettingsRead), node);
     }
 
     protected override void WriteDimmingSettings(Dictionary<string, byte> values, NetworkNode node)
     {
-        // Covers the block at offset 0x5 that ReadDimmingLevels reads as three bytes, with the
-        // mode first.
+        // Covers the block at offset 0x5 that ReadDimmingLevels reads, with the mode first; the
+        // line 2 level sits six bytes past the start of that block.
         byte[] settings = new byte[3];
         settings[0] = values[FeatureSet.StepDimming.Mode];
         settings[1] = values[FeatureSet.StepDimming.BiLevelActiveDimLevel];
         settings[2] = values[FeatureSet.StepDimming.TriLevelLine1ActiveDimLevel];
-        settings[6] = values[FeatureSet.StepDimming.TriLevelLine2ActiveDimLevel];
+        byte line2Level = values[FeatureSet.StepDimming.TriLevelLine2ActiveDimLevel];
 
         UnlockMemoryBank(0x4, node);
         WriteMemoryBank(0x4, 0x5, settings, node);
+        WriteMemoryBank(0x4, 0x5 + 6, new byte[1] {line2Level}, node);
         LockMemoryBank(0x4, node);
     }
 
