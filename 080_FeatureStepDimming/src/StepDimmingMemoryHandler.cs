@@ -45,7 +45,7 @@ internal class StepDimmingMemoryHandler : FeatureBase
 
     protected override void ReadDimmingMode(NetworkNode node)
     {
-        ReadMemoryBank(0x4, 0x5, 0x3,
+        ReadMemoryBank(0x4, 0x5, 0x7,
                 (message) =>
                 {
                     // Byte order is mode, bi-level level, tri-level line 1; writes keep the same
@@ -65,10 +65,11 @@ internal class StepDimmingMemoryHandler : FeatureBase
         data[0] = values[StepDimming.Mode];
         data[1] = values[StepDimming.BiLevelActiveDimLevel];
         data[2] = values[StepDimming.TriLevelLine1ActiveDimLevel];
-        data[6] = values[StepDimming.TriLevelLine2ActiveDimLevel];
+        var triLevelLine2Data = new byte[] { values[StepDimming.TriLevelLine2ActiveDimLevel] };
 
         UnlockMemoryBank(0x4, node);
         WriteMemoryBank(0x4, 0x5, data, node);
+        WriteMemoryBank(0x4, 0x5 + 6, triLevelLine2Data, node);
         LockMemoryBank(0x4, node);
     }
 }
