@@ -383,9 +383,13 @@ internal class TouchAndDimDataHandler : FeatureDataHandlerBase, IFileDataHandler
         else if (featureName == FeatureSet.TouchAndDim.PowerOnCCT)
         {
             DataTable dataTable = base.Script.GetData(featureName);
-            // Unlike file loading, a device PowerOnCCT of 7 is stored as it is, and
+            // As in file loading, a device PowerOnCCT of 7 keeps the earlier value, and
             // UseLastKnownLevel is not changed here.
-            TempModel.PowerOnCCT.Value = dataTable.Rows[0].Field<int>(FeatureSet.TouchAndDim.PowerOnCCT);
+            int cct = dataTable.Rows[0].Field<int>(FeatureSet.TouchAndDim.PowerOnCCT);
+            if (cct != 7)
+            {
+                TempModel.PowerOnCCT.Value = cct;
+            }
         }
         else if (featureName == FeatureSet.TouchAndDim.TWEnabled)
         {
