@@ -303,6 +303,10 @@ namespace FeatureTunableWhite
 				throw new ArgumentException("Parameter: model is not of type TunableWhiteViewModelData.");
 			}
 
+			CctLightOutputControlOptions = vm.CctLightOutputControlOptions;
+			CctMinimumLanralin = vm.CctMinimumLanralin;
+			CctMaximumLanralin = vm.CctMaximumLanralin;
+
 			base.Copy(model);
 
 			// Listeners are notified once after the whole copy rather than once per parameter.
