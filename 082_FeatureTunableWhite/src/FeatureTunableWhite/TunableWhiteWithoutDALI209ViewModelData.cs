@@ -306,6 +306,9 @@ String readableName, Int32 featureVersion = 1, Int32? featureIdExtension = null)
                 throw new ArgumentException("FeatureWKW203_NFC12.Copy type error");
             }
 
+            CctLightOutputControlOptions = feat.CctLightOutputControlOptions;
+            CctMinimumLanralin = feat.CctMinimumLanralin;
+            CctMaximumLanralin = feat.CctMaximumLanralin;
             base.Copy(model);
 
             // Listeners are told the model changed after the values are copied.
