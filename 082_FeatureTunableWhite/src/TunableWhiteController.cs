@@ -63,6 +63,8 @@ internal class TunableWhiteController : TunableWhiteLayer
 
     internal override void ApplyNodeLimits(NetworkLayout.NetworkNode node)
     {
+        FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
+
         QueueAction(() => InitializeNodeTables(node), FeatureSet.TunableWhite.FlexTuneProperties, ReadWriteStatus.ONLINE_ONLY, node);
     }
 
