@@ -82,8 +82,8 @@ internal class TunableWhiteDevice : DeviceBase
     /// <param name="node">The unique ID of the node</param>
     internal override void RefreshFlexTuneProperties(NetworkNode node)
     {
-        // Unlike ClearFlexTuneFeature, this does not clear the table first, so each refresh
-        // appends one more row.
+        // Like ClearFlexTuneFeature, this clears the table first, so each refresh leaves one row.
+        FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
         QueueAction(() => ReadBank112FlexData(node),
                     FeatureSet.TunableWhite.FlexTuneProperties,
                     ReadWriteStatus.Read,
