@@ -58,7 +58,7 @@ class TunableWhiteFeatureHandler : FeatureDeviceBase {
     /// <param name="node"></param>
     protected override void ReadPrimaryBank(NetworkNode node)
     {
-         ReadMemoryBank(0x006A, 0x0B, 0x09, fo, node);
+         ReadMemoryBank(0x006A, 0x0B, 0x68, HandleBankMessage, node);
     }
 
 
