@@ -52,11 +52,12 @@ internal class TunableWhiteFeatureHandler : BaseFeature
     }
 
     /// <summary>
-    /// Unlike ResetFlexTuneProperties, this does not clear the table first, so the new value is
-    /// added as another row.
+    /// Like ResetFlexTuneProperties, this clears the table first, so the new value is the only
+    /// row.
     /// </summary>
     internal override void RefreshFlexTuneProperties(NetworkNode node)
     {
+        FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
         QueueAction(() => ReadFlexTuneValues(node), FeatureSet.TunableWhite.FlexTuneProperties, ReadWriteStatus.READ, node);
     }
 
@@ -72,7 +73,7 @@ internal class TunableWhiteFeatureHandler : BaseFeature
 
     protected override void ReadTunableWhiteBank(NetworkNode node)
     {
-        ReadMemoryBank((ushort)CodeTable.qu(110), (byte)CodeTable.qu(12), (byte)CodeTable.qu(10), ft, node);
+        ReadMemoryBank((ushort)CodeTable.qu(110), (byte)CodeTable.qu(12), (byte)CodeTable.qu(10), ParseWhiteFeatureMessage, node);
     }
 
     protected override void ReadTcOffsetBank(NetworkNode node)
