@@ -60,8 +60,8 @@ internal class TunableWhiteLoader : FeatureDeviceBase
 
     internal override void QueueFlexTuneStatusRead(NetworkNode node)
     {
-        // Unlike the header read, this does not clear FlexTuneProperties. The status byte is added
-        // after whatever rows the table already holds.
+        // Like the header read, this clears FlexTuneProperties first, so the status byte is the only row.
+        FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
         QueueAction(() => ReadFlexTuneStatus(node), FeatureSet.TunableWhite.FlexTuneProperties, ReadWriteStatus.READ_WRIT_QUEUED_READ_ONLY, node);
     }
     #endregion
@@ -89,7 +89,7 @@ internal class TunableWhiteLoader : FeatureDeviceBase
         // Reads the whole Tc block in one request, starting at a fixed offset. ParseStatusMessage
         // indexes that reply by absolute position, so the start offset and length here must match
         // those positions.
-        ReadMemoryBank((ushort)CommCodeTable.qu(110), (byte)CommCodeTable.qu(12), (byte)CommCodeTable.qu(10), ft, node);
+        ReadMemoryBank((ushort)CommCodeTable.qu(110), (byte)CommCodeTable.qu(12), (byte)CommCodeTable.qu(10), ParseStatusMessage, node);
     }
 
     protected override void __n8b9794607bbcacfe485db95b(NetworkNode node)
