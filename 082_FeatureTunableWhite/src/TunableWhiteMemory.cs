@@ -68,11 +68,12 @@ internal class TunableWhiteMemory : DeviceLayerBase
     }
 
     /// <summary>
-    /// Unlike ReadFlexTuneFeatures, this does not clear the table first. It also skips the
-    /// feature-byte check, so each call adds one more row to whatever rows are already there.
+    /// Like ReadFlexTuneFeatures, this clears the table first, but it skips the feature-byte
+    /// check, so each call leaves the one row of the direct read.
     /// </summary>
     internal override void QueueFlexTuneRead(NetworkLayout.NetworkNode node)
     {
+        FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
         QueueAction(() => ReadFlexTuneBankAlt(node), FeatureSet.TunableWhite.FlexTuneProperties, ReadWriteStatus.Abort, node);
     }
 
@@ -96,7 +97,7 @@ internal class TunableWhiteMemory : DeviceLayerBase
 
     protected override void ReadPrimaryBank110(NetworkLayout.NetworkNode node)
     {
-        ReadMemoryBank((ushort)DataCodes.qu(110), (byte)DataCodes.qu(12), (byte)DataCodes.qu(10), ft, node);
+        ReadMemoryBank((ushort)DataCodes.qu(110), (byte)DataCodes.qu(12), (byte)DataCodes.qu(10), ParseTunableWhiteMessage, node);
     }
 
     protected override void ReadTcOffsetValues(NetworkLayout.NetworkNode node)
