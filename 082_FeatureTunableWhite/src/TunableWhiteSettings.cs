@@ -56,14 +56,14 @@ class TunableWhiteSettings : TunableWhiteLayer
 
     internal override void ClearFlexTuneData(NetworkNode node)
     {
-        // Only ClearFlexTuneData empties the table; RequeryFlexTuneData adds to whatever rows are
-        // already there.
+        // ClearFlexTuneData and RequeryFlexTuneData both empty the table before their read.
         FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
         QueueAction(() => ReadPrimaryParameters(node), FeatureSet.TunableWhite.FlexTuneProperties, ReadWriteStatus.Read, node);
     }
 
     internal override void RequeryFlexTuneData(NetworkNode node)
     {
+        FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
         QueueAction(() => ReadSecondaryParameters(node), FeatureSet.TunableWhite.FlexTuneProperties, ReadWriteStatus.Read, node);
     }
 
@@ -79,8 +79,9 @@ class TunableWhiteSettings : TunableWhiteLayer
 
     protected override void ReadCalibrationBank(NetworkNode node)
     {
-        // Reads four units starting at the warm X offset of the fixed-data bank.
-        ReadMemoryBank(MemoryBank.FixedData, Offset.ChJ4WarmX, 4, ReceiveFixedDataBank, node);
+        // Reads the 103 bytes that ParseTuningResponse parses, starting at the warm X offset of the
+        // fixed-data bank.
+        ReadMemoryBank(MemoryBank.FixedData, Offset.ChJ4WarmX, 103, ParseTuningResponse, node);
     }
 
     protected override void ReadTailoredDataBank(NetworkNode node)
@@ -138,6 +139,9 @@ class TunableWhiteSettings : TunableWhiteLayer
         FeatureData[FeatureSet.TunableWhite.LightOutputOverTc].Rows.Add(message.Data[CommandCodes.qu(29)]);
 
         FeatureData[FeatureSet.TunableWhite.CoolLANRALIN].Rows.Add(ReadUShort(message, CommandCodes.qu(30), CommandCodes.qu(31)));
+        FeatureData[FeatureSet.TunableWhite.TcCoolest].Rows.Add(ReadUShort(message, CommandCodes.qu(32), CommandCodes.qu(33)));
+        FeatureData[FeatureSet.TunableWhite.TcWarmest].Rows.Add(ReadUShort(message, CommandCodes.qu(34), CommandCodes.qu(35)));
+        FeatureData[FeatureSet.TunableWhite.SystemFailureTc].Rows.Add(ReadUShort(message, CommandCodes.qu(36), CommandCodes.qu(37)));
         FeatureData[FeatureSet.TunableWhite.WarmLANRALIN].Rows.Add(ReadUShort(message, CommandCodes.qu(38), CommandCodes.qu(39)));
 
         // Each duty-cycle entry is three indices: an id byte followed by a two-byte value, giving
