@@ -92,9 +92,9 @@ class HoursCommand : WorkingHoursCommandBase
         // Decode the response and store it
         byte[] data = message.Data;
         // The reversal flips the byte order of the received data before the integer is read from
-        // offset 2.
+        // offset 1.
         Array.Reverse(data);
-        StoreReadValue(BitConverter.ToInt32(data, 2));
+        StoreReadValue(BitConverter.ToInt32(data, 1));
     }
     #endregion
 }
