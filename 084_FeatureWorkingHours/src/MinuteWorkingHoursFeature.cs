@@ -21,7 +21,7 @@ internal class MinuteWorkingHoursFeature : MemoryBankFeatureBase
         // The range check below and the stored value are both in minutes, not the hours passed in.
         int workingHoursInMinutes = workingHours * ConstantLookup.lb(7);
 
-        if (workingHoursInMinutes >= 2 && workingHoursInMinutes <= ConstantLookup.lb(8))
+        if (workingHoursInMinutes >= 0 && workingHoursInMinutes <= ConstantLookup.lb(8))
         {
             FeatureData[FeatureSet.WorkingHours.Value].Clear();
 
