@@ -45,7 +45,7 @@ class MinutesScheduler : SchedulerBase
 
     protected override void ExecuteReadWorkingHoursCommands(NetworkNode node)
     {
-        ReadMemoryBank(0x0008, 0x00, 2, (Action<CommunicationMessage>)(OnWorkingHoursRead), node);
+        ReadMemoryBank(0x0008, 0x00, 3, (Action<CommunicationMessage>)(OnWorkingHoursRead), node);
     }
 
     protected override void WriteWorkingHours(int workingHours, NetworkNode node)
