@@ -43,7 +43,7 @@ class WorkingHoursScheduler : SchedulerBase
 
     protected override void ExecuteReadWorkingHoursCommands(NetworkNode node)
     {
-        ReadMemoryBank(0, 0x30, 2, (Action<CommunicationMessage>)(OnWorkingHoursRead), node);
+        ReadMemoryBank(0, 0x30, 4, (Action<CommunicationMessage>)(OnWorkingHoursRead), node);
     }
 
     protected override void WriteWorkingHours(int workingHours, NetworkNode node)
