@@ -48,7 +48,7 @@ namespace FeatureDtlUnlock
 			}
 
 			//UnlockCommand Validation
-			if (model.UnlockCommandValue.Value != UNLOCK_COMMAND_DISABLED && model.LockStatusValue.Value != UNLOCK_COMMAND_ENABLED)
+			if (model.UnlockCommandValue.Value != UNLOCK_COMMAND_DISABLED && model.UnlockCommandValue.Value != UNLOCK_COMMAND_ENABLED)
 			{
 				model.UnlockCommandValue.Status = ParameterStatus.Warning;
 				model.UnlockCommandValue.StatusMessage = string.Format(R.LocalizedText, R.UnlockCommandDescription);
