@@ -294,12 +294,12 @@ internal class DaliBusController
     {
         var ballastAddressBytes = new List<byte>();
 
-        // Enum.GetValues returns values in order of their underlying value. Only names containing
-        // "Group" are kept.
+        // Enum.GetValues returns values in order of their underlying value. Names containing
+        // "Group" are skipped.
         foreach (var address in Enum.GetValues(typeof(DaliAddress)))
         {
             var addressByte = (IOLab.Dali.DaliAddress)address;
-            if (addressByte.ToString().Contains("Group"))
+            if (!addressByte.ToString().Contains("Group"))
                 ballastAddressBytes.Add(ExtractShortAddress((byte)addressByte));
         }
 
