@@ -89,8 +89,11 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
                                   CommLayerInterface.MemoryBankConverter.ConvertMemorybankNumber(0x00, addressed, node.SupportsSubMemoryBanks),
                                   (byte)ConstantTable.td(26),
                                   (byte)ConstantTable.td(3));
-            nodeInfo.HardwareVersionMinor = response.Data[0x01];
-            nodeInfo.HardwareVersionMajor = response.Data[0x00];
+            if (response.Result == CommunicationResult.Success)
+            {
+                nodeInfo.HardwareVersionMinor = response.Data[0x01];
+                nodeInfo.HardwareVersionMajor = response.Data[0x00];
+            }
         }
         else
         {
@@ -136,7 +139,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
                               CommLayerInterface.MemoryBankConverter.ConvertMemorybankNumber((ushort)ConstantTable.td(22), addressed, node.SupportsSubMemoryBanks),
                               Convert.ToByte(parameterValues.Offset),
                               Convert.ToByte(parameterValues.BytesToRead));
-            if (response != null)
+            if (response != null && response.Result == CommunicationResult.Success)
             {
                 // Only the first byte is used, taken as a single character.
                 char firmwareRevision = (char)response.Data[0x00];
