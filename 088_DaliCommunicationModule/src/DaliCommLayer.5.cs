@@ -329,9 +329,9 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         if (!_comm.IsConnected)
             return false;
 
-        // This matches only when the name sits between two "&" separators. So it can never be the
-        // first or last segment of the string built in ApplySettings.
-        return _comm.SelectedInterface.Contains("&DaliBusterUsb2&");
+        // This matches when the name is any "&"-separated segment of the string built in
+        // ApplySettings.
+        return _comm.SelectedInterface.Split('&').Contains("DaliBusterUsb2");
     }
 
     /// <summary>
