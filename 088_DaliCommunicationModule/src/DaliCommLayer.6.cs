@@ -112,10 +112,10 @@ internal sealed partial class DaliCommLayer : ICommissioning
             .Select(e => e.Key)
             .ToDictionary(k => k, v => true);
 
-        // Every short address with at least one device is listed, including those already counted
-        // as existing above.
+        // Every short address with devices is listed, except those already counted as existing
+        // above.
         var shortAddressesToCommission = discoveredDevices.DevicesByShortAddress
-            .Where(e => e.Value>0)
+            .Where(e => e.Value>0 && e.Value != NumberOfDevices.One)
             .Select(e => e.Key)
             .ToList();
 
