@@ -646,7 +646,7 @@ internal class DaliController : DaliIoHandler
 		sniffer.Stop();
 	}
 
-	private bool DaliSearchForActuators(bool extraSafe, out DaliAddress[] shortAddressList)
+	private bool DaliSearchForActuators(bool extraSafe, out DaliAddress[] shortAddressList, int firstAddress = 0)
 	{
 		byte originalDefaultAddress = DaliObjectBase.DefaultAddress;
 		// The default address is restored only after the final TERMINATE. The early return on Fail
@@ -732,23 +732,24 @@ internal class DaliController : DaliIoHandler
 				}
 				if (!done)
 				{
-					DaliUtils.SetOpcode(new Dali_PROGRAM_SHORT_ADDRESS(), 0x00).Write(_dali);
+					byte newAddress = ToShortAddress((byte)(firstAddress + actuatorList.Count));
+					DaliUtils.SetOpcode(new Dali_PROGRAM_SHORT_ADDRESS(), newAddress).Write(_dali);
 					compare = new Dali_QUERY_SHORT_ADDRESS();
 					result = DaliUtils.SetOpcode(compare, 0x00).Read(_dali, 0);
 					if (result == DaliResults.OK)
 					{
-						// A nonzero value in bits 0x7E of the reply ends the search. Otherwise the
-						// device is recorded and a progress event is raised.
-						if ((compare.Value & 0x7E) != 0)
+						// A reply whose bits 0x7E differ from the programmed address ends the search.
+						// Otherwise the device is recorded and a progress event is raised.
+						if ((compare.Value & 0x7E) != (newAddress & 0x7E))
 						{
 							done = true;
 						}
 						else
 						{
-							actuatorList.Add(default(DaliAddress));
+							actuatorList.Add((DaliAddress)newAddress);
 							anyFound = true;
 							var coco = new CommissioningEventArgs();
-							coco.LastDaliAddressFound = default(DaliAddress);
+							coco.LastDaliAddressFound = (DaliAddress)newAddress;
 							coco.NumberOfFoundDevices = actuatorList.Count;
 							OnCommissioningLoop(null, coco);
 						}
@@ -823,9 +824,9 @@ internal class DaliController : DaliIoHandler
 					anyFound = false;
 				}
 
-				// The search runs again with extraSafe set. Recursion stops once a check pass
-				// marks nothing.
-				if (DaliSearchForActuators(true, out var additionalShortAddress))
+				// The search runs once more without the check pass, so recursion stops after one
+				// level. It numbers after the addresses this pass gave out.
+				if (DaliSearchForActuators(false, out var additionalShortAddress, actuatorList.Count + newlyFoundDevices.Count))
 				{
 					actuatorList.AddRange(additionalShortAddress);
 					anyFound = true;
