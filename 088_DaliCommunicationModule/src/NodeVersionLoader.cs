@@ -59,11 +59,11 @@ internal static class NodeVersionLoader
         // every version.
         if (familyType == 0 && subFamilyType == 1)
         {
-            // Major and minor are tested separately, not as one version number. So 2.1 gives
-            // D4I_USB, but 3.0 falls through to D4I.
+            // Major and minor are compared as one version number, so 2.1 and above give
+            // D4I_USB.
             if (versionMaj >= 2)
             {
-                if (versionMin >= 1)
+                if (versionMaj > 2 || versionMin >= 1)
                     return Constants.D4I_USB;
             }
         }
