@@ -286,9 +286,9 @@ namespace FeatureDipswitch
 
         public override void Clip()
         {
-            // Clip runs the same steps as Validate.
+            // Clip clips every setting, then combines status as Validate does.
             foreach (Parameter parameter in _parameters.Values)
-                parameter.Validate();
+                parameter.Clip();
             _status = ViewModelUtility.GetCombinedStatus(_parameters.Values.ToList(), ref _message);
         }
 
