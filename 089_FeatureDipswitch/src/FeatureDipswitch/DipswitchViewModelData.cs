@@ -54,6 +54,26 @@ namespace FeatureDipswitch
             // Initialize member variables
             base.Copy(model);
 
+            NrOfProgDipswitchSettings = model.NrOfProgDipswitchSettings;
+            LanralinMinCurrent = model.LanralinMinCurrent;
+            LanralinMaxCurrent = model.LanralinMaxCurrent;
+            DefaultCurrentSetting0 = model.DefaultCurrentSetting0;
+            DefaultCurrentSetting1 = model.DefaultCurrentSetting1;
+            DefaultCurrentSetting2 = model.DefaultCurrentSetting2;
+            DefaultCurrentSetting3 = model.DefaultCurrentSetting3;
+            DefaultCurrentSetting4 = model.DefaultCurrentSetting4;
+            DefaultCurrentSetting5 = model.DefaultCurrentSetting5;
+            DefaultCurrentSetting6 = model.DefaultCurrentSetting6;
+            DefaultCurrentSetting7 = model.DefaultCurrentSetting7;
+            DefaultCurrentSetting8 = model.DefaultCurrentSetting8;
+            DefaultCurrentSetting9 = model.DefaultCurrentSetting9;
+            DefaultCurrentSetting10 = model.DefaultCurrentSetting10;
+            DefaultCurrentSetting11 = model.DefaultCurrentSetting11;
+            DefaultCurrentSetting12 = model.DefaultCurrentSetting12;
+            DefaultCurrentSetting13 = model.DefaultCurrentSetting13;
+            DefaultCurrentSetting14 = model.DefaultCurrentSetting14;
+            DefaultCurrentSetting15 = model.DefaultCurrentSetting15;
+
 
         }
 
@@ -146,7 +166,7 @@ namespace FeatureDipswitch
             if (compareEnable)
                 retval &= FeatureEnabled == otherData.FeatureEnabled;
 
-            return base.EqualsWithParams(otherData, compareEnable, compareConfiguration);
+            return retval && base.EqualsWithParams(otherData, compareEnable, compareConfiguration);
         }
 
         #endregion
