@@ -22,6 +22,7 @@ namespace Scheduler.Activity
 
         private ScheduleExecutor _runningExecutor;
 		private readonly WaitPulse _waitPulse = new WaitPulse();
+		private bool _scheduleEnded;
 
         private Dictionary<ScheduleFileTypes, ScheduleExecutor> _schedulersExecutor;
 
@@ -61,6 +62,7 @@ namespace Scheduler.Activity
         protected override void ResetActivity()
         {
             _activityContent.SetCurrentStep(Enum.GetName(typeof(SchedulerActivityStep), SchedulerActivityStep.CheckSchedulerFile));
+            _scheduleEnded = false;
 
             // One executor per schedule type, rebuilt on every reset so a rerun starts with fresh
             // executor state.
@@ -86,8 +88,12 @@ namespace Scheduler.Activity
                     // query command ids.
                     _runningExecutor = typeExecutor.Value;
                     runSchedule(typeExecutor.Value);
+                    if (_scheduleEnded)
+                        return;
                     _waitPulse.Wait();
                 }                
+                if (!_scheduleEnded)
+                    endSchedule(true);
             }
             else
                 endSchedule(false);
@@ -176,10 +182,14 @@ namespace Scheduler.Activity
                 // earlier ones pulse so the loop moves to the next schedule.
                 if (executorSender == lastExecutor.Value)
                 {
-                    // With neither output nor detailed results enabled, the run ends here;
-                    // otherwise the final pulse lets RunActivity continue past its loop.
+                    // With neither output nor detailed results enabled, the run ends here and the
+                    // pulse releases RunActivity; otherwise the final pulse lets RunActivity
+                    // continue past its loop and end the run.
                     if (!_activityContent.ScheduleOutputEnabled && !_activityContent.SaveDetailedResults)
+                    {
                         endSchedule(true);
+                        _waitPulse.Pulse();
+                    }
                     else
                         _waitPulse.Pulse();
                 }
@@ -220,6 +230,7 @@ namespace Scheduler.Activity
 
         private void endSchedule(bool success)
         {
+            _scheduleEnded = true;
             // Detaches from every executor, including ones never started, so no further events
             // reach this activity after it finishes.
             foreach (var type in _schedulersExecutor)
