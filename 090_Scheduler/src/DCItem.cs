@@ -188,7 +188,7 @@ namespace Scheduler
         private void ParseData()
         {
             // If data string has more bytes than the data size
-            if (_dataString.Contains("x") && _dataString.Count(x => x == '-') + 1 > _dataSize)
+            if (_dataString.Contains("-") && _dataString.Count(x => x == '-') + 1 > _dataSize)
             {
                 // Input with more dash-separated bytes than the data size is rejected before any
                 // array is built, because a longer list would overrun parsedData.
@@ -202,10 +202,10 @@ namespace Scheduler
             byte[] parsedData = new byte[_dataSize];
 
             // If data is pure numeric bytes
-            if ((_dataString.Contains("x") && TryParseByteData(ref parsedData)) ||
+            if ((_dataString.Contains("-") && TryParseByteData(ref parsedData)) ||
 
                 // Else if any memory bank command has been passed which is not standard
-                (!_dataString.Contains("x") && TryParseMemoryBankData(ref parsedData)))
+                (!_dataString.Contains("-") && TryParseMemoryBankData(ref parsedData)))
             {
                 _dataCorrectlyParsed = true;
                 _data = parsedData;
@@ -247,7 +247,7 @@ namespace Scheduler
         /// <returns></returns>
         private bool TryParseMemoryBankData(ref byte[] parsedData)
         {
-            // Text without an 'x' must be a plain unsigned decimal number.
+            // Text without a '-' must be a plain unsigned decimal number.
             if (!ulong.TryParse(_dataString, out ulong dataValue))
             {
                 _dataCorrectlyParsed = false;
@@ -293,10 +293,10 @@ namespace Scheduler
             // Shifting left by the data size in bits clears the bits that the value is allowed to
             // use, so any bit left set is out of range. For example, with size 2 the mask starts
             // at bit 16, so 65535 passes and 70000 fails.
-            ulong maxNumber = UInt32.MaxValue;
+            ulong maxNumber = UInt64.MaxValue;
 
             // Just simple binary math to calculate max based on data size
-            maxNumber = maxNumber << _dataSize * 8;
+            maxNumber = _dataSize >= 8 ? 0UL : maxNumber << _dataSize * 8;
 
             // Send the final complimented value as max value, for showing in the error columns
             maxValue = ~maxNumber;
