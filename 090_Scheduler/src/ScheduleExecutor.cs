@@ -528,6 +528,7 @@ namespace Scheduler
                 Stop();
                 OnScheduleErrorMessage(string.Format(SchedulerResources.ResourceManager.GetString("NotAvailable"),
                     _commManager.CurrentCommType));
+                return;
             }
 
             var selectedNode = _selectedNode;
@@ -696,7 +697,7 @@ namespace Scheduler
                         {
                             // Data is reversed in place before formatting; with bytes 01 02 on a
                             // little-endian host the response reads "02-01".
-                            if (BitConverter.IsLittleEndian)
+                            if (BitConverter.IsLittleEndian && key.Data != null)
                                 Array.Reverse(key.Data);
                             transactionIdData.TransactionItem.Response = key.Data != null
                                 ? BitConverter.ToString(key.Data)
@@ -719,7 +720,7 @@ namespace Scheduler
                 case DC_READ_TYPE:
                     if (key.Result == Result.Ok)
                     {
-                        if (BitConverter.IsLittleEndian)
+                        if (BitConverter.IsLittleEndian && key.Data != null)
                         {
                             if (dl(transactionIdData, key, out int valueSize))
                             {
