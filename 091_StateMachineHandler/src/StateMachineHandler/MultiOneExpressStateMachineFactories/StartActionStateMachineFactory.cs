@@ -45,9 +45,8 @@ namespace StateMachineHandler.MultiOneExpressStateMachineFactories
         protected const string PRINTING = "Printing";
         protected const string SELECT_DEFAULT_PRINTER = "SelectDefaultPrinter";
         /// <summary>
-        /// The value is the string "FAILURESTOP", and every cancel routes here. No transition is
-        /// registered under this id in this machine, so where a cancel ends up depends on the
-        /// StateMachine's handling of an unknown id.
+        /// The value is the string "FAILURESTOP", and every cancel routes here. A stop activity is
+        /// registered under this id, and it is a final activity of this machine.
         /// </summary>
         private static string FAILURESTOP => nameof(FAILURESTOP);
 
@@ -222,8 +221,9 @@ namespace StateMachineHandler.MultiOneExpressStateMachineFactories
             });
 
             stateMachine.AddTransition(STOP, new Transition(new MultiOneBasicStopActivity(workflowStorage, waitForUserInput)));
+            stateMachine.AddTransition(FAILURESTOP, new Transition(new MultiOneBasicStopActivity(workflowStorage, waitForUserInput)));
 
-            stateMachine.FinalActivitiesIds = new List<string>() { STOP };
+            stateMachine.FinalActivitiesIds = new List<string>() { STOP, FAILURESTOP };
             stateMachine.ShutdownActivityId = STOP;
 
 
