@@ -101,6 +101,7 @@ internal class SchedulerStateMachineFactory : StateMachineHandler.IAbstractState
         stateMachine.AddTransition(FINALIZE_COMMUNICATION, new Transition(new FinalizeCommunicationActivity(workflowStorage, waitForUserInput))
         {
             OnSuccess = STOP,
+            OnFailure = STOP
         });
 
         stateMachine.AddTransition(LOAD_SCHEDULE, new Transition(new LoadScheduleFileActivity(workflowStorage, waitForUserInput))
@@ -129,8 +130,7 @@ internal class SchedulerStateMachineFactory : StateMachineHandler.IAbstractState
             OnFailure = STOP
         });
 
-        // Stop is the only final state; Finalize has no failure link, so a failed close is not
-        // routed to Stop by this definition.
+        // Stop is the only final state; a failed close is routed to Stop as well.
         stateMachine.FinalActivitiesIds = new List<string> { STOP };
 
         stateMachine.StartActivityId = PREPARE_SYSTEM;
@@ -146,15 +146,15 @@ internal class SchedulerStateMachineFactory : StateMachineHandler.IAbstractState
     {
         if (!workflowStorage.DaliFactoryNew) return;
 
-        // The new step continues into the existing communication start, so the chain becomes
-        // Prepare, DaliFactoryNew, InitializeCommunication.
+        // The new step continues into the existing traceability step, so the chain becomes
+        // InitializeCommunication, DaliFactoryNew, Traceability.
         stateMachine.AddTransition(DALI_FACTORY_NEW, new Transition(new DaliFactoryNewActivity(workflowStorage, waitForUserInput))
         {
-            OnSuccess = INITIALIZE_COMMUNICATION,
+            OnSuccess = TRACEABILITY,
             OnFailure = STOP
         });
-        // Redirects only the success link of Prepare; its failure still goes to Stop. The step
+        // Redirects only the success link of InitializeCommunication; its failure still goes to Stop. The step
         // must be added before it is linked to.
-        stateMachine.ModifyTransition(PREPARE_SYSTEM, TransitionType.OnSuccess, DALI_FACTORY_NEW);
+        stateMachine.ModifyTransition(INITIALIZE_COMMUNICATION, TransitionType.OnSuccess, DALI_FACTORY_NEW);
     }
 }
