@@ -123,10 +123,11 @@ internal class IdentifyOnlyStateMachineFactory : StateMachineHandler.IAbstractSt
             OnFailure = STOP
         });
 
-        // No OnFailure is set, so a failed close is not routed to Stop by this definition.
+        // A failed close is routed to Stop as well.
         stateMachine.AddTransition(FINALIZE_COMMUNICATION, new Transition(new FinalizeCommunicationActivity(workflowStorage, waitForUserInput))
         {
             OnSuccess = STOP,
+            OnFailure = STOP
         });
 
         stateMachine.FinalActivitiesIds = new List<string> { STOP };
