@@ -64,6 +64,10 @@ namespace DevLayer.Activity
                     && timer < ReadRetryCountMax)
             {
                 notificationSent = DevicePresent(node);
+                if (!notificationSent)
+                {
+                    Thread.Sleep(ReadRetryDelay);
+                }
                 timer += ReadRetryDelay;
             }
 
