@@ -247,8 +247,8 @@ namespace DevLayer.Activity
 
         /// <summary>
         /// Returns true when the caller should go on and prepare the devices, and false when this
-        /// method has already ended or restarted the activity. The last branch returns true after
-        /// reporting a failure, and the caller then still prepares the devices and reports done.
+        /// method has already ended or restarted the activity. The last branch returns false after
+        /// reporting a failure, so the caller does not prepare the devices or report done.
         /// </summary>
         private bool ShowMessageAndGetUserConfirmation()
         {
@@ -304,7 +304,7 @@ namespace DevLayer.Activity
                 LoggableEventArgs.Levels.Error);
             OnActivityCompleted(IdentifyDeviceActivityStep.Individual, ExitCode.MultipleDevices,
                 ((int)ExitCode.MultipleDevices).ToString());
-            return true;
+            return false;
         }
 
         private void AskToStartActivity()
