@@ -202,7 +202,7 @@ namespace DevLayer
 
             // _previousDevice is only updated at the end, after OnDeviceSelected, so the event
             // arguments carry the device being left rather than the new one.
-            if (device == _previousDevice)
+            if (device == _previousDevice && device == SelectedDevice)
             {
                 return;
             }
