@@ -78,6 +78,7 @@ internal class DeviceCommunicator
     internal void InitializeDevice( bool setAccessLevel, ReadWriteStatus status, List<ushort> membanksToWrite, List<ushort> writableMemoryBanks = null)
     {
         _setAccessLevel = setAccessLevel;
+        _initializationEventArgs = null;
         _initializeMemoryBanksToWrite = membanksToWrite;
         _initializeWritableMemoryBanks = writableMemoryBanks;
 
