@@ -81,7 +81,7 @@ internal class CommissionAction : InitializationScreen
         }
         else if(e.ResultStatus == CommissioningStatus.Failure)
         {
-            HandleActionSuccessfullyFinished();
+            HandleErrorDuringExecution();
         }
     }
 
