@@ -434,7 +434,7 @@ namespace MultiOne.Features
             }
             else if (contentItem.ControlType == typeof(ZentevikNumericWithSpecialCharacterTextbox))
             {
-                var control = new ZentevikNumericTextbox
+                var control = new ZentevikNumericWithSpecialCharacterTextbox
                 {
                     Dock = DockStyle.Fill,
                     BorderStyle = BorderStyle.FixedSingle,
