@@ -201,13 +201,13 @@ namespace MultiOne.Features.View
             {
                 UpdateComboBoxes2();
             }
-            // Second-channel scene properties reach this branch as well as the one above, so both
+            // Scene properties of either channel reach this branch as well as the one above, so both
             // channels' scenes are refreshed.
-            if (e.PropertyName.Contains("Scene2"))
+            if (e.PropertyName.Contains("Scene"))
             {
                 UpdateScenes2();
             }
-            if (e.PropertyName.Contains("Group2"))
+            if (e.PropertyName.Contains("Group"))
             {
                 UpdateGroups2();
             }
