@@ -372,13 +372,13 @@ namespace MultiOne.Features.View
                 UpdateComboBoxes2();
             }
 
-            // This is a substring match rather than an equality test, so every scene property
-            // whose name contains "Scene2" refreshes the second channel's scenes.
-            if (e.PropertyName.Contains("Scene2"))
+            // The names of a channel's scenes and groups end in the channel ("Scene5_MC_2"), so
+            // every channel's scenes and groups are refreshed on any scene or group change.
+            if (e.PropertyName.Contains("Scene"))
             {
                 UpdateScenes2();
             }
-            if (e.PropertyName.Contains("Group2"))
+            if (e.PropertyName.Contains("Group"))
             {
                 UpdateGroups2();
             }
@@ -416,17 +416,17 @@ namespace MultiOne.Features.View
                 UpdateComboBoxes3();
             }
 
-            if (e.PropertyName.Contains("Scene3"))
+            if (e.PropertyName.Contains("Scene"))
             {
                 UpdateScenes3();
             }
-            if (e.PropertyName.Contains("Group3"))
+            if (e.PropertyName.Contains("Group"))
             {
                 UpdateGroups3();
             }
             // Channel four exists only on the four-channel control. This guard keeps its refreshes
             // from running when the three-channel control is the one in use.
-            if (_viewModel.FeatureVersion == 4)
+            if (_viewModel.FeatureVersion != 3)
             {
                 if (e.PropertyName == FeatureSet.Dali102MC.PowerOnLevel_MC_4)
                 {
@@ -462,11 +462,11 @@ namespace MultiOne.Features.View
                     UpdateComboBoxes4();
                 }
 
-                if (e.PropertyName.Contains("Scene4"))
+                if (e.PropertyName.Contains("Scene"))
                 {
                     UpdateScenes4();
                 }
-                if (e.PropertyName.Contains("Group4"))
+                if (e.PropertyName.Contains("Group"))
                 {
                     UpdateGroups4();
                 }
