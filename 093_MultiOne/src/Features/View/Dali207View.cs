@@ -164,6 +164,7 @@ namespace MultiOne.Features.View
             this.Name = "Dali207View";
             this.Size = new System.Drawing.Size(109, 74);
             this.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
 
         #endregion
