@@ -102,17 +102,17 @@ namespace FeatureFenraraIndoor
             switch (message.Addr)
             {
                 case readAddress:
-                    // Payload bytes 2 and 3 hold the value high byte first. Example: 01 2C gives
+                    // Payload bytes 0 and 1 hold the value high byte first. Example: 01 2C gives
                     // 0x012C = 300.
-                    _dimStart = (message.Data[2] << 8) + message.Data[3];
+                    _dimStart = (message.Data[0] << 8) + message.Data[1];
                     break;
 
                 case (byte)EngineeringAddresses.DimMax:
-                    _dimStop = (message.Data[2] << 8) + message.Data[3];
+                    _dimStop = (message.Data[0] << 8) + message.Data[1];
                     break;
 
                 case (byte)EngineeringAddresses.CustomerApplicationExtendedVersionNumber:
-                    _switchOff = (message.Data[2] << 8) + message.Data[3];
+                    _switchOff = (message.Data[0] << 8) + message.Data[1];
 
                     OnCurveDimMinFinished(_dimStart, _dimStop, _switchOff);
                     break;
