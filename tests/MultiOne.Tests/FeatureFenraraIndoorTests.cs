@@ -80,6 +80,32 @@ namespace MultiOne.Tests
 		}
 
 		/// <summary>
+		/// The indoor data handler converts loaded data with its FeatureDataConverter (internal, so made by
+		/// reflection): data raised from version 2 to 3 gains the emergency feedback column and goes back to
+		/// version 2 without it.
+		/// </summary>
+		[Fact]
+		public void IndoorDataRaisedToVersion3GoesBackToVersion2WithoutTheEmergencyFeedbackColumn()
+		{
+			string[] columns = { "MinimumIntensityPower", "MaximumIntensityRequestId", "MaximumIntensityReportId", "MaximumIntensityDeviceId", "MaximumIntensityCoreModelId", "DeviceNumber" };
+			var values = new System.Data.DataTable();
+			foreach (string column in columns)
+				values.Columns.Add(column, typeof(int));
+			values.Rows.Add(1, 2, 3, 4, 5, 6);
+			var data = new FeatureData(FeatureSet.FenraraIndoor.FeatureId, null, 2);
+			data.ItemData.Add(FeatureSet.FenraraIndoor.Values, new FeatureItemData { ItemName = FeatureSet.FenraraIndoor.Values, FeatureData = values });
+			var converter = (FeatureGenerics.Interfaces.IFeatureConversion)Activator.CreateInstance(
+				typeof(FeatureFenraraIndoor.FeatureFenraraIndoor).Assembly.GetType("FeatureDataConverter"), true);
+
+			converter.ConvertData(data, 3, new List<string>());
+			converter.ConvertData(data, 2, new List<string>());
+
+			Assert.Equal(2, data.FeatureVersion);
+			var table = data.ItemData[FeatureSet.FenraraIndoor.Values].FeatureData;
+			Assert.Equal(columns, System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataColumn>(table.Columns), c => c.ColumnName));
+		}
+
+		/// <summary>
 		/// FeaturePluginLoader finds the NTC-on-LED-set plug-in, but the factory stops at its view model: the
 		/// view model's Strings resource name is an undecoded ResourceLookup entry, which is in no assembly.
 		/// </summary>
