@@ -81,9 +81,9 @@ class LightingOutputController : LightingFeatureScript
 
     protected override void WriteMode(int mode, NetworkLayout.NetworkNode node)
     {
-        // Only values above ConstantLookup.pd(12) are rejected here. The accepted value is then
-        // narrowed to a single byte.
-        if (mode > ConstantLookup.pd(12))
+        // Values above ConstantLookup.pd(12) and modes the feature does not list are rejected
+        // here. The accepted value is then narrowed to a single byte.
+        if (mode > ConstantLookup.pd(12) || !FeatureZenmetix.ZenmetixViewModelDefaults.Modes.ContainsKey(mode))
         {
             throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, StringLookup.pa(19780), StringLookup.pa(19833)));
         }
