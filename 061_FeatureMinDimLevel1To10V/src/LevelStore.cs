@@ -50,7 +50,7 @@ class LevelStore : FastFadeStore
     }
     protected void ReadLevelValues(NetworkLayout.NetworkNode node)
     {
-        ReadMemoryBank((ushort)FeatureConfig.MinDimV1To10VoltBankNumber, (byte)FeatureConfig.DIMOFFTHRESHOLDOffset, (byte)FeatureConfig.DIMOFFTHRESHOLDBitMask, AddFastFadeRow, node);
+        ReadMemoryBank((ushort)FeatureConfig.MinDimV1To10VoltBankNumber, (byte)FeatureConfig.DIMOFFTHRESHOLDOffset, (byte)2, AddFastFadeRow, node);
     }
     protected void ReadLevelCounts(NetworkLayout.NetworkNode node)
     {
