@@ -19,5 +19,15 @@ namespace MultiOne.Tests
 			ZenmetixModelValidator.eg(plugin.GetViewModel(1));
 			Assert.Throws<ArgumentException>(() => ZenmetixModelValidator.eg(new FeatureLumiStep.FeatureLumiStep().GetViewModel(1)));
 		}
+
+		[Fact]
+		public void ANewModelTakesItsDefaultPolarityAsValid()
+		{
+			var model = (ZenmetixViewModel)new FeatureZenmetix.FeatureZenmetix().GetViewModel(1);
+
+			model.Validate();
+
+			Assert.Equal(FeatureGenerics.ViewModel.ParameterStatus.Valid, model.Polarity.Status);
+		}
 	}
 }
