@@ -31,5 +31,16 @@ namespace MultiOne.Tests
 			Assert.Equal(1020, model.LumenLevel.Value);
 			Assert.Equal(ParameterStatus.Warning, model.LumenLevel.Status);
 		}
+
+		[Fact]
+		public void ANewModelWithoutStepSizeIsSavedWithItsLevel()
+		{
+			var plugin = new FeatureLumenSelection.FeatureLumenSelection();
+			var handler = (FeatureGenerics.DataHandler.IFileDataHandler)plugin.GetDataHandler(plugin.GetViewModel(1));
+
+			var saved = handler.GetFeatureData(true);
+
+			Assert.Equal(0, saved.ItemData[Utility.FeatureSet.LumenSelection.LumenLevel].FeatureData.Rows[0][0]);
+		}
 	}
 }
