@@ -15,7 +15,7 @@ namespace FeatureActiLume.ViewModel
         /// </summary>
         /// <param name="data">The group to copy.</param>
         public ActiLumeWiredModeGroupData(ActiLumeWiredModeGroupData data)
-            : this(data.Name)
+            : this(data.Name, data.ReadableName)
         {
             Copy(data);
         }
