@@ -180,14 +180,10 @@ namespace FeatureActiLume.ViewModel
             equal &= FeatureVersion == model.FeatureVersion;
             equal &= HasModeBasedLinking == model.HasModeBasedLinking;
             equal &= HasGroupBasedLinking == model.HasGroupBasedLinking;
-            equal &= GraceFading.Equals(model.GraceFading);
             equal &= FullFunctionality == model.FullFunctionality;
             equal &= Mode == model.Mode;
 
             equal &= FeatureIdExtension == model.FeatureIdExtension;
-            
-            equal &= GraceTimer.Equals(model.GraceTimer);
-            equal &= RetentionTime.Equals(model.RetentionTime);
 
             if (compareEnable)
             {
