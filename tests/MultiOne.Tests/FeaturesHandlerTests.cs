@@ -4,10 +4,13 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using DevLayer;
 using FeatureDali102;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.FileHandler;
+using FeaturesHandler.Export;
+using FeaturesHandler.Export.Diagnostics;
 using FeaturesHandler.FileHandler;
 using NetworkLayout;
 using Utility;
@@ -95,6 +98,24 @@ namespace MultiOne.Tests
 				AppDomain.Unload(domain);
 				Directory.Delete(folder, true);
 			}
+		}
+
+		[Fact]
+		public void DiagnosticsExportStartedWithACancelledTokenIsReportedFinished()
+		{
+			var viewModel = new ExportViewModel();
+			var export = new ExportDiagnosticsHandler(viewModel, null, ApplicationProfile.Professional);
+			export.AddDevice(new Device(new DeviceNode(ProtocolType.Dali) { Name = "LED driver", Version = "1.2" }, null, null, ApplicationProfile.Professional, true, null));
+			viewModel.Devices.Single().Selected = true;
+			var finished = new ManualResetEventSlim();
+			export.ActionFinished += (s, e) => finished.Set();
+			var cancelled = new CancellationTokenSource();
+			cancelled.Cancel();
+
+			export.Export(null, cancelled.Token);
+
+			Assert.True(finished.Wait(10000));
+			Assert.False(export.IsExporting);
 		}
 	}
 }
