@@ -40,8 +40,8 @@ namespace MultiOne.Tests
 			public void ScheduleRead(NetworkNode node) => QueueAction(() => ReadMemoryBank(0xC1, 4, 2, m => FeatureData["Level"].Rows.Add(m.Data[0] << 8 | m.Data[1]), node), "Level", ReadWriteStatus.Read, node);
 		}
 
-		/// <summary>Keeps the memory bank read it is given, so a test can answer it.</summary>
-		private class ReadRecorder : ICommunicationManager
+		/// <summary>Keeps the memory bank read it is given, so a test can answer it, and the writes, in order.</summary>
+		internal class ReadRecorder : ICommunicationManager
 		{
 			public CommunicationMessage Request;
 			public DataCollector.DataChangedHandler Reply;
@@ -54,7 +54,7 @@ namespace MultiOne.Tests
 			}
 
 			public event EventHandler CommunicationTypeChanged;
-			public CommType CurrentCommType => throw new NotSupportedException();
+			public CommType CurrentCommType => CommType.Tcp;
 			public ICommunicationLayer GetCurrentCommunicationLayer => throw new NotSupportedException();
 			public List<CommType> GetConnectedInterfaces() => throw new NotSupportedException();
 			public ICommunicationLayer SwitchToProtocol(CommType protocolType) => throw new NotSupportedException();
@@ -63,7 +63,8 @@ namespace MultiOne.Tests
 			public void InitProtocol(CommType protocolType, ICommHandler handler, byte? customRootAddress = null) => throw new NotSupportedException();
 			public void StopServices() => throw new NotSupportedException();
 			public NetworkLayout.NetworkLayout GetNetworkLayout(CommType type) => throw new NotSupportedException();
-			public void DataContainerWrite(NetworkNode node, ushort dc, byte addr, byte[] data, DataCollector.DataChangedHandler dataChangedHandler = null, TransactionIdCallback transactionIdHandler = null) => throw new NotSupportedException();
+			public readonly List<Tuple<byte, byte[]>> Writes = new List<Tuple<byte, byte[]>>();
+			public void DataContainerWrite(NetworkNode node, ushort dc, byte addr, byte[] data, DataCollector.DataChangedHandler dataChangedHandler = null, TransactionIdCallback transactionIdHandler = null) => Writes.Add(Tuple.Create(addr, data));
 			public void CmdRead(NetworkNode node, int[] cmdId, DataCollector.DataChangedHandler dataChangedHandler = null, TransactionIdCallback transactionIdHandler = null) => throw new NotSupportedException();
 			public void CmdWrite(NetworkNode node, int[] cmdId, byte[] data, DataCollector.DataChangedHandler dataChangedHandler = null, TransactionIdCallback transactionIdHandler = null) => throw new NotSupportedException();
 			public Commands GetCommands(CommType type) => throw new NotSupportedException();

@@ -5,6 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using CommLayer;
+using CommLayerInterface;
 using DevLayer;
 using FeatureDali102;
 using FeatureGenerics.DataHandler;
@@ -116,6 +118,18 @@ namespace MultiOne.Tests
 
 			Assert.True(finished.Wait(10000));
 			Assert.False(export.IsExporting);
+		}
+
+		[Fact]
+		public void TraceabilitySessionSendsTheUserIdInSevenBitSegments()
+		{
+			var comm = new FeatureGenericsTests.ReadRecorder();
+			var traceability = new FeaturesHandler.TraceabilityFacade(comm);
+
+			traceability.StartSession(0, 0, 0x3ABCD, new SimpleVersion(1, 2, 3, 4), 0x1234, new NetworkNode(ProtocolType.Dali));
+
+			// The first parameter block, from location 4: the user id's segments from bit 28 down, then interface and programmer type.
+			Assert.Equal(new byte[] { 0x00, 0x00, 0x0E, 0x57, 0x4D, 0, 0 }, comm.Writes.First(w => w.Item1 == 4).Item2);
 		}
 	}
 }
