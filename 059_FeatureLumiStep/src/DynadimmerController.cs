@@ -46,7 +46,7 @@ internal class DynadimmerController : DynadimSceneStore
     /// </summary>
     protected override void WriteScheduleSettings(int midnightLine, bool timeReference, bool overrideEnabled, NetworkNode node)
     {
-        base.WriteMemoryBank((ushort)ConstantTable.oo(26), (byte)ConstantTable.oo(17), Conversion.ToBigEndianByteArray((uint)midnightLine), node);
+        base.WriteMemoryBank((ushort)ConstantTable.oo(26), (byte)ConstantTable.oo(17), Conversion.ToBigEndianByteArray((ushort)midnightLine), node);
 
         int flags = timeReference ? ConstantTable.oo(0) : ConstantTable.oo(1);
         flags = flags + (overrideEnabled ? ConstantTable.oo(1) : ConstantTable.oo(2));
@@ -92,7 +92,7 @@ internal class DynadimmerController : DynadimSceneStore
 
         // The fade is written big-endian, most significant byte first, which is the order
         // SceneReceived reassembles it in.
-        base.WriteMemoryBank((ushort)ConstantTable.oo(26), (byte)(memoryLocationStart + ConstantTable.oo(7)), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+        base.WriteMemoryBank((ushort)ConstantTable.oo(26), (byte)(memoryLocationStart + ConstantTable.oo(7)), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     /// <summary>
