@@ -143,8 +143,8 @@ internal class DynadimSceneStore : DimmerSceneScheduler
 		WriteMemoryBank( (ushort) ConstantTable.oo(26), (byte) addr, new byte[]{ (byte) scene.Hour}, node);
 		WriteMemoryBank( (ushort) ConstantTable.oo(26), (byte) (addr + 1), new byte[]{ (byte) scene.Minute}, node);
 		WriteMemoryBank( (ushort) ConstantTable.oo(26), (byte) (addr + ConstantTable.oo(2)), new byte[]{ (byte) scene.DimLevel}, node);
-		// The fade is written as four big-endian bytes at its offset within the entry.
-		WriteMemoryBank( (ushort) ConstantTable.oo(26), (byte) (addr + ConstantTable.oo(7)), Conversion.ToBigEndianByteArray( (uint) scene.Fade), node);
+		// The fade is written as two big-endian bytes at its offset within the entry.
+		WriteMemoryBank( (ushort) ConstantTable.oo(26), (byte) (addr + ConstantTable.oo(7)), Conversion.ToBigEndianByteArray( (ushort) scene.Fade), node);
 	}
 	/// <summary>
 	/// Read dynadimmer scenes count of current node.
