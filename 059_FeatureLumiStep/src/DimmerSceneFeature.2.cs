@@ -125,7 +125,7 @@ internal class DimmerSceneFeature : SceneScheduleFeature
         WriteMemoryBank((ushort)AddressTable.oo(26), (byte)(sceneIndex + AddressTable.oo(2)),
             new[] { (byte)scene.DimLevel }, node);
         WriteMemoryBank((ushort)AddressTable.oo(26), (byte)(sceneIndex + AddressTable.oo(7)),
-            Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+            Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     //Ask size of scenes buffer
