@@ -123,7 +123,7 @@ internal class DimmerScheduleController : DynadimScriptWriter
         WriteMemoryBank(ScenesMemoryBank, (byte)(offset + SceneHourOffset), new byte[] { (byte)scene.Hour }, node);
         WriteMemoryBank(ScenesMemoryBank, (byte)(offset + SceneMinuteOffset), new byte[] { (byte)scene.Minute }, node);
         WriteMemoryBank(ScenesMemoryBank, (byte)(offset + SceneDimLevelOffset), new byte[] { (byte)scene.DimLevel }, node);
-        WriteMemoryBank(ScenesMemoryBank, (byte)(offset + SceneFadeOffset), Conversion.ToBigEndianByteArray((UInt32)scene.Fade), node);
+        WriteMemoryBank(ScenesMemoryBank, (byte)(offset + SceneFadeOffset), Conversion.ToBigEndianByteArray((UInt16)scene.Fade), node);
     }
 
     protected virtual void ReadHour(NetworkLayout.NetworkNode node)
