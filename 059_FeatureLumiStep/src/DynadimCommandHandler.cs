@@ -37,8 +37,8 @@ internal class DynadimCommandHandler : DynadimScenesFeature
         int mlb = ValueLookup.oo(26);
 
         //Write midnight line
-        byte[] midnightLineBytes = Conversion.ToBigEndianByteArray((uint)midnightLine);
-        // The midnight line is cast to uint before it is converted, so a negative value is written
+        byte[] midnightLineBytes = Conversion.ToBigEndianByteArray((ushort)midnightLine);
+        // The midnight line is cast to ushort before it is converted, so a negative value is written
         // as its unsigned bit pattern.
         WriteMemoryBank((ushort)mlb, (byte)ValueLookup.oo(17), midnightLineBytes, node);
 
@@ -65,8 +65,8 @@ internal class DynadimCommandHandler : DynadimScenesFeature
         WriteMemoryBank((ushort)ValueLookup.oo(26), (byte)memOffset, new byte[] { (byte)scene.Hour }, node);
         WriteMemoryBank((ushort)ValueLookup.oo(26), (byte)(memOffset + ValueLookup.oo(0)), new byte[] { (byte)scene.Minute }, node);
         WriteMemoryBank((ushort)ValueLookup.oo(26), (byte)(memOffset + ValueLookup.oo(2)), new byte[] { (byte)scene.DimLevel }, node);
-        // Fade is written as a big-endian uint at its own offset from the scene base.
-        WriteMemoryBank((ushort)ValueLookup.oo(26), (byte)(memOffset + ValueLookup.oo(7)), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+        // Fade is written as a big-endian ushort at its own offset from the scene base.
+        WriteMemoryBank((ushort)ValueLookup.oo(26), (byte)(memOffset + ValueLookup.oo(7)), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     /// <summary>Read the scenes in from memory</summary>
