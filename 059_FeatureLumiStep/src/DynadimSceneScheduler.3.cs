@@ -131,7 +131,7 @@ class DynadimSceneScheduler : DynadimScheduleController
 
         WriteMemoryBank((ushort)AddressMap.Get(26), (byte)(startingAddress + AddressMap.Get(2)), new byte[1] { (byte)scene.DimLevel }, node);
 
-        WriteMemoryBank((ushort)AddressMap.Get(26), (byte)(startingAddress + AddressMap.Get(7)), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+        WriteMemoryBank((ushort)AddressMap.Get(26), (byte)(startingAddress + AddressMap.Get(7)), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     #endregion //Send
