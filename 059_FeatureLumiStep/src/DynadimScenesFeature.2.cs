@@ -85,7 +85,7 @@ internal class DynadimScenesFeature : DynadimScheduleController
 		WriteMemoryBank(0x1A, (byte)startingAddress, new byte[1] { (byte)scene.Hour }, node);
 		WriteMemoryBank(0x1A, (byte)(startingAddress + 1), new byte[1] { (byte)scene.Minute }, node);
 		WriteMemoryBank(0x1A, (byte)(startingAddress + 2), new byte[1] { (byte)scene.DimLevel }, node);
-		WriteMemoryBank(0x1A, (byte)(startingAddress + 7), Utility.Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+		WriteMemoryBank(0x1A, (byte)(startingAddress + 7), Utility.Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
 	}
 
 	protected virtual void GetScenes(NetworkNode node)
