@@ -82,7 +82,7 @@ class DynadimScenesFeature : DynadimScheduleFeature
         WriteMemoryBank(0x1A, (byte)sceneStartAddress, new byte[1] { (byte)scene.Hour }, node);
         WriteMemoryBank(0x1A, (byte)(sceneStartAddress + 0x01), new byte[1] { (byte)scene.Minute }, node);
         WriteMemoryBank(0x1A, (byte)(sceneStartAddress + 0x02), new byte[1] { (byte)scene.DimLevel }, node);
-        WriteMemoryBank(0x1A, (byte)(sceneStartAddress + 0x07), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+        WriteMemoryBank(0x1A, (byte)(sceneStartAddress + 0x07), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     protected virtual void ReadSceneCount(NetworkNode node)
