@@ -117,7 +117,7 @@ internal class DynadimScenesFeature : DynadimSceneScheduler
         WriteMemoryBank((ushort)MemoryConstants.oo(26), (byte)memoryAddress, new byte[] { (byte)scene.Hour }, node);
         WriteMemoryBank((ushort)MemoryConstants.oo(26), (byte)(memoryAddress + 1), new byte[] { (byte)scene.Minute }, node);
         WriteMemoryBank((ushort)MemoryConstants.oo(26), (byte)(memoryAddress + MemoryConstants.oo(2)), new byte[] { (byte)scene.DimLevel }, node);
-        WriteMemoryBank((ushort)MemoryConstants.oo(26), (byte)(memoryAddress + MemoryConstants.oo(7)), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+        WriteMemoryBank((ushort)MemoryConstants.oo(26), (byte)(memoryAddress + MemoryConstants.oo(7)), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     protected virtual void ReadSceneCount(NetworkNode node)
