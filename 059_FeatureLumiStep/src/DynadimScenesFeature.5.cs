@@ -129,7 +129,7 @@ internal class DynadimScenesFeature : DynadimSceneScheduler
         WriteMemoryBank((ushort)ValueLookup.oo(26), (byte)(address + ValueLookup.oo(2)), dimLevelData, node);
 
         // Fade is written big-endian, and HandleSceneData rebuilds it high byte first.
-        WriteMemoryBank((ushort)ValueLookup.oo(26), (byte)(address + ValueLookup.oo(7)), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+        WriteMemoryBank((ushort)ValueLookup.oo(26), (byte)(address + ValueLookup.oo(7)), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     protected virtual void ReadSceneCount(NetworkNode node)
