@@ -123,7 +123,7 @@ internal class DynadimScenesFeature : DynadimScheduleFeature
         WriteMemoryBank(LuminaireConfigurationMemoryBankAddress, (byte)(address + 1), new[] { (byte)scene.Minute }, node);
         WriteMemoryBank(LuminaireConfigurationMemoryBankAddress, (byte)(address + LuminaireConfigurationDimLevelParameter), new[] { (byte)scene.DimLevel }, node);
         // Fade is always 0 here, because the check above rejects any other value.
-        WriteMemoryBank(LuminaireConfigurationMemoryBankAddress, (byte)(address + LuminaireConfigurationFadeParameter), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+        WriteMemoryBank(LuminaireConfigurationMemoryBankAddress, (byte)(address + LuminaireConfigurationFadeParameter), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     #endregion
