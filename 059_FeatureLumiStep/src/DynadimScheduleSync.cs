@@ -135,10 +135,10 @@ internal class DynadimScheduleSync : DynadimFeatureBase2
         dimLevelData[ValueLookup.oo(1)] = (byte)scene.DimLevel;
         WriteMemoryBank((ushort)ValueLookup.oo(26), (byte)(sceneOffset + ValueLookup.oo(2)), dimLevelData, node);
 
-        // Fade is written as a big-endian uint and read back in HandleSceneReply from two of its
+        // Fade is written as a big-endian ushort and read back in HandleSceneReply from its two
         // bytes.
         WriteMemoryBank((ushort)ValueLookup.oo(26), (byte)(sceneOffset + ValueLookup.oo(7)),
-            Utility.Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+            Utility.Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     protected virtual void ReadSceneCount(NetworkNode node)
