@@ -133,7 +133,7 @@ internal class DynadimScriptFeature : DimmerSceneFeature
 
         // Fade is written big-endian and read back from two bytes in ApplySceneResponse.
         WriteMemoryBank((ushort)AddressMap.oo(26), (byte)(sceneSpaceOffset + AddressMap.oo(7)),
-            Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+            Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     protected virtual void ReadSceneCount(NetworkNode node)
