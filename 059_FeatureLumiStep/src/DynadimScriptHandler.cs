@@ -187,7 +187,7 @@ internal class DynadimScriptHandler : DimmerSceneController
 
         // Write Fade
         WriteMemoryBank((ushort)ByteConstants.oo(26), (byte)(entryAddress + ByteConstants.oo(7)),
-            Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+            Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
     #endregion
 
