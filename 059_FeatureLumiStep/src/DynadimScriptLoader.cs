@@ -36,8 +36,8 @@ internal class DynadimScriptLoader : DynadimmerFeature
 
     protected override void WriteMidnightSettings(int midnightLine, bool timeReference, bool overrideEnabled, NetworkNode node)
     {
-        // Negative midnight values wrap when cast to uint before big-endian encoding.
-        byte[] buffer = Conversion.ToBigEndianByteArray((uint)midnightLine);
+        // Negative midnight values wrap when cast to ushort before big-endian encoding.
+        byte[] buffer = Conversion.ToBigEndianByteArray((ushort)midnightLine);
         WriteMemoryBank((ushort)ConfigValues.oo(26), (byte)ConfigValues.oo(17), buffer, node);
 
         // The time reference and override choices are added together into one config byte.
@@ -73,7 +73,7 @@ internal class DynadimScriptLoader : DynadimmerFeature
         dimLevelBuffer[ConfigValues.oo(1)] = (byte)scene.DimLevel;
         WriteMemoryBank((ushort)ConfigValues.oo(26), (byte)(offset + ConfigValues.oo(2)), dimLevelBuffer, node);
 
-        WriteMemoryBank((ushort)ConfigValues.oo(26), (byte)(offset + ConfigValues.oo(7)), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+        WriteMemoryBank((ushort)ConfigValues.oo(26), (byte)(offset + ConfigValues.oo(7)), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
     #endregion
 
