@@ -28,7 +28,7 @@ internal class DynadimScriptProtocol : DynadimScheduleSync
 
     protected override void WriteMidnightOffset(int midnightLine, bool timeReference, bool overrideEnabled, NetworkNode node)
     {
-        this.WriteMemoryBank((ushort)ValueLookup.oo(26), (byte)ValueLookup.oo(17), Utility.Conversion.ToBigEndianByteArray((uint)midnightLine), node);
+        this.WriteMemoryBank((ushort)ValueLookup.oo(26), (byte)ValueLookup.oo(17), Utility.Conversion.ToBigEndianByteArray((ushort)midnightLine), node);
         var midnightFlags = (timeReference ? ValueLookup.oo(0) : ValueLookup.oo(1))
                             + (overrideEnabled ? ValueLookup.oo(1) : ValueLookup.oo(2));
         var data = new byte[ValueLookup.oo(0)];
@@ -62,8 +62,8 @@ internal class DynadimScriptProtocol : DynadimScheduleSync
         levelData[ValueLookup.oo(1)] = (byte)scene.DimLevel;
         this.WriteMemoryBank((ushort)ValueLookup.oo(26), (byte)(offset + ValueLookup.oo(2)), levelData, node);
 
-        // The fade is written as a big-endian unsigned integer inside the scene's slot.
-        this.WriteMemoryBank((ushort)ValueLookup.oo(26), (byte)(offset + ValueLookup.oo(7)), Utility.Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+        // The fade is written as a big-endian unsigned short inside the scene's slot.
+        this.WriteMemoryBank((ushort)ValueLookup.oo(26), (byte)(offset + ValueLookup.oo(7)), Utility.Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
     #endregion
 
