@@ -46,7 +46,7 @@ internal class DynadimScriptSender : SceneScheduleFeature
         /// <param name="overrideEnabled">Is Override Enabled?</param>
         /// <param name="node">NetworkNode to make the Feature compliant</param>
 
-        WriteMemoryBank((ushort)ParameterMap.ev(26), (byte)ParameterMap.ev(17), ToBigEndianByteArray((uint)midnightLine), node);
+        WriteMemoryBank((ushort)ParameterMap.ev(26), (byte)ParameterMap.ev(17), ToBigEndianByteArray((ushort)midnightLine), node);
 
         // Both flags are packed into one settings byte as a sum of map values.
         // OverrideStatus_ReceivedMessage decodes the same layout, so the two must change together.
@@ -75,7 +75,7 @@ internal class DynadimScriptSender : SceneScheduleFeature
         WriteMemoryBank((ushort)ParameterMap.ev(26), (byte)startAddress, SingleByte((byte)scene.Hour), node);
         WriteMemoryBank((ushort)ParameterMap.ev(26), (byte)(startAddress + ParameterMap.ev(0)), SingleByte((byte)scene.Minute), node);
         WriteMemoryBank((ushort)ParameterMap.ev(26), (byte)(startAddress + ParameterMap.ev(2)), SingleByte((byte)scene.DimLevel), node);
-        WriteMemoryBank((ushort)ParameterMap.ev(26), (byte)(startAddress + ParameterMap.ev(7)), ToBigEndianByteArray((uint)scene.Fade), node);
+        WriteMemoryBank((ushort)ParameterMap.ev(26), (byte)(startAddress + ParameterMap.ev(7)), ToBigEndianByteArray((ushort)scene.Fade), node);
         // Write Scene data - END
     }
 
