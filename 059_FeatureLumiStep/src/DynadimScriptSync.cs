@@ -46,7 +46,7 @@ internal class DynadimScriptSync : DynadimmerSceneWriter
         byte addr = (byte)AddressMap.oo(17);
         // The midnight line goes out as a big-endian unsigned value, so a negative int wraps to a
         // large number.
-        byte[] dataLine = Conversion.ToBigEndianByteArray((uint)midnightLine);
+        byte[] dataLine = Conversion.ToBigEndianByteArray((ushort)midnightLine);
 
         WriteMemoryBank(memoryBankId, addr, dataLine, node);
 
@@ -146,7 +146,7 @@ internal class DynadimScriptSync : DynadimmerSceneWriter
 
         // The fade is the only multi-byte field and is sent big-endian; hour, minute and dim level
         // are cut to one byte each.
-        byte[] fade = Conversion.ToBigEndianByteArray((UInt32)scene.Fade);
+        byte[] fade = Conversion.ToBigEndianByteArray((UInt16)scene.Fade);
         WriteMemoryBank(memoryBankId,
             (byte)(addrByte + AddressMap.oo(7)),
             fade,
