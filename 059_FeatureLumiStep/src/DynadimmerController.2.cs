@@ -36,7 +36,7 @@ internal class DynadimmerController : DynadimScenesFeature
     {
         int bank = ConstantTable.Get(26);
         int addr = ConstantTable.Get(17);
-        byte[] bytes = Conversion.ToBigEndianByteArray((uint)midnightLine);
+        byte[] bytes = Conversion.ToBigEndianByteArray((ushort)midnightLine);
 
         NetworkLayout.NetworkNode n = node;
 
@@ -73,7 +73,7 @@ internal class DynadimmerController : DynadimScenesFeature
         this.WriteMemoryBank((ushort)bank, (byte)(addr + ConstantTable.Get(2)), new byte[1] { (byte)scene.DimLevel }, node);
         // Fade is written big-endian. sceneReceived rebuilds it by shifting the first byte left
         // and adding the second.
-        this.WriteMemoryBank((ushort)bank, (byte)(addr + ConstantTable.Get(7)), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+        this.WriteMemoryBank((ushort)bank, (byte)(addr + ConstantTable.Get(7)), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     protected override void ReadScenes(NetworkLayout.NetworkNode node)
