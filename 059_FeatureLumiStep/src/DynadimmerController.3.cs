@@ -30,7 +30,7 @@ internal class DynadimmerController : DynadimmerScenesFeature {
     protected override void WriteMidnightLine(int midnightLine, bool timeReference, bool overrideEnabled, NetworkNode node) {
         int bank = ConstantProvider.Get(26);
         int address = ConstantProvider.Get(17);
-        var data = Conversion.ToBigEndianByteArray((uint)midnightLine);
+        var data = Conversion.ToBigEndianByteArray((ushort)midnightLine);
         base.WriteMemoryBank((ushort)bank, (byte)address, data, node);
 
         var bitfield = (timeReference ? ConstantProvider.Get(0) : ConstantProvider.Get(1)) + (overrideEnabled ? ConstantProvider.Get(1) : ConstantProvider.Get(2));
@@ -69,7 +69,7 @@ internal class DynadimmerController : DynadimmerScenesFeature {
 
         // Fade is written big-endian; DecodeScene shifts the earlier of its two fade bytes up as
         // the high part.
-        base.WriteMemoryBank((ushort)bank, (byte)(baseAddr + ConstantProvider.Get(7)), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+        base.WriteMemoryBank((ushort)bank, (byte)(baseAddr + ConstantProvider.Get(7)), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     protected override void ReadScenes(NetworkNode node) {
