@@ -22,7 +22,7 @@ internal class DynadimmerController : DynadimScenesFeature
     }
     protected override void WriteMidnightSettings(int midnightLine, bool timeReference, bool overrideEnabled, NetworkNode node)
     {
-        WriteMemoryBank(0x1A, 0x11, Conversion.ToBigEndianByteArray((UInt32)midnightLine), node);
+        WriteMemoryBank(0x1A, 0x11, Conversion.ToBigEndianByteArray((UInt16)midnightLine), node);
         byte v = timeReference ? (byte)1 : (byte)0;
         // Bit 0 holds the time reference and bit 1 is set when override is off, so override on
         // with time reference gives 1, and both off gives 2.
@@ -41,7 +41,7 @@ internal class DynadimmerController : DynadimScenesFeature
         WriteMemoryBank(0x1A, (byte)address, new Byte[] { (Byte)scene.Hour }, node);
         WriteMemoryBank(0x1A, (byte)(address + 0x01), new Byte[] { (Byte)scene.Minute }, node);
         WriteMemoryBank(0x1A, (byte)(address + 0x02), new Byte[] { (Byte)scene.DimLevel }, node);
-        WriteMemoryBank(0x1A, (byte)(address + 0x07), Conversion.ToBigEndianByteArray((UInt32)scene.Fade), node);
+        WriteMemoryBank(0x1A, (byte)(address + 0x07), Conversion.ToBigEndianByteArray((UInt16)scene.Fade), node);
     }
     protected override void ReadScenesCount(NetworkNode node)
     {
