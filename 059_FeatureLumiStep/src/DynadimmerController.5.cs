@@ -40,7 +40,7 @@ internal class DynadimmerController : DynadimScenesFeature
     protected override void WriteMidnightLine(int midnightLine, bool timeReference, bool overrideEnabled, NetworkNode node)
     {
         WriteMemoryBank((ushort)MemoryConstants.oo(26),
-            (byte)MemoryConstants.oo(17), Utility.Conversion.ToBigEndianByteArray((uint)midnightLine), node);
+            (byte)MemoryConstants.oo(17), Utility.Conversion.ToBigEndianByteArray((ushort)midnightLine), node);
 
         int flags = timeReference ? MemoryConstants.oo(0) : MemoryConstants.oo(1);
         flags = flags + (!overrideEnabled ? MemoryConstants.oo(2) : MemoryConstants.oo(1));
@@ -79,7 +79,7 @@ internal class DynadimmerController : DynadimScenesFeature
             (byte)(sceneAddress + MemoryConstants.oo(2)), dimLevelData, node);
 
         WriteMemoryBank((ushort)MemoryConstants.oo(26),
-            (byte)(sceneAddress + MemoryConstants.oo(7)), Utility.Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+            (byte)(sceneAddress + MemoryConstants.oo(7)), Utility.Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     protected override void ReadScenes(NetworkNode node)
