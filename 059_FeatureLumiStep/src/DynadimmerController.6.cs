@@ -26,8 +26,8 @@ internal class DynadimmerController : DynadimSceneScheduler {
     }
 
     protected override void WriteMidnightLine(int midnightLine, bool timeReference, bool overrideEnabled, NetworkNode node) {
-        // A negative midnightLine wraps when cast to uint before it is converted to bytes.
-        WriteMemoryBank((ushort) AddressMap.oo(26), (byte) AddressMap.oo(17), Conversion.ToBigEndianByteArray((uint) midnightLine), node);
+        // A negative midnightLine wraps when cast to ushort before it is converted to bytes.
+        WriteMemoryBank((ushort) AddressMap.oo(26), (byte) AddressMap.oo(17), Conversion.ToBigEndianByteArray((ushort) midnightLine), node);
 
         var control = (timeReference ? AddressMap.oo(0) : AddressMap.oo(1)) + (overrideEnabled ? AddressMap.oo(1) : AddressMap.oo(2));
 
@@ -48,7 +48,7 @@ internal class DynadimmerController : DynadimSceneScheduler {
 
         WriteMemoryBank((ushort) AddressMap.oo(26), (byte) (offset + AddressMap.oo(2)), new [] { (byte) scene.DimLevel }, node);
 
-        WriteMemoryBank((ushort) AddressMap.oo(26), (byte) (offset + AddressMap.oo(7)), Conversion.ToBigEndianByteArray((uint) scene.Fade), node);
+        WriteMemoryBank((ushort) AddressMap.oo(26), (byte) (offset + AddressMap.oo(7)), Conversion.ToBigEndianByteArray((ushort) scene.Fade), node);
     }
 
     protected override void __n8b9794607bbcacfe485db95b(NetworkNode node) {
