@@ -93,11 +93,11 @@ class DynadimmerFeature : DynadimScriptFeature
     }
     protected override void WriteMidnightLine(int midnightLine, bool timeReference, bool overrideEnabled, NetworkNode node)
     {
-        // A negative midnightLine wraps when cast to uint before the big-endian write.
+        // A negative midnightLine wraps when cast to ushort before the big-endian write.
         base.WriteMemoryBank(
             (ushort)AddressMap.oo(26),
             (byte)AddressMap.oo(17),
-            Conversion.ToBigEndianByteArray((uint)midnightLine),
+            Conversion.ToBigEndianByteArray((ushort)midnightLine),
             node
         );
 
@@ -152,7 +152,7 @@ class DynadimmerFeature : DynadimScriptFeature
         base.WriteMemoryBank(
             (ushort)AddressMap.oo(26),
             (byte)offsetAdddress,
-            Conversion.ToBigEndianByteArray((uint)scene.Fade),
+            Conversion.ToBigEndianByteArray((ushort)scene.Fade),
             node
         );
     }
