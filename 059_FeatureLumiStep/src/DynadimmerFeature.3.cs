@@ -33,7 +33,7 @@ internal class DynadimmerFeature : DynadimScriptHandler
     protected override void WriteMidnightOffset ( int midnightLine, bool timeReference, bool overrideEnabled, NetworkLayout.NetworkNode node )
     {
         //Send Midnight line: 
-        byte[] bytes = Conversion.ToBigEndianByteArray ( (uint)midnightLine );
+        byte[] bytes = Conversion.ToBigEndianByteArray ( (ushort)midnightLine );
 
         WriteMemoryBank ( (ushort)ByteConstants.oo ( 26 ), (byte)ByteConstants.oo ( 17 ), bytes, node );
 
@@ -68,7 +68,7 @@ internal class DynadimmerFeature : DynadimScriptHandler
         WriteMemoryBank ( (ushort)ByteConstants.oo ( 26 ), (byte)(baseAddress + ByteConstants.oo ( 2 )), new[] { (byte)scene.DimLevel }, node );
 
         //Write Fade: 
-        WriteMemoryBank ( (ushort)ByteConstants.oo ( 26 ), (byte)(baseAddress + ByteConstants.oo ( 7 )), Conversion.ToBigEndianByteArray ( (uint)scene.Fade ), node );
+        WriteMemoryBank ( (ushort)ByteConstants.oo ( 26 ), (byte)(baseAddress + ByteConstants.oo ( 7 )), Conversion.ToBigEndianByteArray ( (ushort)scene.Fade ), node );
     }
 
     protected override void FetchDynadimScript ( NetworkLayout.NetworkNode node )
