@@ -148,8 +148,8 @@ internal class DynadimmerFeature : DynadimSceneScheduler
     dimLevelData[ConfigValues.oo(1)] = (byte)scene.DimLevel;
     WriteMemoryBank((ushort)ConfigValues.oo(26), (byte)(totalOffsetSize + ConfigValues.oo(2)), dimLevelData, node);
 
-    // Fade is written as a big-endian uint.
-    WriteMemoryBank((ushort)ConfigValues.oo(26), (byte)(totalOffsetSize + ConfigValues.oo(7)), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+    // Fade is written as a big-endian ushort.
+    WriteMemoryBank((ushort)ConfigValues.oo(26), (byte)(totalOffsetSize + ConfigValues.oo(7)), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
   }
 
   /// <summary>
