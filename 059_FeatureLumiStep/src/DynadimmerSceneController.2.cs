@@ -158,18 +158,18 @@ internal class DynadimmerSceneController : DynadimmerSceneNode
         dimLevelData[ConstantLookup.oo(1)] = (byte)scene.DimLevel;
         WriteMemoryBank((ushort)ConstantLookup.oo(26), (byte)(firstSceneMemAddress + ConstantLookup.oo(2)), dimLevelData, node);
 
-        // Fade is written as a big-endian uint. The other scene fields are one byte each.
+        // Fade is written as a big-endian ushort. The other scene fields are one byte each.
         WriteMemoryBank((ushort)ConstantLookup.oo(26), (byte)(firstSceneMemAddress + ConstantLookup.oo(7)),
-                        Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+                        Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     protected override void WriteMidnightLine(int midnightLine, bool timeReference,
         bool overrideEnabled, NetworkNode node)
     {
-        // The midnight line is stored as a big-endian uint starting at its own address. The
+        // The midnight line is stored as a big-endian ushort starting at its own address. The
         // setting byte is written separately.
         WriteMemoryBank((ushort)ConstantLookup.oo(26), (byte)ConstantLookup.oo(17),
-                        Conversion.ToBigEndianByteArray((uint)midnightLine),
+                        Conversion.ToBigEndianByteArray((ushort)midnightLine),
                         node);
         // The setting byte combines the two flags. Each flag adds one of two values, one for true
         // and one for false.
