@@ -69,7 +69,7 @@ internal class DynadimmerSceneController : DynadimmerScheduleFeature
         var bank = (byte)ConstantProvider.oo(17);
         // A negative midnight line is reinterpreted as a large unsigned value. Bytes are sent most
         // significant first.
-        var value = Conversion.ToBigEndianByteArray((uint)midnightLine);
+        var value = Conversion.ToBigEndianByteArray((ushort)midnightLine);
         this.WriteMemoryBank(address, bank, value, node);
 
         // Bit 0 carries the time reference. ConstantProvider.oo(2) is added only when override is
@@ -121,7 +121,7 @@ internal class DynadimmerSceneController : DynadimmerScheduleFeature
         this.WriteMemoryBank((ushort)ConstantProvider.oo(26), (byte)sceneIndex, new[] { (byte)scene.Hour }, node);
         this.WriteMemoryBank((ushort)ConstantProvider.oo(26), (byte)(sceneIndex + 1), new[] { (byte)scene.Minute }, node);
         this.WriteMemoryBank((ushort)ConstantProvider.oo(26), (byte)(sceneIndex + ConstantProvider.oo(2)), new[] { (byte)scene.DimLevel }, node);
-        this.WriteMemoryBank((ushort)ConstantProvider.oo(26), (byte)(sceneIndex + ConstantProvider.oo(7)), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+        this.WriteMemoryBank((ushort)ConstantProvider.oo(26), (byte)(sceneIndex + ConstantProvider.oo(7)), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     /// <summary>
