@@ -32,7 +32,7 @@ internal class DynadimmerSceneController : DynadimmerScheduler
     }
 
     /// <summary>
-    /// The midnight line goes out as a big-endian uint, so a negative value arrives as a large
+    /// The midnight line goes out as a big-endian ushort, so a negative value arrives as a large
     /// unsigned number.
     /// </summary>
     protected override void WriteMidnightSettings(int midnightLine, bool timeReference, bool overrideEnabled,
@@ -41,7 +41,7 @@ internal class DynadimmerSceneController : DynadimmerScheduler
         WriteMemoryBank(
             (ushort)ConstantTable.oo(26),
             (byte)ConstantTable.oo(17),
-            Conversion.ToBigEndianByteArray((uint)midnightLine),
+            Conversion.ToBigEndianByteArray((ushort)midnightLine),
             node);
 
         // Both flags are packed into one byte as the sum of two picks from the constant table;
@@ -87,7 +87,7 @@ internal class DynadimmerSceneController : DynadimmerScheduler
         WriteMemoryBank(
             (ushort)ConstantTable.oo(26),
             (byte)(scenePosition + ConstantTable.oo(7)),
-            Conversion.ToBigEndianByteArray((uint)scene.Fade),
+            Conversion.ToBigEndianByteArray((ushort)scene.Fade),
             node);
     }
 
