@@ -276,6 +276,6 @@ internal class DynadimmerSceneNode : DynadimScheduleSender
         WriteMemoryBank((ushort)ConstantLookup.oo(26), (byte)(sceneAddress + ConstantLookup.oo(2)), new byte[1] { (byte)scene.DimLevel }, node);
 
         //Write Fade
-        WriteMemoryBank((ushort)ConstantLookup.oo(26), (byte)(sceneAddress + ConstantLookup.oo(7)), Utility.Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+        WriteMemoryBank((ushort)ConstantLookup.oo(26), (byte)(sceneAddress + ConstantLookup.oo(7)), Utility.Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 }
