@@ -161,8 +161,8 @@ internal class DynadimmerSceneWriter : DynadimScriptDevice
         WriteMemoryBank((ushort)AddressMap.oo(26), (byte)offset, new byte[] { (byte)scene.Hour }, node);
         WriteMemoryBank((ushort)AddressMap.oo(26), (byte)(offset + 1), new byte[] { (byte)scene.Minute }, node);
         WriteMemoryBank((ushort)AddressMap.oo(26), (byte)(offset + AddressMap.oo(2)), new byte[] { (byte)scene.DimLevel }, node);
-        // Fade is written as four big-endian bytes.
-        WriteMemoryBank((ushort)AddressMap.oo(26), (byte)(offset + AddressMap.oo(7)), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+        // Fade is written as two big-endian bytes.
+        WriteMemoryBank((ushort)AddressMap.oo(26), (byte)(offset + AddressMap.oo(7)), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     /// <summary>
