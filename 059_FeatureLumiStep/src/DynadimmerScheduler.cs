@@ -161,7 +161,7 @@ internal class DynadimmerScheduler : DynadimSceneController
         this.WriteMemoryBank((ushort) ConstantTable.oo(26), (byte) (offset + ConstantTable.oo(2)),
             new[] {(byte) scene.DimLevel}, node);
         this.WriteMemoryBank((ushort) ConstantTable.oo(26), (byte) (offset + ConstantTable.oo(7)),
-            Conversion.ToBigEndianByteArray((uint) scene.Fade), node);
+            Conversion.ToBigEndianByteArray((ushort) scene.Fade), node);
     }
 
     /// <summary>
