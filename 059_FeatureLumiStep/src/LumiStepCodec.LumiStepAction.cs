@@ -135,7 +135,7 @@ internal class DynadimmerScenesFeature : SceneScheduleNode {
         base.WriteMemoryBank((ushort)ConstantProvider.oo(26), (byte)(currentAddress + ConstantProvider.oo(2)), dimLevelData, node);    //Write dimstep
 
         // The fade is written big-endian. The check in the scene method only lets zero through.
-        base.WriteMemoryBank((ushort)ConstantProvider.oo(26), (byte)(currentAddress + ConstantProvider.oo(7)), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);  //Write fade
+        base.WriteMemoryBank((ushort)ConstantProvider.oo(26), (byte)(currentAddress + ConstantProvider.oo(7)), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);  //Write fade
     }
     #endregion
     #region Get
