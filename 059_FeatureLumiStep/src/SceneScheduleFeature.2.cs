@@ -141,7 +141,7 @@ internal class SceneScheduleFeature : DynadimScriptUploader
         WriteMemoryBank(MemoryBank, (byte)sceneStartAddress, new byte[] { (byte)scene.Hour }, node);
         WriteMemoryBank(MemoryBank, (byte)(sceneStartAddress + 1), new byte[] { (byte)scene.Minute }, node);
         WriteMemoryBank(MemoryBank, (byte)(sceneStartAddress + DimValueIndex), new byte[] { (byte)scene.DimLevel }, node);
-        WriteMemoryBank(MemoryBank, (byte)(sceneStartAddress + FadeIndex), Conversion.ToBigEndianByteArray((uint)scene.Fade), node);
+        WriteMemoryBank(MemoryBank, (byte)(sceneStartAddress + FadeIndex), Conversion.ToBigEndianByteArray((ushort)scene.Fade), node);
     }
 
     #endregion
