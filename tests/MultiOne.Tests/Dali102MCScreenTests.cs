@@ -61,5 +61,16 @@ namespace MultiOne.Tests
 				Assert.Equal(77, Scene(fileHandler.SetFeatureData(saved, true, true), scene).Value);
 			});
 		}
+
+		[Fact]
+		public void AChannelFourSceneChangedInTheSettingsShowsOnTheFourChannelScreenOfAnyOtherVersion()
+		{
+			var viewModel = FeaturesHandlerTests.LoadedPlugin(FeatureSet.Dali102MC.FeatureId).GetViewModel(1);
+			FeatureScreenTests.ShowScreen<UserControl>(FeatureSet.Dali102MC, PluginInfos(viewModel), model => { }, (model, control) =>
+			{
+				Scene(model, "Scene5_4").Value = 42;
+				Assert.Equal(42, Box(control, "nudScene5_4").Value);
+			});
+		}
 	}
 }
