@@ -86,6 +86,23 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void TheDeviceSelectedBeforeAResetCanBeSelectedAgain()
+		{
+			DeviceLayer layer = Layer();
+			var root = new NetworkNode(ProtocolType.Dali);
+			DeviceNode known = Driver(10, 0xA8);
+			root.AddNode(known);
+			layer.LoadDevices(root, ApplicationProfile.Basic);
+			layer.SetSelectedDevice(known);
+
+			layer.ResetSelectedDevice();
+			layer.SetSelectedDevice(known);
+
+			Assert.Same(layer.GetPhysicalDevices()[0], layer.SelectedDevice);
+			layer.ClearDevices();
+		}
+
+		[Fact]
 		public void TheFeaturesFormsFactoryBuildsThePagesOfEachDatabaseDevice()
 		{
 			DeviceLayer layer = Layer();
