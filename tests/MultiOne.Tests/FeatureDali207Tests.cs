@@ -24,6 +24,13 @@ namespace MultiOne.Tests
 				Assert.Equal(9, ((Dali207ViewModel)model).FastFadeTime.Value);
 			});
 		}
+
+		[Fact]
+		public void TheScreensControlIsLaidOutAcrossItsView()
+		{
+			FeatureScreenTests.ShowScreen<ZentevikDali207Control>(FeatureSet.Dali207, 1, model => { }, (model, control) =>
+				Assert.Equal(control.Parent.DisplayRectangle.Width, control.Width));
+		}
 	}
 
 	/// <summary>
