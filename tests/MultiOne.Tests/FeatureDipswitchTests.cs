@@ -34,5 +34,26 @@ namespace MultiOne.Tests
 			scene.Validate();
 			Assert.True(scene.IsValid);
 		}
+
+		[Fact]
+		public void ClippingASceneBringsASettingBackIntoItsLimits()
+		{
+			var scene = new global::FeatureDipswitch.DipswitchScene(0, 1, 0, 1, 0, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1);
+			scene.Current_Dipswitch_Setting_5.Value = 2;
+
+			scene.Clip();
+
+			Assert.Equal(1, scene.Current_Dipswitch_Setting_5.Value);
+			Assert.True(scene.IsValid);
+		}
+
+		[Fact]
+		public void ACloneKeepsTheSettingCountAndEqualsItsSource()
+		{
+			var model = (global::FeatureDipswitch.DipswitchViewModelData)new global::FeatureDipswitch.FeatureDipswitch().GetViewModel(1);
+			model.NrOfProgDipswitchSettings = 5;
+
+			Assert.True(model.ExtendedEquals((global::FeatureDipswitch.DipswitchViewModelData)model.Clone()));
+		}
 	}
 }
