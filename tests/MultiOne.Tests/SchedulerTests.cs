@@ -82,5 +82,16 @@ namespace MultiOne.Tests
 				File.Delete(path);
 			}
 		}
+
+		[Fact]
+		public void DataContainerDataTakesADashSeparatedByteListAndAnEightByteNumber()
+		{
+			var dc = new DcItem { DataSize = 3, Data = "01-02-0A" };
+			Assert.Equal(new byte[] { 1, 2, 10 }, dc.DataArray);
+
+			dc.DataSize = 8;
+			dc.Data = "258";
+			Assert.Equal(new byte[] { 0, 0, 0, 0, 0, 0, 1, 2 }, dc.DataArray);
+		}
 	}
 }
