@@ -69,10 +69,11 @@ internal class TunableWhiteFeatureReader : TunableWhiteProfile
     }
 	
     /// <summary>
-    /// Unlike the reset, this does not clear the table, so each call appends another flex-tune row.
+    /// Like the reset, this clears the table first, so each call leaves one flex-tune row.
     /// </summary>
     internal override void ReadFlexTuneProperties(NetworkNode node)
     {
+      FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
       QueueAction(()=>ReadFlexTuneBank(node), FeatureSet.TunableWhite.FlexTuneProperties, (ReadWriteStatus)CommConstants.qu(3), node);
     }
 	
@@ -89,7 +90,7 @@ internal class TunableWhiteFeatureReader : TunableWhiteProfile
     protected override void ReadPrimaryBank(NetworkNode node)
     {
 
-      ReadMemoryBank((ushort)CommConstants.qu(110), (byte)CommConstants.qu(12), (byte)CommConstants.qu(103), ft, node);
+      ReadMemoryBank((ushort)CommConstants.qu(110), (byte)CommConstants.qu(12), (byte)CommConstants.qu(103), ParseFeatureMessage, node);
     }	
     
     protected override void __n8b9794607bbcacfe485db95b(NetworkNode node)
