@@ -74,14 +74,15 @@ internal class TunableWhiteProfile : DeviceBase
     }
 
     /// <summary>
-    /// Unlike ResetFlexTuneProperties, this does not clear the table, so each call adds another row
-    /// to FlexTuneProperties.
+    /// Like ResetFlexTuneProperties, this clears the table first, so each call leaves one row in
+    /// FlexTuneProperties.
     /// </summary>
     internal override void ReadFlexTuneProperties(NetworkNode node)
     {
       SecondBankReadState state = new SecondBankReadState();
       state.owner = this;
       state.node = node;
+      this.FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
       this.QueueAction(new Action(state.RunSecondaryRead), FeatureSet.TunableWhite.FlexTuneProperties, (ReadWriteStatus) CommConstants.qu(3), state.node);
     }
 
@@ -97,7 +98,7 @@ internal class TunableWhiteProfile : DeviceBase
 
     protected override void ReadPrimaryBank(NetworkNode node)
     {
-      this.ReadMemoryBank((ushort) CommConstants.qu(110), (byte) CommConstants.qu(12), (byte) CommConstants.qu(10), new Action<CommunicationMessage>(this.ft), node);
+      this.ReadMemoryBank((ushort) CommConstants.qu(110), (byte) CommConstants.qu(12), (byte) CommConstants.qu(10), new Action<CommunicationMessage>(this.ParseFeatureMessage), node);
     }
 
     protected override void __n8b9794607bbcacfe485db95b(NetworkNode node)
