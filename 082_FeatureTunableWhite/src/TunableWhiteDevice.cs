@@ -84,6 +84,7 @@ internal class TunableWhiteDevice : TunableWhiteLoader
     /// <param name="node">The node to be read from</param>
     internal override void QueueFlexTuneStatusRead(NetworkNode node)
     {
+        FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
         QueueAction(() => ReadFlexTuneStatus(node), FeatureSet.TunableWhite.FlexTuneProperties, (ReadWriteStatus)CommCodeTable.qu(3), node);
     }
 
@@ -111,7 +112,7 @@ internal class TunableWhiteDevice : TunableWhiteLoader
     /// <param name="node">The node to be read from</param>
     protected override void ReadTcBank(NetworkNode node)
     {
-        ReadMemoryBank((ushort)CommCodeTable.qu(110), (byte)CommCodeTable.qu(12), (byte)CommCodeTable.qu(103), ft, node);
+        ReadMemoryBank((ushort)CommCodeTable.qu(110), (byte)CommCodeTable.qu(12), (byte)CommCodeTable.qu(103), ParseStatusMessage, node);
     }
 
     /// <summary>
