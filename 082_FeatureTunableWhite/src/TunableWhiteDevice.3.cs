@@ -54,11 +54,11 @@ internal class TunableWhiteDevice : TunableWhiteFeatureHandler
 	}
 
 	/// <summary>
-	/// Unlike the reset, this does not clear the table first, so each refresh adds another row
-	/// beside the earlier ones.
+	/// Like the reset, this clears the table first, so each refresh leaves one row.
 	/// </summary>
 	internal override void RefreshFlexTuneProperties(NetworkNode node)
 	{
+		FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
 		QueueAction(delegate { ReadFlexTuneValues(node); }, FeatureSet.TunableWhite.FlexTuneProperties, (ReadWriteStatus)CodeTable.qu(3), node);
 	}
 
@@ -74,7 +74,7 @@ internal class TunableWhiteDevice : TunableWhiteFeatureHandler
 
 	protected override void ReadTunableWhiteBank(NetworkNode node)
 	{
-		ReadMemoryBank((ushort)CodeTable.qu(110), (byte)CodeTable.qu(12), (byte)CodeTable.qu(103), ft, node);
+		ReadMemoryBank((ushort)CodeTable.qu(110), (byte)CodeTable.qu(12), (byte)CodeTable.qu(103), ParseWhiteFeatureMessage, node);
 	}
 
 	protected override void __n8b9794607bbcacfe485db95b(NetworkNode node)
