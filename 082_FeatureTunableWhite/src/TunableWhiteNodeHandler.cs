@@ -70,6 +70,7 @@ internal class TunableWhiteNodeHandler : TunableWhiteMemory
     /// </summary>
     internal override void QueueFlexTuneRead(NetworkNode node)
     {
+        FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
         QueueAction(() => ReadFlexTuneBankAlt(node), FeatureSet.TunableWhite.FlexTuneProperties, (ReadWriteStatus)DataCodes.qu(3), node);
     }
 
@@ -85,7 +86,7 @@ internal class TunableWhiteNodeHandler : TunableWhiteMemory
 
     protected override void ReadPrimaryBank110(NetworkNode node)
     {
-        this.ReadMemoryBank((ushort)DataCodes.qu(110), (byte)DataCodes.qu(12), (byte)DataCodes.qu(103), ft, node);
+        this.ReadMemoryBank((ushort)DataCodes.qu(110), (byte)DataCodes.qu(12), (byte)DataCodes.qu(103), ParseTunableWhiteMessage, node);
     }
 
     protected override void __n8b9794607bbcacfe485db95b(NetworkNode node)
