@@ -52,8 +52,8 @@ internal class TunableWhiteFeatureSync : NetworkFeatureBase {
         QueueAction(() => ReadBank112Config(node), FeatureSet.TunableWhite.FlexTuneProperties, (ReadWriteStatus)CommCodeTable.qu(3), node);
     }
     internal override void QueueFlexTuneRead(NetworkLayout.NetworkNode node) {
-        // Unlike ResetFlexTuneProperties, this does not clear the table, so each call appends to
-        // any rows already there.
+        // Like ResetFlexTuneProperties, this clears the table first, so each call leaves one row.
+        FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
         QueueAction(() => ReadBank112FlexProperties(node), FeatureSet.TunableWhite.FlexTuneProperties, (ReadWriteStatus)CommCodeTable.qu(3), node);
     }
 
@@ -78,7 +78,7 @@ internal class TunableWhiteFeatureSync : NetworkFeatureBase {
     /// </summary>
     /// <param name="node">The node that should recieve the message and set the value</param>
     protected override void ReadBank110Config(NetworkLayout.NetworkNode node) {
-        ReadMemoryBank((ushort)CommCodeTable.qu(110), (byte)CommCodeTable.qu(12), (byte)CommCodeTable.qu(10), ft, node);
+        ReadMemoryBank((ushort)CommCodeTable.qu(110), (byte)CommCodeTable.qu(12), (byte)CommCodeTable.qu(10), ParseBank111Response, node);
     }
 
     /// <summary>
