@@ -62,7 +62,8 @@ partial class TunableWhiteHandler : TunableWhiteFeatureSync
 
 	internal override void QueueFlexTuneRead(NetworkNode node)
 	{
-		// Does not clear the table, so each call appends further rows to what is already there.
+		// Cleared first, like ResetFlexTuneProperties, so each call leaves one row.
+		base.FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
 		QueueAction(() => ReadBank112FlexProperties(node), FeatureSet.TunableWhite.FlexTuneProperties, ReadWriteStatus.READ, node);
 	}
 
@@ -78,7 +79,7 @@ partial class TunableWhiteHandler : TunableWhiteFeatureSync
 
 	protected override void ReadBank110Config(NetworkNode node)
 	{
-		ReadMemoryBank((ushort)CommCodeTable.qu(110), (byte)CommCodeTable.qu(12), (byte)CommCodeTable.qu(103), ft, node);
+		ReadMemoryBank((ushort)CommCodeTable.qu(110), (byte)CommCodeTable.qu(12), (byte)CommCodeTable.qu(103), ParseBank111Response, node);
 	}
 
 	protected override void ReadBank111TcOffset(NetworkNode node)
