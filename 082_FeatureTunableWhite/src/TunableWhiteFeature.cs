@@ -67,10 +67,11 @@ class TunableWhiteFeature : TunableWhiteMemoryHandler {
         QueueAction(() => ReadFlexTuneBank(node), FeatureSet.TunableWhite.FlexTuneProperties, (ReadWriteStatus)cl.qu(3), node);
     }
     /// <summary>
-    /// Reads the property address directly, without the header check and without clearing the table
-    /// first, so rows add to what is already there.
+    /// Reads the property address directly, without the header check; the table is cleared first,
+    /// so each call leaves one row.
     /// </summary>
     internal override void QueueFlexTuneRead(NetworkNode node) {
+        FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
         QueueAction(() => ReadFlexTuneAltBank(node), FeatureSet.TunableWhite.FlexTuneProperties, (ReadWriteStatus)cl.qu(3), node);
     }
     protected override void ReadFlexTuneBank(NetworkNode node) {
@@ -80,7 +81,7 @@ class TunableWhiteFeature : TunableWhiteMemoryHandler {
         ReadMemoryBank((ushort)cl.qu(112), (byte)cl.qu(17), (byte)cl.qu(4), ParseFlexTuneProperty, node);
     }
     protected override void ReadDutyCycleBank(NetworkNode node) {
-        ReadMemoryBank((ushort)cl.qu(110), (byte)cl.qu(12), (byte)cl.qu(103), ft, node);
+        ReadMemoryBank((ushort)cl.qu(110), (byte)cl.qu(12), (byte)cl.qu(103), ParseTunableWhiteMessage, node);
     }
     protected override void ReadTcOffsetBank(NetworkNode node) {
         ReadMemoryBank((ushort)cl.qu(111), (byte)cl.qu(12), (byte)cl.qu(3), ParseTcOffset, node);
