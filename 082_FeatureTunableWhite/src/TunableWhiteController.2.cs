@@ -52,8 +52,8 @@ internal partial class TunableWhiteController : TunableWhiteFeatures
 
     internal override void ReloadFlexTune(NetworkLayout.NetworkNode node)
     {
-        // Unlike RefreshFlexTune, this does not clear FlexTuneProperties first. Each reload adds
-        // another row to what is already there.
+        // Like RefreshFlexTune, this clears FlexTuneProperties first, so each reload leaves one row.
+        FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
         QueueAction(() => ReadBank112Flex(node), FeatureSet.TunableWhite.FlexTuneProperties, (CommLayerInterface.ReadWriteStatus)ProtocolCodes.qu(3), node);
     }
 
@@ -73,7 +73,7 @@ internal partial class TunableWhiteController : TunableWhiteFeatures
     {
         // The start offset and length given here must cover every index that ParseFeatureMessage
         // reads. The result goes to the callback ft.
-        ReadMemoryBank((ushort)ProtocolCodes.qu(110), (byte)ProtocolCodes.qu(12), (byte)ProtocolCodes.qu(103), ft, node);
+        ReadMemoryBank((ushort)ProtocolCodes.qu(110), (byte)ProtocolCodes.qu(12), (byte)ProtocolCodes.qu(103), ParseFeatureMessage, node);
     }
 
     protected override void __n8b9794607bbcacfe485db95b(NetworkLayout.NetworkNode node)
