@@ -63,11 +63,12 @@ internal class TunableWhiteController : TunableWhiteDevice
     }
 
     /// <summary>
-    /// Unlike RequestFlexTuneProperties, this does not clear the table, so each refresh appends
-    /// another row.
+    /// Like RequestFlexTuneProperties, this clears the table first, so each refresh leaves one
+    /// row.
     /// </summary>
     internal override void RefreshFlexTuneProperties(NetworkNode node)
     {
+            FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
             QueueAction(() => ReadFlexTuneBank(node),
                     FeatureSet.TunableWhite.FlexTuneProperties,
                     ReadWriteStatus.Read,
@@ -88,7 +89,7 @@ internal class TunableWhiteController : TunableWhiteDevice
     {
         // Reads 103 bytes from offset 12. The feature parser indexes up to Data[102], so a shorter
         // read length would make it run past the end.
-        ReadMemoryBank(110, 12, 103, ft, node);
+        ReadMemoryBank(110, 12, 103, ParseFeatureMessage, node);
     }
 
     protected override void __n8b9794607bbcacfe485db95b(NetworkNode node)
