@@ -88,7 +88,7 @@ internal class TunableWhiteLayer : MemoryLayer
     {
         // The reply is handed to ft, not to ParseTuningResponse; the configuration tables are only
         // filled if ft routes there.
-        ReadMemoryBank((ushort) CommandCodes.qu(110), (byte) CommandCodes.qu(12), (byte) CommandCodes.qu(10), ft, node);
+        ReadMemoryBank((ushort) CommandCodes.qu(110), (byte) CommandCodes.qu(12), (byte) CommandCodes.qu(10), ParseTuningResponse, node);
     }
 
     /// <summary>
@@ -107,8 +107,9 @@ internal class TunableWhiteLayer : MemoryLayer
     /// <param name="node">The device to target</param>
     internal override void RequeryFlexTuneData(NetworkNode node)
     {
-        // This re-reads just the flex-tune value without clearing the table, so each call appends
-        // another row to FlexTuneProperties.
+        // This re-reads just the flex-tune value, clearing the table first, so each call leaves
+        // one row in FlexTuneProperties.
+        FeatureData[FlexTuneProperties].Clear();
         QueueAction(() => ReadSecondaryParameters(node), FlexTuneProperties, ReadWriteStatus.NoError, node);
     }
 
