@@ -58,7 +58,8 @@ namespace FeatureTunableWhite.Main
         internal override void RefreshFlexTuneProperties(NetworkNode node)
         {
             // Unlike RequestFlexTuneProperties, this skips the config check and reads the
-            // flex-tune bank directly. It also does not clear the table first.
+            // flex-tune bank directly. Like it, this clears the table first.
+            FeatureData[TunableWhite.FlexTuneProperties].Clear();
             QueueAction(() => ReadFlexTuneBank(node), TunableWhite.FlexTuneProperties, ReadWriteStatus.readwrite, node);
         }
 
@@ -76,7 +77,7 @@ namespace FeatureTunableWhite.Main
 
         protected override void ReadTuningBank110(NetworkNode node)
         {
-            ReadMemoryBank((ushort)cl.qu(110), (byte)cl.qu(12), (byte)cl.qu(10), ft, node);
+            ReadMemoryBank((ushort)cl.qu(110), (byte)cl.qu(12), (byte)cl.qu(10), ParseFeatureMessage, node);
         }
 
         protected override void ReadTcOffsetBank(NetworkNode node)
