@@ -60,9 +60,10 @@ internal partial class TunableWhiteFeatures : DeviceFeatureBase {
         }, FeatureSet.TunableWhite.FlexTuneProperties, ReadWriteStatus.Pending, node);
     }
     /// <summary>
-    /// Reads the flex tune properties again without clearing the stored values
+    /// Clears the stored values and reads the flex tune properties again
     /// </summary>
     internal override void ReloadFlexTune(NetworkLayout.NetworkNode node) {
+        FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
         QueueAction(() => {
             ReadBank112Flex(node);
         }, FeatureSet.TunableWhite.FlexTuneProperties, ReadWriteStatus.Pending, node);
@@ -75,7 +76,7 @@ internal partial class TunableWhiteFeatures : DeviceFeatureBase {
     }
     protected override void ReadBank110Values(NetworkLayout.NetworkNode node) {
         // ft is passed as the callback for this read, not ParseFeatureMessage.
-        ReadMemoryBank((ushort)ProtocolCodes.qu(110), (byte)ProtocolCodes.qu(12), (byte)ProtocolCodes.qu(10), ft, node);
+        ReadMemoryBank((ushort)ProtocolCodes.qu(110), (byte)ProtocolCodes.qu(12), (byte)ProtocolCodes.qu(10), ParseFeatureMessage, node);
     }
     /// <summary>
     /// Reads the TC offset
