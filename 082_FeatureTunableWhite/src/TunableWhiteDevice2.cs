@@ -62,11 +62,11 @@ internal class TunableWhiteDevice2 : TunableWhiteDevice
     }
 
     /// <summary>
-    /// Unlike ClearFlexTuneProperties, this does not clear the table, so each refresh appends
-    /// another row after the existing ones.
+    /// Like ClearFlexTuneFeature, this clears the table first, so each refresh leaves one row.
     /// </summary>
     internal override void RefreshFlexTuneProperties(NetworkNode node)
     {
+        FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
         QueueAction(() =>
         {
             ReadBank112FlexData(node);
@@ -85,7 +85,7 @@ internal class TunableWhiteDevice2 : TunableWhiteDevice
 
     protected override void ReadBank110Values(NetworkNode node)
     {
-        ReadMemoryBank((UInt16)ValueLookup.qu(110), (byte)ValueLookup.qu(12), (byte)ValueLookup.qu(103), ft, node);
+        ReadMemoryBank((UInt16)ValueLookup.qu(110), (byte)ValueLookup.qu(12), (byte)ValueLookup.qu(103), ParseFeatureMessage, node);
     }
 
     protected override void __n8b9794607bbcacfe485db95b(NetworkNode node)
