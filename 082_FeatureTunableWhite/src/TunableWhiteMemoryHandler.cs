@@ -79,7 +79,8 @@ internal class TunableWhiteMemoryHandler : Common
     internal override void QueueFlexTuneRead(NetworkNode node)
     {
         // This skips the check at the start of the bank and reads the property field directly,
-        // without clearing the table first.
+        // after clearing the table.
+        FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
         QueueAction(() => ReadFlexTuneAltBank(node), FeatureSet.TunableWhite.FlexTuneProperties, (ReadWriteStatus)ConstantTable.Get(3), node);
     }
 
