@@ -48,8 +48,7 @@ internal class TunableWhiteLayer : TunableWhiteScript
 
     internal override void ApplyNodeSettings(NetworkNode node)
     {
-        // ApplyNodeSettings empties the table before reading. ApplyNodeLimits does not, so its
-        // result is added after any rows already there.
+        // ApplyNodeSettings and ApplyNodeLimits both empty the table before reading.
         FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
 
         QueueAction(() => RefreshNodeState(node), FeatureSet.TunableWhite.FlexTuneProperties, (ReadWriteStatus)CodeTable.qu(3), node);
@@ -61,6 +60,8 @@ internal class TunableWhiteLayer : TunableWhiteScript
     /// </summary>
     internal override void ApplyNodeLimits(NetworkNode node)
     {
+        FeatureData[FeatureSet.TunableWhite.FlexTuneProperties].Clear();
+
         QueueAction(() => InitializeNodeTables(node), FeatureSet.TunableWhite.FlexTuneProperties, (ReadWriteStatus)CodeTable.qu(3), node);
     }
 
