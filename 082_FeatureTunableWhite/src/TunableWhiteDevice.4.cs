@@ -49,7 +49,7 @@ internal class TunableWhiteDevice : TunableWhiteFeatureHandler
     /// <inheritdoc />
     protected override void ReadPrimaryBank(NetworkNode node)
     {
-        ReadMemoryBank((ushort)ConstantProvider.qh(106), (byte)ConstantProvider.qh(11), (byte)ConstantProvider.qh(102), fo, node);
+        ReadMemoryBank((ushort)ConstantProvider.qh(106), (byte)ConstantProvider.qh(11), (byte)ConstantProvider.qh(102), HandleBankMessage, node);
     }
 
     /// <inheritdoc />
