@@ -67,7 +67,7 @@ internal partial class TunableWhiteDriver : FeatureDeviceBase
     /// <param name="node">The network node that will communicate to the device.</param>
     protected override void ReadPrimaryBank(NetworkNode node)
     {
-        ReadMemoryBank((ushort)FieldCodes.qh(106), (byte)FieldCodes.qh(11), (byte)FieldCodes.qh(9), fo, node);
+        ReadMemoryBank((ushort)FieldCodes.qh(106), (byte)FieldCodes.qh(11), (byte)FieldCodes.qh(9), ParseTunableWhiteMessage, node);
     }
 
     /// <summary>
