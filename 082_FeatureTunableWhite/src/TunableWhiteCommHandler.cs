@@ -52,7 +52,7 @@ internal class TunableWhiteCommHandler : TunableWhiteDriver
 	protected override void ReadPrimaryBank(NetworkLayout.NetworkNode node)
 	{
 		// The reply goes to fo, not to ParseTunableWhiteMessage directly.
-		ReadMemoryBank((ushort)FieldCodes.qh(106), (byte)FieldCodes.qh(11), (byte)FieldCodes.qh(102), fo, node);
+		ReadMemoryBank((ushort)FieldCodes.qh(106), (byte)FieldCodes.qh(11), (byte)FieldCodes.qh(102), ParseTunableWhiteMessage, node);
 	}
 
 	protected override void ReadSecondaryBank(NetworkLayout.NetworkNode node)
