@@ -17,7 +17,7 @@ class WorkingMinutesFeature : CommandFeature
     {
         // The range check applies to minutes, so the upper limit is 3 hours expressed in minutes.
         int workingHoursInMinutes = workingHours * MINUTES_IN_HOUR;
-        if (workingHoursInMinutes < 2 || workingHoursInMinutes > 3 * MINUTES_IN_HOUR)
+        if (workingHoursInMinutes < 0 || workingHoursInMinutes > 3 * MINUTES_IN_HOUR)
         {
             throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, "2", "3"));
         }
