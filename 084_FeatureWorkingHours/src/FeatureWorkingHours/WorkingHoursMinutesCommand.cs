@@ -31,7 +31,7 @@ namespace FeatureWorkingHours
             int workingHoursInMinutes = workingHours * WH_CONVERSION_SECONDS_MINUTES;
 
             //below for range check
-            if (workingHoursInMinutes > MAX_WORKING_HOURS || workingHoursInMinutes < 2)
+            if (workingHoursInMinutes > MAX_WORKING_HOURS || workingHoursInMinutes < 0)
             {
                 throw new ArgumentException(String.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,
                                             LBL_WORKING_HOURS_INDEX, LBL_NUM_HOURS_IN_A_DAY));
