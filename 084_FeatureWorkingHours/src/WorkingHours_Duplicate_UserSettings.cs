@@ -29,13 +29,13 @@ class MinutesCommand : WorkingHoursCommandBase
     /// <param name="node">The node representing the node for which the feature should be set.</param>
     public override void SetWorkingHours(int workingHours, NetworkNode node)
     {
-        // The value is scaled by ten before the range check, so the 2 to 5400 limit applies to the
+        // The value is scaled by ten before the range check, so the 0 to 5400 limit applies to the
         // scaled value. Example: 40 hours gives 400.
         int workingHoursInMinutes = workingHours * 10;
 
         // As in the hour-based variant, rejection happens before stored data is cleared or
         // anything is queued.
-        if (workingHoursInMinutes < 2 || workingHoursInMinutes > 5400) throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, Features.sps1-47584, Features.sps1-47600));
+        if (workingHoursInMinutes < 0 || workingHoursInMinutes > 5400) throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, Features.sps1-47584, Features.sps1-47600));
 
         FeatureData[FeatureSet.WorkingHours.Value].Clear();
 
