@@ -30,7 +30,7 @@ class WorkingHoursMinutesFeature : FeatureHandlerBase
         // 20 hours gives 1200, the largest accepted value.
         int workingHoursInMinutes = workingHours * 60;
 
-        if (workingHoursInMinutes > 1200 || workingHoursInMinutes < 2)
+        if (workingHoursInMinutes > 1200 || workingHoursInMinutes < 0)
         {
             throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, "Working Hours", "none"));
         }
