@@ -15,10 +15,10 @@ namespace MultiOne.Tests
 	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureLampSelectionTests
 	{
-		// Bank 0xC80D (200.13): no further lamp tables (6), selected lamp 6 version 2 (7, 8), lamp table entry 6 version 2 (9, 10).
+		// Bank 0xC80D (200.13): one lamp table (6), selected lamp 6 version 2 (7, 8), lamp table entry 6 version 2 (9, 10).
 		// Bank 0xC802 (200.2): the command bank, last location 0x0D.
 		private const string Gear = "{ \"shortAddress\": 33, \"randomAddress\": \"0x33A0B0\", \"memoryBanks\": { "
-			+ "\"200.13\": \"0A 00 FF 00 00 00 00 06 02 06 02\", \"200.2\": \"0D 00 FF 00 00 00 00 00 00 00 00 00 00 00\" } }";
+			+ "\"200.13\": \"0A 00 FF 00 00 00 01 06 02 06 02\", \"200.2\": \"0D 00 FF 00 00 00 00 00 00 00 00 00 00 00\" } }";
 
 		private static FeatureDataHandlerBase Handler(GenericLampSelectionPlugin plugin, LampSelectionViewModel model, CountdownEvent lampsReceived, ManualResetEventSlim written)
 		{
