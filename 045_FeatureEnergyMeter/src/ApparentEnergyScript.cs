@@ -56,13 +56,13 @@ internal class ApparentEnergyScript : EnergyMeterScriptBase
     {
         // The sbyte cast makes the scale factor signed. This one factor sets both the unit prefix
         // and the multiplier of the energy value.
-        var whThFactor = (sbyte)EnergyCounterConverter.ExtractBytes(message.Data, 3, 1, 3)[0];
+        var whThFactor = (sbyte)EnergyCounterConverter.ExtractBytes(message.Data, 4, 1, 3)[0];
 
         var apparentEnergyMeterVal = new EnergyMeterValue()
         {
             DisplayName = FeatureEnergyMeter.DiiA.Strings.FifthDisplayName,
             DisplayUnit = EnergyCounterConverter.GetUnitSymbol(whThFactor).ToString() + APPARENT_ENERGY_UNIT,
-            DisplayValue = EnergyCounterConverter.DecodeEnergyCounter(EnergyCounterConverter.ExtractBytes(message.Data, 13, 6, 3)),
+            DisplayValue = EnergyCounterConverter.DecodeEnergyCounter(EnergyCounterConverter.ExtractBytes(message.Data, 5, 6, 3)),
             DisplayValueFactor = EnergyCounterConverter.GetMultiplier(whThFactor)
         };
 
@@ -81,13 +81,13 @@ internal class ApparentEnergyScript : EnergyMeterScriptBase
 
         // Power has its own factor, read apart from the energy factor, so the two may scale
         // differently.
-        whThFactor = (sbyte)EnergyCounterConverter.ExtractBytes(message.Data, 26, 1, 3)[0];
+        whThFactor = (sbyte)EnergyCounterConverter.ExtractBytes(message.Data, 11, 1, 3)[0];
 
         var apparentPowerMeterVal = new EnergyMeterValue()
         {
             DisplayName = FeatureEnergyMeter.DiiA.Strings.SixthDisplayName,
             DisplayUnit = EnergyCounterConverter.GetUnitSymbol(whThFactor).ToString() + APPARENT_POWER_UNIT,
-            DisplayValue = EnergyCounterConverter.DecodeEnergyCounter(EnergyCounterConverter.ExtractBytes(message.Data, 17, 3, 3)),
+            DisplayValue = EnergyCounterConverter.DecodeEnergyCounter(EnergyCounterConverter.ExtractBytes(message.Data, 12, 4, 3)),
             DisplayValueFactor = EnergyCounterConverter.GetMultiplier(whThFactor)
         };
 
