@@ -52,13 +52,13 @@ internal class ActiveEnergyScript : EnergyMeterScriptBase
     {
         // The sbyte cast makes the factor signed. One factor drives both the unit prefix and the
         // multiplier of the energy counter.
-        var whThFactor = (sbyte)EnergyCounterConverter.ExtractBytes(message.Data, 3, 1, 3)[0];
+        var whThFactor = (sbyte)EnergyCounterConverter.ExtractBytes(message.Data, 4, 1, 3)[0];
 
         var activeEnergyMeterVal = new EnergyMeterValue()
         {
             DisplayName = FeatureEnergyMeter.DiiA.Strings.ThirdDisplayName,
             DisplayUnit = EnergyCounterConverter.GetUnitSymbol(whThFactor).ToString() + "Wh",
-            DisplayValue = EnergyCounterConverter.DecodeEnergyCounter(EnergyCounterConverter.ExtractBytes(message.Data, 13, 6, 3)),
+            DisplayValue = EnergyCounterConverter.DecodeEnergyCounter(EnergyCounterConverter.ExtractBytes(message.Data, 5, 6, 3)),
             DisplayValueFactor = EnergyCounterConverter.GetMultiplier(whThFactor)
         };
 
@@ -74,13 +74,13 @@ internal class ActiveEnergyScript : EnergyMeterScriptBase
         EnergyMeterValues.Add(activeEnergyMeterVal);
 
         // Power uses a separate factor byte, so it may scale differently from the energy counter.
-        whThFactor = (sbyte)EnergyCounterConverter.ExtractBytes(message.Data, 26, 1, 3)[0];
+        whThFactor = (sbyte)EnergyCounterConverter.ExtractBytes(message.Data, 11, 1, 3)[0];
 
         var activePowerMeterVal = new EnergyMeterValue()
         {
             DisplayName = FeatureEnergyMeter.DiiA.Strings.FourthDisplayName,
             DisplayUnit = EnergyCounterConverter.GetUnitSymbol(whThFactor).ToString() + "W",
-            DisplayValue = EnergyCounterConverter.DecodeEnergyCounter(EnergyCounterConverter.ExtractBytes(message.Data, 17, 3, 3)),
+            DisplayValue = EnergyCounterConverter.DecodeEnergyCounter(EnergyCounterConverter.ExtractBytes(message.Data, 12, 4, 3)),
             DisplayValueFactor = EnergyCounterConverter.GetMultiplier(whThFactor)
         };
 
