@@ -87,5 +87,30 @@ namespace MultiOne.Tests
 				Assert.Equal(42UL, values[1].DisplayValue);
 			}
 		}
+
+		[Fact]
+		public void AnApparentEnergyReadTakesTheCounterPowerAndTheirFactorsFromTheBank()
+		{
+			// Bank 203 (0xCB00), laid out as bank 202: version 1 at location 3; from location 4 energy scale factor 2,
+			// energy 300 (six bytes), power scale factor 7, power 42.
+			using (new DaliFeatureBus.Scope("{ \"shortAddress\": 45, \"randomAddress\": \"0x45A0B0\", \"memoryBanks\": { \"203\": \"0F 00 FF 01 "
+				+ "02 00 00 00 00 01 2C 07 00 00 00 2A\" } }"))
+			{
+				var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.DiiAEnergyMeter.FeatureId);
+				var model = (DiiAEnergyViewModel)plugin.GetViewModel(1, FeatureSet.DiiAApparentEnergy.FeatureId);
+				FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
+				var read = new ManualResetEventSlim();
+				handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); read.Set(); };
+				handler.Script = plugin.GetScript(FeatureSet.DiiAApparentEnergy.ApparentEnergyId, CommLayer.CommunicationManager.Instance);
+				handler.ReadNode = DaliFeatureBus.Driver(45);
+
+				handler.ReadConfiguration();
+
+				Assert.True(read.Wait(10000));
+				List<FeatureEnergyMeter.EnergyMeterValue> values = model.GetValues();
+				Assert.Equal(new ulong?[] { 300, 42 }, values.Select(v => v.DisplayValue));
+				Assert.Equal(new float?[] { 100f, 10f }, values.Select(v => v.DisplayValueFactor));
+			}
+		}
 	}
 }
