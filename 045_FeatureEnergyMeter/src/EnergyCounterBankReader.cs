@@ -64,11 +64,11 @@ class EnergyCounterBankReader : FeatureEnergyMeter_SerDarLowDataRate30_51_0_Base
         lReOrdered[ConstantTable.Lookup(8)] = energyCounters[ConstantTable.Lookup(3)];
         lReOrdered[ConstantTable.Lookup(10)] = energyCounters[ConstantTable.Lookup(13)];
 
-        // BitConverter reads in host byte order, so the buffer is reversed on big-endian hosts to
+        // BitConverter reads in host byte order, so the buffer is reversed on little-endian hosts to
         // keep one result across platforms.
-        if (BitConverter.IsLittleEndian == false)
+        if (BitConverter.IsLittleEndian)
         {
-            Array.Reverse(lReOrdered); /// Original byte array must be little endian
+            Array.Reverse(lReOrdered);
         }
         return BitConverter.ToUInt64(lReOrdered, ConstantTable.Lookup(0));
     }
