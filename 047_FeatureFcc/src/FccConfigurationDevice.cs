@@ -30,7 +30,7 @@ internal class FccConfigurationDevice : MemoryBankDevice
     /// <inheritdoc />
     protected override void ReadFccEnabled(NetworkNode node)
     {
-        ReadMemoryBank(Constants.MemoryBankAct2Fcc, Constants.FccEnableSetting, Constants.NoInvert, OnFccEnableVerified,
+        ReadMemoryBank(Constants.MemoryBankAct2Fcc, Constants.FccEnableSetting, Constants.NoInvert, HandleFccEnabledMessage,
             node);
     }
 
@@ -59,7 +59,7 @@ internal class FccConfigurationDevice : MemoryBankDevice
     /// <inheritdoc />
     protected override void ReadFccTestId(NetworkNode node)
     {
-        ReadMemoryBank(Constants.MemoryBankAct2Fcc, Constants.FccHardwareVersion, Constants.NoInvert, OnFccHardwareVersionVerified, node);
+        ReadMemoryBank(Constants.MemoryBankAct2Fcc, Constants.FccHardwareVersion, Constants.NoInvert, OnFccTestIdRead, node);
     }
 
     /// <inheritdoc />
@@ -80,7 +80,7 @@ internal class FccConfigurationDevice : MemoryBankDevice
     /// <inheritdoc />
     protected override void ReadZigbeeChannel(NetworkNode node)
     {
-        ReadMemoryBank(Constants.MemoryBankAct2Fcc, Constants.FccZigbeeChannel, Constants.NoInvert, VerifyFccZigbeeChannel, node);
+        ReadMemoryBank(Constants.MemoryBankAct2Fcc, Constants.FccZigbeeChannel, Constants.NoInvert, OnZigbeeChannelRead, node);
     }
 
     /// <inheritdoc />
@@ -101,7 +101,7 @@ internal class FccConfigurationDevice : MemoryBankDevice
     /// <inheritdoc />
     protected override void ReadTxPower(NetworkNode node)
     {
-        ReadMemoryBank(Constants.MemoryBankAct2Fcc, Constants.FccTxPower, Constants.NoInvert, OnFccTxPowerVerified, node);
+        ReadMemoryBank(Constants.MemoryBankAct2Fcc, Constants.FccTxPower, Constants.NoInvert, OnTxPowerRead, node);
     }
 
     /// <inheritdoc />
@@ -122,8 +122,8 @@ internal class FccConfigurationDevice : MemoryBankDevice
     /// <inheritdoc />
     protected override void ReadLightLevel(NetworkNode node)
     {
-        // Light level is passed its own OnLightLevelRead handler as the callback, where the other
-        // reads pass a verified handler.
+        // Like the other reads, light level is passed its own OnLightLevelRead handler as the
+        // callback, which caches the value.
         ReadMemoryBank(Constants.MemoryBankAct2Fcc, Constants.FccLightLevel, Constants.NoInvert, OnLightLevelRead,
             node);
     }
