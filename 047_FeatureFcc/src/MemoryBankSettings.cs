@@ -48,7 +48,7 @@ internal class MemoryBankSettings : DeviceSettingsBase
         ReadMemoryBank(MemoryBankGroup,
             FccAddress,
             DoNotLock,
-            message => eb(message),
+            message => ProcessFccMessage(message),
             node);
     }
 
@@ -77,7 +77,7 @@ internal class MemoryBankSettings : DeviceSettingsBase
         ReadMemoryBank(MemoryBankGroup,
             TestModeAddress,
             DoNotLock,
-            message => { ed(message); },
+            message => { HandleTestModeMessage(message); },
             node);
     }
 
@@ -99,7 +99,7 @@ internal class MemoryBankSettings : DeviceSettingsBase
         ReadMemoryBank(MemoryBankGroup,
             ZigbeeChannelAddress,
             DoNotLock,
-            message => { ef(message); },
+            message => { HandleZigbeeChannelMessage(message); },
             node);
     }
 
@@ -122,7 +122,7 @@ internal class MemoryBankSettings : DeviceSettingsBase
         ReadMemoryBank(MemoryBankGroup,
             TxPowerAddress,
             DoNotLock,
-            message => { eh(message); },
+            message => { HandleTxPowerMessage(message); },
             node);
     }
 
