@@ -40,7 +40,7 @@ class FccTestConfigurator : MemoryBankAccessor
     protected override void ReadFccEnabled(NetworkNode node)
     {
         // Each field is a single byte at its own address, so every read asks for one byte.
-        ReadMemoryBank(MemoryBanks.VendorData, (byte) fcc_addr.enabled, 0x01, eb, node);
+        ReadMemoryBank(MemoryBanks.VendorData, (byte) fcc_addr.enabled, 0x01, ProcessFccEnabledMessage, node);
     }
 
     protected override void ProcessFccEnabledMessage(CommunicationMessage message)
@@ -67,7 +67,7 @@ class FccTestConfigurator : MemoryBankAccessor
 
     protected override void ReadFccTestId(NetworkNode node)
     {
-        ReadMemoryBank(MemoryBanks.VendorData, (byte) fcc_addr.fcc_test_id, 0x01, ed, node);
+        ReadMemoryBank(MemoryBanks.VendorData, (byte) fcc_addr.fcc_test_id, 0x01, ProcessFccTestIdMessage, node);
     }
 
     protected override void ProcessFccTestIdMessage(CommunicationMessage message)
@@ -84,7 +84,7 @@ class FccTestConfigurator : MemoryBankAccessor
 
     protected override void ReadZigbeeChannel(NetworkNode node)
     {
-        ReadMemoryBank(MemoryBanks.VendorData, (byte) fcc_addr.zb_channel, 0x01, ef, node);
+        ReadMemoryBank(MemoryBanks.VendorData, (byte) fcc_addr.zb_channel, 0x01, ProcessZigbeeChannelMessage, node);
     }
 
     protected override void ProcessZigbeeChannelMessage(CommunicationMessage message)
@@ -101,7 +101,7 @@ class FccTestConfigurator : MemoryBankAccessor
 
     protected override void ReadTxPower(NetworkNode node)
     {
-        ReadMemoryBank(MemoryBanks.VendorData, (byte) fcc_addr.tx_power, 0x01, eh, node);
+        ReadMemoryBank(MemoryBanks.VendorData, (byte) fcc_addr.tx_power, 0x01, ProcessTxPowerMessage, node);
     }
 
     protected override void ProcessTxPowerMessage(CommunicationMessage message)
