@@ -35,7 +35,7 @@ internal class DeviceConfigurator : MemoryBankDevice
     /// </summary>
     protected override void RequestFccEnable(NetworkNode node)
     {
-        ReadMemoryBank((ushort)ConstantProvider.nv(12), (byte)ConstantProvider.nv(5), (byte)ConstantProvider.nv(0), FccEnableReadCallback, node);
+        ReadMemoryBank((ushort)ConstantProvider.nv(12), (byte)ConstantProvider.nv(5), (byte)ConstantProvider.nv(0), HandleFccEnableResponse, node);
     }
 
     /// <summary>
@@ -71,7 +71,7 @@ internal class DeviceConfigurator : MemoryBankDevice
     /// </summary>
     protected override void RequestFccTestId(NetworkNode node)
     {
-        ReadMemoryBank((ushort)ConstantProvider.nv(12), (byte)ConstantProvider.nv(2), (byte)ConstantProvider.nv(0), FccTestIdReadCallback, node);
+        ReadMemoryBank((ushort)ConstantProvider.nv(12), (byte)ConstantProvider.nv(2), (byte)ConstantProvider.nv(0), HandleFccTestIdResponse, node);
     }
 
     /// <summary>
@@ -100,7 +100,7 @@ internal class DeviceConfigurator : MemoryBankDevice
     /// </summary>
     protected override void RequestZigbeeChannel(NetworkNode node)
     {
-        ReadMemoryBank((ushort)ConstantProvider.nv(12), (byte)ConstantProvider.nv(9), (byte)ConstantProvider.nv(0), ZigbeeChannelReadCallback, node);
+        ReadMemoryBank((ushort)ConstantProvider.nv(12), (byte)ConstantProvider.nv(9), (byte)ConstantProvider.nv(0), HandleZigbeeChannelResponse, node);
     }
 
     /// <summary>
@@ -127,7 +127,7 @@ internal class DeviceConfigurator : MemoryBankDevice
     /// </summary>
     protected override void RequestTxPower(NetworkNode node)
     {
-        ReadMemoryBank((ushort)ConstantProvider.nv(12), (byte)ConstantProvider.nv(10), (byte)ConstantProvider.nv(0), TxPowerReadCallback, node);
+        ReadMemoryBank((ushort)ConstantProvider.nv(12), (byte)ConstantProvider.nv(10), (byte)ConstantProvider.nv(0), HandleTxPowerResponse, node);
     }
 
     /// <summary>
