@@ -125,6 +125,17 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void ViewModelsHoldingDifferentValuesAreNotEqual()
+		{
+			var written = new LevelModel(null);
+			written.Level.Value = 20;
+			var readBack = new LevelModel(null);
+			readBack.Level.Value = 30;
+
+			Assert.False(written.Equals(readBack));
+		}
+
+		[Fact]
 		public void ScriptReadFillsFeatureDataFromTheMemoryBankReply()
 		{
 			var manager = new ReadRecorder();
