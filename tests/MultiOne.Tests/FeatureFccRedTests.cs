@@ -56,6 +56,16 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void TheDefaultInterfaceOfANewModelIsSupported()
+		{
+			var model = (FccRedViewModelData)new FeatureFccRed.FeatureFccRed().GetViewModel(1);
+
+			model.Validate();
+
+			Assert.NotEqual(ParameterStatus.Error, model.WirelessInterface.Status);
+		}
+
+		[Fact]
 		public void OnTheFirstInterfaceOnlyChannels11To13AreAccepted()
 		{
 			var model = (FccRedViewModelData)new FeatureFccRed.FeatureFccRed().GetViewModel(1);
