@@ -66,6 +66,23 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void ADriverWithNoLampTablesOffersNoLamp()
+		{
+			using (new DaliFeatureBus.Scope(Gear.Replace("00 00 01 06 02", "00 00 00 06 02")))
+			{
+				var plugin = new GenericLampSelectionPlugin();
+				var model = (LampSelectionViewModel)plugin.GetViewModel(1);
+				var received = new CountdownEvent(2);
+				var handler = Handler(plugin, model, received, new ManualResetEventSlim());
+
+				handler.ReadConfiguration();
+
+				Assert.True(received.Wait(10000));
+				Assert.Empty(((LampSelectionViewModelData)handler.TempModel).SelectableLamps.Parameters);
+			}
+		}
+
+		[Fact]
 		public void ALampTheDriverDoesNotOfferIsNotWrittenAndTheActionFails()
 		{
 			using (new DaliFeatureBus.Scope(Gear))
