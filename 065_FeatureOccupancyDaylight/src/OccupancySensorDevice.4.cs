@@ -25,8 +25,8 @@ internal partial class OccupancySensorDevice : MemoryBankDevice
         // read rather than reusing values from an earlier one.
         _occupancyDaylightData = new OccupancyDaylightData();
 
-        base.ReadMemoryBank((ushort) ProtocolConstants.nq(13), (byte) ProtocolConstants.nq(7), (byte) ProtocolConstants.nq(7), de, node);
-        base.ReadMemoryBank((ushort) ProtocolConstants.nq(14), (byte) ProtocolConstants.nq(7), (byte) ProtocolConstants.nq(6), de, node);
+        base.ReadMemoryBank((ushort) ProtocolConstants.nq(13), (byte) ProtocolConstants.nq(7), (byte) ProtocolConstants.nq(7), OnMessageReceived, node);
+        base.ReadMemoryBank((ushort) ProtocolConstants.nq(14), (byte) ProtocolConstants.nq(7), (byte) ProtocolConstants.nq(6), OnMessageReceived, node);
     }
 
     protected override void WriteConfiguration(int holdTime, int prolongTime, int graceFading,
