@@ -26,9 +26,9 @@ internal class OccupancySensorDevice : NetworkDeviceBase {
 		_occupancyDaylightData = new OccupancyDaylightSettings();
 
 		base.ReadMemoryBank((ushort)ConstantLookup.nq(13), (byte)ConstantLookup.nq(7), (byte)ConstantLookup.nq(7),
-												(mr) => de(mr), node);
+												(mr) => OnMessageReceived(mr), node);
 		base.ReadMemoryBank((ushort)ConstantLookup.nq(14), (byte)ConstantLookup.nq(7), (byte)ConstantLookup.nq(6),
-												(mr) => de(mr), node);
+												(mr) => OnMessageReceived(mr), node);
 	}
 
 	/// <summary>
