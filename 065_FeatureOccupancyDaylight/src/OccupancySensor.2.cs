@@ -27,8 +27,8 @@ internal partial class OccupancySensor : MemoryBankDevice
 		// A fresh object clears both loaded flags, so an earlier read cannot trigger a report
 		// before both new replies arrive.
 		_occupancyDaylightData = new OccupancyDaylightData();
-		base.ReadMemoryBank((ushort)Constants.nq(13), (byte)Constants.nq(7), (byte)Constants.nq(7), new Action<CommunicationMessage>(de), node);
-		base.ReadMemoryBank((ushort)Constants.nq(14), (byte)Constants.nq(7), (byte)Constants.nq(6), new Action<CommunicationMessage>(de), node);
+		base.ReadMemoryBank((ushort)Constants.nq(13), (byte)Constants.nq(7), (byte)Constants.nq(7), new Action<CommunicationMessage>(HandleMessage), node);
+		base.ReadMemoryBank((ushort)Constants.nq(14), (byte)Constants.nq(7), (byte)Constants.nq(6), new Action<CommunicationMessage>(HandleMessage), node);
 	}
 
 	protected override void WriteSettings(int holdTime, int prolongTime, int graceFading, int backgroundLightLevel, bool ledIndicator, bool occupancy, bool daylightBasedControl, NetworkNode node)
