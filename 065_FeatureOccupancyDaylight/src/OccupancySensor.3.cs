@@ -30,11 +30,11 @@ class OccupancySensor : MemoryBankDevice
         _occupancyDaylightData = new OccupancyDaylightData ();
         ReadMemoryBank((UInt16)ConstantLookup.nq(13), (byte)ConstantLookup.nq(7),
         (byte)ConstantLookup.nq(7),
-        de,
+        OnMessageReceived,
         node);
         ReadMemoryBank((UInt16)ConstantLookup.nq(14), (byte)ConstantLookup.nq(7),
         (byte)ConstantLookup.nq(6),
-        de,
+        OnMessageReceived,
         node);
     }
 
