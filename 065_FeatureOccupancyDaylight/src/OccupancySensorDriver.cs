@@ -20,8 +20,8 @@ internal class OccupancySensorDriver : MemoryBankDevice
         // A fresh object clears both received flags, so each read waits for new values from both
         // banks instead of reusing earlier ones.
         _occupancyDaylightData = new OccupancyDaylightData();
-        base.ReadMemoryBank((ushort)RegisterMap.nq(13), (byte)RegisterMap.nq(7), (byte)RegisterMap.nq(7), de, node);
-        base.ReadMemoryBank((ushort)RegisterMap.nq(14), (byte)RegisterMap.nq(7), (byte)RegisterMap.nq(6), de, node);
+        base.ReadMemoryBank((ushort)RegisterMap.nq(13), (byte)RegisterMap.nq(7), (byte)RegisterMap.nq(7), HandleMessage, node);
+        base.ReadMemoryBank((ushort)RegisterMap.nq(14), (byte)RegisterMap.nq(7), (byte)RegisterMap.nq(6), HandleMessage, node);
     }
 
     protected override void WriteConfiguration(int holdTime, int prolongTime, int graceFading, int backgroundLightLevel, bool ledIndicator, bool occupancy, bool daylightBasedControl, NetworkLayout.NetworkNode node)
