@@ -30,9 +30,9 @@ internal class OccupancySensorNode : NodeMemoryBase
         // with this read.
         this._occupancyDaylightData = new OccupancySettings();
         // Both bank reads go out back to back and may answer in either order; each reply goes to
-        // de.
-        base.ReadMemoryBank((ushort)ConstantTable.nq(13), (byte)ConstantTable.nq(7), (byte)ConstantTable.nq(7), new Action<CommunicationMessage>(de), node);
-        base.ReadMemoryBank((ushort)ConstantTable.nq(14), (byte)ConstantTable.nq(7), (byte)ConstantTable.nq(6), new Action<CommunicationMessage>(de), node);
+        // OnMessageReceived.
+        base.ReadMemoryBank((ushort)ConstantTable.nq(13), (byte)ConstantTable.nq(7), (byte)ConstantTable.nq(7), new Action<CommunicationMessage>(OnMessageReceived), node);
+        base.ReadMemoryBank((ushort)ConstantTable.nq(14), (byte)ConstantTable.nq(7), (byte)ConstantTable.nq(6), new Action<CommunicationMessage>(OnMessageReceived), node);
     }
 
     protected override void WriteOccupancySettings(int holdTime, int prolongTime, int graceFading, int backgroundLightLevel, bool ledIndicator, bool occupancy, bool daylightBasedControl, NetworkLayout.NetworkNode node)
