@@ -52,6 +52,7 @@ namespace MultiOne.Tests
 				Assert.Equal(new[] { 100, 400, 300, 2, 10, 5 }, new[] { got.MinTiltRange.Value, got.MaxTiltRange.Value, got.TiltFullRangeSteps.Value, got.MinTiltSpeed.Value, got.MaxTiltSpeed.Value, got.CurrentTiltSpeed.Value });
 				Assert.False(got.EnablePan.Value);
 				Assert.Equal(-232, got.MinPanRange.Value);
+				Assert.True(got.EnableZoom.Value);
 				Assert.Equal(10, got.MaxZoomRange.Value);
 				Assert.Equal(7, got.CurrentZoomSpeed.Value);
 
