@@ -51,5 +51,31 @@ namespace MultiOne.Tests
 				Assert.Equal(new byte[] { 0xFF, 0x00, 0x05, 0x00, 0x01 }, DaliFeatureBus.ReadBank(DaliFeatureBus.Driver(34), 0x6411, 2, 5));
 			}
 		}
+
+		[Fact]
+		public void APowerOnColourTemperatureOf7FromTheDeviceMarksLastKnownLevelAndKeepsTheEarlierValue()
+		{
+			// Bank 0: power-on colour temperature 0x0007 at 7-8, tunable white enabled at 9.
+			const string gear = "{ \"shortAddress\": 35, \"randomAddress\": \"0x35A0B0\", \"memoryBanks\": { \"0\": \"0A 00 00 00 00 00 00 00 07 01 00\", \"100.17\": \"06 00 FF 00 06 01 01\" } }";
+			using (new DaliFeatureBus.Scope(gear))
+			{
+				var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.TouchAndDim.FeatureId);
+				var model = (TouchAndDimViewModel)plugin.GetViewModel(4);
+				model.PowerOnCCT.Value = 3000;
+				var handler = plugin.GetDataHandler(model);
+				handler.ReadNode = DaliFeatureBus.Driver(35);
+				handler.TempModel = (FeatureViewModel)model.Clone();
+				var read = new CountdownEvent(4);
+				handler.FeatureDataReceived += (s, e) => { handler.HandleFeatureDataReceived(e.FeatureName); read.Signal(); };
+				handler.Script = plugin.GetScript("32493", CommunicationManager.Instance);
+
+				handler.ReadConfiguration();
+
+				Assert.True(read.Wait(10000));
+				var fromBank = (TouchAndDimViewModelData)handler.TempModel;
+				Assert.True(fromBank.UseLastKnownLevel.Value);
+				Assert.Equal(3000, fromBank.PowerOnCCT.Value);
+			}
+		}
 	}
 }
