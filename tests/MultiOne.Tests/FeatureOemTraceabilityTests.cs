@@ -1,3 +1,6 @@
+using System;
+using System.Data;
+using FeatureGenerics.DataHandler;
 using FeatureGenerics.ViewModel;
 using FeatureOemTraceability;
 using LordeMex.Features;
@@ -22,6 +25,31 @@ namespace MultiOne.Tests
 		{
 			FeatureScreenTests.ShowScreen<ZentevikOemTraceabilityControl>(FeatureSet.OemTraceability, 1, model => ((OemTraceabilityViewModel)model).Gtin.Value = "8712345678906",
 				(model, control) => Assert.Equal("8712345678906", control.Gtin), shown: false);
+		}
+
+		[Fact]
+		public void AVersion4FileWithoutTheDeviceUidItemLoadsIntoAModelThatHasIt()
+		{
+			var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.OemTraceability.FeatureId);
+			var model = (OemTraceabilityViewModel)plugin.GetViewModel(4);
+			model.HasUseDeviceUid = true;
+			var file = new FeatureData(FeatureSet.OemTraceability.FeatureId, null, 4);
+			Action<string, object> add = (name, value) =>
+			{
+				var table = new DataTable(name);
+				table.Columns.Add(name, value.GetType());
+				table.Rows.Add(value);
+				file.ItemData.Add(name, new FeatureItemData { ItemName = name, FeatureData = table });
+			};
+			add(FeatureSet.OemTraceability.OemGtin, "8712345678906");
+			add(FeatureSet.OemTraceability.OemIdentificationNumber, "71");
+			add(FeatureSet.OemTraceability.FormatIdentifier, (ushort)0);
+			add(FeatureSet.OemTraceability.UseDynamicDateIndicator, false);
+			add(FeatureSet.OemTraceability.AdditionalInfo, "");
+
+			var loaded = (OemTraceabilityViewModelData)((IFileDataHandler)plugin.GetDataHandler(model)).SetFeatureData(file, true, true);
+
+			Assert.Equal("8712345678906", loaded.Gtin.Value);
 		}
 
 		[Fact]
