@@ -69,5 +69,17 @@ namespace MultiOne.Tests
 			Assert.False(read.Features[0].Selected);
 			Assert.True(read.Features[1].Selected);
 		}
+
+		[Fact]
+		public void TheOwpEntryIsSelectedWhenAFunctionListedAfterItIsEnabled()
+		{
+			var model = (OwpViewModel)FeaturesHandlerTests.LoadedPlugin(Utility.FeatureSet.Owp.FeatureId).GetViewModel(3);
+			model.Features.Add(new OwpFeature(Utility.FeatureSet.Owp.FeatureId));
+			model.Features.Add(new OwpFeature("B"));
+
+			model.SetEnabledFeatures(new List<string> { "B" });
+
+			Assert.True(model.Features[0].Selected);
+		}
 	}
 }
