@@ -284,7 +284,7 @@ namespace MultiOne.Features.View
                 {
                     // The upper bound is checked on the displayed, scaled value, before division.
                     // The lower bound is enforced only by the clip to Min in ValidateValue.
-                    if (Convert.ToInt64(_control.RatedMedianUsefulLifeOfLuminaire) > 255000)
+                    if (result > 255000)
                     {
                         _viewModel.RatedMedianUsefulLifeOfLuminaire.Status = ParameterStatus.Invalid;
                         _viewModel.RatedMedianUsefulLifeOfLuminaire.StatusMessage = "please enter numbers between 0 to 255000";
@@ -380,7 +380,7 @@ namespace MultiOne.Features.View
                 {
                     // Only the upper limit is checked here. Values below Min are clipped by
                     // ValidateInternalControlValue, not rejected.
-                    if (Convert.ToInt64(_control.InternalControlGearReferenceTemperature) > 195)
+                    if (result > 195)
                     {
                         _viewModel.InternalControlGearReferenceTemperature.Status = ParameterStatus.Invalid;
                         _viewModel.InternalControlGearReferenceTemperature.StatusMessage = "please enter numbers between-60 to 195";
@@ -471,7 +471,7 @@ namespace MultiOne.Features.View
                 {
                     // The limit applies to the displayed count, before division by the multiply
                     // factor.
-                    if (Convert.ToInt64(_control.RatedMedianUsefulLightSourceStarts) > 6553500)
+                    if (result > 6553500)
                     {
                         _viewModel.RatedMedianUsefulLightSourceStarts.Status = ParameterStatus.Invalid;
                         _viewModel.RatedMedianUsefulLightSourceStarts.StatusMessage = "please enter numbers between 0 to 6553500";
