@@ -161,9 +161,13 @@ namespace MultiOne.Features.View
 
             #endregion
 
-            // Runs with handlers already attached and without suspending events, so any change
-            // events from the first fill reach the view model.
+            // Runs with handlers already attached but with events suspended, so change events
+            // from the first fill do not reach the view model.
+            SetUpdateState(true);
+            _control.SuspendEvents();
             PutValuesInView();
+            _control.ResumeEvents();
+            SetUpdateState(false);
         }
 
         /// <summary>
