@@ -70,7 +70,7 @@ namespace MultiOne.Features.View
       {
          if (_viewModel.InitialLoad && !_viewModel.InitialRead)
          {
-            _viewModel.LumenLevel.Value = (int)Math.Round((double)_control.LumenLevel * _control.LuminaireOutputRatio / 100.0);
+            _viewModel.LumenLevel.Value = (int)Math.Round(_control.LumenLevel * 100.0 / _control.LuminaireOutputRatio);
          }
       }
 
