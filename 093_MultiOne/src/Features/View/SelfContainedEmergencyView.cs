@@ -153,6 +153,9 @@ namespace MultiOne.Features.View
         private void SelfTestModeValueChanged(object sender, EventArgs e)
         {
             _viewModel.EmSelfTestMode.Value = _control.SelfTestMode;
+            // The mode decides which interval values are shown and whether they can be edited.
+            UpdateFunctionTestInterval();
+            UpdateDurationTestInterval();
         }
 
         private void FunctionTestIntervalValueChanged(object sender, EventArgs e)
