@@ -108,11 +108,11 @@ namespace MultiOne.Features.View
                 // scaled with this one.
                 _outputVoltageMultiplyFactor = c.OutputVoltageMultiplyFactor;
 
-                // Only the voltage maximum is multiplied into volts. Convert.ToInt32 rounds half
+                // The voltage minimum and maximum are multiplied into volts. Convert.ToInt32 rounds half
                 // to even: 125 * 0.1 = 12.5 becomes 12, while 135 * 0.1 = 13.5 becomes 14.
                 _control.InitializeUserSpecifiedCurveDefaults((int)c.DimLevel.Min, 
                                                               (int)c.DimLevel.Max,
-                                                              (int)c.OutputVoltage.Min, Convert.ToInt32(c.OutputVoltage.Max * _outputVoltageMultiplyFactor));
+                                                              Convert.ToInt32(c.OutputVoltage.Min * _outputVoltageMultiplyFactor), Convert.ToInt32(c.OutputVoltage.Max * _outputVoltageMultiplyFactor));
             }
 
 			// A single status and message cover the whole curve, not each point.
