@@ -578,15 +578,14 @@ namespace MultiOne.Features.View
         {
             if (_viewModel.FeatureVersion == 1)
             {
-                // The border status comes from TcCoolest, while the message and value come from
-                // CoolLedLm.
-                _control.CoolLedLmStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.TcCoolest.Status);
+                // The border status, message and value all come from CoolLedLm.
+                _control.CoolLedLmStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.CoolLedLm.Status);
                 _control.CoolLedLmMessage = _viewModel.CoolLedLm.StatusMessage;
                 _control.CoolLedLm = _viewModel.CoolLedLm.Value.ToString(CultureInfo.InvariantCulture);
             }
             else
             {
-                _controlwithoutDALI209.CoolLedLmStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.TcCoolest.Status);
+                _controlwithoutDALI209.CoolLedLmStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.CoolLedLm.Status);
                 _controlwithoutDALI209.CoolLedLmMessage = _viewModel.CoolLedLm.StatusMessage;
                 _controlwithoutDALI209.CoolLedLm = _viewModel.CoolLedLm.Value.ToString(CultureInfo.InvariantCulture);
             }
@@ -596,15 +595,14 @@ namespace MultiOne.Features.View
         {
             if (_viewModel.FeatureVersion == 1)
             {
-                // The border status comes from TcWarmest, while the message and value come from
-                // WarmLedLm.
-                _control.WarmLedLmStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.TcWarmest.Status);
+                // The border status, message and value all come from WarmLedLm.
+                _control.WarmLedLmStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.WarmLedLm.Status);
                 _control.WarmLedLmMessage = _viewModel.WarmLedLm.StatusMessage;
                 _control.WarmLedLm = _viewModel.WarmLedLm.Value.ToString(CultureInfo.InvariantCulture);
             }
             else
             {
-                _controlwithoutDALI209.WarmLedLmStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.TcWarmest.Status);
+                _controlwithoutDALI209.WarmLedLmStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.WarmLedLm.Status);
                 _controlwithoutDALI209.WarmLedLmMessage = _viewModel.WarmLedLm.StatusMessage;
                 _controlwithoutDALI209.WarmLedLm = _viewModel.WarmLedLm.Value.ToString(CultureInfo.InvariantCulture);
             }
