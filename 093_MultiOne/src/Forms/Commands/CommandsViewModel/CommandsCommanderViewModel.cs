@@ -43,7 +43,7 @@ namespace MultiOne.Forms.Commands.CommandsViewModel
         /// <summary>
         /// Falls back to "All" when CmdType is outside Types or Types has not been built yet.
         /// </summary>
-        public string SelectedCmdTypeText => (Types.ElementAtOrDefault(CmdType) != null) ? Types[CmdType] : ALL_COMMAND;
+        public string SelectedCmdTypeText => (Types?.ElementAtOrDefault(CmdType) != null) ? Types[CmdType] : ALL_COMMAND;
 
         public int CmdCommands { get; set; }
 
