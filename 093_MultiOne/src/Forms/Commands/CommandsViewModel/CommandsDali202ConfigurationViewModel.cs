@@ -17,6 +17,7 @@ namespace MultiOne.Forms.Commands.CommandsViewModel
         private DaliCommands _commands;
         private Timer _timer;
         private int _lastSentData;
+        private int _lastSentCommand;
 
         internal CommandsDali202ConfigurationViewModel(
             IDeviceLayer deviceLayer,
@@ -117,20 +118,23 @@ namespace MultiOne.Forms.Commands.CommandsViewModel
         /// </summary>
         private void SendDelayedCommand(Action action)
         {
-            _timer = new Timer((obj) =>
+            Timer timer = null;
+            timer = new Timer((obj) =>
             {
                 action();
-                _timer.Dispose();
+                timer.Dispose();
             }, null, 200, Timeout.Infinite);
+            _timer = timer;
         }
 
         private void SendCommandsToNode(int command, int cmdData)
         {
-            // A value equal to the last one sent is dropped, whatever the command. Storing 5 as
-            // the prolong time and then 5 as the function test interval sends only the first.
-            if (_lastSentData != cmdData)
+            // A value equal to the last one sent for the same command is dropped. Storing 5 as
+            // the prolong time and then 5 as the function test interval sends both.
+            if (_lastSentData != cmdData || _lastSentCommand != command)
             {
                 _lastSentData = cmdData;
+                _lastSentCommand = command;
 
                 // Only the low byte is sent: 300 becomes 44.
                 var data = (byte)cmdData;
@@ -154,6 +158,7 @@ namespace MultiOne.Forms.Commands.CommandsViewModel
         {
             if (e.Message.Type == MessageType.Request)
             {
+                _lastSentData = -1;
                 // The value is only taken over when something listens for the change, so with no
                 // subscriber the property keeps its old value.
                 if (e.Message.Cmd[0] == _commands.ProlongTime
