@@ -182,7 +182,7 @@ namespace MultiOne.Forms.Commands.CommandsViewModel
                 else
                 {
                     NumberOfLevelQueriesMade = 0;
-                    _queryLightLevel = false;
+                    _queryLightLevel = _numberQueryActualLevelSend > 0;
                     _lastQueriedLevel = -1;
                 }
             }
@@ -245,6 +245,7 @@ namespace MultiOne.Forms.Commands.CommandsViewModel
             // configuration is only shown and not sent again.
             _queryLightLevel = true;
             LightLevelValue = e.Message;
+            _queryLightLevel = _numberQueryActualLevelSend > 0;
             LightLevelDataChanged?.Invoke(this, new EventArgs());
         }
 
