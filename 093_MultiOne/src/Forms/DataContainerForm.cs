@@ -459,15 +459,15 @@ namespace MultiOne.Forms
                         IMelriVo control = CreateStatusControl(entry);
                         if (entry.ValueList.Count > 0)
                         {
-                            List<KeyValuePair<int, string>> allItems = entry.ValueList
-                                .Select(
-                                    item => new KeyValuePair<int, string>(Convert.ToInt32(item.SValue), item.SText))
-                                .ToList();
                             try
                             {
+                                List<KeyValuePair<int, string>> allItems = entry.ValueList
+                                    .Select(
+                                        item => new KeyValuePair<int, string>(Convert.ToInt32(item.SValue), item.SText))
+                                    .ToList();
                                 // ToDictionary throws on duplicate values, and Convert.ToInt32
-                                // above throws on non-numeric values; here only the first is
-                                // caught and reported.
+                                // above throws on non-numeric values; both are caught and
+                                // reported here.
                                 control.EnumItems = allItems.ToDictionary(x => x.Key, x => x.Value);
                             }
                             catch (Exception)
@@ -484,12 +484,12 @@ namespace MultiOne.Forms
                     IMelriVo control = CreateStatusControl(entry);
                     if (entry.ValueList.Count > 0)
                     {
-                        List<KeyValuePair<int, string>> allItems = entry.ValueList
-                            .Select(
-                                item => new KeyValuePair<int, string>(Convert.ToInt32(item.SValue), item.SText))
-                            .ToList();
                         try
                         {
+                            List<KeyValuePair<int, string>> allItems = entry.ValueList
+                                .Select(
+                                    item => new KeyValuePair<int, string>(Convert.ToInt32(item.SValue), item.SText))
+                                .ToList();
                             control.EnumItems = allItems.ToDictionary(x => x.Key, x => x.Value);
                         }
                         catch (Exception)
@@ -994,8 +994,9 @@ namespace MultiOne.Forms
                     (Status == ReadWriteStatus.Writing && control.WriteEnabled))
                 {
                     _numberOfControlsDone++;
-                    // transferData is one buffer reused for every control in the loop, so each
-                    // control receives the same array instance overwritten on the next pass.
+                    // A new buffer is allocated for each control so every control keeps its own
+                    // slice.
+                    transferData = new byte[dataSizeForSingleControl];
                     Array.Copy(message.Data, dataCounter, transferData, 0, dataSizeForSingleControl);
                     control.Value = transferData;
                     UpdateControlState(control, message.Result);
