@@ -277,9 +277,11 @@ namespace MultiOne.Forms
             }
             else
             {
-                // A failed, not cancelled, initialization closes the dialog but leaves Status as
-                // Reading.
+                // A failed, not cancelled, initialization closes the dialog and resets Status to
+                // Ready.
                 CloseWaitingForm();
+                Status = ReadWriteStatus.Ready;
+                InvokeCommunicationStatusEvent(string.Empty, ComResult.Failed);
             }
         }
 
