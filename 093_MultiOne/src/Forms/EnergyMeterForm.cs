@@ -565,7 +565,7 @@ namespace MultiOne.Forms
             this.lblMessage.AutoSize = true;
             this.lblMessage.BackColor = System.Drawing.Color.FromArgb(0x24, 0x24, 0x24);
             this.lblMessage.Font = new System.Drawing.Font("Frutiger 45 Light", 13.2F);
-            this.lblMessage.ForeColor = System.Drawing.Color.FromArgb(0x1F, 0x1F, 0x1F);
+            this.lblMessage.ForeColor = System.Drawing.Color.White;
             this.lblMessage.Location = new System.Drawing.Point(49, 138);
             this.lblMessage.Name = "lblMessage";
             this.lblMessage.Size = new System.Drawing.Size(484, 46);
