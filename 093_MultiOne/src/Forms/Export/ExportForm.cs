@@ -107,7 +107,8 @@ namespace MultiOne.Forms.Export
                     break;
                 case WizardStage.Exporting:
                     // Device-layer events stay suspended from the start of Exporting until
-                    // Finished resumes them in the branch below.
+                    // Finished resumes them in the branch below, or a protected device sends the
+                    // wizard back to selection.
                     _devLayer.SuspendEvents();
                     InitExportView();
                     break;
@@ -221,7 +222,8 @@ namespace MultiOne.Forms.Export
             else if (status == OemProtectionStatus.Protected)
             {
                 // Leaving Exporting by assignment skips InitViewForStage's Finished branch, so
-                // device-layer events are not resumed here.
+                // device-layer events are resumed here.
+                _devLayer.ResumeEvents();
                 _currentWizardStage = WizardStage.SelectDevices;
                 InitViewForStage();
                 InitButtonsForStage();
