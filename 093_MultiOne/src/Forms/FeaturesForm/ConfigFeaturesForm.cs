@@ -1041,9 +1041,13 @@ namespace MultiOne.Forms.FeaturesForm
             }
             else
             {
-                // First throws if no feature page matches the active page id, so every tab other
-                // than "Summary" must belong to a feature of this device.
-                info.Features.First(x => x.FeaturePage.UniqueId == zentevikVerticalTabControl.ActivePage.UniqueId).CreateFeatureView(_privilegesController.Privileges);
+                // Tabs without a matching feature page, such as the summary error tab, get no
+                // feature view.
+                var featureInfo = info.Features.FirstOrDefault(x => x.FeaturePage.UniqueId == zentevikVerticalTabControl.ActivePage.UniqueId);
+                if (featureInfo != null)
+                {
+                    featureInfo.CreateFeatureView(_privilegesController.Privileges);
+                }
                 Threading.ExecuteAction(() => ClearControl(info), this);
             }
         }
