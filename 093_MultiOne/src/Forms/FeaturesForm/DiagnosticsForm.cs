@@ -229,8 +229,8 @@ namespace MultiOne.Forms.FeaturesForm
                 // recomputed. The list is then refilled from the handlers of the existing pages,
                 // so the view models it holds match the pages on screen. The panels that
                 // InitializeDiagnosticsFeatures returns here are not used.
-                _diagnosticsHandlers.Clear();
                 InitializeDiagnosticsFeatures();
+                _diagnosticsHandlers.Clear();
                 deviceFeatureInfo.Features.Where(
                         f => _supportedMainDiagnosticsFeatures.Any(sf => sf.Feature.FeatureId.Equals(f.FeaturePage.UniqueId))).ToList()
                     .ForEach(f => _diagnosticsHandlers.Add(f.MasterFeatureHandler));
@@ -356,7 +356,9 @@ namespace MultiOne.Forms.FeaturesForm
                 return null;
             }
 
-            _diagnosticsAllowed = true;
+            // The allowed flag starts false and is only set to true by the loop with |=. It
+            // becomes true when every feature of at least one handler is allowed to be shown.
+            _diagnosticsAllowed = false;
 
             var featurePanel = new List<MultiOneFeatureInfo>();
             foreach (var diagnosticsHandler in _diagnosticsHandlers)
@@ -365,8 +367,6 @@ namespace MultiOne.Forms.FeaturesForm
                 var newPanel = new MultiOneFeatureInfo(featureInfo.Feature.FeatureId, diagnosticsHandler, DockStyle.Fill, featureInfo.Feature.ShortName, featureInfo.Feature.LongName);
                 featurePanel.Add(newPanel);
 
-                // _diagnosticsAllowed is already true at this point, so this OR assignment can
-                // never change it.
                 _diagnosticsAllowed |= diagnosticsHandler.FeatureInfos.All(fi => fi.ScriptHandler.PrivilegesShowAllowedOnFeature());
             }
             return featurePanel;
