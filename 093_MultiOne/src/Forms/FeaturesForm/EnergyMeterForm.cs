@@ -389,13 +389,15 @@ namespace MultiOne.Forms.FeaturesForm
                 }
                 else if (value.DisplayNumberOfDecimalDigits > 0)
                 {
-                    // Only a one-digit value is padded here, so when the decimal digit count
-                    // exceeds the text length minus one the insert index goes negative and Insert
-                    // throws. With 2 digits, 5 becomes "05" and then ".05".
+                    // A one-digit value is padded to two digits, and any value shorter than the
+                    // decimal digit count is padded with zeros so the insert index stays valid.
+                    // With 2 digits, 5 becomes "05" and then ".05".
                     if (valueToDisplay.Length == 1)
                     {
                         valueToDisplay = "0" + valueToDisplay;
                     }
+
+                    valueToDisplay = valueToDisplay.PadLeft(value.DisplayNumberOfDecimalDigits, '0');
 
                     valueToDisplay = valueToDisplay.Insert(valueToDisplay.Length - value.DisplayNumberOfDecimalDigits, ".");
                 }
@@ -548,8 +550,9 @@ namespace MultiOne.Forms.FeaturesForm
 
         private List<MultiOneFeatureInfo> InitializeEnergyMeterFeatures()
         {
-            // The allowed flag starts false and is only ever set to true by the loop with |=. It
+            // The allowed flag is reset to false and is then only set to true by the loop with |=. It
             // becomes true when every feature of at least one handler is allowed to be shown.
+            _isEnergyMeterAllowed = false;
             _energyHandlers = TabbedFeatureFactory.GetEnergyMeterDataHandlers(_devLayer, Profile.GetApplicationProfile());
 
             if (!_energyHandlers.Any())
