@@ -822,13 +822,13 @@ namespace MultiOne.Forms.FeaturesForm
 
         private void OemReadoutProtectionForReading(OemProtectionStatus status, string message)
         {
-            // None means no protection was needed, so it is treated like Success. Failed is
-            // ignored, and Status stays unchanged.
+            // None means no protection was needed, so it is treated like Success. Any other
+            // status returns to Idle.
             if (status == OemProtectionStatus.Success || status == OemProtectionStatus.None)
             {
                 ExecuteRead();
             }
-            else if (status == OemProtectionStatus.Cancelled)
+            else
             {
                 Status = ReadWriteStatus.Idle;
             }
@@ -1724,7 +1724,7 @@ namespace MultiOne.Forms.FeaturesForm
                     // On failure the message comes from the first failing result. Otherwise it
                     // comes from the first Ok result when all results are Ok, or else from the
                     // first result that is not Ok, such as an optional failure. With an empty
-                    // result list, the Ok branch calls First on an empty sequence, which throws.
+                    // result list, the message is empty.
                     _currentFeatureHandled.FeaturePage.StatusMessage = e.ResultEventArgs
                         .First(r =>
                             r.Success == Success.MandatoryFailed || r.Success == Success.Failed ||
@@ -1734,7 +1734,7 @@ namespace MultiOne.Forms.FeaturesForm
                 else
                 {
                     _currentFeatureHandled.FeaturePage.StatusMessage = e.ResultEventArgs.All(r => r.Success == Success.Ok)
-                        ? e.ResultEventArgs.First(r => r.Success == Success.Ok).Message
+                        ? e.ResultEventArgs.FirstOrDefault(r => r.Success == Success.Ok)?.Message ?? string.Empty
                         : e.ResultEventArgs.First(r => r.Success != Success.Ok).Message;
                 }
 
@@ -1772,6 +1772,8 @@ namespace MultiOne.Forms.FeaturesForm
             catch (Exception exc)
             {
                 exc.Message.ToString();
+                CommunicationStatus = false;
+                FinalizeCurrentAction();
             }
         }
 
@@ -1832,10 +1834,12 @@ namespace MultiOne.Forms.FeaturesForm
                         if (featureInfo.ScriptHandler != null && featureInfo.ScriptHandler.RecoverableErrorDetectedDuringRead
                             && featureInfo.ViewModel.IsValid)
                         {
-                            // A feature is added once for each qualifying feature info, so a
-                            // master handler with two qualifying infos appears twice in the
-                            // recovery list.
-                            featuresToRecover.AddLast(feature);
+                            // A feature is added only once, even when several of its infos
+                            // qualify.
+                            if (!featuresToRecover.Contains(feature))
+                            {
+                                featuresToRecover.AddLast(feature);
+                            }
                         }
                     }
                 }
@@ -2050,6 +2054,7 @@ namespace MultiOne.Forms.FeaturesForm
 
             // Every initialization failure ends like a finished run: OWP cleanup, sound, Idle and
             // the status event.
+            CommunicationStatus = false;
             InvokeCommunicationDone();
         }
 
@@ -2325,11 +2330,10 @@ namespace MultiOne.Forms.FeaturesForm
             {
                 // Finalization may report memory banks whose dirty bits are invalid. Any handled
                 // feature that touches one of those banks is marked InvalidConfiguration.
-                // CommunicationStatus is then forced to true, so the overall result no longer
-                // reflects earlier feature failures.
+                // CommunicationStatus is then also lowered when any bank is invalid.
                 InvalidDirtyBitsMemoryBanks = eventArgs.MemoryBankIds;
                 SetMultiOneDirtyBitsStatus();
-                CommunicationStatus = true;
+                CommunicationStatus &= !InvalidDirtyBitsMemoryBanks.Any();
             }
             else
             {
