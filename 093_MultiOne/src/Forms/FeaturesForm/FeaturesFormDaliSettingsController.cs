@@ -34,6 +34,7 @@ namespace MultiOne.Forms.FeaturesForm
             // Assumes the selected node's address is a DaliAddress; any other address type throws
             // an InvalidCastException here.
             this._daliSettings.ShortAddress = Convert.ToString(((DaliAddress)_deviceLayer.SelectedDevice.Node.Address).Address);
+            this._daliSettings.Groups.Status = null;
             CheckNetworkStatus();
             // Groups are only queried when the network check reported Success; otherwise
             // Groups.Status keeps the status set by NetworkStatusChecked.
@@ -130,6 +131,7 @@ namespace MultiOne.Forms.FeaturesForm
             {
                 proxy.NetworkStatusChecked -= new EventHandler<NetworkStatusEventArgs>(NetworkStatusChecked);
             }
+            _networkStatusValid = e.Result == Result.Success;
             CloseWaitingForm();
             // Only Success marks the status valid; every other result sets Groups.Status and shows
             // a message.
