@@ -43,6 +43,8 @@ namespace MultiOne.Forms
             // throws here.
             _daliSettings.ShortAddress =
                 Convert.ToString(((DaliAddress) _deviceLayer.SelectedDevice.Node.Address).Address);
+            _daliSettings.Groups.Group.Clear();
+            _daliSettings.Groups.Status = null;
 
             CheckNetworkStatus();
 
@@ -145,6 +147,7 @@ namespace MultiOne.Forms
                 prox.NetworkStatusChecked -= NetworkStatusChecked;
             }
 
+            _networkStatusValid = e.Result == Result.SUCCESS;
             CloseWaitingForm();
             switch (e.Result)
             {
