@@ -362,14 +362,14 @@ namespace MultiOne.Forms
             // BitConverter.ToString renders bytes as dash-separated hex pairs. For example, {0x0A,
             // 0x1B} becomes "0A-1B". A null payload gives an empty cell.
             string data = (message.Data != null) ? BitConverter.ToString(message.Data) : string.Empty;
+            string description = command + (dataLocation.Length > 0 ? " " + dataLocation : string.Empty) +
+                                 (data.Length > 0 ? " " + data : string.Empty);
             dr.ItemArray = new object[]
                            {
                                message.TimeStamp,
                                address,
+                               description,
                                resultString,
-                               command,
-                               dataLocation,
-                               data,
                                status
                            };
 
