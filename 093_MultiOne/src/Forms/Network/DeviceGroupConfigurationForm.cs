@@ -154,7 +154,7 @@ internal class DeviceGroupConfigurationForm : Form
             chkDevice.Style = ZentevikCheckBox.DisplayStyle.RadioButton;
             chkDevice.Checked = isMember;
 
-            if (group.Address is not ZigbeeZoneAddress address) return;
+            if (group.Address is not ZigbeeZoneAddress address) continue;
             switch (address.Type)
             {
                 case GroupType.Zigbee:
