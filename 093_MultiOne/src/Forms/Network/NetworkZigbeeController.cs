@@ -239,6 +239,7 @@ namespace MultiOne.Forms.Network
                     // On a database failure the subscription is removed again so that a later load
                     // cannot run the loaded handler twice.
                     _devLayer.DevicesLoaded -= DevLayerOnDevicesLoaded;
+                    CloseWaitingForm();
                     HandleResultMessage(Strings.DatabaseException, Strings.DatabaseError);
                     return;
                 }
@@ -426,6 +427,7 @@ namespace MultiOne.Forms.Network
 
             if (!e.Result)
             {
+                CloseWaitingForm();
                 HandleResultMessage(ZigbeeNetworkResources.FailedDeviceInformation);
             }
             else
@@ -454,6 +456,7 @@ namespace MultiOne.Forms.Network
 
             if (!e.Result)
             {
+                CloseWaitingForm();
                 HandleResultMessage(ZigbeeNetworkResources.FailedVersion);
             }
             else
