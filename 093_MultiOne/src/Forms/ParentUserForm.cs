@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using CommLayer;
@@ -29,6 +30,7 @@ namespace MultiOne.Forms
         protected ICommunicationManager _commManager;
         protected IDeviceLayer _devLayer;
         private Timer _autoReadTimer = new Timer();
+        private readonly List<Control> _focusParents = new List<Control>();
         private ReadWriteStatus _state;
         #endregion
 
@@ -354,11 +356,16 @@ namespace MultiOne.Forms
 
         /// <summary>
         /// Floating or docked-window panels listen for focus on every ancestor, and document panels
-        /// stop listening, so focus is reported exactly once per state. Without a parent nothing
-        /// changes.
+        /// stop listening, so focus is reported exactly once per state. Without a parent no new
+        /// subscription is made.
         /// </summary>
         protected override void OnDockStateChanged(EventArgs e)
         {
+            foreach (var control in _focusParents)
+            {
+                control.GotFocus -= ParentOnGotFocus;
+            }
+            _focusParents.Clear();
             if (Parent != null)
             {
                 if (DockState == DockState.Document)
@@ -453,6 +460,7 @@ namespace MultiOne.Forms
         private void SubscribeParentFocusEvent(Control parent)
         {
             parent.GotFocus += ParentOnGotFocus;
+            _focusParents.Add(parent);
 
             if (parent.Parent != null)
             {
