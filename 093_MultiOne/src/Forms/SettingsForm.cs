@@ -52,17 +52,19 @@ namespace MultiOne.Forms
         /// <param name="e">Eventargs of type ConnectionSettingsEventArgs</param>
         private void ConnectionError(object sender, ConnectionSettingsEventArgs e)
         {
-            // The message box is marshalled to the UI thread, because the error event may be
-            // raised from a connection thread.
+            // The message box and the close are marshalled to the UI thread, because the error
+            // event may be raised from a connection thread.
             Threading.ExecuteAction(
                 () =>
-                ZentevikMessageBox.Show(this, e.Message, e.Title, e.Buttons),
+                {
+                    ZentevikMessageBox.Show(this, e.Message, e.Title, e.Buttons);
+                    // The close happens on the UI thread right after the message box.
+                    if (e.CloseConnectionSettings)
+                    {
+                        Close();
+                    }
+                },
                 this);
-            // The close happens on the calling thread right after the message box is dispatched.
-            if (e.CloseConnectionSettings)
-            {
-                Close();
-            }
         }
 
         /// <summary>
