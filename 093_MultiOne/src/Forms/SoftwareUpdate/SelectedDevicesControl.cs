@@ -144,8 +144,9 @@ namespace MultiOne.Forms.SoftwareUpdate
                 // be edited by the user or by select-all.
                 row.Cells[0].ReadOnly = updateDevice.SupportedState == UpdateSupportedState.InvalidEptFile || updateDevice.SupportedState == UpdateSupportedState.UnsupportedByPurpose;
                 // This overrides the Selected value written by SetValues: only UpdatePossible
-                // devices start ticked. The model's Selected is not changed here.
-                row.Cells[0].Value = updateDevice.SupportedState == UpdateSupportedState.UpdatePossible;
+                // devices start ticked. The model's Selected is set to the same value.
+                updateDevice.Selected = updateDevice.SupportedState == UpdateSupportedState.UpdatePossible;
+                row.Cells[0].Value = updateDevice.Selected;
                 row.Cells[3].Style.ForeColor = GetSupportedStateColor(updateDevice.SupportedState);
 
                 dgvSelectedDevices.Rows.Add(row);
