@@ -124,7 +124,10 @@ namespace MultiOne.Forms.SoftwareUpdateForm
             // previous line is closed before the current id moves on.
             if (_currentPartControlId != partId)
             {
-                UpdateControlForPreviousPart(_currentPartControlId);
+                if (_partControls.ContainsKey(_currentPartControlId))
+                {
+                    UpdateControlForPreviousPart(_currentPartControlId);
+                }
                 _currentPartControlId = partId;
             }
 
