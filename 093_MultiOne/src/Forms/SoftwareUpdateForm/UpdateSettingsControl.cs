@@ -93,12 +93,10 @@ namespace MultiOne.Forms.SoftwareUpdateForm
                 if (physicalDevice.DeviceProperties.FirmwareUpdateUsingUuFileEnabled != null &&
                     (bool)physicalDevice.DeviceProperties.FirmwareUpdateUsingUuFileEnabled)
                 {
-                    _passwordShouldBeEnabled = true;
-                    // Once set, the flag becomes false if this device already has its own
-                    // firmware-update access level. A later qualifying device sets it back to
-                    // true, so only the last device with the file-update property enabled decides
-                    // the result.
-                    _passwordShouldBeEnabled &= physicalDevice.FirmwareUpdateAccessLevel == null;
+                    // The flag becomes true if this device has no firmware-update access level of
+                    // its own. Once set, a later device does not clear it, so any device with the
+                    // file-update property enabled and no own access level decides the result.
+                    _passwordShouldBeEnabled |= physicalDevice.FirmwareUpdateAccessLevel == null;
                 }
             }
         }
