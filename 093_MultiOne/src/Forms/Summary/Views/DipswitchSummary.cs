@@ -108,6 +108,8 @@ namespace MultiOne.Forms.Summary.Views
             // dipswitch setting n" label.
             for (int i = 1; i <= _viewModel.Schedule.Parameters.Count; i++)
             {
+                if (i >= _values.Columns.Count)
+                    _values.Columns.Add(new DataColumn());
                 if (_viewModel.NrOfProgDipswitchSettings >= 1)
                     this._values.Rows[0][i] = _viewModel.Schedule.Parameters[i - 1].Current_Dipswitch_Setting_0.Value;
                 if (_viewModel.NrOfProgDipswitchSettings >= 2)
@@ -165,7 +167,8 @@ namespace MultiOne.Forms.Summary.Views
 
             // Selecting the value cell moves the initial selection off the label column. This
             // needs at least one row and a second column.
-            zentevikDataGridView1.Rows[0].Cells[1].Selected = true;
+            if (zentevikDataGridView1.Rows.Count > 0)
+                zentevikDataGridView1.Rows[0].Cells[1].Selected = true;
         }
 
         /// <summary>
