@@ -32,9 +32,9 @@ namespace MultiOne.Forms.Summary.Views
             if (ConfigurationManager.AppSettings["timebasedDynadimmer"] == "true")
             {
 
-                // In this two-way choice either condition is enough: support for one 207 or mode 0
-                // shows the single-207 mode, and everything else shows mode 2.
-                if (int.Parse(_viewModel.OneOf207.ToString()) == 1 || _viewModel.ConfigurationMode.Value == 0)
+                // In this two-way choice both conditions are needed: support for one 207 and mode 0
+                // show the single-207 mode, and everything else shows mode 2.
+                if (int.Parse(_viewModel.OneOf207.ToString()) == 1 && _viewModel.ConfigurationMode.Value == 0)
                 {
                     ConfigurationModePlaceHolder.Text = ("[0]: 1 x 207");
                 }
