@@ -10,11 +10,13 @@ using NetworkLayout;
 /// </summary>
 internal class NetworkResetStep : DiscoveryStepBase
 {
+    private readonly CommInitializationProxy _initializationProxy;
 
     internal NetworkResetStep(NetworkNode networkNode, DiscoverProxy discoverProxy, CommInitializationProxy commInitializationProxy, DeviceLayer deviceLayer) : base(networkNode, discoverProxy, commInitializationProxy, deviceLayer)
     {
         _networkNode = networkNode;
         _deviceLayer = deviceLayer;
+        _initializationProxy = commInitializationProxy;
     }
 
     protected override string GetStepTitle()
@@ -44,7 +46,7 @@ internal class NetworkResetStep : DiscoveryStepBase
     {
         // Aborts only on the communication type currently selected in the device layer's comm
         // manager.
-        _discoverProxy.AbortInitialization(_deviceLayer.CommManager.CurrentCommType);
+        _initializationProxy.AbortInitialization(_deviceLayer.CommManager.CurrentCommType);
     }
 
     private void CleanTheNetwork()
