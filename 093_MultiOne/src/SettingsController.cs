@@ -73,11 +73,11 @@ namespace MultiOne
                         {
                             if (settings.Groups[0] != null)
                             {
-                                if (settings.Groups[0].Values[0].Items[0].Items[0].Value.ToString() != "" || settings.Groups[0].Values[0].Items[0].Items[0].Value != null)
+                                if (settings.Groups[0].Values[0].Items[0].Items[0].Value != null && settings.Groups[0].Values[0].Items[0].Items[0].Value.ToString() != "")
                                 {
                                     MultiOne.SettingsController.WriteLog("LogInterface", string.Format("{0} @ {1}", "Port for selectedInterface : " + settings.Groups[0].Values[0].Items[0].Items[0].Value.ToString(), DateTime.Now));
                                 }
-                                else if (settings.Groups[0].Values[0].Items[0].Items[0].Value.ToString() == "" || settings.Groups[0].Values[0].Items[0].Items[0].Value == null)
+                                else if (settings.Groups[0].Values[0].Items[0].Items[0].Value == null || settings.Groups[0].Values[0].Items[0].Items[0].Value.ToString() == "")
                                 {
                                     MultiOne.SettingsController.WriteLog("LogInterface", string.Format("{0} @ {1}", "Port for selectedInterface is not found. Either USB not connected or not identified.", DateTime.Now));
                                 }
@@ -432,8 +432,8 @@ namespace MultiOne
         }
 
         /// <summary>
-        /// Single throws unless exactly one item contains "DALI_BUSTER2", so zero or duplicate
-        /// matches stop this method.
+        /// The first item containing "DALI_BUSTER2" becomes the choice, or null when none
+        /// matches.
         /// </summary>
         private void LoadDefaultDaliSettings()
         {
@@ -441,7 +441,7 @@ namespace MultiOne
             if (settings.Groups.Length != 0 && settings.Groups[0].Values.Length != 0)
             {
                 var value = settings.Groups[0].Values[0];
-                value.ChosenValue = value.Items.Single(x => x.Value.Contains("DALI_BUSTER2"));
+                value.ChosenValue = value.Items.FirstOrDefault(x => x.Value.Contains("DALI_BUSTER2"));
             }
 
             // A port is chosen automatically only when the matching interface offers exactly one.
