@@ -43,7 +43,7 @@ namespace MultiOne.UserActions
 
         /// <summary>
         /// The handler is kept in a field so the same delegate can be detached later; a second
-        /// request before completion replaces the field, and the earlier handler stays attached.
+        /// address change or reset before completion detaches the earlier handler first.
         /// </summary>
         private static EventHandler<StatusEventArgs> _setAddressHandler;
         private static EventHandler<StatusEventArgs> _resetAddressHandler;
@@ -139,6 +139,11 @@ namespace MultiOne.UserActions
         {
             if (_commInitProxy.InitializationRequired(node))
             {
+                if (_setAddressHandler != null)
+                {
+                    _commInitProxy.CommInitializationDone -= _setAddressHandler;
+                }
+
                 _setAddressHandler = (sender, args) => ChangeAddress(node, shortAddress, args);
                 _commInitProxy.CommInitializationDone += _setAddressHandler;
                 _commInitProxy.InitializeCommunication(node, ReadWriteStatus.ReadWrite, true);
@@ -153,6 +158,11 @@ namespace MultiOne.UserActions
         {
             if (_commInitProxy.InitializationRequired(node))
             {
+                if (_resetAddressHandler != null)
+                {
+                    _commInitProxy.CommInitializationDone -= _resetAddressHandler;
+                }
+
                 _resetAddressHandler = (sender, args) => ResetAddress(node, args);
                 _commInitProxy.CommInitializationDone += _resetAddressHandler;
                 _commInitProxy.InitializeCommunication(node, ReadWriteStatus.ReadWrite, true);
