@@ -47,7 +47,9 @@ namespace MultiOne.UserActions {
             catch (DatabaseException) {
                 _deviceLayer.DevicesLoaded -= DevicesLoaded;
                 ShowErrorDialog(Strings.DatabaseException, Strings.DatabaseError);
+                _continueLoadingDevices = true;
                 FinalizeJob();
+                CloseWaitingForm();
             }
         }
 
