@@ -134,10 +134,10 @@ namespace FeatureCloDualChannel
 		{
 			void WriteConfigurationData()
 			{
-				// The values come from TempData, the working copy filled by device reads, not from
-				// the saved model.
-				List<List<CloScene>> listOfScenes = new List<List<CloScene>> { this.ConvertScheduleToCloSceneList( this.TempData.ChannelOneSchedule ),
-																			   this.ConvertScheduleToCloSceneList( this.TempData.ChannelTwoSchedule ) };
+				// The values come from the edited model, not from TempData, the working copy
+				// filled by device reads.
+				List<List<CloScene>> listOfScenes = new List<List<CloScene>> { this.ConvertScheduleToCloSceneList( this.Data.ChannelOneSchedule ),
+																			   this.ConvertScheduleToCloSceneList( this.Data.ChannelTwoSchedule ) };
 
 				// Both channels are queued in a single write, with channel one first and channel
 				// two second.
@@ -175,7 +175,7 @@ namespace FeatureCloDualChannel
 
 		private DataTable CreateConfigurationTable( ContainerParameter<CLOScene> channel )
 		{
-			CloDualChannelViewModel device = ( CloDualChannelViewModel )this.Model;
+			CloDualChannelViewModelData device = this.Data;
 
 			DataTable channelOneSchedule = new DataTable();
 			channelOneSchedule.Columns.Add( "WorkingHours", typeof( byte ) );
