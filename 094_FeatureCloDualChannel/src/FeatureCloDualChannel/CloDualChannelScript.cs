@@ -104,9 +104,8 @@ namespace FeatureCloDualChannel
             // Old data is cleared before the read is queued so stale values are not shown while
             // the read is pending.
             FeatureData[FeatureSet.CloDualChannel.Enabled].Clear();
-            // The read is queued under the single-channel feature's enabled key, while the write
-            // uses the dual-channel key.
-            QueueAction(() => ReadEnabledData(node), FeatureSet.Clo.Enabled, ReadWriteStatus.Read, node);
+            // The read is queued under the dual-channel enabled key, the same key the write uses.
+            QueueAction(() => ReadEnabledData(node), FeatureSet.CloDualChannel.Enabled, ReadWriteStatus.Read, node);
         }
 
         /// <summary>
@@ -153,9 +152,9 @@ namespace FeatureCloDualChannel
                 newChannels.Add(scenes);
             }
 
-            // Always queues two active channels, whatever numberOfActiveChannels was passed. The
+            // Queues the number of active channels that was passed. The
             // lambda captures the new lists, which are built before queuing.
-            QueueAction(() => WriteValuesData(2, newChannels, numberOfChannels, node), FeatureSet.CloDualChannel.Values, ReadWriteStatus.Write, node);
+            QueueAction(() => WriteValuesData(numberOfActiveChannels, newChannels, numberOfChannels, node), FeatureSet.CloDualChannel.Values, ReadWriteStatus.Write, node);
         }
 
         /// <summary>
