@@ -31,6 +31,11 @@ namespace Utility
             // The out value is set first, so on failure the caller gets an empty array rather than
             // an unassigned one.
             result = new byte[0];
+            if (value == null)
+            {
+                return false;
+            }
+
             try
             {
                 result = ParseHexStringToByteArray(value);
