@@ -170,8 +170,8 @@ namespace Utility.IO
             {
                 using (ManagementObjectCollection objCollection = searcher.Get())
                 {
-                    // A count of exactly one is treated as not connected.
-                    if (objCollection.Count > 1)
+                    // Any matching record is treated as connected.
+                    if (objCollection.Count > 0)
                     {
                         return true;
                     }
