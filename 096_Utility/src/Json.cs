@@ -23,9 +23,9 @@ namespace Utility
             using (MemoryStream memoryStream = new MemoryStream())
             {
                 serializer.WriteObject(memoryStream, obj);
-                // Encoding.Default is the system ANSI code page, while the string overload of
-                // Deserialize reads UTF-16 bytes, so the two do not share an encoding.
-                return Encoding.Default.GetString(memoryStream.ToArray());
+                // WriteObject emits UTF-8 bytes, so they are decoded as UTF-8 here; the string
+                // overload of Deserialize re-encodes the resulting string as UTF-16 bytes.
+                return Encoding.UTF8.GetString(memoryStream.ToArray());
             }
         }
 
