@@ -54,8 +54,8 @@ namespace Utility
         /// <returns>true if value is equal to the value of this instance and values are distinct each other; otherwise, false.</returns>
         public bool Equals(SimpleVersion other)
         {
-            // Only this typed overload is overridden, so Equals(object) and GetHashCode keep
-            // reference semantics; a null argument compares unequal rather than throwing.
+            // Equals(object) and GetHashCode follow the same value semantics as this overload;
+            // a null argument compares unequal rather than throwing.
             if (other == null)
                 return false;
 
@@ -71,6 +71,24 @@ namespace Utility
                 return false;
 
             return Update == other.Update;
+        }
+
+        /// <inheritdoc />
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as SimpleVersion);
+        }
+
+        /// <inheritdoc />
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                int hash = Major;
+                hash = hash * 397 ^ Minor;
+                hash = hash * 397 ^ Micro;
+                return hash * 397 ^ Update;
+            }
         }
     }
 }
