@@ -1,5 +1,6 @@
 namespace Utility
 {
+    using System;
     using System.Threading;
 
     /// <summary>
@@ -51,15 +52,27 @@ namespace Utility
             bool retVal = true;
             lock (this._waitObject)
             {
-                // There is no loop here, so a wakeup can return true without this caller having
-                // consumed a pulse.
-                if (!this._eventRaised)
+                // The loop re-checks the flag, so a wakeup only succeeds once this caller consumes
+                // a pulse.
+                int start = Environment.TickCount;
+                while (!this._eventRaised)
                 {
-                    retVal = timeout > -1 ? Monitor.Wait(this._waitObject, timeout) : Monitor.Wait(this._waitObject);
+                    if (timeout > -1)
+                    {
+                        int remaining = timeout - unchecked(Environment.TickCount - start);
+                        if (remaining <= 0 || !Monitor.Wait(this._waitObject, remaining))
+                        {
+                            break;
+                        }
+                    }
+                    else
+                    {
+                        Monitor.Wait(this._waitObject);
+                    }
                 }
 
-                // The flag is cleared even on timeout, which drops a pulse that arrives between
-                // the timeout and regaining the lock.
+                // A pulse held in the flag is consumed even if it arrived as the wait timed out.
+                retVal = this._eventRaised;
                 this._eventRaised = false;
             }
 
