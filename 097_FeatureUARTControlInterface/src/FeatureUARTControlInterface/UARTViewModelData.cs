@@ -420,8 +420,7 @@ namespace FeatureUARTControlInterface
 
             /// <summary>
             /// The other channel is built with the same five keys, so the dictionary lookup below
-            /// finds every key. The result is decided by power-on level, failure level and channel
-            /// address only.
+            /// finds every key. The result is decided by all five sub-parameters.
             /// </summary>
             public override bool Equals(Parameter other)
             {
@@ -448,7 +447,7 @@ namespace FeatureUARTControlInterface
                     return false;
                 }
 
-                return ChannelAddress.Equals(data.ChannelAddress);
+                return isEqual && ChannelAddress.Equals(data.ChannelAddress);
             }
 
             /// <summary>
