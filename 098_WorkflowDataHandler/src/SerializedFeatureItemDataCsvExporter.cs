@@ -78,9 +78,9 @@ namespace WorkflowDataHandler
                     }
 
                     _unitHeader.Append(unit + SEPARATOR);
-                    // Values are not quoted or escaped, so a comma inside a value shifts the
-                    // columns that follow.
-                    _data.Append(serializedFeatureItemData.ItemValue + SEPARATOR);
+                    // Values holding a comma, quote or line break are quoted, so the columns that
+                    // follow stay aligned.
+                    _data.Append(EscapeCsvValue(serializedFeatureItemData.ItemValue) + SEPARATOR);
                 }
                 else
                 {
@@ -95,6 +95,16 @@ namespace WorkflowDataHandler
                     }
                 }
             }
+        }
+
+        private static string EscapeCsvValue(object value)
+        {
+            string text = value == null ? string.Empty : value.ToString();
+            if (text.IndexOfAny(new[] { SEPARATOR, '"', '\r', '\n' }) < 0)
+            {
+                return text;
+            }
+            return "\"" + text.Replace("\"", "\"\"") + "\"";
         }
     }
 }
