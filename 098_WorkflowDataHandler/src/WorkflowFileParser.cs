@@ -101,10 +101,9 @@ namespace WorkflowDataHandler
 			// values such as the output location are lower-cased too.
 			String lowerCaseLine = line.ToLower(CultureInfo.InvariantCulture);
 
-			// Leading '#' characters are stripped, so a line like "#key=value" is read as a
-			// setting rather than skipped; only a line made only of '#' becomes empty and is
-			// ignored.
-			lowerCaseLine = lowerCaseLine.TrimStart(new[] { COMMENT });
+			// Leading white space is stripped, so a line starting with '#' after it is skipped
+			// as a comment and a blank line becomes empty and is ignored.
+			lowerCaseLine = lowerCaseLine.TrimStart();
 		
 			//break out if the line is empty
 			if (String.IsNullOrEmpty(lowerCaseLine)) return;
