@@ -161,17 +161,18 @@ internal class BriretecDevice : MemoryBankDevice
             Array.Reverse(pwmPeriod);
             Array.Reverse(pwmWidth);
         }
-        // The BitArray covers all 4 bytes, 32 bits, so index 31 is the top bit of pwmWidth[3].
+        // The BitArray covers all 4 bytes, 32 bits. The enabled flag is bit 1 of the low width byte,
+        // which is pwmWidth[0] on little-endian hosts and pwmWidth[3] after the reversal.
         BitArray bits = new BitArray(pwmWidth);
         // extract Enabled
-        pwmEnabled = bits[(bits.Length - 1)];
+        pwmEnabled = bits[BitConverter.IsLittleEndian ? 1 : 25];
         // This mask is applied after the BitArray was built, so the enabled bit read above is not
         // affected by it.
         pwmWidth[0] = (Byte)(pwmWidth[0] & 0x0D);
 
-        // ToInt16 at offset 1 joins bytes 1 and 2 of each array, and the result is signed.
-        base.FeatureData[Utility.FeatureSet.Briretec.PwmPeriod].Rows.Add(BitConverter.ToInt16(pwmPeriod, 1));
-        base.FeatureData[Utility.FeatureSet.Briretec.PwmPulseWidth].Rows.Add(BitConverter.ToInt16(pwmWidth, 1));
+        // ToInt16 joins the two filled bytes of each array, and the result is signed.
+        base.FeatureData[Utility.FeatureSet.Briretec.PwmPeriod].Rows.Add(BitConverter.ToInt16(pwmPeriod, BitConverter.IsLittleEndian ? 0 : 2));
+        base.FeatureData[Utility.FeatureSet.Briretec.PwmPulseWidth].Rows.Add(BitConverter.ToInt16(pwmWidth, BitConverter.IsLittleEndian ? 0 : 2));
         base.FeatureData[Utility.FeatureSet.Briretec.PwmEnabled].Rows.Add(pwmEnabled);
     }
 
@@ -238,7 +239,7 @@ internal class BriretecDevice : MemoryBankDevice
     protected override void OnBriretecEnabledReply(CommunicationMessage message)
     {
         Byte enabled = message.Data[1];
-        // The stored row is true when byte 1 is zero, and false for any other value.
-        base.FeatureData[Utility.FeatureSet.Briretec.Enabled].Rows.Add(enabled == 0);
+        // The stored row is false when byte 1 is zero, and true for any other value.
+        base.FeatureData[Utility.FeatureSet.Briretec.Enabled].Rows.Add(enabled != 0);
     }
 }
