@@ -86,19 +86,19 @@ public BriretecFeatureDevice(global::CommLayer.ICommunicationManager commManager
             global::System.Array.Reverse(bytesUpperLimit);
             global::System.Array.Reverse(bytesLowerLimit);
         }
-        global::System.Collections.BitArray bits = new global::System.Collections.BitArray(bytesLowerLimit);
-        // The enable flag is the last bit of the 32-bit array built from the four lower-limit
-        // bytes.
-        featureEnabled = bits[(bits.Length - 1)];
+        global::System.Collections.BitArray bits = new global::System.Collections.BitArray(new byte[] { bytes[2] });
+        // The enable flag is bit 1 of byte 2, the bit that an enabled write sets and a disabled
+        // write clears.
+        featureEnabled = bits[1];
         base.FeatureData[Utility.FeatureSet.Briretec.PwmEnabled].Rows.Add(new object[] {
                     featureEnabled});
         base.FeatureData[Utility.FeatureSet.Briretec.PwmPeriod].Rows.Add(new object[] {
-                    global::System.BitConverter.ToInt16(bytesUpperLimit, 1)});
+                    global::System.BitConverter.ToInt16(bytesUpperLimit, (global::System.BitConverter.IsLittleEndian ? 0 : 2))});
         // Applies the same mask as a disabled write, so flag bits in byte 0 are dropped before the
         // width is read.
         bytesLowerLimit[0] = ((byte)(bytesLowerLimit[0] & 13));
         base.FeatureData[Utility.FeatureSet.Briretec.PwmPulseWidth].Rows.Add(new object[] {
-                    global::System.BitConverter.ToInt16(bytesLowerLimit, 1)});
+                    global::System.BitConverter.ToInt16(bytesLowerLimit, (global::System.BitConverter.IsLittleEndian ? 0 : 2))});
     }
     protected override void WriteBriretecValue(bool enabled, int value, global::NetworkLayout.NetworkNode node) {
         // The bool becomes 1 or 0. The value keeps only its low byte, so 300 is written as 44.
@@ -107,9 +107,9 @@ public BriretecFeatureDevice(global::CommLayer.ICommunicationManager commManager
                 ((byte)(value)),
                 ((byte)(0)),
                 ((byte)(0))};
-        this.LockMemoryBank(((ushort)(8)), node);
         this.UnlockMemoryBank(((ushort)(8)), node);
         this.WriteMemoryBank(((ushort)(8)), ((byte)(6)), bytes, node);
+        this.LockMemoryBank(((ushort)(8)), node);
     }
     protected override void ReadPwmSettingsBank(global::NetworkLayout.NetworkNode node) {
         this.ReadMemoryBank(((ushort)(7)), ((byte)(6)), ((byte)(6)), new global::System.Action<global::CommLayerInterface.CommunicationMessage>(this.HandlePwmSettingsMessage), node);
@@ -128,6 +128,6 @@ public BriretecFeatureDevice(global::CommLayer.ICommunicationManager commManager
     protected override void HandleEnabledMessage(global::CommLayerInterface.CommunicationMessage message) {
         byte value = message.Data[1];
         base.FeatureData[Utility.FeatureSet.Briretec.Enabled].Rows.Add(new object[] {
-                    (value == 0)});
+                    (value != 0)});
     }
 }
