@@ -148,10 +148,10 @@ internal class BriretecFeatureHandler : FeatureHandlerBase
         byte[] pulseWidth = new byte[IntConstants.Get(4)];
         pulseWidth[0] = data[IntConstants.Get(4)];
         pulseWidth[1] = data[IntConstants.Get(2)];
-        if (!BitConverter.IsLittleEndian)
+        if (BitConverter.IsLittleEndian)
         {
-            Array.Reverse(period);
-            Array.Reverse(pulseWidth);
+            // Only the two filled bytes are swapped, so ToInt16 at offset 0 reads them.
+            Array.Reverse(period, 0, 2);
         }
         BitArray bits = new BitArray(pulseWidth);
         // BitArray numbers bits from the least significant bit of byte 0, so the last index is the
@@ -159,6 +159,10 @@ internal class BriretecFeatureHandler : FeatureHandlerBase
         bool enabled = bits[bits.Length - 1];
         // The flag bit is masked off so the reported pulse width contains only the width bits.
         pulseWidth[1] = (byte)(pulseWidth[1] & IntConstants.Get(13));
+        if (BitConverter.IsLittleEndian)
+        {
+            Array.Reverse(pulseWidth, 0, 2);
+        }
         FeatureData[Briretec.PwmPeriod].Rows.Add(BitConverter.ToInt16(period, 0));
         FeatureData[Briretec.PwmPulseWidth].Rows.Add(BitConverter.ToInt16(pulseWidth, 0));
         FeatureData[Briretec.PwmEnabled].Rows.Add(enabled);
