@@ -32,8 +32,9 @@ internal class BriretecFeatureSync : FeatureBankBase {
         base.ReadMemoryBank((ushort)bx.nc(9), (byte)bx.nc(11), (byte)bx.nc(4), ds, node);
     }
     protected override void HandleLanralinValueMessage(CommLayerInterface.CommunicationMessage message) {
-        byte[] x = message.Data;
-        // Reverses message.Data in place, so the message's own buffer ends up reversed.
+        byte[] x = (byte[])message.Data.Clone();
+        // The value arrives big-endian, as in the other versions of this class; a copy of
+        // message.Data is reversed, so the message's own buffer is left as received.
         if (BitConverter.IsLittleEndian)
             Array.Reverse(x);
         int v = BitConverter.ToUInt16(x, 0);
@@ -77,9 +78,9 @@ internal class BriretecFeatureSync : FeatureBankBase {
         // of pw[1], the flag set on write.
         BitArray major = new BitArray(pw);
         bool enabled = major[major.Length - 1];
-        // Masking pw[0] after the flag was read leaves enabled unaffected; the masked value feeds
+        // Masking pw[1] after the flag was read leaves enabled unaffected; the masked value feeds
         // the pulse width below.
-        pw[0] = (byte)(pw[0] & bx.nc(13));
+        pw[1] = (byte)(pw[1] & bx.nc(13));
         short period = BitConverter.ToInt16(uw, 0);
         base.FeatureData[Utility.FeatureSet.Briretec.PwmPeriod].Rows.Add(period);
         short pulseWidth = BitConverter.ToInt16(pw, 0);
