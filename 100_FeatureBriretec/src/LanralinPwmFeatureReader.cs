@@ -33,7 +33,7 @@ internal class LanralinPwmFeatureReader : DeviceFeature
 			}
 			else if (message.Addr == (uint)CustomMemoryDefinitionsInCustomDataBank.START_BRIRETEC_ULTRA_LOW_POWER_FEATURE_ENABLED)
 			{
-				UInt16 lanralinValue = BitConverter.ToUInt16(message.Data, 0);
+				UInt16 lanralinValue = (UInt16)((message.Data[0] << 8) | message.Data[1]);
 				// The feature counts as enabled only if the configuration flag was set and the
 				// stored value differs from the default.
 				bool lanralinEnabled = _LANRALIN_ENABLED_VALUE && lanralinValue != (UInt16)ULTRA_LOW_POWER_ENABLED_DEFAULT;
@@ -101,7 +101,7 @@ internal class LanralinPwmFeatureReader : DeviceFeature
 	/// </summary>
 	protected override void ReadPwmBank(NetworkLayout.NetworkNode node)
 	{
-		base.ReadMemoryBank((UInt16)MemoryBank.MEMBANK_PROFILE_SUPPLEMENTAL, (byte)LanralinConstants.LANRALIN_READ_WRITE_ADDRESS, (byte)LanralinConstants.LANRALIN_READ_WRITE_ADDRESS, OnReadLanralinPulseWidthCompleteAndToggleAcidTimeComplete, node);
+		base.ReadMemoryBank((UInt16)MemoryBank.MEMBANK_PROFILE_SUPPLEMENTAL, (byte)LanralinConstants.LANRALIN_READ_WRITE_ADDRESS, 4, OnReadLanralinPulseWidthCompleteAndToggleAcidTimeComplete, node);
 	}
 	protected override void OnReadLanralinPulseWidthCompleteAndToggleAcidTimeComplete(CommunicationMessage message)
 	{
@@ -124,12 +124,12 @@ internal class LanralinPwmFeatureReader : DeviceFeature
 
 		BitArray bitArray = new BitArray(pwmValue);
 
-		// The last bit of a BitArray built from two bytes is bit 7 of the second byte, the top bit
-		// of the little-endian pulse width.
-		enabled = bitArray[bitArray.Length - 1];
-		// Applies the same 0xF2 mask the write uses to the first byte before the pulse width is
+		// The enabled flag is bits 1-3 of the high pulse-width byte, as set by the write; a
+		// disabled write clears bits 2-3.
+		enabled = (data[3] & 0x0E) == 0x0E;
+		// Applies the same 0xF2 mask the write uses to the high byte before the pulse width is
 		// decoded.
-		pwmValue[0] = (byte)(pwmValue[0] & 0xF2);
+		pwmValue[BitConverter.IsLittleEndian ? 1 : 0] = (byte)(pwmValue[BitConverter.IsLittleEndian ? 1 : 0] & 0xF2);
 		FeatureData[FeatureSet.Briretec.PwmPeriod].Rows.Add(BitConverter.ToInt16(pwmPeriod, 0));
 		FeatureData[FeatureSet.Briretec.PwmPulseWidth].Rows.Add(BitConverter.ToInt16(pwmValue, 0));
 		FeatureData[FeatureSet.Briretec.PwmEnabled].Rows.Add(enabled);
@@ -158,7 +158,7 @@ internal class LanralinPwmFeatureReader : DeviceFeature
 	/// </summary>
 	protected override void ReadValueBank(NetworkLayout.NetworkNode node)
 	{
-		base.ReadMemoryBank((UInt16)MemoryBank.MEMBANK_RESERVED, (byte)CustomMemoryDefinitionsInCustomDataBank.START_OF_BRIRETEC_ULTRA_LOW_POWER_CONFIGURATION, 1, OnReadLanralinEnabledComplete, node);
+		base.ReadMemoryBank((UInt16)MemoryBank.MEMBANK_RESERVED, (byte)(CustomMemoryDefinitionsInMfgDataBank.START_BRIRETEC_LANRALIN_FEATURE_ENABLED + 1), 1, OnReadLanralinEnabledComplete, node);
 	}
 	protected override void OnReadLanralinEnabledComplete(CommunicationMessage message)
 	{
