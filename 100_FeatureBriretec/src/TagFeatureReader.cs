@@ -64,11 +64,11 @@ internal partial class TagFeatureReader : TagNodeBase
     protected override void ProcessLanralinValueMessage(CommunicationMessage message)
     {
 
-        Byte[] data = message.Data;
+        Byte[] data = new Byte[] { message.Data[0], message.Data[1] };
 
         if (BitConverter.IsLittleEndian)
         {
-            // The device sends this value big-endian. This reverses message.Data in place. For
+            // The device sends this value big-endian. This reverses a copy of its first two bytes. For
             // example, bytes 0x01 0x02 give 0x0102 = 258.
             Array.Reverse(data);
         }
@@ -132,12 +132,12 @@ internal partial class TagFeatureReader : TagNodeBase
             Array.Reverse(shiftedBytes);
         }
 
-        BitArray ba = new BitArray(shiftedBytes);
+        BitArray ba = new BitArray(new byte[] { data[2] });
 
         bool pwmEnabled = ba[ba.Length - 1];
 
         // The mask from the write path is applied before the pulse width is decoded.
-        shiftedBytes[0] = (byte)(shiftedBytes[0] & ConstantLookup.nc(13));
+        shiftedBytes[1] = (byte)(shiftedBytes[1] & ConstantLookup.nc(13));
 
         FeatureData[Utility.FeatureSet.Briretec.PwmPeriod].Rows.Add(BitConverter.ToInt16(pwmWidthBytes, 0));
         FeatureData[Utility.FeatureSet.Briretec.PwmPulseWidth].Rows.Add(BitConverter.ToInt16(shiftedBytes, 0));
