@@ -307,8 +307,7 @@ namespace Zentevik.CPP.Client
     {
         internal Error GetStatusCode(icpErrorEn status)
         {
-            // Unlisted codes fall through with stat still SUCCESS, so an unmapped native failure
-            // reads as success.
+            // Unlisted codes fall to the default branch and are reported as a general error.
             Error stat = Error.SUCCESS;
 
             switch (status)
@@ -415,6 +414,9 @@ namespace Zentevik.CPP.Client
                 // a failure.
                 case icpErrorEn.RESULT_PENDING:
                     stat = Error.REQUEST_PENDING;
+                    break;
+                default:
+                    stat = Error.ERROR_GENERAL;
                     break;
             }
             return stat;
