@@ -266,8 +266,8 @@ namespace Zentevik.CPP.Client
 
         icselriNiaNativeObj = new ICSelriNiaNative();
 
-        // This function should be used only for the non secure connection, return error if tls is enabled
-        if (icselriNiaNativeObj.IsTLSEnabledNative())
+        // This function should be used only for the TLS connection, return error if tls is not enabled
+        if (!icselriNiaNativeObj.IsTLSEnabledNative())
         {
           status = Error.ERROR_INVALID_PARAM;
           break;
