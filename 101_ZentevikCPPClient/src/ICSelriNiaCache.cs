@@ -44,11 +44,17 @@ namespace Zentevik.CPP.Client
 
             try
             {
-                //Add node to the list
-                clientCache.Add(msgObj.messageId, msgObj);
-                // Releases the lock that the calling request method entered before the native
-                // call.
-                System.Threading.Monitor.Exit(clientCache);
+                try
+                {
+                    //Add node to the list
+                    clientCache.Add(msgObj.messageId, msgObj);
+                }
+                finally
+                {
+                    // Releases the lock that the calling request method entered before the native
+                    // call.
+                    System.Threading.Monitor.Exit(clientCache);
+                }
             }
             catch (Exception)
             {             
