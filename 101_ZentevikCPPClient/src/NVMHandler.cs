@@ -305,9 +305,9 @@ namespace Zentevik.CPP.Client
         unsafe internal static void setPrivateKey(byte* pValue, uint uiValueSize)
         {
             IntPtr mptr = new IntPtr(pValue);
-            // Copies into the existing privateKey array, so privateKey must already be allocated
-            // (by icpPAL_LoadDefaultNVM or elsewhere) and hold at least uiValueSize bytes; the
-            // array is not resized to the new key.
+            // Replaces privateKey with a new array sized to the new key and copies the key into
+            // it.
+            privateKey = new byte[uiValueSize];
             Marshal.Copy(mptr, privateKey, 0, (int)uiValueSize);
         }
 
