@@ -100,6 +100,11 @@ namespace Zentevik.CPP.Client
             }
             catch (Exception)
             {
+                if (null != ICSelriNiaCache.clientCache && System.Threading.Monitor.IsEntered(ICSelriNiaCache.clientCache))
+                {
+                    System.Threading.Monitor.Exit(ICSelriNiaCache.clientCache);
+                }
+                TimeZonesFreeResources(pTimeZonesReq, pTimeZonesRsp);
                 *pMessageId = WrapperUtils.SetErrorDetails(ErrorHandler.ERROR_CLIENT_WRAPPER_EXCEPTION,
                                         icpCommandEn.GET_TIMEZONES);
                 return iClientLibRetVal;
