@@ -791,6 +791,8 @@ internal class NfcCommLayer : CommLayerInterface.ICommHandler, IDisposable, Comm
         // raised at once.
         if (eventArgs.Result)
         {
+            _memoryManager.ReadOwpCapabilitiesDone -=
+                InvokeCommInitializationDone;
             _memoryManager.ReadOwpCapabilitiesDone +=
                 InvokeCommInitializationDone;
 
