@@ -71,8 +71,14 @@ namespace NfcCommunication
 
         public void ReadOwpCapabilities(NetworkNode node, ReadWriteStatus status)
         {
-            _nfcMemoryBankHandler.OwpCapabilitiesRead += ReadOwpCapabilitiesDone;
+            _nfcMemoryBankHandler.OwpCapabilitiesRead -= OnOwpCapabilitiesRead;
+            _nfcMemoryBankHandler.OwpCapabilitiesRead += OnOwpCapabilitiesRead;
             _nfcMemoryBankHandler.HandleNodeStatus(node, status);
+        }
+
+        private void OnOwpCapabilitiesRead(object sender, StatusEventArgs e)
+        {
+            ReadOwpCapabilitiesDone?.Invoke(sender, e);
         }
 
         /// <summary>
