@@ -205,6 +205,7 @@ internal class NfcReaderAdapter : CommAdapter
         if (_readerSelected)
         {
             int toRead = 0;
+            int counterResets = 0;
 
             do
             {
@@ -214,10 +215,11 @@ internal class NfcReaderAdapter : CommAdapter
                 result = (NfcResult)NfcNativeApi.WriteTagMemoryAt(block, Utility.Conversion.ParseByteArrayToHexString(value));
 
                 // For the dirty-bytes block, a communication error resets the attempt counter.
-                // Writes to block 63 therefore keep retrying for as long as the reader reports
-                // CommunicationError. Any other block stops after MAX_RETRY_COUNT (4) attempts,
+                // Writes to block 63 therefore get extra retries while the reader reports
+                // CommunicationError, with the counter reset at most MAX_RETRY_COUNT times.
+                // Any other block stops after MAX_RETRY_COUNT (4) attempts,
                 // with at most 3 pauses of 5 ms between them.
-                if ((block == MO_DIRTY_BYTES_BLOCK_ADDRESS) && (result == NfcResult.CommunicationError))
+                if ((block == MO_DIRTY_BYTES_BLOCK_ADDRESS) && (result == NfcResult.CommunicationError) && (counterResets++ < MAX_RETRY_COUNT))
                     toRead = 0;
                 else
                     toRead++;
