@@ -229,7 +229,6 @@ internal class NfcReaderAdapter : CommAdapter
         else
             result = NfcResult.NoData;
 
-        // The not-selected path passes NoData to ToResultValue, which has no case for that value.
         return result.ToResultValue();
     }
 

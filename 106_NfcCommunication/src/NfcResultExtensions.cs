@@ -45,8 +45,11 @@ internal static class NfcResultExtensions
             case NfcResult.Unknown:
                 return ResultValue.Failed;
 
+            case NfcResult.NoData:
+                return ResultValue.NoData;
+
             default:
-                // Every value not listed above, NoData included, throws here.
+                // Every value not listed above throws here.
                 throw new ArgumentOutOfRangeException("result");
         }
     }
@@ -119,7 +122,7 @@ internal static class NfcResultExtensions
         // A read that fits inside the first block needs one block. For example, index 3 with 1
         // byte gives 4, which is not over 4, so the result is 1.
         if (byteIndexInBlock + numberOfBytes > BYTES_PER_RF_BLOCK)
-            result += (numberOfBytes + byteIndexInBlock) / BYTES_PER_RF_BLOCK;
+            result = (numberOfBytes + byteIndexInBlock + BYTES_PER_RF_BLOCK - 1) / BYTES_PER_RF_BLOCK;
 
         return result;
     }
