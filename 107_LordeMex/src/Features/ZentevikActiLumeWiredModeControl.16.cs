@@ -116,7 +116,7 @@ namespace LordeMex.Features
             // '-' is accepted at any position, so text like "1-2" can still be typed; the
             // validating handler resets such text to "0". Enter is also marked handled here after
             // validation has run.
-            e.Handled = !char.IsDigit(e.KeyChar) && e.KeyChar != '-';
+            e.Handled = !char.IsDigit(e.KeyChar) && e.KeyChar != '-' && e.KeyChar != '\b';
         }
 
         void OnProlongTimeInfiniteChanged(object sender, EventArgs e)
@@ -159,9 +159,10 @@ namespace LordeMex.Features
 
         void DaylightRegulationCutoffChanged(object sender, EventArgs e)
         {
-            // byte.Parse accepts only 0 to 255, so a negative or larger value that passed the
-            // integer check still throws OverflowException here.
-            _daylightRegulationCutoff = byte.Parse(tbDaylightRegulationCutoff.Text); InvokeValuesChanged();
+            // byte.TryParse accepts only 0 to 255, so a negative or larger value that passed the
+            // integer check leaves the previous cutoff in place.
+            byte cutoff;
+            if (byte.TryParse(tbDaylightRegulationCutoff.Text, out cutoff)) { _daylightRegulationCutoff = cutoff; InvokeValuesChanged(); }
         }
 
         void Group1SwitchOnLevelChanged(object sender, EventArgs e)
