@@ -849,9 +849,9 @@ public partial class ZentevikActiLumeWiredModeControl : ZentevikActiLumeParentCo
     public byte GetDaylightRegulationCutoff()
     {
         byte result = 0;
-        // Only one or two characters are parsed, so the largest value that can come back as valid
-        // is 99. "100" or more takes the empty branch.
-        if ((this.tbDaylightRegulationCutoff.Text.Length >= 1) && (this.tbDaylightRegulationCutoff.Text.Length <= 2))
+        // One to three characters are parsed, so the largest value that can come back as valid
+        // is 255. Four or more characters take the empty branch.
+        if ((this.tbDaylightRegulationCutoff.Text.Length >= 1) && (this.tbDaylightRegulationCutoff.Text.Length <= 3))
         {
             // Text such as "-1" or "x" fails the parse and returns 0 with the out-of-range
             // message.
@@ -879,7 +879,7 @@ public partial class ZentevikActiLumeWiredModeControl : ZentevikActiLumeParentCo
         this.tbDaylightRegulationCutoff.Invoke((MethodInvoker) (() =>
         {
             // Values of 100 or more become three characters, which GetDaylightRegulationCutoff
-            // routes to the empty branch.
+            // still parses.
             this.tbDaylightRegulationCutoff.Text = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }));
     }
@@ -915,7 +915,7 @@ public partial class ZentevikActiLumeWiredModeControl : ZentevikActiLumeParentCo
     /// <summary> Sets Daylight Regulation Cutoff value empty. </summary>
     public void SetDaylightRegulationCutoffValueEmpty()
     {
-        // Both blank text and text longer than two characters lead here.
+        // Both blank text and text longer than three characters lead here.
         this.SetDaylightRegulationCutoffStatus(BorderStatus.Invalid);
 
         this.SetDaylightRegulationCutoffMessage(
