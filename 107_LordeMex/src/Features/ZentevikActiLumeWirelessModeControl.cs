@@ -518,9 +518,10 @@ namespace LordeMex.Features
 
             if (!int.TryParse(tb.Text, out _))
             {
-                // Text that is not an integer, including an empty box, is replaced with this
-                // resource key. e.Cancel stays false, so focus is still allowed to leave the box.
-                tb.Text = "TOS_INVALID_VALUE";
+                // Text that is not an integer, including an empty box, is replaced with the box's
+                // stored value, so Validated reads a number and focus is still allowed to leave.
+                int stored = tb == tbHoldTime ? _holdTimeValue : tb == tbProlongTime ? _prolongTimerValue : tb == tbBackgroundLevel ? _backgroundLevelValue : _calibratedSetpoint;
+                tb.Text = stored.ToString(CultureInfo.InvariantCulture);
             }
         }
 
