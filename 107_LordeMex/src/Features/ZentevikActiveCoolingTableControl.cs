@@ -184,6 +184,7 @@ namespace LordeMex.Features
             if (!int.TryParse(Convert.ToString(e.FormattedValue), out valRPM))
             {
                 dgvValues.EditingControl.Text = dgvValues[e.ColumnIndex, e.RowIndex].Value.ToString();
+                return;
             }
 
             // Row 0 must be at least the speed of row 1; a lower entry is raised to it. For
