@@ -303,10 +303,10 @@ namespace LordeMex.Features
 			const char validationKey = '\u0105';
 			if (keyArgs.KeyChar == validationKey)
 			{
-				(sender as DataGrid).CausesValidation = true;
+				((Control)sender).CausesValidation = true;
 			}
-			// Suppresses every character that is not a digit or '.'.
-			e.Handled = !this.funcWhichReplacedIsDigitOrComma(e);
+			// Suppresses every character that is not a digit, '.' or Backspace.
+			e.Handled = !this.funcWhichReplacedIsDigitOrComma(e) && e.KeyChar != '\b';
 		}
 
 		private Boolean funcWhichReplacedIsDigitOrComma(KeyPressEventArgs e)
