@@ -209,6 +209,7 @@ namespace LordeMex.Features
 
         private void cboAuxSupplyVoltage_SelectedIndexChanged(object sender, EventArgs e)
         {
+            _auxSupplyVoltage = (byte)cboAuxSupplyVoltage.SelectedIndex;
             BackwardChangedAuxSupplyVoltage();
         }
         #endregion
