@@ -284,6 +284,7 @@ namespace LordeMex.Features
         {
             enabledCheckBox.Enabled = _enablingAllowed;
             briretecSlider.Enabled = _configuringAllowed;
+            briretecMinSlider.Enabled = _configuringAllowed;
         }
 
         private void ValueChangedHandler(object sender, EventArgs e)
