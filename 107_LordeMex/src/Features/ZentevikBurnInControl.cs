@@ -305,8 +305,8 @@ namespace LordeMex.Features
         private void OnDefaultTimeCheckChanged(object sender, EventArgs e)
         {
             this.burninTimeSlider.Enabled = (this.burninEnabledCheckBox.Checked ?
-                (this.defaultTimeCheckBox.Checked ? true : false) :
-                true
+                (this.defaultTimeCheckBox.Checked ? false : true) :
+                false
             );
             this.OnValuesChanged();
         }
@@ -319,8 +319,8 @@ namespace LordeMex.Features
         private void OnDefaultLevelCheckChanged(object sender, EventArgs e)
         {
             this.burninLevelSlider.Enabled = (this.burninEnabledCheckBox.Checked ?
-                (this.defaultLevelCheckBox.Checked ? true : false) :
-                true
+                (this.defaultLevelCheckBox.Checked ? false : true) :
+                false
             );
             this.OnValuesChanged();
         }
@@ -366,14 +366,14 @@ namespace LordeMex.Features
         private void OnBurnInEnabledCheckChanged(object sender, EventArgs e)
         {
             this.burninLevelSlider.Enabled = this.burninEnabledCheckBox.Checked ?
-                this.defaultLevelCheckBox.Checked == true :
-                true;
+                this.defaultLevelCheckBox.Checked == false :
+                false;
             // The default-level checkbox can only be used while burn-in is checked. Unchecking
             // burn-in greys it out but keeps its check state.
             this.defaultLevelCheckBox.Enabled = this.burninEnabledCheckBox.Checked;
             this.burninTimeSlider.Enabled = this.burninEnabledCheckBox.Checked ?
-                this.defaultTimeCheckBox.Checked == true :
-                true;
+                this.defaultTimeCheckBox.Checked == false :
+                false;
             // This applies the same rule to the default-time checkbox.
             this.defaultTimeCheckBox.Enabled = this.burninEnabledCheckBox.Checked;
             // A change to the burn-in checkbox raises FeatureEnabledChanged only, not
