@@ -36,11 +36,11 @@ namespace LordeMex.Features
                 // of an unchanged value is refused.
                 EnsureNotDisposed();
                 // A value typed into the field by hand does not update the copy. Setting the
-                // copied number again is skipped, and the field keeps the typed value.
-                if (_numericUpDownCctCurveValue27 != value)
+                // copied number again is still written when the field holds a different value.
+                if (_numericUpDownCctCurveValue27 != value || nudCctCurveValue27.Value != value)
                 {
-                    // The copy changes before the write is handed to Threading.ExecuteAction, so a
-                    // repeat of the same value is skipped whether or not that write has run yet.
+                    // The copy changes before the write is handed to Threading.ExecuteAction; a
+                    // repeat of the same value is skipped once the field already shows it.
                     _numericUpDownCctCurveValue27 = value;
                     // NumericUpDown.Value throws ArgumentOutOfRangeException for values outside
                     // the field's Minimum..Maximum, and by then the copy already holds the new
