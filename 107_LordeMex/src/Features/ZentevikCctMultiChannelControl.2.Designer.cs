@@ -281,8 +281,8 @@ namespace LordeMex.Features
             this.tlpCctMultiChannel.Controls.Add((Control)this.nudColdValue24, 3, 154);
             this.tlpCctMultiChannel.Controls.Add((Control)this.nudColdValue25, 3, 184);
             this.tlpCctMultiChannel.Controls.Add((Control)this.nudColdValue26, 3, 119);
-            this.tlpCctMultiChannel.Controls.Add((Control)this.nudColdValue27, 0, 91);
-            this.tlpCctMultiChannel.Controls.Add((Control)this.nudColdValue28, 0, 94);
+            this.tlpCctMultiChannel.Controls.Add((Control)this.nudColdValue27, 3, 91);
+            this.tlpCctMultiChannel.Controls.Add((Control)this.nudColdValue28, 3, 94);
             this.tlpCctMultiChannel.Controls.Add((Control)this.nudColdValue29, 3, 125);
             this.tlpCctMultiChannel.Controls.Add((Control)this.nudColdValue30, 3, 126);
             this.tlpCctMultiChannel.Controls.Add((Control)this.nudNumberOfCurves, 0, 13);
@@ -322,7 +322,7 @@ namespace LordeMex.Features
             this.tlpCctMultiChannel.Controls.Add((Control)this.sldMinCctValue, 0, 0);
             this.tlpCctMultiChannel.Controls.Add((Control)this.sldWarmEfficacy, 0, 11);
             this.tlpCctMultiChannel.Dock = DockStyle.Fill;
-            this.tlpCctMultiChannel.GrowStyle = TableLayoutPanelGrowStyle.FixedSize;
+            this.tlpCctMultiChannel.GrowStyle = TableLayoutPanelGrowStyle.AddRows;
             this.tlpCctMultiChannel.Location = new System.Drawing.Point(2, 2);
             this.tlpCctMultiChannel.Margin = new Padding(14, 13, 14, 13);
             this.tlpCctMultiChannel.Name = "tlpCctMultiChannel";
