@@ -240,8 +240,8 @@ namespace LordeMex.Features
         }
 
         /// <summary>
-        /// Sets the stored value and the check box together. Both grids are switched on whatever
-        /// ConfiguringAllowed holds.
+        /// Sets the stored value and the check box together. Both grids follow
+        /// ConfiguringAllowed.
         /// </summary>
         public bool IsEnabled
         {
@@ -251,7 +251,7 @@ namespace LordeMex.Features
                 ThrowExceptionIfDisposed();
                 _enabledValue = value;
                 Threading.ExecuteAction(() => chkEnabled.Checked = _enabledValue, this);
-                Threading.ExecuteAction(() => zentevikDataGridView1.Enabled = zentevikDataGridView2.Enabled = true, this);
+                Threading.ExecuteAction(() => zentevikDataGridView1.Enabled = zentevikDataGridView2.Enabled = _configuringAllowed, this);
             }
         }
 
@@ -307,7 +307,7 @@ namespace LordeMex.Features
             {
                 handler(this, e);
             }
-            zentevikDataGridView1.Enabled = zentevikDataGridView2.Enabled = true;
+            zentevikDataGridView1.Enabled = zentevikDataGridView2.Enabled = _configuringAllowed;
         }
 
         private void OnEnabledCheckChanged(object sender, EventArgs e)
@@ -722,6 +722,7 @@ namespace LordeMex.Features
             this.chkEnabled.TabIndex = 0;
             this.chkEnabled.WidgetStatus = BorderStatus.Normal;
             this.chkEnabled.CheckChangedEvent += new System.EventHandler(this.OnEnabledCheckChanged);
+            this.chkEnabled.CheckChangedEvent += new System.EventHandler(this.OnChkEnabledChanged);
             // 
             // grpSchedule
             // 
