@@ -108,6 +108,7 @@ namespace LordeMex.Features {
             // Fills the combo box from the default maximum, so it already holds an item before any
             // caller sets the properties.
             this.AddMaxNumberOfChannelsDelegate();
+            cboNumberOfChannels.SelectedIndexChanged += cboNumberOfChannels_IndexChanged;
         }
         #endregion
 
