@@ -129,9 +129,9 @@ namespace LordeMex.Features
 			get
 			{
 				VerifyAccess();
-				// The boxes are joined from byte 0 to byte 4, each as typed, with no padding or
+				// The boxes are joined from byte 4 to byte 0, each as typed, with no padding or
 				// check.
-				return this.tbCodedLightDataByte0.Text + this.tbCodedLightDataByte1.Text + this.tbCodedLightDataByte2.Text + this.tbCodedLightDataByte3.Text + this.tbCodedLightDataByte4.Text;
+				return this.tbCodedLightDataByte4.Text + this.tbCodedLightDataByte3.Text + this.tbCodedLightDataByte2.Text + this.tbCodedLightDataByte1.Text + this.tbCodedLightDataByte0.Text;
 			}
 			set
 			{
