@@ -26,9 +26,9 @@ public partial class ZentevikCodedMainsControl : UserControl
 //! <remarks>Updates the formatted fade time in seconds.</remarks>
 private void FadeTimeUpdateNumberFormatting()
 {
-	// SelectedIndex is -1 when nothing is chosen, which passes this upper-bound test and would
-	// throw on indexing; only indices past the end fall through to the empty label.
-	if (_fadeTimeSeconds != null && _fadeTimeSeconds.Count > 0 && cboFadeTime.SelectedIndex <= _fadeTimeSeconds.Count - 1)
+	// SelectedIndex is -1 when nothing is chosen; that and indices past the end fall through
+	// to the empty label.
+	if (_fadeTimeSeconds != null && _fadeTimeSeconds.Count > 0 && cboFadeTime.SelectedIndex >= 0 && cboFadeTime.SelectedIndex <= _fadeTimeSeconds.Count - 1)
 	{
 		// Display number formatted
 		lblFadeTimeValue.Text = _fadeTimeSeconds[cboFadeTime.SelectedIndex];
@@ -45,9 +45,9 @@ private void FadeTimeUpdateNumberFormatting()
 //! <remarks>Updates the formatted fast fade time in seconds.</remarks>
 private void FastFadeTimeUpdateNumberFormatting()
 {
-	// Unlike the fade-time check, a null list is not tested here, so this assumes
-	// _fastFadeTimeSeconds is always assigned before a selection change.
-	if (_fastFadeTimeSeconds.Count > 0 && cboFastFadeTime.SelectedIndex <= _fastFadeTimeSeconds.Count - 1)
+	// Like the fade-time check, a null list is tested here, so a selection change before
+	// _fastFadeTimeSeconds is assigned shows the empty label.
+	if (_fastFadeTimeSeconds != null && _fastFadeTimeSeconds.Count > 0 && cboFastFadeTime.SelectedIndex >= 0 && cboFastFadeTime.SelectedIndex <= _fastFadeTimeSeconds.Count - 1)
 	{
 		// Display number formatted
 		lblFastFadeTimeValue.Text = _fastFadeTimeSeconds[cboFastFadeTime.SelectedIndex];
