@@ -45,7 +45,7 @@ namespace LordeMex.Features
         /// <param name="text">The text.</param>
         public void SetSlrInvalbetoLuminairValue(string text)
         {
-            this.SetSwitchingComboBoxValue(this.GetSlrInvalbetoLuminairComboKey(text));
+            this.SetSlrInvalbetoLuminairValue(this.GetSlrInvalbetoLuminairComboKey(text));
         }
 
         /// <summary>
