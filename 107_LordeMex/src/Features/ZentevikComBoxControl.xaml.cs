@@ -110,7 +110,7 @@ namespace LordeMex.Features
             // With Key as ValueMember, SelectedValue is the int key, not the display text.
             cboSwitching.ValueMember = "Key";
             cboSwitching.DisplayMember = "Value";
-            cboSwitching.SelectedIndex = switchingOptions.First().Key;
+            cboSwitching.SelectedValue = switchingOptions.First().Key;
         }
 
         protected int GetSwitchingComboBoxValue()
