@@ -113,8 +113,8 @@ namespace LordeMex.Features
             // 
             this.tlpPowerBox.BackColor = System.Drawing.Color.White;
             this.tlpPowerBox.ColumnCount = 3;
-            this.tlpPowerBox.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 20F));
             this.tlpPowerBox.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            this.tlpPowerBox.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 20F));
             this.tlpPowerBox.Controls.Add(this.lbl10Nc, 2, 0);
             this.tlpPowerBox.Controls.Add(this.lblLlc, 2, 3);
             this.tlpPowerBox.Controls.Add(this.lbl10NcValue, 0, 0);
