@@ -920,6 +920,8 @@ namespace LordeMex.Features
       // call UpdateGraph. With this flag set, UpdateGraph returns at once, so the graph being
       // dragged is not rebuilt from the values it is producing.
       SuspendEvents(true);
+      try
+      {
 
       List<GraphPoint> graphPoints = _graphControl.GraphPoints;
 
@@ -952,7 +954,10 @@ namespace LordeMex.Features
         NormalLevel = Dali.LightLevelToArcPower(normLevel);
         BackGroundLevel = Dali.LightLevelToArcPower(backGroundLevel);
         FadeTime = fadeTime;
-
+      }
+      }
+      finally
+      {
         SuspendEvents(false);
       }
     }
