@@ -30,7 +30,11 @@ namespace LordeMex.Features
                     return;
                 }
 
-                Threading.ExecuteAction(() => _group15_2 = value, this);
+                Threading.ExecuteAction(() =>
+                {
+                    _group15_2 = value;
+                    chkGroup15_2.Checked = value;
+                }, this);
             }
         }
 
