@@ -409,14 +409,16 @@ namespace LordeMex.Features
         #region UpdateDisableScene13
 
         /// <summary>
-        /// This enables or disables the whole main layout. It follows the same rule: it acts only
-        /// off the UI thread, through BeginInvoke.
+        /// This enables or disables the whole main layout. Off the UI thread it posts the change
+        /// through BeginInvoke; on the UI thread it sets it directly.
         /// </summary>
         void UpdateTlpMain(bool add)
         {
             if (tlpMain.InvokeRequired)
                 tlpMain.BeginInvoke((MethodInvoker)
                                             (() => tlpMain.Enabled = add));
+            else
+                tlpMain.Enabled = add;
         }
 
         #endregion Update Disable Scenes 13
@@ -463,10 +465,10 @@ namespace LordeMex.Features
                 // first narrows the range before the value check below.
                 nudFadeTimer0.Maximum = arrTime.Length - 1;
                 nudFadeTimer0.Minimum = 0;
-                // This compares the control's current value against the entries of the table, not
-                // against its indices. When no entry matches, both the stored min/max marker and
-                // the control are reset to 0.
-                if (!arrTime.Any(x => x == nudFadeTimer0.Value))
+                // This checks the control's current value against the index range of the table.
+                // When it lies outside, both the stored min/max marker and the control are reset
+                // to 0.
+                if (nudFadeTimer0.Value < 0 || nudFadeTimer0.Value > arrTime.Length - 1)
                 {
                     _fade2_NUD_MaxMinNumber = 0;
                     nudFadeTimer0.Value = 0;
