@@ -130,9 +130,11 @@ namespace LordeMex.Features
                     return;
                 }
 
-                // The comparison uses the last value set through this property, not the slider,
-                // which the getter reads directly.
-                if(_systemFailureLevel != value)
+                Threading.ExecuteAction(delegate { chkSystemFailureLevel.Checked = false; }, this);
+
+                // Clearing the box moves the slider one step below its maximum, so the slider, which
+                // the getter reads, is compared rather than the last value set through this property.
+                if(slSystemFailureLevel.Value != value)
                 {
                     _systemFailureLevel = value;
                     Threading.ExecuteAction(delegate { slSystemFailureLevel.Value = value; }, this);
@@ -166,7 +168,9 @@ namespace LordeMex.Features
                     return;
                 }
 
-                if(_systemFailureLevel2 != value)
+                Threading.ExecuteAction(delegate { chkSystemFailureLevel2.Checked = false; }, this);
+
+                if(slSystemFailureLevel2.Value != value)
                 {
                     _systemFailureLevel2 = value;
                     Threading.ExecuteAction(delegate { slSystemFailureLevel2.Value = value; }, this);
