@@ -32,7 +32,7 @@ namespace LordeMex.Features
                 _fadeTime4 = value;
                 Threading.ExecuteAction(delegate
                 {
-                    _fadeTime4 = value;
+                    cboFadeTime4.SelectedValue = value;
                 }, this);
             }
         }
@@ -58,7 +58,7 @@ namespace LordeMex.Features
                 _fadeTimeStatus = value;
                 Threading.ExecuteAction(delegate
                 {
-                        _fadeTimeStatus = value;
+                        cboFadeTime.WidgetStatus = value;
                 },this);
             }
         }
@@ -82,7 +82,7 @@ namespace LordeMex.Features
                 _fadeTimeStatus2 = value;
                 Threading.ExecuteAction(delegate
                 {
-                        _fadeTimeStatus2 = value;
+                        cboFadeTime2.WidgetStatus = value;
                 },this);
             }
         }
@@ -106,7 +106,7 @@ namespace LordeMex.Features
                 _fadeTimeStatus3 = value;
                 Threading.ExecuteAction(delegate
                 {
-                        _fadeTimeStatus3 = value;
+                        cboFadeTime3.WidgetStatus = value;
                 },this);
             }
         }
@@ -130,7 +130,7 @@ namespace LordeMex.Features
                 _fadeTimeStatus4 = value;
                 Threading.ExecuteAction(delegate
                 {
-                        _fadeTimeStatus4 = value;
+                        cboFadeTime4.WidgetStatus = value;
                 },this);
             }
         }
@@ -156,7 +156,7 @@ namespace LordeMex.Features
                 _fadeTimeStatusMessage = value;
                 Threading.ExecuteAction(delegate
                     {
-                        _fadeTimeStatusMessage = value;
+                        _decoratorFadeTime.StatusMessage = value;
                     },this); 
             }
         }
@@ -180,7 +180,7 @@ namespace LordeMex.Features
                 _fadeTimeStatusMessage2 = value;
                 Threading.ExecuteAction(delegate
                 {
-                        _fadeTimeStatusMessage2 = value;
+                        _decoratorFadeTime_2.StatusMessage = value;
                 },this);
             }
         }
@@ -206,7 +206,7 @@ namespace LordeMex.Features
                 _fadeTimeStatusMessage3 = value;
                 Threading.ExecuteAction(delegate
                 {
-                        _fadeTimeStatusMessage3 = value;
+                        _decoratorFadeTime_3.StatusMessage = value;
                 },this);
             }
         }
@@ -232,7 +232,7 @@ namespace LordeMex.Features
                 _fadeTimeStatusMessage4 = value;
                 Threading.ExecuteAction(delegate
                     {
-                        _fadeTimeStatusMessage4 = value;
+                        _decoratorFadeTime_4.StatusMessage = value;
                 },this);
             }
         }
@@ -261,7 +261,7 @@ namespace LordeMex.Features
 				_fadeRate = value;
                 Threading.ExecuteAction(delegate
                 {
-                        _fadeRate = value;
+                        cboFadeRate.SelectedValue = value;
                 }, this);
             }
         }
