@@ -8,8 +8,8 @@ namespace LordeMex.Features
         #region Public properties
 
         /// <summary>
-        /// The getter reads chkGroup15.Checked, while the setter only writes _group15, so reads and
-        /// writes go to two separate pieces of state.
+        /// The getter reads chkGroup15.Checked, while the setter writes _group15 and then updates
+        /// the checkbox through a queued action.
         /// </summary>
         public bool Group15 {
             get {
@@ -26,7 +26,7 @@ namespace LordeMex.Features
                 _group15 = value;
                 Threading.ExecuteAction(() => {
                     IsBusy();
-                    _group15 = value;
+                    chkGroup15.Checked = value;
                 }, this);
             }
         }
@@ -46,7 +46,7 @@ namespace LordeMex.Features
                 _group15_2 = value;
                 Threading.ExecuteAction(() => {
                     IsBusy();
-                    _group15_2 = value;
+                    chkGroup15_2.Checked = value;
                 }, this);
             }
         }
@@ -62,7 +62,7 @@ namespace LordeMex.Features
                 _group15_3 = value;
                 Threading.ExecuteAction(() => {
                     IsBusy();
-                    _group15_3 = value;
+                    chkGroup15_3.Checked = value;
                 }, this);
             }
         }
@@ -78,7 +78,7 @@ namespace LordeMex.Features
                 _group0_4 = value;
                 Threading.ExecuteAction(() => {
                     IsBusy();
-                    _group0_4 = value;
+                    chkGroup0_4.Checked = value;
                 }, this);
             }
         }
@@ -94,7 +94,7 @@ namespace LordeMex.Features
                 _group1_4 = value;
                 Threading.ExecuteAction(() => {
                     IsBusy();
-                    _group1_4 = value;
+                    chkGroup1_4.Checked = value;
                 }, this);
             }
         }
@@ -110,7 +110,7 @@ namespace LordeMex.Features
                 _group2_4 = value;
                 Threading.ExecuteAction(() => {
                     IsBusy();
-                    _group2_4 = value;
+                    chkGroup2_4.Checked = value;
                 }, this);
             }
         }
@@ -126,7 +126,7 @@ namespace LordeMex.Features
                 _group3_4 = value;
                 Threading.ExecuteAction(() => {
                     IsBusy();
-                    _group3_4 = value;
+                    chkGroup3_4.Checked = value;
                 }, this);
             }
         }
@@ -142,7 +142,7 @@ namespace LordeMex.Features
                 _group4_4 = value;
                 Threading.ExecuteAction(() => {
                     IsBusy();
-                    _group4_4 = value;
+                    chkGroup4_4.Checked = value;
                 }, this);
             }
         }
@@ -158,7 +158,7 @@ namespace LordeMex.Features
                 _group5_4 = value;
                 Threading.ExecuteAction(() => {
                     IsBusy();
-                    _group5_4 = value;
+                    chkGroup5_4.Checked = value;
                 }, this);
             }
         }
@@ -174,7 +174,7 @@ namespace LordeMex.Features
                 _group6_4 = value;
                 Threading.ExecuteAction(() => {
                     IsBusy();
-                    _group6_4 = value;
+                    chkGroup6_4.Checked = value;
                 }, this);
             }
         }
