@@ -30,7 +30,7 @@ namespace LordeMex.Features
                 if (_systemFailureLevelStatusMessage2 != message)
                 {
                     _systemFailureLevelStatusMessage2 = message;
-                    ExecuteAction(() => { ShowFailedSyncStatus(); }, this);
+                    ExecuteAction(() => { _decoratorSystemFailureLevel_2.StatusMessage = message; }, this);
                 } // if
             }
         } // property SystemFailureLevelStatusMessage2
@@ -50,7 +50,7 @@ namespace LordeMex.Features
                 if (_systemFailureLevelStatusMessage3 != message)
                 {
                     _systemFailureLevelStatusMessage3 = message;
-                    ExecuteAction(() => { ShowFailedSyncStatus(); }, this);
+                    ExecuteAction(() => { _decoratorSystemFailureLevel_3.StatusMessage = message; }, this);
                 } // if
             }
         } // property SystemFailureLevelStatusMessage3
