@@ -33,7 +33,7 @@ namespace LordeMex.Features
 					this._group0_3 = value2;
 					Threading.ExecuteAction(delegate
 					{
-						this._group0_3 = value2;
+						this.chkGroup0_3.Checked = value2;
 					}, this);
 				}
 			}
@@ -55,7 +55,7 @@ namespace LordeMex.Features
 					this._group1 = value2;
 					Threading.ExecuteAction(delegate
 					{
-						this._group1 = value2;
+						this.chkGroup1.Checked = value2;
 					}, this);
 				}
 			}
@@ -77,7 +77,7 @@ namespace LordeMex.Features
 					this._group1_2 = value2;
 					Threading.ExecuteAction(delegate
 					{
-						this._group1_2 = value2;
+						this.chkGroup1_2.Checked = value2;
 					}, this);
 				}
 			}
@@ -99,7 +99,7 @@ namespace LordeMex.Features
 					this._group1_3 = value2;
 					Threading.ExecuteAction(delegate
 					{
-						this._group1_3 = value2;
+						this.chkGroup1_3.Checked = value2;
 					}, this);
 				}
 			}
@@ -121,7 +121,7 @@ namespace LordeMex.Features
 					this._group2 = value2;
 					Threading.ExecuteAction(delegate
 					{
-						this._group2 = value2;
+						this.chkGroup2.Checked = value2;
 					}, this);
 				}
 			}
@@ -143,7 +143,7 @@ namespace LordeMex.Features
 					this._group2_2 = value2;
 					Threading.ExecuteAction(delegate
 					{
-						this._group2_2 = value2;
+						this.chkGroup2_2.Checked = value2;
 					}, this);
 				}
 			}
@@ -165,7 +165,7 @@ namespace LordeMex.Features
 					this._group2_3 = value2;
 					Threading.ExecuteAction(delegate
 					{
-						this._group2_3 = value2;
+						this.chkGroup2_3.Checked = value2;
 					}, this);
 				}
 			}
@@ -187,7 +187,7 @@ namespace LordeMex.Features
 					this._group3 = value2;
 					Threading.ExecuteAction(delegate
 					{
-						this._group3 = value2;
+						this.chkGroup3.Checked = value2;
 					}, this);
 				}
 			}
@@ -209,7 +209,7 @@ namespace LordeMex.Features
 					this._group3_2 = value2;
 					Threading.ExecuteAction(delegate
 					{
-						this._group3_2 = value2;
+						this.chkGroup3_2.Checked = value2;
 					}, this);
 				}
 			}
@@ -231,7 +231,7 @@ namespace LordeMex.Features
 					this._group3_3 = value2;
 					Threading.ExecuteAction(delegate
 					{
-						this._group3_3 = value2;
+						this.chkGroup3_3.Checked = value2;
 					}, this);
 				}
 			}
