@@ -90,9 +90,9 @@ namespace LordeMex.Features
 					return;
 				}
 
-				// The cache is compared, not the slider. If the user has moved the slider, setting
-				// the value last set from code does not move it back.
-				if (_emergencyLevel != value)
+				// The slider is compared, not the cache. If the user has moved the slider, setting
+				// the value last set from code moves it back.
+				if (slEmergencyLevel.Value != value)
 				{
 					_emergencyLevel = value;
 					Utility.Threading.ExecuteAction(() => slEmergencyLevel.Value = value, this);
@@ -170,7 +170,7 @@ namespace LordeMex.Features
 			set
 			{
 				EnsureInstanceNotDisposed();
-				if (_prolongTime != value)
+				if (slProlongTime.Value != value)
 				{
 					_prolongTime = value;
 					Utility.Threading.ExecuteAction(() => slProlongTime.Value = value, this);
@@ -225,7 +225,7 @@ namespace LordeMex.Features
 			set
 			{
 				EnsureInstanceNotDisposed();
-				if (_functionTestInterval != value)
+				if (slFunctionTestInterval.Value != value)
 				{
 					_functionTestInterval = value;
 					Utility.Threading.ExecuteAction(()=> slFunctionTestInterval.Value = value, this);
@@ -280,7 +280,7 @@ namespace LordeMex.Features
 			set
 			{
 				EnsureInstanceNotDisposed();
-				if (_durationTestInterval != value)
+				if (slDurationTestInterval.Value != value)
 				{
 					_durationTestInterval = value;
 					Utility.Threading.ExecuteAction(()=> slDurationTestInterval.Value = value, this);
@@ -335,7 +335,7 @@ namespace LordeMex.Features
 			set
 			{
 				EnsureInstanceNotDisposed();
-				if (_testExecutionTimeout != value)
+				if (slTestExecutionTimeout.Value != value)
 				{
 					_testExecutionTimeout = value;
 					Utility.Threading.ExecuteAction(()=> slTestExecutionTimeout.Value = value, this);
@@ -385,9 +385,8 @@ namespace LordeMex.Features
 			get
 			{
 				EnsureInstanceNotDisposed();
-				// The label text is parsed, so this throws FormatException until a number has been
-				// written to it.
-				return int.Parse(lblLampEmergencyTimeValue.Text);
+				// The cached value is returned, not the label text.
+				return _lampEmergencyTime;
 			}
 			set
 			{
@@ -406,9 +405,8 @@ namespace LordeMex.Features
 			get
 			{
 				EnsureInstanceNotDisposed();
-				// The label holds the scaled figure, so this returns the set value times 11, not
-				// the value that was set.
-				return int.Parse(lblLampTotalOperationTimeValue.Text);
+				// The label holds the scaled figure, so the cached value that was set is returned.
+				return _lampTotalOperationTime;
 			}
 			set
 			{
@@ -433,8 +431,8 @@ namespace LordeMex.Features
 			set
 			{
 				EnsureInstanceNotDisposed();
-				// The field starts false, so assigning false first leaves the panel enabled.
-				if (_configuringAllowed != value)
+				// The panel is compared as well as the flag, so assigning false first disables it.
+				if (_configuringAllowed != value || tlpMain.Enabled != value)
 				{
 					_configuringAllowed = value;
 					Utility.Threading.ExecuteAction(() => tlpMain.Enabled = value, this);
@@ -825,7 +823,7 @@ namespace LordeMex.Features
 			chkEmergencyLevel.ChildTag = null;
 			chkEmergencyLevel.Dock = DockStyle.Fill;
 			chkEmergencyLevel.Font = new Font("Verdana", 8F);
-			chkEmergencyLevel.LabelText = @"On";
+			chkEmergencyLevel.LabelText = @"Off";
 			chkEmergencyLevel.Location = new Point(0x147, 10);
 			chkEmergencyLevel.Name = "chkEmergencyLevel";
 			chkEmergencyLevel.ParentTag = null;
@@ -833,6 +831,7 @@ namespace LordeMex.Features
 			chkEmergencyLevel.TabIndex = 4;
 			this.chkEmergencyLevel.WidgetStatus = BorderStatus.Allowed;
 			chkEmergencyLevel.CheckChangedEvent += chkEmergencyLevel_CheckChangedEvent;
+			slEmergencyLevel.Enabled = (chkEmergencyLevel.Checked == false);
 			// 
 			// lblLampEmergencyTimeValue
 			// 
