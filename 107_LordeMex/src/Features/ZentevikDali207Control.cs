@@ -198,11 +198,13 @@ namespace LordeMex.Features
         public void FadeTimeConfigurations(Dictionary<int, string> configurations)
         {
             InitializationComboBox(cboFastFadeTime, configurations);
+            _fastfadeTime = configurations.Keys.First();
         }
 
         public void DimmingCurveConfigurations(Dictionary<int, string> configurations)
         {
             InitializationComboBox(cboDimmingCurve, configurations);
+            _dimmingCurve = configurations.Keys.First();
         }
 
         /// <summary>
