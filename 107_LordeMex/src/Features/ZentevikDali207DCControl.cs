@@ -124,9 +124,9 @@ namespace LordeMex.Features
             {
                 PerformOperationCheck();
 
-                // The early return compares with the last value passed to this setter, not with
-                // the current selection of the combo box.
-                if (_fastfadeTime == value)
+                // The early return needs both the last value passed to this setter and the
+                // current selection of the combo box to match the requested value.
+                if (_fastfadeTime == value && Equals(cboFastFadeTime.SelectedValue, value))
                     return;
 
                 _fastfadeTime = value;
@@ -155,7 +155,7 @@ namespace LordeMex.Features
             {
                 PerformOperationCheck();
 
-                if (_dimmingCurve == value)
+                if (_dimmingCurve == value && Equals(cboDimmingCurve.SelectedValue, value))
                     return;
 
                 // As with FastFadeTime, the requested value is cached even when SetSelection falls
@@ -181,7 +181,7 @@ namespace LordeMex.Features
             {
                 PerformOperationCheck();
 
-                if (_fastfadeTime2 == value)
+                if (_fastfadeTime2 == value && Equals(cboFastFadeTime2.SelectedValue, value))
                     return;
 
                 _fastfadeTime2 = value;
@@ -205,7 +205,7 @@ namespace LordeMex.Features
             {
                 PerformOperationCheck();
 
-                if (_dimmingCurve2 == value)
+                if (_dimmingCurve2 == value && Equals(cboDimmingCurve2.SelectedValue, value))
                     return;
 
                 _dimmingCurve2 = value;
@@ -235,7 +235,7 @@ namespace LordeMex.Features
                 _configuringAllowed = value;
 
                 // Enabled on the table carries to every control placed inside it.
-                Utility.Threading.ExecuteAction(() => tableLayoutPanel1.Enabled = value, this);
+                Utility.Threading.ExecuteAction(() => { tableLayoutPanel1.Enabled = value; tableLayoutPanel3.Enabled = value; }, this);
             }
         }
 
