@@ -177,11 +177,11 @@ namespace LordeMex.Features
 		{
 			ZentevikNumericUpDown box = (ZentevikNumericUpDown)sender;
 
-			// Blank text is refilled from Value in invariant culture, so 12.5 reads "12.5" under
+			// Blank text is refilled from Value in the current culture, so it parses back under
 			// every locale. Validation is never cancelled.
 			if(string.IsNullOrEmpty(box.Text))
 			{
-				box.Text = box.Value.ToString(CultureInfo.InvariantCulture);
+				box.Text = box.Value.ToString(CultureInfo.CurrentCulture);
 			}
 		}
 
