@@ -90,11 +90,11 @@ namespace LordeMex.Features
             tableLayoutPanel1.Controls.Add(txtLedRefBinCode, 0, 11);
             tableLayoutPanel1.Controls.Add(lblLedBinCode, 2, 12);
             tableLayoutPanel1.Controls.Add(lblLedRefBinCode, 2, 11);
-            tableLayoutPanel1.Controls.Add(txtLedBinCode, 2, 12);
+            tableLayoutPanel1.Controls.Add(txtLedBinCode, 0, 12);
             tableLayoutPanel1.Controls.Add(lblDeviceLabel, 2, 3);
             tableLayoutPanel1.Controls.Add(lblOrderCode, 2, 10);
             tableLayoutPanel1.Controls.Add(lblColorCode, 2, 1);
-            tableLayoutPanel1.Controls.Add(txtColorCode, 2, 1);
+            tableLayoutPanel1.Controls.Add(txtColorCode, 0, 1);
             tableLayoutPanel1.Controls.Add(lblDeviceModel, 2, 0);
             tableLayoutPanel1.Controls.Add(txtOrderCode, 0, 10);
             tableLayoutPanel1.Controls.Add(txtDeviceLabel, 0, 3);
