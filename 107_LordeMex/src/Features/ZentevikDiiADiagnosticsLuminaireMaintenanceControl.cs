@@ -21,7 +21,7 @@ namespace LordeMex.Features
 		private readonly ZentevikStatusDecorator _decoratorRatedMedianUsefulLightSourceStarts;
 
 		/// <summary>
-		/// Defaults to false; only a change of value toggles the layout panel's Enabled state.
+		/// Defaults to false; a set toggles the layout panel's Enabled state when the flag or the panel differs from the value.
 		/// </summary>
 		private bool _configuringAllowed;
 
@@ -258,13 +258,13 @@ namespace LordeMex.Features
 			set
 			{
 				EnsureNotDisposed();
-				// The flag starts false while the panel itself starts enabled, so setting false
-				// first does nothing; the panel is only disabled after a change to true and back.
-				if (this._configuringAllowed != value)
+				// The flag starts false while the panel itself starts enabled, so the panel's
+				// state is compared as well as the flag.
+				if (this._configuringAllowed != value || this.tlpDiiADiagnosticsLuminaireMaintenance.Enabled != value)
 				{
 					this._configuringAllowed = value;
-					// The marshalled write only runs when the flag actually changes, so repeated
-					// sets with the same value do not touch the layout panel.
+					// The marshalled write only runs when the flag or panel differs from the value,
+					// so repeated sets with the same value do not touch the layout panel.
 					Threading.ExecuteAction(() => this.tlpDiiADiagnosticsLuminaireMaintenance.Enabled = value, this);
 				}
 			}
