@@ -403,7 +403,11 @@ namespace LordeMex.Features
                 _values.Columns.Add(new System.Data.DataColumn());
                 for (int row = 0; row < maxRows && row < _nrOfProgDipswitchSettings; row++)
                 {
-                    _values.Rows[row][column] = int.Parse(Convert.ToString(gridTable.Rows[row][column]));
+                    int value;
+                    if (int.TryParse(Convert.ToString(gridTable.Rows[row][column]), out value))
+                    {
+                        _values.Rows[row][column] = value;
+                    }
                 }
             }
         }
@@ -423,6 +427,12 @@ namespace LordeMex.Features
         void TextBoxEventChanged(object sender, DataGridViewCellEventArgs e)
         {
             InitValuesFromGridChannelOne();
+            // A cell left blank or holding no integer stays empty in _values and is not passed on
+            // (the view parses every cell), so the settings keep their last values meanwhile.
+            for (int row = 0; row < _values.Rows.Count && row < 16; row++)
+                for (int column = 1; column < _values.Columns.Count; column++)
+                    if (_values.Rows[row][column] is DBNull)
+                        return;
             OnValuesChanged();
         }
 
