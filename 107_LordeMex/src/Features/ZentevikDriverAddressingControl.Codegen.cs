@@ -89,9 +89,9 @@ namespace LordeMex.Features
                 var temp = value;
 
                 CheckDispose();
-                // The checkbox is set directly. Only the enabled state of the two combo boxes goes
-                // through ExecuteAction.
-                chkEnabledGrouping.Checked = temp;
+                // The checkbox and the enabled state of the two combo boxes go through
+                // ExecuteAction.
+                Utility.Threading.ExecuteAction(() => chkEnabledGrouping.Checked = temp, this);
 
                 Utility.Threading.ExecuteAction(() => cbGroupSize.Enabled = temp, this);
                 Utility.Threading.ExecuteAction(() => cbGroupAddress.Enabled = temp, this);
