@@ -19,9 +19,10 @@ namespace LordeMex.Features
         public ZentevikDtlLockControl()
         {
             InitializeComponent();
-            // The checkbox starts unchecked, and _enablingAllowed starts false without a refresh,
-            // so it stays enabled until EnablingAllowed changes.
+            // The checkbox starts unchecked, and _enablingAllowed starts false with a refresh,
+            // so it stays disabled until EnablingAllowed changes.
             enableCheckBoxDtlLock.Checked = false;
+            RefreshDisplay();
         }
         public event EventHandler FeatureEnabledChanged;
         public bool FeatureEnabled
