@@ -32,6 +32,7 @@ namespace LordeMex.Features
             }
             // _lockStatus is still false here, so this takes the unlocked branch: the box is
             // enabled and checked.
+            UpdateVisibilityOfControls();
             ProcessLockStatus();
         }
 
@@ -110,10 +111,10 @@ namespace LordeMex.Features
             set
             {
                 CheckIfNotDisposed();
-                // The check box is only updated when the value changes. The constructor never
-                // applies the initial false, and ProcessLockStatus also sets Enabled, so whichever
-                // runs last decides.
-                if (_enablingAllowed != value)
+                // The check box is updated when the value changes, or when enabling is disallowed
+                // while the box is still enabled (the constructor never applies the initial
+                // false). ProcessLockStatus also sets Enabled, so whichever runs last decides.
+                if (_enablingAllowed != value || (!value && enableCheckBoxDtlUnlock.Enabled))
                 {
                     _enablingAllowed = value;
                     Threading.ExecuteAction(EnableControl, this);
@@ -314,11 +315,11 @@ namespace LordeMex.Features
         {
             // This uses double-checked creation: the unlocked null test skips the lock once the
             // label exists, and the second test stops two callers from each creating one.
-            if (_message is null)
+            if (_message is null || _message.IsDisposed)
             {
                 lock (_sync)
                 {
-                    if (_message is null)
+                    if (_message is null || _message.IsDisposed)
                     {
                         _message = new ZentevikLabel()
                         {
