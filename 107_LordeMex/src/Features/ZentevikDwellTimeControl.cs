@@ -119,7 +119,7 @@ namespace LordeMex.Features
         private void Check(bool check)
         {
             chkActive.Checked = check;
-            chkEnabled.Enabled = check;
+            chkEnabled.Enabled = check && _configuringAllowed;
         }
 
         private void chkActive_CheckChangedEvent(object sender, EventArgs e)
