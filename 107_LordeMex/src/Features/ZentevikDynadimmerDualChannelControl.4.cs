@@ -198,11 +198,15 @@ namespace LordeMex.Features
             {
                 // Only row 0 (the scene time) is normalised, and only when the typed text is not
                 // already five characters long, e.g. "9:5" becomes "09" and "05". Text without a
-                // ':' leaves times with one element, so times[1] throws IndexOutOfRangeException.
+                // ':' is taken as an hour with empty minutes, which the padding turns into "00".
                 case 0 when length != 5:
                     {
                         // Add zero padding, e.g. convert "9" to "09".
                         var times = value.Split(new[] { ':' });
+                        if (times.Length < 2)
+                        {
+                            times = new[] { times[0], string.Empty };
+                        }
                         if (times[0].Length < 2)
                         {
                             times[0] = times[0].PadLeft(2, '0');
@@ -235,6 +239,10 @@ namespace LordeMex.Features
                     {
                         // Add zero padding, e.g. convert "9" to "09".
                         var times = value.Split(new[] { ':' });
+                        if (times.Length < 2)
+                        {
+                            times = new[] { times[0], string.Empty };
+                        }
                         if (times[0].Length < 2)
                         {
                             times[0] = times[0].PadLeft(2, '0');
