@@ -626,6 +626,8 @@ namespace LordeMex.Features
         {
             // Unhooking the graph and form events here keeps them from calling into this control
             // after the form closes.
+            if (eventArgs.Cancel)
+                return;
             RemoveEvents();
             if (demoTimer.Enabled)
             {
@@ -766,7 +768,7 @@ namespace LordeMex.Features
             // 
             this.demoPlayButton.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(55)))), ((int)(((byte)(88)))), ((int)(((byte)(33)))));
             this.demoPlayButton.BorderColor = System.Drawing.Color.Transparent;
-            this.demoPlayButton.DialogResult = System.Windows.Forms.DialogResult.Yes;
+            this.demoPlayButton.DialogResult = System.Windows.Forms.DialogResult.None;
             this.demoPlayButton.Dock = System.Windows.Forms.DockStyle.Fill;
             this.demoPlayButton.FocusRectangleEnabled = true;
             this.demoPlayButton.Font = new System.Drawing.Font("Verdana", 8.25F);
