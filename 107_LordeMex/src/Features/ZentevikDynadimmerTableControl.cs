@@ -138,7 +138,7 @@ namespace LordeMex.Features
 
         [Description("Can enable and disable")]
         [Category("Behavior")]
-        [DefaultValue(true)]
+        [DefaultValue(false)]
         public bool EnablingAllowed
         {
             get
