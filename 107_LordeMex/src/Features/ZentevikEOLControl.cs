@@ -134,13 +134,18 @@ namespace LordeMex.Features
 					
                 int maxEOLHours = MaxEOLHours;
                 int minEOLHours = MinEOLHours;
-                // Both hour limits are read before the step changes and written back after it, so
-                // they keep their hour values under the new step. For example, a slider maximum of
-                // 10 at step 95 is 950 hours; at step 50 it is reset to 19, which is still 950
-                // hours. Maximum is restored before minimum.
+                int eolValue = Value;
+                bool stepChanged = zentevikSlider1.MultiplyFactor != value;
+                // Both hour limits and the value are read before the step changes and written back
+                // after it, so they keep their hour values under the new step. For example, a
+                // slider maximum of 10 at step 95 is 950 hours; at step 50 it is reset to 19, which
+                // is still 950 hours. Maximum is restored before minimum. The value is written back
+                // only when the step really changes, since writing it raises ValuesChanged.
                 Threading.ExecuteAction(() => { zentevikSlider1.MultiplyFactor = value; }, this);
                 MaxEOLHours = maxEOLHours;
                 MinEOLHours = minEOLHours;
+                if (stepChanged)
+                    Value = eolValue;
             }
         }
 
