@@ -357,8 +357,8 @@ namespace LordeMex.Features
 
     private class EmgRows
     {
-      public const int EnabledRow = 0;
-      public const int DimmingRow = 2;
+      public const int EnabledRow = 2;
+      public const int DimmingRow = 0;
     }
 
     public enum LevelUnit
@@ -389,6 +389,7 @@ namespace LordeMex.Features
       InitializeComponent();
       // This runs after InitializeComponent because it needs tlpBase and its row styles to exist.
       UpdateVisibilities();
+      UpdateEnabling();
       // Value is set before Minimum and Maximum. Any reordering should keep 2 inside the bounds
       // that are in force at each step.
       slideEmergencyLevel.Value = 2;
