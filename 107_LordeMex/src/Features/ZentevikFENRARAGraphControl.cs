@@ -403,10 +403,10 @@ namespace LordeMex.Features
                 gps3.Properties.MinX = _maxX;
                 gps3.Properties.MaxX = _maxX;
             }
-            // Point 3 may move horizontally only when both the level and the switch-off are
-            // editable. Otherwise at most a vertical drag is allowed. The inner _dimLevelReadOnly
+            // Point 3 may move horizontally only when the dim points, the level and the switch-off
+            // are editable. Otherwise at most a vertical drag is allowed. The inner _dimLevelReadOnly
             // test is always false here.
-            if (_hasSwitchOff && _dimLevelReadOnly == false && _switchOffReadOnly == false)
+            if (_hasSwitchOff && _dimPointsReadOnly == false && _dimLevelReadOnly == false && _switchOffReadOnly == false)
             {
                 gps3.Properties.MoveDirection = _dimLevelReadOnly ? Direction.Horizontal : Direction.All;
             }
