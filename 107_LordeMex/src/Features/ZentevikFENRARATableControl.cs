@@ -1137,7 +1137,7 @@ namespace LordeMex.Features
             var keyChar = e.KeyChar;
             if (keyChar == 13)
             {
-                ((DataGrid)sender).CausesValidation = true;
+                ((Control)sender).CausesValidation = true;
             }
 
             e.Handled = (IsNumericalKey(e) == false);
