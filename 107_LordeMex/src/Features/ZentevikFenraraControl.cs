@@ -432,6 +432,7 @@ namespace LordeMex.Features
 				if (_minTemp != value)
 				{
 					_minTemp = value;
+					Threading.ExecuteAction(() => graphFenrara.MinTemp = _minTemp, this);
 					Threading.ExecuteAction(UpdateSliderRanges, this);
 				}
 			}
@@ -1084,11 +1085,12 @@ namespace LordeMex.Features
 		/// <param name="e"><c>EventArgs</c></param>
 		private void OnChkLedLightEnginesEnabledChanged(object sender, EventArgs e)
 		{
-			// The field is written instead of LedLightEnginesEnabled. Only the slider values and
-			// unit labels are refreshed here; NTC visibility and the graph's read-only state
-			// follow only the property setter.
+			// The field is written instead of LedLightEnginesEnabled. The slider values, unit
+			// labels, NTC visibility and the graph's read-only state are refreshed here.
 			_ledLightEnginesEnabled = chkLedLightEngines.Checked;
 			UpdateSliderValues();
+			UpdateOutputLevelsReadOnly();
+			AdaptNtcVisibility();
 			RaiseLedLightEnginesChanged();
 		}
 
