@@ -880,12 +880,12 @@ namespace LordeMex.Features
             // 
             slTcOffset.BackColor = System.Drawing.Color.FromArgb(33, 33, 33);
             slTcOffset.Dock = System.Windows.Forms.DockStyle.Fill;
-            slTcOffset.InnerMaxValue = 279;
-            slTcOffset.InnerMinValue = 280;
+            slTcOffset.InnerMaxValue = 280;
+            slTcOffset.InnerMinValue = 279;
             slTcOffset.Location = new System.Drawing.Point(198, 154);
             slTcOffset.Margin = new System.Windows.Forms.Padding(10, 10, 12, 10);
-            slTcOffset.Maximum = 279;
-            slTcOffset.Minimum = 280;
+            slTcOffset.Maximum = 280;
+            slTcOffset.Minimum = 279;
             slTcOffset.Name = "slTcOffset";
             slTcOffset.Size = new System.Drawing.Size(273, 126);
             slTcOffset.TabIndex = 76;
