@@ -207,9 +207,13 @@ namespace LordeMex.Features
                 int result = 0;
                 // The combo box lists the dictionary keys in enumeration order, so the selected
                 // index maps back to an entry by position. With no selection the index is -1 and
-                // ElementAt throws.
-                KeyValuePair<string, int> pair = _interfaces.ElementAt(interfacesComboBoxSelection.SelectedIndex);
-                result = pair.Value;
+                // the default ID 0 is returned.
+                int index = interfacesComboBoxSelection.SelectedIndex;
+                if (index >= 0)
+                {
+                    KeyValuePair<string, int> pair = _interfaces.ElementAt(index);
+                    result = pair.Value;
+                }
 
                 return result;
             }
