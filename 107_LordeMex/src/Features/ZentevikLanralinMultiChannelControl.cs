@@ -387,8 +387,9 @@ namespace LordeMex.Features
 
     private void SetNumberOfChannelsChannels()
     {
+      int numberOfActiveChannels = _numberOfActiveChannels;
       SetItems(cboNumberOfChannels, _maxNumberOfChannels);
-      SetNumberOfChannels(cboNumberOfChannels, _numberOfActiveChannels);
+      SetNumberOfChannels(cboNumberOfChannels, numberOfActiveChannels);
     }
 
     private void SetSlidersVisible()
