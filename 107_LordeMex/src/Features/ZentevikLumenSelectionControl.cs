@@ -71,8 +71,8 @@ namespace LordeMex.Features
             // enabled state follows the checkbox before any value is written to it.
             LumenCorrectionEnabled = true;
 
-            // This is the same value that HandleLumenCorrectionEnabledChanged writes when
-            // correction is switched off, so startup and the unchecked state begin from one ratio.
+            // This is the starting ratio while correction is enabled. Switching correction off
+            // resets the ratio to DEFAULT_LUMINAIRE_OUTPUT_RATIO.
             LuminaireOutputRatio = 19;
 
             luminaireOutputRatioSlider.Unit = UNIT_LUMINAIRE_OUTPUT_RATIO;
@@ -520,7 +520,7 @@ namespace LordeMex.Features
             // then holds.
             if (!lumenCorrectionEnabledCheckBox.Checked)
             {
-                luminaireOutputRatioSlider.Value = 19;
+                luminaireOutputRatioSlider.Value = DEFAULT_LUMINAIRE_OUTPUT_RATIO;
             }
         }
 
