@@ -38,9 +38,9 @@ namespace LordeMex.Features
          this.tlpLumiStep.Controls.Add(this.chkEnabled, 0, 2);
          this.tlpLumiStep.Controls.Add(this.cboLumiStepChoices, 0, 0);
          this.tlpLumiStep.Controls.Add(this.lblLumiStepDescription, 2, 0);
-         this.tlpLumiStep.Controls.Add(this.lblDimLevel, 2, 3);
+         this.tlpLumiStep.Controls.Add(this.lblDimLevel, 0, 3);
          this.tlpLumiStep.Controls.Add(this.lblUnit, 3, 0);
-         this.tlpLumiStep.Controls.Add(this.sliderDimLevel, 0, 3);
+         this.tlpLumiStep.Controls.Add(this.sliderDimLevel, 1, 3);
          this.tlpLumiStep.Dock = System.Windows.Forms.DockStyle.Fill;
          this.tlpLumiStep.Location = new System.Drawing.Point(2, 2);
          this.tlpLumiStep.Name = "tlpLumiStep";
