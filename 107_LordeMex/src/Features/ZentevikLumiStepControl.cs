@@ -88,7 +88,7 @@ namespace LordeMex.Features
          set
          {
             // Setting Checked can raise chkEnabled's CheckChangedEvent, which reaches
-            // FeatureEnabledChanged even while events are suspended.
+            // FeatureEnabledChanged unless events are suspended.
             EnsureNotDisposed();
             // trigger event indirectly
             Utility.Threading.ExecuteAction(() => chkEnabled.Checked = value, this);
@@ -408,8 +408,8 @@ namespace LordeMex.Features
       {
          EnsureNotDisposed();
 
-         // _fireEvents starts out false, so DimPeriodChanged and DimLevelChanged stay silent until
-         // this has been called once.
+         // _fireEvents starts out false, so FeatureEnabledChanged, DimPeriodChanged and
+         // DimLevelChanged stay silent until this has been called once.
          _fireEvents = true;
       }
 
@@ -569,11 +569,14 @@ namespace LordeMex.Features
       /// </summary>
       private void FireFeatureEnabledChanged()
       {
-         // Unlike the other two events, this one is not gated by _fireEvents, so SuspendEvents
-         // does not silence it.
-         if (FeatureEnabledChanged != null)
+         // Like the other two events, this one is gated by _fireEvents, so SuspendEvents
+         // silences it.
+         if (_fireEvents)
          {
-            FeatureEnabledChanged(this, new EventArgs());
+            if (FeatureEnabledChanged != null)
+            {
+               FeatureEnabledChanged(this, new EventArgs());
+            }
          }
       }
 

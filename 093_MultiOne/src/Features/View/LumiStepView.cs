@@ -45,8 +45,7 @@ namespace MultiOne.Features.View
 		protected sealed override void PutValuesInView()
 		{
 			// Filling the control must not write the same values back into the view model; the
-			// enabled check box fires even while the control's events are suspended, so the update
-			// state covers it.
+			// control's events are suspended and the update state guards the handlers as well.
 			SetUpdateState(true);
 			_control.SuspendEvents();
 			_control.FeatureEnabled = _viewModel.FeatureEnabled;
