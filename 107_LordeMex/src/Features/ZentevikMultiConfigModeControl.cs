@@ -43,9 +43,9 @@ namespace LordeMex.Features
 			set
 			{
 				ThrowObjectIfDisposed();
-				// Compares with the last value set through this property, not the list's current
-				// selection, so a user pick in between does not reset the cache.
-				if (_configMode == value)
+				// Skips only when the last value set through this property is also the list's
+				// current selection.
+				if (_configMode == value && Equals(cboConfigMode.SelectedValue, value))
 					return;
 				_configMode = value;
 				// The selection may differ from value when value is not in the list.
@@ -110,7 +110,7 @@ namespace LordeMex.Features
 			// Throws on a null or empty dictionary before anything is bound.
 			InitializeComboBox(cboConfigMode, configurations, defaultConfigMode);
 			//Default configuration
-			cboConfigMode.SelectedValue = defaultConfigMode;
+			SetComboBoxSelectedValue(cboConfigMode, defaultConfigMode);
 		}
 
 		public void SuspentEvents()
