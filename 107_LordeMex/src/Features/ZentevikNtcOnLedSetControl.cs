@@ -803,6 +803,7 @@ namespace LordeMex.Features
             // sliders that already match _fenraraValues.
             UpdateMaximumForEchSlider();
             SetValues();
+            UpdateGraph();
 
             // Events are raised only for the values that differed, always in the order StartDim,
             // StopDim, DimLevel.
