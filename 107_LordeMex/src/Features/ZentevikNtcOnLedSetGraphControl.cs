@@ -181,7 +181,7 @@ namespace LordeMex.Features
                     this._maxX = this._maxOhm > DEFAULT_MAX_X ? this._maxOhm : DEFAULT_MAX_X;
                     // The axis bound is set before the points are rebuilt so that the end point at
                     // _maxX lies inside it.
-                    this._graphControl.MaxX = this._maxX;
+                    Threading.ExecuteAction(() => this._graphControl.MaxX = this._maxX, this);
                     Threading.ExecuteAction(this.InitializeGraphValues, this);
                 }
             }
@@ -237,7 +237,7 @@ namespace LordeMex.Features
                     this._dimPointsReadOnly = value;
                     // X-axis values are shown only when the points are fixed, because the user
                     // cannot drag to read them then.
-                    this._graphControl.ShowXAxisValues = this._dimPointsReadOnly == true;
+                    Threading.ExecuteAction(() => this._graphControl.ShowXAxisValues = this._dimPointsReadOnly == true, this);
                     Threading.ExecuteAction(this.InitializeGraphValues, this);
                 }
             }
