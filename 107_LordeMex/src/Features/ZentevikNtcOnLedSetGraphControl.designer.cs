@@ -25,7 +25,7 @@ namespace LordeMex.Features
             // 
             // ZentevikNtcOnLedSetGraphControl
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(11, 18);
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Controls.Add(this.graphPanel);
             this.Name = "ZentevikNtcOnLedSetGraphControl";
