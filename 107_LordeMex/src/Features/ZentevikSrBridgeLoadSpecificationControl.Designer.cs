@@ -22,12 +22,12 @@ namespace LordeMex.Features
             this.tableLayoutPanel1.AutoSize = true;
             this.tableLayoutPanel1.ColumnCount = 1;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-            this.tableLayoutPanel1.Controls.Add(this.lblSRBridgeNote, 2, 1);
-            this.tableLayoutPanel1.Controls.Add(this.chkEnabled, 2, 2);
-            this.tableLayoutPanel1.Controls.Add(this.sldMinimumLampDetectionDimLevel, 2, 11);
-            this.tableLayoutPanel1.Controls.Add(this.sldPowerLimit, 2, 3);
-            this.tableLayoutPanel1.Controls.Add(this.lblPowerLimit, 2, 0);
-            this.tableLayoutPanel1.Controls.Add(this.lblMinimumLampDetectionDimLevel, 2, 10);
+            this.tableLayoutPanel1.Controls.Add(this.lblSRBridgeNote, 0, 1);
+            this.tableLayoutPanel1.Controls.Add(this.chkEnabled, 0, 2);
+            this.tableLayoutPanel1.Controls.Add(this.sldMinimumLampDetectionDimLevel, 0, 11);
+            this.tableLayoutPanel1.Controls.Add(this.sldPowerLimit, 0, 3);
+            this.tableLayoutPanel1.Controls.Add(this.lblPowerLimit, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.lblMinimumLampDetectionDimLevel, 0, 10);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel1.Location = new System.Drawing.Point(2, 2);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
@@ -66,7 +66,7 @@ namespace LordeMex.Features
             // 
             // sldMinimumLampDetectionDimLevel
             // 
-            this.sldMinimumLampDetectionDimLevel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.sldMinimumLampDetectionDimLevel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.sldMinimumLampDetectionDimLevel.BackColor = System.Drawing.Color.FromArgb(33, 33, 33);
             this.sldMinimumLampDetectionDimLevel.InnerMinValue = 0;
             this.sldMinimumLampDetectionDimLevel.Location = new System.Drawing.Point(11, 145);
