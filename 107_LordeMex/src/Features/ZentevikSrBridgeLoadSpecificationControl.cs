@@ -15,7 +15,7 @@ namespace LordeMex.Features
         /// <summary>
         /// Defines if configuring is allowed.
         /// </summary>
-        private bool _configuringAllowed;
+        private bool _configuringAllowed = true;
 
         /// <summary>
         /// The widget status decorator for Power Limit.
@@ -335,8 +335,8 @@ namespace LordeMex.Features
             set
             {
                 ValidateObjectState();
-                // The field starts false while the designer leaves both sliders enabled. Assigning
-                // false first is therefore a no-op, and the sliders stay enabled.
+                // The field starts true, matching the designer, which leaves both sliders enabled.
+                // Assigning false first therefore disables the sliders.
                 if (_configuringAllowed != value)
                 {
                     _configuringAllowed = value;
@@ -442,7 +442,7 @@ namespace LordeMex.Features
             // Only the power limit slider follows the checkbox; the dim level slider answers to
             // ConfiguringAllowed alone. The slider is updated before the event is raised, so
             // handlers already see its new enabled state.
-            sldPowerLimit.Enabled = chkEnabled.Checked;
+            sldPowerLimit.Enabled = chkEnabled.Checked && _configuringAllowed;
             OnFeatureEnabledChanged();
         }
 
