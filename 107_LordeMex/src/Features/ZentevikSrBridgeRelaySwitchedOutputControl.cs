@@ -52,12 +52,16 @@ namespace LordeMex.Features
 		/// <summary>
 		/// Unhooks and forgets the radio buttons before the base disposal runs. Because it clears
 		/// the inner panel's rows and controls, those buttons are no longer children of this
-		/// control when the base disposal runs.
+		/// control when the base disposal runs, so they are disposed here.
 		/// </summary>
 		protected override void Dispose(bool disposing)
         {
             foreach (var x in _radioButtons)
+            {
                 x.Value.Click -= RadioButtons_Click;
+                if (disposing)
+                    x.Value.Dispose();
+            }
 
             _radioButtons.Clear();
             tlpRelayBehavior.RowStyles.Clear();
@@ -88,7 +92,10 @@ namespace LordeMex.Features
             tlpRelayBehavior.Controls.Clear();
             //  Forget the previous radio buttons (so we can re-add them)
             foreach (var x in _radioButtons)
+            {
                 x.Value.Click -= RadioButtons_Click;
+                x.Value.Dispose();
+            }
             // Handlers are detached before the dictionary is cleared, so buttons dropped from the
             // panel no longer call back into this control.
             _radioButtons.Clear();
