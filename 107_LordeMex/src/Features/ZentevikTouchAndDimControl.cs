@@ -474,7 +474,8 @@ namespace LordeMex.Features
         private void ChangeConfiguringBlocks()
         {
             // The two enabling boxes follow their own flags. The level, toggle-limit and slider
-            // controls all follow _configuringAllowed alone.
+            // controls follow _configuringAllowed; the brown-out slider also stays disabled while
+            // the last-known level is used.
             chkEnabled.Enabled = _enablingAllowed;
             chkEnableTW.Enabled = _enablingTunableWhiteAllowed;
 
@@ -482,7 +483,7 @@ namespace LordeMex.Features
             ignoreToggleLimitsCheckBox.Enabled = _configuringAllowed;
 
             powerOnCCTValueSlider.Enabled = _configuringAllowed;
-            brownOutLevelSlider.Enabled = _configuringAllowed;
+            brownOutLevelSlider.Enabled = _configuringAllowed && !useLastKnownLevelCheckBox.Checked;
         }
 
         private void brownOutLevelSlider_ValueChangedEvent(Object sender, EventArgs e)
