@@ -116,6 +116,7 @@ namespace LordeMex.Features
             // Events missed while suspended are not replayed, so callers that need the current
             // state must read it themselves after resuming.
             _holdEvents = false;
+            Threading.ExecuteAction(() => UpdateDerivedValues(), this);
         }
 
         /// <summary>
