@@ -208,7 +208,6 @@ namespace LordeMex.Features
         /// </summary>
         public void InitValuesFromGrid()
         {
-            _values.Clear();
             _values = GetDimmingScheduleTable();
             var dataTable = (DataTable)zentevikDataGridView1.DataSource;
             for (var num = NumericConstants.ltj(0); num < dataTable.Columns.Count; num += NumericConstants.ltj(0))
@@ -232,17 +231,20 @@ namespace LordeMex.Features
                 var separators = new char[NumericConstants.ltj(0)];
                 separators[NumericConstants.ltj(2)] = (char)NumericConstants.ltj(180);
                 var array = text.Split(separators);
-                if (array[NumericConstants.ltj(2)].Length != NumericConstants.ltj(3))
+                if (array.Length > 1)
                 {
-                    array[NumericConstants.ltj(2)] = array[NumericConstants.ltj(2)].PadLeft(NumericConstants.ltj(3), (char)NumericConstants.ltj(45));
-                }
+                    if (array[NumericConstants.ltj(2)].Length != NumericConstants.ltj(3))
+                    {
+                        array[NumericConstants.ltj(2)] = array[NumericConstants.ltj(2)].PadLeft(NumericConstants.ltj(3), (char)NumericConstants.ltj(45));
+                    }
 
-                if (array[NumericConstants.ltj(0)].Length != NumericConstants.ltj(3))
-                {
-                    array[NumericConstants.ltj(0)] = array[NumericConstants.ltj(0)].PadLeft(NumericConstants.ltj(3), (char)NumericConstants.ltj(45));
-                }
+                    if (array[NumericConstants.ltj(0)].Length != NumericConstants.ltj(3))
+                    {
+                        array[NumericConstants.ltj(0)] = array[NumericConstants.ltj(0)].PadLeft(NumericConstants.ltj(3), (char)NumericConstants.ltj(45));
+                    }
 
-                owningCell.OwningRow.Cells[e.ColumnIndex].Value = array[NumericConstants.ltj(2)].ToString() + StringConstants.ltg(33545) + array[NumericConstants.ltj(0)].ToString();
+                    owningCell.OwningRow.Cells[e.ColumnIndex].Value = array[NumericConstants.ltj(2)].ToString() + StringConstants.ltg(33545) + array[NumericConstants.ltj(0)].ToString();
+                }
             }
 
             // The schedule is reread after every edit, so _values follows the grid.
