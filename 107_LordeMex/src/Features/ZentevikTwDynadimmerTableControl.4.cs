@@ -293,7 +293,8 @@ namespace LordeMex.Features
                     return;
                 }
 
-                if (int.Parse(text) == 1 && text.Length == 1)
+                int parsedText;
+                if (int.TryParse(text, out parsedText) && parsedText == 1 && text.Length == 1)
                 {
                     string selection = ((TextBoxBase)sender).SelectedText;
                     if (selection.Length <= maxLength && selection != string.Empty)
