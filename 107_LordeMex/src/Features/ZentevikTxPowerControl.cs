@@ -53,7 +53,7 @@ namespace LordeMex.Features
             set
             {
                 CheckDisposed();
-                if (_txPower == value) return;
+                if (_txPower == value && slrTxPower.Value == value) return;
                 // The field is stored before the update is handed off because UpdateTxPower reads
                 // the field rather than taking the value.
                 _txPower = value;
