@@ -243,7 +243,7 @@ namespace LordeMex.Features
 				// number.
 				_channelAddressList = _channelAddress.Select(item => int.Parse(item.Text)).ToList();
 
-				return _channelAddressList;
+				return new List<int>(_channelAddressList);
 			}
 			set
 			{
