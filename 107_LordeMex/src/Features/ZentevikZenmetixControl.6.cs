@@ -52,7 +52,7 @@ namespace LordeMex.Features
             modeComboBox.DisplayMember = "Value";
             // An empty dictionary makes First() throw InvalidOperationException, so at least one
             // mode is required.
-            modeComboBox.SelectedIndex = modes.First().Key;
+            modeComboBox.SelectedValue = modes.First().Key;
         }
 
         /// <summary>
