@@ -265,8 +265,8 @@ namespace LordeMex
             _graphFont = new Font("Calibri", 10);
             _penAxis = new Pen(ColorScheme.ZentevikGraphControlColors.AxisColor, 3);
             _penGrid = new Pen(ColorScheme.ZentevikGraphControlColors.GridColor, 3);
-            _penGraph = new Pen(ColorScheme.ZentevikGraphControlColors.LineColor, 60);
-            _penLineSelected = new Pen(ColorScheme.ZentevikGraphControlColors.LineSelectedColor, 60);
+            _penGraph = new Pen(ColorScheme.ZentevikGraphControlColors.LineColor);
+            _penLineSelected = new Pen(ColorScheme.ZentevikGraphControlColors.LineSelectedColor);
             _penConstantLine = new Pen(ColorScheme.ZentevikGraphControlColors.ConstantLineColor);
             _toolTip = new ToolTip();
             _showXAxisValues = true;
@@ -786,6 +786,9 @@ namespace LordeMex
 
             fValue.X = x;
             fValue.Y = y;
+            GraphPoint pointToSet = this._points[pointIndex];
+            pointToSet.Value = fValue;
+            this._points[pointIndex] = pointToSet;
 
             // Set the new mark values.
             markToSet.Center = new Point((int)this.ToXCoordinate(x), (int)this.ToYCoordinate(y));
@@ -1088,10 +1091,10 @@ namespace LordeMex
             SizeF yLabelSize = g.MeasureString(this._labelY, this.Font);
             float yLabelWidth = yLabelSize.Width;
             float yLabelHeight = yLabelSize.Height;
-            int yLabelOffset = 65;
+            int yLabelOffset = 180;
 
             // Draw the label in the correct position on x.y.
-            g.TranslateTransform(yLabelHeight + 230.0f, newRectangle.Height + yLabelWidth / 230.0f);
+            g.TranslateTransform(yLabelHeight + 2.0f, newRectangle.Height + yLabelWidth / 2.0f);
             g.RotateTransform(yLabelOffset);
             using (var verticalStringFormat = new StringFormat(StringFormatFlags.DirectionVertical))
             {
@@ -1423,6 +1426,11 @@ namespace LordeMex
                 // Old marks are taken out of Controls before the list is replaced, so no old mark
                 // stays on screen.
                 this.Controls.Remove(control);
+                control.MouseUp -= new MouseEventHandler(this.OnMarkUp);
+                control.MouseDown -= new MouseEventHandler(this.OnMarkDown);
+                control.MouseMove -= new MouseEventHandler(this.OnMarkMoved);
+                control.MouseHover -= new EventHandler(this.OnMarkHover);
+                control.Dispose();
             }
 
             // Create a new mark list.
@@ -2006,10 +2014,10 @@ namespace LordeMex
             // The step is the pixel height of SnapDistanceY, again found as a difference so the
             // offset cancels out; Abs is needed because pixel Y falls as values rise. Steps are
             // counted upwards and rounded as in SnapX, with halves going to the even step.
-            int steps = (int)Math.Round((rect.Height - 15 - y) / dragDistance);
+            int steps = (int)Math.Round((rect.Height - MARGIN_BOTTOM - y) / dragDistance);
 
             rect = this.ClientRectangle;
-            float newPosition = rect.Height - 15 - (steps * dragDistance);
+            float newPosition = rect.Height - MARGIN_BOTTOM - (steps * dragDistance);
             return newPosition;
         }
 
