@@ -149,9 +149,9 @@ internal partial class LocationSelectorForm : Form {
         var midnight = default(DateTime);
         // With validating false, these calls also write the degree, minute and second parts into
         // the view model.
-        this.ValidateLongitude(out longitude, false);
-        this.ValidateLatitude(out latitude, false);
-        this.ValidateTimeZone(out decimal timeZone, false);
+        if (!this.ValidateLongitude(out longitude, false)) return isValid;
+        if (!this.ValidateLatitude(out latitude, false)) return isValid;
+        if (!this.ValidateTimeZone(out decimal timeZone, false)) return isValid;
         // Only the result of CalculateMidpoint decides acceptance; the midnight it fills in is not
         // used here.
         if (!Calculation.CalculateMidpoint(latitude, longitude, timeZone, ref midnight, this.chkDayLightSaving.Checked)) {
@@ -254,9 +254,9 @@ internal partial class LocationSelectorForm : Form {
 
     private decimal ParseTimeZone()
     {
-        // Parses with the current culture, unlike the invariant formatting used elsewhere; text
+        // Parses with the invariant culture, matching the formatting used elsewhere; text
         // that fails to parse counts as zero.
-        if (decimal.TryParse(this.tbTimeZone.Text, out var n)) return n;
+        if (decimal.TryParse(this.tbTimeZone.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out var n)) return n;
         return decimal.Zero;
     }
 
@@ -276,7 +276,7 @@ internal partial class LocationSelectorForm : Form {
             textBox.Text = textBox.Text.Replace((char)NumericConstants.ltj(63), (char)NumericConstants.ltj(62));
         // Text that fails to parse becomes a fixed string; a parsed value is clipped and written
         // back in invariant format.
-        textBox.Text = double.TryParse(textBox.Text, out var value)
+        textBox.Text = double.TryParse(textBox.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var value)
             ? Validation.Clip(value, NumericConstants.mvg(15), NumericConstants.mvg(16)).ToString(CultureInfo.InvariantCulture)
             : StringConstants.ltg(64253);
         // Runs after the text is rewritten, so the shift is computed from the clipped value.
@@ -315,9 +315,10 @@ internal partial class LocationSelectorForm : Form {
         // Both callers pass an empty list, so only digits and backspace get through; any other key
         // is swallowed.
         e.Handled = !char.IsDigit(e.KeyChar) && e.KeyChar != DELETE && !allowedChars.Contains(e.KeyChar);
-        // KeyPress fires before the character is inserted, so validation started here sees the old
-        // text.
-        if (!e.Handled) this.Validate();
+        // KeyPress fires before the character is inserted, so validation is queued to run once the
+        // text holds it. A backspace is left to validation on leaving the box, so a box emptied
+        // with it can take a new value.
+        if (!e.Handled && e.KeyChar != DELETE) this.BeginInvoke(new MethodInvoker(() => this.Validate()));
     }
 
     private void ClipTextBoxValue(TextBox tb, int minValue, int maxValue)
