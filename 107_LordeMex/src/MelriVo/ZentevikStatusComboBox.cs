@@ -142,15 +142,16 @@ namespace MelriVo
 			var keyValue = EnumItems.Where(x => x.Value == (string) _comboBox.SelectedItem).Select(x => x.Key).SingleOrDefault();
 			int temp = keyValue;
 
-			// The int is made big-endian, e.g. key 258 becomes 00 00 01 02.
+			// The int is made little-endian, as Value is stored (Utilities.ToDecimal reads it
+			// least significant byte first), e.g. key 258 becomes 02 01 00 00.
 			byte[] byteValue = global::System.BitConverter.GetBytes(temp);
-			if (global::System.BitConverter.IsLittleEndian)
+			if (!global::System.BitConverter.IsLittleEndian)
 			{
 				global::System.Array.Reverse(byteValue);
 			}
 
-			// Copies the leading big-endian bytes by index: with two value bytes, key 258 stores
-			// 00 00, not 01 02. Bytes past the fourth are left as they were.
+			// Copies the low bytes by index: with two value bytes, key 258 stores 02 01. Bytes past
+			// the fourth are left as they were.
 			for (int i = Value.Length - 1; i >= 0; i--)
 			{
 				if (i < byteValue.Length)
