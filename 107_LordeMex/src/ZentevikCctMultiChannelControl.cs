@@ -110,9 +110,9 @@ namespace LordeMex
                 /*-<>-*/
                 {
                     EnsureNotDisposed();
-                    // This reads InnerMinValue, while the setter writes Minimum, so the value read
-                    // back comes from a different slider member than the one written.
-                    return sldCctValue.InnerMinValue;
+                    // This reads Minimum, the same slider member the setter writes; the inner
+                    // minimum follows the minimum CCT slider.
+                    return sldCctValue.Minimum;
                 }
 
                 set
@@ -139,9 +139,9 @@ namespace LordeMex
                 /*-<>-*/
                 {
                     EnsureNotDisposed();
-                    // As with the minimum, this reads InnerMaxValue. The setter writes Maximum and
+                    // As with the minimum, this reads Maximum. The setter writes Maximum and
                     // then passes OnCctValueInnerMaxChanged to Threading.ExecuteAction.
-                    return sldCctValue.InnerMaxValue;
+                    return sldCctValue.Maximum;
                 }
 
                 set
