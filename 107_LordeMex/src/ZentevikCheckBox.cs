@@ -88,9 +88,9 @@ namespace LordeMex
       }
       set
       {
-        // The font assigned from outside is disposed and ignored; the getter always returns the
-        // scheme font, so callers must not reuse a Font after passing it in.
-        value.Dispose();
+        // The font assigned from outside is kept on the base control but not used; the getter
+        // always returns the scheme font.
+        base.Font = value;
       }
     }
 
@@ -112,7 +112,7 @@ namespace LordeMex
     /// <summary>
     /// Indicates the direction of the text.
     /// </summary>
-    [DefaultValue(typeof(RightToLeft), "Yes")]
+    [DefaultValue(typeof(RightToLeft), "No")]
     public RightToLeft RightToLeft
     {
       get
@@ -320,11 +320,11 @@ namespace LordeMex
       {
         // The clickable point is fixed relative to the control's top-left corner and does not
         // follow the right-to-left layout, so in that mode it lands away from the drawn box.
-        return new Point(Bounds.Left + CROSS_CENTER_LEFT, Bounds.Top + CROSS_CENTER_TOP);
+        return PointToScreen(new Point(11 + CROSS_CENTER_TOP / 2, (Height - CROSS_CENTER_TOP) / 3 + CROSS_CENTER_TOP / 2));
       }
       if (propertyId == AutomationElementIdentifiers.BoundingRectangleProperty.Id)
       {
-        return Bounds;
+        return Parent != null ? Parent.RectangleToScreen(Bounds) : Bounds;
       }
       // Properties not listed return null, which lets the host provider from
       // HostRawElementProvider supply their values.
@@ -459,11 +459,11 @@ namespace LordeMex
         return;
       }
 
-      // The check is a filled 10 x 10 square starting 10 pixels into the 14-pixel box, plus four
+      // The check is a filled 10 x 10 square centred in the 14-pixel box, plus four
       // single-pixel corner dots at offsets 1 and 12.
       g.FillRectangle(new SolidBrush(forecol),
-                      bounds.Left + 5 * 2,
-                      bounds.Top + 5 * 2,
+                      bounds.Left + (bounds.Width - 5 * 2) / 2,
+                      bounds.Top + (bounds.Height - 5 * 2) / 2,
                       5 * 2,
                       5 * 2);
       g.FillRectangle(new SolidBrush(forecol), bounds.Left + 1, bounds.Top + 1, 1, 1);
@@ -596,12 +596,12 @@ namespace LordeMex
     /// <param name="g">A graphics object corresponding to ZentevikCheckBox.</param>
     private void PaintText(Graphics g)
     {
-      // x starts at 11 for right-to-left and is 5 for left-to-right, so the text begins at the
-      // same small offset in both layouts.
+      // x starts at 11 for right-to-left and, for left-to-right, just past the check box so the
+      // text does not overlap it.
       int x = 11;
       if (RightToLeft == RightToLeft.No)
       {
-        x = 5;
+        x = 11 + CROSS_CENTER_TOP + XSPACING;
       }
       // Same vertical offset as the box top; text and image are drawn 3 pixels above it.
       int y = (Height - CROSS_CENTER_TOP) / 3;
