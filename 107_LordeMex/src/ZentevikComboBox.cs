@@ -31,6 +31,9 @@ namespace LordeMex
 
         [System.Runtime.InteropServices.DllImport("user32")]
         static public extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
+        [DllImport("user32.dll")]
+        private static extern bool ValidateRect(IntPtr hWnd, IntPtr lpRect);
         #endregion
 
         #region Constructor
@@ -65,9 +68,8 @@ namespace LordeMex
             }
             set
             {
-                // Assigned fonts are disposed and never stored; the getter always returns the
+                // Assigned fonts are ignored and never stored; the getter always returns the
                 // scheme font.
-                value.Dispose();
             }
         }
 
@@ -137,6 +139,8 @@ namespace LordeMex
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
+            _panel.Height = this.Height - 2;
+            _panel.Left = this.Width - 23;
             Invalidate();
         }
 
@@ -176,6 +180,7 @@ namespace LordeMex
                         // The message is marked handled here and returned early, so base.WndProc
                         // never sees this WM_PAINT.
                         m.Result = new IntPtr(0);
+                        ValidateRect(Handle, IntPtr.Zero);
 
                         ReleaseDC(m.HWnd, DC);
                         return;
