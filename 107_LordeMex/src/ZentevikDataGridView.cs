@@ -265,6 +265,7 @@ namespace LordeMex
         ColumnHeadersDefaultCellStyle = _dataGridViewCellStyle1;
         RowHeadersDefaultCellStyle = _dataGridViewCellStyle3;
         DefaultCellStyle = _dataGridViewCellStyle2;
+        base.BackgroundColor = BackgroundColor;
         }
 
     }
