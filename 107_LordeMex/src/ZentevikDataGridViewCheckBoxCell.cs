@@ -105,8 +105,8 @@ namespace LordeMex
         value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
 
         _cb.Enabled = !ReadOnly;
-        // Value must be a bool here, because the unboxing cast rejects null and other types.
-        _cb.Checked = (bool)value;
+        // A value that is not a bool (null or a database null) is painted as unchecked.
+        _cb.Checked = value is bool && (bool)value;
         // Three pixels narrower than the cell: a 100 px cell gives a 97 px box.
         _cb.Width = cellBounds.Width-3;
         _cb.Style = ZentevikCheckBox.DisplayStyle.CheckBoxWithoutIcon;
@@ -131,7 +131,7 @@ namespace LordeMex
         // Read-only cells ignore clicks. Otherwise the bool held in Value is inverted.
         if (!ReadOnly)
         {
-            bool value = (bool)Value;
+            bool value = Value is bool && (bool)Value;
             Value = (value == true) ? false : true;
         }
     }
