@@ -39,9 +39,8 @@ namespace LordeMex
             }
             set
             {
-                // The assigned font is disposed and discarded, so the getter always returns the
-                // scheme font; callers must not use a font after assigning it here.
-                value.Dispose();
+                // The assigned font is ignored and left to its owner, so the getter always returns
+                // the scheme font.
             }
         }
 
