@@ -1,12 +1,17 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using CommLayer;
 using FeatureDiagnostics;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.Interfaces;
 using FeatureGenerics.ViewModel;
+using LordeMex.Features;
 using NetworkLayout;
+using PrivilegesWrapper;
 using Xunit;
 
 namespace MultiOne.Tests
@@ -148,6 +153,36 @@ namespace MultiOne.Tests
 				Assert.True(result);
 				Assert.Equal(new byte[] { 0x32, 0x5A, 0x03, 0xE8 }, DaliFeatureBus.ReadBank(DaliFeatureBus.Driver(27), 0xCF00, 4, 4));
 			}
+		}
+	}
+
+	/// <summary>
+	/// The DiiA luminaire maintenance screen, built as MultiOneFeatureInfo builds it (the view is internal to
+	/// the program, so by reflection): a value typed into its LordeMex control reaches the view model when the
+	/// text box validates.
+	/// </summary>
+	[Collection(nameof(Screens))]
+	public class DiiALuminaireMaintenanceScreenTests
+	{
+		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		[Fact]
+		public void ATemperatureTypedWithADecimalPointIsRoundedIntoTheModel()
+		{
+			var model = (FeatureDiagnostics.DiiA.DiiADiagnosticsLuminaireMaintenanceViewModel)FeaturesHandlerTests
+				.LoadedPlugin(Utility.FeatureSet.DiiADiagnosticsLuminaireMaintenance.FeatureId).GetViewModel(1);
+			var type = typeof(MultiOne.PreferencesManager).Assembly.GetType("MultiOne.Features.View.DiiADiagnosticsLuminaireMaintenanceView");
+
+			LordeMexControlTests.ShowInForm(() => (Control)Activator.CreateInstance(type, Members, null, new object[] { model, new PrivilegesAdapter() }, null), view =>
+			{
+				var control = (ZentevikDiiADiagnosticsLuminaireMaintenanceControl)type.GetField("_control", Members).GetValue(view);
+				var textBox = (TextBox)control.GetType().GetField("InternalControlzentevikNumericTextbox", Members).GetValue(control);
+				textBox.Text = "20.6";
+				typeof(Control).GetMethod("OnValidating", Members).Invoke(textBox, new object[] { new CancelEventArgs() });
+
+				Assert.Equal(21, model.InternalControlGearReferenceTemperature.Value);
+				Assert.Equal("21", control.InternalControlGearReferenceTemperature);
+			}, false);
 		}
 	}
 }
