@@ -1,6 +1,11 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
 using DeviceLayerInterface;
 using FeatureGenerics.DataHandler;
 using FeatureSelfContainedEmergency;
+using LordeMex.Features;
+using PrivilegesWrapper;
 using Utility;
 using Xunit;
 
@@ -62,6 +67,41 @@ namespace MultiOne.Tests
 			model.ValidateAndCorrect();
 			Assert.Equal(60, model.EmDurationTestAcceptTime.Value);
 			Assert.Equal(7, model.EmFunctionTestInterval.Value);
+		}
+	}
+
+	/// <summary>
+	/// The self-contained emergency screen, built as MultiOneFeatureInfo builds it (the view is internal to the
+	/// program, so by reflection), over its view model.
+	/// </summary>
+	[Collection(nameof(Screens))]
+	public class SelfContainedEmergencyScreenTests
+	{
+		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		[Fact]
+		public void SwitchingToCommandBasedTestsShowsTheStoredIntervals()
+		{
+			var model = new SelfContainedEmergencyViewModel(FeatureSet.SelfContainedEmergency.FeatureId, "Emergency", 1);
+			model.EmSelfTestMode.Value = (byte)SelfTestMode.Automatic;
+			model.EmFunctionTestInterval.Value = 7;
+			model.EmDurationTestInterval.Value = 52;
+			var type = typeof(MultiOne.PreferencesManager).Assembly.GetType("MultiOne.Features.View.SelfContainedEmergencyView");
+
+			// Not shown: under Mono a shown ZentevikComboBox keeps repainting and DoEvents does not return. A
+			// binding context lets the combo boxes take their lists.
+			LordeMexControlTests.ShowInForm(() => (Control)Activator.CreateInstance(type, Members, null, new object[] { model, new PrivilegesAdapter() }, null), view =>
+			{
+				view.BindingContext = new BindingContext();
+				var control = (ZentevikSelfContainedEmergencyControl)type.GetField("_control", Members).GetValue(view);
+				Assert.Equal(model.FunctionTestIntervalFixedMode.ToString(), control.FunctionTestInterval);
+
+				((ComboBox)control.GetType().GetField("_cboSelfTestMode", Members).GetValue(control)).SelectedValue = (byte)SelfTestMode.CommandBased;
+
+				Assert.Equal((byte)SelfTestMode.CommandBased, model.EmSelfTestMode.Value);
+				Assert.Equal("7", control.FunctionTestInterval);
+				Assert.Equal("52", control.DurationTestInterval);
+			}, false);
 		}
 	}
 }
