@@ -146,7 +146,10 @@ namespace MultiOne.Forms.SoftwareUpdate
             // failures are counted before the new part is shown.
             if (_currentPartControlId != partId)
             {
-                UpdateControlForPreviousPart(_currentPartControlId);
+                if (_partControls.ContainsKey(_currentPartControlId))
+                {
+                    UpdateControlForPreviousPart(_currentPartControlId);
+                }
                 _currentPartControlId = partId;
             }
 
@@ -183,10 +186,10 @@ namespace MultiOne.Forms.SoftwareUpdate
 
         private void UpdateCurrentPartControl(int partId, HandlerState partState, int stateProgress)
         {
-            var control = _partControls[partId];
-            // UnknownState updates are ignored, so the row keeps its last shown text and its
-            // selection.
-            if (partState != HandlerState.UnknownState)
+            PartProgressControl control;
+            // Ids the panel has no line for and UnknownState updates are ignored, so the row keeps
+            // its last shown text and its selection.
+            if (_partControls.TryGetValue(partId, out control) && partState != HandlerState.UnknownState)
             {
                 control.Selected = true;
                 control.PartProgress = string.Format(ProgressStrings.ProgressString, GetHandlerStateString(partState), stateProgress);
