@@ -1,4 +1,6 @@
 using System;
+using System.Reflection;
+using System.Windows.Forms;
 using FeatureGenerics.Interfaces;
 using Xunit;
 
@@ -9,8 +11,23 @@ namespace MultiOne.Tests
 	/// from Flags.mi, a table not decoded in this tree whose entries return their own number, so no
 	/// stand-in driver can hold the bank they would really read.
 	/// </summary>
+	[Collection(nameof(Screens))]
 	public class FeatureDipswitchTests
 	{
+		[Fact]
+		public void TheSummaryOfADeviceThatListsNoProgrammableSettingsIsBuiltWithoutRows()
+		{
+			// No device properties name a settings count, so the model keeps 0 settings.
+			IFeaturePlugin plugin = new global::FeatureDipswitch.FeatureDipswitch();
+			var model = plugin.GetViewModel(1);
+			plugin.InitializeViewModel(null, model);
+			Type summary = typeof(MultiOne.Forms.Summary.SummaryBase).Assembly.GetType("MultiOne.Forms.Summary.Views.DipswitchSummary", true);
+
+			LordeMexControlTests.ShowInForm(
+				() => (Control)Activator.CreateInstance(summary, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { model }, null),
+				view => Assert.Equal(0, FeatureScreenTests.Widget<DataGridView>(view, "zentevikDataGridView1").Rows.Count));
+		}
+
 		[Fact]
 		public void InitializingRefusesAMissingModelOrOneOfAnotherFeature()
 		{
