@@ -134,11 +134,10 @@ internal class BriretecDevice : MemoryBankDevice
         // Enabling ORs in bits 1 to 3. Disabling keeps only bits 0, 2 and 3. Example: width 0x0130
         // gives low byte 0x30, which becomes 0x3E when enabled and 0x00 when disabled.
         data[2] = featureEnabled ? (Byte)(pwmWidthBytes[0] | 0x0E) : (Byte)(pwmWidthBytes[0] & 0x0D); // 0x0E == 1110b
-        // The write happens between lock and unlock on the same bank, so these three calls must
-        // stay in this order.
-        base.LockMemoryBank(0x7, node);
-        base.WriteMemoryBank(0x7, 0x6, data, node);
+        // The write sits between unlock and lock, so the bank is locked again after the write.
         base.UnlockMemoryBank(0x7, node);
+        base.WriteMemoryBank(0x7, 0x6, data, node);
+        base.LockMemoryBank(0x7, node);
     }
 
     /// <summary>
@@ -187,9 +186,9 @@ internal class BriretecDevice : MemoryBankDevice
         // Convert.ToByte(bool) gives 1 or 0. The cast keeps only the low 8 bits of value, so 300
         // is written as 44.
         Byte[] data = new Byte[] { Convert.ToByte(enabled), (Byte)value, 0x0, 0x0 };
-        base.LockMemoryBank(0x8, node);
-        base.WriteMemoryBank(0x8, 0x6, data, node);
         base.UnlockMemoryBank(0x8, node);
+        base.WriteMemoryBank(0x8, 0x6, data, node);
+        base.LockMemoryBank(0x8, node);
     }
 
     /// <summary>
