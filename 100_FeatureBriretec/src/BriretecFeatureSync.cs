@@ -32,9 +32,9 @@ internal class BriretecFeatureSync : FeatureBankBase {
         base.ReadMemoryBank((ushort)bx.nc(9), (byte)bx.nc(11), (byte)bx.nc(4), ds, node);
     }
     protected override void HandleLanralinValueMessage(CommLayerInterface.CommunicationMessage message) {
-        byte[] x = (byte[])message.Data.Clone();
-        // The value arrives big-endian, as in the other versions of this class; a copy of
-        // message.Data is reversed, so the message's own buffer is left as received.
+        byte[] x = new byte[] { message.Data[0], message.Data[1] };
+        // The value arrives big-endian in the first two bytes, as in the other versions of this
+        // class; a copy of them is reversed, so the message's own buffer is left as received.
         if (BitConverter.IsLittleEndian)
             Array.Reverse(x);
         int v = BitConverter.ToUInt16(x, 0);
