@@ -75,12 +75,12 @@ internal class BriretecFeatureHandler : FeatureHandlerBase
     /// <param name="message">The communication message.</param>
     protected override void HandleLanralinValueMessage(CommunicationMessage message)
     {
-        byte[] data = message.Data;
+        byte[] data = new byte[] { message.Data[0], message.Data[1] };
 
         if (BitConverter.IsLittleEndian)
         {
-            // The device value arrives big-endian, so it is reversed on little-endian hosts. This
-            // reverses message.Data in place, because data is the same array, not a copy.
+            // The device value arrives big-endian in the first two bytes, so it is reversed on
+            // little-endian hosts. This reverses a copy of them, not message.Data.
             Array.Reverse(data);
         }
 
