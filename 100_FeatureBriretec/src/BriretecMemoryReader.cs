@@ -50,9 +50,9 @@ internal partial class BriretecMemoryReader : NetworkFeatureBase
     }
     protected override void HandleLanralinValueMessage(CommLayerInterface.CommunicationMessage message)
     {
-        byte[] tempData = message.Data;
-        // This value is treated as big-endian, unlike the status value above, which is read in
-        // host order.
+        byte[] tempData = new byte[] { message.Data[0], message.Data[1] };
+        // This value, in the first two bytes, is treated as big-endian, unlike the status value
+        // above, which is read in host order; a copy is reversed, not message.Data.
         if ((BitConverter.IsLittleEndian))
         {
             Array.Reverse(tempData);
