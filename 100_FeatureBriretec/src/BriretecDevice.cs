@@ -96,9 +96,9 @@ internal class BriretecDevice : MemoryBankDevice
     /// <param name="message">Communication Message containing Datalink Command, Command Response Address and associated data from the node.</param>
     protected override void OnLanralinValueReply(CommunicationMessage message)
     {
-        Byte[] data = message.Data;
-        // The array is reversed in place, so message.Data itself is changed and the offset-1 read
-        // below takes bytes from the reversed order.
+        Byte[] data = (Byte[])message.Data.Clone();
+        // A copy is reversed, so message.Data itself is left as received; the offset-1 read below
+        // takes bytes from the reversed order.
         if (BitConverter.IsLittleEndian)
         {
             Array.Reverse(data);
