@@ -38,11 +38,11 @@ public BriretecFeatureDevice(global::CommLayer.ICommunicationManager commManager
         this.ReadMemoryBank(((ushort)(9)), ((byte)(11)), ((byte)(4)), new global::System.Action<global::CommLayerInterface.CommunicationMessage>(this.HandleLanralinValueMessage), node);
     }
     protected override void HandleLanralinValueMessage(global::CommLayerInterface.CommunicationMessage message) {
-        byte[] bytesValue = message.Data;
+        byte[] bytesValue = ((byte[])(message.Data.Clone()));
         if ((global::System.BitConverter.IsLittleEndian == true)) {
             global::System.Array.Reverse(bytesValue);
         }
-        // Reads two bytes starting at index 1 of the reply array, after any reversal in place.
+        // Reads two bytes starting at index 1 of the copied reply, after any reversal.
         int value = global::System.BitConverter.ToUInt16(bytesValue, 1);
         base.FeatureData[Utility.FeatureSet.Briretec.LanralinValue].Rows.Add(new object[] {
                     value});
