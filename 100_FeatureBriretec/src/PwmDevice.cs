@@ -56,9 +56,9 @@ internal class PwmDevice : DeviceBase
 
     protected override void HandleLanralinValueMessage(CommunicationMessage message)
     {
-        byte[] lanralinValueData = message.Data;
-        // Array.Reverse works in place on message.Data, so the message's bytes stay reversed
-        // afterwards, and the read offset applies to the reversed array.
+        byte[] lanralinValueData = (byte[])message.Data.Clone();
+        // A copy of message.Data is reversed, so the message's bytes stay as received, and the
+        // read offset applies to the reversed copy.
         if (BitConverter.IsLittleEndian) Array.Reverse(lanralinValueData);
         int lanralinValue = BitConverter.ToUInt16(lanralinValueData, ConstantValues.nc(1));
         FeatureData[FeatureSet.Briretec.LanralinValue].Rows.Add(lanralinValue);
