@@ -29,5 +29,17 @@ namespace MultiOne.Tests
 			model.Validate();
 			Assert.Equal(ParameterStatus.Invalid, model.NumberOfActiveChannels.Status);
 		}
+
+		[Fact]
+		public void AChannelThatDiffersOnlyInADoNothingFlagDoesNotMatchTheDevice()
+		{
+			IFeaturePlugin plugin = new FeatureUARTControlInterface.FeatureUARTControlInterface();
+			var written = (UARTViewModel)plugin.GetViewModel(1);
+			var read = (UARTViewModelData)written.Clone();
+			Assert.True(written.EqualsViewModelFromDevice(read, true, true));
+
+			read.ChannelOneSettings.Parameters[0].PoweronLevelDoNothing.Value = !written.ChannelOneSettings.Parameters[0].PoweronLevelDoNothing.Value;
+			Assert.False(written.EqualsViewModelFromDevice(read, true, true));
+		}
 	}
 }
