@@ -76,7 +76,7 @@ namespace FeatureBriretec
         }
         protected override void HandleLanralinValueMessage(CommunicationMessage message)
         {
-            byte[] order = message.Data;
+            byte[] order = (byte[])message.Data.Clone();
             if(!(BitConverter.IsLittleEndian == false))
             {
                 Array.Reverse(order);
