@@ -115,6 +115,10 @@ namespace Zentevik.CPP.Client
             }
             catch (Exception)
             {
+                if (null != ICSelriNiaCache.clientCache && System.Threading.Monitor.IsEntered(ICSelriNiaCache.clientCache))
+                {
+                    System.Threading.Monitor.Exit(ICSelriNiaCache.clientCache);
+                }
                 *pMessageId = WrapperUtils.SetErrorDetails(ErrorHandler.ERROR_CLIENT_WRAPPER_EXCEPTION,
                                         icpCommandEn.DATA_DOWNLOAD);
                 return iClientLibRetVal;
