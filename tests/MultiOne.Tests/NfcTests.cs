@@ -64,5 +64,12 @@ namespace MultiOne.Tests
 				adapter.Disconnect();
 			}
 		}
+
+		[Fact]
+		public void ABlockReadWithoutAConnectedReaderReportsNoData()
+		{
+			Assert.Equal(ResultValue.NoData, new NfcReaderAdapter().ReadBlock(32, out var data));
+			Assert.Empty(data);
+		}
 	}
 }
