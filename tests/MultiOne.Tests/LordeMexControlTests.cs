@@ -144,6 +144,19 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void EmergencyControlShowsTheFirstIntervalAndLockItIsGiven()
+		{
+			ShowInForm(() => new ZentevikDali202Control(), control =>
+			{
+				control.FunctionTestInterval = 0;
+				control.ConfiguringAllowed = false;
+
+				Assert.Equal(0, control.FunctionTestInterval);
+				Assert.False(control.Controls.Find("tlpMain", true)[0].Enabled);
+			});
+		}
+
+		[Fact]
 		public void DtlLockControlShownInFormFollowsFeatureEnabledAndEnablingAllowed()
 		{
 			ShowInForm(() => new ZentevikDtlLockControl(), control =>
