@@ -157,6 +157,16 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void DtlLockControlIsLockedFromTheStartWhileEnablingIsNotAllowed()
+		{
+			ShowInForm(() => new ZentevikDtlLockControl(), control =>
+			{
+				control.EnablingAllowed = false;
+				Assert.False(control.Controls.Find("enableCheckBoxDtlLock", true)[0].Enabled);
+			});
+		}
+
+		[Fact]
 		public void DtlLockControlShownInFormFollowsFeatureEnabledAndEnablingAllowed()
 		{
 			ShowInForm(() => new ZentevikDtlLockControl(), control =>
