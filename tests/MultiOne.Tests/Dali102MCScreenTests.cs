@@ -6,6 +6,7 @@ using FeatureDali102MC;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.ViewModel;
 using FeaturesHandler;
+using LordeMex;
 using Utility;
 using Xunit;
 
@@ -59,6 +60,21 @@ namespace MultiOne.Tests
 				var saved = fileHandler.GetFeatureData(true);
 				Scene(model, scene).Value = 1;
 				Assert.Equal(77, Scene(fileHandler.SetFeatureData(saved, true, true), scene).Value);
+			});
+		}
+
+		[Fact]
+		public void TheGroupsOfTheModelShowOnTheThreeChannelScreen()
+		{
+			var viewModel = FeaturesHandlerTests.LoadedPlugin(FeatureSet.Dali102MC.FeatureId).GetViewModel(3);
+			FeatureScreenTests.ShowScreen<UserControl>(FeatureSet.Dali102MC, PluginInfos(viewModel), model =>
+			{
+				((Dali102MCViewModelData)model).GearGroup1 = true;
+				((Dali102MCViewModelData)model).GearGroup2 = true;
+			}, (model, control) =>
+			{
+				Assert.True(((ZentevikCheckBox)control.Controls.Find("chkGroup1", true)[0]).Checked);
+				Assert.True(((ZentevikCheckBox)control.Controls.Find("chkGroup2", true)[0]).Checked);
 			});
 		}
 
