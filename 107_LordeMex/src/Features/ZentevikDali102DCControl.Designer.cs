@@ -82,7 +82,8 @@ namespace LordeMex.Features
                     }, this);
                     return;
                 }
-                if (_powerOnLevel != value2)
+                Utility.Threading.ExecuteAction(delegate { chkPowerOnLevel.Checked = false; }, this);
+                if (slPowerOnLevel.Value != value2)
                 {
                     _powerOnLevel = value2;
                     Utility.Threading.ExecuteAction(delegate
@@ -120,7 +121,8 @@ namespace LordeMex.Features
                     }, this);
                     return;
                 }
-                if (_powerOnLevel2 != value2)
+                Utility.Threading.ExecuteAction(delegate { chkPowerOnLevel2.Checked = false; }, this);
+                if (slPowerOnSlider2.Value != value2)
                 {
                     _powerOnLevel2 = value2;
                     Utility.Threading.ExecuteAction(delegate
