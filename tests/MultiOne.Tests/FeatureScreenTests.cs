@@ -7,6 +7,7 @@ using FeatureBriretec;
 using FeatureCodedLightInjector;
 using FeatureCodedMains;
 using FeatureComBox;
+using FeatureEol;
 using FeatureGenerics.ViewModel;
 using FeatureZenmetix;
 using FeaturesHandler;
@@ -133,6 +134,17 @@ namespace MultiOne.Tests
 
 				lampLifeTime.Value = 5;
 				Assert.Equal(5, ((ComBoxViewModel)model).LampLifeTime.Value);
+			});
+		}
+
+		[Fact]
+		public void EolScreenShowsAValueTheViewModelGetsWhileItIsShown()
+		{
+			ShowScreen<ZentevikEOLControl>(FeatureSet.Eol, 1, model => ((EOLViewModel)model).EOLValue.Value = 1000, (model, control) =>
+			{
+				((EOLViewModel)model).EOLValue.Value = 1500;
+				Assert.Equal(1500, ((EOLViewModel)model).EOLValue.Value);
+				Assert.Equal(1500, control.Value);
 			});
 		}
 
