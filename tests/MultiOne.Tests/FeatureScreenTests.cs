@@ -8,6 +8,7 @@ using FeatureCodedLightInjector;
 using FeatureCodedMains;
 using FeatureComBox;
 using FeatureEol;
+using FeatureMultiConfigMode;
 using FeatureGenerics.ViewModel;
 using FeatureZenmetix;
 using FeaturesHandler;
@@ -146,6 +147,18 @@ namespace MultiOne.Tests
 				Assert.Equal(1500, ((EOLViewModel)model).EOLValue.Value);
 				Assert.Equal(1500, control.Value);
 			});
+		}
+
+		[Fact]
+		public void MultiConfigModeScreenShowsTheFirstOfferedModeWhenTheModelsModeIsNotOffered()
+		{
+			ShowScreen<ZentevikMultiConfigModeControl>(FeatureSet.MultiConfigMode, 1, model =>
+			{
+				var multiConfig = (MultiConfigModeViewModel)model;
+				multiConfig.TwoOf207.Value = 1;
+				multiConfig.ThreeOf207.Value = 1;
+				multiConfig.ConfigurationMode.Value = 0;
+			}, (model, control) => Assert.Equal(1, control.ConfigurationMode));
 		}
 
 		/// <summary>
