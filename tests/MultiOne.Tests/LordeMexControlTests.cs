@@ -189,5 +189,18 @@ namespace MultiOne.Tests
 				Assert.True(control.FeatureEnabled);
 			});
 		}
+
+		[Fact]
+		public void FontAssignedToAWidgetStaysUsable()
+		{
+			using (var font = new Font(FontFamily.GenericSansSerif, 9))
+			{
+				new ZentevikCheckBox().Font = font;
+				new ZentevikComboBox().Font = font;
+				new ZentevikGroupBox().Font = font;
+				Assert.True(font.GetHeight() > 0);
+			}
+		}
+
 	}
 }
