@@ -202,5 +202,21 @@ namespace MultiOne.Tests
 			}
 		}
 
+		[Fact]
+		public void CheckBoxCellWithoutAValuePaintsAndAClickChecksIt()
+		{
+			ShowInForm(() => new ZentevikDataGridView { Size = new Size(300, 120) }, grid =>
+			{
+				grid.Columns.Add(new ZentevikDataGridViewCheckBoxColumn());
+				grid.Rows.Add();
+				DataGridViewCell cell = grid[0, 0];
+				Assert.Null(cell.Value);
+				using (var bitmap = new Bitmap(grid.Width, grid.Height))
+					grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
+
+				typeof(DataGridViewCell).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cell, new object[] { new DataGridViewCellEventArgs(0, 0) });
+				Assert.Equal(true, cell.Value);
+			});
+		}
 	}
 }
