@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using FeatureBriretec;
+using FeatureCctMultiChannel;
 using FeatureCodedLightInjector;
 using FeatureCodedMains;
 using FeatureComBox;
@@ -178,6 +179,21 @@ namespace MultiOne.Tests
 				activeDimLevel.Value = 9;
 				Assert.Equal(9, ((ZenmetixViewModel)model).ActiveDimLevel.Value);
 			}, shown: false);
+		}
+
+		/// <summary>
+		/// The CCT value slider's designer range is 0 to 380; the screen widens it to the parameter's range.
+		/// </summary>
+		[Fact]
+		public void CctMultiChannelScreenShowsItsCctValue()
+		{
+			ShowScreen<ZentevikCctMultiChannelControl>(FeatureSet.CctMultiChannel, 1, model =>
+			{
+				var cct = (CctMultiChannelViewModel)model;
+				cct.MinCctValue.Value = 2700;
+				cct.MaxCctValue.Value = 6500;
+				cct.CctValue.Value = 4000;
+			}, (model, control) => Assert.Equal(4000, control.CctValue), shown: false);
 		}
 	}
 }
