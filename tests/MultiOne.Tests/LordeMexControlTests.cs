@@ -218,5 +218,19 @@ namespace MultiOne.Tests
 				Assert.Equal(true, cell.Value);
 			});
 		}
+
+		[Fact]
+		public void TxPowerSetBackAfterASliderDragMovesTheSliderBack()
+		{
+			ShowInForm(() => new ZentevikTxPowerControl { TxPowerMin = 0, TxPowerMax = 20, TxPower = 5 }, control =>
+			{
+				var slider = (ZentevikSlider)typeof(ZentevikTxPowerControl).GetField("slrTxPower", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+				slider.Value = 9;
+				Assert.Equal(9, control.TxPower);
+
+				control.TxPower = 5;
+				Assert.Equal(5, slider.Value);
+			}, shown: false);
+		}
 	}
 }
