@@ -174,6 +174,22 @@ namespace MultiOne.Tests
 			}, false, new List<string> { "2" });
 		}
 
+		[Fact]
+		public void ACutoffAboveAByteTypedOnTheWiredModeScreenLeavesTheCutoffAsItWas()
+		{
+			var infos = FeatureActiLumeGarraNixWiredTests.ActiLumeInfos("BuildFeaturesForActiLumeWiredGroup", FeatureSet.ActiLumeWiredMode, true,
+				new FeatureSettings(FeatureSet.ActiLumeWiredMode.FeatureId, 1, 2));
+
+			FeatureScreenTests.ShowScreen<ZentevikActiLumeWiredModeControl>(FeatureSet.ActiLumeWiredMode, infos, model =>
+				((ActiLumeWiredModeViewModel)model).DaylightRegulationCutoff.Value = 20, (model, control) =>
+			{
+				Field<ZentevikTextBox>(control, "tbDaylightRegulationCutoff").Text = "300";
+				control.ValidateChildren();
+
+				Assert.Equal(20, ((ActiLumeWiredModeViewModel)model).DaylightRegulationCutoff.Value);
+			}, false, new List<string> { "2" });
+		}
+
 		/// <summary>
 		/// The GarraNix general view holds a table of LordeMex widgets, one row per setting (region,
 		/// mode, setpoint, IR channel, burn-in, setpoint correction, occupancy override).
