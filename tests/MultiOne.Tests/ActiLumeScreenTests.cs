@@ -283,5 +283,21 @@ namespace MultiOne.Tests
 				Assert.Equal(new[] { 2, 2, 12, 17 }, new[] { mode.GroupData.Parameters[0].OccupancyMode.Value, mode.LightStatus.Value, mode.HoldTimer.Value, mode.CalibratedSetpoint.Value });
 			}, false);
 		}
+
+		[Fact]
+		public void AClearedHoldTimeOnTheWirelessModeScreenTakesBackItsValueWhenValidated()
+		{
+			var infos = FeatureActiLumeGarraNixWiredTests.ActiLumeInfos("BuildFeaturesForActiLumeGarraNixroup", FeatureSet.ActiLumeWirelessMode, true, new FeatureSettings(FeatureSet.ActiLumeWirelessMode.FeatureId, 1, 5));
+			FeatureScreenTests.ShowScreen<ZentevikActiLumeWirelessModeControl>(FeatureSet.ActiLumeWirelessMode, infos, model =>
+				((ActiLumeWirelessModeViewModel)model).HoldTimer.Value = 12, (model, control) =>
+			{
+				var holdTime = Field<ZentevikTextBox>(control, "tbHoldTime");
+				holdTime.Text = string.Empty;
+				control.ValidateChildren();
+
+				Assert.Equal("12", holdTime.Text);
+				Assert.Equal(12, ((ActiLumeWirelessModeViewModel)model).HoldTimer.Value);
+			}, false);
+		}
 	}
 }
