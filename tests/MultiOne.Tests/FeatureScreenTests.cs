@@ -126,6 +126,16 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void CodedLightInjectorScreenWritesItsCodedLightDataBackInTheOrderItWasShown()
+		{
+			ShowScreen<ZentevikCodedLightInjectorControl>(FeatureSet.CodedLightInjector, 2, model => ((CodedLightInjectorViewModel)model).CodedLightData.Value = "0102030405", (model, control) =>
+			{
+				control.ValidateChildren();
+				Assert.Equal("0102030405", ((CodedLightInjectorViewModel)model).CodedLightData.Value);
+			});
+		}
+
+		[Fact]
 		public void ComBoxScreenShowsItsLampLifeTimeAndWritesAChangedLampLifeTimeBack()
 		{
 			ShowScreen<ZentevikComBoxControl>(FeatureSet.ComBox, 1, model => ((ComBoxViewModel)model).LampLifeTime.Value = 3, (model, control) =>
