@@ -4,6 +4,7 @@ using FeatureClo;
 using FeatureCloDualChannel;
 using FeatureGenerics.DataHandler;
 using FeaturesHandler;
+using LordeMex;
 using LordeMex.Features;
 using Utility;
 using Xunit;
@@ -34,6 +35,18 @@ namespace MultiOne.Tests
 			FeatureData saved = handler.GetFeatureData(true);
 			infos[0].ViewModel.FeatureEnabled = false;
 			Assert.True(handler.SetFeatureData(saved, true, true).FeatureEnabled);
+		}
+
+		[Fact]
+		public void TheSchedulesStayLockedWhenTheModelSwitchesTheFeatureOffWithoutTheRightToConfigure()
+		{
+			FeatureScreenTests.ShowScreen<ZentevikCloDualChannelControl>(FeatureSet.CloDualChannel, 1, model => model.FeatureEnabled = true, (model, control) =>
+			{
+				// The stand-in licence grants no right, so nothing can be configured.
+				Assert.False(control.ConfiguringAllowed);
+				model.FeatureEnabled = false;
+				Assert.False(FeatureScreenTests.Widget<ZentevikDataGridView>(control, "zentevikDataGridView1").Enabled);
+			});
 		}
 
 		private static CLOScene Scene(int hours, int level)
