@@ -1083,12 +1083,12 @@ namespace LordeMex.Features {
         }
 
         /// <summary>
-        /// As in the dual channel control, setting IsEnabled switches every channel grid on,
-        /// whatever ConfiguringAllowed holds.
+        /// As in the dual channel control, setting IsEnabled sets every channel grid to what
+        /// ConfiguringAllowed holds.
         /// </summary>
         private void SynchEnabledStatesDelegate() {
             foreach (var dgv in _dataGridViews) {
-                dgv.Enabled = true;
+                dgv.Enabled = _configuringAllowed;
             }
         }
         #endregion
