@@ -136,6 +136,18 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void ComBoxReadOnlyScreenGivesItsValuesAndTheirCaptionsRoomSideBySide()
+		{
+			ShowScreen<ZentevikComBoxReadOnlyControl>(FeatureSet.ComBoxReadOnly, 1, model => { }, (model, control) =>
+			{
+				var value = Widget<Control>(control, "lblCtcIdValue");
+				var caption = Widget<Control>(control, "lblCtcId");
+				Assert.True(value.Width > 20 && caption.Width > 20, "value " + value.Bounds + ", caption " + caption.Bounds);
+				Assert.Equal(value.Top, caption.Top);
+			});
+		}
+
+		[Fact]
 		public void ComBoxScreenShowsItsLampLifeTimeAndWritesAChangedLampLifeTimeBack()
 		{
 			ShowScreen<ZentevikComBoxControl>(FeatureSet.ComBox, 1, model => ((ComBoxViewModel)model).LampLifeTime.Value = 3, (model, control) =>
