@@ -858,11 +858,15 @@ namespace MultiOne.Forms.FeaturesForm
 
         private void OemReadoutProtectionForWritingNetwork(OemProtectionStatus status, string message)
         {
-            // Only success or none continues a network write. Other results leave Status
-            // unchanged.
+            // Only success or none continues a network write. Any other result returns to
+            // Idle.
             if (status == OemProtectionStatus.Success || status == OemProtectionStatus.None)
             {
                 ExecuteWriteNetwork();
+            }
+            else
+            {
+                Status = ReadWriteStatus.Idle;
             }
         }
 
