@@ -115,10 +115,7 @@ namespace Zentevik.CPP.Client
             }
             catch (Exception)
             {
-                if (null != ICSelriNiaCache.clientCache && System.Threading.Monitor.IsEntered(ICSelriNiaCache.clientCache))
-                {
-                    System.Threading.Monitor.Exit(ICSelriNiaCache.clientCache);
-                }
+                ICSelriNiaCache.ExitIfEntered();
                 *pMessageId = WrapperUtils.SetErrorDetails(ErrorHandler.ERROR_CLIENT_WRAPPER_EXCEPTION,
                                         icpCommandEn.DATA_DOWNLOAD);
                 return iClientLibRetVal;

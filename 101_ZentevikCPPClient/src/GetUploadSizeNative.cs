@@ -100,10 +100,7 @@ namespace Zentevik.CPP.Client
             }
             catch (Exception)
             {
-                if (null != ICSelriNiaCache.clientCache && System.Threading.Monitor.IsEntered(ICSelriNiaCache.clientCache))
-                {
-                    System.Threading.Monitor.Exit(ICSelriNiaCache.clientCache);
-                }
+                ICSelriNiaCache.ExitIfEntered();
                 *messageId = WrapperUtils.SetErrorDetails(ErrorHandler.ERROR_CLIENT_WRAPPER_EXCEPTION, 
                                                           icpCommandEn.GET_DATA_COL_UPLOAD_SZ);
                 return iClientLibRetVal;

@@ -63,6 +63,16 @@ namespace Zentevik.CPP.Client
             return Error.SUCCESS;
         }
 
+        //Purpose: A request that fails after entering the cache lock, before AddObjectToCache
+        //released it, releases it here; nothing happens when this thread does not hold it
+        internal static void ExitIfEntered()
+        {
+            if (null != clientCache && System.Threading.Monitor.IsEntered(clientCache))
+            {
+                System.Threading.Monitor.Exit(clientCache);
+            }
+        }
+
         //City Id 4234
         //Purpose: This function gets requested ICSelriNiaCacheData based on messageId
         internal static void GetObjectFromCache(int messageId, ref ICSelriNiaCacheData msgObj)

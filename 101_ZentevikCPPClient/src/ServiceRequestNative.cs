@@ -139,10 +139,7 @@ namespace Zentevik.CPP.Client
             }
             catch (Exception)
             {
-                if (null != ICSelriNiaCache.clientCache && System.Threading.Monitor.IsEntered(ICSelriNiaCache.clientCache))
-                {
-                    System.Threading.Monitor.Exit(ICSelriNiaCache.clientCache);
-                }
+                ICSelriNiaCache.ExitIfEntered();
                 *pMessageId = WrapperUtils.SetErrorDetails(ErrorHandler.ERROR_CLIENT_WRAPPER_EXCEPTION,
                                         icpCommandEn.GET_SERV_PORTALS);
                 return iClientLibRetVal;
