@@ -83,7 +83,7 @@ namespace LordeMex.Features
                 // The check compares against the value last written through this setter and
                 // against the combo box's current selection. Only the cached field is updated
                 // here. The combo box itself is changed inside the ExecuteAction call.
-                if (_fastfadeTime == tempValue && (cboFastFadeTime.DataSource == null || Equals(cboFastFadeTime.SelectedValue, tempValue))) return;
+                if (_fastfadeTime == tempValue && ShowsValue(cboFastFadeTime, tempValue)) return;
                 _fastfadeTime = tempValue;
                 Utility.Threading.ExecuteAction(() => SetComboBoxValue(cboFastFadeTime, tempValue), this);
             }
@@ -100,7 +100,7 @@ namespace LordeMex.Features
             {
                 var tempValue = value;
                 ThrowIfObjectDisposed();
-                if (_dimmingCurve == tempValue && (cboDimmingCurve.DataSource == null || Equals(cboDimmingCurve.SelectedValue, tempValue))) return;
+                if (_dimmingCurve == tempValue && ShowsValue(cboDimmingCurve, tempValue)) return;
                 _dimmingCurve = tempValue;
                 Utility.Threading.ExecuteAction(() => SetComboBoxValue(cboDimmingCurve, tempValue), this);
             }
@@ -117,7 +117,7 @@ namespace LordeMex.Features
             {
                 var tempValue = value;
                 ThrowIfObjectDisposed();
-                if (_fastfadeTime2 == tempValue && (cboFastFadeTime2.DataSource == null || Equals(cboFastFadeTime2.SelectedValue, tempValue))) return;
+                if (_fastfadeTime2 == tempValue && ShowsValue(cboFastFadeTime2, tempValue)) return;
                 _fastfadeTime2 = tempValue;
                 Utility.Threading.ExecuteAction(() => SetComboBoxValue(cboFastFadeTime2, tempValue), this);
             }
@@ -134,7 +134,7 @@ namespace LordeMex.Features
             {
                 var tempValue = value;
                 ThrowIfObjectDisposed();
-                if (_dimmingCurve2 == tempValue && (cboDimmingCurve2.DataSource == null || Equals(cboDimmingCurve2.SelectedValue, tempValue))) return;
+                if (_dimmingCurve2 == tempValue && ShowsValue(cboDimmingCurve2, tempValue)) return;
                 _dimmingCurve2 = tempValue;
                 Utility.Threading.ExecuteAction(() => SetComboBoxValue(cboDimmingCurve2, tempValue), this);
             }
@@ -153,7 +153,7 @@ namespace LordeMex.Features
             {
                 var tempValue = value;
                 ThrowIfObjectDisposed();
-                if (_fastfadeTimeMC3 == tempValue && (cboFastFadeTimeMC2.DataSource == null || Equals(cboFastFadeTimeMC2.SelectedValue, tempValue))) return;
+                if (_fastfadeTimeMC3 == tempValue && ShowsValue(cboFastFadeTimeMC2, tempValue)) return;
                 _fastfadeTimeMC3 = tempValue;
                 Utility.Threading.ExecuteAction(() => SetComboBoxValue(cboFastFadeTimeMC2, tempValue), this);
             }
@@ -170,7 +170,7 @@ namespace LordeMex.Features
             {
                 var tempValue = value;
                 ThrowIfObjectDisposed();
-                if (_dimmingCurveMC3 == tempValue && (cboDimmingCurveMC2.DataSource == null || Equals(cboDimmingCurveMC2.SelectedValue, tempValue))) return;
+                if (_dimmingCurveMC3 == tempValue && ShowsValue(cboDimmingCurveMC2, tempValue)) return;
                 _dimmingCurveMC3 = tempValue;
                 Utility.Threading.ExecuteAction(() => SetComboBoxValue(cboDimmingCurveMC2, tempValue), this);
             }
@@ -469,6 +469,15 @@ namespace LordeMex.Features
             // Every reload selects the first entry, whatever was chosen before. The backing fields
             // compared by the setters are left as they were.
             SetComboBoxValue(comboBox, items[0].Key);
+        }
+
+        /// <summary>
+        /// A setter skips a value it set before only while the combo box still shows it, or has no
+        /// list yet.
+        /// </summary>
+        private static bool ShowsValue(ComboBox comboBox, int value)
+        {
+            return comboBox.DataSource == null || Equals(comboBox.SelectedValue, value);
         }
 
         private void SetComboBoxValue(ComboBox comboBox, int value)
