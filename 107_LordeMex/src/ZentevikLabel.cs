@@ -35,6 +35,9 @@ namespace LordeMex
 
         private bool _bold;
 
+        private Font _boldFont;
+        private Font _boldBaseFont;
+
         /// <summary>
         /// Label restricted to the preset sizes and colours below plus a bold flag; layout stays
         /// fixed because AutoSize is off.
@@ -77,7 +80,7 @@ namespace LordeMex
             get
             {
                 CheckDisposedStatus();
-                // Every read rebuilds the font, so a change to PredefinedFont, Bold or
+                // Every read looks the font up again, so a change to PredefinedFont, Bold or
                 // PredefinedForeColor shows on the next paint without a setter for Font.
                 return GetFont(_font, _bold, _foreColor);
             }
@@ -155,6 +158,17 @@ namespace LordeMex
             Invalidate();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            if (disposing && _boldFont != null)
+            {
+                _boldFont.Dispose();
+                _boldFont = null;
+                _boldBaseFont = null;
+            }
+        }
+
         private void CheckDisposedStatus()
         {
             if (IsDisposed) throw new ObjectDisposedException(GetType().Name);
@@ -212,11 +226,16 @@ namespace LordeMex
                     break;
             }
 
-            // Without bold the shared scheme font instance is returned as is; with bold a new Font
-            // is built from it on each call, so each Font read while bold allocates another GDI
-            // font.
+            // Without bold the shared scheme font instance is returned as is; with bold a Font
+            // built from it is kept and reused until the scheme font changes.
             if (!bold) return font;
-            return new Font(font, FontStyle.Bold);
+            if (_boldFont == null || !ReferenceEquals(_boldBaseFont, font))
+            {
+                if (_boldFont != null) _boldFont.Dispose();
+                _boldFont = new Font(font, FontStyle.Bold);
+                _boldBaseFont = font;
+            }
+            return _boldFont;
         }
     }
 }
