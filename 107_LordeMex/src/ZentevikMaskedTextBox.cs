@@ -40,6 +40,7 @@ namespace LordeMex
             {
                 CheckDisposed();
                 _font = value;
+                base.Font = GetPredefinedFont(value);
                 Invalidate();
             }
         }
