@@ -585,8 +585,9 @@ namespace LordeMex
             }
 
             // Keys other than digits, '.', '-' and, with a decimal factor, ',' are swallowed.
-            // Control keys such as backspace are swallowed too.
-            e.Handled = !(char.IsDigit(e.KeyChar) || 
+            // Control keys such as backspace are let through.
+            e.Handled = !(char.IsControl(e.KeyChar) ||
+                char.IsDigit(e.KeyChar) || 
                 e.KeyChar == '.' || 
                 e.KeyChar == '-' ||
                 (_hasDecimalMultiplyFactor && e.KeyChar == ',')
@@ -629,8 +630,8 @@ namespace LordeMex
             double number;
             bool success;
             
-            // Parsing uses the invariant culture, so only '.' is taken as the decimal point.
-            success = double.TryParse(txtValue.Text, 
+            // Parsing uses the invariant culture; a ',' is read as the decimal point like '.'.
+            success = double.TryParse(txtValue.Text.Replace(',', '.'), 
                 NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, 
                 CultureInfo.InvariantCulture, 
                 out number);
