@@ -172,7 +172,7 @@ namespace LordeMex
 					{
 						// For a disabled page, the message is answered here and never reaches the
 						// base control.
-						m.Result = new IntPtr(0);
+						m.Result = new IntPtr(1);
 						return;
 					}
 				}
