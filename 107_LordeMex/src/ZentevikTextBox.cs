@@ -104,8 +104,10 @@ namespace LordeMex
                 AssertExistenceOfObject();
 
                 // Any enum value is accepted, including undefined casts, which render with the
-                // 8-point font.
+                // 8-point font. The base font is set after the field, so the edit control is
+                // told about the change and takes the new font.
                 _font = value;
+                base.Font = PredefinedFontToFont(value);
 
                 Invalidate();
             }
