@@ -250,7 +250,7 @@ namespace LordeMex
                     }
                     else if(Math.Abs(_value - val) > _tickValue / 3)
                     {
-                        _value = ((_value - val) < 2) ? Math.Min(_value + _tickValue, _maximum) : Math.Max(_value - _tickValue, _minimum);
+                        _value = (val > _value) ? Math.Min(_value + _tickValue, _innerMax) : Math.Max(_value - _tickValue, _innerMin);
                     }
                     
                     UpdateTrackerPath();
@@ -443,7 +443,7 @@ namespace LordeMex
             if (x > (RADIUS * 2  + r)) return Maximum;
             // The scale factor comes from the outer Minimum/Maximum span. Coordinates left of the
             // bar start clamp to Minimum and those past its end clamp to Maximum.
-            var valueRatio = (Maximum - Minimum) /(r * 4.0);
+            var valueRatio = (Maximum - Minimum) /(double)r;
 
             var val = (int)Math.Round(valueRatio * (x - RADIUS*2));
             return val + Minimum;
