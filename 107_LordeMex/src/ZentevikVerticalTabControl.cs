@@ -372,10 +372,20 @@ namespace LordeMex
       }
 
 
-      // After a removal the first remaining page becomes active. If that page was already active,
-      // no event is raised. With no pages left, DoActivatePage returns and _activePage keeps the
-      // removed page.
-      DoActivatePage(_pageCollection.Count() > 0 ? _pageCollection[0] : null);
+      // Removing a page that is not active leaves the active page as it is.
+      if (page != _activePage && _activePage != null)
+          return;
+
+      // With no pages left the active page is reset, like clearing, without raising an event.
+      if (_pageCollection.Count() == 0)
+      {
+          _activePage = null;
+          headerPanel.Invalidate();
+          return;
+      }
+
+      // After removing the active page the first remaining page becomes active.
+      DoActivatePage(_pageCollection[0]);
     }
 
     private void OnPageCollectionCleared(object sender, EventArgs eventArgs)
