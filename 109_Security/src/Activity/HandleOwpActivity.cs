@@ -214,7 +214,7 @@ namespace Security.Activity
                 // The Owp state is read only when the initialization delivered a feature result
                 // and some configured feature can be write protected. Otherwise there is nothing
                 // to guard.
-                if (args?.FeatureResult != null && configuredFeatures.Exists(f => f.IsOemWriteProtectable))
+                if (args?.FeatureResult != null && configuredFeatures.Exists(f => f != null && f.IsOemWriteProtectable))
                 {
                     OnSendOwpCommandActionDone_Event(args.FeatureResult);
                 }
