@@ -90,6 +90,7 @@ namespace Security {
             _owpScript.FeatureReceived -= FeatureReceived;
             var data = _owpScript.GetData(_enabledName);
             if (data == null) {
+                PasswordReady?.Invoke(this, new OwpEventArgs(false, false, null));
                 return;
             }
             bool showPasswordScreen = false;
@@ -111,7 +112,7 @@ namespace Security {
                             // The protection feature's own entry matches every id, so selecting it
                             // alone turns on the password screen. The break only leaves the inner
                             // loop.
-                            if (featureId.Equals(featureInfo.Feature.FeatureId) || featureInfo.Feature.FeatureId == FeatureSet.Owp.FeatureId) {
+                            if (featureId.Equals(featureInfo.Feature?.FeatureId) || featureInfo.Feature?.FeatureId == FeatureSet.Owp.FeatureId) {
                                 if (featureInfo.Selected) {
                                     showPasswordScreen = true;
                                     break;
