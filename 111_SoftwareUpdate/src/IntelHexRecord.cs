@@ -25,7 +25,7 @@ internal class IntelHexRecord : HexRecordBase
         private set => _currentRecordType = value;
     }
 
-    public override bool IsEndOfFile() => (int)CurrentRecordType == ValueTable.vt(2);
+    public override bool IsEndOfFile() => (int)CurrentRecordType == ValueTable.vt(8);
 
     protected override bool IsRecordType(string line)
         => line.StartsWith(ConstantSource.vq(28710), ValueTable.vt(1) != 0, CultureInfo.InvariantCulture);
