@@ -58,7 +58,7 @@ namespace SoftwareUpdate
             {
                 try
                 {
-                    using (FileStream stream = new FileStream(fileName, FileMode.Open))
+                    using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                     {
                         var byteCount = (int) stream.Length;
                         _fileData = new byte[byteCount];
@@ -245,9 +245,17 @@ namespace SoftwareUpdate
             // The handler is unsubscribed and the registration disposed, so a later worker can
             // register again without duplicate handlers. Clearing the flag lets InitializeDevice
             // start a new worker.
+            // If a device was queued after the empty check, a new worker is started for it.
             _dataHandler.Script.FeatureReceived -= HandleFeatureReceived;
             _cancellationRegistration.Dispose();
-            _threadStarted = false;
+            lock (_devicesToInitialize)
+            {
+                _threadStarted = false;
+                if (_devicesToInitialize.Any() && !IsUpdateCancelled(_cancellationToken))
+                {
+                    StartWorkerThreads();
+                }
+            }
         }
 
         /// <summary>
