@@ -222,8 +222,8 @@ namespace SoftwareUpdate
             List<IUpdateDevice> failedDevices = selectedDevices;
             ProgrammingState state = ProgrammingState.Success;
             int attempt = 0;
-            // The loop runs at most NumberOfAttempts times. It stops early when every device in
-            // the current list is marked failed, or when the update is cancelled.
+            // The loop runs at most NumberOfAttempts times. After each attempt only the failed
+            // devices are kept, and it stops early when none failed or when the update is cancelled.
             while (attempt < ViewModel.NumberOfAttempts)
             {
                 // This branch applies only when the list contains a family type other than 0x10
@@ -242,7 +242,8 @@ namespace SoftwareUpdate
 
                 ExecuteUpdatePart(failedDevices, state, cancellationToken);
 
-                if (failedDevices.All(n => n.DeviceFailed))
+                failedDevices = failedDevices.Where(n => n.DeviceFailed).ToList();
+                if (!failedDevices.Any())
                 {
                     break;
                 }
