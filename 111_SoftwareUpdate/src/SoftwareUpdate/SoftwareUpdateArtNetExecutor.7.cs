@@ -97,6 +97,13 @@ namespace SoftwareUpdate
             // nothing is written and the page count is still initialised.
             if (ViewModel.DeviceInProgress is SoftwareUpdateArtNetDevice device)
             {
+                // One entry is recorded per page before any write, so the number of handled
+                // actions can be matched against the written pages in the write callback.
+                for (var i = 0; i < pages.Count; i++)
+                {
+                    _actionsHandled.Add(Utility.FeatureSet.SoftwareUpdate.Page);
+                }
+
                 foreach (var page in pages)
                 {
                     // Data, checksum and page number are set on the device before
@@ -104,9 +111,6 @@ namespace SoftwareUpdate
                     // device.
                     device.PageData = page.Data;
                     device.Crc = page.Crc;
-                    // One entry is recorded per page, so the number of handled actions can be
-                    // matched against the written pages in the write callback.
-                    _actionsHandled.Add(Utility.FeatureSet.SoftwareUpdate.Page);
                     device.PageNumber = page.PageNumber;
 
                     ViewModel.SoftwareUpdateState = SoftwareUpdateState.UpdatingPage;
