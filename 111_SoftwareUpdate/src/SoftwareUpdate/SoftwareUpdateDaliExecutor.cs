@@ -181,7 +181,7 @@ namespace SoftwareUpdate
             {
                 _devicesToInitialize.Add(device);
                 // The check runs on this lock so a device queued while the thread is ending is not
-                // lost, but the flag is cleared outside the lock at the end of Initialize.
+                // lost; Initialize clears the flag on this lock and restarts for any queued device.
                 if (!_threadStarted) StartInitialization();
             }
         }
@@ -249,7 +249,11 @@ namespace SoftwareUpdate
             _orpStrategy.PasswordSet -= SetPasswordForParametersUpdate;
             _dataHandler.Script.FeatureReceived -= OnFeatureReceived;
             _cancellationRegistration.Dispose();
-            _threadStarted = false;
+            lock (_devicesToInitialize)
+            {
+                _threadStarted = false;
+                if (_devicesToInitialize.Any() && !AbortEverything(_cancellationToken)) StartInitialization();
+            }
         }
 
         /// <summary>
@@ -699,7 +703,9 @@ namespace SoftwareUpdate
                 bitArray.SetAll(true);
                 foreach (var d in devices)
                 {
-                    bitArray.And(new BitArray(d.FailedPacketIds));
+                    var report = Enumerable.Repeat(byte.MaxValue, missingPacketBytes.Length).ToArray();
+                    Array.Copy(d.FailedPacketIds, report, d.FailedPacketIds.Length);
+                    bitArray.And(new BitArray(report));
                 }
 
                 bitArray.CopyTo(missingPacketBytes, 0);
@@ -1231,6 +1237,13 @@ namespace SoftwareUpdate
             ViewModel.DeviceInProgress.DeviceFailed = !args.Result;
 
             var table = _dataHandler.Script.GetData(args.FeatureName);
+
+            if (table.Rows.Count == 0)
+            {
+                ViewModel.DeviceInProgress.DeviceFailed = true;
+                _waitPulse.Pulse();
+                return;
+            }
 
             var packetStatusBytes = (byte[])table.Rows[0][RemoteSoftwareUpdate.PacketStatusBytes];
 
