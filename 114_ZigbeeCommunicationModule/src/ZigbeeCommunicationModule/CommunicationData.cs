@@ -30,10 +30,9 @@ namespace ZigbeeCommunicationModule
 
         public override int GetHashCode()
         {
-            // The hash uses the array reference, while Equals compares contents, so equal
-            // instances with different arrays can hash differently.
+            // The hash uses the array contents, matching Equals, so equal instances hash alike.
             return ((int) Result*ConstantProvider.yj(15)) ^
-                   (Data != null ? Data.GetHashCode() : 0);
+                   (Data != null ? Data.Aggregate(17, (h, b) => unchecked(h*31 + b)) : 0);
         }
 
         public override bool Equals(object obj)
