@@ -213,7 +213,9 @@ namespace ZigbeeCommunicationModule {
 
 			_adapter.NetworkReset += OnRemoveResultReceived;
 			foreach (var device in nodes) {
-				RemoveDeviceFromZone(device, node);
+				// With the adapter not ready no request is sent and no result will pulse, so the
+				// removal fails here instead of waiting.
+				if (_adapter.NetworkStatus != AdapterInfo.Ready || !RemoveDeviceFromZone(device, node)) { _removeResult = false; break; }
 				// Blocks until the result handler signals, so devices are removed one at a time
 				// and _removeResult holds the outcome for this device before it is checked.
 				_waitPulse.Wait();
