@@ -72,9 +72,9 @@ namespace ZigbeeCommunicationModule
                 _tempNode.Name = data != null ? $"{data} : {MapDeviceInfo(deviceInfoEventArgs.DeviceInfo)}" : MapDeviceInfo(deviceInfoEventArgs.DeviceInfo).ToString();
                 //Set Tag stuff
                 _tempNode.SupportsMemoryBanks = deviceInfoEventArgs.SupportsMemoryBanks;
-                // A device without memory-bank support is given the Spi bank type; a supporting
+                // A device with memory-bank support is given the Spi bank type; a non-supporting
                 // device keeps the default type set above.
-                if (!_tempNode.SupportsMemoryBanks) _tempNode.MemorybankType = MemorybankType.Spi;
+                if (_tempNode.SupportsMemoryBanks) _tempNode.MemorybankType = MemorybankType.Spi;
 
                 ((ZigbeeNodeInfo)_tempNode.NodeInfo).ModelIdentifier = deviceInfoEventArgs.ModelIdentifier;
 
