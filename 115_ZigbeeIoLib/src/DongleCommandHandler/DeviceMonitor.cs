@@ -73,6 +73,7 @@ namespace ZigbeeIoLib.DongleCommandHandler
         catch (TimeoutException)
         {
           // Timeout waiting for command so return true - error
+          ch.StopRecording();
           return true;
         }
 
@@ -96,6 +97,7 @@ namespace ZigbeeIoLib.DongleCommandHandler
                 (ackHandlers[c.Command.Component].Invoke(message))) 
             {
               // Command was processed succesfully, so return false - no error
+              ch.StopRecording();
               return false;
             }
           }
