@@ -62,9 +62,10 @@ namespace ZigbeeIoLib
                 {
                     callbackDoneEvent.WaitOne();
                     callbackDoneEvent.Reset();
-                    // BeginInvoke on a delegate needs a single target; a multicast event with
-                    // several subscribers throws here.
-                    handler.BeginInvoke(this, e, CompletionCallback<T>, null);
+                    // BeginInvoke on a delegate needs a single target, so a multicast event is
+                    // wrapped in a single-target delegate.
+                    EventHandler<T> singleTarget = (s, a) => handler(s, a);
+                    singleTarget.BeginInvoke(this, e, CompletionCallback<T>, null);
                 }
             }
         }
@@ -73,10 +74,16 @@ namespace ZigbeeIoLib
         {
             AsyncResult ar = (AsyncResult)iar;
             EventHandler<T> handler = (EventHandler<T>)ar.AsyncDelegate;
-            // EndInvoke surfaces a handler exception here, before Set; if it throws, the event
-            // stays reset and later events block.
-            handler.EndInvoke(iar);
-            callbackDoneEvent.Set();
+            // EndInvoke surfaces a handler exception here; Set still runs so later events
+            // are not blocked.
+            try
+            {
+                handler.EndInvoke(iar);
+            }
+            finally
+            {
+                callbackDoneEvent.Set();
+            }
         }
     }
 }
