@@ -90,7 +90,7 @@ namespace ZigbeeIoLib.Operations
             this.zigBeeNode = zigBeeNode;
             this.state = State.Idle;
 
-            // A Unknown kind fails at once. ConcludeOperation returns early while the state is
+            // A Unknown kind fails once connected. ConcludeOperation returns early while the state is
             // Idle, so this call only records nothing, and no event is raised from the
             // constructor.
             if (ControlZoneKind.Unknown == this.controlZoneKind)
@@ -105,6 +105,13 @@ namespace ZigbeeIoLib.Operations
         protected override void OnConnectSuccess()
         {
             this.ConnectionHandle.Dongle.Zcl.ZclCommandReceived += this.HandleZclCommandReceived;
+
+            if (ControlZoneKind.Unknown == this.controlZoneKind)
+            {
+                this.state = State.Completed;
+                this.ConcludeOperation(OperationEventType.OperationFailed);
+                return;
+            }
 
             // The network address is resolved first because every later request goes to the
             // device's short address.
