@@ -119,7 +119,7 @@ namespace ZigbeeIoLib.Operations
                     // Example: 7 entries in total, with a page starting at 0 holding 3, give a
                     // next request at index 3 and then at 6, and the table is done after the page
                     // holding index 6.
-                    if (e.neighborTableEntries > e.startIndex + e.neighborTableListCount)
+                    if (e.neighborTableListCount > 0 && e.neighborTableEntries > e.startIndex + e.neighborTableListCount)
                     {
                         neighborObject.Index += e.neighborTableListCount;
                         MgmtLqiReq(neighborObject.Index, destAddress);
