@@ -553,6 +553,7 @@ namespace ZigbeeIoLib.Operations
             }
             else
             {
+                state = State.Completed;
                 this.ConcludeOperation(OperationEventType.OperationCompleted);
             }
         }
