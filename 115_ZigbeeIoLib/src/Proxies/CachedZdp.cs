@@ -75,7 +75,19 @@ namespace ZigbeeIoLib.Proxies
             // Only one request in flight is tracked; a second request before the reply replaces
             // both the entry and the callback.
             nwkAddrCallback = callback;
-            zdp.NwkAddrReq(destAddress, ieeeAddrOfInterest, NwkAddressRsp);
+            NwkAddrEntry entry = nwkAddrCache;
+            zdp.NwkAddrReq(destAddress, ieeeAddrOfInterest, (s, a) =>
+                {
+                    if (a.Errorcode == Error.ZIGBEEIO_ERR_SUCCESS)
+                    {
+                        // Only successful replies become Alive; a failed reply leaves the entry
+                        // Incomplete, so the next identical request goes out again.
+                        entry.EventArgs = new ZdpAddressResponseCallbackEventArgs(a);
+                        entry.State = EntryState.Alive;
+                        entry.CreationTime = actionRunner.GetElapsedMilliseconds();
+                    }
+                    NwkAddressRsp(s, a);
+                });
         }
 
         public void MatchDescReq(Address destAddress, ushort nwkAddrOfInterest, ushort profileId, ushort clusterId,
@@ -115,27 +127,19 @@ namespace ZigbeeIoLib.Proxies
 
         private void NwkAddressRsp(object sender, ZdpAddressResponseCallbackEventArgs e)
         {
-            if (e.Errorcode == Error.ZIGBEEIO_ERR_SUCCESS)
+            EventHandler<ZdpAddressResponseCallbackEventArgs> handler = nwkAddrCallback;
+            if (handler != null)
             {
-                // Only successful replies become Alive; a failed reply leaves the entry
-                // Incomplete, so the next identical request goes out again.
-                nwkAddrCache.EventArgs = new ZdpAddressResponseCallbackEventArgs(e);
-                nwkAddrCache.State = EntryState.Alive;
-                nwkAddrCache.CreationTime = actionRunner.GetElapsedMilliseconds();
-            }
-
-            if (nwkAddrCallback != null)
-            {
-                // Callback runs before the field is cleared; a new request made from inside it has
-                // its callback cleared as well.
-                nwkAddrCallback(sender, e);
+                // The field is cleared before the callback runs; a new request made from inside it
+                // keeps its callback.
                 nwkAddrCallback = null;
+                handler(sender, e);
             }
         }
 
         private void MatchDescRsp(object sender, ZdpMatchDescriptorResponseCallbackEventArgs e)
         {
-            if (e.Errorcode == Error.ZIGBEEIO_ERR_SUCCESS)
+            if (e.Errorcode == Error.ZIGBEEIO_ERR_SUCCESS && matchDescCache != null)
             {
                 matchDescCache.EventArgs = new ZdpMatchDescriptorResponseCallbackEventArgs(e);
                 matchDescCache.State = EntryState.Alive;
