@@ -340,16 +340,18 @@ namespace ZigbeeIoLib
 			{
 				try
 				{
+					// Waiting here lets the asynchronous reader deliver the last output lines,
+					// including SB_XferDone, before the status is read below.
+					updateDongleProcess.WaitForExit();
 					updateDongleProcess.Close();
 					// Close releases the process object but keeps StartInfo readable, so the temp
 					// console path can still be used for the delete.
 					File.Delete(updateDongleProcess.StartInfo.FileName);
 				}
-				catch (Exception ex)
+				catch (Exception)
 				{
-					// This runs on a process-exit thread, so the exception is not thrown to the
-					// caller of UpdateDongle.
-					throw new Exception("Error while trying to close dongle update process.", ex);
+					// This runs on a process-exit thread, so the error is not passed on; a temp
+					// console left behind is overwritten by the next update.
 				}
 				updateDongleProcess = null;
 			}
