@@ -203,6 +203,17 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void TextBoxShownInFormDrawsItsTextWithTheFontChosenAfterwards()
+		{
+			ShowInForm(() => new ZentevikTextBox { Text = "WWWW", Size = new Size(200, 30) }, textBox =>
+			{
+				int regularWidth = textBox.GetPositionFromCharIndex(3).X;
+				textBox.PredefinedFont = ZentevikTextBox.AllowedFonts.Font12Bold;
+				Assert.True(textBox.GetPositionFromCharIndex(3).X > regularWidth);
+			});
+		}
+
+		[Fact]
 		public void CheckBoxCellWithoutAValuePaintsAndAClickChecksIt()
 		{
 			ShowInForm(() => new ZentevikDataGridView { Size = new Size(300, 120) }, grid =>
