@@ -23,9 +23,9 @@ namespace LordeMex
         // It ensures that only numeric characters are allowed as input to the control.
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
-            // Only digits and '.' pass; '-', Backspace and other control characters get Handled
-            // set to true and are dropped.
-            e.Handled = char.IsDigit(e.KeyChar) ? false : (e.KeyChar == '.') == false;
+            // Only digits, '.' and control characters such as Backspace pass; '-' and the rest get
+            // Handled set to true and are dropped.
+            e.Handled = char.IsDigit(e.KeyChar) || char.IsControl(e.KeyChar) ? false : (e.KeyChar == '.') == false;
             base.OnKeyPress(e);
         }
 
