@@ -23,9 +23,9 @@ namespace LordeMex
         // It ensures that only numeric characters and special character are allowed as input to the control.
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
-            // A key press is let through only for a digit, '.' or '-'; every other character,
-            // including control keys such as Backspace, gets Handled set to true and is dropped.
-            e.Handled = ((char.IsDigit(e.KeyChar) || e.KeyChar == '.') ? false : (e.KeyChar == '-') == false);
+            // A key press is let through only for a digit, '.', '-' or a control key such as
+            // Backspace; every other character gets Handled set to true and is dropped.
+            e.Handled = ((char.IsDigit(e.KeyChar) || char.IsControl(e.KeyChar) || e.KeyChar == '.') ? false : (e.KeyChar == '-') == false);
             base.OnKeyPress(e);
         }
 
