@@ -221,9 +221,9 @@ namespace LordeMex.Features
         private void KeyPressed(object sender, KeyPressEventArgs e)
         {
             KeyDetected(sender, e.KeyChar);
-            // Only digits and Enter reach the editor; every other key is marked as handled and
-            // dropped.
-            e.Handled = IsValidKey(e) == false;
+            // Only digits, Enter and Backspace reach the editor; every other key is marked as
+            // handled and dropped.
+            e.Handled = IsValidKey(e) == false && e.KeyChar != '\b';
         }
 
         private bool IsValidKey(KeyPressEventArgs e)
