@@ -231,6 +231,16 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void SliderValueBoxLetsBackspaceThrough()
+		{
+			var slider = new ZentevikSlider();
+			var box = (TextBox)typeof(ZentevikSlider).GetField("txtValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(slider);
+			var e = new KeyPressEventArgs('\b');
+			typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { e });
+			Assert.False(e.Handled);
+		}
+
+		[Fact]
 		public void TxPowerSetBackAfterASliderDragMovesTheSliderBack()
 		{
 			ShowInForm(() => new ZentevikTxPowerControl { TxPowerMin = 0, TxPowerMax = 20, TxPower = 5 }, control =>
