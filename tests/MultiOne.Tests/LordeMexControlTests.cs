@@ -29,6 +29,11 @@ namespace MultiOne.Tests
 			public bool Refuses(char key) { var e = new KeyPressEventArgs(key); OnKeyPress(e); return e.Handled; }
 		}
 
+		private class ClickableTrackBar : ZentevikTrackBar
+		{
+			public void ClickAt(int x, int y) { OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)); }
+		}
+
 		/// <summary>
 		/// Creates the control on an STA thread, shows it in a Form (under Xvfb) and runs the check there;
 		/// with shown false the form holding it is not shown.
@@ -238,6 +243,14 @@ namespace MultiOne.Tests
 			var e = new KeyPressEventArgs('\b');
 			typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { e });
 			Assert.False(e.Handled);
+		}
+
+		[Fact]
+		public void TrackBarClickedInTheMiddleOfTheBarTakesTheMiddleValue()
+		{
+			var trackBar = new ClickableTrackBar { Size = new Size(120, 40), Maximum = 100 };
+			trackBar.ClickAt(60, 15);
+			Assert.Equal(50, trackBar.Value);
 		}
 
 		[Fact]
