@@ -254,6 +254,29 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void VerticalTabControlKeepsTheActivePageWhenAnotherIsRemoved()
+		{
+			ShowInForm(() => new ZentevikVerticalTabControl(), tabs =>
+			{
+				var first = new ZentevikVerticalTabControl.Page { ShortName = "A", Control = new Label() };
+				var second = new ZentevikVerticalTabControl.Page { ShortName = "B", Control = new Label() };
+				var third = new ZentevikVerticalTabControl.Page { ShortName = "C", Control = new Label() };
+				tabs.Pages.Add(first);
+				tabs.Pages.Add(second);
+				tabs.Pages.Add(third);
+				tabs.ActivePage = second;
+
+				tabs.Pages.Remove(third);
+				Assert.Same(second, tabs.ActivePage);
+				Assert.False(second.Control.IsDisposed);
+
+				tabs.Pages.Remove(first);
+				tabs.Pages.Remove(second);
+				Assert.Null(tabs.ActivePage);
+			});
+		}
+
+		[Fact]
 		public void TxPowerSetBackAfterASliderDragMovesTheSliderBack()
 		{
 			ShowInForm(() => new ZentevikTxPowerControl { TxPowerMin = 0, TxPowerMax = 20, TxPower = 5 }, control =>
