@@ -103,6 +103,32 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void RemovingAGroupWithTheDongleNotConnectedReportsItFailed()
+		{
+			ZigbeeCommHandler handler = ZigbeeFactory.CreateZigbeeCommHandler();
+			try
+			{
+				const ulong panId = 0x00158D0000A1B200;
+				var network = new NetworkNode(ProtocolType.Zigbee) { Address = new ZigbeeNetworkAddress(panId) };
+				var group = new NetworkNode(ProtocolType.Zigbee) { Address = new ZigbeeZoneAddress(panId, 1, GroupType.Occupancy) };
+				var lamp = new DeviceNode(ProtocolType.Zigbee) { Address = new ZigbeeDeviceAddress(panId, Lamp), NodeInfo = new ZigbeeNodeInfo() };
+				network.AddNode(lamp);
+				network.AddGroup(group);
+				group.AddNode(lamp);
+
+				var removed = Await<Utility.EventArgs.ResultEventArgs>(h => handler.GroupRemoved += h, h => handler.GroupRemoved -= h, () => Assert.True(handler.RemoveGroup(network, group)));
+
+				Assert.False(removed.Result);
+				Assert.Contains(group, network.Groups);
+			}
+			finally
+			{
+				handler.Dispose();
+				((IDisposable)typeof(ZigbeeCommHandler).GetField("_adapter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(handler)).Dispose();
+			}
+		}
+
+		[Fact]
 		public void DeviceAddedToANetworkShowsInItsScanUntilItIsRemoved()
 		{
 			IBuilding building = ZigbeeIoLib.ZigbeeIoLib.GetBuildingInterface();
