@@ -129,6 +129,24 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void EveryListenerOfAnEventHearsIt()
+		{
+			IBuilding building = ZigbeeIoLib.ZigbeeIoLib.GetBuildingInterface();
+			var heard = new ManualResetEventSlim();
+			EventHandler<NetworkStartedEventArgs> listener = (s, e) => heard.Set();
+			building.NetworkStarted += listener;
+			try
+			{
+				StartNetwork(building);
+				Assert.True(heard.Wait(10000));
+			}
+			finally
+			{
+				building.NetworkStarted -= listener;
+			}
+		}
+
+		[Fact]
 		public void DeviceAddedToANetworkShowsInItsScanUntilItIsRemoved()
 		{
 			IBuilding building = ZigbeeIoLib.ZigbeeIoLib.GetBuildingInterface();
