@@ -284,9 +284,16 @@ namespace SoftwareUpdate
             _orpStrategy.PasswordSet -= HandleDeviceInformationStatus;
             _dataHandler.Script.FeatureReceived -= OnDeviceFeatureChanged;
             _cancellationRegistration.Dispose();
-            // The loop clears this flag when it exits, which allows a new update thread to be
-            // started.
-            _threadStarted = false;
+            // The loop clears this flag on the queue lock when it exits, and starts a new thread
+            // for a device queued after the empty check.
+            lock (_devicesToInitialize)
+            {
+                _threadStarted = false;
+                if (_devicesToInitialize.Any() && !IsUpdateCancelled(_cancellationToken))
+                {
+                    StartWorkerThreads();
+                }
+            }
         }
         
         /// <summary>
@@ -385,8 +392,14 @@ namespace SoftwareUpdate
                 return;
             }
 
-            // Row 0 is read without checking that the table has rows, so an empty result throws
-            // here and the waiter is never pulsed.
+            // An empty result marks the device failed and still releases the waiter.
+            if (statusData.Rows.Count == 0)
+            {
+                ViewModel.DeviceInProgress.DeviceFailed = true;
+                _waitPulse.Pulse();
+                return;
+            }
+
             byte[] packetStatus = (byte[])statusData.Rows[0][FeatureSet.RemoteSoftwareUpdate.PacketStatusBytes];
             byte status = (byte)statusData.Rows[0][FeatureSet.RemoteSoftwareUpdate.Status];
 
