@@ -67,6 +67,8 @@ namespace ZigbeeIoLib.Operations
             // Group id 0 is not sent as a group message. It goes straight to the unicast list.
             if (destAddr.AddressingMode == AddressingMode.Group && destAddr.Target == 0x0000)
             {
+                // Leaves Idle first, so a conclusion from the (possibly empty) unicast pass is raised.
+                this.state = State.ResolveNetworkAddress;
                 this.StartUnicastDispatches();
             }
             else
