@@ -146,10 +146,11 @@ namespace ZigbeeIoLib.Proxies
                 matchDescCache.CreationTime = actionRunner.GetElapsedMilliseconds();
             }
 
-            if (matchDescCallback != null)
+            EventHandler<ZdpMatchDescriptorResponseCallbackEventArgs> handler = matchDescCallback;
+            if (handler != null)
             {
-                matchDescCallback(sender, e);
                 matchDescCallback = null;
+                handler(sender, e);
             }
         }
 
