@@ -175,5 +175,16 @@ namespace MultiOne.Tests
 
 			Assert.NotEqual(Error.ERR_OK, linked.Errorcode);
 		}
+
+		[Fact]
+		public void AddingToAControlZoneOfUnknownKindFails()
+		{
+			global::ZigbeeIoLib.IGrouping grouping = ZigbeeIoLib.ZigbeeIoLib.GetGroupingInterface();
+			var lamp = new ControlAreaNode(new ZigBeeNode(Lamp, 0x00158D0000A1B200, ZigBeeNode.DeviceType.DEVICETYPE_ROUTER), new ControlAreaProfile(0x0101, 0x0102, 0x0103));
+
+			global::ZigbeeIoLib.ResultEventArgs added = Await<global::ZigbeeIoLib.ResultEventArgs>(h => grouping.AddedToControlZone += h, h => grouping.AddedToControlZone -= h, () => grouping.AddToControlZone(lamp, ControlZoneKind.Unknown, 0x0201));
+
+			Assert.Equal(Error.ERR_FAILED, added.Errorcode);
+		}
 	}
 }
