@@ -126,7 +126,7 @@ namespace SoftwareUpdate
         {
             try
             {
-                using (var fs = new FileStream(fileName, FileMode.Open))
+                using (var fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                 {
                     var length = (int)fs.Length;
                     _fileData = new byte[length];
