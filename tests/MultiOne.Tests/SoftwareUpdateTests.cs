@@ -140,6 +140,25 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void ArtNetUpdatePackageThatIsOpenForReadingElsewhereLoads()
+		{
+			DaliFeatureBus.RegisteredHandler();
+			CommunicationManager.Instance.SwitchToProtocol(CommType.Dali);
+			var executor = (SoftwareUpdateArtNetExecutor)SoftwareUpdateFactory.CreateSoftwareUpdateExecutor(CancellationToken.None, new NetworkNode(ProtocolType.ArtNetProtocol));
+			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".uu");
+			File.WriteAllBytes(path, new byte[] { (byte)UuFileTags.DisplayableHardware, 0, 0, 0, 0, 0, 0, 0, 7, 1, 2, 3, 4, 5, 6, 7,
+				(byte)UuFileTags.DisplayableSoftware, 0, 0, 0, 0, 0, 0, 0, 4, 0, 2, 0, 1 });
+
+			// Another reader (a viewer, a copy in progress) lets others read the package, not write it.
+			using (new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+			{
+				executor.LoadFromFile(path);
+			}
+			Assert.True(executor.ViewModel.UpdateValid);
+			File.Delete(path);
+		}
+
+		[Fact]
 		public void IntelHexRecordsParseIntoAddressesDataAndPages()
 		{
 			var first = new HexRecord(HexLines[0]);
