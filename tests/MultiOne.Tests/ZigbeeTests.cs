@@ -67,6 +67,16 @@ namespace MultiOne.Tests
 			return started.extendedPanId;
 		}
 
+		/// <summary>
+		/// Disposes the handler and its dongle controller, which the handler leaves subscribed to
+		/// ZigbeeIoLib's static events; the other tests need them to themselves.
+		/// </summary>
+		private static void Release(ZigbeeCommHandler handler)
+		{
+			handler.Dispose();
+			((IDisposable)typeof(ZigbeeCommHandler).GetField("_adapter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(handler)).Dispose();
+		}
+
 		[Fact]
 		public void ScanAreaFindsTheNodesAroundTheDongle()
 		{
@@ -95,9 +105,7 @@ namespace MultiOne.Tests
 			}
 			finally
 			{
-				handler.Dispose();
-				// The handler leaves its dongle controller subscribed to ZigbeeIoLib's static events; the other tests need them to itself.
-				((IDisposable)typeof(ZigbeeCommHandler).GetField("_adapter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(handler)).Dispose();
+				Release(handler);
 				Environment.SetEnvironmentVariable("MULTIONE_ZIGBEE_DONGLE", null);
 			}
 		}
@@ -123,8 +131,7 @@ namespace MultiOne.Tests
 			}
 			finally
 			{
-				handler.Dispose();
-				((IDisposable)typeof(ZigbeeCommHandler).GetField("_adapter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(handler)).Dispose();
+				Release(handler);
 			}
 		}
 
