@@ -243,11 +243,18 @@ namespace SoftwareUpdate
                 _waitPulse.Wait();
             }
             // The handler is unsubscribed and the registration disposed, so a later worker can
-            // register again without duplicate handlers. Clearing the flag lets InitializeDevice
-            // start a new worker.
-            // If a device was queued after the empty check, a new worker is started for it.
+            // register again without duplicate handlers.
             _dataHandler.Script.FeatureReceived -= HandleFeatureReceived;
             _cancellationRegistration.Dispose();
+            EndWorker();
+        }
+
+        /// <summary>
+        /// Ends a worker loop: clearing the flag on the queue lock lets InitializeDevice start a new
+        /// worker, and a device queued after the loop's empty check gets one at once.
+        /// </summary>
+        private void EndWorker()
+        {
             lock (_devicesToInitialize)
             {
                 _threadStarted = false;

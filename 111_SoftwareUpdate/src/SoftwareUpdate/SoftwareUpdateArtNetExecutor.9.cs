@@ -284,16 +284,7 @@ namespace SoftwareUpdate
             _orpStrategy.PasswordSet -= HandleDeviceInformationStatus;
             _dataHandler.Script.FeatureReceived -= OnDeviceFeatureChanged;
             _cancellationRegistration.Dispose();
-            // The loop clears this flag on the queue lock when it exits, and starts a new thread
-            // for a device queued after the empty check.
-            lock (_devicesToInitialize)
-            {
-                _threadStarted = false;
-                if (_devicesToInitialize.Any() && !IsUpdateCancelled(_cancellationToken))
-                {
-                    StartWorkerThreads();
-                }
-            }
+            EndWorker();
         }
         
         /// <summary>
