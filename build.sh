@@ -7,13 +7,13 @@ export MONO_IOMAP=all
 export MONO_VISUAL_STYLES=gtkplus
 dotnet build MultiOne.sln -nologo -v q
 # The feature plug-ins go beside MultiOne.exe, where FeaturePluginLoader looks for Feature*.dll.
-for plugin in [0-9]*_*/bin/Debug/Feature*.dll; do
-	case "$plugin" in 093_MultiOne/*) ;; *) cp -u "$plugin" 093_MultiOne/bin/Debug/ ;; esac
+for plugin in */bin/Debug/Feature*.dll; do
+	case "$plugin" in MultiOne/*) ;; *) cp -u "$plugin" MultiOne/bin/Debug/ ;; esac
 done
 # The ZigBee stand-in dongle goes where PluginManager loads plug-ins, so a run of the program reaches it.
-mkdir -p 093_MultiOne/bin/Debug/Plugins && cp -u stubs/ZigbeeDongle/bin/Debug/ZigbeeDongle.dll 093_MultiOne/bin/Debug/Plugins/
+mkdir -p MultiOne/bin/Debug/Plugins && cp -u stubs/ZigbeeDongle/bin/Debug/ZigbeeDongle.dll MultiOne/bin/Debug/Plugins/
 # The native stand-ins (licence library, NFC reader, user32) go beside the assemblies that load them.
-for dir in tests/MultiOne.Tests/bin/Debug 093_MultiOne/bin/Debug; do
+for dir in tests/MultiOne.Tests/bin/Debug MultiOne/bin/Debug; do
 	gcc -shared -fPIC -o "$dir/libPrivilegesWin32.so" stubs/PrivilegesWin32/PrivilegesWin32.c
 	gcc -shared -fPIC -o "$dir/libNfcNativeApi.so" stubs/NfcNativeApi/NfcNativeApi.c
 	gcc -shared -fPIC -o "$dir/libuser32.so" stubs/User32/User32.c -l:libX11.so.6 -l:libgdiplus.so.0

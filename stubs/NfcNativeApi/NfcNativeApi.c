@@ -1,6 +1,6 @@
 /*
  * Stands in for the native NFC reader library NfcNativeApi.dll that the P/Invoke layer of
- * 106_NfcCommunication (NfcCommunication.NfcInterop.NfcNativeApi) calls. One reader is
+ * NfcCommunication (NfcCommunication.NfcInterop.NfcNativeApi) calls. One reader is
  * connected (name "LCN9610", unique id "NFCSTUB0001") and one tag lies on its antenna.
  *
  * The tag memory comes from NfcNativeApi.tag beside this library (or from the file that the

@@ -32,7 +32,7 @@ D4 E5 F6 00
 00 00 00 00
 00 00 00 00
 00 00 00 00
-# Sector 1 (blocks 32-63): a version 4 header (106's MemoryBankReaderBase): byte 0 checksum,
+# Sector 1 (blocks 32-63): a version 4 header (NfcCommunication's MemoryBankReaderBase): byte 0 checksum,
 # 1 header version (4), 2 tag type, 3 number of banks (3), 4-7 the driver's dirty bytes, 8 ODM id,
 # 9 spare; from byte 10 one 6-byte entry a bank: id (high byte), properties (bit 0: has a dirty
 # bit), address (high, low), last address, version. The checksum makes bytes 1-3, 8-9 and the

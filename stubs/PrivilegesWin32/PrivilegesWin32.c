@@ -1,6 +1,6 @@
 /*
  * Stands in for the native licence library PrivilegesWin32.dll that PrivilegesWrapper
- * (108_part, LicenseManager) and the other PrivilegesWin32.dll imports in the program call.
+ * (PrivilegesWrapper, LicenseManager) and the other PrivilegesWin32.dll imports in the program call.
  * No licence can be activated here: the licence is never activated, no feature or plug-in
  * operation is allowed or shown, the genuine check fails, and the debug and activation calls
  * change nothing. Only the user's "deactivated" choice is kept, as the real library keeps it.

@@ -21,7 +21,7 @@ namespace MultiOne.Tests
 	/// its feature's view model, and shown in a form. A view-model value shows in the LordeMex
 	/// control the view hosts, and a change made in that control reaches the view model. The mode, scene
 	/// and wireless mode screens are built as the features form builds them (FeatureScreenTests.ShowScreen),
-	/// over the info 072's ActiLume builders make through the plug-in FeaturePluginLoader found.
+	/// over the info FeaturesHandler's ActiLume builders make through the plug-in FeaturePluginLoader found.
 	/// </summary>
 	[Collection(nameof(Screens))]
 	public class ActiLumeScreenTests

@@ -73,7 +73,7 @@ namespace MultiOne.Tests
 		public void ArtNetChosenInTheConnectionSettingsIsKeptForTheNextStart()
 		{
 			string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
-			string exe = Path.Combine(root, "093_MultiOne", "bin", "Debug", "MultiOne.exe");
+			string exe = Path.Combine(root, "MultiOne", "bin", "Debug", "MultiOne.exe");
 			string home = Path.Combine(Path.GetTempPath(), "MultiOneSettingsKept" + Guid.NewGuid().ToString("N"));
 			string preferences = Path.Combine(home, ".config", "MultiOne", "Preferences.xml");
 			string crashLog = Path.Combine(home, ".config", "MultiOne", "CrashDump.log");

@@ -21,7 +21,7 @@ namespace MultiOne.Tests
 
 		/// <summary>
 		/// The feature's info over the view model of the plug-in FeaturePluginLoader found. The factory
-		/// cannot build it: 072's licence feature codes (FeatureMapper, FeatureCode) hold no Dali102MC,
+		/// cannot build it: FeaturesHandler's licence feature codes (FeatureMapper, FeatureCode) hold no Dali102MC,
 		/// so its ScriptDataHandler and FeatureDataHandlerFacade refuse the feature.
 		/// </summary>
 		private static List<IFeatureInfo> PluginInfos(FeatureViewModel model)

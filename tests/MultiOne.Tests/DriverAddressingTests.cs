@@ -9,7 +9,7 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// 038's driver addressing plug-in (built as FeatureDriverAddressing), and the address assignment rules
+	/// FeatureDriverAddressing's driver addressing plug-in (built as FeatureDriverAddressing), and the address assignment rules
 	/// of its scripts, checked before anything is queued. The scripts' bank and offsets stand in an
 	/// undecoded table (ConstantTable.me: each entry stands as its own number), so the values go to and
 	/// from project files.

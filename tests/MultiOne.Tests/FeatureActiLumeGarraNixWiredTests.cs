@@ -19,7 +19,7 @@ namespace MultiOne.Tests
 {
 	/// <summary>
 	/// The wireless ActiLume general, wired mode and wired scene plug-ins (part FeatureActiLume), built by
-	/// 072's ActiLume builders through FeaturePluginLoader, against the DALI stand-in. The general settings
+	/// FeaturesHandler's ActiLume builders through FeaturePluginLoader, against the DALI stand-in. The general settings
 	/// are at locations 4 to 25 of bank 0x643F (bank 100, DTR2 63), burn-in at bit 2 of location 9 of bank
 	/// 0x643C; a wired mode's values at locations 4 to 19 of bank 0x6440 and its channels' at 4 to 6 of
 	/// bank 0x6441; commands go to bank 0x643D. The wired scene's bank is in no file and its location is
@@ -31,7 +31,7 @@ namespace MultiOne.Tests
 		private const string CommandEntry = "\"100.61\": \"0D 00 FF 00 00 00 00 00 00 00 00 00 00 00\"";
 
 		/// <summary>
-		/// The infos one of 072's ActiLume builders (AbstractFeatureFactory.BuildFeaturesForActiLume*) builds
+		/// The infos one of FeaturesHandler's ActiLume builders (AbstractFeatureFactory.BuildFeaturesForActiLume*) builds
 		/// for a device that reports the features given (with full functionality or not), each through the
 		/// plug-in FeaturePluginLoader found: those of the feature asked for.
 		/// </summary>
@@ -51,9 +51,9 @@ namespace MultiOne.Tests
 
 		/// <summary>
 		/// A handler of the loaded plug-in over the view model the builder made (without full functionality),
-		/// with the plug-in's script (given the view model's full functionality flag, as 072's initializers
+		/// with the plug-in's script (given the view model's full functionality flag, as FeaturesHandler's initializers
 		/// give it) on driver 40; each read or write of a feature name releases <paramref name="done"/>.
-		/// The factory's own handler is wrapped in 072's ScriptDataHandler, whose log names each feature
+		/// The factory's own handler is wrapped in FeaturesHandler's ScriptDataHandler, whose log names each feature
 		/// item through FeatureSet's hidden readable-name table, which knows none of these items.
 		/// </summary>
 		private static FeatureDataHandlerBase Handler(string builder, IFeatures feature, Semaphore done, Action<bool> report, params FeatureSettings[] deviceFeatures)

@@ -12,7 +12,7 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The ActiLume mode, scene and wireless mode plug-ins (part FeatureActiLume) as 072's ActiLume
+	/// The ActiLume mode, scene and wireless mode plug-ins (part FeatureActiLume) as FeaturesHandler's ActiLume
 	/// builders take them from FeaturePluginLoader, against the DALI stand-in: the scene script selects
 	/// a group's preset with a command entry in bank 0x6402 (bank 100, DTR2 2) and keeps it at locations
 	/// 4 (dim level in bits 1-7, daylight in bit 0) and 5 (override daylight) of bank 0x6410 (DTR2 0x10).

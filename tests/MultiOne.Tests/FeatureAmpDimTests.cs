@@ -37,7 +37,7 @@ namespace MultiOne.Tests
 	}
 
 	/// <summary>
-	/// The AMP DIM LED plug-in that 072's FeaturePluginLoader loads. Its script keeps the values in bank 203.114
+	/// The AMP DIM LED plug-in that FeaturesHandler's FeaturePluginLoader loads. Its script keeps the values in bank 203.114
 	/// (0xCB72) from location 3: start voltage high byte first, stop voltage low byte first, start level at
 	/// location 7, stop level at location 16 (unscaled: no file gives the level scale).
 	/// </summary>

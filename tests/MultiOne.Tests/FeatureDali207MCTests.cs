@@ -11,7 +11,7 @@ namespace MultiOne.Tests
 {
 	/// <summary>
 	/// The Dali207MC part through its plug-in as FeaturePluginLoader loads it: its script Dali207MCScriptV1 and data
-	/// handler against the DALI stand-in. The expert factory cannot build its info: 072's FeatureMapper gives
+	/// handler against the DALI stand-in. The expert factory cannot build its info: FeaturesHandler's FeatureMapper gives
 	/// Dali207MC no licence feature code, so the script data handler refuses it ("The feature type is invalid").
 	/// </summary>
 	[Collection(nameof(DaliFeatureBus))]

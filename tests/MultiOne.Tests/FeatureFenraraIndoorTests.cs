@@ -13,7 +13,7 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The FENRARA part through the lite and indoor plug-ins that 072's FeaturePluginLoader loads. The lite script
+	/// The FENRARA part through the lite and indoor plug-ins that FeaturesHandler's FeaturePluginLoader loads. The lite script
 	/// keeps the enabled flag at location 17 of bank 207.6 (0xCF06). The indoor scripts' temperature, dim and
 	/// resistance banks come from an undecoded table or from no file; its NTC setting script reads bank 16.16.
 	/// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The second script of the occupancy/daylight plug-in that 072's FeaturePluginLoader loads: the occupancy mode
+	/// The second script of the occupancy/daylight plug-in that FeaturesHandler's FeaturePluginLoader loads: the occupancy mode
 	/// at location 9 and the eco level at location 13 of bank 4.32 (0x420). The view model cannot be made (its
 	/// Strings resource name is an undecoded ResourceLookup entry), so the script's internal reads and writes are
 	/// called by reflection; the settings row's banks are an undecoded table.

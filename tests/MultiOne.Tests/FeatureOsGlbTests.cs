@@ -6,7 +6,7 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The OsGlb plug-in that 072's FeaturePluginLoader loads. No file gives the OsGlb bank, so the rule its data
+	/// The OsGlb plug-in that FeaturesHandler's FeaturePluginLoader loads. No file gives the OsGlb bank, so the rule its data
 	/// handler applies to saved settings is tested instead of a device read.
 	/// </summary>
 	public class FeatureOsGlbTests

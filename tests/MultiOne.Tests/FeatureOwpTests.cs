@@ -12,7 +12,7 @@ namespace MultiOne.Tests
 	/// <summary>
 	/// The OWP part. Its password write, against the DALI stand-in, through a minimal subclass of the part's
 	/// abstract OwpScript on a bank this test chooses (no file gives the OWP bank); and the rule the data handler
-	/// of the plug-in that 072's FeaturePluginLoader loads applies to the protected functions a device reports.
+	/// of the plug-in that FeaturesHandler's FeaturePluginLoader loads applies to the protected functions a device reports.
 	/// </summary>
 	[Collection(nameof(DaliFeatureBus))]
 	public class FeatureOwpTests

@@ -5,7 +5,7 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// The reset-modules part: its view model's rule, and the rule the data handler of the plug-in that 072's
+	/// The reset-modules part: its view model's rule, and the rule the data handler of the plug-in that FeaturesHandler's
 	/// FeaturePluginLoader loads applies to read values (the script's bank and offsets are an undecoded table).
 	/// </summary>
 	[Collection(nameof(DaliFeatureBus))]

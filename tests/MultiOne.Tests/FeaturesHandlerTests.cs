@@ -23,7 +23,7 @@ namespace MultiOne.Tests
 	public class FeaturesHandlerTests
 	{
 		/// <summary>
-		/// The plug-in that 072's FeaturePluginLoader loaded for a feature from the Feature*.dll files beside
+		/// The plug-in that FeaturesHandler's FeaturePluginLoader loaded for a feature from the Feature*.dll files beside
 		/// FeaturesHandler.dll (the tests' own folder), as the program finds it.
 		/// </summary>
 		internal static FeatureGenerics.Interfaces.IFeaturePlugin LoadedPlugin(string featureId)

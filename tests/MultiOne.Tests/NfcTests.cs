@@ -8,9 +8,9 @@ namespace MultiOne.Tests
 {
 	/// <summary>
 	/// Reaches the tag on the stand-in reader (stubs/NfcNativeApi, its tag from NfcNativeApi.tag
-	/// beside the tests) through 106's reader adapter, the way its discovery and memory manager do.
+	/// beside the tests) through NfcCommunication's reader adapter, the way its discovery and memory manager do.
 	/// No write test: the adapter writes a block as hex text formatted with a hidden string of
-	/// 096's table (EncodedStrings.Get(9341)), so no write reaches the tag (issue 7).
+	/// Utility's table (EncodedStrings.Get(9341)), so no write reaches the tag.
 	/// </summary>
 	public class NfcTests
 	{

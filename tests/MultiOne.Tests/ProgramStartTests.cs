@@ -43,7 +43,7 @@ namespace MultiOne.Tests
 		public void TheProgramStartsPastTheModeSelectorIntoItsMainWindowWithItsPanels()
 		{
 			string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
-			string exe = Path.Combine(root, "093_MultiOne", "bin", "Debug", "MultiOne.exe");
+			string exe = Path.Combine(root, "MultiOne", "bin", "Debug", "MultiOne.exe");
 			// A settings folder of its own: a first start, whatever other tests left in the user's.
 			string home = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 			string crashLog = Path.Combine(home, ".config", "MultiOne", "CrashDump.log");

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace MultiOne.Tests
 {
-	/// <summary>The error paths of 109's OEM write protection, chosen by the channel as the program's OemProtectionUtility does.</summary>
+	/// <summary>The error paths of Security's OEM write protection, chosen by the channel as the program's OemProtectionUtility does.</summary>
 	public class SecurityTests
 	{
 		/// <summary>A communication manager that only tells its channel.</summary>

@@ -23,7 +23,7 @@ namespace MultiOne.Tests
 		private static readonly RemoteSoftwareUpdateFeature Update = FeatureSet.RemoteSoftwareUpdate;
 		private static readonly byte[] FileId = { 0, 7, 7, 7 };
 
-		/// <summary>074's update script on a copy of the stand-in bus; driver 0 has the update banks.</summary>
+		/// <summary>FeatureSoftwareUpdateDali's update script on a copy of the stand-in bus; driver 0 has the update banks.</summary>
 		private static SoftwareUpdateDaliScript ScriptOnCopyOfBus()
 		{
 			string busFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");

@@ -13,7 +13,7 @@ using Xunit;
 namespace MultiOne.Tests
 {
 	/// <summary>
-	/// Runs the MultiOne Basic preparation workflow as 091's factory builds it. Not in parallel with
+	/// Runs the MultiOne Basic preparation workflow as StateMachineHandler's factory builds it. Not in parallel with
 	/// other tests, since the retry run takes the MultiOne database away for a moment.
 	/// </summary>
 	[CollectionDefinition(nameof(StateMachineTests), DisableParallelization = true)]

@@ -1,5 +1,5 @@
 // Stands in for an Art-Net node (an Ethernet-to-DMX gateway) with one RDM fixture on its one DMX
-// output port, for 003_ArtNetCommunicationLibrary. It listens for UDP on the address and port given
+// output port, for ArtNetCommunicationLibrary. It listens for UDP on the address and port given
 // (by default 127.0.0.1 and Art-Net's port 6454) and answers to the sender's address and port,
 // from its own state:
 //   ArtPoll                       -> ArtPollReply: its name, address and the universe of its port;

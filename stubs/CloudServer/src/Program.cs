@@ -1,5 +1,5 @@
-// Stands in for the Component Cloud server that 007_ComponentCloud calls over REST, and for the
-// luminaire API that 117's LuminaireApiHandler calls. It listens on the prefix given (e.g.
+// Stands in for the Component Cloud server that ComponentCloud calls over REST, and for the
+// luminaire API that DatabaseHandler's LuminaireApiHandler calls. It listens on the prefix given (e.g.
 // http://127.0.0.1:8080/api/) and knows the users given as user:password.
 // A sign-in with a known user's password gets a new token; a token stays valid until sign-out or
 // until it has not been used for 30 minutes.

@@ -1,9 +1,9 @@
 // Stands in for the firmware update of one control gear, through the update memory banks that
-// 074's SoftwareUpdateDaliScript writes and reads: 137 verify image, 138 transfer file, 139 transfer
+// FeatureSoftwareUpdateDali's SoftwareUpdateDaliScript writes and reads: 137 verify image, 138 transfer file, 139 transfer
 // packet, 140 switch to new image (command banks), 141 update status, 142 update parameters (from the
 // data file). A command bank acts when its lock byte is written again after an unlock: location 4
 // holds the command byte, the locations after it up to the last one written the command's data.
-// The status a command leaves is the UpdateProcessFailureReason number of 119 (0 = done).
+// The status a command leaves is the UpdateProcessFailureReason number of SoftwareUpdateInterface (0 = done).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,7 +16,7 @@ namespace IOLab.Dali
         private const int VerifyBank = 137, TransferFileBank = 138, PacketBank = 139, SwitchBank = 140, StatusBank = 141;
         private const int LockLocation = 2, CommandLocation = 4, FirmwareVersionLocation = 9, HardwareVersionLocation = 0x13;
         private const byte Unlocked = 0x55;
-        // Status numbers, in the order of 119's UpdateProcessFailureReason.
+        // Status numbers, in the order of SoftwareUpdateInterface's UpdateProcessFailureReason.
         private const byte Done = 0, Failed = 2, UuIdMismatch = 4, HwVersionMismatch = 5, SwVersionTooLow = 6, SwVersionIsEqual = 7,
             InvalidMode = 9, PacketFileIdMismatch = 15, PacketNumberMismatch = 16, CrcNok = 17, SwitchFileIdMismatch = 23, TransferIncomplete = 24;
 
@@ -131,7 +131,7 @@ namespace IOLab.Dali
             _banks[StatusBank] = content;
         }
 
-        /// <summary>The 16-bit CRC of 096's Calculation.Calculate16BitCrc (polynomial 0xA001, start 0).</summary>
+        /// <summary>The 16-bit CRC of Utility's Calculation.Calculate16BitCrc (polynomial 0xA001, start 0).</summary>
         private static ushort Crc16(byte[] data)
         {
             ushort crc = 0;

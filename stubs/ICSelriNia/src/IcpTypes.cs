@@ -1,6 +1,6 @@
-// Stands in for the native ICP client library (icselriNia) that 101_ZentevikCPPClient wraps; the
+// Stands in for the native ICP client library (icselriNia) that Zentevik.CPP.Client wraps; the
 // library is not served by any registry. It holds only the declarations that the built files of
-// 101 name; the library's functions and structures are not here, so nothing reaches the platform
+// Zentevik.CPP.Client name; the library's functions and structures are not here, so nothing reaches the platform
 // service through it.
 
 /// <summary>The commands of the ICP library, as passed to the native callback.</summary>

@@ -1,5 +1,5 @@
 // Lets a run of the program itself reach the stand-in dongle: copied into the Plugins folder
-// beside MultiOne.exe, this assembly is loaded by 121's PluginManager at the program's start, and
+// beside MultiOne.exe, this assembly is loaded by PluginManager at the program's start, and
 // creating the plug-in installs the stand-in (StandInDongle.Install). It has no panel.
 using System.Collections.Generic;
 using System.Windows.Forms;
