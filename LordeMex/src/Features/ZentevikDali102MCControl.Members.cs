@@ -9,13 +9,14 @@ namespace LordeMex.Features
     /// </summary>
     public partial class ZentevikDali102MCControl
     {
-        // Backing delegates of the events that .2, .4, .6 and .7 declare with their own add and
-        // remove; the raisers of .24 read them.
+        // Backing delegates of the events that .LevelEvents, .GroupAndChannel2LevelEvents,
+        // .Channel3LevelEvents and .Channel3SettingEvents declare with their own add and remove;
+        // the raisers of .Handlers read them.
         private EventHandler fqx, fqy, fqz, fra, frb, fri, frj, frk, frl, frw, frx, fry, frz, fsa, fsb, fsc, fsd;
         private EventHandler<PropertyEventArgs> frh, fse, fsf;
 
         // Each piece guards its properties with a check of its own name; all of them refuse a
-        // disposed control, as ThrowIfDisposed of .24 does.
+        // disposed control, as ThrowIfDisposed of .Handlers does.
         private void CheckAccess() => ThrowIfDisposed();
         private void CheckDisposed() => ThrowIfDisposed();
         private void CheckRestricted() => ThrowIfDisposed();
@@ -32,7 +33,7 @@ namespace LordeMex.Features
         private void fsh() => ThrowIfDisposed();
 
         /// <summary>
-        /// False once the control is disposed; the status setters of .9 then leave the display.
+        /// False once the control is disposed; the status setters of .PowerOnStatusAndSystemFailureLevels then leave the display.
         /// </summary>
         private bool _InitWidget() => !IsDisposed;
 
@@ -61,7 +62,7 @@ namespace LordeMex.Features
         private void OnMinLevelMin3Changed(EventArgs e) => slMinLevel3.Minimum = _minLevelMin3;
         private void OnMinLevelMaxInnerChanged(EventArgs e) => slMinLevel.InnerMaxValue = _minLevelMaxInner;
 
-        // The setters of .17 store the value, then apply the stored values here.
+        // The setters of .SceneStatusAndFirstScenes store the value, then apply the stored values here.
         private void OnSceneChanged(EventArgs e)
         {
             nudScene0.Value = _scene0;
@@ -80,7 +81,7 @@ namespace LordeMex.Features
             _decoratorScenes_3.StatusMessage = _sceneStatusMessage3;
         }
 
-        // The check box handlers of .25 raise the events through the raisers of .24.
+        // The check box handlers of .CheckBoxHandlers raise the events through the raisers of .Handlers.
         private void FireOnPowerOnLevelChanged() => OnBtnReadOperatingModeClick();
         private void FireOnPowerOnLevel2Changed() => OnBtnReadOperatingMode2Click();
         private void FireOnPowerOnLevel3Changed() => OnBtnReadOperatingMode3Click();
@@ -90,7 +91,7 @@ namespace LordeMex.Features
         private void FireOnItemCheckChanged(PropertyEventArgs e) => OnCheckBox2CheckedChanged(e);
         private void FireOnItemCheckStateChanged(PropertyEventArgs e) => OnCheckBox3CheckedChanged(e);
 
-        // The scenes that no piece holds, in the form of Scene8_3 of .18: reads come from the box,
+        // The scenes that no piece holds, in the form of Scene8_3 of .Scenes8To11: reads come from the box,
         // writes pass the cached field and go to the box on the UI thread.
         public byte Scene2 { get { ThrowIfDisposed(); return (byte)nudScene2.Value; } set { ThrowIfDisposed(); if (_scene2 != value) { _scene2 = value; Threading.ExecuteAction(() => nudScene2.Value = value, this); } } }
         public byte Scene3 { get { ThrowIfDisposed(); return (byte)nudScene3.Value; } set { ThrowIfDisposed(); if (_scene3 != value) { _scene3 = value; Threading.ExecuteAction(() => nudScene3.Value = value, this); } } }
