@@ -6,7 +6,7 @@ namespace LordeMex.Features
 {
     /// <summary>
     /// The designer part no file holds: the constructor, the widgets the pieces name, their layout
-    /// and the handlers .9 holds for them. The step box raises ChangedCCTStep, every text box raises
+    /// and the handlers .EventHandling holds for them. The step box raises ChangedCCTStep, every text box raises
     /// ChangedScenes with its name (the view acts on scene0Textbox..scene15Textbox only) and passes
     /// on its focus and validation; the four colour temperature boxes also raise ChangedPowerOnCCT,
     /// ChangedSystemFailureCCT, ChangedCCTCoolest and ChangedCCTWarmest, which no piece raises.
