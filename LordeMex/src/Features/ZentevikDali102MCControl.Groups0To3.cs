@@ -21,19 +21,17 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				// The local copy gives the delegate a fixed value from this call.
-				bool value2 = value;
 				this.fsh();
 				// Setting the value that is already stored queues nothing, so repeated sets cost
 				// only the fsh() call.
-				if (this._group0_3 != value2)
+				if (this._group0_3 != value)
 				{
 					// The field is written before the delegate is queued, so an immediate repeat
 					// of the same value stops at the check above.
-					this._group0_3 = value2;
+					this._group0_3 = value;
 					Threading.ExecuteAction(delegate
 					{
-						this.chkGroup0_3.Checked = value2;
+						this.chkGroup0_3.Checked = value;
 					}, this);
 				}
 			}
@@ -48,14 +46,13 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				bool value2 = value;
 				this.fsh();
-				if (this._group1 != value2)
+				if (this._group1 != value)
 				{
-					this._group1 = value2;
+					this._group1 = value;
 					Threading.ExecuteAction(delegate
 					{
-						this.chkGroup1.Checked = value2;
+						this.chkGroup1.Checked = value;
 					}, this);
 				}
 			}
@@ -70,14 +67,13 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				bool value2 = value;
 				this.fsh();
-				if (this._group1_2 != value2)
+				if (this._group1_2 != value)
 				{
-					this._group1_2 = value2;
+					this._group1_2 = value;
 					Threading.ExecuteAction(delegate
 					{
-						this.chkGroup1_2.Checked = value2;
+						this.chkGroup1_2.Checked = value;
 					}, this);
 				}
 			}
@@ -92,14 +88,13 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				bool value2 = value;
 				this.fsh();
-				if (this._group1_3 != value2)
+				if (this._group1_3 != value)
 				{
-					this._group1_3 = value2;
+					this._group1_3 = value;
 					Threading.ExecuteAction(delegate
 					{
-						this.chkGroup1_3.Checked = value2;
+						this.chkGroup1_3.Checked = value;
 					}, this);
 				}
 			}
@@ -114,14 +109,13 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				bool value2 = value;
 				this.fsh();
-				if (this._group2 != value2)
+				if (this._group2 != value)
 				{
-					this._group2 = value2;
+					this._group2 = value;
 					Threading.ExecuteAction(delegate
 					{
-						this.chkGroup2.Checked = value2;
+						this.chkGroup2.Checked = value;
 					}, this);
 				}
 			}
@@ -136,14 +130,13 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				bool value2 = value;
 				this.fsh();
-				if (this._group2_2 != value2)
+				if (this._group2_2 != value)
 				{
-					this._group2_2 = value2;
+					this._group2_2 = value;
 					Threading.ExecuteAction(delegate
 					{
-						this.chkGroup2_2.Checked = value2;
+						this.chkGroup2_2.Checked = value;
 					}, this);
 				}
 			}
@@ -158,14 +151,13 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				bool value2 = value;
 				this.fsh();
-				if (this._group2_3 != value2)
+				if (this._group2_3 != value)
 				{
-					this._group2_3 = value2;
+					this._group2_3 = value;
 					Threading.ExecuteAction(delegate
 					{
-						this.chkGroup2_3.Checked = value2;
+						this.chkGroup2_3.Checked = value;
 					}, this);
 				}
 			}
@@ -180,14 +172,13 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				bool value2 = value;
 				this.fsh();
-				if (this._group3 != value2)
+				if (this._group3 != value)
 				{
-					this._group3 = value2;
+					this._group3 = value;
 					Threading.ExecuteAction(delegate
 					{
-						this.chkGroup3.Checked = value2;
+						this.chkGroup3.Checked = value;
 					}, this);
 				}
 			}
@@ -202,14 +193,13 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				bool value2 = value;
 				this.fsh();
-				if (this._group3_2 != value2)
+				if (this._group3_2 != value)
 				{
-					this._group3_2 = value2;
+					this._group3_2 = value;
 					Threading.ExecuteAction(delegate
 					{
-						this.chkGroup3_2.Checked = value2;
+						this.chkGroup3_2.Checked = value;
 					}, this);
 				}
 			}
@@ -224,14 +214,13 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				bool value2 = value;
 				this.fsh();
-				if (this._group3_3 != value2)
+				if (this._group3_3 != value)
 				{
-					this._group3_3 = value2;
+					this._group3_3 = value;
 					Threading.ExecuteAction(delegate
 					{
-						this.chkGroup3_3.Checked = value2;
+						this.chkGroup3_3.Checked = value;
 					}, this);
 				}
 			}

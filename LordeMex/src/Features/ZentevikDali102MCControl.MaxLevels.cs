@@ -23,14 +23,13 @@ namespace LordeMex.Features
 
             set
             {
-                var message = value;
                 ShowFailedSyncStatus();
                 // This compares against the last message set here, so setting the same text again
                 // does not trigger another refresh.
-                if (_systemFailureLevelStatusMessage2 != message)
+                if (_systemFailureLevelStatusMessage2 != value)
                 {
-                    _systemFailureLevelStatusMessage2 = message;
-                    ExecuteAction(() => { _decoratorSystemFailureLevel_2.StatusMessage = message; }, this);
+                    _systemFailureLevelStatusMessage2 = value;
+                    ExecuteAction(() => { _decoratorSystemFailureLevel_2.StatusMessage = value; }, this);
                 } // if
             }
         } // property SystemFailureLevelStatusMessage2
@@ -45,12 +44,11 @@ namespace LordeMex.Features
 
             set
             {
-                var message = value;
                 ShowFailedSyncStatus();
-                if (_systemFailureLevelStatusMessage3 != message)
+                if (_systemFailureLevelStatusMessage3 != value)
                 {
-                    _systemFailureLevelStatusMessage3 = message;
-                    ExecuteAction(() => { _decoratorSystemFailureLevel_3.StatusMessage = message; }, this);
+                    _systemFailureLevelStatusMessage3 = value;
+                    ExecuteAction(() => { _decoratorSystemFailureLevel_3.StatusMessage = value; }, this);
                 } // if
             }
         } // property SystemFailureLevelStatusMessage3
@@ -71,18 +69,17 @@ namespace LordeMex.Features
 
             set
             {
-                var intValue = value;
                 ShowFailedSyncStatus();
                 // This compares with the cached value, not the slider, so a repeated value is
                 // skipped even if the slider was moved in between.
-                if (_maxLevel != intValue)
+                if (_maxLevel != value)
                 {
                     // The cache changes before the UI action runs, so an identical set made in the
                     // meantime is dropped.
-                    _maxLevel = intValue;
+                    _maxLevel = value;
                     // The slider is changed only through the interface thread, never from the
                     // caller's thread.
-                    ExecuteAction(() => { slMaxLevel.Value = intValue; }, this);
+                    ExecuteAction(() => { slMaxLevel.Value = value; }, this);
                 } // if
             }
         } // property MaxLevel
@@ -97,12 +94,11 @@ namespace LordeMex.Features
 
             set
             {
-                var intValue = value;
                 ShowFailedSyncStatus();
-                if (_maxLevel2 != intValue)
+                if (_maxLevel2 != value)
                 {
-                    _maxLevel2 = intValue;
-                    ExecuteAction(() => { slMaxLevel2.Value = intValue; }, this);
+                    _maxLevel2 = value;
+                    ExecuteAction(() => { slMaxLevel2.Value = value; }, this);
                 } // if
             }
         } // property MaxLevel2
@@ -117,12 +113,11 @@ namespace LordeMex.Features
 
             set
             {
-                var intValue = value;
                 ShowFailedSyncStatus();
-                if (_maxLevel3 != intValue)
+                if (_maxLevel3 != value)
                 {
-                    _maxLevel3 = intValue;
-                    ExecuteAction(() => { slMaxLevel3.Value = intValue; }, this);
+                    _maxLevel3 = value;
+                    ExecuteAction(() => { slMaxLevel3.Value = value; }, this);
                 } // if
             }
         } // property MaxLevel3
@@ -141,14 +136,13 @@ namespace LordeMex.Features
 
             set
             {
-                var intValue = value;
                 ShowFailedSyncStatus();
                 // The same cached-value rule applies to the range, so a bound repeated after the
                 // slider was changed elsewhere is not reapplied.
-                if (_maxLevelMax != intValue)
+                if (_maxLevelMax != value)
                 {
-                    _maxLevelMax = intValue;
-                    ExecuteAction(() => { slMaxLevel.Maximum = intValue; }, this);
+                    _maxLevelMax = value;
+                    ExecuteAction(() => { slMaxLevel.Maximum = value; }, this);
                 } // if
             }
         } // property MaxLevelMax
@@ -163,12 +157,11 @@ namespace LordeMex.Features
 
             set
             {
-                var intValue = value;
                 ShowFailedSyncStatus();
-                if (_maxLevelMax2 != intValue)
+                if (_maxLevelMax2 != value)
                 {
-                    _maxLevelMax2 = intValue;
-                    ExecuteAction(() => { slMaxLevel2.Maximum = intValue; }, this);
+                    _maxLevelMax2 = value;
+                    ExecuteAction(() => { slMaxLevel2.Maximum = value; }, this);
                 } // if
             }
         } // property MaxLevelMax2
@@ -183,12 +176,11 @@ namespace LordeMex.Features
 
             set
             {
-                var intValue = value;
                 ShowFailedSyncStatus();
-                if (_maxLevelMax3 != intValue)
+                if (_maxLevelMax3 != value)
                 {
-                    _maxLevelMax3 = intValue;
-                    ExecuteAction(() => { slMaxLevel3.Maximum = intValue; }, this);
+                    _maxLevelMax3 = value;
+                    ExecuteAction(() => { slMaxLevel3.Maximum = value; }, this);
                 } // if
             }
         } // property MaxLevelMax3
@@ -203,12 +195,11 @@ namespace LordeMex.Features
 
             set
             {
-                var intValue = value;
                 ShowFailedSyncStatus();
-                if (_maxLevelMin != intValue)
+                if (_maxLevelMin != value)
                 {
-                    _maxLevelMin = intValue;
-                    ExecuteAction(() => { slMaxLevel.Minimum = intValue; }, this);
+                    _maxLevelMin = value;
+                    ExecuteAction(() => { slMaxLevel.Minimum = value; }, this);
                 } // if
             }
         } // property MaxLevelMin
@@ -223,12 +214,11 @@ namespace LordeMex.Features
 
             set
             {
-                var intValue = value;
                 ShowFailedSyncStatus();
-                if (_maxLevelMin2 != intValue)
+                if (_maxLevelMin2 != value)
                 {
-                    _maxLevelMin2 = intValue;
-                    ExecuteAction(() => { slMaxLevel2.Minimum = intValue; }, this);
+                    _maxLevelMin2 = value;
+                    ExecuteAction(() => { slMaxLevel2.Minimum = value; }, this);
                 } // if
             }
         } // property MaxLevelMin2

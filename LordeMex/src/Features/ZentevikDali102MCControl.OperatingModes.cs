@@ -28,11 +28,10 @@ namespace LordeMex.Features
 				if (_operatingMode3 != value)
 				{
 					_operatingMode3 = value;
-					var value2 = value;
 					Threading.ExecuteAction(() => {
 						// NumericUpDown throws if this lies outside the control's Minimum..Maximum
 						// range, so raise OperatingModeMax3 before setting a larger value here.
-						nudOperatingMode3.Value = value2;
+						nudOperatingMode3.Value = value;
 					}, this);
 				}
 			}
@@ -54,12 +53,11 @@ namespace LordeMex.Features
 				if (_operatingModeMax != value)
 				{
 					_operatingModeMax = value;
-					var value2 = value;
 					Threading.ExecuteAction(() =>
 					{
 						// NumericUpDown pulls Value down to a lower Maximum, and lowers Minimum to
 						// match if the new Maximum falls below it.
-						nudOperatingMode.Maximum = value2;
+						nudOperatingMode.Maximum = value;
 					}, this);
 				}
 			}
@@ -81,12 +79,11 @@ namespace LordeMex.Features
 				if (_operatingModeMax2 != value)
 				{
 					_operatingModeMax2 = value;
-					var value2 = value;
 					Threading.ExecuteAction(() =>
 					{
 						// Lowering this clamps the second control's Value and Minimum, as with
 						// OperatingModeMax.
-						nudOperatingMode2.Maximum = value2;
+						nudOperatingMode2.Maximum = value;
 					}, this);
 				}
 			}
@@ -108,12 +105,11 @@ namespace LordeMex.Features
 				if (_operatingModeMax3 != value)
 				{
 					_operatingModeMax3 = value;
-					var value2 = value;
 					Threading.ExecuteAction(() =>
 					{
 						// Lowering this clamps OperatingMode3 too, which changes what its getter
 						// returns.
-						nudOperatingMode3.Maximum = value2;
+						nudOperatingMode3.Maximum = value;
 					}, this);
 				}
 			}
@@ -136,9 +132,8 @@ namespace LordeMex.Features
 				if (_operatingModeStatus != value)
 				{
 					_operatingModeStatus = value;
-					var value2 = value;
 					Threading.ExecuteAction(() => {
-						nudOperatingMode.WidgetStatus = value2;
+						nudOperatingMode.WidgetStatus = value;
 					}, this);
 				}
 			}
@@ -160,9 +155,8 @@ namespace LordeMex.Features
 				if (_operatingModeStatus2 != value)
 				{
 					_operatingModeStatus2 = value;
-					var value2 = value;
 					Threading.ExecuteAction(() => {
-						nudOperatingMode2.WidgetStatus = value2;
+						nudOperatingMode2.WidgetStatus = value;
 					}, this);
 				}
 			}
@@ -184,9 +178,8 @@ namespace LordeMex.Features
 				if (_operatingModeStatus3 != value)
 				{
 					_operatingModeStatus3 = value;
-					var value2 = value;
 					Threading.ExecuteAction(() => {
-						nudOperatingMode3.WidgetStatus = value2;
+						nudOperatingMode3.WidgetStatus = value;
 					}, this);
 				}
 			}
@@ -209,9 +202,8 @@ namespace LordeMex.Features
 				if (_operatingModeStatusMessage != value)
 				{
 					_operatingModeStatusMessage = value;
-					var value2 = value;
 					Threading.ExecuteAction(() => {
-						_decoratorOperatingMode.StatusMessage = value2;
+						_decoratorOperatingMode.StatusMessage = value;
 					}, this);
 				}
 			}
@@ -233,10 +225,9 @@ namespace LordeMex.Features
 				if (_operatingModeStatusMessage2 != value)
 				{
 					_operatingModeStatusMessage2 = value;
-					var value2 = value;
 					Threading.ExecuteAction(() =>
 					{
-						_decoratorOperatingMode_2.StatusMessage = value2;
+						_decoratorOperatingMode_2.StatusMessage = value;
 					}, this);
 				}
 			}
@@ -258,9 +249,8 @@ namespace LordeMex.Features
 				if (_operatingModeStatusMessage3 != value)
 				{
 					_operatingModeStatusMessage3 = value;
-					var value2 = value;
 					Threading.ExecuteAction(() => {
-						_decoratorOperatingMode_3.StatusMessage = value2;
+						_decoratorOperatingMode_3.StatusMessage = value;
 					}, this);
 				}
 			}
