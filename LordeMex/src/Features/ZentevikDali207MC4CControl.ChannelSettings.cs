@@ -19,16 +19,15 @@ namespace LordeMex.Features
 
             set
             {
-                System.Int32 val = value;
                 {
-                    // EnsureInitializeComplete runs first in every accessor, before any field or
+                    // ThrowIfDisposed runs first in every accessor, before any field or
                     // control is read.
                     ThrowIfDisposed();
                     // A notice is raised only on a real change. Assigning the value the field
                     // already holds does nothing.
-                    if (_dimmingCurve2 != val)
+                    if (_dimmingCurve2 != value)
                     {
-                        _dimmingCurve2 = val;
+                        _dimmingCurve2 = value;
                         // The control is passed along so the notice is raised on its thread,
                         // whichever thread calls the setter.
                         Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
@@ -47,12 +46,11 @@ namespace LordeMex.Features
 
             set
             {
-                System.Int32 val = value;
                 {
                     ThrowIfDisposed();
-                    if (_fastfadeTimeMC3 != val)
+                    if (_fastfadeTimeMC3 != value)
                     {
-                        _fastfadeTimeMC3 = val;
+                        _fastfadeTimeMC3 = value;
                         Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
                     }
                 }
@@ -69,12 +67,11 @@ namespace LordeMex.Features
 
             set
             {
-                System.Int32 val = value;
                 {
                     ThrowIfDisposed();
-                    if (_dimmingCurveMC3 != val)
+                    if (_dimmingCurveMC3 != value)
                     {
-                        _dimmingCurveMC3 = val;
+                        _dimmingCurveMC3 = value;
                         Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
                     }
                 }
@@ -90,12 +87,11 @@ namespace LordeMex.Features
 
             set
             {
-                System.Int32 val = value;
                 {
                     ThrowIfDisposed();
-                    if (_fastfadeTimeMC4 != val)
+                    if (_fastfadeTimeMC4 != value)
                     {
-                        _fastfadeTimeMC4 = val;
+                        _fastfadeTimeMC4 = value;
                         Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
                     }
                 }
@@ -112,12 +108,11 @@ namespace LordeMex.Features
 
             set
             {
-                System.Int32 val = value;
                 {
                     ThrowIfDisposed();
-                    if (_dimmingCurveMC4 != val)
+                    if (_dimmingCurveMC4 != value)
                     {
-                        _dimmingCurveMC4 = val;
+                        _dimmingCurveMC4 = value;
                         Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
                     }
                 }
@@ -137,12 +132,11 @@ namespace LordeMex.Features
 
             set
             {
-                System.Boolean val = value;
                 {
                     ThrowIfDisposed();
-                    if (_configuringAllowed != val)
+                    if (_configuringAllowed != value)
                     {
-                        _configuringAllowed = val;
+                        _configuringAllowed = value;
                         Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
                     }
                 }
@@ -162,12 +156,11 @@ namespace LordeMex.Features
 
             set
             {
-                BorderStatus val = value;
                 {
                     ThrowIfDisposed();
-                    if (_fastfadeTimeStatus != val)
+                    if (_fastfadeTimeStatus != value)
                     {
-                        _fastfadeTimeStatus = val;
+                        _fastfadeTimeStatus = value;
                         Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
                     }
                 }
@@ -184,12 +177,11 @@ namespace LordeMex.Features
 
             set
             {
-                BorderStatus val = value;
                 {
                     ThrowIfDisposed();
-                    if (_fastfadeTimeStatus2 != val)
+                    if (_fastfadeTimeStatus2 != value)
                     {
-                        _fastfadeTimeStatus2 = val;
+                        _fastfadeTimeStatus2 = value;
                         Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
                     }
                 }
@@ -205,12 +197,11 @@ namespace LordeMex.Features
 
             set
             {
-                BorderStatus val = value;
                 {
                     ThrowIfDisposed();
-                    if (_fastfadeTimeStatusMC3 != val)
+                    if (_fastfadeTimeStatusMC3 != value)
                     {
-                        _fastfadeTimeStatusMC3 = val;
+                        _fastfadeTimeStatusMC3 = value;
                         Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
                     }
                 }
@@ -226,12 +217,11 @@ namespace LordeMex.Features
 
             set
             {
-                BorderStatus val = value;
                 {
                     ThrowIfDisposed();
-                    if (_fastfadeTimeStatusMC4 != val)
+                    if (_fastfadeTimeStatusMC4 != value)
                     {
-                        _fastfadeTimeStatusMC4 = val;
+                        _fastfadeTimeStatusMC4 = value;
                         Utility.Threading.ExecuteAction(() => OnSomePropertyChanged(), this);
                     }
                 }

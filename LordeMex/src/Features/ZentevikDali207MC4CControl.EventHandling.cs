@@ -17,16 +17,15 @@ namespace LordeMex.Features
             }
             set
             {
-                string newValue = value;
                 ThrowIfDisposed();
                 // The cached field, not the decorator, decides whether anything changed. The
                 // getter reads the decorator itself, so the two can differ if the decorator is set
                 // elsewhere.
-                if (_dimmingCurveStatusMessageMC3 == newValue) return;
-                _dimmingCurveStatusMessageMC3 = newValue;
+                if (_dimmingCurveStatusMessageMC3 == value) return;
+                _dimmingCurveStatusMessageMC3 = value;
                 Utility.Threading.ExecuteAction(new Action(() =>
                 {
-                    _decoratorDimCurve3.StatusMessage = newValue;
+                    _decoratorDimCurve3.StatusMessage = value;
                 }), this);
             }
         }
@@ -39,13 +38,12 @@ namespace LordeMex.Features
             }
             set
             {
-                string newValue = value;
                 ThrowIfDisposed();
-                if (_dimmingCurveStatusMessageMC4 == newValue) return;
-                _dimmingCurveStatusMessageMC4 = newValue;
+                if (_dimmingCurveStatusMessageMC4 == value) return;
+                _dimmingCurveStatusMessageMC4 = value;
                 Utility.Threading.ExecuteAction(new Action(() =>
                 {
-                    _decoratorDimCurve4.StatusMessage = newValue;
+                    _decoratorDimCurve4.StatusMessage = value;
                 }), this);
             }
         }
@@ -150,18 +148,16 @@ Action<Control> action)
         /// </summary>
         private void SelectValue(ComboBox comboBox, int value)
         {
-            var target = value;
-            if (((List<KeyValuePair<int, string>>)comboBox.DataSource).Any(e => e.Key == target))
-                comboBox.SelectedValue = target;
+            if (((List<KeyValuePair<int, string>>)comboBox.DataSource).Any(e => e.Key == value))
+                comboBox.SelectedValue = value;
             else
                 comboBox.SelectedValue = ((List<KeyValuePair<int, string>>)comboBox.DataSource).First().Key;
         }
 
         private void SelectValue(ComboBox comboBox, string value)
         {
-            var target = value;
-            if (((List<KeyValuePair<string, string>>)comboBox.DataSource).Any(e => e.Value == target))
-                comboBox.SelectedValue = target;
+            if (((List<KeyValuePair<string, string>>)comboBox.DataSource).Any(e => e.Value == value))
+                comboBox.SelectedValue = value;
             else
                 comboBox.SelectedValue = ((List<KeyValuePair<string, string>>)comboBox.DataSource).First().Key;
         }
