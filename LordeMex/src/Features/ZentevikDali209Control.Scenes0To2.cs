@@ -16,21 +16,19 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				string statusMessage = value;
-
 				EnsureNotDisposed();
 
 				// The check compares against the cached field, not the decorator. The cache is
 				// updated before the UI-thread update runs, so a repeated value is dropped even if
 				// the earlier update has not yet reached the decorator.
-				if (_sceneStatusMessage == statusMessage)
+				if (_sceneStatusMessage == value)
 				{
 					return;
 				}
 
-				_sceneStatusMessage = statusMessage;
+				_sceneStatusMessage = value;
 
-				ExecuteAction(() => _decoratorScenes.StatusMessage = statusMessage, this);
+				ExecuteAction(() => _decoratorScenes.StatusMessage = value, this);
 			}
 		}
 
@@ -43,20 +41,18 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				string final = value;
-
 				EnsureNotDisposed();
 
 				// This compares against the textbox's current text, so setting an equal value
 				// dispatches nothing.
-				if (scene0Textbox.Text == final)
+				if (scene0Textbox.Text == value)
 				{
 					return;
 				}
 
-				// The lambda captures the local copy, so the value assigned on the UI thread is
+				// The lambda captures value, so the value assigned on the UI thread is
 				// the one passed in.
-				ExecuteAction(() => scene0Textbox.Text = final, this);
+				ExecuteAction(() => scene0Textbox.Text = value, this);
 			}
 		}
 
@@ -69,13 +65,11 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				BorderStatus status = value;
-
 				EnsureNotDisposed();
 
 				// There is no equality check here, so every assignment dispatches an update, even
 				// for an unchanged status.
-				ExecuteAction(() => scene0Textbox.WidgetStatus = status, this);
+				ExecuteAction(() => scene0Textbox.WidgetStatus = value, this);
 			}
 		}
 
@@ -88,19 +82,17 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				string statusMessage = value;
-
 				EnsureNotDisposed();
 
 				// Uses the same cached-field check as ScenesStatusMessage.
-				if (_scene0StatusMessage == statusMessage)
+				if (_scene0StatusMessage == value)
 				{
 					return;
 				}
 
-				_scene0StatusMessage = statusMessage;
+				_scene0StatusMessage = value;
 
-				ExecuteAction(() => _decoratorScene0.StatusMessage = statusMessage, this);
+				ExecuteAction(() => _decoratorScene0.StatusMessage = value, this);
 			}
 		}
 
@@ -113,16 +105,14 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				string final = value;
-
 				EnsureNotDisposed();
 
-				if (scene1Textbox.Text == final)
+				if (scene1Textbox.Text == value)
 				{
 					return;
 				}
 
-				ExecuteAction(() => scene1Textbox.Text = final, this);
+				ExecuteAction(() => scene1Textbox.Text = value, this);
 			}
 		}
 
@@ -135,11 +125,9 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				BorderStatus status = value;
-
 				EnsureNotDisposed();
 
-				ExecuteAction(() => scene1Textbox.WidgetStatus = status, this);
+				ExecuteAction(() => scene1Textbox.WidgetStatus = value, this);
 			}
 		}
 
@@ -152,18 +140,16 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				string statusMessage = value;
-
 				EnsureNotDisposed();
 
-				if (_scene1StatusMessage == statusMessage)
+				if (_scene1StatusMessage == value)
 				{
 					return;
 				}
 
-				_scene1StatusMessage = statusMessage;
+				_scene1StatusMessage = value;
 
-				ExecuteAction(() => _decoratorScene1.StatusMessage = statusMessage, this);
+				ExecuteAction(() => _decoratorScene1.StatusMessage = value, this);
 			}
 		}
 
@@ -176,16 +162,14 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				string final = value;
-
 				EnsureNotDisposed();
 
-				if (scene2Textbox.Text == final)
+				if (scene2Textbox.Text == value)
 				{
 					return;
 				}
 
-				ExecuteAction(() => scene2Textbox.Text = final, this);
+				ExecuteAction(() => scene2Textbox.Text = value, this);
 			}
 		}
 
@@ -198,11 +182,9 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				BorderStatus status = value;
-
 				EnsureNotDisposed();
 
-				ExecuteAction(() => scene2Textbox.WidgetStatus = status, this);
+				ExecuteAction(() => scene2Textbox.WidgetStatus = value, this);
 			}
 		}
 
@@ -215,18 +197,16 @@ namespace LordeMex.Features
 			}
 			set
 			{
-				string statusMessage = value;
-
 				EnsureNotDisposed();
 
-				if (_scene2StatusMessage == statusMessage)
+				if (_scene2StatusMessage == value)
 				{
 					return;
 				}
 
-				_scene2StatusMessage = statusMessage;
+				_scene2StatusMessage = value;
 
-				ExecuteAction(() => _decoratorScene2.StatusMessage = statusMessage, this);
+				ExecuteAction(() => _decoratorScene2.StatusMessage = value, this);
 			}
 		}
 	}
