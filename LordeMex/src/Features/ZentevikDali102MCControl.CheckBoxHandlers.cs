@@ -81,11 +81,11 @@ namespace LordeMex.Features
         {
             // This handler assumes it is only attached to ZentevikNumericUpDown controls; any
             // other sender throws an InvalidCastException here.
-            var pnud = (ZentevikNumericUpDown)sender;
+            var numericUpDown = (ZentevikNumericUpDown)sender;
             // An emptied text box is refilled with the current value, written with the invariant
             // culture, so leaving the field never keeps a blank entry.
-            if (string.IsNullOrEmpty(pnud.Text))
-                pnud.Text = pnud.Value.ToString(CultureInfo.InvariantCulture);
+            if (string.IsNullOrEmpty(numericUpDown.Text))
+                numericUpDown.Text = numericUpDown.Value.ToString(CultureInfo.InvariantCulture);
         }
 
         #endregion
