@@ -35,8 +35,7 @@ namespace LordeMex.Features
 				if (_prolongTimerValue != value)
 				{
 					_prolongTimerValue = value;
-					int value1 = value;
-					Utility.Threading.ExecuteAction(() => cboProlongTimer.SelectedValue = value1, this);
+					Utility.Threading.ExecuteAction(() => cboProlongTimer.SelectedValue = value, this);
 				}
 			}
 		}
@@ -87,8 +86,7 @@ namespace LordeMex.Features
 			{
 				ThrowIfDisposed();
 				// Pushed to the control on every set, with no cache or change check.
-				int value1 = value;
-				Utility.Threading.ExecuteAction(() => cboSmartTimer.SelectedValue = value1, this);
+				Utility.Threading.ExecuteAction(() => cboSmartTimer.SelectedValue = value, this);
 			}
 		}
 
@@ -136,8 +134,7 @@ namespace LordeMex.Features
 			set
 			{
 				ThrowIfDisposed();
-				int value1 = value;
-				Utility.Threading.ExecuteAction(() => cboGraceTimer.SelectedValue = value1, this);
+				Utility.Threading.ExecuteAction(() => cboGraceTimer.SelectedValue = value, this);
 			}
 		}
 

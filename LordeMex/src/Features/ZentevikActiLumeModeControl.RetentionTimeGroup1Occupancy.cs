@@ -20,7 +20,6 @@ namespace LordeMex.Features
 
             set
             {
-                var status = value;
                 // Fails on the caller's thread first, so using a disposed panel throws to the
                 // caller and not only inside the marshalled action.
                 ThrowIfDisposed();
@@ -29,7 +28,7 @@ namespace LordeMex.Features
                     // Checked again on the interface thread, because the panel can be disposed
                     // after the outer check but before this action runs.
                     ThrowIfDisposed();
-                    chkGraceFading.WidgetStatus = status;
+                    chkGraceFading.WidgetStatus = value;
                 }, this);
             }
         }
@@ -46,14 +45,13 @@ namespace LordeMex.Features
             }
             set
             {
-                var message = value;
                 ThrowIfDisposed();
                 Utility.Threading.ExecuteAction(() =>
                 {
                     ThrowIfDisposed();
                     // The message goes to the decorator, not to chkGraceFading. The border colour
                     // is set separately through GraceFadingStatus.
-                    _graceFadingDecorator.StatusMessage = message;
+                    _graceFadingDecorator.StatusMessage = value;
                 }, this);
             }
         }
@@ -80,14 +78,13 @@ namespace LordeMex.Features
 
             set
             {
-                int index = value;
                 ThrowIfDisposed();
                 Utility.Threading.ExecuteAction(() =>
                 {
                     ThrowIfDisposed();
                     // RetentionTime hands back this same position, so the caller must pass a
                     // position within cboRetentionTime's list.
-                    cboRetentionTime.SelectedIndex = index;
+                    cboRetentionTime.SelectedIndex = value;
                 }, this);
             }
         }
@@ -105,14 +102,13 @@ namespace LordeMex.Features
 
             set
             {
-                var status = value;
                 ThrowIfDisposed();
                 Utility.Threading.ExecuteAction(() =>
                 {
                     // As in the other setters, this repeat check covers disposal between queueing
                     // the action and running it.
                     ThrowIfDisposed();
-                    cboRetentionTime.WidgetStatus = status;
+                    cboRetentionTime.WidgetStatus = value;
                 }, this);
             }
         }
@@ -129,12 +125,11 @@ namespace LordeMex.Features
             }
             set
             {
-                string message = value;
                 ThrowIfDisposed();
                 Utility.Threading.ExecuteAction(() =>
                 {
                     ThrowIfDisposed();
-                    _retentionTimeDecorator.StatusMessage = message;
+                    _retentionTimeDecorator.StatusMessage = value;
                 }, this);
             }
         }
@@ -160,14 +155,13 @@ namespace LordeMex.Features
 
             set
             {
-                int index = value;
                 ThrowIfDisposed();
                 Utility.Threading.ExecuteAction(() =>
                 {
                     ThrowIfDisposed();
                     // The caller must pass a position within cboGroup1OccupancyMode's list, and
                     // the getter reads the same position back.
-                    cboGroup1OccupancyMode.SelectedIndex = index;
+                    cboGroup1OccupancyMode.SelectedIndex = value;
                 }, this);
             }
         }
@@ -184,12 +178,11 @@ namespace LordeMex.Features
             }
             set
             {
-                var status = value;
                 ThrowIfDisposed();
                 Utility.Threading.ExecuteAction(() =>
                 {
                     ThrowIfDisposed();
-                    cboGroup1OccupancyMode.WidgetStatus = status;
+                    cboGroup1OccupancyMode.WidgetStatus = value;
                 }, this);
             }
         }
@@ -207,12 +200,11 @@ namespace LordeMex.Features
             }
             set
             {
-                string message = value;
                 ThrowIfDisposed();
                 Utility.Threading.ExecuteAction(() =>
                 {
                     ThrowIfDisposed();
-                    _group1OccupancyModeDecorator.StatusMessage = message;
+                    _group1OccupancyModeDecorator.StatusMessage = value;
                 }, this);
             }
         }
