@@ -17,11 +17,10 @@ namespace LordeMex.Features
             }
             set
             {
-                BorderStatus captured = value;
                 EnsureNotDisposed();
                 // Status setters have no change check, so every assignment queues a widget update,
                 // even with the same status.
-                Utility.Threading.ExecuteAction(new System.Action(() => tbBackgroundLevel.WidgetStatus = captured), this);
+                Utility.Threading.ExecuteAction(new System.Action(() => tbBackgroundLevel.WidgetStatus = value), this);
             }
         }
 
@@ -34,11 +33,10 @@ namespace LordeMex.Features
             }
             set
             {
-                string captured = value;
                 EnsureNotDisposed();
                 // Messages are queued on every assignment, and the getter reads the decorator
                 // without marshalling.
-                Utility.Threading.ExecuteAction(new System.Action(() => _backgroundLevelDecorator.StatusMessage = captured), this);
+                Utility.Threading.ExecuteAction(new System.Action(() => _backgroundLevelDecorator.StatusMessage = value), this);
             }
         }
 
@@ -76,9 +74,8 @@ namespace LordeMex.Features
             }
             set
             {
-                BorderStatus captured = value;
                 EnsureNotDisposed();
-                Utility.Threading.ExecuteAction(new System.Action(() => tbDwellTime.WidgetStatus = captured), this);
+                Utility.Threading.ExecuteAction(new System.Action(() => tbDwellTime.WidgetStatus = value), this);
             }
         }
 
@@ -91,9 +88,8 @@ namespace LordeMex.Features
             }
             set
             {
-                string captured = value;
                 EnsureNotDisposed();
-                Utility.Threading.ExecuteAction(new System.Action(() => _dwellTimeDecorator.StatusMessage = captured), this);
+                Utility.Threading.ExecuteAction(new System.Action(() => _dwellTimeDecorator.StatusMessage = value), this);
             }
         }
 
@@ -129,9 +125,8 @@ namespace LordeMex.Features
             }
             set
             {
-                BorderStatus captured = value;
                 EnsureNotDisposed();
-                Utility.Threading.ExecuteAction(new System.Action(() => tbCalibratedSetpoint.WidgetStatus = captured), this);
+                Utility.Threading.ExecuteAction(new System.Action(() => tbCalibratedSetpoint.WidgetStatus = value), this);
             }
         }
 
@@ -144,9 +139,8 @@ namespace LordeMex.Features
             }
             set
             {
-                string captured = value;
                 EnsureNotDisposed();
-                Utility.Threading.ExecuteAction(new System.Action(() => _calibratedSetpointDecorator.StatusMessage = captured), this);
+                Utility.Threading.ExecuteAction(new System.Action(() => _calibratedSetpointDecorator.StatusMessage = value), this);
             }
         }
 
@@ -182,9 +176,8 @@ namespace LordeMex.Features
             }
             set
             {
-                BorderStatus captured = value;
                 EnsureNotDisposed();
-                Utility.Threading.ExecuteAction(new System.Action(() => tbDaylightRegulationCutoff.WidgetStatus = captured), this);
+                Utility.Threading.ExecuteAction(new System.Action(() => tbDaylightRegulationCutoff.WidgetStatus = value), this);
             }
         }
     }
