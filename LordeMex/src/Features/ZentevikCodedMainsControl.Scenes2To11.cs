@@ -22,18 +22,17 @@ namespace LordeMex.Features
             }
             set
             {
-                byte value1 = value;
                 // Runs before the comparison and the cache write, so if it fails, _scene2 is left
                 // unchanged.
                 EnsureNotDisposed();
                 // Compares with the last value set through this property, not with what the
                 // control shows. After an on-screen edit, setting the previous value again is
                 // skipped and the control keeps the edit.
-                if (_scene2 != value1)
+                if (_scene2 != value)
                 {
                     // The cache changes on the calling thread before the control is updated, so a
                     // repeated equal set made before the update runs is still skipped.
-                    _scene2 = value1;
+                    _scene2 = value;
 
                     // NumericUpDown throws ArgumentOutOfRangeException for a value outside its
                     // Minimum–Maximum range. By then _scene2 already holds the new value.
@@ -52,11 +51,10 @@ namespace LordeMex.Features
             }
             set
             {
-                byte value1 = value;
                 EnsureNotDisposed();
-                if (_scene3 != value1)
+                if (_scene3 != value)
                 {
-                    _scene3 = value1;
+                    _scene3 = value;
 
                     Threading.ExecuteAction(() => nudScene3.Value = value, this);
                 }
@@ -73,11 +71,10 @@ namespace LordeMex.Features
             }
             set
             {
-                byte value1 = value;
                 EnsureNotDisposed();
-                if (_scene4 != value1)
+                if (_scene4 != value)
                 {
-                    _scene4 = value1;
+                    _scene4 = value;
 
                     Threading.ExecuteAction(() => nudScene4.Value = value, this);
                 }
@@ -94,11 +91,10 @@ namespace LordeMex.Features
             }
             set
             {
-                byte value1 = value;
                 EnsureNotDisposed();
-                if (_scene5 != value1)
+                if (_scene5 != value)
                 {
-                    _scene5 = value1;
+                    _scene5 = value;
 
                     Threading.ExecuteAction(() => nudScene5.Value = value, this);
                 }
@@ -115,11 +111,10 @@ namespace LordeMex.Features
             }
             set
             {
-                byte value1 = value;
                 EnsureNotDisposed();
-                if (_scene6 != value1)
+                if (_scene6 != value)
                 {
-                    _scene6 = value1;
+                    _scene6 = value;
 
                     Threading.ExecuteAction(() => nudScene6.Value = value, this);
                 }
@@ -136,11 +131,10 @@ namespace LordeMex.Features
             }
             set
             {
-                byte value1 = value;
                 EnsureNotDisposed();
-                if (_scene7 != value1)
+                if (_scene7 != value)
                 {
-                    _scene7 = value1;
+                    _scene7 = value;
 
                     Threading.ExecuteAction(() => nudScene7.Value = value, this);
                 }
@@ -157,11 +151,10 @@ namespace LordeMex.Features
             }
             set
             {
-                byte value1 = value;
                 EnsureNotDisposed();
-                if (_scene8 != value1)
+                if (_scene8 != value)
                 {
-                    _scene8 = value1;
+                    _scene8 = value;
 
                     Threading.ExecuteAction(() => nudScene8.Value = value, this);
                 }
@@ -178,11 +171,10 @@ namespace LordeMex.Features
             }
             set
             {
-                byte value1 = value;
                 EnsureNotDisposed();
-                if (_scene9 != value1)
+                if (_scene9 != value)
                 {
-                    _scene9 = value1;
+                    _scene9 = value;
 
                     Threading.ExecuteAction(() => nudScene9.Value = value, this);
                 }
@@ -199,11 +191,10 @@ namespace LordeMex.Features
             }
             set
             {
-                byte value1 = value;
                 EnsureNotDisposed();
-                if (_scene10 != value1)
+                if (_scene10 != value)
                 {
-                    _scene10 = value1;
+                    _scene10 = value;
 
                     Threading.ExecuteAction(() => nudScene10.Value = value, this);
                 }
@@ -220,11 +211,10 @@ namespace LordeMex.Features
             }
             set
             {
-                byte value1 = value;
                 EnsureNotDisposed();
-                if (_scene11 != value1)
+                if (_scene11 != value)
                 {
-                    _scene11 = value1;
+                    _scene11 = value;
 
                     Threading.ExecuteAction(() => nudScene11.Value = value, this);
                 }

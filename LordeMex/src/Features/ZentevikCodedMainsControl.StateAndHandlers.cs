@@ -18,18 +18,14 @@ namespace LordeMex.Features {
                 return (Byte)this.nudScene12.Value;
             }
             set {
-                // Copied into a local so the lambda, which may run later on the UI thread,
-                // captures this exact value.
-                Byte value1 = value;
-
                 this.EnsureNotDisposed();
 
                 // Compares with the last value set through this property, not the spinner's
                 // current value, so a repeat of that value is skipped even if the user has since
                 // changed the spinner.
-                if (this._scene12 != value1) {
+                if (this._scene12 != value) {
 
-                    this._scene12 = value1;
+                    this._scene12 = value;
 
                     Control parent = this;
                     Threading.ExecuteAction(() => {
@@ -39,7 +35,7 @@ namespace LordeMex.Features {
 
                         // NumericUpDown throws ArgumentOutOfRangeException if the value is outside
                         // its Minimum and Maximum.
-                        this.nudScene12.Value = value1;
+                        this.nudScene12.Value = value;
                     }, parent);
                 }
             }
@@ -52,8 +48,6 @@ namespace LordeMex.Features {
                 return this.enabledCheckBox.Checked;
             }
             set {
-                Boolean value1 = value;
-
                 this.EnsureNotDisposed();
 
                 // There is no change check, so every set writes the checkbox and then recomputes
@@ -61,7 +55,7 @@ namespace LordeMex.Features {
                 Control parent = this;
                 Threading.ExecuteAction(() => {
                     this.EnsureNotDisposed();
-                    this.enabledCheckBox.Checked = value1;
+                    this.enabledCheckBox.Checked = value;
                 }, parent);
                 Threading.ExecuteAction(new Action(this.UpdateControlStates), parent);
             }
@@ -109,12 +103,10 @@ namespace LordeMex.Features {
             }
 
             set {
-                bool value1 = value;
-
                 this.EnsureNotDisposed();
 
-                if (this._configuringAllowed != value1) {
-                    this._configuringAllowed = value1;
+                if (this._configuringAllowed != value) {
+                    this._configuringAllowed = value;
 
                     Control parent = this;
                     Threading.ExecuteAction(() => {
@@ -122,9 +114,9 @@ namespace LordeMex.Features {
 
                         // The three inputs follow this flag directly. UpdateControlStates is
                         // called after it.
-                        this.nudScene12.Enabled = value1;
-                        this.cboFadeTime.Enabled = value1;
-                        this.cboFastFadeTime.Enabled = value1;
+                        this.nudScene12.Enabled = value;
+                        this.cboFadeTime.Enabled = value;
+                        this.cboFastFadeTime.Enabled = value;
                     }, parent);
                     Threading.ExecuteAction(new Action(this.UpdateControlStates), parent);
                 }
