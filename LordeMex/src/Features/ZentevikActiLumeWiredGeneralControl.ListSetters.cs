@@ -26,8 +26,7 @@ namespace LordeMex.Features
                 // The disposal check runs on the calling thread, before any work is handed to
                 // Threading.ExecuteAction.
                 ThrowIfDisposed();
-                var exec = new Action(() => SetDaliOccupancyReportingValues(value));
-                Threading.ExecuteAction(exec, this);
+                Threading.ExecuteAction(() => SetDaliOccupancyReportingValues(value), this);
             }
         }
 
@@ -54,8 +53,7 @@ namespace LordeMex.Features
                 // new value even before ApplyConfiguringAllowed has run.
                 _configuringAllowed = value;
 
-                var exec = new Action(ApplyConfiguringAllowed);
-                Threading.ExecuteAction(exec, this);
+                Threading.ExecuteAction(ApplyConfiguringAllowed, this);
             }
         }
 
@@ -66,8 +64,7 @@ namespace LordeMex.Features
         public void SetCalibratedSetpoint(int value)
         {
             ThrowIfDisposed();
-            var exec = new Action(() => SetCalibratedSetpointValues(value));
-            Threading.ExecuteAction(exec, this);
+            Threading.ExecuteAction(() => SetCalibratedSetpointValues(value), this);
             // Unlike SetModes, the change notification is raised here on the calling thread,
             // outside the action given to Threading.ExecuteAction.
             InvokeValuesChanged();
@@ -80,8 +77,7 @@ namespace LordeMex.Features
         public void SetConfigurations(Dictionary<int, string> configurations)
         {
             ThrowIfDisposed();
-            var exec = new Action(() => SetConfigurationValues(configurations));
-            Threading.ExecuteAction(exec, this);
+            Threading.ExecuteAction(() => SetConfigurationValues(configurations), this);
         }
 
         #endregion SetConfigurations
@@ -91,14 +87,13 @@ namespace LordeMex.Features
         public void SetModes(Dictionary<int, string> modes)
         {
             ThrowIfDisposed();
-            var exec = new Action(() =>
+            Threading.ExecuteAction(() =>
             {
                 SetModesValues(modes);
                 // Raised inside the action, so listeners are notified in the same pass that
                 // applies the mode list.
                 InvokeValuesChanged();
-            });
-            Threading.ExecuteAction(exec, this);
+            }, this);
         }
 
         #endregion SetModes
@@ -108,8 +103,7 @@ namespace LordeMex.Features
         public void SetIrChannels(Dictionary<int, string> irChannels)
         {
             ThrowIfDisposed();
-            var exec = new Action(() => SetIrChannelsValues(irChannels));
-            Threading.ExecuteAction(exec, this);
+            Threading.ExecuteAction(() => SetIrChannelsValues(irChannels), this);
         }
 
         #endregion SetIrChannels
@@ -119,8 +113,7 @@ namespace LordeMex.Features
         public void SetRegions(Dictionary<int, string> regions)
         {
             ThrowIfDisposed();
-            var exec = new Action(() => SetRegionsValues(regions));
-            Threading.ExecuteAction(exec, this);
+            Threading.ExecuteAction(() => SetRegionsValues(regions), this);
         }
 
         #endregion SetRegions
@@ -130,8 +123,7 @@ namespace LordeMex.Features
         public void SetOccupancySharingValues(Dictionary<int, string> occupancySharingValues)
         {
             ThrowIfDisposed();
-            var exec = new Action(() => SetOccupancySharingValuesValues(occupancySharingValues));
-            Threading.ExecuteAction(exec, this);
+            Threading.ExecuteAction(() => SetOccupancySharingValuesValues(occupancySharingValues), this);
         }
 
         #endregion SetOccupancySharingValues
@@ -141,8 +133,7 @@ namespace LordeMex.Features
         public void SetPresenceSensorSensitivityValues(Dictionary<int, string> presenceSensorSensitivityValues)
         {
             ThrowIfDisposed();
-            var exec = new Action(() => SetPresenceSensorSensitivityValuesValues(presenceSensorSensitivityValues));
-            Threading.ExecuteAction(exec, this);
+            Threading.ExecuteAction(() => SetPresenceSensorSensitivityValuesValues(presenceSensorSensitivityValues), this);
         }
 
         #endregion SetPresenceSensorSensitivityValues
@@ -152,8 +143,7 @@ namespace LordeMex.Features
         public void SetNightModeHoldTimes(Dictionary<int, string> nightModeHoldTimes)
         {
             ThrowIfDisposed();
-            var exec = new Action(() => SetNightModeHoldTimesValue(nightModeHoldTimes));
-            Threading.ExecuteAction(exec, this);
+            Threading.ExecuteAction(() => SetNightModeHoldTimesValue(nightModeHoldTimes), this);
         }
 
         #endregion SetNightModeHoldTimes
@@ -163,8 +153,7 @@ namespace LordeMex.Features
         public void SetNightModeBackgroundLevels(Dictionary<int, string> nightModeBackgroundLevels)
         {
             ThrowIfDisposed();
-            var exec = new Action(() => SetNightModeBackgroundLevelsValues(nightModeBackgroundLevels));
-            Threading.ExecuteAction(exec, this);
+            Threading.ExecuteAction(() => SetNightModeBackgroundLevelsValues(nightModeBackgroundLevels), this);
         }
 
         #endregion SetNightModeBackgroundLevels
