@@ -9,14 +9,14 @@ namespace LordeMex.Features
                 // Disposal is checked first, on the calling thread, so a disposed panel fails here
                 // before any work is handed to the action.
                 this.ThrowIfDisposed();
-                // ret starts from this lookup and is returned as is unless the action runs the
+                // selectedIndex starts from this lookup and is returned as is unless the action runs the
                 // lambda before ExecuteAction returns, so the getter depends on that ordering.
-                int ret = ValueLookup.ltj(2);
+                int selectedIndex = ValueLookup.ltj(2);
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    ret = cboIrChannel.SelectedIndex;
+                    selectedIndex = cboIrChannel.SelectedIndex;
                 }, this);
-                return ret;
+                return selectedIndex;
             }
 
             set
@@ -73,13 +73,13 @@ namespace LordeMex.Features
             get
             {
                 this.ThrowIfDisposed();
-                // Same pattern as IrChannel: ret keeps the lookup value unless the lambda has run.
-                int ret = ValueLookup.ltj(2);
+                // Same pattern as IrChannel: selectedIndex keeps the lookup value unless the lambda has run.
+                int selectedIndex = ValueLookup.ltj(2);
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    ret = cboRegion.SelectedIndex;
+                    selectedIndex = cboRegion.SelectedIndex;
                 }, this);
-                return ret;
+                return selectedIndex;
             }
 
             set
@@ -133,13 +133,13 @@ namespace LordeMex.Features
             get
             {
                 this.ThrowIfDisposed();
-                // Same pattern as IrChannel: ret keeps the lookup value unless the lambda has run.
-                int ret = ValueLookup.ltj(2);
+                // Same pattern as IrChannel: selectedIndex keeps the lookup value unless the lambda has run.
+                int selectedIndex = ValueLookup.ltj(2);
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    ret = cboOccupancySharing.SelectedIndex;
+                    selectedIndex = cboOccupancySharing.SelectedIndex;
                 }, this);
-                return ret;
+                return selectedIndex;
             }
 
             set
