@@ -103,16 +103,16 @@ namespace LordeMex.Features
             {
                 ThrowIfDisposed();
 
-                int ret = 0;
+                int selectedIndex = 0;
                 Utility.Threading.ExecuteAction(delegate
                 {
-                    // The result is passed out through ret, which the getter returns once the
+                    // The result is passed out through selectedIndex, which the getter returns once the
                     // action completes; if TryGetSelectedIndex does not assign it, the getter
                     // returns 0.
-                    Utility.Threading.ExecuteAction(() => TryGetSelectedIndex(cboConfiguration, out ret), this);
+                    Utility.Threading.ExecuteAction(() => TryGetSelectedIndex(cboConfiguration, out selectedIndex), this);
                 }, this);
 
-                return ret;
+                return selectedIndex;
             }
 
             set
@@ -173,13 +173,13 @@ namespace LordeMex.Features
             {
                 ThrowIfDisposed();
 
-                int ret = 0;
+                int selectedIndex = 0;
                 Utility.Threading.ExecuteAction(delegate
                 {
-                    Utility.Threading.ExecuteAction(() => TryGetSelectedIndex(cboMode, out ret), this);
+                    Utility.Threading.ExecuteAction(() => TryGetSelectedIndex(cboMode, out selectedIndex), this);
                 }, this);
 
-                return ret;
+                return selectedIndex;
             }
 
             set
