@@ -211,16 +211,16 @@ namespace LordeMex.Features
             for(var j = 0; j < _actiLumeWiredModesList.Count; ++j)
             {
                 // Int32.Parse throws if a mode entry is not numeric.
-                int ltr = Int32.Parse(_actiLumeWiredModesList[j]);
+                int mode = Int32.Parse(_actiLumeWiredModesList[j]);
                 // Modes inside this lookup range get no row and no combobox.
-                if (ltr >= ValueLookup.Get(22) && ltr <= ValueLookup.Get(196))
+                if (mode >= ValueLookup.Get(22) && mode <= ValueLookup.Get(196))
                 {
                     continue;
                 }
 
                 // Add label area
 	            var label = new ZentevikLabel();
-                label.Text = @"" + ltr;
+                label.Text = @"" + mode;
                 label.Dock = System.Windows.Forms.DockStyle.Fill;
 
 	            // Instantiate combobox
@@ -242,7 +242,7 @@ namespace LordeMex.Features
                 tableModeBasedLinking.Controls.Add(combobox, currentColumn + 1, currentRow);
 
                 // Add combobox to dictionary
-                _modeBasedLinkingComboBoxes.Add(ltr, combobox);
+                _modeBasedLinkingComboBoxes.Add(mode, combobox);
                 ++currentRow;
             }
         }
