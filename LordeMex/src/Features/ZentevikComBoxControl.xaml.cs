@@ -161,11 +161,11 @@ namespace LordeMex.Features
         {
             // Copy the delegate first so a handler removed on another thread between the null
             // check and the call cannot cause a null invocation.
-            var iccd = ValuesChanged;
+            var handler = ValuesChanged;
 
-            if (iccd != null)
+            if (handler != null)
             {
-                iccd(this, new EventArgs());
+                handler(this, new EventArgs());
             }
         }
 
