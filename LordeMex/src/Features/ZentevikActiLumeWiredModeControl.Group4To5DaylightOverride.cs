@@ -26,14 +26,14 @@ namespace LordeMex.Features
             {
                 // The new value reaches the interface thread in this helper's field because an
                 // Action takes no arguments. Owner ties the helper to this panel.
-                var temp = new Group3DaylightOverrideMessageWriter();
-                temp.Owner = this;
-                temp.value = value;
+                var writer = new Group3DaylightOverrideMessageWriter();
+                writer.Owner = this;
+                writer.value = value;
                 // The disposal check runs after the helper is filled and before the write is sent
                 // to the interface thread.
                 EnsureNotDisposed();
 
-                ExecuteAction(new Action(temp.WriteMessage), this);
+                ExecuteAction(new Action(writer.WriteMessage), this);
             }
         }
 
@@ -45,26 +45,26 @@ namespace LordeMex.Features
         {
             get
             {
-                var temp = new Group4DaylightOverrideCheckReader();
-                temp.Owner = this;
+                var reader = new Group4DaylightOverrideCheckReader();
+                reader.Owner = this;
                 EnsureNotDisposed();
                 // The reader's Checked is seeded here before the interface-thread call. Whatever
                 // Checked holds when ExecuteAction returns is what this getter gives back.
-                temp.Checked = ValueLookup.ltj(2) != 0;
+                reader.Checked = ValueLookup.ltj(2) != 0;
 
-                ExecuteAction(new Action(temp.ReadChecked), this);
+                ExecuteAction(new Action(reader.ReadChecked), this);
 
                 // The result comes from the helper's field because an Action returns nothing.
-                return temp.Checked;
+                return reader.Checked;
             }
             set
             {
-                var temp = new Group4DaylightOverrideCheckWriter();
-                temp.Owner = this;
-                temp.value = value;
+                var writer = new Group4DaylightOverrideCheckWriter();
+                writer.Owner = this;
+                writer.value = value;
                 EnsureNotDisposed();
 
-                ExecuteAction(new Action(temp.WriteChecked), this);
+                ExecuteAction(new Action(writer.WriteChecked), this);
             }
         }
 
@@ -82,12 +82,12 @@ namespace LordeMex.Features
             }
             set
             {
-                var temp = new Group4DaylightOverrideStatusWriter();
-                temp.Owner = this;
-                temp.value = value;
+                var writer = new Group4DaylightOverrideStatusWriter();
+                writer.Owner = this;
+                writer.value = value;
                 EnsureNotDisposed();
 
-                ExecuteAction(new Action(temp.WriteStatus), this);
+                ExecuteAction(new Action(writer.WriteStatus), this);
             }
         }
 
@@ -101,12 +101,12 @@ namespace LordeMex.Features
             }
             set
             {
-                var temp = new Group4DaylightOverrideMessageWriter();
-                temp.Owner = this;
-                temp.value = value;
+                var writer = new Group4DaylightOverrideMessageWriter();
+                writer.Owner = this;
+                writer.value = value;
                 EnsureNotDisposed();
 
-                ExecuteAction(new Action(temp.WriteMessage), this);
+                ExecuteAction(new Action(writer.WriteMessage), this);
             }
         }
 
@@ -114,23 +114,23 @@ namespace LordeMex.Features
         {
             get
             {
-                var temp = new Group5DaylightOverrideCheckReader();
-                temp.Owner = this;
+                var reader = new Group5DaylightOverrideCheckReader();
+                reader.Owner = this;
                 EnsureNotDisposed();
-                temp.Checked = ValueLookup.ltj(2) != 0;
+                reader.Checked = ValueLookup.ltj(2) != 0;
 
-                ExecuteAction(new Action(temp.ReadChecked), this);
+                ExecuteAction(new Action(reader.ReadChecked), this);
 
-                return temp.Checked;
+                return reader.Checked;
             }
             set
             {
-                var temp = new Group5DaylightOverrideCheckWriter();
-                temp.Owner = this;
-                temp.value = value;
+                var writer = new Group5DaylightOverrideCheckWriter();
+                writer.Owner = this;
+                writer.value = value;
                 EnsureNotDisposed();
 
-                ExecuteAction(new Action(temp.WriteChecked), this);
+                ExecuteAction(new Action(writer.WriteChecked), this);
             }
         }
 
@@ -144,12 +144,12 @@ namespace LordeMex.Features
             }
             set
             {
-                var temp = new Group5DaylightOverrideStatusWriter();
-                temp.Owner = this;
-                temp.value = value;
+                var writer = new Group5DaylightOverrideStatusWriter();
+                writer.Owner = this;
+                writer.value = value;
                 EnsureNotDisposed();
 
-                ExecuteAction(new Action(temp.WriteStatus), this);
+                ExecuteAction(new Action(writer.WriteStatus), this);
             }
         }
 
@@ -163,12 +163,12 @@ namespace LordeMex.Features
             }
             set
             {
-                var temp = new Group5DaylightOverrideMessageWriter();
-                temp.Owner = this;
-                temp.value = value;
+                var writer = new Group5DaylightOverrideMessageWriter();
+                writer.Owner = this;
+                writer.value = value;
                 EnsureNotDisposed();
 
-                ExecuteAction(new Action(temp.WriteMessage), this);
+                ExecuteAction(new Action(writer.WriteMessage), this);
             }
         }
 
@@ -176,23 +176,23 @@ namespace LordeMex.Features
         {
             get
             {
-                var temp = new Group1DaylightSwitchingCheckReader();
-                temp.Owner = this;
+                var reader = new Group1DaylightSwitchingCheckReader();
+                reader.Owner = this;
                 EnsureNotDisposed();
-                temp.Checked = ValueLookup.ltj(2) != 0;
+                reader.Checked = ValueLookup.ltj(2) != 0;
 
-                ExecuteAction(new Action(temp.ReadChecked), this);
+                ExecuteAction(new Action(reader.ReadChecked), this);
 
-                return temp.Checked;
+                return reader.Checked;
             }
             set
             {
-                var temp = new Group1DaylightSwitchingCheckWriter();
-                temp.Owner = this;
-                temp.value = value;
+                var writer = new Group1DaylightSwitchingCheckWriter();
+                writer.Owner = this;
+                writer.value = value;
                 EnsureNotDisposed();
 
-                ExecuteAction(new Action(temp.WriteChecked), this);
+                ExecuteAction(new Action(writer.WriteChecked), this);
             }
         }
 

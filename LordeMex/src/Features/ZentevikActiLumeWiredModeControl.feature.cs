@@ -17,9 +17,9 @@ namespace LordeMex.Features
 				EnsureNotDisposed();
 				// ExecuteAction takes an action with no result, so the checkbox state is copied
 				// out through this captured local; false is only its starting value.
-				bool temp = false;
-				Threading.ExecuteAction(() => { temp = chkGroup1DaylightOverride.Checked; }, this);
-				return temp;
+				bool isChecked = false;
+				Threading.ExecuteAction(() => { isChecked = chkGroup1DaylightOverride.Checked; }, this);
+				return isChecked;
 			}
 			set
 			{
