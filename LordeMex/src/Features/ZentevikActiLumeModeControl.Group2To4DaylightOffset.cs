@@ -15,15 +15,15 @@ namespace LordeMex.Features
                 // This is checked before marshalling, so a disposed panel fails on the calling
                 // thread instead of inside the delegate.
                 ThrowIfDisposed();
-                int v = ValueLookup.ltj(2);
-                // v is set inside the delegate and read after the call. The result reflects the
+                int offset = ValueLookup.ltj(2);
+                // offset is set inside the delegate and read after the call. The result reflects the
                 // combo box only when ExecuteAction has run the delegate before returning;
                 // otherwise the initial value is returned.
                 Threading.ExecuteAction(delegate
                 {
-                    v = Utility.SafeConvert.ToInt(cboGroup2DaylightOffset.SelectedValue, -1);
+                    offset = Utility.SafeConvert.ToInt(cboGroup2DaylightOffset.SelectedValue, -1);
                 }, this);
-                return v;
+                return offset;
             }
             set
             {
@@ -83,13 +83,13 @@ namespace LordeMex.Features
             {
                 ThrowIfDisposed();
                 // As for group 2, the initial value is returned only if the delegate does not
-                // assign v.
-                int v = ValueLookup.ltj(2);
+                // assign offset.
+                int offset = ValueLookup.ltj(2);
                 Threading.ExecuteAction(delegate
                 {
-                    v = Utility.SafeConvert.ToInt(cboGroup3DaylightOffset.SelectedValue, -1);
+                    offset = Utility.SafeConvert.ToInt(cboGroup3DaylightOffset.SelectedValue, -1);
                 }, this);
-                return v;
+                return offset;
             }
             set
             {
@@ -140,12 +140,12 @@ namespace LordeMex.Features
             get
             {
                 ThrowIfDisposed();
-                int v = ValueLookup.ltj(2);
+                int offset = ValueLookup.ltj(2);
                 Threading.ExecuteAction(delegate
                 {
-                    v = Utility.SafeConvert.ToInt(cboGroup4DaylightOffset.SelectedValue, -1);
+                    offset = Utility.SafeConvert.ToInt(cboGroup4DaylightOffset.SelectedValue, -1);
                 }, this);
-                return v;
+                return offset;
             }
             set
             {

@@ -35,9 +35,9 @@ namespace LordeMex.Features
                 // The combo box is read inside the delegate so it is touched on the interface thread.
                 // The captured local carries the value back, and it stays 0 if the delegate never
                 // assigns it.
-                int v = 0;
-                Utility.Threading.ExecuteAction(() => v = System.Convert.ToInt32(cboLightStatus.SelectedValue), this);
-                return v;
+                int selectedValue = 0;
+                Utility.Threading.ExecuteAction(() => selectedValue = System.Convert.ToInt32(cboLightStatus.SelectedValue), this);
+                return selectedValue;
             }
             set
             {
@@ -79,9 +79,9 @@ namespace LordeMex.Features
             get
             {
                 ThrowIfDisposed();
-                int v = 0;
-                Utility.Threading.ExecuteAction(() => v = System.Convert.ToInt32(cboBackgroundLevel.SelectedValue), this);
-                return v;
+                int selectedValue = 0;
+                Utility.Threading.ExecuteAction(() => selectedValue = System.Convert.ToInt32(cboBackgroundLevel.SelectedValue), this);
+                return selectedValue;
             }
             set
             {
@@ -125,9 +125,9 @@ namespace LordeMex.Features
                 ThrowIfDisposed();
                 // This uses the same capture pattern as LightStatus. False is returned if the
                 // delegate never assigns the local.
-                bool v = false;
-                Utility.Threading.ExecuteAction(() => v = chkGraceFading.Checked, this);
-                return v;
+                bool isChecked = false;
+                Utility.Threading.ExecuteAction(() => isChecked = chkGraceFading.Checked, this);
+                return isChecked;
             }
             set
             {
