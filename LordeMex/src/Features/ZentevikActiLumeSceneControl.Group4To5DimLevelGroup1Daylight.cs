@@ -31,11 +31,11 @@ namespace LordeMex.Features
             set
             {
                 ValidateState();
-                int res;
+                int parsed;
                 // Text is rewritten and listeners told only when it differs from value; text that
                 // does not parse as int always counts as different. Example: "40" with value 40
                 // does nothing, while "" or "4O" with 40 writes "40" and notifies.
-                if (!int.TryParse(txtGroup4DimLevel.Text, out res) || res != value)
+                if (!int.TryParse(txtGroup4DimLevel.Text, out parsed) || parsed != value)
                 {
                     Threading.ExecuteAction(() => txtGroup4DimLevel.Text = value.ToString(), this);
 
@@ -84,10 +84,10 @@ namespace LordeMex.Features
             set
             {
                 ValidateState();
-                int res;
+                int parsed;
                 // Same rule as group 4: an equal parsed number causes no write and no
                 // notification.
-                if (!int.TryParse(txtGroup5DimLevel.Text, out res) || res != value)
+                if (!int.TryParse(txtGroup5DimLevel.Text, out parsed) || parsed != value)
                 {
                     Threading.ExecuteAction(() => txtGroup5DimLevel.Text = value.ToString(), this);
 
