@@ -7,7 +7,7 @@ namespace LordeMex.Features
     public partial class ZentevikDali102Control
     {
         // Backing delegates of the events declared in the other parts of this class; each Raise*
-        // method of the .10 part reads one of them.
+        // method of the Methods part reads one of them.
         private EventHandler fadeTimeHandler;
         private EventHandler fadeRateHandler;
         private EventHandler extendedFadeTimeBaseHandler;
@@ -160,7 +160,7 @@ namespace LordeMex.Features
         }
 
         // Each binding carries the control and the new level of one scene to the UI thread; the
-        // SceneN setters of the .7 part create them.
+        // SceneN setters of the Scenes0To9 part create them.
         private sealed class Scene0Binding { public ZentevikDali102Control Owner; public byte value; public void SetScene0Value() { Owner.nudScene0.Value = value; } }
         private sealed class Scene1Binding { public ZentevikDali102Control Owner; public byte value; public void SetScene1Value() { Owner.nudScene1.Value = value; } }
         private sealed class Scene2Binding { public ZentevikDali102Control Owner; public byte value; public void SetScene2Value() { Owner.nudScene2.Value = value; } }
