@@ -1,7 +1,7 @@
 namespace LordeMex.Features
 {
     /// <summary>
-    /// The queued-update contexts the property setters of ZentevikDali102DCControl.8.cs create: each
+    /// The queued-update contexts the property setters of ZentevikDali102DCControl.MaxAndMinLevel.cs create: each
     /// holds the value of one setter call and applies it to the widget the property's getter reads.
     /// </summary>
     public partial class ZentevikDali102DCControl

@@ -6,7 +6,7 @@ namespace LordeMex.Features
     /// <summary>
     /// Members of ZentevikDali102DCControl that the other pieces call but none of them holds: the
     /// constructor, the handlers InitializeComponent wires for the scene and group widgets, and the
-    /// notifications .6.cs and .20.cs call.
+    /// notifications .PowerOnAndSystemFailureLevel.cs and .Handlers.cs call.
     /// </summary>
     public partial class ZentevikDali102DCControl
     {
@@ -116,7 +116,7 @@ namespace LordeMex.Features
             RaiseEvent4();
         }
 
-        // Forms taking the widget's name, called by the sender-based handlers of .20.cs.
+        // Forms taking the widget's name, called by the sender-based handlers of .Handlers.cs.
         private void RaisePowerOnLevelPresetToggledEvent(PropertyEventArgs e)
         {
             RaiseEvent1();
