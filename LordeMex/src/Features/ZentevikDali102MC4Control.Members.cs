@@ -8,13 +8,15 @@ namespace LordeMex.Features
     /// </summary>
     public partial class ZentevikDali102MC4Control
     {
-        // Backing delegates of the events that .6, .9, .10 and .11 declare with their own add and
-        // remove; the raisers of .41 and .42 read them.
+        // Backing delegates of the events that .OperatingMode2ToPowerOnLevel3Events,
+        // .GearGroups3ToMaxLevel4Events, .FadeTime4ToOperatingMode4Events and
+        // .ShortAddress4EventsAndPowerOnLevel declare with their own add and remove; the raisers of
+        // .Methods and .Handlers read them.
         private EventHandler emc, emd, emg, ems, emt, emu, emv, emw, emx, emy, emz, ena, enb;
         private EventHandler<PropertyEventArgs> eme, emf, emr, enc, end;
 
         // Each piece guards its properties with a check of its own name; all of them refuse a
-        // disposed control, as VerifyObjectIsNotDisposed of .41 does.
+        // disposed control, as VerifyObjectIsNotDisposed of .Methods does.
         private void AssertNotDisposed() => VerifyObjectIsNotDisposed();
         private void AssertValid() => VerifyObjectIsNotDisposed();
         private void CheckDisposed() => VerifyObjectIsNotDisposed();
@@ -40,7 +42,7 @@ namespace LordeMex.Features
         private ZentevikDali102MC4Control Enforcer => this;
 
         private void ExecuteAction(Action action) => Utility.Threading.ExecuteAction(action, this);
-            // The slider and numeric handlers of .42 tell the host through the raisers of .41: a
+            // The slider and numeric handlers of .Handlers tell the host through the raisers of .Methods: a
         // change (Update*) and a committed edit (Apply*) alike.
         private void UpdatePowerOnLevel() => OnPowerOnLevelChangeRequested();
         private void UpdatePowerOnLevel2() => OnPowerOnLevelChangeRequested_2();
@@ -100,7 +102,7 @@ namespace LordeMex.Features
             slSystemFailureLevel4.Enabled = !chkSystemFailureLevel4.Checked;
         }
 
-        // The setters of .23 store the value, then apply the stored value here.
+        // The setters of .ShortAddressStatusAndFadeTime store the value, then apply the stored value here.
         private void ApplyFadeTime() => SetComboBoxValue(cboFadeTime, _fadeTime);
         private void ApplyFadeTime2() => SetComboBoxValue(cboFadeTime2, _fadeTime2);
         private void ApplyFadeTime3() => SetComboBoxValue(cboFadeTime3, _fadeTime3);
