@@ -8,7 +8,7 @@ namespace LordeMex.Features
 	public partial class ZentevikDali102DCControl : System.Windows.Forms.UserControl
 	{
 		/// <summary>
-		/// Each event keeps its own backing field (csk through cso), so subscribing to one never
+		/// Each event keeps its own backing field (_changedFadeRate2 through _changedShortAddress2), so subscribing to one never
 		/// touches another. All five accessors use the same compare-and-swap pattern and can be
 		/// called from any thread without a lock.
 		/// </summary>
@@ -19,7 +19,7 @@ namespace LordeMex.Features
 				// Lock-free add: take a snapshot, build a new combined delegate, and publish it
 				// only if the field still holds that snapshot. Delegates are immutable, so a lost
 				// race just retries with the value returned by CompareExchange.
-				EventHandler current = this.csk;
+				EventHandler current = this._changedFadeRate2;
 				EventHandler previous;
 				do
 				{
@@ -28,7 +28,7 @@ namespace LordeMex.Features
 					// CompareExchange returns the field's value before the attempt. If that
 					// differs from previous, another thread changed the list, so the loop repeats
 					// and no concurrent subscription is lost.
-					current = Interlocked.CompareExchange(ref this.csk, combined, previous);
+					current = Interlocked.CompareExchange(ref this._changedFadeRate2, combined, previous);
 				}
 				while (current != previous);
 			}
@@ -36,13 +36,13 @@ namespace LordeMex.Features
 			{
 				// Removing follows the same retry loop. Delegate.Remove drops the last matching
 				// entry, and returns the list unchanged when the handler was never added.
-				EventHandler current = this.csk;
+				EventHandler current = this._changedFadeRate2;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref this.csk, reduced, previous);
+					current = Interlocked.CompareExchange(ref this._changedFadeRate2, reduced, previous);
 				}
 				while (current != previous);
 			}
@@ -52,25 +52,25 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = this.csl;
+				EventHandler current = this._changedExtendedFadeTimeBase2;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-					current = Interlocked.CompareExchange(ref this.csl, combined, previous);
+					current = Interlocked.CompareExchange(ref this._changedExtendedFadeTimeBase2, combined, previous);
 				}
 				while (current != previous);
 			}
 			remove
 			{
-				EventHandler current = this.csl;
+				EventHandler current = this._changedExtendedFadeTimeBase2;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref this.csl, reduced, previous);
+					current = Interlocked.CompareExchange(ref this._changedExtendedFadeTimeBase2, reduced, previous);
 				}
 				while (current != previous);
 			}
@@ -80,25 +80,25 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = this.csm;
+				EventHandler current = this._changedExtendedFadeTimeMultiplier2;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-					current = Interlocked.CompareExchange(ref this.csm, combined, previous);
+					current = Interlocked.CompareExchange(ref this._changedExtendedFadeTimeMultiplier2, combined, previous);
 				}
 				while (current != previous);
 			}
 			remove
 			{
-				EventHandler current = this.csm;
+				EventHandler current = this._changedExtendedFadeTimeMultiplier2;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref this.csm, reduced, previous);
+					current = Interlocked.CompareExchange(ref this._changedExtendedFadeTimeMultiplier2, reduced, previous);
 				}
 				while (current != previous);
 			}
@@ -108,25 +108,25 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = this.csn;
+				EventHandler current = this._changedOperatingMode2;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-					current = Interlocked.CompareExchange(ref this.csn, combined, previous);
+					current = Interlocked.CompareExchange(ref this._changedOperatingMode2, combined, previous);
 				}
 				while (current != previous);
 			}
 			remove
 			{
-				EventHandler current = this.csn;
+				EventHandler current = this._changedOperatingMode2;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref this.csn, reduced, previous);
+					current = Interlocked.CompareExchange(ref this._changedOperatingMode2, reduced, previous);
 				}
 				while (current != previous);
 			}
@@ -136,25 +136,25 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = this.cso;
+				EventHandler current = this._changedShortAddress2;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-					current = Interlocked.CompareExchange(ref this.cso, combined, previous);
+					current = Interlocked.CompareExchange(ref this._changedShortAddress2, combined, previous);
 				}
 				while (current != previous);
 			}
 			remove
 			{
-				EventHandler current = this.cso;
+				EventHandler current = this._changedShortAddress2;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref this.cso, reduced, previous);
+					current = Interlocked.CompareExchange(ref this._changedShortAddress2, reduced, previous);
 				}
 				while (current != previous);
 			}

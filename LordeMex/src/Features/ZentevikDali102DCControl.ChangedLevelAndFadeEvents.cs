@@ -16,7 +16,7 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = crv;
+				EventHandler current = _changedMinLevel;
 				EventHandler previous;
 				do
 				{
@@ -27,13 +27,13 @@ namespace LordeMex.Features
 					// CompareExchange returns the field's value before the swap; if another thread
 					// changed it meanwhile, that newer list is retried, so no concurrent
 					// subscription is lost.
-					current = Interlocked.CompareExchange(ref crv, combined, previous);
+					current = Interlocked.CompareExchange(ref _changedMinLevel, combined, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}
 			remove
 			{
-				EventHandler current = crv;
+				EventHandler current = _changedMinLevel;
 				EventHandler previous;
 				do
 				{
@@ -42,7 +42,7 @@ namespace LordeMex.Features
 					// removing the last one yields null, which the next add accepts as an empty
 					// list.
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref crv, reduced, previous);
+					current = Interlocked.CompareExchange(ref _changedMinLevel, reduced, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}
@@ -56,25 +56,25 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = crw;
+				EventHandler current = _changedMaxLevel;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-					current = Interlocked.CompareExchange(ref crw, combined, previous);
+					current = Interlocked.CompareExchange(ref _changedMaxLevel, combined, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}
 			remove
 			{
-				EventHandler current = crw;
+				EventHandler current = _changedMaxLevel;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref crw, reduced, previous);
+					current = Interlocked.CompareExchange(ref _changedMaxLevel, reduced, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}
@@ -84,25 +84,25 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = crx;
+				EventHandler current = _changedFadeTime;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-					current = Interlocked.CompareExchange(ref crx, combined, previous);
+					current = Interlocked.CompareExchange(ref _changedFadeTime, combined, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}
 			remove
 			{
-				EventHandler current = crx;
+				EventHandler current = _changedFadeTime;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref crx, reduced, previous);
+					current = Interlocked.CompareExchange(ref _changedFadeTime, reduced, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}
@@ -112,25 +112,25 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = cry;
+				EventHandler current = _changedFadeRate;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-					current = Interlocked.CompareExchange(ref cry, combined, previous);
+					current = Interlocked.CompareExchange(ref _changedFadeRate, combined, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}
 			remove
 			{
-				EventHandler current = cry;
+				EventHandler current = _changedFadeRate;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref cry, reduced, previous);
+					current = Interlocked.CompareExchange(ref _changedFadeRate, reduced, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}
@@ -140,25 +140,25 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = crz;
+				EventHandler current = _changedExtendedFadeTimeBase;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-					current = Interlocked.CompareExchange(ref crz, combined, previous);
+					current = Interlocked.CompareExchange(ref _changedExtendedFadeTimeBase, combined, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}
 			remove
 			{
-				EventHandler current = crz;
+				EventHandler current = _changedExtendedFadeTimeBase;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref crz, reduced, previous);
+					current = Interlocked.CompareExchange(ref _changedExtendedFadeTimeBase, reduced, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}

@@ -14,7 +14,7 @@ namespace LordeMex.Features
     {
       add
       {
-        EventHandler current = csa;
+        EventHandler current = _changedExtendedFadeTimeMultiplier;
         EventHandler previous;
         do
         {
@@ -24,7 +24,7 @@ namespace LordeMex.Features
           EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
           // The swap only succeeds if the field still holds the list read in this pass; otherwise
           // the newer list is returned and the loop retries against it.
-          current = Interlocked.CompareExchange(ref csa, combined, previous);
+          current = Interlocked.CompareExchange(ref _changedExtendedFadeTimeMultiplier, combined, previous);
         }
         while (current != previous);
       }
@@ -32,7 +32,7 @@ namespace LordeMex.Features
       {
         // Removing the last handler leaves the field null, so code raising the event must check
         // for null.
-        EventHandler current = csa;
+        EventHandler current = _changedExtendedFadeTimeMultiplier;
         EventHandler previous;
         do
         {
@@ -40,7 +40,7 @@ namespace LordeMex.Features
           // Remove drops the last matching occurrence of value; if value was never added the same
           // list comes back and the exchange is a no-op.
           EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-          current = Interlocked.CompareExchange(ref csa, reduced, previous);
+          current = Interlocked.CompareExchange(ref _changedExtendedFadeTimeMultiplier, reduced, previous);
         }
         while (current != previous);
       }
@@ -50,25 +50,25 @@ namespace LordeMex.Features
     {
       add
       {
-        EventHandler current = csb;
+        EventHandler current = _changedOperatingMode;
         EventHandler previous;
         do
         {
           previous = current;
           EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-          current = Interlocked.CompareExchange(ref csb, combined, previous);
+          current = Interlocked.CompareExchange(ref _changedOperatingMode, combined, previous);
         }
         while (current != previous);
       }
       remove
       {
-        EventHandler current = csb;
+        EventHandler current = _changedOperatingMode;
         EventHandler previous;
         do
         {
           previous = current;
           EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-          current = Interlocked.CompareExchange(ref csb, reduced, previous);
+          current = Interlocked.CompareExchange(ref _changedOperatingMode, reduced, previous);
         }
         while (current != previous);
       }
@@ -78,25 +78,25 @@ namespace LordeMex.Features
     {
       add
       {
-        EventHandler current = csc;
+        EventHandler current = _changedShortAddress;
         EventHandler previous;
         do
         {
           previous = current;
           EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-          current = Interlocked.CompareExchange(ref csc, combined, previous);
+          current = Interlocked.CompareExchange(ref _changedShortAddress, combined, previous);
         }
         while (current != previous);
       }
       remove
       {
-        EventHandler current = csc;
+        EventHandler current = _changedShortAddress;
         EventHandler previous;
         do
         {
           previous = current;
           EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-          current = Interlocked.CompareExchange(ref csc, reduced, previous);
+          current = Interlocked.CompareExchange(ref _changedShortAddress, reduced, previous);
         }
         while (current != previous);
       }
@@ -110,25 +110,25 @@ namespace LordeMex.Features
     {
       add
       {
-        EventHandler<PropertyEventArgs> current = csd;
+        EventHandler<PropertyEventArgs> current = _changedScenes;
         EventHandler<PropertyEventArgs> previous;
         do
         {
           previous = current;
           EventHandler<PropertyEventArgs> combined = (EventHandler<PropertyEventArgs>)Delegate.Combine(previous, value);
-          current = Interlocked.CompareExchange(ref csd, combined, previous);
+          current = Interlocked.CompareExchange(ref _changedScenes, combined, previous);
         }
         while (current != previous);
       }
       remove
       {
-        EventHandler<PropertyEventArgs> current = csd;
+        EventHandler<PropertyEventArgs> current = _changedScenes;
         EventHandler<PropertyEventArgs> previous;
         do
         {
           previous = current;
           EventHandler<PropertyEventArgs> reduced = (EventHandler<PropertyEventArgs>)Delegate.Remove(previous, value);
-          current = Interlocked.CompareExchange(ref csd, reduced, previous);
+          current = Interlocked.CompareExchange(ref _changedScenes, reduced, previous);
         }
         while (current != previous);
       }
@@ -141,25 +141,25 @@ namespace LordeMex.Features
     {
       add
       {
-        EventHandler<PropertyEventArgs> current = cse;
+        EventHandler<PropertyEventArgs> current = _changedGearGroups;
         EventHandler<PropertyEventArgs> previous;
         do
         {
           previous = current;
           EventHandler<PropertyEventArgs> combined = (EventHandler<PropertyEventArgs>)Delegate.Combine(previous, value);
-          current = Interlocked.CompareExchange(ref cse, combined, previous);
+          current = Interlocked.CompareExchange(ref _changedGearGroups, combined, previous);
         }
         while (current != previous);
       }
       remove
       {
-        EventHandler<PropertyEventArgs> current = cse;
+        EventHandler<PropertyEventArgs> current = _changedGearGroups;
         EventHandler<PropertyEventArgs> previous;
         do
         {
           previous = current;
           EventHandler<PropertyEventArgs> reduced = (EventHandler<PropertyEventArgs>)Delegate.Remove(previous, value);
-          current = Interlocked.CompareExchange(ref cse, reduced, previous);
+          current = Interlocked.CompareExchange(ref _changedGearGroups, reduced, previous);
         }
         while (current != previous);
       }

@@ -48,32 +48,32 @@ namespace LordeMex.Features
         // which is how the view tells the sixteen entries apart.
         private void nudScenes_ValueChanged(object sender, EventArgs e)
         {
-            RaisePropertyEvent1(new PropertyEventArgs(((Control)sender).Name));
+            RaiseScenesChanged(new PropertyEventArgs(((Control)sender).Name));
         }
 
         private void nudScenes2_ValueChanged(object sender, EventArgs e)
         {
-            RaisePropertyEvent2(new PropertyEventArgs(((Control)sender).Name));
+            RaiseScenes2Changed(new PropertyEventArgs(((Control)sender).Name));
         }
 
         private void chkGroups_CheckChangedEvent(object sender, EventArgs e)
         {
-            RaisePropertyEvent3(new PropertyEventArgs(((Control)sender).Name));
+            RaiseGearGroupsChanged(new PropertyEventArgs(((Control)sender).Name));
         }
 
         private void chkGroups2_CheckChangedEvent(object sender, EventArgs e)
         {
-            RaisePropertyEvent4(new PropertyEventArgs(((Control)sender).Name));
+            RaiseGearGroups2Changed(new PropertyEventArgs(((Control)sender).Name));
         }
 
         private void OnSystemFailureLevelChanged()
         {
-            RaiseEvent3();
+            RaiseSystemFailureLevelChanged();
         }
 
         private void OnSystemFailureLevel2Changed()
         {
-            RaiseEvent4();
+            RaiseSystemFailureLevel2Changed();
         }
 
         /// <summary>
@@ -81,60 +81,60 @@ namespace LordeMex.Features
         /// </summary>
         private void SetOperatingMode()
         {
-            RaiseEvent18();
+            RaiseOperatingMode2Changed();
         }
 
         private void SetShortAddress()
         {
-            RaiseEvent19();
+            RaiseShortAddressChanged();
         }
 
         private void SetShortAddress2()
         {
-            RaiseEvent20();
+            RaiseShortAddress2Changed();
         }
 
         // A preset check box moves its slider to the preset level, so a toggle is a change of
         // that level.
         private void RaisePowerOnLevelPresetToggledEvent()
         {
-            RaiseEvent1();
+            RaisePowerOnLevelChanged();
         }
 
         private void RaisePowerOnLevel2PresetToggledEvent()
         {
-            RaiseEvent2();
+            RaisePowerOnLevel2Changed();
         }
 
         private void RaiseSystemFailureLevelPresetToggledEvent()
         {
-            RaiseEvent3();
+            RaiseSystemFailureLevelChanged();
         }
 
         private void RaiseSystemFailureLevel2PresetToggledEvent()
         {
-            RaiseEvent4();
+            RaiseSystemFailureLevel2Changed();
         }
 
         // Forms taking the widget's name, called by the sender-based handlers of .Handlers.cs.
         private void RaisePowerOnLevelPresetToggledEvent(PropertyEventArgs e)
         {
-            RaiseEvent1();
+            RaisePowerOnLevelChanged();
         }
 
         private void RaiseSystemFailureLevel2PresetToggledEvent(PropertyEventArgs e)
         {
-            RaiseEvent4();
+            RaiseSystemFailureLevel2Changed();
         }
 
         private void RaiseOperatingModeValueChanged(PropertyEventArgs e)
         {
-            RaiseEvent17();
+            RaiseOperatingModeChanged();
         }
 
         private void RaiseShortAddressValueChanged(PropertyEventArgs e)
         {
-            RaiseEvent19();
+            RaiseShortAddressChanged();
         }
     }
 }

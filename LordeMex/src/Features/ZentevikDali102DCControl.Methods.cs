@@ -249,7 +249,7 @@ namespace LordeMex.Features
             comboBox.SelectedValue = dictionary.First().Key;
         }
 
-        private void RaiseEvent1()
+        private void RaisePowerOnLevelChanged()
         {
             if (_holdEvents)
             {
@@ -261,17 +261,17 @@ namespace LordeMex.Features
             _changedPowerOnLevel?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent2()
+        private void RaisePowerOnLevel2Changed()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            csf?.Invoke(this, EventArgs.Empty);
+            _changedPowerOnLevel2?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent3()
+        private void RaiseSystemFailureLevelChanged()
         {
             if (_holdEvents)
             {
@@ -281,187 +281,187 @@ namespace LordeMex.Features
             _changedSystemFailureLevel?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent4()
+        private void RaiseSystemFailureLevel2Changed()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            csg?.Invoke(this, EventArgs.Empty);
+            _changedSystemFailureLevel2?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent5()
+        private void RaiseMinLevelChanged()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            crv?.Invoke(this, EventArgs.Empty);
+            _changedMinLevel?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent6()
+        private void RaiseMinLevel2Changed()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            csh?.Invoke(this, EventArgs.Empty);
+            _changedMinLevel2?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent7()
+        private void RaiseMaxLevelChanged()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            crw?.Invoke(this, EventArgs.Empty);
+            _changedMaxLevel?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent8()
+        private void RaiseMaxLevel2Changed()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            csi?.Invoke(this, EventArgs.Empty);
+            _changedMaxLevel2?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent9()
+        private void RaiseFadeTimeChanged()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            crx?.Invoke(this, EventArgs.Empty);
+            _changedFadeTime?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent10()
+        private void RaiseFadeTime2Changed()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            csj?.Invoke(this, EventArgs.Empty);
+            _changedFadeTime2?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent11()
+        private void RaiseFadeRateChanged()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            cry?.Invoke(this, EventArgs.Empty);
+            _changedFadeRate?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent12()
+        private void RaiseFadeRate2Changed()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            csk?.Invoke(this, EventArgs.Empty);
+            _changedFadeRate2?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent13()
+        private void RaiseExtendedFadeTimeBaseChanged()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            crz?.Invoke(this, EventArgs.Empty);
+            _changedExtendedFadeTimeBase?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent14()
+        private void RaiseExtendedFadeTimeBase2Changed()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            csl?.Invoke(this, EventArgs.Empty);
+            _changedExtendedFadeTimeBase2?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent15()
+        private void RaiseExtendedFadeTimeMultiplierChanged()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            csa?.Invoke(this, EventArgs.Empty);
+            _changedExtendedFadeTimeMultiplier?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent16()
+        private void RaiseExtendedFadeTimeMultiplier2Changed()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            csm?.Invoke(this, EventArgs.Empty);
+            _changedExtendedFadeTimeMultiplier2?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent17()
+        private void RaiseOperatingModeChanged()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            csb?.Invoke(this, EventArgs.Empty);
+            _changedOperatingMode?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent18()
+        private void RaiseOperatingMode2Changed()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            csn?.Invoke(this, EventArgs.Empty);
+            _changedOperatingMode2?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent19()
+        private void RaiseShortAddressChanged()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            csc?.Invoke(this, EventArgs.Empty);
+            _changedShortAddress?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaiseEvent20()
+        private void RaiseShortAddress2Changed()
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            cso?.Invoke(this, EventArgs.Empty);
+            _changedShortAddress2?.Invoke(this, EventArgs.Empty);
         }
 
-        private void RaisePropertyEvent1(PropertyEventArgs e)
+        private void RaiseScenesChanged(PropertyEventArgs e)
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            csd?.Invoke(this, e);
+            _changedScenes?.Invoke(this, e);
         }
 
-        private void RaisePropertyEvent2(PropertyEventArgs e)
+        private void RaiseScenes2Changed(PropertyEventArgs e)
         {
             if (_holdEvents)
             {
@@ -471,17 +471,17 @@ namespace LordeMex.Features
             scenes2Handler?.Invoke(this, e);
         }
 
-        private void RaisePropertyEvent3(PropertyEventArgs e)
+        private void RaiseGearGroupsChanged(PropertyEventArgs e)
         {
             if (_holdEvents)
             {
                 return;
             }
 
-            cse?.Invoke(this, e);
+            _changedGearGroups?.Invoke(this, e);
         }
 
-        private void RaisePropertyEvent4(PropertyEventArgs e)
+        private void RaiseGearGroups2Changed(PropertyEventArgs e)
         {
             if (_holdEvents)
             {
@@ -496,93 +496,93 @@ namespace LordeMex.Features
             // UpdateLevelLimits runs before the event, so listeners see the limits already
             // updated.
             UpdateLevelLimits();
-            RaiseEvent1();
+            RaisePowerOnLevelChanged();
         }
 
         private void OnSourceChanged2(object sender, EventArgs e)
         {
             UpdateLevelLimits();
-            RaiseEvent2();
+            RaisePowerOnLevel2Changed();
         }
 
         private void OnSourceChanged3(object sender, EventArgs e)
         {
             UpdateLevelLimits();
-            RaiseEvent3();
+            RaiseSystemFailureLevelChanged();
         }
 
         private void OnSourceChanged4(object sender, EventArgs e)
         {
             UpdateLevelLimits();
-            RaiseEvent4();
+            RaiseSystemFailureLevel2Changed();
         }
 
         private void OnSourceChanged5(object sender, EventArgs e)
         {
             UpdateLevelLimits();
-            RaiseEvent5();
+            RaiseMinLevelChanged();
         }
 
         private void OnSourceChanged6(object sender, EventArgs e)
         {
             UpdateLevelLimits();
-            RaiseEvent6();
+            RaiseMinLevel2Changed();
         }
 
         private void OnSourceChanged7(object sender, EventArgs e)
         {
             UpdateLevelLimits();
-            RaiseEvent7();
+            RaiseMaxLevelChanged();
         }
 
         private void OnSourceChanged8(object sender, EventArgs e)
         {
             UpdateLevelLimits();
-            RaiseEvent8();
+            RaiseMaxLevel2Changed();
         }
 
         private void OnSourceChanged9(object sender, EventArgs e)
         {
             // Fade time, fade rate and extended fade handlers only raise their events and skip
             // UpdateLevelLimits.
-            RaiseEvent9();
+            RaiseFadeTimeChanged();
         }
 
         private void OnSourceChanged10(object sender, EventArgs e)
         {
-            RaiseEvent10();
+            RaiseFadeTime2Changed();
         }
 
         private void OnSourceChanged11(object sender, EventArgs e)
         {
             // Handlers 11 and 12 raise the extended fade time base events, and 13 and 14 the fade
             // rate events.
-            RaiseEvent13();
+            RaiseExtendedFadeTimeBaseChanged();
         }
 
         private void OnSourceChanged12(object sender, EventArgs e)
         {
-            RaiseEvent14();
+            RaiseExtendedFadeTimeBase2Changed();
         }
 
         private void OnSourceChanged13(object sender, EventArgs e)
         {
-            RaiseEvent11();
+            RaiseFadeRateChanged();
         }
 
         private void OnSourceChanged14(object sender, EventArgs e)
         {
-            RaiseEvent12();
+            RaiseFadeRate2Changed();
         }
 
         private void OnSourceChanged15(object sender, EventArgs e)
         {
-            RaiseEvent15();
+            RaiseExtendedFadeTimeMultiplierChanged();
         }
 
         private void OnSourceChanged16(object sender, EventArgs e)
         {
-            RaiseEvent16();
+            RaiseExtendedFadeTimeMultiplier2Changed();
         }
 
         private void ClampOperatingModeAndNotify(object sender, EventArgs e)
@@ -591,30 +591,26 @@ namespace LordeMex.Features
             // check, which would otherwise drop it to 0. With that bound at L, 1 becomes L, a
             // value equal to ValueLookup.ltj(169) becomes 0, any other value above 0 and below L
             // becomes 0, and 0 or values from L up stay.
-            var flag = nudOperatingMode.Value == decimal.One;
-            if (flag)
+            if (nudOperatingMode.Value == decimal.One)
             {
                 // Setting Value outside the control's Minimum to Maximum range throws
                 // ArgumentOutOfRangeException, so both looked-up values must lie within it.
                 nudOperatingMode.Value = new decimal(ValueLookup.ltj(137));
             }
-            var flag2 = nudOperatingMode.Value == new decimal(ValueLookup.ltj(169));
-            if (flag2)
+            if (nudOperatingMode.Value == new decimal(ValueLookup.ltj(169)))
             {
                 nudOperatingMode.Value = decimal.Zero;
             }
-            var flag3 = nudOperatingMode.Value > decimal.Zero;
-            if (flag3)
+            if (nudOperatingMode.Value > decimal.Zero)
             {
-                var flag4 = nudOperatingMode.Value < new decimal(ValueLookup.ltj(137));
-                if (flag4)
+                if (nudOperatingMode.Value < new decimal(ValueLookup.ltj(137)))
                 {
                     nudOperatingMode.Value = decimal.Zero;
                 }
             }
             // Raised only after clamping, so listeners read the adjusted mode; it is still dropped
             // while events are held.
-            RaiseEvent17();
+            RaiseOperatingModeChanged();
         }
     }
 }

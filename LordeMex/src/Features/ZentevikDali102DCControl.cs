@@ -331,30 +331,30 @@ namespace LordeMex.Features
         /// for them must keep the same lock-free combine and remove rule shown above, or concurrent
         /// subscriptions can drop handlers.
         /// </summary>
-        private EventHandler crv;
-        private EventHandler crw;
-        private EventHandler crx;
-        private EventHandler cry;
-        private EventHandler crz;
-        private EventHandler csa;
-        private EventHandler csb;
-        private EventHandler csc;
+        private EventHandler _changedMinLevel;
+        private EventHandler _changedMaxLevel;
+        private EventHandler _changedFadeTime;
+        private EventHandler _changedFadeRate;
+        private EventHandler _changedExtendedFadeTimeBase;
+        private EventHandler _changedExtendedFadeTimeMultiplier;
+        private EventHandler _changedOperatingMode;
+        private EventHandler _changedShortAddress;
         /// <summary>
         /// Scene and group changes carry PropertyEventArgs rather than plain EventArgs. One handler
         /// covers all sixteen entries, so the arguments have to identify which entry changed.
         /// </summary>
-        private EventHandler<PropertyEventArgs> csd;
-        private EventHandler<PropertyEventArgs> cse;
-        private EventHandler csf;
-        private EventHandler csg;
-        private EventHandler csh;
-        private EventHandler csi;
-        private EventHandler csj;
-        private EventHandler csk;
-        private EventHandler csl;
-        private EventHandler csm;
-        private EventHandler csn;
-        private EventHandler cso;
+        private EventHandler<PropertyEventArgs> _changedScenes;
+        private EventHandler<PropertyEventArgs> _changedGearGroups;
+        private EventHandler _changedPowerOnLevel2;
+        private EventHandler _changedSystemFailureLevel2;
+        private EventHandler _changedMinLevel2;
+        private EventHandler _changedMaxLevel2;
+        private EventHandler _changedFadeTime2;
+        private EventHandler _changedFadeRate2;
+        private EventHandler _changedExtendedFadeTimeBase2;
+        private EventHandler _changedExtendedFadeTimeMultiplier2;
+        private EventHandler _changedOperatingMode2;
+        private EventHandler _changedShortAddress2;
         private EventHandler<PropertyEventArgs> scenes2Handler;
         private EventHandler<PropertyEventArgs> gearGroups2Handler;
     }
