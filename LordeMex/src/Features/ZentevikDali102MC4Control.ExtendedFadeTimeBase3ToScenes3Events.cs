@@ -27,7 +27,7 @@ namespace LordeMex.Features
       {
         // This snapshot is read without a lock, and the compare-and-swap below checks that it is
         // still current.
-        EventHandler handler = _eventHandler0;
+        EventHandler handler = _changedExtendedFadeTimeBase3;
         EventHandler comparand;
         do
         {
@@ -38,13 +38,13 @@ namespace LordeMex.Features
           // Publishes the new list only if no other thread replaced the field since the snapshot.
           // Otherwise the current value comes back, the loop retries on it, and no concurrent
           // subscription is lost.
-          handler = Interlocked.CompareExchange(ref _eventHandler0, value2, comparand);
+          handler = Interlocked.CompareExchange(ref _changedExtendedFadeTimeBase3, value2, comparand);
         }
         while (handler != comparand);
       }
       remove
       {
-        EventHandler handler = _eventHandler0;
+        EventHandler handler = _changedExtendedFadeTimeBase3;
         EventHandler comparand;
         do
         {
@@ -53,7 +53,7 @@ namespace LordeMex.Features
           // same list comes back and the loop ends after one pass. Removing the only handler
           // leaves the field null.
           EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
-          handler = Interlocked.CompareExchange(ref _eventHandler0, value2, comparand);
+          handler = Interlocked.CompareExchange(ref _changedExtendedFadeTimeBase3, value2, comparand);
         }
         while (handler != comparand);
       }
@@ -68,25 +68,25 @@ namespace LordeMex.Features
       // to one never retries because of another.
       add
       {
-        EventHandler handler = _eventHandler1;
+        EventHandler handler = _changedExtendedFadeTimeMultiplier3;
         EventHandler comparand;
         do
         {
           comparand = handler;
           EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
-          handler = Interlocked.CompareExchange(ref _eventHandler1, value2, comparand);
+          handler = Interlocked.CompareExchange(ref _changedExtendedFadeTimeMultiplier3, value2, comparand);
         }
         while (handler != comparand);
       }
       remove
       {
-        EventHandler handler = _eventHandler1;
+        EventHandler handler = _changedExtendedFadeTimeMultiplier3;
         EventHandler comparand;
         do
         {
           comparand = handler;
           EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
-          handler = Interlocked.CompareExchange(ref _eventHandler1, value2, comparand);
+          handler = Interlocked.CompareExchange(ref _changedExtendedFadeTimeMultiplier3, value2, comparand);
         }
         while (handler != comparand);
       }
@@ -99,25 +99,25 @@ namespace LordeMex.Features
     {
       add
       {
-        EventHandler handler = _eventHandler2;
+        EventHandler handler = _changedOperatingMode3;
         EventHandler comparand;
         do
         {
           comparand = handler;
           EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
-          handler = Interlocked.CompareExchange(ref _eventHandler2, value2, comparand);
+          handler = Interlocked.CompareExchange(ref _changedOperatingMode3, value2, comparand);
         }
         while (handler != comparand);
       }
       remove
       {
-        EventHandler handler = _eventHandler2;
+        EventHandler handler = _changedOperatingMode3;
         EventHandler comparand;
         do
         {
           comparand = handler;
           EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
-          handler = Interlocked.CompareExchange(ref _eventHandler2, value2, comparand);
+          handler = Interlocked.CompareExchange(ref _changedOperatingMode3, value2, comparand);
         }
         while (handler != comparand);
       }
@@ -130,25 +130,25 @@ namespace LordeMex.Features
     {
       add
       {
-        EventHandler handler = _eventHandler3;
+        EventHandler handler = _changedShortAddress3;
         EventHandler comparand;
         do
         {
           comparand = handler;
           EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
-          handler = Interlocked.CompareExchange(ref _eventHandler3, value2, comparand);
+          handler = Interlocked.CompareExchange(ref _changedShortAddress3, value2, comparand);
         }
         while (handler != comparand);
       }
       remove
       {
-        EventHandler handler = _eventHandler3;
+        EventHandler handler = _changedShortAddress3;
         EventHandler comparand;
         do
         {
           comparand = handler;
           EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
-          handler = Interlocked.CompareExchange(ref _eventHandler3, value2, comparand);
+          handler = Interlocked.CompareExchange(ref _changedShortAddress3, value2, comparand);
         }
         while (handler != comparand);
       }
@@ -162,25 +162,25 @@ namespace LordeMex.Features
       // Same lock-free add and remove as the events above, typed for PropertyEventArgs.
       add
       {
-        EventHandler<PropertyEventArgs> handler = _eventHandler4;
+        EventHandler<PropertyEventArgs> handler = _changedScenes3;
         EventHandler<PropertyEventArgs> comparand;
         do
         {
           comparand = handler;
           EventHandler<PropertyEventArgs> value2 = (EventHandler<PropertyEventArgs>)Delegate.Combine(comparand, value);
-          handler = Interlocked.CompareExchange(ref _eventHandler4, value2, comparand);
+          handler = Interlocked.CompareExchange(ref _changedScenes3, value2, comparand);
         }
         while (handler != comparand);
       }
       remove
       {
-        EventHandler<PropertyEventArgs> handler = _eventHandler4;
+        EventHandler<PropertyEventArgs> handler = _changedScenes3;
         EventHandler<PropertyEventArgs> comparand;
         do
         {
           comparand = handler;
           EventHandler<PropertyEventArgs> value2 = (EventHandler<PropertyEventArgs>)Delegate.Remove(comparand, value);
-          handler = Interlocked.CompareExchange(ref _eventHandler4, value2, comparand);
+          handler = Interlocked.CompareExchange(ref _changedScenes3, value2, comparand);
         }
         while (handler != comparand);
       }
@@ -191,11 +191,11 @@ namespace LordeMex.Features
     /// <summary>
     /// Each field holds the invocation list of one event above, and null means no subscribers.
     /// </summary>
-    private EventHandler _eventHandler0;
-    private EventHandler _eventHandler1;
-    private EventHandler _eventHandler2;
-    private EventHandler _eventHandler3;
-    private EventHandler<PropertyEventArgs> _eventHandler4;
+    private EventHandler _changedExtendedFadeTimeBase3;
+    private EventHandler _changedExtendedFadeTimeMultiplier3;
+    private EventHandler _changedOperatingMode3;
+    private EventHandler _changedShortAddress3;
+    private EventHandler<PropertyEventArgs> _changedScenes3;
   #endregion // Events Fields
   }
   

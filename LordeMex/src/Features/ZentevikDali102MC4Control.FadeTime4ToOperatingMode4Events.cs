@@ -14,8 +14,8 @@ namespace LordeMex.Features
         public event EventHandler ChangedFadeTime4
         {
             // Each event has its own backing field.
-            add { AddChangedHandler(ref emw, value); }
-            remove { RemoveChangedHandler(ref emw, value); }
+            add { AddChangedHandler(ref _changedFadeTime4, value); }
+            remove { RemoveChangedHandler(ref _changedFadeTime4, value); }
         }
 
         /// <summary>
@@ -23,8 +23,8 @@ namespace LordeMex.Features
         /// </summary>
         public event EventHandler ChangedFadeRate4
         {
-            add { AddChangedHandler(ref emx, value); }
-            remove { RemoveChangedHandler(ref emx, value); }
+            add { AddChangedHandler(ref _changedFadeRate4, value); }
+            remove { RemoveChangedHandler(ref _changedFadeRate4, value); }
         }
 
         /// <summary>
@@ -32,8 +32,8 @@ namespace LordeMex.Features
         /// </summary>
         public event EventHandler ChangedExtendedFadeTimeBase4
         {
-            add { AddChangedHandler(ref emy, value); }
-            remove { RemoveChangedHandler(ref emy, value); }
+            add { AddChangedHandler(ref _changedExtendedFadeTimeBase4, value); }
+            remove { RemoveChangedHandler(ref _changedExtendedFadeTimeBase4, value); }
         }
 
         /// <summary>
@@ -41,8 +41,8 @@ namespace LordeMex.Features
         /// </summary>
         public event EventHandler ChangedExtendedFadeTimeMultiplier4
         {
-            add { AddChangedHandler(ref emz, value); }
-            remove { RemoveChangedHandler(ref emz, value); }
+            add { AddChangedHandler(ref _changedExtendedFadeTimeMultiplier4, value); }
+            remove { RemoveChangedHandler(ref _changedExtendedFadeTimeMultiplier4, value); }
         }
 
         /// <summary>
@@ -50,8 +50,8 @@ namespace LordeMex.Features
         /// </summary>
         public event EventHandler ChangedOperatingMode4
         {
-            add { AddChangedHandler(ref ena, value); }
-            remove { RemoveChangedHandler(ref ena, value); }
+            add { AddChangedHandler(ref _changedOperatingMode4, value); }
+            remove { RemoveChangedHandler(ref _changedOperatingMode4, value); }
         }
 
         /// <summary>

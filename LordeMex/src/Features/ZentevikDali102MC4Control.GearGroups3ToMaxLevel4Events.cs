@@ -19,7 +19,7 @@ namespace LordeMex.Features
         {
             add
             {
-                EventHandler<PropertyEventArgs> current = emr;
+                EventHandler<PropertyEventArgs> current = _changedGearGroups3;
                 EventHandler<PropertyEventArgs> previous;
                 do
                 {
@@ -28,57 +28,57 @@ namespace LordeMex.Features
                     // previous intact for the comparison. A null value returns previous unchanged,
                     // and a null previous yields value alone.
                     EventHandler<PropertyEventArgs> combined = (EventHandler<PropertyEventArgs>)Delegate.Combine(previous, value);
-                    // CompareExchange stores the new list only if emr still holds previous, and
+                    // CompareExchange stores the new list only if _changedGearGroups3 still holds previous, and
                     // returns whatever it found. A mismatch means another thread subscribed or
                     // unsubscribed in the meantime, so the loop rebuilds from that newer list
                     // rather than overwriting it and losing a handler.
-                    current = Interlocked.CompareExchange(ref emr, combined, previous);
+                    current = Interlocked.CompareExchange(ref _changedGearGroups3, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler<PropertyEventArgs> current = emr;
+                EventHandler<PropertyEventArgs> current = _changedGearGroups3;
                 EventHandler<PropertyEventArgs> previous;
                 do
                 {
                     previous = current;
                     // Remove drops the last occurrence of value. An unsubscribed handler leaves
-                    // the list unchanged. Removing the only handler leaves emr null, so anything
+                    // the list unchanged. Removing the only handler leaves _changedGearGroups3 null, so anything
                     // raising the event must check for null first.
                     EventHandler<PropertyEventArgs> reduced = (EventHandler<PropertyEventArgs>)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref emr, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _changedGearGroups3, reduced, previous);
                 }
                 while (current != previous);
             }
         }
 
         /// <summary>
-        /// Same retry pattern as ChangedGearGroups3, on ems.
+        /// Same retry pattern as ChangedGearGroups3, on _changedPowerOnLevel4.
         /// </summary>
         public event EventHandler ChangedPowerOnLevel4
         {
             add
             {
-                EventHandler current = ems;
+                EventHandler current = _changedPowerOnLevel4;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref ems, combined, previous);
+                    current = Interlocked.CompareExchange(ref _changedPowerOnLevel4, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler current = ems;
+                EventHandler current = _changedPowerOnLevel4;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref ems, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _changedPowerOnLevel4, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -88,25 +88,25 @@ namespace LordeMex.Features
         {
             add
             {
-                EventHandler current = emt;
+                EventHandler current = _changedSystemFailureLevel4;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref emt, combined, previous);
+                    current = Interlocked.CompareExchange(ref _changedSystemFailureLevel4, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler current = emt;
+                EventHandler current = _changedSystemFailureLevel4;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref emt, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _changedSystemFailureLevel4, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -116,25 +116,25 @@ namespace LordeMex.Features
         {
             add
             {
-                EventHandler current = emu;
+                EventHandler current = _changedMinLevel4;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref emu, combined, previous);
+                    current = Interlocked.CompareExchange(ref _changedMinLevel4, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler current = emu;
+                EventHandler current = _changedMinLevel4;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref emu, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _changedMinLevel4, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -144,25 +144,25 @@ namespace LordeMex.Features
         {
             add
             {
-                EventHandler current = emv;
+                EventHandler current = _changedMaxLevel4;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref emv, combined, previous);
+                    current = Interlocked.CompareExchange(ref _changedMaxLevel4, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler current = emv;
+                EventHandler current = _changedMaxLevel4;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref emv, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _changedMaxLevel4, reduced, previous);
                 }
                 while (current != previous);
             }

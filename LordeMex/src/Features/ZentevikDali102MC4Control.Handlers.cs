@@ -19,9 +19,9 @@ namespace LordeMex.Features
             if (!_holdEvents)
             {
                 // There may be no subscriber; nothing is raised then.
-                if (_eventHandler4 != null)
+                if (_changedScenes3 != null)
                 {
-                    _eventHandler4(this, e);
+                    _changedScenes3(this, e);
                 }
             }
         }
@@ -30,9 +30,9 @@ namespace LordeMex.Features
         {
             if (!_holdEvents)
             {
-                if (enc != null)
+                if (_changedScenes4 != null)
                 {
-                    enc(this, e);
+                    _changedScenes4(this, e);
                 }
             }
         }
@@ -52,9 +52,9 @@ namespace LordeMex.Features
         {
             if (!_holdEvents)
             {
-                if (emf != null)
+                if (_changedGearGroups2 != null)
                 {
-                    emf(this, e);
+                    _changedGearGroups2(this, e);
                 }
             }
         }
@@ -63,9 +63,9 @@ namespace LordeMex.Features
         {
             if (!_holdEvents)
             {
-                if (emr != null)
+                if (_changedGearGroups3 != null)
                 {
-                    emr(this, e);
+                    _changedGearGroups3(this, e);
                 }
             }
         }
@@ -74,9 +74,9 @@ namespace LordeMex.Features
         {
             if (!_holdEvents)
             {
-                if (end != null)
+                if (_changedGearGroups4 != null)
                 {
-                    end(this, e);
+                    _changedGearGroups4(this, e);
                 }
             }
         }

@@ -12,8 +12,8 @@ namespace LordeMex.Features
         // .GearGroups3ToMaxLevel4Events, .FadeTime4ToOperatingMode4Events and
         // .ShortAddress4EventsAndPowerOnLevel declare with their own add and remove; the raisers of
         // .Methods and .Handlers read them.
-        private EventHandler emc, emd, emg, ems, emt, emu, emv, emw, emx, emy, emz, ena, enb;
-        private EventHandler<PropertyEventArgs> eme, emf, emr, enc, end;
+        private EventHandler _changedOperatingMode2, _changedShortAddress2, _changedPowerOnLevel3, _changedPowerOnLevel4, _changedSystemFailureLevel4, _changedMinLevel4, _changedMaxLevel4, _changedFadeTime4, _changedFadeRate4, _changedExtendedFadeTimeBase4, _changedExtendedFadeTimeMultiplier4, _changedOperatingMode4, _changedShortAddress4;
+        private EventHandler<PropertyEventArgs> _changedScenes2, _changedGearGroups2, _changedGearGroups3, _changedScenes4, _changedGearGroups4;
 
         // Each piece guards its properties with a check of its own name; all of them refuse a
         // disposed control, as VerifyObjectIsNotDisposed of .Methods does.

@@ -785,7 +785,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = emc;
+            EventHandler handler = _changedOperatingMode2;
             if (handler == null)   
                 return;
 
@@ -873,7 +873,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = emd;
+            EventHandler handler = _changedShortAddress2;
             if (handler == null)   
                 return;
 
@@ -899,7 +899,7 @@ namespace LordeMex.Features
 
             // Scene data for the second channel is forwarded as given, and dropped while events
             // are held.
-            var handler = eme;
+            var handler = _changedScenes2;
             if (handler == null)   
                 return;
 
@@ -922,7 +922,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = emg;
+            EventHandler handler = _changedPowerOnLevel3;
             if (handler == null)   
                 return;
 
@@ -988,7 +988,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = _eventHandler0;
+            EventHandler handler = _changedExtendedFadeTimeBase3;
             if (handler == null)   
                 return;
 
@@ -1010,7 +1010,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = _eventHandler1;
+            EventHandler handler = _changedExtendedFadeTimeMultiplier3;
             if (handler == null)   
                 return;
 
@@ -1032,7 +1032,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = _eventHandler2;
+            EventHandler handler = _changedOperatingMode3;
             if (handler == null)   
                 return;
 
@@ -1120,7 +1120,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = _eventHandler3;
+            EventHandler handler = _changedShortAddress3;
             if (handler == null)   
                 return;
 
@@ -1143,7 +1143,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = ems;
+            EventHandler handler = _changedPowerOnLevel4;
             if (handler == null)   
                 return;
 
@@ -1165,7 +1165,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = emw;
+            EventHandler handler = _changedFadeTime4;
             if (handler == null)   
                 return;
 
@@ -1187,7 +1187,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = emx;
+            EventHandler handler = _changedFadeRate4;
             if (handler == null)   
                 return;
 
@@ -1209,7 +1209,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = emy;
+            EventHandler handler = _changedExtendedFadeTimeBase4;
             if (handler == null)   
                 return;
 
@@ -1231,7 +1231,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = emz;
+            EventHandler handler = _changedExtendedFadeTimeMultiplier4;
             if (handler == null)   
                 return;
 
@@ -1253,7 +1253,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = ena;
+            EventHandler handler = _changedOperatingMode4;
             if (handler == null)   
                 return;
 
@@ -1275,7 +1275,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = emt;
+            EventHandler handler = _changedSystemFailureLevel4;
             if (handler == null)   
                 return;
 
@@ -1297,7 +1297,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = emu;
+            EventHandler handler = _changedMinLevel4;
             if (handler == null)   
                 return;
 
@@ -1319,7 +1319,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = emv;
+            EventHandler handler = _changedMaxLevel4;
             if (handler == null)   
                 return;
 
@@ -1341,7 +1341,7 @@ namespace LordeMex.Features
             if (_holdEvents == true)
                 return;
 
-            EventHandler handler = enb;
+            EventHandler handler = _changedShortAddress4;
             if (handler == null)   
                 return;
 

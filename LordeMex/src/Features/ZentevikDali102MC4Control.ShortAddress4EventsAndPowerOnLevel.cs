@@ -13,7 +13,7 @@ namespace LordeMex.Features
 			// invocation list and swaps it in.
 			add
 			{
-				EventHandler current = enb;
+				EventHandler current = _changedShortAddress4;
 				EventHandler previous;
 				do
 				{
@@ -22,7 +22,7 @@ namespace LordeMex.Features
 					// Publishes the combined list only if the field still holds the delegate that
 					// was read; if another thread changed it first, the loop retries with the
 					// newer list.
-					current = System.Threading.Interlocked.CompareExchange(ref enb, combined, previous);
+					current = System.Threading.Interlocked.CompareExchange(ref _changedShortAddress4, combined, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}
@@ -30,75 +30,75 @@ namespace LordeMex.Features
 			// still ends after one exchange.
 			remove
 			{
-				EventHandler current = enb;
+				EventHandler current = _changedShortAddress4;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = System.Threading.Interlocked.CompareExchange(ref enb, reduced, previous);
+					current = System.Threading.Interlocked.CompareExchange(ref _changedShortAddress4, reduced, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}
 		}
 
 		/// <summary>
-		/// This uses the same compare-and-swap pattern as ChangedShortAddress4, on enc.
+		/// This uses the same compare-and-swap pattern as ChangedShortAddress4, on _changedScenes4.
 		/// </summary>
 		public event EventHandler<PropertyEventArgs> ChangedScenes4
 		{
 			add
 			{
-				EventHandler<PropertyEventArgs> current = enc;
+				EventHandler<PropertyEventArgs> current = _changedScenes4;
 				EventHandler<PropertyEventArgs> previous;
 				do
 				{
 					previous = current;
 					EventHandler<PropertyEventArgs> combined = (EventHandler<PropertyEventArgs>)Delegate.Combine(previous, value);
-					current = System.Threading.Interlocked.CompareExchange(ref enc, combined, previous);
+					current = System.Threading.Interlocked.CompareExchange(ref _changedScenes4, combined, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}
 			remove
 			{
-				EventHandler<PropertyEventArgs> current = enc;
+				EventHandler<PropertyEventArgs> current = _changedScenes4;
 				EventHandler<PropertyEventArgs> previous;
 				do
 				{
 					previous = current;
 					EventHandler<PropertyEventArgs> reduced = (EventHandler<PropertyEventArgs>)Delegate.Remove(previous, value);
-					current = System.Threading.Interlocked.CompareExchange(ref enc, reduced, previous);
+					current = System.Threading.Interlocked.CompareExchange(ref _changedScenes4, reduced, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}
 		}
 
 		/// <summary>
-		/// This uses the same compare-and-swap pattern as ChangedShortAddress4, on end.
+		/// This uses the same compare-and-swap pattern as ChangedShortAddress4, on _changedGearGroups4.
 		/// </summary>
 		public event EventHandler<PropertyEventArgs> ChangedGearGroups4
 		{
 			add
 			{
-				EventHandler<PropertyEventArgs> current = end;
+				EventHandler<PropertyEventArgs> current = _changedGearGroups4;
 				EventHandler<PropertyEventArgs> previous;
 				do
 				{
 					previous = current;
 					EventHandler<PropertyEventArgs> combined = (EventHandler<PropertyEventArgs>)Delegate.Combine(previous, value);
-					current = System.Threading.Interlocked.CompareExchange(ref end, combined, previous);
+					current = System.Threading.Interlocked.CompareExchange(ref _changedGearGroups4, combined, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}
 			remove
 			{
-				EventHandler<PropertyEventArgs> current = end;
+				EventHandler<PropertyEventArgs> current = _changedGearGroups4;
 				EventHandler<PropertyEventArgs> previous;
 				do
 				{
 					previous = current;
 					EventHandler<PropertyEventArgs> reduced = (EventHandler<PropertyEventArgs>)Delegate.Remove(previous, value);
-					current = System.Threading.Interlocked.CompareExchange(ref end, reduced, previous);
+					current = System.Threading.Interlocked.CompareExchange(ref _changedGearGroups4, reduced, previous);
 				}
 				while (!ReferenceEquals(current, previous));
 			}
