@@ -8,14 +8,14 @@ namespace LordeMex.Features {
         /// </summary>
         public byte Scene15_3 {
             get {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 // The input's decimal value is cast to byte. The cast drops any fraction and
                 // throws OverflowException below 0 or above 255. The result includes edits the
                 // user typed.
                 return (byte)nudScene15_3.Value;
             }
             set {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 // The check compares against the last value set through this property, not what
                 // the input shows. If the user changed the input, setting that same value again
                 // leaves the input unchanged.
@@ -30,11 +30,11 @@ namespace LordeMex.Features {
 
         public byte Scene0_4 {
             get {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene0_4.Value;
             }
             set {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 if (_scene0_4 != value) {
                     _scene0_4 = value;
                     UT.ExecuteAction(() => nudScene0_4.Value = value, this);
@@ -44,11 +44,11 @@ namespace LordeMex.Features {
 
         public byte Scene1_4 {
             get {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene1_4.Value;
             }
             set {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 if (_scene1_4 != value) {
                     _scene1_4 = value;
                     UT.ExecuteAction(() => nudScene1_4.Value = value, this);
@@ -58,11 +58,11 @@ namespace LordeMex.Features {
 
         public byte Scene2_4 {
             get {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene2_4.Value;
             }
             set {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 if (_scene2_4 != value) {
                     _scene2_4 = value;
                     UT.ExecuteAction(() => nudScene2_4.Value = value, this);
@@ -72,11 +72,11 @@ namespace LordeMex.Features {
 
         public byte Scene3_4 {
             get {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene3_4.Value;
             }
             set {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 if (_scene3_4 != value) {
                     _scene3_4 = value;
                     UT.ExecuteAction(() => nudScene3_4.Value = value, this);
@@ -86,11 +86,11 @@ namespace LordeMex.Features {
 
         public byte Scene4_4 {
             get {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene4_4.Value;
             }
             set {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 if (_scene4_4 != value) {
                     _scene4_4 = value;
                     UT.ExecuteAction(() => nudScene4_4.Value = value, this);
@@ -100,11 +100,11 @@ namespace LordeMex.Features {
 
         public byte Scene5_4 {
             get {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene5_4.Value;
             }
             set {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 if (_scene5_4 != value) {
                     _scene5_4 = value;
                     UT.ExecuteAction(() => nudScene5_4.Value = value, this);
@@ -114,11 +114,11 @@ namespace LordeMex.Features {
 
         public byte Scene6_4 {
             get {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene6_4.Value;
             }
             set {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 if (_scene6_4 != value) {
                     _scene6_4 = value;
                     UT.ExecuteAction(() => nudScene6_4.Value = value, this);
@@ -128,11 +128,11 @@ namespace LordeMex.Features {
 
         public byte Scene7_4 {
             get {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene7_4.Value;
             }
             set {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 if (_scene7_4 != value) {
                     _scene7_4 = value;
                     UT.ExecuteAction(() => nudScene7_4.Value = value, this);
@@ -142,11 +142,11 @@ namespace LordeMex.Features {
 
         public byte Scene8_4 {
             get {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene8_4.Value;
             }
             set {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 if (_scene8_4 != value) {
                     _scene8_4 = value;
                     UT.ExecuteAction(() => nudScene8_4.Value = value, this);

@@ -13,12 +13,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				return _decoratorFadeRate_4.StatusMessage;
 			}
 			set
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				// The comparison is against the last value set through this property, not against
 				// what the widget shows. A value the user changed on screen is not seen here, so
 				// setting the cached value again skips the update.
@@ -29,9 +29,9 @@ namespace LordeMex.Features
 					// an update that is already queued.
 					Utility.Threading.ExecuteAction(delegate
 					{
-						// EnsureFeatureInfoLoaded runs again inside the delegate, which may run
+						// VerifyObjectIsNotDisposed runs again inside the delegate, which may run
 						// apart from the setter.
-						EnsureFeatureInfoLoaded();
+						VerifyObjectIsNotDisposed();
 						_decoratorFadeRate_4.StatusMessage = value;
 					}, this);
 				}
@@ -42,20 +42,20 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				// The unboxing cast throws when SelectedValue is null, for example before any item
 				// is selected, or when the value is not a boxed int.
 				return (int)cboExtendedFadeTimeBase.SelectedValue;
 			}
 			set
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				if (_extendedFadeTimeBase != value)
 				{
 					_extendedFadeTimeBase = value;
 					Utility.Threading.ExecuteAction(delegate
 					{
-						EnsureFeatureInfoLoaded();
+						VerifyObjectIsNotDisposed();
 						cboExtendedFadeTimeBase.SelectedValue = value;
 					}, this);
 				}
@@ -66,18 +66,18 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				return (int)cboExtendedFadeTimeBase2.SelectedValue;
 			}
 			set
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				if (_extendedFadeTimeBase2 != value)
 				{
 					_extendedFadeTimeBase2 = value;
 					Utility.Threading.ExecuteAction(delegate
 					{
-						EnsureFeatureInfoLoaded();
+						VerifyObjectIsNotDisposed();
 						cboExtendedFadeTimeBase2.SelectedValue = value;
 					}, this);
 				}
@@ -88,18 +88,18 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				return (int)cboExtendedFadeTimeBase3.SelectedValue;
 			}
 			set
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				if (_extendedFadeTimeBase3 != value)
 				{
 					_extendedFadeTimeBase3 = value;
 					Utility.Threading.ExecuteAction(delegate
 					{
-						EnsureFeatureInfoLoaded();
+						VerifyObjectIsNotDisposed();
 						cboExtendedFadeTimeBase3.SelectedValue = value;
 					}, this);
 				}
@@ -110,18 +110,18 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				return (int)cboExtendedFadeTimeBase4.SelectedValue;
 			}
 			set
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				if (_extendedFadeTimeBase4 != value)
 				{
 					_extendedFadeTimeBase4 = value;
 					Utility.Threading.ExecuteAction(delegate
 					{
-						EnsureFeatureInfoLoaded();
+						VerifyObjectIsNotDisposed();
 						cboExtendedFadeTimeBase4.SelectedValue = value;
 					}, this);
 				}
@@ -132,18 +132,18 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				return cboExtendedFadeTimeBase.WidgetStatus;
 			}
 			set
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				if (_extendedFadeTimeBaseStatus != value)
 				{
 					_extendedFadeTimeBaseStatus = value;
 					Utility.Threading.ExecuteAction(delegate
 					{
-						EnsureFeatureInfoLoaded();
+						VerifyObjectIsNotDisposed();
 						cboExtendedFadeTimeBase.WidgetStatus = value;
 					}, this);
 				}
@@ -154,18 +154,18 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				return cboExtendedFadeTimeBase2.WidgetStatus;
 			}
 			set
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				if (_extendedFadeTimeBaseStatus2 != value)
 				{
 					_extendedFadeTimeBaseStatus2 = value;
 					Utility.Threading.ExecuteAction(delegate
 					{
-						EnsureFeatureInfoLoaded();
+						VerifyObjectIsNotDisposed();
 						cboExtendedFadeTimeBase2.WidgetStatus = value;
 					}, this);
 				}
@@ -176,18 +176,18 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				return cboExtendedFadeTimeBase3.WidgetStatus;
 			}
 			set
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				if (_extendedFadeTimeBaseStatus3 != value)
 				{
 					_extendedFadeTimeBaseStatus3 = value;
 					Utility.Threading.ExecuteAction(delegate
 					{
-						EnsureFeatureInfoLoaded();
+						VerifyObjectIsNotDisposed();
 						cboExtendedFadeTimeBase3.WidgetStatus = value;
 					}, this);
 				}
@@ -198,18 +198,18 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				return cboExtendedFadeTimeBase4.WidgetStatus;
 			}
 			set
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				if (_extendedFadeTimeBaseStatus4 != value)
 				{
 					_extendedFadeTimeBaseStatus4 = value;
 					Utility.Threading.ExecuteAction(delegate
 					{
-						EnsureFeatureInfoLoaded();
+						VerifyObjectIsNotDisposed();
 						cboExtendedFadeTimeBase4.WidgetStatus = value;
 					}, this);
 				}
@@ -220,18 +220,18 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				return _decoratorExtendedFadeTimeBase.StatusMessage;
 			}
 			set
 			{
-				EnsureFeatureInfoLoaded();
+				VerifyObjectIsNotDisposed();
 				if (_extendedFadeTimeBaseStatusMessage != value)
 				{
 					_extendedFadeTimeBaseStatusMessage = value;
 					Utility.Threading.ExecuteAction(delegate
 					{
-						EnsureFeatureInfoLoaded();
+						VerifyObjectIsNotDisposed();
 						_decoratorExtendedFadeTimeBase.StatusMessage = value;
 					}, this);
 				}

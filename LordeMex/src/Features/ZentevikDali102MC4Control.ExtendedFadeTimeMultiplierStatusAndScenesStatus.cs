@@ -12,12 +12,12 @@ namespace LordeMex.Features {
             // Reads the widget rather than the cached field, so the result is what the combo box
             // currently shows.
             get {
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 return cboExtendedFadeTimeMultiplier4.WidgetStatus;
             }
             set {
                 BorderStatus innerValue = value;
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 // The comparison is against the cached field, not the widget. Setting the value
                 // the field already holds does nothing, even if the combo box shows something
                 // else.
@@ -36,12 +36,12 @@ namespace LordeMex.Features {
         /// </summary>
         public string ExtendedFadeTimeMultiplierStatusMessage {
             get {
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 return _decoratorExtendedFadeTimeMultiplier.StatusMessage;
             }
             set {
                 string innerValue = value;
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 // String != compares contents, and null and an empty string count as different, so
                 // switching between them still pushes an update.
                 if (_extendedFadeTimeMultiplierStatusMessage != innerValue) {
@@ -52,12 +52,12 @@ namespace LordeMex.Features {
         }
         public string ExtendedFadeTimeMultiplierStatusMessage2 {
             get {
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 return _decoratorExtendedFadeTimeMultiplier_2.StatusMessage;
             }
             set {
                 string innerValue = value;
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 if (_extendedFadeTimeMultiplierStatusMessage2 != innerValue) {
                     _extendedFadeTimeMultiplierStatusMessage2 = innerValue;
                     Utility.Threading.ExecuteAction(() => _decoratorExtendedFadeTimeMultiplier_2.StatusMessage = innerValue, this);
@@ -66,12 +66,12 @@ namespace LordeMex.Features {
         }
         public string ExtendedFadeTimeMultiplierStatusMessage3 {
             get {
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 return _decoratorExtendedFadeTimeMultiplier_3.StatusMessage;
             }
             set {
                 string innerValue = value;
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 if (_extendedFadeTimeMultiplierStatusMessage3 != innerValue) {
                     _extendedFadeTimeMultiplierStatusMessage3 = innerValue;
                     Utility.Threading.ExecuteAction(() => _decoratorExtendedFadeTimeMultiplier_3.StatusMessage = innerValue, this);
@@ -80,12 +80,12 @@ namespace LordeMex.Features {
         }
         public string ExtendedFadeTimeMultiplierStatusMessage4 {
             get {
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 return _decoratorExtendedFadeTimeMultiplier_4.StatusMessage;
             }
             set {
                 string innerValue = value;
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 if (_extendedFadeTimeMultiplierStatusMessage4 != innerValue) {
                     _extendedFadeTimeMultiplierStatusMessage4 = innerValue;
                     Utility.Threading.ExecuteAction(() => _decoratorExtendedFadeTimeMultiplier_4.StatusMessage = innerValue, this);
@@ -98,12 +98,12 @@ namespace LordeMex.Features {
         /// </summary>
         public BorderStatus ScenesStatus {
             get {
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 return grpScenes.WidgetStatus;
             }
             set {
                 BorderStatus innerValue = value;
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 // A repeated status is dropped here, so no UI-thread call is queued for it.
                 if (_sceneStatus != innerValue) {
                     _sceneStatus = innerValue;
@@ -113,12 +113,12 @@ namespace LordeMex.Features {
         }
         public BorderStatus ScenesStatus2 {
             get {
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 return grpScenes2.WidgetStatus;
             }
             set {
                 BorderStatus innerValue = value;
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 if (_sceneStatus2 != innerValue) {
                     _sceneStatus2 = innerValue;
                     Utility.Threading.ExecuteAction(() => grpScenes2.WidgetStatus = innerValue, this);
@@ -127,12 +127,12 @@ namespace LordeMex.Features {
         }
         public BorderStatus ScenesStatus3 {
             get {
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 return grpScenes3.WidgetStatus;
             }
             set {
                 BorderStatus innerValue = value;
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 if (_sceneStatus3 != innerValue) {
                     _sceneStatus3 = innerValue;
                     Utility.Threading.ExecuteAction(() => grpScenes3.WidgetStatus = innerValue, this);
@@ -141,12 +141,12 @@ namespace LordeMex.Features {
         }
         public BorderStatus ScenesStatus4 {
             get {
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 return grpScenes4.WidgetStatus;
             }
             set {
                 BorderStatus innerValue = value;
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 if (_sceneStatus4 != innerValue) {
                     _sceneStatus4 = innerValue;
                     Utility.Threading.ExecuteAction(() => grpScenes4.WidgetStatus = innerValue, this);
@@ -159,12 +159,12 @@ namespace LordeMex.Features {
         /// </summary>
         public string ScenesStatusMessage {
             get {
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 return _decoratorScenes.StatusMessage;
             }
             set {
                 string innerValue = value;
-                AssertValid();
+                VerifyObjectIsNotDisposed();
                 if (_sceneStatusMessage != innerValue) {
                     _sceneStatusMessage = innerValue;
                     Utility.Threading.ExecuteAction(() => _decoratorScenes.StatusMessage = innerValue, this);

@@ -13,12 +13,12 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 	{
 		get
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			return this._decoratorFadeRate.StatusMessage;
 		}
 		set
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			if (this._fadeRateStatusMessage == value)
 				return;
 			this._fadeRateStatusMessage = value;
@@ -32,14 +32,14 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 	{
 		get
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			// Read back from the combo box, not from _fadeRateStatus, so it shows what the control
 			// currently holds.
 			return this.cboFadeRate.WidgetStatus;
 		}
 		set
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			if (this._fadeRateStatus == value)
 				return;
 			this._fadeRateStatus = value;
@@ -51,14 +51,14 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 	{
 		get
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			// Unboxing cast: SelectedValue must hold a boxed int. A null or any other type makes
 			// this throw.
 			return (int) this.cboFadeRate2.SelectedValue;
 		}
 		set
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			// Compared with the last value set through this property. A selection made in the
 			// combo box does not update _fadeRate2, so the getter and this field can differ.
 			if (this._fadeRate2 == value)
@@ -72,12 +72,12 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 	{
 		get
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			return this._decoratorFadeRate_2.StatusMessage;
 		}
 		set
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			if (this._fadeRateStatusMessage2 == value)
 				return;
 			this._fadeRateStatusMessage2 = value;
@@ -89,12 +89,12 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 	{
 		get
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			return this.cboFadeRate2.WidgetStatus;
 		}
 		set
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			if (this._fadeRateStatus2 == value)
 				return;
 			this._fadeRateStatus2 = value;
@@ -106,12 +106,12 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 	{
 		get
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			return (int) this.cboFadeRate3.SelectedValue;
 		}
 		set
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			// Same rule as FadeRate2: the check uses _fadeRate3, not the current selection.
 			if (this._fadeRate3 == value)
 				return;
@@ -124,12 +124,12 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 	{
 		get
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			return this._decoratorFadeRate_3.StatusMessage;
 		}
 		set
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			if (this._fadeRateStatusMessage3 == value)
 				return;
 			this._fadeRateStatusMessage3 = value;
@@ -141,12 +141,12 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 	{
 		get
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			return this.cboFadeRate3.WidgetStatus;
 		}
 		set
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			if (this._fadeRateStatus3 == value)
 				return;
 			this._fadeRateStatus3 = value;
@@ -158,13 +158,13 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 	{
 		get
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			// Throws unless SelectedValue holds a boxed int.
 			return (int) this.cboFadeRate4.SelectedValue;
 		}
 		set
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			if (this._fadeRate4 == value)
 				return;
 			this._fadeRate4 = value;
@@ -176,12 +176,12 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 	{
 		get
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			return this.cboFadeRate4.WidgetStatus;
 		}
 		set
 		{
-			this.EnsureInitialized();
+			this.VerifyObjectIsNotDisposed();
 			if (this._fadeRateStatus4 == value)
 				return;
 			this._fadeRateStatus4 = value;

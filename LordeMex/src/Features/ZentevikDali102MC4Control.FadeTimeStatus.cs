@@ -17,14 +17,14 @@ namespace LordeMex.Features
             {
                 // The getter and setter both assert the GUI thread, so callers on worker threads
                 // must marshal first rather than rely on ExecuteAction.
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 // Unboxing SelectedValue needs a boxed int there: with no selection it throws
                 // NullReferenceException, and any other value type throws InvalidCastException.
                 return (int)cboFadeTime4.SelectedValue;
             }
             set
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 // The check is against the stored field, not what the getter reads from the combo
                 // box, so setting the same value twice queues the UI-thread action only once.
                 if (_fadeTime4.Equals(value))
@@ -45,12 +45,12 @@ namespace LordeMex.Features
         {
             get
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 return cboFadeTime.WidgetStatus;
             }
             set
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 // When the status equals the stored field, the setter returns before any UI-thread
                 // work is queued.
                 if (_fadeTimeStatus.Equals(value))
@@ -71,12 +71,12 @@ namespace LordeMex.Features
         {
             get
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 return cboFadeTime2.WidgetStatus;
             }
             set
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 if (_fadeTimeStatus2.Equals(value))
                     return;
                 _fadeTimeStatus2 = value;
@@ -95,12 +95,12 @@ namespace LordeMex.Features
         {
             get
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 return cboFadeTime3.WidgetStatus;
             }
             set
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 if (_fadeTimeStatus3.Equals(value))
                     return;
                 _fadeTimeStatus3 = value;
@@ -119,12 +119,12 @@ namespace LordeMex.Features
         {
             get
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 return cboFadeTime4.WidgetStatus;
             }
             set
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 if (_fadeTimeStatus4.Equals(value))
                     return;
                 _fadeTimeStatus4 = value;
@@ -143,12 +143,12 @@ namespace LordeMex.Features
         {
             get
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 return _decoratorFadeTime.StatusMessage;
             }
             set
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 // String == compares by value, so two equal messages skip the update, while null
                 // and an empty string count as different and each queues the action.
                 if (_fadeTimeStatusMessage == value)
@@ -169,12 +169,12 @@ namespace LordeMex.Features
         {
             get
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 return _decoratorFadeTime_2.StatusMessage;
             }
             set
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 if (_fadeTimeStatusMessage2 == value)
                     return;
                 _fadeTimeStatusMessage2 = value;
@@ -195,12 +195,12 @@ namespace LordeMex.Features
         {
             get
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 return _decoratorFadeTime_3.StatusMessage;
             }
             set
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 if (_fadeTimeStatusMessage3 == value)
                     return;
                 _fadeTimeStatusMessage3 = value;
@@ -221,12 +221,12 @@ namespace LordeMex.Features
         {
             get
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 return _decoratorFadeTime_4.StatusMessage;
             }
             set
             {
-                Enforcer.AssertGuiThread();
+                VerifyObjectIsNotDisposed();
                 if (_fadeTimeStatusMessage4 == value)
                     return;
                 _fadeTimeStatusMessage4 = value;
@@ -248,14 +248,14 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				Enforcer.AssertGuiThread();
+				VerifyObjectIsNotDisposed();
 				// The same unboxing rule applies here: an empty selection or a non-int value
 				// throws instead of returning a default.
 				return (int)cboFadeRate.SelectedValue;
 			}
 			set
 			{
-				Enforcer.AssertGuiThread();
+				VerifyObjectIsNotDisposed();
 				if (_fadeRate.Equals(value))
 					return;
 				_fadeRate = value;

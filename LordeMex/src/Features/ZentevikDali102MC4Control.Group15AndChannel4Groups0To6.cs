@@ -13,11 +13,11 @@ namespace LordeMex.Features
         /// </summary>
         public bool Group15 {
             get {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 return chkGroup15.Checked;
             }
             set {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 // The change test compares against _group15, not the checkbox, so a value equal to
                 // the last one set returns here even if the checkbox now shows something else.
                 if (_group15 == value) return;
@@ -25,7 +25,7 @@ namespace LordeMex.Features
                 // value returns at the check above without queuing another action.
                 _group15 = value;
                 Threading.ExecuteAction(() => {
-                    IsBusy();
+                    VerifyObjectIsNotDisposed();
                     chkGroup15.Checked = value;
                 }, this);
             }
@@ -37,15 +37,15 @@ namespace LordeMex.Features
         /// </summary>
         public bool Group15_2 {
             get {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 return chkGroup15_2.Checked;
             }
             set {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 if (_group15_2 == value) return;
                 _group15_2 = value;
                 Threading.ExecuteAction(() => {
-                    IsBusy();
+                    VerifyObjectIsNotDisposed();
                     chkGroup15_2.Checked = value;
                 }, this);
             }
@@ -53,15 +53,15 @@ namespace LordeMex.Features
 
         public bool Group15_3 {
             get {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 return chkGroup15_3.Checked;
             }
             set {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 if (_group15_3 == value) return;
                 _group15_3 = value;
                 Threading.ExecuteAction(() => {
-                    IsBusy();
+                    VerifyObjectIsNotDisposed();
                     chkGroup15_3.Checked = value;
                 }, this);
             }
@@ -69,15 +69,15 @@ namespace LordeMex.Features
 
         public bool Group0_4 {
             get {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 return chkGroup0_4.Checked;
             }
             set {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 if (_group0_4 == value) return;
                 _group0_4 = value;
                 Threading.ExecuteAction(() => {
-                    IsBusy();
+                    VerifyObjectIsNotDisposed();
                     chkGroup0_4.Checked = value;
                 }, this);
             }
@@ -85,15 +85,15 @@ namespace LordeMex.Features
 
         public bool Group1_4 {
             get {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 return chkGroup1_4.Checked;
             }
             set {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 if (_group1_4 == value) return;
                 _group1_4 = value;
                 Threading.ExecuteAction(() => {
-                    IsBusy();
+                    VerifyObjectIsNotDisposed();
                     chkGroup1_4.Checked = value;
                 }, this);
             }
@@ -101,15 +101,15 @@ namespace LordeMex.Features
 
         public bool Group2_4 {
             get {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 return chkGroup2_4.Checked;
             }
             set {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 if (_group2_4 == value) return;
                 _group2_4 = value;
                 Threading.ExecuteAction(() => {
-                    IsBusy();
+                    VerifyObjectIsNotDisposed();
                     chkGroup2_4.Checked = value;
                 }, this);
             }
@@ -117,15 +117,15 @@ namespace LordeMex.Features
 
         public bool Group3_4 {
             get {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 return chkGroup3_4.Checked;
             }
             set {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 if (_group3_4 == value) return;
                 _group3_4 = value;
                 Threading.ExecuteAction(() => {
-                    IsBusy();
+                    VerifyObjectIsNotDisposed();
                     chkGroup3_4.Checked = value;
                 }, this);
             }
@@ -133,15 +133,15 @@ namespace LordeMex.Features
 
         public bool Group4_4 {
             get {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 return chkGroup4_4.Checked;
             }
             set {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 if (_group4_4 == value) return;
                 _group4_4 = value;
                 Threading.ExecuteAction(() => {
-                    IsBusy();
+                    VerifyObjectIsNotDisposed();
                     chkGroup4_4.Checked = value;
                 }, this);
             }
@@ -149,15 +149,15 @@ namespace LordeMex.Features
 
         public bool Group5_4 {
             get {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 return chkGroup5_4.Checked;
             }
             set {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 if (_group5_4 == value) return;
                 _group5_4 = value;
                 Threading.ExecuteAction(() => {
-                    IsBusy();
+                    VerifyObjectIsNotDisposed();
                     chkGroup5_4.Checked = value;
                 }, this);
             }
@@ -165,15 +165,15 @@ namespace LordeMex.Features
 
         public bool Group6_4 {
             get {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 return chkGroup6_4.Checked;
             }
             set {
-                IsBusy();
+                VerifyObjectIsNotDisposed();
                 if (_group6_4 == value) return;
                 _group6_4 = value;
                 Threading.ExecuteAction(() => {
-                    IsBusy();
+                    VerifyObjectIsNotDisposed();
                     chkGroup6_4.Checked = value;
                 }, this);
             }

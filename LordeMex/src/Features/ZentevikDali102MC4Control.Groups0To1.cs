@@ -15,7 +15,7 @@ namespace LordeMex.Features
         {
             get
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 // Reads the decorator, not the field, so this returns what the screen holds, which
                 // can differ from the last value set.
                 string value = _decoratorGearGroups.StatusMessage;
@@ -23,7 +23,7 @@ namespace LordeMex.Features
             }
             set
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 // A value counts as unchanged when it equals the last value given to this setter,
                 // not the text on screen. A repeat of that value is skipped even if the screen now
                 // shows something else.
@@ -36,7 +36,7 @@ namespace LordeMex.Features
                     // update writes.
                     Utility.Threading.ExecuteAction(() =>
                     {
-                        this._ThreadOperationStart();
+                        this.VerifyObjectIsNotDisposed();
                         // A null message stays null in the field but is shown as an empty string.
                         // Setting null and then an empty string writes the same text to the screen
                         // twice.
@@ -55,20 +55,20 @@ namespace LordeMex.Features
         {
             get
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 string value = _decoratorGearGroups_2.StatusMessage;
                 return value;
             }
             set
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 // Same skip rule and null handling as GroupStatusMessage.
                 if (_groupStatusMessage2 != value)
                 {
                     _groupStatusMessage2 = value;
                     Utility.Threading.ExecuteAction(() =>
                     {
-                        this._ThreadOperationStart();
+                        this.VerifyObjectIsNotDisposed();
                         _decoratorGearGroups_2.StatusMessage = value ?? string.Empty;
                     }, this);
                 }
@@ -84,20 +84,20 @@ namespace LordeMex.Features
         {
             get
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 string value = _decoratorGearGroups_3.StatusMessage;
                 return value;
             }
             set
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 // Same skip rule and null handling as GroupStatusMessage.
                 if (_groupStatusMessage3 != value)
                 {
                     _groupStatusMessage3 = value;
                     Utility.Threading.ExecuteAction(() =>
                     {
-                        this._ThreadOperationStart();
+                        this.VerifyObjectIsNotDisposed();
                         _decoratorGearGroups_3.StatusMessage = value ?? string.Empty;
                     }, this);
                 }
@@ -113,20 +113,20 @@ namespace LordeMex.Features
         {
             get
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 string value = _decoratorGearGroups_4.StatusMessage;
                 return value;
             }
             set
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 // Same skip rule and null handling as GroupStatusMessage.
                 if (_groupStatusMessage4 != value)
                 {
                     _groupStatusMessage4 = value;
                     Utility.Threading.ExecuteAction(() =>
                     {
-                        this._ThreadOperationStart();
+                        this.VerifyObjectIsNotDisposed();
                         _decoratorGearGroups_4.StatusMessage = value ?? string.Empty;
                     }, this);
                 }
@@ -142,14 +142,14 @@ namespace LordeMex.Features
         {
             get
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 // Reads the check box itself, so a click by the user shows here, while _group0
                 // still holds the last value set through this property.
                 return chkGroup0.Checked;
             }
             set
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 // If the box is unticked by hand after Group0 was set to true, setting true again
                 // is skipped and the box stays unticked.
                 if (_group0 != value)
@@ -157,7 +157,7 @@ namespace LordeMex.Features
                     _group0 = value;
                     Utility.Threading.ExecuteAction(() =>
                     {
-                        this._ThreadOperationStart();
+                        this.VerifyObjectIsNotDisposed();
                         chkGroup0.Checked = value;
                     }, this);
                 }
@@ -173,19 +173,19 @@ namespace LordeMex.Features
         {
             get
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 return chkGroup1.Checked;
             }
             set
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 // Same skip rule as Group0: compared with the last value set, not the box state.
                 if (_group1 != value)
                 {
                     _group1 = value;
                     Utility.Threading.ExecuteAction(() =>
                     {
-                        this._ThreadOperationStart();
+                        this.VerifyObjectIsNotDisposed();
                         chkGroup1.Checked = value;
                     }, this);
                 }
@@ -201,19 +201,19 @@ namespace LordeMex.Features
         {
             get
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 return chkGroup0_2.Checked;
             }
             set
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 // Same skip rule as Group0: compared with the last value set, not the box state.
                 if (_group0_2 != value)
                 {
                     _group0_2 = value;
                     Utility.Threading.ExecuteAction(() =>
                     {
-                        this._ThreadOperationStart();
+                        this.VerifyObjectIsNotDisposed();
                         chkGroup0_2.Checked = value;
                     }, this);
                 }
@@ -229,19 +229,19 @@ namespace LordeMex.Features
         {
             get
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 return chkGroup1_2.Checked;
             }
             set
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 // Same skip rule as Group0: compared with the last value set, not the box state.
                 if (_group1_2 != value)
                 {
                     _group1_2 = value;
                     Utility.Threading.ExecuteAction(() =>
                     {
-                        this._ThreadOperationStart();
+                        this.VerifyObjectIsNotDisposed();
                         chkGroup1_2.Checked = value;
                     }, this);
                 }
@@ -257,19 +257,19 @@ namespace LordeMex.Features
         {
             get
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 return chkGroup0_3.Checked;
             }
             set
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 // Same skip rule as Group0: compared with the last value set, not the box state.
                 if (_group0_3 != value)
                 {
                     _group0_3 = value;
                     Utility.Threading.ExecuteAction(() =>
                     {
-                        this._ThreadOperationStart();
+                        this.VerifyObjectIsNotDisposed();
                         chkGroup0_3.Checked = value;
                     }, this);
                 }
@@ -285,14 +285,14 @@ namespace LordeMex.Features
         {
             get
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 // Reads the widget, not _groupStatus4, so the two can differ.
                 BorderStatus value = grpGroups4.WidgetStatus;
                 return value;
             }
             set
             {
-                this._ThreadOperationStart();
+                this.VerifyObjectIsNotDisposed();
                 // Skipped when equal to the last status set here, whatever the widget currently
                 // shows.
                 if (_groupStatus4 != value)
@@ -300,7 +300,7 @@ namespace LordeMex.Features
                     _groupStatus4 = value;
                     Utility.Threading.ExecuteAction(() =>
                     {
-                        this._ThreadOperationStart();
+                        this.VerifyObjectIsNotDisposed();
                         grpGroups4.WidgetStatus = value;
                     }, this);
                 }

@@ -16,14 +16,14 @@ namespace LordeMex.Features
         {
             get
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 // This reads the checkbox directly, so a change the user makes by clicking shows
                 // up here even though _group1_3 is not updated.
                 return this.chkGroup1_3.Checked;
             }
             set
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 // Assigning the value the field already holds does nothing, even if the checkbox
                 // now shows something else.
                 if (_group1_3 != value)
@@ -50,12 +50,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 return this.chkGroup2.Checked;
             }
             set
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 if (_group2 != value)
                 {
                     _group2 = value;
@@ -71,12 +71,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 return this.chkGroup2_2.Checked;
             }
             set
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 if (_group2_2 != value)
                 {
                     _group2_2 = value;
@@ -92,12 +92,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 return this.chkGroup2_3.Checked;
             }
             set
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 if (_group2_3 != value)
                 {
                     _group2_3 = value;
@@ -113,12 +113,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 return this.chkGroup3.Checked;
             }
             set
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 if (_group3 != value)
                 {
                     _group3 = value;
@@ -134,12 +134,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 return this.chkGroup3_2.Checked;
             }
             set
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 if (_group3_2 != value)
                 {
                     _group3_2 = value;
@@ -155,12 +155,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 return this.chkGroup3_3.Checked;
             }
             set
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 if (_group3_3 != value)
                 {
                     _group3_3 = value;
@@ -176,12 +176,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 return this.chkGroup4.Checked;
             }
             set
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 if (_group4 != value)
                 {
                     _group4 = value;
@@ -197,12 +197,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 return this.chkGroup4_2.Checked;
             }
             set
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 if (_group4_2 != value)
                 {
                     _group4_2 = value;
@@ -218,12 +218,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 return this.chkGroup4_3.Checked;
             }
             set
             {
-                this.ensureInit();
+                this.VerifyObjectIsNotDisposed();
                 if (_group4_3 != value)
                 {
                     _group4_3 = value;

@@ -15,14 +15,14 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 // This returns the box's current state, which can differ from _group5 if the box
                 // was changed by anything other than this setter.
                 return chkGroup5.Checked;
             }
             set
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 // The comparison is against the last value stored here, not chkGroup5.Checked, so
                 // setting true twice in a row writes the box only once.
                 if (_group5 != value)
@@ -41,12 +41,12 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 return chkGroup5_2.Checked;
             }
             set
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_group5_2 != value)
                 {
                     _group5_2 = value;
@@ -59,12 +59,12 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 return chkGroup5_3.Checked;
             }
             set
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_group5_3 != value)
                 {
                     _group5_3 = value;
@@ -77,12 +77,12 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 return chkGroup6.Checked;
             }
             set
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_group6 != value)
                 {
                     _group6 = value;
@@ -95,12 +95,12 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 return chkGroup6_2.Checked;
             }
             set
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_group6_2 != value)
                 {
                     _group6_2 = value;
@@ -113,12 +113,12 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 return chkGroup6_3.Checked;
             }
             set
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_group6_3 != value)
                 {
                     _group6_3 = value;
@@ -131,12 +131,12 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 return chkGroup7.Checked;
             }
             set
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_group7 != value)
                 {
                     _group7 = value;
@@ -149,12 +149,12 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 return chkGroup7_2.Checked;
             }
             set
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_group7_2 != value)
                 {
                     _group7_2 = value;
@@ -167,12 +167,12 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 return chkGroup7_3.Checked;
             }
             set
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_group7_3 != value)
                 {
                     _group7_3 = value;
@@ -185,12 +185,12 @@ namespace LordeMex.Features
         {
             get
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 return chkGroup8.Checked;
             }
             set
             {
-                CheckIsInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_group8 != value)
                 {
                     _group8 = value;

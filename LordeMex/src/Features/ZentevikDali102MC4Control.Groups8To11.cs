@@ -13,13 +13,13 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				// The box itself is read, so ticks the operator makes by hand are reported here.
 				return chkGroup8_2.Checked;
 			}
 			set
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				// The change test compares against the value last written through this property,
 				// not against the box's current tick.
 				if (_group8_2 != value)
@@ -41,12 +41,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				return chkGroup8_3.Checked;
 			}
 			set
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				if (_group8_3 != value)
 				{
 					_group8_3 = value;
@@ -62,12 +62,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				return chkGroup9.Checked;
 			}
 			set
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				if (_group9 != value)
 				{
 					_group9 = value;
@@ -83,12 +83,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				return chkGroup9_2.Checked;
 			}
 			set
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				if (_group9_2 != value)
 				{
 					_group9_2 = value;
@@ -104,12 +104,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				return chkGroup9_3.Checked;
 			}
 			set
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				if (_group9_3 != value)
 				{
 					_group9_3 = value;
@@ -125,12 +125,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				return chkGroup10.Checked;
 			}
 			set
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				if (_group10 != value)
 				{
 					_group10 = value;
@@ -146,12 +146,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				return chkGroup10_2.Checked;
 			}
 			set
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				if (_group10_2 != value)
 				{
 					_group10_2 = value;
@@ -167,12 +167,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				return chkGroup10_3.Checked;
 			}
 			set
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				if (_group10_3 != value)
 				{
 					_group10_3 = value;
@@ -188,12 +188,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				return chkGroup11.Checked;
 			}
 			set
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				if (_group11 != value)
 				{
 					_group11 = value;
@@ -209,12 +209,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				return chkGroup11_2.Checked;
 			}
 			set
 			{
-				EnsureCreated();
+				VerifyObjectIsNotDisposed();
 				if (_group11_2 != value)
 				{
 					_group11_2 = value;

@@ -12,13 +12,13 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 // This can differ from _maxLevelMax if the slider was changed by other means.
                 return slMaxLevel.Maximum;
             }
             set
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 // The check compares against the last value requested here, not the slider's
                 // Maximum, so repeating that value skips the UI call even if the slider has since
                 // changed.
@@ -35,12 +35,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 return slMaxLevel.Minimum;
             }
             set
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_maxLevelMin == value)
                     return;
                 _maxLevelMin = value;
@@ -52,12 +52,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 return slMaxLevel.InnerMinValue;
             }
             set
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 // There is no equality check here, so every assignment, even a repeated one, goes
                 // through ExecuteAction.
                 _maxLevelminInner = value;
@@ -69,12 +69,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 return slMaxLevel2.Maximum;
             }
             set
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_maxLevelMax2 == value)
                     return;
                 _maxLevelMax2 = value;
@@ -86,12 +86,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 return slMaxLevel2.Minimum;
             }
             set
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_maxLevelMin2 == value)
                     return;
                 _maxLevelMin2 = value;
@@ -104,12 +104,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 return slMaxLevel3.Maximum;
             }
             set
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_maxLevelMax3 == value)
                     return;
                 _maxLevelMax3 = value;
@@ -121,12 +121,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 return slMaxLevel3.Minimum;
             }
             set
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_maxLevelMin3 == value)
                     return;
                 _maxLevelMin3 = value;
@@ -139,12 +139,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 return slMaxLevel4.Value;
             }
             set
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 // The current level follows the same rule: the cached field, not
                 // slMaxLevel4.Value, decides whether the update is skipped.
                 if (_maxLevel4 == value)
@@ -158,12 +158,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 return slMaxLevel4.Maximum;
             }
             set
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_maxLevelMax4 == value)
                     return;
                 _maxLevelMax4 = value;
@@ -175,12 +175,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 return slMaxLevel4.Minimum;
             }
             set
             {
-                EnsureInitialized();
+                VerifyObjectIsNotDisposed();
                 if (_maxLevelMin4 == value)
                     return;
                 _maxLevelMin4 = value;

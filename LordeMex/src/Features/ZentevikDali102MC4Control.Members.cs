@@ -18,28 +18,11 @@ namespace LordeMex.Features
         // Each piece guards its properties with a check of its own name; all of them refuse a
         // disposed control, as VerifyObjectIsNotDisposed of .Methods does.
         private void AssertNotDisposed() => VerifyObjectIsNotDisposed();
-        private void AssertValid() => VerifyObjectIsNotDisposed();
         private void CheckDisposed() => VerifyObjectIsNotDisposed();
-        private void CheckIsInitialized() => VerifyObjectIsNotDisposed();
-        private void CheckState() => VerifyObjectIsNotDisposed();
-        private void connected() => VerifyObjectIsNotDisposed();
-        private void EnforceInitializeComponent() => VerifyObjectIsNotDisposed();
         private void EnforceNotDisposed() => VerifyObjectIsNotDisposed();
         private void enf() => VerifyObjectIsNotDisposed();
-        private void EnsureCreated() => VerifyObjectIsNotDisposed();
-        private void EnsureDisposed() => VerifyObjectIsNotDisposed();
-        private void EnsureFeatureInfoLoaded() => VerifyObjectIsNotDisposed();
-        private void EnsureFeatureOnMainThread() => VerifyObjectIsNotDisposed();
-        private void ensureInit() => VerifyObjectIsNotDisposed();
-        private void EnsureInitialized() => VerifyObjectIsNotDisposed();
-        private void ensureProperlyInitialized() => VerifyObjectIsNotDisposed();
-        private void IsBusy() => VerifyObjectIsNotDisposed();
         private void ValidateInitialized() => VerifyObjectIsNotDisposed();
         private void VerifyNotDisposed() => VerifyObjectIsNotDisposed();
-        private void VerifyState() => VerifyObjectIsNotDisposed();
-        private void _ThreadOperationStart() => VerifyObjectIsNotDisposed();
-        private void AssertGuiThread() => VerifyObjectIsNotDisposed();
-        private ZentevikDali102MC4Control Enforcer => this;
 
         private void ExecuteAction(Action action) => Utility.Threading.ExecuteAction(action, this);
             // The slider and numeric handlers of .Handlers tell the host through the raisers of .Methods: a

@@ -19,13 +19,13 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 // Reads the slider's own Minimum, not _minLevelMin2.
                 return this.slMinLevel2.Minimum;
             }
             set
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 // A value equal to the cached field is never forwarded, even when the slider's
                 // Minimum differs from it. Clearing the cache alone would not force a refresh.
                 if (_minLevelMin2 != value)
@@ -46,12 +46,12 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return this.slMinLevel3.Minimum;
             }
             set
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 if (_minLevelMin3 != value)
                 {
                     _minLevelMin3 = value;
@@ -68,12 +68,12 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return this.slMinLevel4.Minimum;
             }
             set
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 if (_minLevelMin4 != value)
                 {
                     _minLevelMin4 = value;
@@ -94,12 +94,12 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return this.slMinLevel.InnerMaxValue;
             }
             set
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 // The cache is stored but never used to skip a write here.
                 _minLevelMaxInner = value;
                 Threading.ExecuteAction(delegate ()
@@ -114,12 +114,12 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return this.slMinLevel2.InnerMaxValue;
             }
             set
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 _minLevelMaxInner2 = value;
                 Threading.ExecuteAction(delegate ()
                 {
@@ -133,12 +133,12 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return this.slMinLevel3.InnerMaxValue;
             }
             set
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 _minLevelMaxInner3 = value;
                 Threading.ExecuteAction(delegate ()
                 {
@@ -152,12 +152,12 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return this.slMinLevel4.InnerMaxValue;
             }
             set
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 _minLevelMaxInner4 = value;
                 Threading.ExecuteAction(delegate ()
                 {
@@ -175,12 +175,12 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return this.slMinLevel.WidgetStatus;
             }
             set
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 // Skipped when equal to the cached status, so repeating one status has no effect
                 // on the slider.
                 if (_minLevelStatus != value)
@@ -199,12 +199,12 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return this.slMinLevel2.WidgetStatus;
             }
             set
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 if (_minLevelStatus2 != value)
                 {
                     _minLevelStatus2 = value;
@@ -221,12 +221,12 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 return this.slMinLevel3.WidgetStatus;
             }
             set
             {
-                VerifyState();
+                VerifyObjectIsNotDisposed();
                 if (_minLevelStatus3 != value)
                 {
                     _minLevelStatus3 = value;

@@ -12,12 +12,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 return slMinLevel4.WidgetStatus;
             }
             set
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 // The test is against the last value passed to this setter, not the widget's
                 // current status. A repeat of that value does nothing, even if the widget has
                 // changed since.
@@ -34,12 +34,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 return _decoratorMinLevel.StatusMessage;
             }
             set
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 // String equality compares contents, so a null message and an empty one count as
                 // different and both reach the decorator.
                 if (_minLevelStatusMessage == value)
@@ -53,12 +53,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 return _decoratorMinLevel_2.StatusMessage;
             }
             set
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 if (_minLevelStatusMessage2 == value)
                     return;
                 _minLevelStatusMessage2 = value;
@@ -70,12 +70,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 return _decoratorMinLevel_3.StatusMessage;
             }
             set
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 if (_minLevelStatusMessage3 == value)
                     return;
                 _minLevelStatusMessage3 = value;
@@ -87,12 +87,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 return _decoratorMinLevel_4.StatusMessage;
             }
             set
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 if (_minLevelStatusMessage4 == value)
                     return;
                 _minLevelStatusMessage4 = value;
@@ -104,14 +104,14 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 // The explicit decimal-to-byte cast drops any fraction and throws
                 // OverflowException if the control holds a value outside 0 to 255.
                 return (byte)nudOperatingMode.Value;
             }
             set
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 if (_operatingMode == value)
                     return;
                 _operatingMode = value;
@@ -126,12 +126,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudOperatingMode2.Value;
             }
             set
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 if (_operatingMode2 == value)
                     return;
                 _operatingMode2 = value;
@@ -143,12 +143,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudOperatingMode3.Value;
             }
             set
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 if (_operatingMode3 == value)
                     return;
                 _operatingMode3 = value;
@@ -160,12 +160,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudOperatingMode4.Value;
             }
             set
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 if (_operatingMode4 == value)
                     return;
                 _operatingMode4 = value;
@@ -177,12 +177,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 return nudOperatingMode.Maximum;
             }
             set
             {
-                EnsureFeatureOnMainThread();
+                VerifyObjectIsNotDisposed();
                 if (_operatingModeMax == value)
                     return;
                 _operatingModeMax = value;

@@ -14,9 +14,9 @@ namespace LordeMex.Features
         public decimal OperatingModeMax2
         {
             set {
-                // CheckState runs first on both get and set, before the cache or the widget is
+                // VerifyObjectIsNotDisposed runs first on both get and set, before the cache or the widget is
                 // touched.
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 // The comparison is against the cached field, not nudOperatingMode2.Maximum. If
                 // the widget's maximum changes some other way, setting the cached value again does
                 // nothing. Decimal equality ignores scale, so after 5.0m a set of 5.00m is
@@ -31,7 +31,7 @@ namespace LordeMex.Features
                 }
             }
             get {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 // This reads the widget rather than _operatingModeMax2. The result is whatever the
                 // control holds, which need not match the last value passed to the setter.
                 return nudOperatingMode2.Maximum;
@@ -40,7 +40,7 @@ namespace LordeMex.Features
         public decimal OperatingModeMax3
         {
             set {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 if ( _operatingModeMax3 != value ) {
                     _operatingModeMax3 = value;
                     this.ExecuteAction(new Action(delegate () {
@@ -49,7 +49,7 @@ namespace LordeMex.Features
                 }
             }
             get {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 return nudOperatingMode3.Maximum;
             }
         }
@@ -57,7 +57,7 @@ namespace LordeMex.Features
         public decimal OperatingModeMax4
         {
             set {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 if ( _operatingModeMax4 != value ) {
                     _operatingModeMax4 = value;
                     this.ExecuteAction(new Action(delegate () {
@@ -66,7 +66,7 @@ namespace LordeMex.Features
                 }
             }
             get {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 return nudOperatingMode4.Maximum;
             }
         }
@@ -74,11 +74,11 @@ namespace LordeMex.Features
         public BorderStatus OperatingModeStatus
         {
             get {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 return nudOperatingMode.WidgetStatus;
             }
             set {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 // Border status uses the same split: the cached field decides whether to push, and
                 // the getter reads the widget.
                 if ( _operatingModeStatus != value ) {
@@ -93,11 +93,11 @@ namespace LordeMex.Features
         public BorderStatus OperatingModeStatus2
         {
             get {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 return nudOperatingMode2.WidgetStatus;
             }
             set {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 if ( _operatingModeStatus2 != value ) {
                     _operatingModeStatus2 = value;
                     this.ExecuteAction(new Action(delegate () {
@@ -110,11 +110,11 @@ namespace LordeMex.Features
         public BorderStatus OperatingModeStatus3
         {
             get {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 return nudOperatingMode3.WidgetStatus;
             }
             set {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 if ( _operatingModeStatus3 != value ) {
                     _operatingModeStatus3 = value;
                     this.ExecuteAction(new Action(delegate () {
@@ -127,11 +127,11 @@ namespace LordeMex.Features
         public BorderStatus OperatingModeStatus4
         {
             get {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 return nudOperatingMode4.WidgetStatus;
             }
             set {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 if ( _operatingModeStatus4 != value ) {
                     _operatingModeStatus4 = value;
                     this.ExecuteAction(new Action(delegate () {
@@ -143,11 +143,11 @@ namespace LordeMex.Features
         public string OperatingModeStatusMessage
         {
             get {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 return _decoratorOperatingMode.StatusMessage;
             }
             set {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 // Strings compare by content here, so an equal message in a different string
                 // instance is skipped.
                 if ( _operatingModeStatusMessage != value ) {
@@ -162,11 +162,11 @@ namespace LordeMex.Features
         public string OperatingModeStatusMessage2
         {
             get {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 return _decoratorOperatingMode_2.StatusMessage;
             }
             set {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 if ( _operatingModeStatusMessage2 != value ) {
                     _operatingModeStatusMessage2 = value;
                     this.ExecuteAction(new Action(delegate () {
@@ -179,11 +179,11 @@ namespace LordeMex.Features
         public string OperatingModeStatusMessage3
         {
             get {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 return _decoratorOperatingMode_3.StatusMessage;
             }
             set {
-                CheckState();
+                VerifyObjectIsNotDisposed();
                 if ( _operatingModeStatusMessage3 != value ) {
                     _operatingModeStatusMessage3 = value;
                     this.ExecuteAction(new Action(delegate () {

@@ -9,12 +9,12 @@ public partial class ZentevikDali102MC4Control : UserControl
 	{
 		get
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			return slPowerOnSlider3.WidgetStatus;
 		}
 		set
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			// The getter reads the widget, while this check uses the field, so only repeats sent
 			// through this setter are filtered out.
 			if (_powerOnLevelStatus3 != value)
@@ -32,12 +32,12 @@ public partial class ZentevikDali102MC4Control : UserControl
 	{
 		get
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			return slPowerOnSlider4.WidgetStatus;
 		}
 		set
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			if (_powerOnLevelStatus4 != value)
 			{
 				_powerOnLevelStatus4 = value;
@@ -53,12 +53,12 @@ public partial class ZentevikDali102MC4Control : UserControl
 	{
 		get
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			return _decoratorPowerOnLevel.StatusMessage;
 		}
 		set
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			if (_powerOnLevelStatusMessage != value)
 			{
 				_powerOnLevelStatusMessage = value;
@@ -74,12 +74,12 @@ public partial class ZentevikDali102MC4Control : UserControl
 	{
 		get
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			return _decoratorPowerOnLevel_2.StatusMessage;
 		}
 		set
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			if (_powerOnLevelStatusMessage2 != value)
 			{
 				_powerOnLevelStatusMessage2 = value;
@@ -95,12 +95,12 @@ public partial class ZentevikDali102MC4Control : UserControl
 	{
 		get
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			return _decoratorPowerOnLevel_3.StatusMessage;
 		}
 		set
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			if (_powerOnLevelStatusMessage3 != value)
 			{
 				_powerOnLevelStatusMessage3 = value;
@@ -116,12 +116,12 @@ public partial class ZentevikDali102MC4Control : UserControl
 	{
 		get
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			return _decoratorPowerOnLevel_4.StatusMessage;
 		}
 		set
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			if (_powerOnLevelStatusMessage4 != value)
 			{
 				_powerOnLevelStatusMessage4 = value;
@@ -137,14 +137,14 @@ public partial class ZentevikDali102MC4Control : UserControl
 	{
 		get
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			// A checked box reports 255 whatever the slider shows; otherwise the slider's own
 			// value is returned.
 			return chkSystemFailureLevel.Checked ? 255 : slSystemFailureLevel.Value;
 		}
 		set
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			// 255 means "no level", so only the box is checked. The slider and the cached value
 			// keep the last real level, which shows again once the box is cleared.
 			if (value == 255)
@@ -178,12 +178,12 @@ public partial class ZentevikDali102MC4Control : UserControl
 	{
 		get
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			return chkSystemFailureLevel2.Checked ? 255 : slSystemFailureLevel2.Value;
 		}
 		set
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			if (value == 255)
 			{
 				Threading.ExecuteAction(delegate
@@ -211,12 +211,12 @@ public partial class ZentevikDali102MC4Control : UserControl
 	{
 		get
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			return chkSystemFailureLevel3.Checked ? 255 : slSystemFailureLevel3.Value;
 		}
 		set
 		{
-			EnsureInitialized();
+			VerifyObjectIsNotDisposed();
 			if (value == 255)
 			{
 				Threading.ExecuteAction(delegate

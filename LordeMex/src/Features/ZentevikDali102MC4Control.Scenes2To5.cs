@@ -13,9 +13,9 @@ namespace LordeMex.Features
         {
             get
             {
-                // connected() runs before every read, and in the setter before the change check,
+                // VerifyObjectIsNotDisposed() runs before every read, and in the setter before the change check,
                 // so a write of an unchanged level still calls it.
-                connected();
+                VerifyObjectIsNotDisposed();
                 // The getter returns the on-screen field, not _scene2_2. Converting decimal to
                 // byte drops any fraction (12.7 gives 12) and throws OverflowException outside 0
                 // to 255.
@@ -23,7 +23,7 @@ namespace LordeMex.Features
             }
             set
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 // The comparison is against the last value written through this property, not the
                 // on-screen field, so an on-screen edit followed by writing the old stored value
                 // leaves the field as the user left it.
@@ -47,12 +47,12 @@ namespace LordeMex.Features
         {
             get
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene2_3.Value;
             }
             set
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 if (_scene2_3 != value)
                 {
                     _scene2_3 = value;
@@ -68,12 +68,12 @@ namespace LordeMex.Features
         {
             get
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene3.Value;
             }
             set
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 if (_scene3 != value)
                 {
                     _scene3 = value;
@@ -89,12 +89,12 @@ namespace LordeMex.Features
         {
             get
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene3_2.Value;
             }
             set
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 if (_scene3_2 != value)
                 {
                     _scene3_2 = value;
@@ -110,12 +110,12 @@ namespace LordeMex.Features
         {
             get
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene3_3.Value;
             }
             set
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 if (_scene3_3 != value)
                 {
                     _scene3_3 = value;
@@ -131,12 +131,12 @@ namespace LordeMex.Features
         {
             get
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene4.Value;
             }
             set
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 if (_scene4 != value)
                 {
                     _scene4 = value;
@@ -152,12 +152,12 @@ namespace LordeMex.Features
         {
             get
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene4_2.Value;
             }
             set
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 if (_scene4_2 != value)
                 {
                     _scene4_2 = value;
@@ -173,12 +173,12 @@ namespace LordeMex.Features
         {
             get
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene4_3.Value;
             }
             set
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 if (_scene4_3 != value)
                 {
                     _scene4_3 = value;
@@ -194,12 +194,12 @@ namespace LordeMex.Features
         {
             get
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene5.Value;
             }
             set
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 if (_scene5 != value)
                 {
                     _scene5 = value;
@@ -215,12 +215,12 @@ namespace LordeMex.Features
         {
             get
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 return (byte)nudScene5_2.Value;
             }
             set
             {
-                connected();
+                VerifyObjectIsNotDisposed();
                 if (_scene5_2 != value)
                 {
                     _scene5_2 = value;

@@ -14,14 +14,14 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 // The box holds a decimal, and the cast drops any fraction, so 12.7 reads as 12. A
                 // value outside 0 to 255 throws OverflowException instead of wrapping.
                 return (byte)this.nudScene5_3.Value;
             }
             set
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 // The check compares against the value last set through this property, not against
                 // the box, so a level typed into the box is never seen here. If the field already
                 // holds the new value, the box keeps whatever the user typed.
@@ -44,12 +44,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 return (byte)this.nudScene6.Value;
             }
             set
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 if (this._scene6 != value)
                 {
                     this._scene6 = value;
@@ -65,12 +65,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 return (byte)this.nudScene6_2.Value;
             }
             set
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 if (this._scene6_2 != value)
                 {
                     this._scene6_2 = value;
@@ -86,12 +86,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 return (byte)this.nudScene6_3.Value;
             }
             set
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 if (this._scene6_3 != value)
                 {
                     this._scene6_3 = value;
@@ -107,12 +107,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 return (byte)this.nudScene7.Value;
             }
             set
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 if (this._scene7 != value)
                 {
                     this._scene7 = value;
@@ -128,12 +128,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 return (byte)this.nudScene7_2.Value;
             }
             set
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 if (this._scene7_2 != value)
                 {
                     this._scene7_2 = value;
@@ -149,12 +149,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 return (byte)this.nudScene7_3.Value;
             }
             set
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 if (this._scene7_3 != value)
                 {
                     this._scene7_3 = value;
@@ -170,12 +170,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 return (byte)this.nudScene8.Value;
             }
             set
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 if (this._scene8 != value)
                 {
                     this._scene8 = value;
@@ -191,12 +191,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 return (byte)this.nudScene8_2.Value;
             }
             set
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 if (this._scene8_2 != value)
                 {
                     this._scene8_2 = value;
@@ -212,12 +212,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 return (byte)this.nudScene8_3.Value;
             }
             set
             {
-                this.EnsureDisposed();
+                this.VerifyObjectIsNotDisposed();
                 if (this._scene8_3 != value)
                 {
                     this._scene8_3 = value;

@@ -10,12 +10,12 @@ namespace LordeMex.Features
         public string OperatingModeStatusMessage4 { 
             get 
             { 
-                ensureProperlyInitialized(); 
+                VerifyObjectIsNotDisposed(); 
                 return this._decoratorOperatingMode_4.StatusMessage;
             } 
             set
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 // Whether to update depends on the cached message, not on what the decorator
                 // currently shows.
                 if(this._operatingModeStatusMessage4 != value)
@@ -30,7 +30,7 @@ namespace LordeMex.Features
         {
             get
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 // Reads the control itself, so operator edits show up here. The decimal-to-byte
                 // cast drops any fraction and throws OverflowException above 255, a value that
                 // ShortAddressMax does not rule out.
@@ -38,7 +38,7 @@ namespace LordeMex.Features
             }
             set
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 // The change check compares with the last value passed to this setter, not with
                 // the control. Setting that value again is skipped even if the operator has edited
                 // the field since. The same holds for every setter here.
@@ -47,7 +47,7 @@ namespace LordeMex.Features
                     this._shortAddress = value;
                     // Checked again here, where the control is actually written, because the
                     // action is handed over to the control's thread.
-                    Utility.Threading.ExecuteAction(delegate { ensureProperlyInitialized(); this.nudShortAddress.Value = value; }, this);
+                    Utility.Threading.ExecuteAction(delegate { VerifyObjectIsNotDisposed(); this.nudShortAddress.Value = value; }, this);
                 }
             }
         }
@@ -56,16 +56,16 @@ namespace LordeMex.Features
         {
             get
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 return this.nudShortAddress.Maximum;
             }
             set
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 if (this._shortAddressMax != value)
                 {
                     this._shortAddressMax = value;
-                    Utility.Threading.ExecuteAction(delegate { ensureProperlyInitialized(); this.nudShortAddress.Maximum = value; }, this);
+                    Utility.Threading.ExecuteAction(delegate { VerifyObjectIsNotDisposed(); this.nudShortAddress.Maximum = value; }, this);
                 }
             }
         }
@@ -74,16 +74,16 @@ namespace LordeMex.Features
         {
             get
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 return this.nudShortAddress.WidgetStatus;
             }
             set
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 if (this._shortAddressStatus != value)
                 {
                     this._shortAddressStatus = value;
-                    Utility.Threading.ExecuteAction(delegate { ensureProperlyInitialized(); this.nudShortAddress.WidgetStatus = value; }, this);
+                    Utility.Threading.ExecuteAction(delegate { VerifyObjectIsNotDisposed(); this.nudShortAddress.WidgetStatus = value; }, this);
                 }
             }
         }
@@ -92,17 +92,17 @@ namespace LordeMex.Features
         {
             get
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 // Same cast as ShortAddress: fractions are dropped and values above 255 throw.
                 return (byte)this.nudShortAddress2.Value;
             }
             set
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 if (this._shortAddress2 != value)
                 {
                     this._shortAddress2 = value;
-                    Utility.Threading.ExecuteAction(delegate { ensureProperlyInitialized(); this.nudShortAddress2.Value = value; }, this);
+                    Utility.Threading.ExecuteAction(delegate { VerifyObjectIsNotDisposed(); this.nudShortAddress2.Value = value; }, this);
                 }
             }
         }
@@ -111,16 +111,16 @@ namespace LordeMex.Features
         {
             get
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 return this.nudShortAddress2.Maximum;
             }
             set
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 if (this._shortAddressMax2 != value)
                 {
                     this._shortAddressMax2 = value;
-                    Utility.Threading.ExecuteAction(delegate { ensureProperlyInitialized(); this.nudShortAddress2.Maximum = value; }, this);
+                    Utility.Threading.ExecuteAction(delegate { VerifyObjectIsNotDisposed(); this.nudShortAddress2.Maximum = value; }, this);
                 }
             }
         }
@@ -129,17 +129,17 @@ namespace LordeMex.Features
         {
             get
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 // Same cast as ShortAddress: fractions are dropped and values above 255 throw.
                 return (byte)this.nudShortAddress3.Value;
             }
             set
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 if (this._shortAddress3 != value)
                 {
                     this._shortAddress3 = value;
-                    Utility.Threading.ExecuteAction(delegate { ensureProperlyInitialized(); this.nudShortAddress3.Value = value; }, this);
+                    Utility.Threading.ExecuteAction(delegate { VerifyObjectIsNotDisposed(); this.nudShortAddress3.Value = value; }, this);
                 }
             }
         }
@@ -148,16 +148,16 @@ namespace LordeMex.Features
         {
             get
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 return this.nudShortAddress3.Maximum;
             }
             set
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 if (this._shortAddressMax3 != value)
                 {
                     this._shortAddressMax3 = value;
-                    Utility.Threading.ExecuteAction(delegate { ensureProperlyInitialized(); this.nudShortAddress3.Maximum = value; }, this);
+                    Utility.Threading.ExecuteAction(delegate { VerifyObjectIsNotDisposed(); this.nudShortAddress3.Maximum = value; }, this);
                 }
             }
         }
@@ -166,17 +166,17 @@ namespace LordeMex.Features
         {
             get
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 // Same cast as ShortAddress: fractions are dropped and values above 255 throw.
                 return (byte)this.nudShortAddress4.Value;
             }
             set
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 if (this._shortAddress4 != value)
                 {
                     this._shortAddress4 = value;
-                    Utility.Threading.ExecuteAction(delegate { ensureProperlyInitialized(); this.nudShortAddress4.Value = value; }, this);
+                    Utility.Threading.ExecuteAction(delegate { VerifyObjectIsNotDisposed(); this.nudShortAddress4.Value = value; }, this);
                 }
             }
         }
@@ -185,16 +185,16 @@ namespace LordeMex.Features
         {
             get
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 return this.nudShortAddress4.Maximum;
             }
             set
             {
-                ensureProperlyInitialized();
+                VerifyObjectIsNotDisposed();
                 if (this._shortAddressMax4 != value)
                 {
                     this._shortAddressMax4 = value;
-                    Utility.Threading.ExecuteAction(delegate { ensureProperlyInitialized(); this.nudShortAddress4.Maximum = value; }, this);
+                    Utility.Threading.ExecuteAction(delegate { VerifyObjectIsNotDisposed(); this.nudShortAddress4.Maximum = value; }, this);
                 }
             }
         }

@@ -15,14 +15,14 @@ namespace LordeMex.Features
         {
             get
             {
-                // EnsureInitialized runs first in both accessors, before any widget or field is
+                // VerifyObjectIsNotDisposed runs first in both accessors, before any widget or field is
                 // read.
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 return this.nudShortAddress2.WidgetStatus;
             }
             set
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 // Comparing with the cached field avoids queuing an apply action for a value that
                 // has not changed.
                 if (this._shortAddressStatus2 != value)
@@ -39,12 +39,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 return this.nudShortAddress3.WidgetStatus;
             }
             set
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 if (this._shortAddressStatus3 != value)
                 {
                     this._shortAddressStatus3 = value;
@@ -57,12 +57,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 return this.nudShortAddress4.WidgetStatus;
             }
             set
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 if (this._shortAddressStatus4 != value)
                 {
                     this._shortAddressStatus4 = value;
@@ -75,14 +75,14 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 // Address 1 reads from _decoratorShortAddress, while addresses 2 to 4 use the
                 // numbered decorators.
                 return this._decoratorShortAddress.StatusMessage;
             }
             set
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 // Strings compare by value, so null and an empty string count as different, and
                 // switching between them triggers an apply.
                 if (this._shortAddressStatusMessage != value)
@@ -97,12 +97,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 return this._decoratorShortAddress_2.StatusMessage;
             }
             set
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 if (this._shortAddressStatusMessage2 != value)
                 {
                     this._shortAddressStatusMessage2 = value;
@@ -115,12 +115,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 return this._decoratorShortAddress_3.StatusMessage;
             }
             set
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 if (this._shortAddressStatusMessage3 != value)
                 {
                     this._shortAddressStatusMessage3 = value;
@@ -133,12 +133,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 return this._decoratorShortAddress_4.StatusMessage;
             }
             set
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 if (this._shortAddressStatusMessage4 != value)
                 {
                     this._shortAddressStatusMessage4 = value;
@@ -151,7 +151,7 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 // The cast unboxes SelectedValue. With no selection it throws
                 // NullReferenceException, and a boxed value of another type throws
                 // InvalidCastException.
@@ -159,7 +159,7 @@ namespace LordeMex.Features
             }
             set
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 // As with the status properties, the getter reads the combo box but this change
                 // check uses _fadeTime, so the two can disagree.
                 if (this._fadeTime != value)
@@ -174,12 +174,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 return (int)this.cboFadeTime2.SelectedValue;
             }
             set
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 if (this._fadeTime2 != value)
                 {
                     this._fadeTime2 = value;
@@ -192,12 +192,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 return (int)this.cboFadeTime3.SelectedValue;
             }
             set
             {
-                this.EnsureInitialized();
+                this.VerifyObjectIsNotDisposed();
                 if (this._fadeTime3 != value)
                 {
                     this._fadeTime3 = value;

@@ -12,14 +12,14 @@ namespace LordeMex.Features
     {
       get
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         // An unchecked box reads as 0 whatever the slider shows, so 0 means the fourth level is
         // off, not a slider position.
         return chkSystemFailureLevel4.Checked ? slSystemFailureLevel4.Value : 0;
       }
       set
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         // Zero only clears the checkbox. The slider and the cached value keep their previous
         // setting, so turning the level back on restores it.
         if (value == 0)
@@ -46,12 +46,12 @@ namespace LordeMex.Features
     {
       get
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         return slSystemFailureLevel.Maximum;
       }
       set
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         // Whether a write is queued depends on the cached bound, not on the slider's own Maximum,
         // which is what the getter returns. The other bound setters below follow the same pattern.
         if (_systemFailureLevelMax != value)
@@ -66,12 +66,12 @@ namespace LordeMex.Features
     {
       get
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         return slSystemFailureLevel2.Maximum;
       }
       set
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         if (_systemFailureLevelMax2 != value)
         {
           _systemFailureLevelMax2 = value;
@@ -84,12 +84,12 @@ namespace LordeMex.Features
     {
       get
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         return slSystemFailureLevel3.Maximum;
       }
       set
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         if (_systemFailureLevelMax3 != value)
         {
           _systemFailureLevelMax3 = value;
@@ -102,12 +102,12 @@ namespace LordeMex.Features
     {
       get
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         return slSystemFailureLevel4.Maximum;
       }
       set
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         if (_systemFailureLevelMax4 != value)
         {
           _systemFailureLevelMax4 = value;
@@ -120,12 +120,12 @@ namespace LordeMex.Features
     {
       get
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         return slSystemFailureLevel.Minimum;
       }
       set
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         if (_systemFailureLevelMin != value)
         {
           _systemFailureLevelMin = value;
@@ -138,12 +138,12 @@ namespace LordeMex.Features
     {
       get
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         return slSystemFailureLevel2.Minimum;
       }
       set
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         if (_systemFailureLevelMin2 != value)
         {
           _systemFailureLevelMin2 = value;
@@ -156,12 +156,12 @@ namespace LordeMex.Features
     {
       get
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         return slSystemFailureLevel3.Minimum;
       }
       set
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         if (_systemFailureLevelMin3 != value)
         {
           _systemFailureLevelMin3 = value;
@@ -174,12 +174,12 @@ namespace LordeMex.Features
     {
       get
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         return slSystemFailureLevel4.Minimum;
       }
       set
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         if (_systemFailureLevelMin4 != value)
         {
           _systemFailureLevelMin4 = value;
@@ -195,12 +195,12 @@ namespace LordeMex.Features
     {
       get
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         return slSystemFailureLevel.WidgetStatus;
       }
       set
       {
-        EnforceInitializeComponent();
+        VerifyObjectIsNotDisposed();
         if (_systemFailureLevelStatus != value)
         {
           _systemFailureLevelStatus = value;
