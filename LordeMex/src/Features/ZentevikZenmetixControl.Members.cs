@@ -23,7 +23,7 @@ namespace LordeMex.Features
         private int logical;
 
         /// <summary>
-        /// Each input reports to the handler .6.cs holds for it.
+        /// Each input reports to the handler ZentevikZenmetixControl.MethodsAndHandlers.cs holds for it.
         /// </summary>
         private void AttachEventHandlers()
         {
