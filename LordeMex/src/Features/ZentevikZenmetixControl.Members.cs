@@ -10,12 +10,12 @@ namespace LordeMex.Features
     /// </summary>
     public partial class ZentevikZenmetixControl : UserControl
     {
+        private EventHandler polarityChanged;
         private EventHandler fadeOnTimeChanged;
-        private EventHandler fadeOnTimeHandler;
+        private EventHandler holdOffDelayChanged;
         private EventHandler fadeOffTimeChanged;
-        private EventHandler fadeOffTimeHandler;
+        private EventHandler switchOffDelayChanged;
         private EventHandler enableOutputOffChanged;
-        private EventHandler enableOutputOffHandler;
 
         /// <summary>
         /// The logical polarity flags SetActive...FromLevel read; no file sets them, so they stay 0.

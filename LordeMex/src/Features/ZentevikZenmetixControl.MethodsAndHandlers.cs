@@ -217,7 +217,7 @@ namespace LordeMex.Features
 
         private void RaisePolarityChanged()
         {
-            var handler = fadeOnTimeChanged;
+            var handler = polarityChanged;
 
             if (handler is null)
             {
@@ -229,7 +229,7 @@ namespace LordeMex.Features
 
         private void RaiseFadeOnTimeChanged()
         {
-            var handler = fadeOnTimeHandler;
+            var handler = fadeOnTimeChanged;
 
             if (handler is null)
             {
@@ -241,7 +241,7 @@ namespace LordeMex.Features
 
         private void RaiseHoldOffDelayChanged()
         {
-            var handler = fadeOffTimeChanged;
+            var handler = holdOffDelayChanged;
 
             if (handler is null)
             {
@@ -253,7 +253,7 @@ namespace LordeMex.Features
 
         private void RaiseFadeOffTimeChanged()
         {
-            var handler = fadeOffTimeHandler;
+            var handler = fadeOffTimeChanged;
 
             if (handler is null)
             {
@@ -265,7 +265,7 @@ namespace LordeMex.Features
 
         private void RaiseSwitchOffDelayChanged()
         {
-            var handler = enableOutputOffChanged;
+            var handler = switchOffDelayChanged;
 
             if (handler is null)
             {
@@ -277,7 +277,7 @@ namespace LordeMex.Features
 
         private void RaiseEnableOutputOffChanged()
         {
-            var handler = enableOutputOffHandler;
+            var handler = enableOutputOffChanged;
 
             if (handler is null)
             {

@@ -16,7 +16,7 @@ namespace LordeMex.Features
         {
             add
             {
-                EventHandler current = enableOutputOffHandler;
+                EventHandler current = enableOutputOffChanged;
                 EventHandler original;
                 // Delegates are immutable, so each pass builds a new combined delegate. The swap
                 // only succeeds if the field still holds the value the pass started from.
@@ -26,20 +26,20 @@ namespace LordeMex.Features
                 {
                     original = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(original, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref enableOutputOffHandler, combined, original);
+                    current = System.Threading.Interlocked.CompareExchange(ref enableOutputOffChanged, combined, original);
                 }
                 while (current != original);
             }
             // Mirrors add. Removing the last handler leaves the field null.
             remove
             {
-                EventHandler current = enableOutputOffHandler;
+                EventHandler current = enableOutputOffChanged;
                 EventHandler original;
                 do
                 {
                     original = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(original, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref enableOutputOffHandler, reduced, original);
+                    current = System.Threading.Interlocked.CompareExchange(ref enableOutputOffChanged, reduced, original);
                 }
                 while (current != original);
             }

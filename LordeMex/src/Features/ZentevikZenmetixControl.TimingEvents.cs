@@ -18,34 +18,34 @@ namespace LordeMex.Features
 			{
 				// A stale read is harmless here because the loop retries with whatever value the
 				// exchange reports.
-				EventHandler et = this.fadeOnTimeChanged;
-				EventHandler et2;
+				EventHandler current = this.polarityChanged;
+				EventHandler original;
 				do
 				{
-					et2 = et;
+					original = current;
 					// Delegate.Combine returns value itself when the field is null, so the first
 					// subscriber needs no special case.
-					EventHandler value2 = (EventHandler)Delegate.Combine(et2, value);
-					// CompareExchange returns the value it found. If that differs from et2,
+					EventHandler combined = (EventHandler)Delegate.Combine(original, value);
+					// CompareExchange returns the value it found. If that differs from original,
 					// another thread got there first, so the list is rebuilt from the newer value.
-					et = Interlocked.CompareExchange(ref this.fadeOnTimeChanged, value2, et2);
+					current = Interlocked.CompareExchange(ref this.polarityChanged, combined, original);
 				}
-				while (et != et2);
+				while (current != original);
 			}
 			remove
 			{
-				EventHandler et = this.fadeOnTimeChanged;
-				EventHandler et2;
+				EventHandler current = this.polarityChanged;
+				EventHandler original;
 				do
 				{
-					et2 = et;
+					original = current;
 					// Delegate.Remove leaves the list unchanged if value is absent and yields null
 					// once the last handler goes. With duplicates, only the last occurrence is
 					// removed.
-					EventHandler value2 = (EventHandler)Delegate.Remove(et2, value);
-					et = Interlocked.CompareExchange(ref this.fadeOnTimeChanged, value2, et2);
+					EventHandler reduced = (EventHandler)Delegate.Remove(original, value);
+					current = Interlocked.CompareExchange(ref this.polarityChanged, reduced, original);
 				}
-				while (et != et2);
+				while (current != original);
 			}
 		}
 
@@ -53,27 +53,27 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler et = this.fadeOnTimeHandler;
-				EventHandler et2;
+				EventHandler current = this.fadeOnTimeChanged;
+				EventHandler original;
 				do
 				{
-					et2 = et;
-					EventHandler value2 = (EventHandler)Delegate.Combine(et2, value);
-					et = Interlocked.CompareExchange(ref this.fadeOnTimeHandler, value2, et2);
+					original = current;
+					EventHandler combined = (EventHandler)Delegate.Combine(original, value);
+					current = Interlocked.CompareExchange(ref this.fadeOnTimeChanged, combined, original);
 				}
-				while (et != et2);
+				while (current != original);
 			}
 			remove
 			{
-				EventHandler et = this.fadeOnTimeHandler;
-				EventHandler et2;
+				EventHandler current = this.fadeOnTimeChanged;
+				EventHandler original;
 				do
 				{
-					et2 = et;
-					EventHandler value2 = (EventHandler)Delegate.Remove(et2, value);
-					et = Interlocked.CompareExchange(ref this.fadeOnTimeHandler, value2, et2);
+					original = current;
+					EventHandler reduced = (EventHandler)Delegate.Remove(original, value);
+					current = Interlocked.CompareExchange(ref this.fadeOnTimeChanged, reduced, original);
 				}
-				while (et != et2);
+				while (current != original);
 			}
 		}
 
@@ -81,27 +81,27 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler et = this.fadeOffTimeChanged;
-				EventHandler et2;
+				EventHandler current = this.holdOffDelayChanged;
+				EventHandler original;
 				do
 				{
-					et2 = et;
-					EventHandler value2 = (EventHandler)Delegate.Combine(et2, value);
-					et = Interlocked.CompareExchange(ref this.fadeOffTimeChanged, value2, et2);
+					original = current;
+					EventHandler combined = (EventHandler)Delegate.Combine(original, value);
+					current = Interlocked.CompareExchange(ref this.holdOffDelayChanged, combined, original);
 				}
-				while (et != et2);
+				while (current != original);
 			}
 			remove
 			{
-				EventHandler et = this.fadeOffTimeChanged;
-				EventHandler et2;
+				EventHandler current = this.holdOffDelayChanged;
+				EventHandler original;
 				do
 				{
-					et2 = et;
-					EventHandler value2 = (EventHandler)Delegate.Remove(et2, value);
-					et = Interlocked.CompareExchange(ref this.fadeOffTimeChanged, value2, et2);
+					original = current;
+					EventHandler reduced = (EventHandler)Delegate.Remove(original, value);
+					current = Interlocked.CompareExchange(ref this.holdOffDelayChanged, reduced, original);
 				}
-				while (et != et2);
+				while (current != original);
 			}
 		}
 
@@ -109,27 +109,27 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler et = this.fadeOffTimeHandler;
-				EventHandler et2;
+				EventHandler current = this.fadeOffTimeChanged;
+				EventHandler original;
 				do
 				{
-					et2 = et;
-					EventHandler value2 = (EventHandler)Delegate.Combine(et2, value);
-					et = Interlocked.CompareExchange(ref this.fadeOffTimeHandler, value2, et2);
+					original = current;
+					EventHandler combined = (EventHandler)Delegate.Combine(original, value);
+					current = Interlocked.CompareExchange(ref this.fadeOffTimeChanged, combined, original);
 				}
-				while (et != et2);
+				while (current != original);
 			}
 			remove
 			{
-				EventHandler et = this.fadeOffTimeHandler;
-				EventHandler et2;
+				EventHandler current = this.fadeOffTimeChanged;
+				EventHandler original;
 				do
 				{
-					et2 = et;
-					EventHandler value2 = (EventHandler)Delegate.Remove(et2, value);
-					et = Interlocked.CompareExchange(ref this.fadeOffTimeHandler, value2, et2);
+					original = current;
+					EventHandler reduced = (EventHandler)Delegate.Remove(original, value);
+					current = Interlocked.CompareExchange(ref this.fadeOffTimeChanged, reduced, original);
 				}
-				while (et != et2);
+				while (current != original);
 			}
 		}
 
@@ -137,27 +137,27 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler et = this.enableOutputOffChanged;
-				EventHandler et2;
+				EventHandler current = this.switchOffDelayChanged;
+				EventHandler original;
 				do
 				{
-					et2 = et;
-					EventHandler value2 = (EventHandler)Delegate.Combine(et2, value);
-					et = Interlocked.CompareExchange(ref this.enableOutputOffChanged, value2, et2);
+					original = current;
+					EventHandler combined = (EventHandler)Delegate.Combine(original, value);
+					current = Interlocked.CompareExchange(ref this.switchOffDelayChanged, combined, original);
 				}
-				while (et != et2);
+				while (current != original);
 			}
 			remove
 			{
-				EventHandler et = this.enableOutputOffChanged;
-				EventHandler et2;
+				EventHandler current = this.switchOffDelayChanged;
+				EventHandler original;
 				do
 				{
-					et2 = et;
-					EventHandler value2 = (EventHandler)Delegate.Remove(et2, value);
-					et = Interlocked.CompareExchange(ref this.enableOutputOffChanged, value2, et2);
+					original = current;
+					EventHandler reduced = (EventHandler)Delegate.Remove(original, value);
+					current = Interlocked.CompareExchange(ref this.switchOffDelayChanged, reduced, original);
 				}
-				while (et != et2);
+				while (current != original);
 			}
 		}
 	}
