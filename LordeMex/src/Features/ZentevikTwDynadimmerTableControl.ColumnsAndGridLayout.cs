@@ -210,13 +210,13 @@ namespace LordeMex.Features
         {
             _values = GetDimmingScheduleTable();
             var dataTable = (DataTable)zentevikDataGridView1.DataSource;
-            for (var num = NumericConstants.ltj(0); num < dataTable.Columns.Count; num += NumericConstants.ltj(0))
+            for (var columnIndex = NumericConstants.ltj(0); columnIndex < dataTable.Columns.Count; columnIndex += NumericConstants.ltj(0))
             {
                 _values.Columns.Add(new DataColumn());
-                _values.Rows[NumericConstants.ltj(2)][num] = DateTime.ParseExact(Convert.ToString(dataTable.Rows[NumericConstants.ltj(2)][num]), StringConstants.ltg(33539), CultureInfo.InvariantCulture);
-                _values.Rows[NumericConstants.ltj(0)][num] = int.Parse(Convert.ToString(dataTable.Rows[NumericConstants.ltj(0)][num]));
-                _values.Rows[NumericConstants.ltj(3)][num] = int.Parse(Convert.ToString(dataTable.Rows[NumericConstants.ltj(3)][num]));
-                _values.Rows[NumericConstants.ltj(10)][num] = int.Parse(Convert.ToString(dataTable.Rows[NumericConstants.ltj(10)][num]));
+                _values.Rows[NumericConstants.ltj(2)][columnIndex] = DateTime.ParseExact(Convert.ToString(dataTable.Rows[NumericConstants.ltj(2)][columnIndex]), StringConstants.ltg(33539), CultureInfo.InvariantCulture);
+                _values.Rows[NumericConstants.ltj(0)][columnIndex] = int.Parse(Convert.ToString(dataTable.Rows[NumericConstants.ltj(0)][columnIndex]));
+                _values.Rows[NumericConstants.ltj(3)][columnIndex] = int.Parse(Convert.ToString(dataTable.Rows[NumericConstants.ltj(3)][columnIndex]));
+                _values.Rows[NumericConstants.ltj(10)][columnIndex] = int.Parse(Convert.ToString(dataTable.Rows[NumericConstants.ltj(10)][columnIndex]));
             }
         }
 
@@ -227,34 +227,34 @@ namespace LordeMex.Features
             // width before the parts are joined again.
             if (((TextBox)((DataGridView)sender).EditingControl).Text.Length != NumericConstants.ltj(1) && e.RowIndex == 0)
             {
-                var text = ((TextBox)((DataGridView)sender).EditingControl).Text.ToString();
+                var timeText = ((TextBox)((DataGridView)sender).EditingControl).Text.ToString();
                 var separators = new char[NumericConstants.ltj(0)];
                 separators[NumericConstants.ltj(2)] = (char)NumericConstants.ltj(180);
-                var array = text.Split(separators);
-                if (array.Length > 1)
+                var timeParts = timeText.Split(separators);
+                if (timeParts.Length > 1)
                 {
-                    if (array[NumericConstants.ltj(2)].Length != NumericConstants.ltj(3))
+                    if (timeParts[NumericConstants.ltj(2)].Length != NumericConstants.ltj(3))
                     {
-                        array[NumericConstants.ltj(2)] = array[NumericConstants.ltj(2)].PadLeft(NumericConstants.ltj(3), (char)NumericConstants.ltj(45));
+                        timeParts[NumericConstants.ltj(2)] = timeParts[NumericConstants.ltj(2)].PadLeft(NumericConstants.ltj(3), (char)NumericConstants.ltj(45));
                     }
 
-                    if (array[NumericConstants.ltj(0)].Length != NumericConstants.ltj(3))
+                    if (timeParts[NumericConstants.ltj(0)].Length != NumericConstants.ltj(3))
                     {
-                        array[NumericConstants.ltj(0)] = array[NumericConstants.ltj(0)].PadLeft(NumericConstants.ltj(3), (char)NumericConstants.ltj(45));
+                        timeParts[NumericConstants.ltj(0)] = timeParts[NumericConstants.ltj(0)].PadLeft(NumericConstants.ltj(3), (char)NumericConstants.ltj(45));
                     }
 
-                    owningCell.OwningRow.Cells[e.ColumnIndex].Value = array[NumericConstants.ltj(2)].ToString() + StringConstants.ltg(33545) + array[NumericConstants.ltj(0)].ToString();
+                    owningCell.OwningRow.Cells[e.ColumnIndex].Value = timeParts[NumericConstants.ltj(2)].ToString() + StringConstants.ltg(33545) + timeParts[NumericConstants.ltj(0)].ToString();
                 }
             }
 
             // The schedule is reread after every edit, so _values follows the grid.
             InitValuesFromGrid();
-            kip();
+            InvokeOnValuesChanged();
         }
 
         private void OnGridDataChanged(object sender, EventArgs e)
         {
-            kio();
+            InvokeOnAddScene();
             if (zentevikDataGridView1.Columns.Count > NumericConstants.ltj(0))
             {
                 zentevikDataGridView1.Rows[NumericConstants.ltj(2)].Cells[NumericConstants.ltj(0)].Selected = NumericConstants.ltj(0) != 0;

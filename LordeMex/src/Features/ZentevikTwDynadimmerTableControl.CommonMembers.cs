@@ -32,7 +32,7 @@ namespace LordeMex.Features
             {
                 CheckDisposedStatus();
                 _enablingAllowed = value;
-                Threading.ExecuteAction(kil, this);
+                Threading.ExecuteAction(UpdateControls, this);
             }
         }
 
@@ -43,7 +43,7 @@ namespace LordeMex.Features
             {
                 CheckDisposedStatus();
                 _configuringAllowed = value;
-                Threading.ExecuteAction(kil, this);
+                Threading.ExecuteAction(UpdateControls, this);
             }
         }
 
@@ -81,7 +81,7 @@ namespace LordeMex.Features
         /// override note shows where the interface selection handles the override; the midnight
         /// line applies only to a schedule that is not time based.
         /// </summary>
-        private void kil()
+        private void UpdateControls()
         {
             chkEnabled.Visible = _showEnabled;
             chkEnabled.Enabled = _enablingAllowed;
@@ -97,12 +97,12 @@ namespace LordeMex.Features
         /// <summary>
         /// The grid was read back into the schedule.
         /// </summary>
-        private void kip() => ValuesChanged?.Invoke(this, EventArgs.Empty);
+        private void InvokeOnValuesChanged() => ValuesChanged?.Invoke(this, EventArgs.Empty);
 
         /// <summary>
         /// A scene is asked for.
         /// </summary>
-        private void kio() => AddSceneEvent?.Invoke(this, EventArgs.Empty);
+        private void InvokeOnAddScene() => AddSceneEvent?.Invoke(this, EventArgs.Empty);
 
         /// <summary>
         /// The schedule is read back from the grid.
@@ -117,7 +117,7 @@ namespace LordeMex.Features
 
         private void chkTimeBased_CheckChangedEvent(object sender, EventArgs e)
         {
-            kil();
+            UpdateControls();
             TimeBasedChanged?.Invoke(this, EventArgs.Empty);
         }
     }

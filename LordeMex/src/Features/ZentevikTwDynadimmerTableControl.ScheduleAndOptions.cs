@@ -137,7 +137,7 @@ namespace LordeMex.Features
 				if (_showEnabled != value)
 				{
 					_showEnabled = value;
-					kil();
+					UpdateControls();
 				}
 			}
 		}
@@ -175,7 +175,7 @@ namespace LordeMex.Features
 				if (_dynadimOverride != value)
 				{
 					_dynadimOverride = value;
-					kil();
+					UpdateControls();
 				}
 			}
 		}
@@ -193,7 +193,7 @@ namespace LordeMex.Features
 				if (_overrideHandledByInterfaceSelection != value)
 				{
 					_overrideHandledByInterfaceSelection = value;
-					kil();
+					UpdateControls();
 				}
 			}
 		}
@@ -211,7 +211,7 @@ namespace LordeMex.Features
 				if (_showTimeBased != value)
 				{
 					_showTimeBased = value;
-					kil();
+					UpdateControls();
 				}
 			}
 		}
