@@ -129,9 +129,7 @@ namespace LordeMex.Features
 					for (int i = 0; i < NumberOfActiveChannels; i++)
 					{
 						var slChannel = _powersliders[i];
-						var newValue = value[i];
-
-						slChannel.Value = newValue;
+						slChannel.Value = value[i];
 					}
 				}, this);
 			}
@@ -163,8 +161,7 @@ namespace LordeMex.Features
 					for (int i = 0; i < NumberOfActiveChannels; i++)
 					{
 						var chkChannel = _powerdonothing[i];
-						var newValue = value[i];
-						chkChannel.Checked = newValue;
+						chkChannel.Checked = value[i];
 					}
 				}, this);
 			}
@@ -194,8 +191,7 @@ namespace LordeMex.Features
 					for (int i = 0; i < NumberOfActiveChannels; i++)
 					{
 						var chkChannel = _systemdonothing[i];
-						var newValue = value[i];
-						chkChannel.Checked = newValue;
+						chkChannel.Checked = value[i];
 					}
 
 				}, this);
@@ -224,9 +220,7 @@ namespace LordeMex.Features
 					for (int i = 0; i < NumberOfActiveChannels; i++)
 					{
 						var slChannel = _systemsliders[i];
-						var newValue = value[i];
-
-						slChannel.Value = newValue;
+						slChannel.Value = value[i];
 					}
 
 				}, this);
@@ -300,20 +294,17 @@ namespace LordeMex.Features
 			{
 				var slChannel = _powersliders[i];
 
-				var newValue = uartChannelValues[i];
-				slChannel.Value = newValue;
+				slChannel.Value = uartChannelValues[i];
 			}
 		}
 
-		private void SetPoweronLevelDonating(List<bool> uartChannelValues)
+		private void SetPoweronLevelDoNothing(List<bool> uartChannelValues)
 		{
 			for (int i = 0; i < NumberOfActiveChannels; i++)
 			{
 				var chkChannel = _powerdonothing[i];
 
-				bool newValue = uartChannelValues[i];
-
-				chkChannel.Checked = newValue;
+				chkChannel.Checked = uartChannelValues[i];
 			}
 		}
 
@@ -323,9 +314,7 @@ namespace LordeMex.Features
 			{
 				var chkChannel = _systemdonothing[i];
 
-				bool newValue = uartChannelValues[i];
-
-				chkChannel.Checked = newValue;
+				chkChannel.Checked = uartChannelValues[i];
 			}
 		}
 
@@ -335,8 +324,7 @@ namespace LordeMex.Features
 			{
 				var slChannel = _systemsliders[i];
 
-				var newValue = uartChannelValues[i];
-				slChannel.Value = newValue;
+				slChannel.Value = uartChannelValues[i];
 			}
 		}
 
@@ -346,8 +334,7 @@ namespace LordeMex.Features
 			{
 				var txtChannel = _channelAddress[i];
 
-				int newValue = uartChannelValues[i];
-				txtChannel.Text = newValue.ToString();
+				txtChannel.Text = uartChannelValues[i].ToString();
 				txtChannel.SelectionStart = txtChannel.TextLength;
 				txtChannel.ScrollToCaret();
 			}

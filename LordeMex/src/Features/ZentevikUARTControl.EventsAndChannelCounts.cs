@@ -119,7 +119,7 @@ namespace LordeMex.Features
 						this.cboControlProtocol.SelectedValue = value;
 						// Called directly with null sender and args, so the handler must not rely
 						// on either.
-						this.cboControlProtocol_SelectedIndexChanged((object)null, (EventArgs)null);
+						this.cboControlProtocol_SelectedIndexChanged(null, null);
 					}), (Control)this);
 				}
 			}
