@@ -64,15 +64,13 @@ namespace LordeMex.Features
 		/// <param name="value">hex value</param>
 		private void SelectHex(ComboBox comboBox, int value)
 		{
-			int intValue = value;
-
 			// The cast needs DataSource to be a List<KeyValuePair<int, string>>, as both
 			// AssignDataSource overloads set it; any other list type throws InvalidCastException
 			// here. A value with no matching key selects the first entry instead, so a default of
 			// 2 selects key 0.
-			if (((List<KeyValuePair<int, string>>)comboBox.DataSource).Any(item => item.Key == intValue))
+			if (((List<KeyValuePair<int, string>>)comboBox.DataSource).Any(item => item.Key == value))
 			{
-				comboBox.SelectedValue = intValue;
+				comboBox.SelectedValue = value;
 			}
 			else
 			{
