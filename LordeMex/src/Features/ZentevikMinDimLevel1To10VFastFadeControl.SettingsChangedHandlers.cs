@@ -9,17 +9,17 @@ namespace LordeMex.Features
     {
       // SelectedValue is unboxed straight to byte, so the combo's value member must hold byte
       // values; any other boxed type throws InvalidCastException here.
-      if ((byte) this.cboCurveSelection.SelectedValue == (byte) 3)
+      if ((byte) this.cboCurveSelection.SelectedValue == 3)
       {
         this.slLightLevel.Visible = false;
         // Collapsing row 0 to zero height removes the space the hidden slider occupied, so hiding
         // and showing must always change Visible and this height together.
-        this.tableLayoutPanel1.RowStyles[0].Height = 0.0f;
+        this.tableLayoutPanel1.RowStyles[0].Height = HIDE_ROW;
       }
-      else if ((byte) this.cboCurveSelection.SelectedValue == (byte) 1 || (byte) this.cboCurveSelection.SelectedValue == (byte) 11)
+      else if ((byte) this.cboCurveSelection.SelectedValue == 1 || (byte) this.cboCurveSelection.SelectedValue == 11)
       {
         this.slLightLevel.Visible = false;
-        this.tableLayoutPanel1.RowStyles[0].Height = 0.0f;
+        this.tableLayoutPanel1.RowStyles[0].Height = HIDE_ROW;
       }
       else
       {
@@ -39,17 +39,17 @@ namespace LordeMex.Features
       EventHandler<EventArgs> eventHandler = this.ValueChanged;
       if (eventHandler == null)
         return;
-      eventHandler((object) this, new EventArgs());
+      eventHandler(this, new EventArgs());
     }
 
     private void cboLightLevel_SettingsChanged(object sender, EventArgs e)
     {
       if (!this._fireEvents)
         return;
-      EventHandler<EventArgs> lightLevelChanged = this.ValueChanged;
-      if (lightLevelChanged == null)
+      EventHandler<EventArgs> valueChanged = this.ValueChanged;
+      if (valueChanged == null)
         return;
-      lightLevelChanged((object) this, new EventArgs());
+      valueChanged(this, new EventArgs());
     }
 
     /// <summary>
