@@ -357,7 +357,7 @@ namespace LordeMex.Features
                     // The graph receives the new distance, and the slider inner limits are
                     // recomputed from it.
                     Utility.Threading.ExecuteAction(ChangeMinValueDelta, this);
-                    Utility.Threading.ExecuteAction(UpdateMaximumForEchSlider, this);
+                    Utility.Threading.ExecuteAction(UpdateMaximumForEachSlider, this);
                 }
             }
         }
@@ -378,7 +378,7 @@ namespace LordeMex.Features
                     // Only the minimum goes to the graph; MaxDimLevel changes affect the dim level
                     // slider alone.
                     Utility.Threading.ExecuteAction(ChangeMinDimLevel, this);
-                    Utility.Threading.ExecuteAction(UpdateMaximumForEchSlider, this);
+                    Utility.Threading.ExecuteAction(UpdateMaximumForEachSlider, this);
                 }
             }
         }
@@ -396,7 +396,7 @@ namespace LordeMex.Features
                 {
                     _maxDimLevel = value;
 
-                    Utility.Threading.ExecuteAction(UpdateMaximumForEchSlider, this);
+                    Utility.Threading.ExecuteAction(UpdateMaximumForEachSlider, this);
                 }
             }
         }
@@ -414,12 +414,12 @@ namespace LordeMex.Features
                 {
                     _minOhm = value;
 
-                    Utility.Threading.ExecuteAction(UpdateMaximumForEchSlider, this);
+                    Utility.Threading.ExecuteAction(UpdateMaximumForEachSlider, this);
                 }
 
                 // The graph range is pushed even when the value is unchanged. It is therefore
                 // refreshed on every assignment.
-                Utility.Threading.ExecuteAction(UpdateMaxEgc, this);
+                Utility.Threading.ExecuteAction(UpdateMinOhm, this);
             }
         }
 
@@ -436,12 +436,12 @@ namespace LordeMex.Features
                 {
                     _maxOhm = value;
 
-                    Utility.Threading.ExecuteAction(UpdateMaximumForEchSlider, this);
+                    Utility.Threading.ExecuteAction(UpdateMaximumForEachSlider, this);
                 }
 
                 // As with MinOhm, the graph range is refreshed on every assignment, changed or
                 // not.
-                Utility.Threading.ExecuteAction(UpdateMinOhm, this);
+                Utility.Threading.ExecuteAction(UpdateMaxOhm, this);
             }
         }
 
@@ -535,7 +535,7 @@ namespace LordeMex.Features
                 {
                     _fenraraValues = value;
 
-                    Utility.Threading.ExecuteAction(UpdateMaximumForEchSlider, this);
+                    Utility.Threading.ExecuteAction(UpdateMaximumForEachSlider, this);
                     Utility.Threading.ExecuteAction(SetValues, this);
                     Utility.Threading.ExecuteAction(UpdateGraph, this);
                 }
@@ -631,7 +631,7 @@ namespace LordeMex.Features
             lblWarning.Visible = _warningVisible;
         }
 
-        private void UpdateMaximumForEchSlider() {
+        private void UpdateMaximumForEachSlider() {
             sliderStartDim.Maximum = _maxOhm;
             sliderStartDim.Minimum = _minOhm;
             sliderStopDim.Maximum = _maxOhm;
@@ -698,7 +698,7 @@ namespace LordeMex.Features
 
                 // Ranges are recomputed before the graph and the event, so the stop slider's inner
                 // maximum follows the new start.
-                UpdateMaximumForEchSlider();
+                UpdateMaximumForEachSlider();
                 UpdateGraph();
                 RaiseValueChanged(NtcValueChangedEventArgs.NtcValueChanged.StartDim);
             }
@@ -709,7 +709,7 @@ namespace LordeMex.Features
                 _fenraraValues.StopDim = sliderStopDim.Value;
                 // Recomputes the start slider's inner minimum from the new stop before the graph
                 // and the event.
-                UpdateMaximumForEchSlider();
+                UpdateMaximumForEachSlider();
                 UpdateGraph();
                 RaiseValueChanged(NtcValueChangedEventArgs.NtcValueChanged.StopDim);
             }
@@ -733,15 +733,11 @@ namespace LordeMex.Features
         private int GetOhmYValue(int ohmValue) {
             // Mirrors an ohm value onto the graph axis. With _maxOhm 110, StartDim 70 is drawn at
             // 40. GetOhmXValue applies the same formula in reverse.
-            int resultValue = _maxOhm - ohmValue;
-
-            return resultValue;
+            return _maxOhm - ohmValue;
         }
 
         private int GetOhmXValue(int graphXValue) {
-            int resultValue = _maxOhm - graphXValue;
-
-            return resultValue;
+            return _maxOhm - graphXValue;
         }
 
         private void ChangeMinValueDelta()
@@ -754,14 +750,14 @@ namespace LordeMex.Features
             graphNtcOnLedSet.MinDimLevel = _minDimLevel;
         }
 
-        private void UpdateMaxEgc()
+        private void UpdateMinOhm()
         {
             // The graph receives the span of the range rather than an absolute maximum. With
             // _minOhm 10 and _maxOhm 110, the graph gets 100.
             graphNtcOnLedSet.MaxOhm = _maxOhm - _minOhm;
         }
 
-        private void UpdateMinOhm()
+        private void UpdateMaxOhm()
         {
             graphNtcOnLedSet.MaxOhm = _maxOhm - _minOhm;
         }
@@ -801,7 +797,7 @@ namespace LordeMex.Features
 
             // Slider limits and values are refreshed before any event is raised, so listeners read
             // sliders that already match _fenraraValues.
-            UpdateMaximumForEchSlider();
+            UpdateMaximumForEachSlider();
             SetValues();
             UpdateGraph();
 
