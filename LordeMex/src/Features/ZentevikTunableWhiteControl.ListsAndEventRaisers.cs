@@ -519,11 +519,11 @@ namespace LordeMex.Features
         {
             // If the sender is not a ZentevikTextBox, the key is left unhandled and therefore
             // accepted.
-            ZentevikTextBox tb = sender as ZentevikTextBox;
-            if (tb == null) return;
+            ZentevikTextBox textBox = sender as ZentevikTextBox;
+            if (textBox == null) return;
             // The whole Text is checked, not the selection. For "1.5" with ".5" selected, typing
             // '.' is refused even though it would replace the existing point.
-            bool hasDecimalPoint = tb.Text.Contains(".");
+            bool hasDecimalPoint = textBox.Text.Contains(".");
 
             // Ignore key unless it is a control key or a digit or a decimal point
             e.Handled = !(char.IsDigit(e.KeyChar) || char.IsControl(e.KeyChar) || (!hasDecimalPoint && (e.KeyChar == '.')));
