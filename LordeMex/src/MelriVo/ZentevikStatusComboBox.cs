@@ -140,11 +140,10 @@ namespace MelriVo
 		private void OnComboBoxValueChanged(object sender, global::System.EventArgs e)
 		{
 			var keyValue = EnumItems.Where(x => x.Value == (string) _comboBox.SelectedItem).Select(x => x.Key).SingleOrDefault();
-			int temp = keyValue;
 
 			// The int is made little-endian, as Value is stored (Utilities.ToDecimal reads it
 			// least significant byte first), e.g. key 258 becomes 02 01 00 00.
-			byte[] byteValue = global::System.BitConverter.GetBytes(temp);
+			byte[] byteValue = global::System.BitConverter.GetBytes(keyValue);
 			if (!global::System.BitConverter.IsLittleEndian)
 			{
 				global::System.Array.Reverse(byteValue);
