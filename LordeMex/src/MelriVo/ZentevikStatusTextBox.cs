@@ -636,10 +636,10 @@ namespace MelriVo
         private void TextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Validate the character.
-            var b = IsCharAllowed(e.KeyChar);
+            var isAllowed = IsCharAllowed(e.KeyChar);
 
             // Pass the boolean value return from the above to see if it is an acceptable character.
-            if (!b)
+            if (!isAllowed)
             {
                 // We don't want the character to show up in the text box so we set it to true.
                 e.Handled = true;
@@ -780,11 +780,8 @@ namespace MelriVo
                                  .ToArray();
             }
 
-            // Save off the style.
-            var e = Style;
-
             // Setup to show the byte array as a hex value.
-            switch (e)
+            switch (Style)
             {
                 case DisplayStyle.Ascii:
                     returnValue = Utilities.ToAsciiString(showBytes);
