@@ -911,8 +911,8 @@ namespace MelriVo
 
             // Each '|'-separated segment is range-checked before the pattern check. A segment out
             // of limits returns at once with the status that IsWithinLimits set.
-            var xs = inputStringToValidate.Trim().Split('|');
-            if (xs.Any(IsHexSegmentOutOfLimits))
+            var segments = inputStringToValidate.Trim().Split('|');
+            if (segments.Any(IsHexSegmentOutOfLimits))
             {
                 return false;
             }
@@ -974,14 +974,14 @@ namespace MelriVo
         /// <summary>
         /// Method checks whether the hex input string converts to a number outside the min and max settings.
         /// </summary>
-        /// <param name="s">The hex string to check.</param>
+        /// <param name="segment">The hex string to check.</param>
         /// <returns>True if the number is outside the min and max settings; false otherwise.</returns>
-        private bool IsHexSegmentOutOfLimits(string s)
+        private bool IsHexSegmentOutOfLimits(string segment)
         {
             // The bytes are reversed because hex text is most significant byte first, matching
             // ReadValueFromText.
-            var d = Convert.ToDouble(Utilities.ToDecimal(Utilities.HexToByteArray(s.Trim()).Reverse().ToArray()), CultureInfo.InvariantCulture);
-            return !IsWithinLimits(d);
+            var segmentValue = Convert.ToDouble(Utilities.ToDecimal(Utilities.HexToByteArray(segment.Trim()).Reverse().ToArray()), CultureInfo.InvariantCulture);
+            return !IsWithinLimits(segmentValue);
         }
     }
 }
