@@ -120,7 +120,7 @@ namespace LordeMex.Features
 						// Called directly with null sender and args, so the handler must not rely
 						// on either.
 						this.cboControlProtocol_SelectedIndexChanged(null, null);
-					}), (Control)this);
+					}), this);
 				}
 			}
 		}
@@ -136,7 +136,7 @@ namespace LordeMex.Features
 			{
 				this.CheckDisposed();
 				this._numberOfActiveChannels = value;
-				Threading.ExecuteAction(new Action(this.dog), (Control)this);
+				Threading.ExecuteAction(new Action(this.dog), this);
 			}
 		}
 
@@ -155,7 +155,7 @@ namespace LordeMex.Features
 				// 8 with 12 active sets active to 8.
 				if (this._maxNumberOfChannels < this.NumberOfActiveChannels)
 					this.NumberOfActiveChannels = this._maxNumberOfChannels;
-				Threading.ExecuteAction(new Action(this.dof), (Control)this);
+				Threading.ExecuteAction(new Action(this.dof), this);
 			}
 		}
 
