@@ -106,32 +106,32 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
     {
         add
         {
-            EventHandler<CommLayerInterface.CommissioningResultEventArgs> eventHandler = this.commissioningDoneHandler;
-            EventHandler<CommLayerInterface.CommissioningResultEventArgs> eventHandler2;
+            EventHandler<CommLayerInterface.CommissioningResultEventArgs> current = this.commissioningDoneHandler;
+            EventHandler<CommLayerInterface.CommissioningResultEventArgs> previous;
             // Lock-free subscribe: Delegate.Combine builds a new delegate, and CompareExchange
             // stores it only if the field still holds the snapshot, otherwise the loop retries
             // with the newer value so concurrent subscriptions are not lost.
             do
             {
-                eventHandler2 = eventHandler;
-                EventHandler<CommLayerInterface.CommissioningResultEventArgs> value2 = (EventHandler<CommLayerInterface.CommissioningResultEventArgs>)Delegate.Combine(eventHandler2, value);
-                eventHandler = Interlocked.CompareExchange<EventHandler<CommLayerInterface.CommissioningResultEventArgs>>(ref this.commissioningDoneHandler, value2, eventHandler2);
+                previous = current;
+                EventHandler<CommLayerInterface.CommissioningResultEventArgs> combined = (EventHandler<CommLayerInterface.CommissioningResultEventArgs>)Delegate.Combine(previous, value);
+                current = Interlocked.CompareExchange<EventHandler<CommLayerInterface.CommissioningResultEventArgs>>(ref this.commissioningDoneHandler, combined, previous);
             }
-            while (eventHandler != eventHandler2);
+            while (current != previous);
         }
         remove
         {
-            EventHandler<CommLayerInterface.CommissioningResultEventArgs> eventHandler = this.commissioningDoneHandler;
-            EventHandler<CommLayerInterface.CommissioningResultEventArgs> eventHandler2;
+            EventHandler<CommLayerInterface.CommissioningResultEventArgs> current = this.commissioningDoneHandler;
+            EventHandler<CommLayerInterface.CommissioningResultEventArgs> previous;
             // Delegate.Remove returns the list unchanged when the handler is absent and null when
             // the last one goes, so the field may become null.
             do
             {
-                eventHandler2 = eventHandler;
-                EventHandler<CommLayerInterface.CommissioningResultEventArgs> value2 = (EventHandler<CommLayerInterface.CommissioningResultEventArgs>)Delegate.Remove(eventHandler2, value);
-                eventHandler = Interlocked.CompareExchange<EventHandler<CommLayerInterface.CommissioningResultEventArgs>>(ref this.commissioningDoneHandler, value2, eventHandler2);
+                previous = current;
+                EventHandler<CommLayerInterface.CommissioningResultEventArgs> reduced = (EventHandler<CommLayerInterface.CommissioningResultEventArgs>)Delegate.Remove(previous, value);
+                current = Interlocked.CompareExchange<EventHandler<CommLayerInterface.CommissioningResultEventArgs>>(ref this.commissioningDoneHandler, reduced, previous);
             }
-            while (eventHandler != eventHandler2);
+            while (current != previous);
         }
     }
 
@@ -139,27 +139,27 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
     {
         add
         {
-            EventHandler<CommLayerInterface.DiscoverStatusEventArgs> eventHandler = this.commissioningStatusHandler;
-            EventHandler<CommLayerInterface.DiscoverStatusEventArgs> eventHandler2;
+            EventHandler<CommLayerInterface.DiscoverStatusEventArgs> current = this.commissioningStatusHandler;
+            EventHandler<CommLayerInterface.DiscoverStatusEventArgs> previous;
             do
             {
-                eventHandler2 = eventHandler;
-                EventHandler<CommLayerInterface.DiscoverStatusEventArgs> value2 = (EventHandler<CommLayerInterface.DiscoverStatusEventArgs>)Delegate.Combine(eventHandler2, value);
-                eventHandler = Interlocked.CompareExchange<EventHandler<CommLayerInterface.DiscoverStatusEventArgs>>(ref this.commissioningStatusHandler, value2, eventHandler2);
+                previous = current;
+                EventHandler<CommLayerInterface.DiscoverStatusEventArgs> combined = (EventHandler<CommLayerInterface.DiscoverStatusEventArgs>)Delegate.Combine(previous, value);
+                current = Interlocked.CompareExchange<EventHandler<CommLayerInterface.DiscoverStatusEventArgs>>(ref this.commissioningStatusHandler, combined, previous);
             }
-            while (eventHandler != eventHandler2);
+            while (current != previous);
         }
         remove
         {
-            EventHandler<CommLayerInterface.DiscoverStatusEventArgs> eventHandler = this.commissioningStatusHandler;
-            EventHandler<CommLayerInterface.DiscoverStatusEventArgs> eventHandler2;
+            EventHandler<CommLayerInterface.DiscoverStatusEventArgs> current = this.commissioningStatusHandler;
+            EventHandler<CommLayerInterface.DiscoverStatusEventArgs> previous;
             do
             {
-                eventHandler2 = eventHandler;
-                EventHandler<CommLayerInterface.DiscoverStatusEventArgs> value2 = (EventHandler<CommLayerInterface.DiscoverStatusEventArgs>)Delegate.Remove(eventHandler2, value);
-                eventHandler = Interlocked.CompareExchange<EventHandler<CommLayerInterface.DiscoverStatusEventArgs>>(ref this.commissioningStatusHandler, value2, eventHandler2);
+                previous = current;
+                EventHandler<CommLayerInterface.DiscoverStatusEventArgs> reduced = (EventHandler<CommLayerInterface.DiscoverStatusEventArgs>)Delegate.Remove(previous, value);
+                current = Interlocked.CompareExchange<EventHandler<CommLayerInterface.DiscoverStatusEventArgs>>(ref this.commissioningStatusHandler, reduced, previous);
             }
-            while (eventHandler != eventHandler2);
+            while (current != previous);
         }
     }
 
@@ -294,27 +294,27 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
     {
         add
         {
-            EventHandler<CommLayerInterface.StatusEventArgs> eventHandler = this.StatusReported;
-            EventHandler<CommLayerInterface.StatusEventArgs> eventHandler2;
+            EventHandler<CommLayerInterface.StatusEventArgs> current = this.StatusReported;
+            EventHandler<CommLayerInterface.StatusEventArgs> previous;
             do
             {
-                eventHandler2 = eventHandler;
-                EventHandler<CommLayerInterface.StatusEventArgs> value2 = (EventHandler<CommLayerInterface.StatusEventArgs>)Delegate.Combine(eventHandler2, value);
-                eventHandler = Interlocked.CompareExchange<EventHandler<CommLayerInterface.StatusEventArgs>>(ref this.StatusReported, value2, eventHandler2);
+                previous = current;
+                EventHandler<CommLayerInterface.StatusEventArgs> combined = (EventHandler<CommLayerInterface.StatusEventArgs>)Delegate.Combine(previous, value);
+                current = Interlocked.CompareExchange<EventHandler<CommLayerInterface.StatusEventArgs>>(ref this.StatusReported, combined, previous);
             }
-            while (eventHandler != eventHandler2);
+            while (current != previous);
         }
         remove
         {
-            EventHandler<CommLayerInterface.StatusEventArgs> eventHandler = this.StatusReported;
-            EventHandler<CommLayerInterface.StatusEventArgs> eventHandler2;
+            EventHandler<CommLayerInterface.StatusEventArgs> current = this.StatusReported;
+            EventHandler<CommLayerInterface.StatusEventArgs> previous;
             do
             {
-                eventHandler2 = eventHandler;
-                EventHandler<CommLayerInterface.StatusEventArgs> value2 = (EventHandler<CommLayerInterface.StatusEventArgs>)Delegate.Remove(eventHandler2, value);
-                eventHandler = Interlocked.CompareExchange<EventHandler<CommLayerInterface.StatusEventArgs>>(ref this.StatusReported, value2, eventHandler2);
+                previous = current;
+                EventHandler<CommLayerInterface.StatusEventArgs> reduced = (EventHandler<CommLayerInterface.StatusEventArgs>)Delegate.Remove(previous, value);
+                current = Interlocked.CompareExchange<EventHandler<CommLayerInterface.StatusEventArgs>>(ref this.StatusReported, reduced, previous);
             }
-            while (eventHandler != eventHandler2);
+            while (current != previous);
         }
     }
 
