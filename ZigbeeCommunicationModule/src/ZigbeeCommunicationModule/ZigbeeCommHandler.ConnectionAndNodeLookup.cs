@@ -239,35 +239,34 @@ namespace ZigbeeCommunicationModule
 		{
 			CommunicationSetting communicationSetting = new CommunicationSetting();
 			List<string> usedPortNamesOfUsbDevices = _usbDetector.GetListOfComPortsInUseByConnectedUsbDevices();
-			List<ItemValue> list = new List<ItemValue>();
-			ItemValue itemValue = new ItemValue();
-			ItemValue itemValue2 = null;
-			int num = 0;
-			List<string> list2 = new List<string>();
+			List<ItemValue> portItems = new List<ItemValue>();
+			ItemValue portList = new ItemValue();
+			ItemValue chosenPort = null;
+			int portIndex = 0;
+			List<string> addedPortNames = new List<string>();
 			// Sized for all reported ports, so when a port name repeats, the trailing slots stay
 			// null.
-			itemValue.Items = new ItemValue[usedPortNamesOfUsbDevices.Count];
-			foreach (string text in usedPortNamesOfUsbDevices)
+			portList.Items = new ItemValue[usedPortNamesOfUsbDevices.Count];
+			foreach (string portName in usedPortNamesOfUsbDevices)
 			{
-				if (!list2.Contains(text))
+				if (!addedPortNames.Contains(portName))
 				{
-					ItemValue itemValue3 = new ItemValue
+					ItemValue portItem = new ItemValue
 					{
-						Name = text,
-						Value = text
+						Name = portName,
+						Value = portName
 					};
-					ItemValue itemValue4 = new ItemValue();
-					itemValue4.Name = itemValue3.Name;
-					itemValue4.Value = itemValue3.Value;
-					ItemValue itemValue5 = itemValue4;
-					itemValue.Items[num++] = itemValue5;
-					list.Add(itemValue3);
-					list2.Add(text);
+					ItemValue portCopy = new ItemValue();
+					portCopy.Name = portItem.Name;
+					portCopy.Value = portItem.Value;
+					portList.Items[portIndex++] = portCopy;
+					portItems.Add(portItem);
+					addedPortNames.Add(portName);
 					// Matching the previously chosen port keeps the selection across rebuilds; if
 					// it is no longer attached, nothing is chosen.
-					if (text == _selectedPort)
+					if (portName == _selectedPort)
 					{
-						itemValue2 = itemValue5;
+						chosenPort = portCopy;
 					}
 				}
 				else
@@ -275,20 +274,19 @@ namespace ZigbeeCommunicationModule
 					MessageBox.Show(ExceptionStrings.BlockPortInUse);
 				}
 			}
-			itemValue.ChosenValue = itemValue2;
+			portList.ChosenValue = chosenPort;
 			SettingsGroup settingsGroup = new SettingsGroup();
 			settingsGroup.Values = new ItemValue[1]
 			{
-				itemValue
+				portList
 			};
-			SettingsGroup settingsGroup2 = settingsGroup;
 			communicationSetting.Groups = new SettingsGroup[1]
 			{
-				settingsGroup2
+				settingsGroup
 			};
-			settingsGroup2.Name = ExceptionStrings.BlockGeneralSettings;
-			itemValue.ItemType = SettingsType.ValueList;
-			itemValue.Name = ExceptionStrings.TupleUsbPortsInUse;
+			settingsGroup.Name = ExceptionStrings.BlockGeneralSettings;
+			portList.ItemType = SettingsType.ValueList;
+			portList.Name = ExceptionStrings.TupleUsbPortsInUse;
 			return communicationSetting;
 		}
 
