@@ -166,21 +166,21 @@ namespace ZigbeeCommunicationModule
 
 		private NetworkNode FindGroupContainingDevice(DeviceNode dev)
 		{
-			NetworkNode networkNode = FindNodeOrThrow(dev);
-			if (networkNode.HasGroups)
+			NetworkNode parentNode = FindNodeOrThrow(dev);
+			if (parentNode.HasGroups)
 			{
-				foreach (NetworkNode group in networkNode.Groups)
+				foreach (NetworkNode group in parentNode.Groups)
 				{
 					if (group.HasNodes)
 					{
-						using (IEnumerator<NetworkNode> enumerator2 = group.Nodes.GetEnumerator())
+						using (IEnumerator<NetworkNode> memberEnumerator = group.Nodes.GetEnumerator())
 						{
-							while (enumerator2.MoveNext())
+							while (memberEnumerator.MoveNext())
 							{
-								NetworkNode current2 = enumerator2.Current;
+								NetworkNode member = memberEnumerator.Current;
 								// Every member of a group is assumed to be a DeviceNode; any other
 								// node type makes this cast throw.
-								DeviceNode deviceNode = (DeviceNode)current2;
+								DeviceNode deviceNode = (DeviceNode)member;
 								if (deviceNode.Equals(dev))
 								{
 									return group;
@@ -292,8 +292,7 @@ namespace ZigbeeCommunicationModule
 
 		private bool IsCoordinatorNode(NetworkNode node)
 		{
-			NetworkNode networkNode = node;
-			if (networkNode != null)
+			if (node != null)
 			{
 				if (node.Type == ProtocolType.Zigbee)
 				{
@@ -306,8 +305,7 @@ namespace ZigbeeCommunicationModule
 		private bool HasDeviceAddress(NetworkNode node)
 		{
 			DeviceNode deviceNode = node as DeviceNode;
-			DeviceNode deviceNode2 = deviceNode;
-			if (deviceNode2 == null || !(node.Address is ZigbeeDeviceAddress))
+			if (deviceNode == null || !(node.Address is ZigbeeDeviceAddress))
 			{
 				return false;
 			}
