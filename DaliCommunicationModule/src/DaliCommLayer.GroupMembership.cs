@@ -190,11 +190,11 @@ internal sealed partial class DaliCommLayer : Interfaces.ICommissioning, Interfa
 	}
 
 	#region Help functions
-	private void RaiseCommissioningResult(bool result)
+	private void RaiseGroupsQueried(bool result)
 	{
 		// Copying to a local keeps an unsubscribe between the check and the call from leaving it
 		// null.
-		EventHandler<ResultEventArgs> handler = commissioningResultHandler;
+		EventHandler<ResultEventArgs> handler = groupsQueriedHandler;
 		if (handler == null)
 		{
 			return;
@@ -203,9 +203,9 @@ internal sealed partial class DaliCommLayer : Interfaces.ICommissioning, Interfa
 		handler(this, new ResultEventArgs(result, null, null));
 	}
 
-	private void RaiseGroupResult(bool result)
+	private void RaiseDeviceAddedToGroup(bool result)
 	{
-		EventHandler<ResultEventArgs> handler = addressResultHandler;
+		EventHandler<ResultEventArgs> handler = deviceAddedToGroupHandler;
 		if (handler == null)
 		{
 			return;
@@ -214,9 +214,9 @@ internal sealed partial class DaliCommLayer : Interfaces.ICommissioning, Interfa
 		handler(this, new ResultEventArgs(result, null, null));
 	}
 
-	private void RaiseAddressResult(bool result)
+	private void RaiseDeviceRemovedFromGroup(bool result)
 	{
-		EventHandler<ResultEventArgs> handler = addressResultHandler2;
+		EventHandler<ResultEventArgs> handler = deviceRemovedFromGroupHandler;
 		if (handler == null)
 		{
 			return;
@@ -225,9 +225,9 @@ internal sealed partial class DaliCommLayer : Interfaces.ICommissioning, Interfa
 		handler(this, new ResultEventArgs(result, null, null));
 	}
 
-	private void RaiseDeviceResult(bool result)
+	private void RaiseGroupRemoved(bool result)
 	{
-		EventHandler<ResultEventArgs> handler = configResultHandler;
+		EventHandler<ResultEventArgs> handler = groupRemovedHandler;
 		if (handler == null)
 		{
 			return;

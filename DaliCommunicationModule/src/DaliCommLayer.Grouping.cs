@@ -13,7 +13,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
     {
         add
         {
-            EventHandler<ResultEventArgs> current = configResultHandler;
+            EventHandler<ResultEventArgs> current = groupRemovedHandler;
             EventHandler<ResultEventArgs> original;
             do
             {
@@ -22,13 +22,13 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
                 // The compare-and-swap loop retries when another thread changes the handler
                 // between the read and the exchange, so no concurrent subscription is lost without
                 // a lock.
-                current = Interlocked.CompareExchange(ref configResultHandler, combined, original);
+                current = Interlocked.CompareExchange(ref groupRemovedHandler, combined, original);
             }
             while (current != original);
         }
         remove
         {
-            EventHandler<ResultEventArgs> current = configResultHandler;
+            EventHandler<ResultEventArgs> current = groupRemovedHandler;
             EventHandler<ResultEventArgs> original;
             do
             {
@@ -36,7 +36,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
                 // Same retry loop as in add, so a concurrent subscribe or unsubscribe is never
                 // overwritten.
                 EventHandler<ResultEventArgs> reduced = (EventHandler<ResultEventArgs>)Delegate.Remove(original, value);
-                current = Interlocked.CompareExchange(ref configResultHandler, reduced, original);
+                current = Interlocked.CompareExchange(ref groupRemovedHandler, reduced, original);
             }
             while (current != original);
         }
@@ -53,7 +53,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
             return false;
 
         bool res = AssignGroupMembership(node);
-        RaiseCommissioningResult(res);
+        RaiseGroupsQueried(res);
         return res;
     }
 
@@ -74,7 +74,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         if (res)
             newGroup.AddNode(node);
 
-        RaiseGroupResult(res);
+        RaiseDeviceAddedToGroup(res);
 
         // Returns true once the bus command has been sent, even if it failed; the outcome is
         // reported only through the group result event.
@@ -93,7 +93,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         if (res)
             group.AddNode(node);
 
-        RaiseGroupResult(res);
+        RaiseDeviceAddedToGroup(res);
 
         return res;
     }
@@ -113,7 +113,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         if (res)
             group.RemoveNode(node);
 
-        RaiseAddressResult(res);
+        RaiseDeviceRemovedFromGroup(res);
 
         // As in AddToNewGroup, true means the attempt was made; success or failure is reported
         // through the address result event.
@@ -147,7 +147,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         if (res)
             destinationGroup.AddNode(node);
 
-        RaiseGroupResult(res);
+        RaiseDeviceAddedToGroup(res);
 
         return res;
     }
@@ -257,7 +257,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
                     group.RemoveNode(node);
             }
         }
-        RaiseDeviceResult(res);
+        RaiseGroupRemoved(res);
     }
 
     #endregion

@@ -89,26 +89,26 @@ internal sealed partial class DaliCommLayer : ICommissioning, IGrouping
     {
         add
         {
-            EventHandler<ResultEventArgs> current = commissioningResultHandler;
+            EventHandler<ResultEventArgs> current = groupsQueriedHandler;
             EventHandler<ResultEventArgs> original;
             do
             {
                 original = current;
                 var combined = (EventHandler<ResultEventArgs>)Delegate.Combine(original, value);
                 // Same lock-free retry as NetworkStatusCheckDone, on this event's own field.
-                current = Interlocked.CompareExchange(ref commissioningResultHandler, combined, original);
+                current = Interlocked.CompareExchange(ref groupsQueriedHandler, combined, original);
             }
             while (!ReferenceEquals(current, original));
         }
         remove
         {
-            EventHandler<ResultEventArgs> current = commissioningResultHandler;
+            EventHandler<ResultEventArgs> current = groupsQueriedHandler;
             EventHandler<ResultEventArgs> original;
             do
             {
                 original = current;
                 var reduced = (EventHandler<ResultEventArgs>)Delegate.Remove(original, value);
-                current = Interlocked.CompareExchange(ref commissioningResultHandler, reduced, original);
+                current = Interlocked.CompareExchange(ref groupsQueriedHandler, reduced, original);
             }
             while (!ReferenceEquals(current, original));
         }
@@ -121,25 +121,25 @@ internal sealed partial class DaliCommLayer : ICommissioning, IGrouping
     {
         add
         {
-            EventHandler<ResultEventArgs> current = addressResultHandler;
+            EventHandler<ResultEventArgs> current = deviceAddedToGroupHandler;
             EventHandler<ResultEventArgs> original;
             do
             {
                 original = current;
                 var combined = (EventHandler<ResultEventArgs>)Delegate.Combine(original, value);
-                current = Interlocked.CompareExchange(ref addressResultHandler, combined, original);
+                current = Interlocked.CompareExchange(ref deviceAddedToGroupHandler, combined, original);
             }
             while (!ReferenceEquals(current, original));
         }
         remove
         {
-            EventHandler<ResultEventArgs> current = addressResultHandler;
+            EventHandler<ResultEventArgs> current = deviceAddedToGroupHandler;
             EventHandler<ResultEventArgs> original;
             do
             {
                 original = current;
                 var reduced = (EventHandler<ResultEventArgs>)Delegate.Remove(original, value);
-                current = Interlocked.CompareExchange(ref addressResultHandler, reduced, original);
+                current = Interlocked.CompareExchange(ref deviceAddedToGroupHandler, reduced, original);
             }
             while (!ReferenceEquals(current, original));
         }
@@ -152,25 +152,25 @@ internal sealed partial class DaliCommLayer : ICommissioning, IGrouping
     {
         add
         {
-            EventHandler<ResultEventArgs> current = addressResultHandler2;
+            EventHandler<ResultEventArgs> current = deviceRemovedFromGroupHandler;
             EventHandler<ResultEventArgs> original;
             do
             {
                 original = current;
                 var combined = (EventHandler<ResultEventArgs>)Delegate.Combine(original, value);
-                current = Interlocked.CompareExchange(ref addressResultHandler2, combined, original);
+                current = Interlocked.CompareExchange(ref deviceRemovedFromGroupHandler, combined, original);
             }
             while (!ReferenceEquals(current, original));
         }
         remove
         {
-            EventHandler<ResultEventArgs> current = addressResultHandler2;
+            EventHandler<ResultEventArgs> current = deviceRemovedFromGroupHandler;
             EventHandler<ResultEventArgs> original;
             do
             {
                 original = current;
                 var reduced = (EventHandler<ResultEventArgs>)Delegate.Remove(original, value);
-                current = Interlocked.CompareExchange(ref addressResultHandler2, reduced, original);
+                current = Interlocked.CompareExchange(ref deviceRemovedFromGroupHandler, reduced, original);
             }
             while (!ReferenceEquals(current, original));
         }

@@ -73,10 +73,10 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
     const byte GROUP_0_ADDRESS = 64;
     const byte GROUP_15_ADDRESS = 79;
 
-    EventHandler<Utility.EventArgs.ResultEventArgs> commissioningResultHandler;
-    EventHandler<Utility.EventArgs.ResultEventArgs> addressResultHandler;
-    EventHandler<Utility.EventArgs.ResultEventArgs> addressResultHandler2;
-    EventHandler<Utility.EventArgs.ResultEventArgs> configResultHandler;
+    EventHandler<Utility.EventArgs.ResultEventArgs> groupsQueriedHandler;
+    EventHandler<Utility.EventArgs.ResultEventArgs> deviceAddedToGroupHandler;
+    EventHandler<Utility.EventArgs.ResultEventArgs> deviceRemovedFromGroupHandler;
+    EventHandler<Utility.EventArgs.ResultEventArgs> groupRemovedHandler;
 
     #endregion Grouping Members
 
