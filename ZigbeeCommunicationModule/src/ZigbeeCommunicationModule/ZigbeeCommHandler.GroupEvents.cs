@@ -17,7 +17,7 @@ namespace ZigbeeCommunicationModule
             {
                 // Take a snapshot of the current delegate. Delegates are immutable, so combining
                 // builds a new list and leaves the snapshot untouched.
-                EventHandler<EventArgs.ResultEventArgs> current = groupRemoveResultHandler;
+                EventHandler<EventArgs.ResultEventArgs> current = groupsQueriedHandler;
                 EventHandler<EventArgs.ResultEventArgs> previous;
                 do
                 {
@@ -26,13 +26,13 @@ namespace ZigbeeCommunicationModule
                     // The new list is stored only if the field still holds the snapshot. If
                     // another thread changed it in between, CompareExchange returns that newer
                     // value, and the loop retries against it so neither subscription is lost.
-                    current = Interlocked.CompareExchange(ref groupRemoveResultHandler, combined, previous);
+                    current = Interlocked.CompareExchange(ref groupsQueriedHandler, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler<EventArgs.ResultEventArgs> current = groupRemoveResultHandler;
+                EventHandler<EventArgs.ResultEventArgs> current = groupsQueriedHandler;
                 EventHandler<EventArgs.ResultEventArgs> previous;
                 do
                 {
@@ -40,7 +40,7 @@ namespace ZigbeeCommunicationModule
                     // Delegate.Remove returns the list unchanged when the handler was never added,
                     // and null when the last handler is removed.
                     var reduced = (EventHandler<EventArgs.ResultEventArgs>)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref groupRemoveResultHandler, reduced, previous);
+                    current = Interlocked.CompareExchange(ref groupsQueriedHandler, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -50,25 +50,25 @@ namespace ZigbeeCommunicationModule
         {
             add
             {
-                EventHandler<EventArgs.ResultEventArgs> current = deviceAddedHandler2;
+                EventHandler<EventArgs.ResultEventArgs> current = deviceAddedToGroupHandler;
                 EventHandler<EventArgs.ResultEventArgs> previous;
                 do
                 {
                     previous = current;
                     var combined = (EventHandler<EventArgs.ResultEventArgs>)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref deviceAddedHandler2, combined, previous);
+                    current = Interlocked.CompareExchange(ref deviceAddedToGroupHandler, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler<EventArgs.ResultEventArgs> current = deviceAddedHandler2;
+                EventHandler<EventArgs.ResultEventArgs> current = deviceAddedToGroupHandler;
                 EventHandler<EventArgs.ResultEventArgs> previous;
                 do
                 {
                     previous = current;
                     var reduced = (EventHandler<EventArgs.ResultEventArgs>)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref deviceAddedHandler2, reduced, previous);
+                    current = Interlocked.CompareExchange(ref deviceAddedToGroupHandler, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -160,7 +160,7 @@ namespace ZigbeeCommunicationModule
             _multiwayZones.Clear();
             // The query runs on a new thread. The context object carries the owner and node to
             // that thread, and this method does not wait for it to finish.
-            var thread = new Thread(new ThreadStart(context.RemoveNodeFromOwner));
+            var thread = new Thread(new ThreadStart(context.RebuildOwnerGroups));
             thread.Name = StringResources.yg(18355);
             thread.Start();
             // The return value comes only from ValueHelper. It does not depend on the outcome of

@@ -166,7 +166,7 @@ namespace ZigbeeCommunicationModule {
 				devices.Add(node as DeviceNode);
 			}
 			// The removals wait on the adapter for each device, so they run off the calling
-			// thread; the caller learns the outcome through RaiseGroupResult, not through the
+			// thread; the caller learns the outcome through RaiseGroupRemoved, not through the
 			// returned value.
 			var threadRemoveGroup = new Thread(() => {
 				RemoveNodesFromGroup(network, group, devices);
@@ -202,7 +202,7 @@ namespace ZigbeeCommunicationModule {
 			// Add zones to known device
 			foreach (var group in _occupancyZones.Values) device.AddGroup(group);
 			foreach (var group in _multiwayZones.Values) device.AddGroup(group);
-			RaiseIdentifyResult(result);
+			RaiseGroupsQueried(result);
         }
 
 		private void RemoveNodesFromGroup(NetworkNode network, NetworkNode node,
@@ -230,7 +230,7 @@ namespace ZigbeeCommunicationModule {
 			foreach (var current in removedNodes) node.RemoveNode(current);
 
 			if (_removeResult) network.RemoveGroup(node);
-			RaiseGroupResult(_removeResult);
+			RaiseGroupRemoved(_removeResult);
 		}
 		#endregion Device Grouping.
 	}

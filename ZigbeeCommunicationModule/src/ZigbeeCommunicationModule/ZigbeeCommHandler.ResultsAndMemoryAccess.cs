@@ -58,7 +58,7 @@ namespace ZigbeeCommunicationModule
                 _zoneToRemoveFrom = null;
                 _deviceToRemove = null;
             }
-            RaiseZoneRemoved(result);
+            RaiseDeviceRemovedFromGroup(result);
         }
 
         /// <summary>
@@ -71,9 +71,9 @@ namespace ZigbeeCommunicationModule
             _waitPulse.Pulse();
         }
 
-        private void RaiseIdentifyResult(bool result)
+        private void RaiseGroupsQueried(bool result)
         {
-            groupRemoveResultHandler?.Invoke(this, new ResultEventArgs(result, null, null));
+            groupsQueriedHandler?.Invoke(this, new ResultEventArgs(result, null, null));
         }
 
         private void ResetAndRaiseDeviceAdded(bool result)
@@ -81,15 +81,15 @@ namespace ZigbeeCommunicationModule
             _networkToAddZoneTo = null;
             _deviceToAddToZone = null;
             _zoneToAddDeviceTo = null;
-            deviceAddedHandler2?.Invoke(this, new ResultEventArgs(result, null, null));
+            deviceAddedToGroupHandler?.Invoke(this, new ResultEventArgs(result, null, null));
         }
 
-        private void RaiseZoneRemoved(bool result)
+        private void RaiseDeviceRemovedFromGroup(bool result)
         {
             deviceRemovedFromGroupHandler?.Invoke(this, new ResultEventArgs(result, null, null));
         }
 
-        private void RaiseGroupResult(bool result)
+        private void RaiseGroupRemoved(bool result)
         {
             groupRemovedHandler?.Invoke(this, new ResultEventArgs(result, null, null));
         }

@@ -67,8 +67,8 @@ namespace ZigbeeCommunicationModule
         private NetworkNode _deviceToRemove;
         private bool _removeResult;
         private bool _groupQueryResult;
-        private EventHandler<ResultEventArgs> groupRemoveResultHandler;
-        private EventHandler<ResultEventArgs> deviceAddedHandler2;
+        private EventHandler<ResultEventArgs> groupsQueriedHandler;
+        private EventHandler<ResultEventArgs> deviceAddedToGroupHandler;
         private EventHandler<ResultEventArgs> deviceRemovedFromGroupHandler;
         private EventHandler<ResultEventArgs> groupRemovedHandler;
         private CommunicationData _returnData;

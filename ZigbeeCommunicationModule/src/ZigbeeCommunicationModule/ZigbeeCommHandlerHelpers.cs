@@ -12,7 +12,7 @@ namespace ZigbeeCommunicationModule
             internal ZigbeeCommHandler owner;
             internal NetworkNode node;
 
-            internal void RemoveNodeFromOwner()
+            internal void RebuildOwnerGroups()
             {
                 owner.RebuildGroupMembership(node);
             }
