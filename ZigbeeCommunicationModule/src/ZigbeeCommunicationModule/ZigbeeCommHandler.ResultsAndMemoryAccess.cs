@@ -107,8 +107,8 @@ namespace ZigbeeCommunicationModule
                 _returnData = new CommunicationData(CommunicationResult.Fail, new byte[nrOfBytes]);
                 return _returnData;
             }
-            var node1 = CreateDeviceInfo(node as DeviceNode);
-            _adapter.ReadMemory(node1, memoryBank, address, nrOfBytes);
+            var zigbeeNode = CreateDeviceInfo(node as DeviceNode);
+            _adapter.ReadMemory(zigbeeNode, memoryBank, address, nrOfBytes);
             // _returnData is set by OnReadResponse before the pulse, so it holds this read's
             // answer.
             _waitPulse.Wait();
@@ -121,10 +121,10 @@ namespace ZigbeeCommunicationModule
         /// </summary>
         public CommunicationData Write(NetworkNode node, ushort memoryBank, ushort address, byte[] data)
         {
-            var node1 = CreateDeviceInfo(node as DeviceNode);
+            var zigbeeNode = CreateDeviceInfo(node as DeviceNode);
             if (_adapter.NetworkStatus == AdapterInfo.Ready)
             {
-                _adapter.WriteMemory(node1, memoryBank, address, data);
+                _adapter.WriteMemory(zigbeeNode, memoryBank, address, data);
                 _waitPulse.Wait();
             }
             else
