@@ -22,14 +22,14 @@ namespace SoftwareUpdate
             int percentage = 0;
             if (max != 0)
             {
-                int value = current;
+                int clampedCurrent = current;
                 // Values above max are clamped so the report never exceeds 100.
                 if (current > max)
                 {
-                    value = max;
+                    clampedCurrent = max;
                 }
                 // Integer math truncates, for example 2 of 3 gives 66.
-                percentage = value * 100 / max;
+                percentage = clampedCurrent * 100 / max;
             }
 
             progress.Report(percentage);

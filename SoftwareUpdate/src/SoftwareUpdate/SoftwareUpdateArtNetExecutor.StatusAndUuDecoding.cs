@@ -86,9 +86,9 @@ namespace SoftwareUpdate
 
         private void ApplyUpdateParameters(DataTable table)
         {
-            byte packetSizeCode = (byte) 0;
-            byte waitTimeBetweenPackets = (byte) 0;
-            byte waitTimeAfterSwitch = (byte) 0;
+            byte packetSizeCode = 0;
+            byte waitTimeBetweenPackets = 0;
+            byte waitTimeAfterSwitch = 0;
 
             if (table.Rows.Count == 1)
             {
@@ -111,8 +111,8 @@ namespace SoftwareUpdate
 
         private void ApplyStatusRegister(DataTable table)
         {
-            byte statusValue = (byte) 0;
-            byte lastPerformedCommand = (byte) 0;
+            byte statusValue = 0;
+            byte lastPerformedCommand = 0;
 
             if (table.Rows.Count == 1)
             {
@@ -207,7 +207,7 @@ namespace SoftwareUpdate
         /// </summary>
         private void ParseUuFile()
         {
-            byte lastTag = (byte)0;
+            byte lastTag = 0;
             UuFileFormat uuFileFormat = new UuFileFormat();
 
             int i = 0;
