@@ -207,8 +207,7 @@ namespace FeatureGenerics.ViewModel
                 {
                     // Clipping a string truncates it to Max characters, where Max holds the length
                     // as text.
-                    string temp = Value.ToString().Substring(0, int.Parse(Max.ToString()));
-                    _value = (T)(object)temp;
+                    _value = (T)(object)Value.ToString().Substring(0, int.Parse(Max.ToString()));
                 }
                 // A string shorter than Min cannot be clipped, so it is only marked Invalid.
                 if (ValueIsSmaller(Value, Min))
@@ -375,25 +374,24 @@ namespace FeatureGenerics.ViewModel
         /// </summary>
         private static bool ValueIsBigger(T value, T other)
         {
-            if (!ValueIsString(value))
-                if (!ValueIsString(other))
+            if (!ValueIsNull(value))
+                if (!ValueIsNull(other))
                     return value.ToString().Length > int.Parse(other.ToString());
             return false;
         }
         private static bool ValueIsSmaller(T value, T other)
         {
-            if (!ValueIsString(value))
-                if (!ValueIsString(other))
+            if (!ValueIsNull(value))
+                if (!ValueIsNull(other))
                     return value.ToString().Length < int.Parse(other.ToString());
             return false;
         }
         /// <summary>
-        /// Despite the name this only tests for null; the length helpers use it to skip comparisons
-        /// when either side is null.
+        /// The length helpers use this to skip comparisons when either side is null.
         /// </summary>
-        private static bool ValueIsString(T type)
+        private static bool ValueIsNull(T value)
         {
-            return type == null;
+            return value == null;
         }
         private static bool ValueIsType(T value, System.Type type)
         {
