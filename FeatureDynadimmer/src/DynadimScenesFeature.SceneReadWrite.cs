@@ -116,8 +116,7 @@ internal class DynadimScenesFeature : DynadimmerFeature
         // scenes, and the real scenes fill the first slots covered by the stored count.
         for (int i = 0; i < orderedList.Count; i++)
         {
-            int tempIndex = i;
-            ApplyScene(orderedList[tempIndex], tempIndex, node, maxNumberOfScenes);
+            ApplyScene(orderedList[i], i, node, maxNumberOfScenes);
         }
 
         // make sure that memory bank is locked at the end
