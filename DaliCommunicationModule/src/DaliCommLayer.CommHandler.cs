@@ -143,12 +143,12 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
     /// <param name="setFactoryMode"> If true, the factory mode commands are sent to the device. </param>
     public void InitializeCommunication(NetworkLayout.NetworkNode node, ReadWriteStatus status, bool setFactoryMode = true)
     {
-        var a = node.Address as NetworkLayout.DaliAddress;
-        var dn = node as NetworkLayout.DeviceNode;
+        var daliAddress = node.Address as NetworkLayout.DaliAddress;
+        var deviceNode = node as NetworkLayout.DeviceNode;
 
         // If the node has no DALI address, nothing is sent and initialization is reported as
         // failed.
-        if (a == null)
+        if (daliAddress == null)
         {
             SignalDiscoverResult(false);
             return;
@@ -156,27 +156,27 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
 
         // Nodes that are not DeviceNode take this branch as well. The same command is sent twice
         // in a row.
-        if (dn == null || dn.DeviceType.Contains((NetworkLayout.DeviceType)ConstantTable.Get(4)))
+        if (deviceNode == null || deviceNode.DeviceType.Contains((NetworkLayout.DeviceType)ConstantTable.Get(4)))
         {
-            _comm.CommandSend(a.Address, ConstantTable.Get(5), 0);
-            _comm.CommandSend(a.Address, ConstantTable.Get(5), 0);
+            _comm.CommandSend(daliAddress.Address, ConstantTable.Get(5), 0);
+            _comm.CommandSend(daliAddress.Address, ConstantTable.Get(5), 0);
         }
-        else if (IsLcpDevice(dn))
+        else if (IsLcpDevice(deviceNode))
         {
-            _comm.Read(a.Address, 0, 0, 1);
+            _comm.Read(daliAddress.Address, 0, 0, 1);
         }
         if (setFactoryMode)
         {
-            _comm.CommandSend(a.Address, ConstantTable.Get(6), (byte)ConstantTable.Get(7));
-            _comm.CommandSend(a.Address, ConstantTable.Get(8), 0);
+            _comm.CommandSend(daliAddress.Address, ConstantTable.Get(6), (byte)ConstantTable.Get(7));
+            _comm.CommandSend(daliAddress.Address, ConstantTable.Get(8), 0);
         }
         _comm.ResetDtr();
 
         // The memory-bank type is read from the device only for virtual devices whose type is not
         // yet known. This happens after the DTR reset.
-        if (dn != null && dn.IsVirtualDevice && !dn.IsMemorybankTypeKnown)
+        if (deviceNode != null && deviceNode.IsVirtualDevice && !deviceNode.IsMemorybankTypeKnown)
         {
-            ((NetworkLayout.NetworkNode)dn).MemorybankType = ResultConverter.ToMemorybankType(DeviceInfoReader.ReadSupportedDaliVersion(dn, _comm).Item1);
+            ((NetworkLayout.NetworkNode)deviceNode).MemorybankType = ResultConverter.ToMemorybankType(DeviceInfoReader.ReadSupportedDaliVersion(deviceNode, _comm).Item1);
         }
 
         SignalDiscoverResult(true);
@@ -196,16 +196,16 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
     /// <param name="node">Node used for finalization.</param>
     public void FinalizeCommunication(NetworkLayout.NetworkNode node)
     {
-        var a = node.Address as NetworkLayout.DaliAddress;
-        if (a == null)
+        var daliAddress = node.Address as NetworkLayout.DaliAddress;
+        if (daliAddress == null)
         {
             SignalDiscoverFailed(false);
             return;
         }
         // The same command is sent twice in a row. If the node has no DALI address, nothing is
         // sent and finalization is reported as failed.
-        _comm.CommandSend(a.Address, ConstantTable.Get(9), 0);
-        _comm.CommandSend(a.Address, ConstantTable.Get(9), 0);
+        _comm.CommandSend(daliAddress.Address, ConstantTable.Get(9), 0);
+        _comm.CommandSend(daliAddress.Address, ConstantTable.Get(9), 0);
 
         SignalDiscoverFailed(true);
     }
@@ -228,12 +228,12 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         // Only device nodes whose memory bank matches have their DC converted before sending.
         // newConvert is set only when the byte at index 1 of DC's big-endian form is non-zero, and
         // only then is DC converted back after sending.
-        if (message.Node is NetworkLayout.DeviceNode n2 && IsMemoryBankMatch(n2)) // Node is of type DeviceNode
+        if (message.Node is NetworkLayout.DeviceNode deviceNode && IsMemoryBankMatch(deviceNode)) // Node is of type DeviceNode
         {
             if (Utility.Conversion.ToBigEndianByteArray(message.DC)[1] != 0)
                 newConvert = true;
 
-            message.DC = MemoryBankConverter.ConvertMemorybankNumber(message.DC, true, ((NetworkLayout.NetworkNode)n2).SupportsSubMemoryBanks);
+            message.DC = MemoryBankConverter.ConvertMemorybankNumber(message.DC, true, ((NetworkLayout.NetworkNode)deviceNode).SupportsSubMemoryBanks);
         }
 
         MessageType msgType = message.Type;

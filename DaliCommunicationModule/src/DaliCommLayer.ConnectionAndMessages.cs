@@ -13,8 +13,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
     {
         WriteTempLogFile("dalicommlog.log", string.Format("{0} {1}", "FindSelectedPort: " + selectedPort + " " + selectedInterface, DateTime.Now));
         // search in existing settings if the selected port exists
-        var result = Settings.Groups[0].Values[0].Items[0].Items[0].Items.Any(i => i.Value == selectedPort);
-        return result;
+        return Settings.Groups[0].Values[0].Items[0].Items[0].Items.Any(i => i.Value == selectedPort);
     }
 
     /// <summary>
@@ -26,9 +25,9 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         try
         {
             var fs = new FileStream(Path.GetTempPath() + "\\" + strFileName, FileMode.Append, FileAccess.Write);
-            var m_streamWriter = new StreamWriter(fs);
-            m_streamWriter.WriteLine(strMessage);
-            m_streamWriter.Close();
+            var streamWriter = new StreamWriter(fs);
+            streamWriter.WriteLine(strMessage);
+            streamWriter.Close();
             fs.Close();
             result = true;
         }
