@@ -152,9 +152,9 @@ internal class TouchAndDimDataHandler : FeatureDataHandlerBase, IFileDataHandler
             if (data.ItemData.ContainsKey(FeatureSet.TouchAndDim.TWEnabled))
             {
                 DataTable dataTable = data.ItemData[FeatureSet.TouchAndDim.TWEnabled].FeatureData;
-                bool flag = (bool) dataTable.Rows[0][FeatureSet.TouchAndDim.TWEnabled];
+                bool twEnabled = (bool) dataTable.Rows[0][FeatureSet.TouchAndDim.TWEnabled];
 
-                if (flag)
+                if (twEnabled)
                 {
                     string message = string.Format(FeatureGenericStrings.DataHandler_Error_WhileLoadingFeatureValues,
                         FeatureId);
@@ -196,15 +196,15 @@ internal class TouchAndDimDataHandler : FeatureDataHandlerBase, IFileDataHandler
         if (allowLoadingConfiguration)
         {
             DataTable dataTable2 = data.ItemData[FeatureSet.TouchAndDim.BrownOutLevel].FeatureData;
-            int num = (int) dataTable2.Rows[0][FeatureSet.TouchAndDim.BrownOutLevel];
+            int brownOutLevel = (int) dataTable2.Rows[0][FeatureSet.TouchAndDim.BrownOutLevel];
             // A stored 6 means "use last known level", not a real level, so the model keeps its
             // previous BrownOutLevel and only the flag is set from it.
-            if (num != 6)
+            if (brownOutLevel != 6)
             {
-                tempModelData.BrownOutLevel.Value = num;
+                tempModelData.BrownOutLevel.Value = brownOutLevel;
             }
 
-            tempModelData.UseLastKnownLevel.Value = (num == 6);
+            tempModelData.UseLastKnownLevel.Value = (brownOutLevel == 6);
 
             if (tempModelData.FeatureVersion > 1)
             {
@@ -221,12 +221,12 @@ internal class TouchAndDimDataHandler : FeatureDataHandlerBase, IFileDataHandler
                 tempModelData.TouchAndDimTWEnabled.Value = (bool) dataTable3.Rows[0][FeatureSet.TouchAndDim.TWEnabled];
 
                 DataTable dataTable4 = data.ItemData[FeatureSet.TouchAndDim.PowerOnCCT].FeatureData;
-                int num2 = (int)dataTable4.Rows[0][FeatureSet.TouchAndDim.PowerOnCCT];
+                int powerOnCct = (int)dataTable4.Rows[0][FeatureSet.TouchAndDim.PowerOnCCT];
                 // A stored 7 is the "use last known level" marker written on save, so the model
                 // keeps its previous PowerOnCCT instead of taking 7 as a value.
-                if (num2 != 7)
+                if (powerOnCct != 7)
                 {
-                    tempModelData.PowerOnCCT.Value = num2;
+                    tempModelData.PowerOnCCT.Value = powerOnCct;
                 }
             }
         }
@@ -359,15 +359,15 @@ internal class TouchAndDimDataHandler : FeatureDataHandlerBase, IFileDataHandler
         if (featureName == FeatureSet.TouchAndDim.BrownOutLevel)
         {
             DataTable dataTable = base.Script.GetData(featureName);
-            int num = (int) dataTable.Rows[0].Field<int>(FeatureSet.TouchAndDim.BrownOutLevel);
+            int brownOutLevel = dataTable.Rows[0].Field<int>(FeatureSet.TouchAndDim.BrownOutLevel);
             // As in file loading, 6 from the device sets only the flag and keeps the earlier
             // brown-out level.
-            if (num != 6)
+            if (brownOutLevel != 6)
             {
-                TempModel.BrownOutLevel.Value = num;
+                TempModel.BrownOutLevel.Value = brownOutLevel;
             }
 
-            TempModel.UseLastKnownLevel.Value = (num == 6);
+            TempModel.UseLastKnownLevel.Value = (brownOutLevel == 6);
         }
         else if (featureName == FeatureSet.TouchAndDim.IgnoreToggleLimits)
         {
@@ -445,8 +445,7 @@ internal class TouchAndDimDataHandler : FeatureDataHandlerBase, IFileDataHandler
             return true;
         }
 
-        bool flag = !data.ItemData.ContainsKey(FeatureSet.TouchAndDim.IgnoreToggleLimits);
-        if (flag)
+        if (!data.ItemData.ContainsKey(FeatureSet.TouchAndDim.IgnoreToggleLimits))
         {
             string message = string.Format(FeatureGenericStrings.DataHandler_Error_WhileLoadingFeatureValues,
                 FeatureId);
