@@ -13,7 +13,7 @@ using Utility;
 internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
 {
   public MinDimLevelDataHandler(MinDimLevel1To10VViewModel model)
-    : base((FeatureViewModel) model, FeatureSet.MinDimLevelOneToTenVolt)
+    : base(model, FeatureSet.MinDimLevelOneToTenVolt)
   {
   }
 
@@ -44,16 +44,16 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
     FeatureItemData featureItemData2;
     Dictionary<byte, string> dictionary;
     FeatureItemData featureItemData3;
-    string str1;
-    string str2;
+    string fadeOnTimeText;
+    string fadeOffTimeText;
     FeatureItemData featureItemData4;
     FeatureData featureData = new FeatureData(this.FeatureId, this.Model.FeatureIdExtension, this.Model.FeatureVersion);
     // An invalid model yields an error plus an empty FeatureData holding only id, extension and
     // version, never partial items.
     if (!this.ModelData.IsValid)
     {
-      string errorMessage = string.Format(FeatureGenericStrings.DataHandler_Error_FeatureDataIsInvalid, (object) this.FeatureId);
-      string detail = (string) null;
+      string errorMessage = string.Format(FeatureGenericStrings.DataHandler_Error_FeatureDataIsInvalid, this.FeatureId);
+      string detail = null;
       this.InvokeErrorMessage(errorMessage, detail);
       return featureData;
     }
@@ -64,20 +64,20 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
       DataTable dataTable = new DataTable(FeatureSet.MinDimLevelOneToTenVolt.Enabled);
       dataTable.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.Enabled, typeof (bool));
       featureItemData1 = new FeatureItemData{ ItemName = FeatureSet.MinDimLevelOneToTenVolt.Enabled, FeatureData = dataTable };
-      dataTable.Rows.Add((object) this.Model.FeatureEnabled);
+      dataTable.Rows.Add(this.Model.FeatureEnabled);
       featureData.ItemData.Add(featureItemData1.ItemName, featureItemData1);
     }
     DataTable dataTable1 = new DataTable();
     dataTable1.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel, typeof (int));
     featureItemData2 = new FeatureItemData{ ItemName = FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel, FeatureData = dataTable1 };
-    dataTable1.Rows.Add((object) this.ModelData.LightLevel.Value);
+    dataTable1.Rows.Add(this.ModelData.LightLevel.Value);
     featureData.ItemData.Add(featureItemData2.ItemName, featureItemData2);
     if (this.ModelData.HasCurveSelection)
     {
       DataTable dataTable2 = new DataTable();
       dataTable2.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.CurveSelection, typeof (byte));
       featureItemData3 = new FeatureItemData{ ItemName = FeatureSet.MinDimLevelOneToTenVolt.CurveSelection, FeatureData = dataTable2 };
-      dataTable2.Rows.Add((object) this.ModelData.CurveSelection.Value);
+      dataTable2.Rows.Add(this.ModelData.CurveSelection.Value);
       featureData.ItemData.Add(featureItemData3.ItemName, featureItemData3);
     }
     if (this.ModelData.HasDimToOff)
@@ -89,9 +89,9 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
       dictionary = MinDimLevel1To10VViewModelDefaults.FadeTimeDefaults;
       // Fade times go into the file as the text from the defaults table rather than the raw byte;
       // a byte with no entry in that table throws KeyNotFoundException here.
-      str1 = dictionary[this.ModelData.FadeOnTime.Value];
-      str2 = dictionary[this.ModelData.FadeOffTime.Value];
-      dataTable2.Rows.Add((object) this.ModelData.EnabledDimToOff.Value, (object) str1, (object) str2);
+      fadeOnTimeText = dictionary[this.ModelData.FadeOnTime.Value];
+      fadeOffTimeText = dictionary[this.ModelData.FadeOffTime.Value];
+      dataTable2.Rows.Add(this.ModelData.EnabledDimToOff.Value, fadeOnTimeText, fadeOffTimeText);
       featureItemData4 = new FeatureItemData{ ItemName = FeatureSet.MinDimLevelOneToTenVolt.DimToOffValues, FeatureData = dataTable2 };
       featureData.ItemData.Add(featureItemData4.ItemName, featureItemData4);
     }
@@ -100,9 +100,9 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
 
   public FeatureViewModel SetFeatureData(FeatureData data, bool allowLoadingEnabled, bool allowLoadingConfiguration)
   {
-    Dictionary<byte, string> dictionary = default (Dictionary<byte, string>);
+    Dictionary<byte, string> dictionary;
     int featureVersion = base.Model.FeatureVersion;
-    IFeatureConversion featureConversion = (IFeatureConversion) new MinDimLevel1To10VConverter();
+    IFeatureConversion featureConversion = new MinDimLevel1To10VConverter();
     // Conversion runs on the passed data before any item is read, so the reads below see the
     // layout of the current feature version.
     if (featureConversion.ConversionPossible(data, featureVersion))
@@ -114,20 +114,20 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
       }
       catch (Exception)
       {
-        this.InvokeErrorMessage(string.Format(FeatureGenericStrings.DataHandler_Error_LoadedDataIsNotValid, (object) data.FeatureId), (string) null);
-        return (FeatureViewModel) null;
+        this.InvokeErrorMessage(string.Format(FeatureGenericStrings.DataHandler_Error_LoadedDataIsNotValid, data.FeatureId), null);
+        return null;
       }
     }
     else
     {
-      this.InvokeErrorMessage(string.Format(FeatureGenericStrings.DataHandler_Error_UnsupportedDataVersion, (object) this.FeatureId, (object) data.FeatureVersion), (string) null);
-      return (FeatureViewModel) null;
+      this.InvokeErrorMessage(string.Format(FeatureGenericStrings.DataHandler_Error_UnsupportedDataVersion, this.FeatureId, data.FeatureVersion), null);
+      return null;
     }
     // Loaded values go into a clone, so the live model stays untouched when loading fails part
     // way; the caller receives the clone.
     MinDimLevel1To10VViewModelData dimLevel1To10VViewModelData = (MinDimLevel1To10VViewModelData) this.ModelData.Clone();
     if (this.IsLoadedDataInvalid(data, dimLevel1To10VViewModelData))
-      return (FeatureViewModel) null;
+      return null;
     // The minimum level item is the only one required; IsLoadedDataInvalid has already confirmed
     // it exists.
     FeatureItemData featureItemData1 = data.ItemData[FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel];
@@ -160,7 +160,7 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
     }
     // Validation runs on the clone, so the returned model carries its own validity state.
     dimLevel1To10VViewModelData.Validate();
-    return (FeatureViewModel) dimLevel1To10VViewModelData;
+    return dimLevel1To10VViewModelData;
   }
 
   /// <summary>
@@ -202,42 +202,42 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
   public override void ReadConfiguration()
   {
     if (this.ModelData.HasCurveSelection)
-      this.ExecuteReadWriteFunction((Action) (() => ((CurveSelectionFeature) this.Script).QueueCurveSelectionRead(this.ReadNode)), FeatureSet.MinDimLevelOneToTenVolt.CurveSelection);
+      this.ExecuteReadWriteFunction(() => ((CurveSelectionFeature) this.Script).QueueCurveSelectionRead(this.ReadNode), FeatureSet.MinDimLevelOneToTenVolt.CurveSelection);
     // The minimum level is always read; curve selection and dim-to-off are read only when
     // supported.
-    this.ExecuteReadWriteFunction((Action) (() => ((MinDimLevelScript) this.Script).ApplyDeviceState(this.ReadNode)), FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel);
+    this.ExecuteReadWriteFunction(() => ((MinDimLevelScript) this.Script).ApplyDeviceState(this.ReadNode), FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel);
     if (!this.ModelData.HasDimToOff)
       return;
-    this.ExecuteReadWriteFunction((Action) (() => ((DimToOffFeature) this.Script).QueueDimToOffRead(this.ReadNode)), FeatureSet.MinDimLevelOneToTenVolt.DimToOffValues);
+    this.ExecuteReadWriteFunction(() => ((DimToOffFeature) this.Script).QueueDimToOffRead(this.ReadNode), FeatureSet.MinDimLevelOneToTenVolt.DimToOffValues);
   }
 
   public override void ReadEnabled()
   {
     if (!this.Model.HasEnabled)
       return;
-    this.ExecuteReadWriteFunction((Action) (() => ((EnableFeatureController) this.Script).QueueEnabledRead(this.ReadNode)), FeatureSet.MinDimLevelOneToTenVolt.Enabled);
+    this.ExecuteReadWriteFunction(() => ((EnableFeatureController) this.Script).QueueEnabledRead(this.ReadNode), FeatureSet.MinDimLevelOneToTenVolt.Enabled);
   }
 
   public override void WriteConfiguration()
   {
     // The minimum level is written first and always; curve and dim-to-off follow only when the
     // device supports them.
-    this.ExecuteReadWriteFunction((Action) (() => ((MinDimLevelScript) this.Script).SetMinDimLevel(this.ModelData.LightLevel.Value, this.WriteNode)), FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel);
+    this.ExecuteReadWriteFunction(() => ((MinDimLevelScript) this.Script).SetMinDimLevel(this.ModelData.LightLevel.Value, this.WriteNode), FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel);
     if (this.ModelData.HasCurveSelection)
-      this.ExecuteReadWriteFunction((Action) (() => ((CurveSelectionFeature) this.Script).QueueCurveSelectionWrite(this.ModelData.CurveSelection.Value, this.WriteNode)), FeatureSet.MinDimLevelOneToTenVolt.CurveSelection);
+      this.ExecuteReadWriteFunction(() => ((CurveSelectionFeature) this.Script).QueueCurveSelectionWrite(this.ModelData.CurveSelection.Value, this.WriteNode), FeatureSet.MinDimLevelOneToTenVolt.CurveSelection);
     if (!this.ModelData.HasDimToOff)
       return;
     // Dim-to-off goes out as three bytes in a fixed order: enabled flag as 1 or 0, then fade-on
     // code, then fade-off code.
     byte[] values = new byte[3]{ this.ModelData.EnabledDimToOff.Value ? (byte) 1 : (byte) 0, this.ModelData.FadeOnTime.Value, this.ModelData.FadeOffTime.Value };
-    this.ExecuteReadWriteFunction((Action) (() => ((DimToOffFeature) this.Script).QueueDimToOffWrite(values, this.WriteNode)), FeatureSet.MinDimLevelOneToTenVolt.DimToOffValues);
+    this.ExecuteReadWriteFunction(() => ((DimToOffFeature) this.Script).QueueDimToOffWrite(values, this.WriteNode), FeatureSet.MinDimLevelOneToTenVolt.DimToOffValues);
   }
 
   public override void WriteEnabled()
   {
     if (!this.ModelData.HasEnabled)
       return;
-    this.ExecuteReadWriteFunction((Action) (() => ((EnableFeatureController) this.Script).QueueEnabledWrite(this.Model.FeatureEnabled, this.WriteNode)), FeatureSet.MinDimLevelOneToTenVolt.Enabled);
+    this.ExecuteReadWriteFunction(() => ((EnableFeatureController) this.Script).QueueEnabledWrite(this.Model.FeatureEnabled, this.WriteNode), FeatureSet.MinDimLevelOneToTenVolt.Enabled);
   }
 
   /// <summary>
@@ -247,8 +247,8 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
   {
     if (!data.ItemData.ContainsKey(FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel))
     {
-      string errorMessage = string.Format(FeatureGenericStrings.DataHandler_Error_WhileLoadingFeatureValues, (object) this.FeatureId);
-      string detail = (string) null;
+      string errorMessage = string.Format(FeatureGenericStrings.DataHandler_Error_WhileLoadingFeatureValues, this.FeatureId);
+      string detail = null;
       this.InvokeErrorMessage(errorMessage, detail);
       return true;
     }
@@ -256,7 +256,7 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
     // the setting is not silently dropped; a file with it switched off still loads.
     if (!tempModel.HasDimToOff && data.ItemData.ContainsKey(FeatureSet.MinDimLevelOneToTenVolt.DimToOffValues) && data.ItemData[FeatureSet.MinDimLevelOneToTenVolt.DimToOffValues].FeatureData.Rows[0].Field<bool>(FeatureSet.MinDimLevelOneToTenVolt.EnabledDimToOff))
     {
-      this.InvokeErrorMessage(string.Format(FeatureGenericStrings.DataHandler_Error_LoadedDataIsNotValid, (object) this.FeatureId), (string) null);
+      this.InvokeErrorMessage(string.Format(FeatureGenericStrings.DataHandler_Error_LoadedDataIsNotValid, this.FeatureId), null);
       return true;
     }
     return false;
