@@ -76,7 +76,7 @@ internal class InterfaceSelectionScript : FeatureScript
 
 	private void AddSelectedInterface(FeatureInterfaceSelection.InterfacesBrividex selectedInterface)
 	{
-		base.FeatureData[FeatureSet.InterfaceSelection.SelectedInterface].Rows.Add((object)selectedInterface);
+		base.FeatureData[FeatureSet.InterfaceSelection.SelectedInterface].Rows.Add(selectedInterface);
 	}
 
 	private void ReadInterfaceMemoryBank(NetworkNode node)
@@ -89,9 +89,9 @@ internal class InterfaceSelectionScript : FeatureScript
 		// The bank is unlocked before the write and locked again after it; writing without the
 		// unlock step, or dropping the relock, changes the bank's protection state.
 		UnlockMemoryBank(INTERFACE_SELECTION_MB, node);
-		byte[] array = new byte[1];
-		array[0] = (byte)selectedInterface;
-		WriteMemoryBank(INTERFACE_SELECTION_MB, INTERFACE_SELECTION_ADDR, array, node);
+		byte[] data = new byte[1];
+		data[0] = (byte)selectedInterface;
+		WriteMemoryBank(INTERFACE_SELECTION_MB, INTERFACE_SELECTION_ADDR, data, node);
 		LockMemoryBank(INTERFACE_SELECTION_MB, node);
 	}
 
@@ -133,6 +133,6 @@ internal class InterfaceSelectionScript : FeatureScript
 
 	private void AddDimmingCurve(int dimCurve)
 	{
-		base.FeatureData[FeatureSet.InterfaceSelection.DaliDimmingCurve].Rows.Add((object)dimCurve);
+		base.FeatureData[FeatureSet.InterfaceSelection.DaliDimmingCurve].Rows.Add(dimCurve);
 	}
 }
