@@ -102,10 +102,10 @@ FeatureTunableWhite
 		public int CompareTo(object obj)
 		{
 			DutyCyclesParameter dutyCyclesParameter = (DutyCyclesParameter)obj;
-			byte value = dutyCyclesParameter.DutyCycle.Value;
-			byte value2 = this.DutyCycle.Value;
+			byte otherDutyCycle = dutyCyclesParameter.DutyCycle.Value;
+			byte thisDutyCycle = this.DutyCycle.Value;
 			// The other's duty cycle is greater here, so this one sorts first.
-			if (value <= value2)
+			if (otherDutyCycle <= thisDutyCycle)
 			{
 				if (dutyCyclesParameter.DutyCycle.Value < this.DutyCycle.Value)
 				{
@@ -134,15 +134,15 @@ FeatureTunableWhite
 			{
 				return false;
 			}
-			bool flag = true;
+			bool allEqual = true;
 			// Looks up every key in the other instance's dictionary. Both register the same two
 			// keys, so the indexer finds them. Uses &= so every pair is compared even after a
 			// mismatch.
 			foreach (KeyValuePair<string, Parameter> keyValuePair in this.Parameters)
 			{
-				flag &= keyValuePair.Value.Equals(dutyCyclesParameter.Parameters[keyValuePair.Key]);
+				allEqual &= keyValuePair.Value.Equals(dutyCyclesParameter.Parameters[keyValuePair.Key]);
 			}
-			return flag;
+			return allEqual;
 		}
 
 		public override void Clip()
