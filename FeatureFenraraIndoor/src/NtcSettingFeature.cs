@@ -47,11 +47,11 @@ internal partial class NtcSettingFeature : EnabledFeature
 
         for (int n = 0; n < settings.Length; ++n)
         {
-            NtcSetting obj = settings[n];
+            NtcSetting candidate = settings[n];
 
             // Only the bit at the chosen setting's index is set, so exactly one selection is
             // written, e.g. index 2 gives data byte 0x04.
-            if (setting == obj)
+            if (setting == candidate)
                 bitField[position] = true;
 
             position += 1;
@@ -70,20 +70,20 @@ internal partial class NtcSettingFeature : EnabledFeature
     private void BitArrayComplete(CommunicationMessage message)
     {
         List<NtcSetting> list = new List<NtcSetting>();
-        int position1 = 0;
+        int position = 0;
 
         BitArray bitField = new BitArray(message.Data);
 
-        while (position1 < 8)
+        while (position < 8)
         {
-            if (bitField[position1])
+            if (bitField[position])
             {
                 // Bit n maps to _settingLookUp[n], the same order WriteNtcSetting uses, so the
                 // lookup needs at least 8 entries here.
-                list.Add(_settingLookUp[position1]);
+                list.Add(_settingLookUp[position]);
             }
 
-            ++position1;
+            ++position;
         }
 
         // Exactly one set bit gives that setting; no set bit or more than one set bit gives
