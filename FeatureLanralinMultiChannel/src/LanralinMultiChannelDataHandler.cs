@@ -217,9 +217,9 @@ internal class LanralinMultiChannelDataHandler : FeatureDataHandlerBase, IFileDa
         // The cast keeps only the low byte of the active channel count.
         result[0] = (byte)model.NumberOfActiveChannels.Value;
         int index = 1;
-        for (int num = 0; num < model.MaxNumberOfChannels; num++)
+        for (int channel = 0; channel < model.MaxNumberOfChannels; channel++)
         {
-            int value = model.Currents.Parameters[num].Channel.Value;
+            int value = model.Currents.Parameters[channel].Channel.Value;
             // Each current goes out high byte first in two bytes. For example, 300 (0x012C)
             // becomes 0x01 then 0x2C. Only the low 16 bits are kept.
             result[index] = (byte)(value >> FIRST_BYTE_SHIFT & 0xFF);
