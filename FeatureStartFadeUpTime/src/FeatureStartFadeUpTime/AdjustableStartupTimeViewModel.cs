@@ -16,7 +16,7 @@ namespace FeatureStartFadeUpTime
         public AdjustableStartupTimeViewModel(string featureId, string readableName, int featureVersion = 1, int? featureIdExtension = null)
             : base(featureId, readableName, featureVersion, featureIdExtension)
         {
-            // To prevent bug 147705 subscribe to events in constructor (since they should always be subscribed to..) This will have the effect that
+            // Subscribe to events in constructor (since they should always be subscribed to..) This will have the effect that
             // SetValuesFromModelData is called when a value is changed.
             SubscribeEvents();
         }
