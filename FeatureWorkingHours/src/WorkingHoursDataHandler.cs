@@ -49,8 +49,8 @@ internal class WorkingHoursDataHandler : FeatureDataHandlerBase, IFileDataHandle
     if (!viewModel.IsValid)
     {
       var message = string.Format(FeatureGenericStrings.DataHandler_Error_FeatureDataIsInvalid, FeatureId);
-      string leadSuffix = null;
-      InvokeErrorMessage(message, leadSuffix);
+      string details = null;
+      InvokeErrorMessage(message, details);
 
       return retValue;
     }
@@ -73,8 +73,8 @@ internal class WorkingHoursDataHandler : FeatureDataHandlerBase, IFileDataHandle
     {
       // Returns null to mean the load failed; the current model stays unchanged.
       var message = "File does not contain information for" + FeatureId;
-      string leadSuffix = null;
-      InvokeErrorMessage(message, leadSuffix);
+      string details = null;
+      InvokeErrorMessage(message, details);
       return null;
     }
 
