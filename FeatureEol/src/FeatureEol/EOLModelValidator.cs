@@ -5,13 +5,13 @@ using FeatureGenerics.ViewModel;
 namespace FeatureEol
 {
     /// <summary>
-    /// The end-of-life view model's validate (da) and correct (db) delegates. Range and clipping
-    /// are done by the generic validator; da marks a value that is not a multiple of the step
+    /// The end-of-life view model's validate and correct delegates. Range and clipping
+    /// are done by the generic validator; ValidateModel marks a value that is not a multiple of the step
     /// size, the same value the script refuses to write.
     /// </summary>
     internal static class EOLModelValidator
     {
-        internal static void da(FeatureViewModel viewModel)
+        internal static void ValidateModel(FeatureViewModel viewModel)
         {
             EOLViewModelData model = CheckModel(viewModel);
 
@@ -25,9 +25,9 @@ namespace FeatureEol
         /// <summary>
         /// Correcting only re-runs the checks; the value itself is left as it is.
         /// </summary>
-        internal static void db(FeatureViewModel viewModel)
+        internal static void CorrectModel(FeatureViewModel viewModel)
         {
-            da(viewModel);
+            ValidateModel(viewModel);
         }
 
         private static EOLViewModelData CheckModel(FeatureViewModel viewModel)

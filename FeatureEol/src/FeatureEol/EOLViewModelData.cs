@@ -32,8 +32,8 @@ namespace FeatureEol
             EOLValue.Max = MAX_EOL_VALUE;
             EOLValue.Min = 0;
             EOLValue.Value = NumericConstants.lt(17);
-            base.ValidateModelDelegate = EOLModelValidator.da;
-            base.CorrectModelDelegate = EOLModelValidator.db;
+            base.ValidateModelDelegate = EOLModelValidator.ValidateModel;
+            base.CorrectModelDelegate = EOLModelValidator.CorrectModel;
         }
 
         /// <summary>
@@ -43,8 +43,8 @@ namespace FeatureEol
         private EOLViewModelData(EOLViewModelData model)
             : base(model.FeatureId, model.ReadableName, model.FeatureVersion, model.FeatureIdExtension)
         {
-            base.ValidateModelDelegate = EOLModelValidator.da;
-            base.CorrectModelDelegate = EOLModelValidator.db;
+            base.ValidateModelDelegate = EOLModelValidator.ValidateModel;
+            base.CorrectModelDelegate = EOLModelValidator.CorrectModel;
             InitializeParameterDictionary();
             base.Copy(model);
         }
