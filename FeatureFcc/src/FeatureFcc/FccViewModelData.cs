@@ -19,8 +19,8 @@ namespace FeatureFcc {
 
 		public FccViewModelData(string featureId, string readableName, int featureVersion = 1, int? featureIdExtension = null)
 				: base(featureId, readableName, featureVersion, featureIdExtension) {
-			ValidateModelDelegate = ViewModelCallbacks.dz;
-			CorrectModelDelegate = ViewModelCallbacks.ea;
+			ValidateModelDelegate = ViewModelCallbacks.ValidateModel;
+			CorrectModelDelegate = ViewModelCallbacks.CorrectModel;
 			// Must run before SetParameterLimitsAndDefaults. The typed accessors such as TestId
 			// index Parameters, which holds none of these keys until this call.
 			InitializeParameterDictionary();
@@ -38,8 +38,8 @@ namespace FeatureFcc {
 
 		private FccViewModelData(FccViewModelData model)
 				: base(model.FeatureId, model.ReadableName, model.FeatureVersion, model.FeatureIdExtension) {
-			ValidateModelDelegate = ViewModelCallbacks.dz;
-			CorrectModelDelegate = ViewModelCallbacks.ea;
+			ValidateModelDelegate = ViewModelCallbacks.ValidateModel;
+			CorrectModelDelegate = ViewModelCallbacks.CorrectModel;
 			InitializeParameterDictionary();
 			// Calls base.Copy instead of Copy, so building a clone skips the
 			// InvokeViewModelChanged call that this class's Copy makes. Limits and defaults are

@@ -5,18 +5,18 @@ using FeatureGenerics.ViewModel;
 namespace FeatureFcc
 {
 	/// <summary>
-	/// The FCC view model's validate (dz) and correct (ea) delegates. The parameters themselves
+	/// The FCC view model's validate and correct delegates. The parameters themselves
 	/// are validated and clipped by the generic validator; these only refuse a model of another
 	/// type.
 	/// </summary>
 	internal static class ViewModelCallbacks
 	{
-		internal static void dz(FeatureViewModel viewModel)
+		internal static void ValidateModel(FeatureViewModel viewModel)
 		{
 			CheckModel(viewModel);
 		}
 
-		internal static void ea(FeatureViewModel viewModel)
+		internal static void CorrectModel(FeatureViewModel viewModel)
 		{
 			CheckModel(viewModel);
 		}
