@@ -48,7 +48,7 @@ namespace FeatureSrPowerSupply
 
         public void InitializeViewModel(IDeviceProperties properties, FeatureViewModel viewModel, NetworkNode readNode = null)
         {
-            PropertyBinder.dp(properties, viewModel);
+            PropertyBinder.ApplyProperties(properties, viewModel);
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace FeatureSrPowerSupply
     /// </summary>
     internal static class PropertyBinder
     {
-        internal static void dp(IDeviceProperties properties, FeatureViewModel model)
+        internal static void ApplyProperties(IDeviceProperties properties, FeatureViewModel model)
         {
             if (model == null)
                 throw new ArgumentException(FeatureGenericStrings.Validator_ViewModelIsNull);
