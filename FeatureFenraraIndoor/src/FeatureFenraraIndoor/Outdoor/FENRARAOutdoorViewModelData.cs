@@ -58,8 +58,7 @@ namespace FeatureFenraraIndoor.Outdoor
 		{
 			get
 			{
-                var foo = (Parameter<int>)Parameters[FENRARAOutdoorParameters.SelectedResistance];
-                return foo;
+                return (Parameter<int>)Parameters[FENRARAOutdoorParameters.SelectedResistance];
 			}
 		}
 
