@@ -240,10 +240,10 @@ class LanralinFeatureDataHandler : FeatureDataHandlerBase, IFileDataHandler
                 // A level equal to ConstantTable.GetValue(2) from any script other than
                 // LanralinCalibrationScript is dropped, so the previous value stays in the temporary
                 // model; calibration scripts always pass their level through.
-                bool issue21510Confirmed = !isCalibrationScript
+                bool ignoreLevel = !isCalibrationScript
                     && level == ConstantTable.GetValue(2);
 
-                if (issue21510Confirmed)
+                if (ignoreLevel)
                 {
                     return;
                 }
