@@ -103,9 +103,9 @@ internal class LanralinFeatureDevice : LanralinPwmScript2
 			    // The alarm counts as enabled only when the enable byte was read as 2 and the
 			    // setpoint is not the sentinel value. This relies on the address-8 read from
 			    // ReadFeatureBanks arriving before the address-9 read.
-			    var b = _enabledValue && lanralinValue != ConstantTable.ol(2);
+			    var enabled = _enabledValue && lanralinValue != ConstantTable.ol(2);
 
-				FeatureData[FeatureSet.Lanralin.Enabled].Rows.Add(b);
+				FeatureData[FeatureSet.Lanralin.Enabled].Rows.Add(enabled);
 			}
 		}
 	}
