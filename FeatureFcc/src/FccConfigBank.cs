@@ -63,15 +63,15 @@ internal class FccFeatureScript : FccTestScript
 
     protected override void ProcessFccTestIdMessage(CommunicationMessage message)
     {
-        byte m = message.Data[1];
-        _writeValuesForCrcCalculation[0x02] = m;
-        AddFccTestIdRow(m);
+        byte fccTestId = message.Data[1];
+        _writeValuesForCrcCalculation[0x02] = fccTestId;
+        AddFccTestIdRow(fccTestId);
     }
 
-    protected override void WriteFccTestId(byte m, NetworkNode networkNode)
+    protected override void WriteFccTestId(byte fccTestId, NetworkNode networkNode)
     {
-        _writeValuesForCrcCalculation[0x02] = m;
-        WriteToMemoryBank(networkNode, 0x02, m);
+        _writeValuesForCrcCalculation[0x02] = fccTestId;
+        WriteToMemoryBank(networkNode, 0x02, fccTestId);
     }
 
     protected override void ReadZigbeeChannel(NetworkNode networkNode)
@@ -81,9 +81,9 @@ internal class FccFeatureScript : FccTestScript
 
     protected override void ProcessZigbeeChannelMessage(CommunicationMessage message)
     {
-        byte b = message.Data[1];
-        _writeValuesForCrcCalculation[0x09] = b;
-        AddZigbeeChannelRow(b);
+        byte zigbeeChannel = message.Data[1];
+        _writeValuesForCrcCalculation[0x09] = zigbeeChannel;
+        AddZigbeeChannelRow(zigbeeChannel);
     }
 
     protected override void WriteZigbeeChannel(byte zigbeeChannel, NetworkNode networkNode)
@@ -99,9 +99,9 @@ internal class FccFeatureScript : FccTestScript
 
     protected override void ProcessTxPowerMessage(CommunicationMessage message)
     {
-        byte o = message.Data[1];
-        _writeValuesForCrcCalculation[0x0A] = o;
-        AddTxPowerRow(o);
+        byte txPower = message.Data[1];
+        _writeValuesForCrcCalculation[0x0A] = txPower;
+        AddTxPowerRow(txPower);
     }
 
     protected override void WriteTxPower(byte txPower, NetworkNode networkNode)
@@ -117,9 +117,9 @@ internal class FccFeatureScript : FccTestScript
 
     protected override void ProcessLightLevelMessage(CommunicationMessage message)
     {
-        byte p = message.Data[1];
-        _writeValuesForCrcCalculation[0x0B] = p;
-        AddLightLevelRow(p);
+        byte lightLevel = message.Data[1];
+        _writeValuesForCrcCalculation[0x0B] = lightLevel;
+        AddLightLevelRow(lightLevel);
     }
 
     protected override void WriteLightLevel(byte lightLevel, NetworkNode networkNode)
