@@ -116,12 +116,12 @@ internal static class ResistanceRangeValidator
     private static bool HasChangedValuesThatAffectsCoupledViewModels(NtcOnLedSetViewModelData concreteViewModel)
     {
         // assign to local variable to avoid long query
-        int v1 = concreteViewModel.ResistanceStartDim.Value;
-        int min1 = concreteViewModel.ResistanceStartDim.Min;
+        int startDim = concreteViewModel.ResistanceStartDim.Value;
+        int startDimMin = concreteViewModel.ResistanceStartDim.Min;
 
         // Covers the same conditions as ValidateResistanceRanges, so a reset happens exactly when
         // validation would report an error.
-        if (v1 < min1 ||
+        if (startDim < startDimMin ||
             concreteViewModel.ResistanceStartDim.Value >
             concreteViewModel.ResistanceStartDim.Max ||
             concreteViewModel.ResistanceStopDim.Value <
