@@ -30,7 +30,7 @@ internal class FeatureConverter : IFeatureConversion
     /// </summary>
     public bool ConversionPossible(FeatureData data, int targetVersion)
     {
-        bool v = ConversionIsSupported(data, targetVersion);
+        bool conversionSupported = ConversionIsSupported(data, targetVersion);
 
         if (data.FeatureVersion > targetVersion)
         {
@@ -42,7 +42,7 @@ internal class FeatureConverter : IFeatureConversion
             return false;
         }
 
-        if (v)
+        if (conversionSupported)
         {
             return targetVersion >= data.FeatureVersion;
         }
