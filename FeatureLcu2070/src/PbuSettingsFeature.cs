@@ -38,11 +38,9 @@ internal class PbuSettingsFeature : GroupSettingsScript
         WriteMemoryBank((ushort)MemoryBanks.Lcu2070GroupValues, (byte)PhaseSelectorOffset.Phase2, data, node);
         // The store command goes to the controller-settings bank at Entry1, not to the group bank.
         // Parameter 0x01 asks the device to store the PBU settings.
-        int rc = (int)MemoryBanks.ControllerSettings;
-        int rd = (int)ControllerSettingsOffset.Entry1;
-        byte[] re = new byte[1];
-        re[0] = Convert.ToByte(STORE_PBU_SETTINGS_PARAM);
-        WriteCommandEntry((ushort)rc, (byte)rd, re, node, true);
+        byte[] storeCommand = new byte[1];
+        storeCommand[0] = Convert.ToByte(STORE_PBU_SETTINGS_PARAM);
+        WriteCommandEntry((ushort)MemoryBanks.ControllerSettings, (byte)ControllerSettingsOffset.Entry1, storeCommand, node, true);
         LockMemoryBank((ushort)MemoryBanks.Lcu2070GroupValues, node);
     }
 
