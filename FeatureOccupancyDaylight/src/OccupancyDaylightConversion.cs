@@ -64,13 +64,12 @@ internal class OccupancyDaylightConversion : IFeatureConversion
 
         data.ItemData.Add(occMode.ItemName, occMode);
 
-        DataTable dummy_eco = new DataTable(FeatureSet.OccupancyDaylight.EcoLevel);
-        DataTable tb_eco = dummy_eco;
-        tb_eco.Columns.Add(FeatureSet.OccupancyDaylight.EcoLevel, typeof(byte));
-        tb_eco.Rows.Add((byte)0);
-        FeatureItemData occ_mode_item_data = new FeatureItemData() { ItemName = FeatureSet.OccupancyDaylight.EcoLevel, FeatureData = tb_eco };
+        DataTable ecoTable = new DataTable(FeatureSet.OccupancyDaylight.EcoLevel);
+        ecoTable.Columns.Add(FeatureSet.OccupancyDaylight.EcoLevel, typeof(byte));
+        ecoTable.Rows.Add((byte)0);
+        FeatureItemData ecoLevel = new FeatureItemData() { ItemName = FeatureSet.OccupancyDaylight.EcoLevel, FeatureData = ecoTable };
 
-        data.ItemData.Add(occ_mode_item_data.ItemName, occ_mode_item_data);
+        data.ItemData.Add(ecoLevel.ItemName, ecoLevel);
     }
 
     static void ConvertFeatureVersion01To00(FeatureData data)
