@@ -183,14 +183,14 @@ internal class LanralinMultiChannelDataHandler : FeatureDataHandlerBase, IFileDa
         // Values arrives as one notification, but its data is read from two separate tables.
         if (featureName == FeatureSet.LanralinMultiChannel.Values)
         {
-            var data2 = base.Script.GetData(FeatureSet.LanralinMultiChannel.NumberOfActiveChannels);
-            Model2.NumberOfActiveChannels.Value = data2.Rows[0].Field<int>(FeatureSet.LanralinMultiChannel.NumberOfActiveChannels);
-            var data3 = base.Script.GetData(FeatureSet.LanralinMultiChannel.Channels);
+            var activeChannelsData = base.Script.GetData(FeatureSet.LanralinMultiChannel.NumberOfActiveChannels);
+            Model2.NumberOfActiveChannels.Value = activeChannelsData.Rows[0].Field<int>(FeatureSet.LanralinMultiChannel.NumberOfActiveChannels);
+            var channelsData = base.Script.GetData(FeatureSet.LanralinMultiChannel.Channels);
             // Reads exactly MaxNumberOfChannels rows from the Channels table, taking the current
             // from column 0. A table with fewer rows throws here.
             for (var i = 0; i < Model2.MaxNumberOfChannels; i++)
             {
-                Model2.Currents.Parameters[i].Channel.Value = (int)data3.Rows[i][0];
+                Model2.Currents.Parameters[i].Channel.Value = (int)channelsData.Rows[i][0];
             }
         }
     }
