@@ -185,13 +185,13 @@ internal class EnabledFeature : ResistanceFeature
     }
     private void WriteEnabledBank(bool enabled, NetworkNode node)
     {
-        byte[] valarr = new byte[1];
+        byte[] enabledData = new byte[1];
 
         // Enabled is stored as a single byte, 1 or 0, at I33.
-        valarr[0] = (byte)((enabled == true) ? 1 : 0);
+        enabledData[0] = (byte)((enabled == true) ? 1 : 0);
 
         UnlockMemoryBank((ushort)AR.M4FenraraMRAddresses.M4_ADDRESS_MRB_NOMINAL_BANK, node);
-        WriteMemoryBank((ushort)AR.M4FenraraMRAddresses.M4_ADDRESS_MRB_NOMINAL_BANK, (byte)AR.M4FenraraMRAddresses.M4_ADDRESS_MRB_I33, valarr, node);
+        WriteMemoryBank((ushort)AR.M4FenraraMRAddresses.M4_ADDRESS_MRB_NOMINAL_BANK, (byte)AR.M4FenraraMRAddresses.M4_ADDRESS_MRB_I33, enabledData, node);
         LockMemoryBank((ushort)AR.M4FenraraMRAddresses.M4_ADDRESS_MRB_NOMINAL_BANK, node);
 
     }
