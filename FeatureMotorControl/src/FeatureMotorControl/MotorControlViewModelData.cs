@@ -200,9 +200,9 @@ namespace FeatureMotorControl
         {
             // The cast result is used only for the type check; the copy itself goes through the
             // base class.
-            var q = model as MotorControlViewModelData;
+            var motorControlModel = model as MotorControlViewModelData;
 
-            if (q == null)
+            if (motorControlModel == null)
             {
                 throw new ArgumentException(StringNotification.MCTL_Motor_Control_Type_Mismatch);
             }
