@@ -66,12 +66,10 @@ namespace FeatureStepDimming
         /// </summary>
         public override bool EqualsViewModelFromDevice(FeatureViewModel other, bool compareEnable, bool compareConfiguration)
         {
-            var o = other as StepDimmingViewModelData;
+            var otherModel = other as StepDimmingViewModelData;
 
-            if (o == null)
+            if (otherModel == null)
                 return false;
-
-            var otherModel = o;
 
             // Version and whether the feature has an enable flag must always match; the enabled
             // state itself is compared only when compareEnable is set.
