@@ -103,10 +103,10 @@ namespace FeatureFenraraIndoor
 
         public override bool Equals(Parameter other)
         {
-            var c = other as FENRARAIndoorSchedule;
+            var otherSchedule = other as FENRARAIndoorSchedule;
 
             // Any other Parameter type, or null, is never equal.
-            if (c == null)
+            if (otherSchedule == null)
                 return false;
 
             var returnVal = true;
@@ -114,7 +114,7 @@ namespace FeatureFenraraIndoor
             // Assumes both schedules have the same keys. The indexer throws KeyNotFoundException
             // for a key missing from the other schedule.
             foreach (var parameter in _parameters)
-                returnVal &= parameter.Value.Equals(c.Parameters[parameter.Key]);
+                returnVal &= parameter.Value.Equals(otherSchedule.Parameters[parameter.Key]);
 
             return returnVal;
         }
