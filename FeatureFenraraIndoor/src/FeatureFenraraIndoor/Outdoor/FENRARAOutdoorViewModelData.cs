@@ -105,15 +105,15 @@ namespace FeatureFenraraIndoor.Outdoor
 		/// </summary>
 		public Dictionary<int, string> GetAvailableResistances()
 		{
-			var d = new Dictionary<int, string>();
-			d.Add(StatusCodes.tb(2), Strings.LocalizedText03);
-			d.Add(StatusCodes.tb(0), Strings.LocalizedText04);
+			var resistances = new Dictionary<int, string>();
+			resistances.Add(StatusCodes.tb(2), Strings.LocalizedText03);
+			resistances.Add(StatusCodes.tb(0), Strings.LocalizedText04);
 			if (HasFENRARAExtend)
 			{
-				d.Add(StatusCodes.tb(3), Strings.LocalizedText02);
+				resistances.Add(StatusCodes.tb(3), Strings.LocalizedText02);
 			}
 
-			return d;
+			return resistances;
 		}
 
 		public string GetDisplayableSelectedResistanceName()
@@ -175,16 +175,16 @@ namespace FeatureFenraraIndoor.Outdoor
 		/// <param name="model">The model.</param>
 		public override void Copy(FeatureViewModel model)
 		{
-			var m = model as FENRARAOutdoorViewModelData;
-			if (m == null)
+			var source = model as FENRARAOutdoorViewModelData;
+			if (source == null)
 				throw new ArgumentException("Expected data of type: FENRARAOutdoor.FENRARAOutdoorViewModel for parameter model");
 
 			// Set through the field, not the property, so copying does not trigger the setter's
 			// change to SelectedResistance.
-			_hasFENRARAExtend = m.HasFENRARAExtend;
-			MinValueDistance = m.MinValueDistance;
+			_hasFENRARAExtend = source.HasFENRARAExtend;
+			MinValueDistance = source.MinValueDistance;
 
-			base.Copy(m);
+			base.Copy(source);
 		}
 
 		/// <summary>
