@@ -78,10 +78,10 @@ namespace FeatureFccRed
 
         private static void ValidateChannel(FccRedViewModelData viewModel)
         {
-            var wi = viewModel.WirelessInterface.Value;
+            var wirelessInterface = viewModel.WirelessInterface.Value;
             // Interface 0 allows channels 11 to 13 and interface 1 allows 0 to 14. Any other
             // interface value leaves the channel unchecked.
-            if (wi == 0)
+            if (wirelessInterface == 0)
             {
                 if (viewModel.Channel.Value < 11 || viewModel.Channel.Value > 13)
                 {
