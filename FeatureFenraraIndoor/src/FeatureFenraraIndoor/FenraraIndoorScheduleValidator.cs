@@ -94,7 +94,7 @@ namespace FeatureFenraraIndoor
                 resistance.ResistanceValue, resistance.SeriesResistor);
 
 
-            int d = model.MinValueDistance.Value;
+            int minDistance = model.MinValueDistance.Value;
 
             if (startTemperature > stopTemperature)
             {
@@ -103,23 +103,23 @@ namespace FeatureFenraraIndoor
                 model.Schedule.RStartDim.StatusMessage = Strings.StartDimTemperatureWarning;
                 model.Schedule.RStopDim.StatusMessage = model.Schedule.RStartDim.StatusMessage;
             }
-            else if (stopTemperature - startTemperature < d)
+            else if (stopTemperature - startTemperature < minDistance)
             {
                 model.Schedule.RStartDim.Status = ParameterStatus.Warning;
                 model.Schedule.RStopDim.Status = ParameterStatus.Warning;
-                model.Schedule.RStartDim.StatusMessage = $"{Strings.MinimumDistanceShouldBe} {d}{Strings.UnitCelcius}";
+                model.Schedule.RStartDim.StatusMessage = $"{Strings.MinimumDistanceShouldBe} {minDistance}{Strings.UnitCelcius}";
                 model.Schedule.RStopDim.StatusMessage = model.Schedule.RStartDim.StatusMessage;
             }
             if (model.HasTurnOffPoint.Value)
             {
                 // The result is stored as an int, so the turn-off temperature is compared against
                 // stop in whole degrees.
-                int th = Calculation.ResistanceToTemperature(model.Schedule.RTurnOff.Value, resistance.BetaValue,
+                int turnOffTemperature = Calculation.ResistanceToTemperature(model.Schedule.RTurnOff.Value, resistance.BetaValue,
                     resistance.ResistanceValue, resistance.SeriesResistor);
 
                 // A turn-off below stop is reported alone; the early return skips the distance
                 // check, which would also fail here.
-                if (stopTemperature > th)
+                if (stopTemperature > turnOffTemperature)
                 {
                     model.Schedule.RStopDim.Status = ParameterStatus.Warning;
                     model.Schedule.RTurnOff.Status = ParameterStatus.Warning;
@@ -127,11 +127,11 @@ namespace FeatureFenraraIndoor
                     model.Schedule.RTurnOff.StatusMessage = model.Schedule.RStopDim.StatusMessage;
                     return;
                 }
-                if (th - stopTemperature < d)
+                if (turnOffTemperature - stopTemperature < minDistance)
                 {
                     model.Schedule.RStopDim.Status = ParameterStatus.Warning;
                     model.Schedule.RTurnOff.Status = ParameterStatus.Warning;
-                    model.Schedule.RStopDim.StatusMessage = Strings.MinimumDistanceShouldBe + $"{d}{Strings.UnitCelcius}";
+                    model.Schedule.RStopDim.StatusMessage = Strings.MinimumDistanceShouldBe + $"{minDistance}{Strings.UnitCelcius}";
                     model.Schedule.RTurnOff.StatusMessage = model.Schedule.RStopDim.StatusMessage;
                 }
             }
