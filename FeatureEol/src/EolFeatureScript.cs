@@ -40,7 +40,7 @@ internal abstract class EolFeatureScript : FeatureScript
         FeatureData.Add(Eol.Value, dataTable2);
     }
 
-    protected int StepSize => 500;
+    protected int StepSize => VALUE_MULTIPLY_FACTOR;
 
     internal void QueueResetEnabled(NetworkNode node)
     {
@@ -77,9 +77,9 @@ internal abstract class EolFeatureScript : FeatureScript
         // 127500; 750 fails the step test and -500 or 128000 fail the range test.
         if (eolValue >= 0 && eolValue <= 127500)
         {
-            if (eolValue % 500 != 0)
+            if (eolValue % VALUE_MULTIPLY_FACTOR != 0)
             {
-                throw new ArgumentException(string.Format(FeatureEol.Strings.LocalizedText2, 500));
+                throw new ArgumentException(string.Format(FeatureEol.Strings.LocalizedText2, VALUE_MULTIPLY_FACTOR));
             }
         }
         else
