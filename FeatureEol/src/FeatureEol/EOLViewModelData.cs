@@ -15,7 +15,7 @@ namespace FeatureEol
         /// Step size is fixed at 500, matching the step enforced when a value is queued for
         /// writing.
         /// </summary>
-        public int StepSize => 500;
+        public int StepSize => STEPSIZE_EOL_VALUE;
 
         /// <summary>
         /// property that access as a named object the "EOLValue" parameter.
