@@ -290,7 +290,7 @@ namespace FeatureFenraraIndoor
                 {
                     // Start-dim, stop-dim and turn-off all share the same resistance range, so a
                     // change of thermistor needs this method run again to refresh the limits.
-                    case string key289 when key289 == FENRARAIndoorParameters.Schedule:
+                    case string key when key == FENRARAIndoorParameters.Schedule:
                         ((FENRARAIndoorSchedule) Parameters[FENRARAIndoorParameters.Schedule]).DimLevel.Min = MIN_DIMLEVEL;
                         ((FENRARAIndoorSchedule) Parameters[FENRARAIndoorParameters.Schedule]).DimLevel.Max = MAX_DIMLEVEL;
 
@@ -304,28 +304,28 @@ namespace FeatureFenraraIndoor
                         ((FENRARAIndoorSchedule) Parameters[FENRARAIndoorParameters.Schedule]).RTurnOff.Max = startTempAtMinResistance;
 
                         break;
-                    case string key303 when key303 == FENRARAIndoorParameters.Betavalue:
+                    case string key when key == FENRARAIndoorParameters.Betavalue:
                         {
                             ((Parameter<int>)Parameters[FENRARAIndoorParameters.Betavalue]).Min = 1;
                             ((Parameter<int>)Parameters[FENRARAIndoorParameters.Betavalue]).Max = 9999;
                             break;
                         }
-                    case string key309 when key309 == FENRARAIndoorParameters.Resistancevalue:
+                    case string key when key == FENRARAIndoorParameters.Resistancevalue:
                         {
                             ((Parameter<int>)Parameters[FENRARAIndoorParameters.Resistancevalue]).Min = 1;
                             ((Parameter<int>)Parameters[FENRARAIndoorParameters.Resistancevalue]).Max = 9999999;
                             break;
                         }
-                    case string key315 when key315 == FENRARAIndoorParameters.MinValueDistance:
+                    case string key when key == FENRARAIndoorParameters.MinValueDistance:
                         {
                             ((Parameter<int>)Parameters[FENRARAIndoorParameters.MinValueDistance]).Min = 0;
                             ((Parameter<int>)Parameters[FENRARAIndoorParameters.MinValueDistance]).Max = 9999;
                             break;
                         }
                     // A boolean flag, so no limits are set for it.
-                    case string key322 when key322 == FENRARAIndoorParameters.HasTurnOffPoint:
+                    case string key when key == FENRARAIndoorParameters.HasTurnOffPoint:
                         break;
-                    case string key324 when key324 == FENRARAIndoorParameters.LedLightEnginesEnabled:
+                    case string key when key == FENRARAIndoorParameters.LedLightEnginesEnabled:
                         {
                             ((Parameter<bool>)Parameters[FENRARAIndoorParameters.LedLightEnginesEnabled]).Min = false;
                             ((Parameter<bool>)Parameters[FENRARAIndoorParameters.LedLightEnginesEnabled]).Max = true;
@@ -333,7 +333,7 @@ namespace FeatureFenraraIndoor
                         }
                     // The upper bound follows the current list size. It is set again here as well
                     // as in the AvailableResistances setter.
-                    case string key332 when key332 == FENRARAIndoorParameters.SelectedResistance:
+                    case string key when key == FENRARAIndoorParameters.SelectedResistance:
                         {
                             ((Parameter<int>) Parameters[FENRARAIndoorParameters.SelectedResistance]).Min = 0;
                             ((Parameter<int>) Parameters[FENRARAIndoorParameters.SelectedResistance]).Max = _availableResistances.Count - 1;
