@@ -25,18 +25,18 @@ internal static class FeatureViewModelValidator
             throw new ArgumentException(FeatureGenericStrings.Validator_ViewModelIsNull);
         }
 
-        MinDimLevel1To10VViewModelData model16 = viewModel as MinDimLevel1To10VViewModelData;
-        if (model16 == null)
+        MinDimLevel1To10VViewModelData model = viewModel as MinDimLevel1To10VViewModelData;
+        if (model == null)
         {
             throw new ArgumentException(string.Format(FeatureGenericStrings.Validator_IncorrectModelProvided, "FeatureMinDimLevel1To10V.MinDimLevel1To10VViewModel"));
         }
 
         // The minimum must be set before the light level is validated against it.
-        ValidateMinDimLevel(model16);
+        ValidateMinDimLevel(model);
 
-        model16.LightLevel.Validate();
+        model.LightLevel.Validate();
 
-        ValidateFadeTimes(model16);
+        ValidateFadeTimes(model);
     }
 
     internal static void RunViewModelCheck(FeatureViewModel viewModel)
