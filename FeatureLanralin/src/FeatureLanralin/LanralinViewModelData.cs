@@ -173,17 +173,17 @@ namespace FeatureLanralin
 
         public override List<SerializedFeatureItemData> Serialize()
         {
-            SerializedFeatureItemData fv = null;
+            SerializedFeatureItemData featureItem = null;
             List<SerializedFeatureItemData> result = new List<SerializedFeatureItemData>();
             // A single parent item named after the feature holds the enabled flag followed by one
             // child per parameter.
-            fv = new SerializedFeatureItemData(ReadableName, "", "", null);
-            fv.ItemValues.Add(new SerializedFeatureItemData(FeatureGenericStrings.ViewModel_Enabled, FeatureEnabled.ToString(), "", null));
+            featureItem = new SerializedFeatureItemData(ReadableName, "", "", null);
+            featureItem.ItemValues.Add(new SerializedFeatureItemData(FeatureGenericStrings.ViewModel_Enabled, FeatureEnabled.ToString(), "", null));
             foreach (var item in Parameters)
             {
-                fv.ItemValues.Add(item.Value.Serialize());
+                featureItem.ItemValues.Add(item.Value.Serialize());
             }
-            result.Add(fv);
+            result.Add(featureItem);
             return result;
         }
 
