@@ -13,7 +13,7 @@ namespace LordeMex.Features
 		public int MinLevel {
 			get{
 
-				checkReady();
+				ThrowIfDisposed();
 
 				// Reads the slider position rather than _minLevel, so the result is whatever the
 				// slider currently shows.
@@ -23,10 +23,10 @@ namespace LordeMex.Features
 			{
 				int value_copy = value;
 
-				checkReady();
+				ThrowIfDisposed();
 
 				// Compared with the stored field, not the slider, so assigning the current value
-				// raises no event. checkReady still runs first, even for an unchanged value.
+				// raises no event. ThrowIfDisposed still runs first, even for an unchanged value.
 				if(this._minLevel == value_copy)
 					return;
 
@@ -47,7 +47,7 @@ namespace LordeMex.Features
 		public int MinLevel2 {
 			get{
 
-				checkReady();
+				ThrowIfDisposed();
 
 				return slMinLevel2.Value;
 			}
@@ -55,7 +55,7 @@ namespace LordeMex.Features
 			{
 				int value_copy = value;
 
-				checkReady();
+				ThrowIfDisposed();
 
 				if(this._minLevel2 == value_copy)
 					return;
@@ -75,7 +75,7 @@ namespace LordeMex.Features
 		public int MinLevel3 {
 			get{
 
-				checkReady();
+				ThrowIfDisposed();
 
 				return slMinLevel3.Value;
 			}
@@ -83,7 +83,7 @@ namespace LordeMex.Features
 			{
 				int value_copy = value;
 
-				checkReady();
+				ThrowIfDisposed();
 
 				if(this._minLevel3 == value_copy)
 					return;
@@ -103,7 +103,7 @@ namespace LordeMex.Features
 		public int MinLevelMax {
 			get{
 
-				checkReady();
+				ThrowIfDisposed();
 
 				return slMinLevel.Maximum;
 			}
@@ -111,7 +111,7 @@ namespace LordeMex.Features
 			{
 				int value_copy = value;
 
-				checkReady();
+				ThrowIfDisposed();
 
 				if(this._minLevelMax == value_copy)
 					return;
@@ -131,7 +131,7 @@ namespace LordeMex.Features
 		public int MinLevelMax2 {
 			get{
 
-				checkReady();
+				ThrowIfDisposed();
 
 				return slMinLevel2.Maximum;
 			}
@@ -139,7 +139,7 @@ namespace LordeMex.Features
 			{
 				int value_copy = value;
 
-				checkReady();
+				ThrowIfDisposed();
 
 				if(this._minLevelMax2 == value_copy)
 					return;
@@ -159,7 +159,7 @@ namespace LordeMex.Features
 		public int MinLevelMax3 {
 			get{
 
-				checkReady();
+				ThrowIfDisposed();
 
 				return slMinLevel3.Maximum;
 			}
@@ -167,7 +167,7 @@ namespace LordeMex.Features
 			{
 				int value_copy = value;
 
-				checkReady();
+				ThrowIfDisposed();
 
 				if(this._minLevelMax3 == value_copy)
 					return;
@@ -187,7 +187,7 @@ namespace LordeMex.Features
 		public int MinLevelMin {
 			get{
 
-				checkReady();
+				ThrowIfDisposed();
 
 				return slMinLevel.Minimum;
 			}
@@ -195,7 +195,7 @@ namespace LordeMex.Features
 			{
 				int value_copy = value;
 
-				checkReady();
+				ThrowIfDisposed();
 
 				if(this._minLevelMin == value_copy)
 					return;
@@ -215,7 +215,7 @@ namespace LordeMex.Features
 		public int MinLevelMin2 {
 			get{
 
-				checkReady();
+				ThrowIfDisposed();
 
 				return slMinLevel2.Minimum;
 			}
@@ -223,7 +223,7 @@ namespace LordeMex.Features
 			{
 				int value_copy = value;
 
-				checkReady();
+				ThrowIfDisposed();
 
 				if(this._minLevelMin2 == value_copy)
 					return;
@@ -243,7 +243,7 @@ namespace LordeMex.Features
 		public int MinLevelMin3 {
 			get{
 
-				checkReady();
+				ThrowIfDisposed();
 
 				return slMinLevel3.Minimum;
 			}
@@ -251,7 +251,7 @@ namespace LordeMex.Features
 			{
 				int value_copy = value;
 
-				checkReady();
+				ThrowIfDisposed();
 
 				if(this._minLevelMin3 == value_copy)
 					return;
@@ -271,7 +271,7 @@ namespace LordeMex.Features
 		public int MinLevelMaxInner {
 			get{
 
-				checkReady();
+				ThrowIfDisposed();
 
 				return slMinLevel.InnerMaxValue;
 			}
@@ -279,7 +279,7 @@ namespace LordeMex.Features
 			{
 				int value_copy = value;
 
-				checkReady();
+				ThrowIfDisposed();
 
 				// This setter has no equality check, so every assignment raises
 				// OnMinLevelMaxInnerChanged, even one with the same value.

@@ -12,12 +12,12 @@ namespace LordeMex.Features {
         {
             // Unboxing SelectedValue throws NullReferenceException when nothing is selected, and
             // InvalidCastException when the selected value is not a boxed int.
-            get { VerifyAssemblyChecksum(); return (int)cboExtendedFadeTimeMultiplier2.SelectedValue; }
+            get { ThrowIfDisposed(); return (int)cboExtendedFadeTimeMultiplier2.SelectedValue; }
             set
             {
-                // VerifyAssemblyChecksum runs first in both accessors, even when the value is
+                // ThrowIfDisposed runs first in both accessors, even when the value is
                 // unchanged and no update follows.
-                VerifyAssemblyChecksum();
+                ThrowIfDisposed();
                 // The field is written before the control update is dispatched, so a repeat call
                 // with the same value returns without queuing a second update.
                 if (_extendedFadeTimeMultiplier2 != value)
@@ -34,10 +34,10 @@ namespace LordeMex.Features {
         }
 		public int ExtendedFadeTimeMultiplier3
         {
-            get { VerifyAssemblyChecksum(); return (int)cboExtendedFadeTimeMultiplier3.SelectedValue; }
+            get { ThrowIfDisposed(); return (int)cboExtendedFadeTimeMultiplier3.SelectedValue; }
             set
             {
-                VerifyAssemblyChecksum();
+                ThrowIfDisposed();
                 if (_extendedFadeTimeMultiplier3 != value)
                 {
                     _extendedFadeTimeMultiplier3 = value;
@@ -50,10 +50,10 @@ namespace LordeMex.Features {
         }
 		public BorderStatus ExtendedFadeTimeMultiplierStatus
         {
-            get { VerifyAssemblyChecksum(); return cboExtendedFadeTimeMultiplier.WidgetStatus; }
+            get { ThrowIfDisposed(); return cboExtendedFadeTimeMultiplier.WidgetStatus; }
             set
             {
-                VerifyAssemblyChecksum();
+                ThrowIfDisposed();
                 if (_extendedFadeTimeMultiplierStatus != value)
                 {
                     _extendedFadeTimeMultiplierStatus = value;
@@ -66,10 +66,10 @@ namespace LordeMex.Features {
         }
 		public BorderStatus ExtendedFadeTimeMultiplierStatus2
         {
-            get { VerifyAssemblyChecksum(); return cboExtendedFadeTimeMultiplier2.WidgetStatus; }
+            get { ThrowIfDisposed(); return cboExtendedFadeTimeMultiplier2.WidgetStatus; }
             set
             {
-                VerifyAssemblyChecksum();
+                ThrowIfDisposed();
                 if (_extendedFadeTimeMultiplierStatus2 != value)
                 {
                     _extendedFadeTimeMultiplierStatus2 = value;
@@ -82,10 +82,10 @@ namespace LordeMex.Features {
         }
 		public BorderStatus ExtendedFadeTimeMultiplierStatus3
         {
-            get { VerifyAssemblyChecksum(); return cboExtendedFadeTimeMultiplier3.WidgetStatus; }
+            get { ThrowIfDisposed(); return cboExtendedFadeTimeMultiplier3.WidgetStatus; }
             set
             {
-                VerifyAssemblyChecksum();
+                ThrowIfDisposed();
                 if (_extendedFadeTimeMultiplierStatus3 != value)
                 {
                     _extendedFadeTimeMultiplierStatus3 = value;
@@ -99,10 +99,10 @@ namespace LordeMex.Features {
 		public string ExtendedFadeTimeMultiplierStatusMessage
         {
             // Status messages are read back from the decorator objects, not from the combo boxes.
-            get { VerifyAssemblyChecksum(); return _decoratorExtendedFadeTimeMultiplier.StatusMessage; }
+            get { ThrowIfDisposed(); return _decoratorExtendedFadeTimeMultiplier.StatusMessage; }
             set
             {
-                VerifyAssemblyChecksum();
+                ThrowIfDisposed();
                 // String != compares contents. Null and an empty string count as different, so
                 // switching between them still updates the decorator.
                 if (_extendedFadeTimeMultiplierStatusMessage != value)
@@ -117,10 +117,10 @@ namespace LordeMex.Features {
         }
 		public string ExtendedFadeTimeMultiplierStatusMessage2
         {
-            get { VerifyAssemblyChecksum(); return _decoratorExtendedFadeTimeMultiplier_2.StatusMessage; }
+            get { ThrowIfDisposed(); return _decoratorExtendedFadeTimeMultiplier_2.StatusMessage; }
             set
             {
-                VerifyAssemblyChecksum();
+                ThrowIfDisposed();
                 if (_extendedFadeTimeMultiplierStatusMessage2 != value)
                 {
                     _extendedFadeTimeMultiplierStatusMessage2 = value;
@@ -133,10 +133,10 @@ namespace LordeMex.Features {
         }
 		public string ExtendedFadeTimeMultiplierStatusMessage3
         {
-            get { VerifyAssemblyChecksum(); return _decoratorExtendedFadeTimeMultiplier_3.StatusMessage; }
+            get { ThrowIfDisposed(); return _decoratorExtendedFadeTimeMultiplier_3.StatusMessage; }
             set
             {
-                VerifyAssemblyChecksum();
+                ThrowIfDisposed();
                 if (_extendedFadeTimeMultiplierStatusMessage3 != value)
                 {
                     _extendedFadeTimeMultiplierStatusMessage3 = value;
@@ -153,10 +153,10 @@ namespace LordeMex.Features {
 		/// </summary>
 		public BorderStatus ScenesStatus
         {
-            get { VerifyAssemblyChecksum(); return grpScenes.WidgetStatus; }
+            get { ThrowIfDisposed(); return grpScenes.WidgetStatus; }
             set
             {
-                VerifyAssemblyChecksum();
+                ThrowIfDisposed();
                 if (_sceneStatus != value)
                 {
                     _sceneStatus = value;
@@ -169,10 +169,10 @@ namespace LordeMex.Features {
         }
 		public BorderStatus ScenesStatus2
         {
-            get { VerifyAssemblyChecksum(); return grpScenes2.WidgetStatus; }
+            get { ThrowIfDisposed(); return grpScenes2.WidgetStatus; }
             set
             {
-                VerifyAssemblyChecksum();
+                ThrowIfDisposed();
                 if (_sceneStatus2 != value)
                 {
                     _sceneStatus2 = value;

@@ -8,11 +8,11 @@ namespace LordeMex.Features {
 
 public int ExtendedFadeTimeBase {
     get {
-        this.fsh();
+        this.ThrowIfDisposed();
         return ((int)(this.cboExtendedFadeTimeBase.SelectedValue));
     }
     set {
-        this.fsh();
+        this.ThrowIfDisposed();
         if ((this._extendedFadeTimeBase != value)) {
             this._extendedFadeTimeBase = value;
             Utility.Threading.ExecuteAction(delegate() {
@@ -24,11 +24,11 @@ public int ExtendedFadeTimeBase {
 
 public int ExtendedFadeTimeBase2 {
     get {
-        this.fsh();
+        this.ThrowIfDisposed();
         return ((int)(this.cboExtendedFadeTimeBase2.SelectedValue));
     }
     set {
-        this.fsh();
+        this.ThrowIfDisposed();
         if ((this._extendedFadeTimeBase2 != value)) {
             this._extendedFadeTimeBase2 = value;
             Utility.Threading.ExecuteAction(delegate() {
@@ -40,11 +40,11 @@ public int ExtendedFadeTimeBase2 {
 
 public int ExtendedFadeTimeBase3 {
     get {
-        this.fsh();
+        this.ThrowIfDisposed();
         return ((int)(this.cboExtendedFadeTimeBase3.SelectedValue));
     }
     set {
-        this.fsh();
+        this.ThrowIfDisposed();
         if ((this._extendedFadeTimeBase3 != value)) {
             this._extendedFadeTimeBase3 = value;
             Utility.Threading.ExecuteAction(delegate() {
@@ -56,11 +56,11 @@ public int ExtendedFadeTimeBase3 {
 
 public BorderStatus ExtendedFadeTimeBaseStatus {
     get {
-        this.fsh();
+        this.ThrowIfDisposed();
         return this.cboExtendedFadeTimeBase.WidgetStatus;
     }
     set {
-        this.fsh();
+        this.ThrowIfDisposed();
         if ((this._extendedFadeTimeBaseStatus != value)) {
             this._extendedFadeTimeBaseStatus = value;
             Utility.Threading.ExecuteAction(delegate() {
@@ -72,11 +72,11 @@ public BorderStatus ExtendedFadeTimeBaseStatus {
 
 public BorderStatus ExtendedFadeTimeBaseStatus2 {
     get {
-        this.fsh();
+        this.ThrowIfDisposed();
         return this.cboExtendedFadeTimeBase2.WidgetStatus;
     }
     set {
-        this.fsh();
+        this.ThrowIfDisposed();
         if ((this._extendedFadeTimeBaseStatus2 != value)) {
             this._extendedFadeTimeBaseStatus2 = value;
             Utility.Threading.ExecuteAction(delegate() {
@@ -88,11 +88,11 @@ public BorderStatus ExtendedFadeTimeBaseStatus2 {
 
 public BorderStatus ExtendedFadeTimeBaseStatus3 {
     get {
-        this.fsh();
+        this.ThrowIfDisposed();
         return this.cboExtendedFadeTimeBase3.WidgetStatus;
     }
     set {
-        this.fsh();
+        this.ThrowIfDisposed();
         if ((this._extendedFadeTimeBaseStatus3 != value)) {
             this._extendedFadeTimeBaseStatus3 = value;
             Utility.Threading.ExecuteAction(delegate() {
@@ -104,11 +104,11 @@ public BorderStatus ExtendedFadeTimeBaseStatus3 {
 
 public string ExtendedFadeTimeBaseStatusMessage {
     get {
-        this.fsh();
+        this.ThrowIfDisposed();
         return this._decoratorExtendedFadeTimeBase.StatusMessage;
     }
     set {
-        this.fsh();
+        this.ThrowIfDisposed();
         if ((this._extendedFadeTimeBaseStatusMessage != value)) {
             this._extendedFadeTimeBaseStatusMessage = value;
             Utility.Threading.ExecuteAction(delegate() {
@@ -120,11 +120,11 @@ public string ExtendedFadeTimeBaseStatusMessage {
 
 public string ExtendedFadeTimeBaseStatusMessage2 {
     get {
-        this.fsh();
+        this.ThrowIfDisposed();
         return this._decoratorExtendedFadeTimeBase_2.StatusMessage;
     }
     set {
-        this.fsh();
+        this.ThrowIfDisposed();
         if ((this._extendedFadeTimeBaseStatusMessage2 != value)) {
             this._extendedFadeTimeBaseStatusMessage2 = value;
             Utility.Threading.ExecuteAction(delegate() {
@@ -136,11 +136,11 @@ public string ExtendedFadeTimeBaseStatusMessage2 {
 
 public string ExtendedFadeTimeBaseStatusMessage3 {
     get {
-        this.fsh();
+        this.ThrowIfDisposed();
         return this._decoratorExtendedFadeTimeBase_3.StatusMessage;
     }
     set {
-        this.fsh();
+        this.ThrowIfDisposed();
         if ((this._extendedFadeTimeBaseStatusMessage3 != value)) {
             this._extendedFadeTimeBaseStatusMessage3 = value;
             Utility.Threading.ExecuteAction(delegate() {
@@ -152,11 +152,11 @@ public string ExtendedFadeTimeBaseStatusMessage3 {
 
 public int ExtendedFadeTimeMultiplier {
     get {
-        this.fsh();
+        this.ThrowIfDisposed();
         return ((int)(this.cboExtendedFadeTimeMultiplier.SelectedValue));
     }
     set {
-        this.fsh();
+        this.ThrowIfDisposed();
         if ((this._extendedFadeTimeMultiplier != value)) {
             this._extendedFadeTimeMultiplier = value;
             Utility.Threading.ExecuteAction(delegate() {

@@ -13,12 +13,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 return _decoratorShortAddress_2.StatusMessage;
             }
             set
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 // String != compares contents, not references, and null never equals a non-null
                 // string, so changing between null and text counts as a change.
                 if (_shortAddressStatusMessage2 != value)
@@ -33,12 +33,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 return _decoratorShortAddress_3.StatusMessage;
             }
             set
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 if (_shortAddressStatusMessage3 != value)
                 {
                     _shortAddressStatusMessage3 = value;
@@ -57,14 +57,14 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 // The unboxing cast throws when SelectedValue is null, for example with no item
                 // selected, and also when it holds anything other than a boxed int.
                 return (int)cboFadeTime.SelectedValue;
             }
             set
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 // An equal value leaves _fadeTime untouched and skips the ExecuteAction call.
                 if (_fadeTime != value)
                 {
@@ -78,13 +78,13 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 // The same unboxing rule applies as for FadeTime, here on cboFadeTime2.
                 return (int)cboFadeTime2.SelectedValue;
             }
             set
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 if (_fadeTime2 != value)
                 {
                     _fadeTime2 = value;
@@ -97,13 +97,13 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 // The same unboxing rule applies as for FadeTime, here on cboFadeTime3.
                 return (int)cboFadeTime3.SelectedValue;
             }
             set
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 if (_fadeTime3 != value)
                 {
                     _fadeTime3 = value;
@@ -119,12 +119,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 return cboFadeTime.WidgetStatus;
             }
             set
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 if (_fadeTimeStatus != value)
                 {
                     _fadeTimeStatus = value;
@@ -137,12 +137,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 return cboFadeTime2.WidgetStatus;
             }
             set
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 if (_fadeTimeStatus2 != value)
                 {
                     _fadeTimeStatus2 = value;
@@ -155,12 +155,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 return cboFadeTime3.WidgetStatus;
             }
             set
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 if (_fadeTimeStatus3 != value)
                 {
                     _fadeTimeStatus3 = value;
@@ -176,12 +176,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 return _decoratorFadeTime.StatusMessage;
             }
             set
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 if (_fadeTimeStatusMessage != value)
                 {
                     _fadeTimeStatusMessage = value;
@@ -194,12 +194,12 @@ namespace LordeMex.Features
         {
             get
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 return _decoratorFadeTime_2.StatusMessage;
             }
             set
             {
-                EnsureInitialized();
+                ThrowIfDisposed();
                 if (_fadeTimeStatusMessage2 != value)
                 {
                     _fadeTimeStatusMessage2 = value;

@@ -10,13 +10,13 @@ namespace LordeMex.Features
 		/// </summary>
 		public byte Scene15_2 {
 			get {
-				fsh();
+				ThrowIfDisposed();
 				// Reads the control, not the stored field, so values changed on screen are
 				// returned. The decimal cast drops any fraction, e.g. 12.7 gives 12.
 				return (byte) nudScene15_2.Value;
 			}
 			set {
-				fsh();
+				ThrowIfDisposed();
 				// Compares with the last value set from code, not with what the control shows.
 				// Setting that same value again does not reach the control, even if the user has
 				// changed it since.
@@ -36,12 +36,12 @@ namespace LordeMex.Features
 		public byte Scene15_3 {
 			get
 			{
-				fsh();
+				ThrowIfDisposed();
 				return (byte) nudScene15_3.Value;
 			}
 			set
 			{
-				fsh();
+				ThrowIfDisposed();
 				if (_scene15_3 != value)
 				{
 					_scene15_3 = value;
@@ -55,12 +55,12 @@ namespace LordeMex.Features
 		/// </summary>
 		public BorderStatus GroupStatus {
 			get {
-				fsh();
+				ThrowIfDisposed();
 				// Returns the widget's own status, which can differ from the last value set here.
 				return grpGearGroups.WidgetStatus;
 			}
 			set {
-				fsh();
+				ThrowIfDisposed();
 				if (_groupStatus != value)
 				{
 					_groupStatus = value;
@@ -76,12 +76,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				fsh();
+				ThrowIfDisposed();
 				return grpGroups2.WidgetStatus;
 			}
 			set
 			{
-				fsh();
+				ThrowIfDisposed();
 				if (_groupStatus2 != value)
 				{
 					_groupStatus2 = value;
@@ -97,12 +97,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				fsh();
+				ThrowIfDisposed();
 				return grpGroups3.WidgetStatus;
 			}
 			set
 			{
-				fsh();
+				ThrowIfDisposed();
 				if (_groupStatus3 != value)
 				{
 					_groupStatus3 = value;
@@ -116,11 +116,11 @@ namespace LordeMex.Features
 		/// </summary>
 		public string GroupStatusMessage {
 			get {
-				fsh();
+				ThrowIfDisposed();
 				return _decoratorGearGroups.StatusMessage;
 			}
 			set {
-				fsh();
+				ThrowIfDisposed();
 				// String != compares contents, so null and an empty string count as different.
 				if (_groupStatusMessage != value)
 				{
@@ -137,12 +137,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				fsh();
+				ThrowIfDisposed();
 				return _decoratorGearGroups_2.StatusMessage;
 			}
 			set
 			{
-				fsh();
+				ThrowIfDisposed();
 				if (_groupStatusMessage2 != value)
 				{
 					_groupStatusMessage2 = value;
@@ -158,12 +158,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				fsh();
+				ThrowIfDisposed();
 				return _decoratorGearGroups_3.StatusMessage;
 			}
 			set
 			{
-				fsh();
+				ThrowIfDisposed();
 				if (_groupStatusMessage3 != value)
 				{
 					_groupStatusMessage3 = value;
@@ -179,12 +179,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				fsh();
+				ThrowIfDisposed();
 				return chkGroup0.Checked;
 			}
 			set
 			{
-				fsh();
+				ThrowIfDisposed();
 				if (_group0 != value)
 				{
 					_group0 = value;
@@ -200,12 +200,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				fsh();
+				ThrowIfDisposed();
 				return chkGroup0_2.Checked;
 			}
 			set
 			{
-				fsh();
+				ThrowIfDisposed();
 				if (_group0_2 != value)
 				{
 					_group0_2 = value;

@@ -6,7 +6,7 @@ namespace LordeMex.Features
 	public partial class ZentevikDali102MCControl : UserControl
 	{
 		/// <summary>
-		/// Every GroupN property below follows this pattern. The getter calls fsh() and then reads
+		/// Every GroupN property below follows this pattern. The getter calls ThrowIfDisposed() and then reads
 		/// its checkbox. The setter stores the value in its _group field and hands a delegate to
 		/// Threading.ExecuteAction only when the value changes.
 		/// </summary>
@@ -14,16 +14,16 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				// This reads the checkbox rather than _group0_3, so it can differ from the last
 				// value set.
 				return this.chkGroup0_3.Checked;
 			}
 			set
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				// Setting the value that is already stored queues nothing, so repeated sets cost
-				// only the fsh() call.
+				// only the ThrowIfDisposed() call.
 				if (this._group0_3 != value)
 				{
 					// The field is written before the delegate is queued, so an immediate repeat
@@ -41,12 +41,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				return this.chkGroup1.Checked;
 			}
 			set
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				if (this._group1 != value)
 				{
 					this._group1 = value;
@@ -62,12 +62,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				return this.chkGroup1_2.Checked;
 			}
 			set
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				if (this._group1_2 != value)
 				{
 					this._group1_2 = value;
@@ -83,12 +83,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				return this.chkGroup1_3.Checked;
 			}
 			set
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				if (this._group1_3 != value)
 				{
 					this._group1_3 = value;
@@ -104,12 +104,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				return this.chkGroup2.Checked;
 			}
 			set
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				if (this._group2 != value)
 				{
 					this._group2 = value;
@@ -125,12 +125,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				return this.chkGroup2_2.Checked;
 			}
 			set
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				if (this._group2_2 != value)
 				{
 					this._group2_2 = value;
@@ -146,12 +146,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				return this.chkGroup2_3.Checked;
 			}
 			set
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				if (this._group2_3 != value)
 				{
 					this._group2_3 = value;
@@ -167,12 +167,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				return this.chkGroup3.Checked;
 			}
 			set
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				if (this._group3 != value)
 				{
 					this._group3 = value;
@@ -188,12 +188,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				return this.chkGroup3_2.Checked;
 			}
 			set
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				if (this._group3_2 != value)
 				{
 					this._group3_2 = value;
@@ -209,12 +209,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				return this.chkGroup3_3.Checked;
 			}
 			set
 			{
-				this.fsh();
+				this.ThrowIfDisposed();
 				if (this._group3_3 != value)
 				{
 					this._group3_3 = value;

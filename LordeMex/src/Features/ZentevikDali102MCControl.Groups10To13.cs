@@ -13,12 +13,12 @@ public partial class ZentevikDali102MCControl : UserControl
 	{
 		get
 		{
-			fsh();
+			ThrowIfDisposed();
 			return chkGroup10_3.Checked;
 		}
 		set
 		{
-			fsh();
+			ThrowIfDisposed();
 			// This compares against the last value assigned through this property, not the
 			// checkbox. A checkbox the user toggled is therefore not overwritten until a differing
 			// value is set.
@@ -36,12 +36,12 @@ public partial class ZentevikDali102MCControl : UserControl
 	{
 		get
 		{
-			fsh();
+			ThrowIfDisposed();
 			return chkGroup11.Checked;
 		}
 		set
 		{
-			fsh();
+			ThrowIfDisposed();
 			if (_group11 != value)
 			{
 				_group11 = value;
@@ -54,12 +54,12 @@ public partial class ZentevikDali102MCControl : UserControl
 	{
 		get
 		{
-			fsh();
+			ThrowIfDisposed();
 			return chkGroup11_2.Checked;
 		}
 		set
 		{
-			fsh();
+			ThrowIfDisposed();
 			if (_group11_2 != value)
 			{
 				_group11_2 = value;
@@ -72,12 +72,12 @@ public partial class ZentevikDali102MCControl : UserControl
 	{
 		get
 		{
-			fsh();
+			ThrowIfDisposed();
 			return chkGroup11_3.Checked;
 		}
 		set
 		{
-			fsh();
+			ThrowIfDisposed();
 			if (_group11_3 != value)
 			{
 				_group11_3 = value;
@@ -90,12 +90,12 @@ public partial class ZentevikDali102MCControl : UserControl
 	{
 		get
 		{
-			fsh();
+			ThrowIfDisposed();
 			return chkGroup12.Checked;
 		}
 		set
 		{
-			fsh();
+			ThrowIfDisposed();
 			if (_group12 != value)
 			{
 				_group12 = value;
@@ -108,12 +108,12 @@ public partial class ZentevikDali102MCControl : UserControl
 	{
 		get
 		{
-			fsh();
+			ThrowIfDisposed();
 			return chkGroup12_2.Checked;
 		}
 		set
 		{
-			fsh();
+			ThrowIfDisposed();
 			if (_group12_2 != value)
 			{
 				_group12_2 = value;
@@ -126,12 +126,12 @@ public partial class ZentevikDali102MCControl : UserControl
 	{
 		get
 		{
-			fsh();
+			ThrowIfDisposed();
 			return chkGroup12_3.Checked;
 		}
 		set
 		{
-			fsh();
+			ThrowIfDisposed();
 			if (_group12_3 != value)
 			{
 				_group12_3 = value;
@@ -144,12 +144,12 @@ public partial class ZentevikDali102MCControl : UserControl
 	{
 		get
 		{
-			fsh();
+			ThrowIfDisposed();
 			return chkGroup13.Checked;
 		}
 		set
 		{
-			fsh();
+			ThrowIfDisposed();
 			if (_group13 != value)
 			{
 				_group13 = value;
@@ -162,12 +162,12 @@ public partial class ZentevikDali102MCControl : UserControl
 	{
 		get
 		{
-			fsh();
+			ThrowIfDisposed();
 			return chkGroup13_2.Checked;
 		}
 		set
 		{
-			fsh();
+			ThrowIfDisposed();
 			if (_group13_2 != value)
 			{
 				_group13_2 = value;
@@ -180,12 +180,12 @@ public partial class ZentevikDali102MCControl : UserControl
 	{
 		get
 		{
-			fsh();
+			ThrowIfDisposed();
 			return chkGroup13_3.Checked;
 		}
 		set
 		{
-			fsh();
+			ThrowIfDisposed();
 			if (_group13_3 != value)
 			{
 				_group13_3 = value;

@@ -13,12 +13,12 @@ namespace LordeMex.Features
         {
             get
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 return chkGroup4.Checked;
             }
             set
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 // The getter reads the checkbox while this check reads the stored field, so the
                 // two need not agree. A set equal to the last stored value pushes nothing to the
                 // checkbox, even when the checkbox currently shows something else.
@@ -38,12 +38,12 @@ namespace LordeMex.Features
         {
             get
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 return chkGroup4_2.Checked;
             }
             set
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 if (_group4_2 != value)
                 {
                     _group4_2 = value;
@@ -56,12 +56,12 @@ namespace LordeMex.Features
         {
             get
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 return chkGroup4_3.Checked;
             }
             set
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 if (_group4_3 != value)
                 {
                     _group4_3 = value;
@@ -74,12 +74,12 @@ namespace LordeMex.Features
         {
             get
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 return chkGroup5.Checked;
             }
             set
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 if (_group5 != value)
                 {
                     _group5 = value;
@@ -92,12 +92,12 @@ namespace LordeMex.Features
         {
             get
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 return chkGroup5_2.Checked;
             }
             set
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 if (_group5_2 != value)
                 {
                     _group5_2 = value;
@@ -110,12 +110,12 @@ namespace LordeMex.Features
         {
             get
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 return chkGroup5_3.Checked;
             }
             set
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 if (_group5_3 != value)
                 {
                     _group5_3 = value;
@@ -128,12 +128,12 @@ namespace LordeMex.Features
         {
             get
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 return chkGroup6.Checked;
             }
             set
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 if (_group6 != value)
                 {
                     _group6 = value;
@@ -146,12 +146,12 @@ namespace LordeMex.Features
         {
             get
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 return chkGroup6_2.Checked;
             }
             set
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 if (_group6_2 != value)
                 {
                     _group6_2 = value;
@@ -164,12 +164,12 @@ namespace LordeMex.Features
         {
             get
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 return chkGroup6_3.Checked;
             }
             set
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 if (_group6_3 != value)
                 {
                     _group6_3 = value;
@@ -182,12 +182,12 @@ namespace LordeMex.Features
         {
             get
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 return chkGroup7.Checked;
             }
             set
             {
-                UiThreadCheck();
+                ThrowIfDisposed();
                 if (_group7 != value)
                 {
                     _group7 = value;

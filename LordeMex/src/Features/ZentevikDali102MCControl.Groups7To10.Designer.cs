@@ -3,11 +3,11 @@ namespace LordeMex.Features {
 
         public bool Group7_2 {
             get {
-                this.fsh();
+                this.ThrowIfDisposed();
                 return this.chkGroup7_2.Checked;
             }
             set {
-                this.fsh();
+                this.ThrowIfDisposed();
                 if (this._group7_2 != value) {
                     this._group7_2 = value;
                     Utility.Threading.ExecuteAction(() => this.chkGroup7_2.Checked = value, this);
@@ -17,11 +17,11 @@ namespace LordeMex.Features {
 
         public bool Group7_3 {
             get {
-                this.fsh();
+                this.ThrowIfDisposed();
                 return this.chkGroup7_3.Checked;
             }
             set {
-                this.fsh();
+                this.ThrowIfDisposed();
                 if (this._group7_3 != value) {
                     this._group7_3 = value;
                     Utility.Threading.ExecuteAction(() => this.chkGroup7_3.Checked = value, this);
@@ -31,11 +31,11 @@ namespace LordeMex.Features {
 
         public bool Group8 {
             get {
-                this.fsh();
+                this.ThrowIfDisposed();
                 return this.chkGroup8.Checked;
             }
             set {
-                this.fsh();
+                this.ThrowIfDisposed();
                 if (this._group8 != value) {
                     this._group8 = value;
                     Utility.Threading.ExecuteAction(() => this.chkGroup8.Checked = value, this);
@@ -45,11 +45,11 @@ namespace LordeMex.Features {
 
         public bool Group8_2 {
             get {
-                this.fsh();
+                this.ThrowIfDisposed();
                 return this.chkGroup8_2.Checked;
             }
             set {
-                this.fsh();
+                this.ThrowIfDisposed();
                 if (this._group8_2 != value) {
                     this._group8_2 = value;
                     Utility.Threading.ExecuteAction(() => this.chkGroup8_2.Checked = value, this);
@@ -59,11 +59,11 @@ namespace LordeMex.Features {
 
         public bool Group8_3 {
             get {
-                this.fsh();
+                this.ThrowIfDisposed();
                 return this.chkGroup8_3.Checked;
             }
             set {
-                this.fsh();
+                this.ThrowIfDisposed();
                 if (this._group8_3 != value) {
                     this._group8_3 = value;
                     Utility.Threading.ExecuteAction(() => this.chkGroup8_3.Checked = value, this);
@@ -73,11 +73,11 @@ namespace LordeMex.Features {
 
         public bool Group9 {
             get {
-                this.fsh();
+                this.ThrowIfDisposed();
                 return this.chkGroup9.Checked;
             }
             set {
-                this.fsh();
+                this.ThrowIfDisposed();
                 if (this._group9 != value) {
                     this._group9 = value;
                     Utility.Threading.ExecuteAction(() => this.chkGroup9.Checked = value, this);
@@ -87,11 +87,11 @@ namespace LordeMex.Features {
 
         public bool Group9_2 {
             get {
-                this.fsh();
+                this.ThrowIfDisposed();
                 return this.chkGroup9_2.Checked;
             }
             set {
-                this.fsh();
+                this.ThrowIfDisposed();
                 if (this._group9_2 != value) {
                     this._group9_2 = value;
                     Utility.Threading.ExecuteAction(() => this.chkGroup9_2.Checked = value, this);
@@ -101,11 +101,11 @@ namespace LordeMex.Features {
 
         public bool Group9_3 {
             get {
-                this.fsh();
+                this.ThrowIfDisposed();
                 return this.chkGroup9_3.Checked;
             }
             set {
-                this.fsh();
+                this.ThrowIfDisposed();
                 if (this._group9_3 != value) {
                     this._group9_3 = value;
                     Utility.Threading.ExecuteAction(() => this.chkGroup9_3.Checked = value, this);
@@ -115,11 +115,11 @@ namespace LordeMex.Features {
 
         public bool Group10 {
             get {
-                this.fsh();
+                this.ThrowIfDisposed();
                 return this.chkGroup10.Checked;
             }
             set {
-                this.fsh();
+                this.ThrowIfDisposed();
                 if (this._group10 != value) {
                     this._group10 = value;
                     Utility.Threading.ExecuteAction(() => this.chkGroup10.Checked = value, this);
@@ -129,11 +129,11 @@ namespace LordeMex.Features {
 
         public bool Group10_2 {
             get {
-                this.fsh();
+                this.ThrowIfDisposed();
                 return this.chkGroup10_2.Checked;
             }
             set {
-                this.fsh();
+                this.ThrowIfDisposed();
                 if (this._group10_2 != value) {
                     this._group10_2 = value;
                     Utility.Threading.ExecuteAction(() => this.chkGroup10_2.Checked = value, this);

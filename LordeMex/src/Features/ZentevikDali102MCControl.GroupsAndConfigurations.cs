@@ -17,13 +17,13 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyForAccessOnUIThread();
+                ThrowIfDisposed();
                 return chkGroup14.Checked;
             }
 
             set
             {
-                VerifyForAccessOnUIThread();
+                ThrowIfDisposed();
                 // Returns early when the value matches the one last stored by this setter. The
                 // getter reads the check box instead, so a click by the user is seen by the getter
                 // but not by this comparison.
@@ -43,13 +43,13 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyForAccessOnUIThread();
+                ThrowIfDisposed();
                 return chkGroup14_2.Checked;
             }
 
             set
             {
-                VerifyForAccessOnUIThread();
+                ThrowIfDisposed();
                 if (_group14_2 == value)
                     return;
                 _group14_2 = value;
@@ -64,13 +64,13 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyForAccessOnUIThread();
+                ThrowIfDisposed();
                 return chkGroup14_3.Checked;
             }
 
             set
             {
-                VerifyForAccessOnUIThread();
+                ThrowIfDisposed();
                 if (_group14_3 == value)
                     return;
                 _group14_3 = value;
@@ -85,13 +85,13 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyForAccessOnUIThread();
+                ThrowIfDisposed();
                 return chkGroup15.Checked;
             }
 
             set
             {
-                VerifyForAccessOnUIThread();
+                ThrowIfDisposed();
                 if (_group15 == value)
                     return;
                 _group15 = value;
@@ -106,13 +106,13 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyForAccessOnUIThread();
+                ThrowIfDisposed();
                 return chkGroup15_2.Checked;
             }
 
             set
             {
-                VerifyForAccessOnUIThread();
+                ThrowIfDisposed();
                 if (_group15_2 == value)
                     return;
                 _group15_2 = value;
@@ -127,13 +127,13 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyForAccessOnUIThread();
+                ThrowIfDisposed();
                 return chkGroup15_3.Checked;
             }
 
             set
             {
-                VerifyForAccessOnUIThread();
+                ThrowIfDisposed();
                 if (_group15_3 == value)
                     return;
                 _group15_3 = value;
@@ -152,14 +152,14 @@ namespace LordeMex.Features
         {
             get
             {
-                VerifyForAccessOnUIThread();
+                ThrowIfDisposed();
                 // Reads the stored field, unlike the group getters, which read their check boxes.
                 return _configuringAllowed;
             }
 
             set
             {
-                VerifyForAccessOnUIThread();
+                ThrowIfDisposed();
                 if (_configuringAllowed == value)
                     return;
                 _configuringAllowed = value;
@@ -177,7 +177,7 @@ namespace LordeMex.Features
         /// <param name="min">The minimum value of the range.</param>
         public void InitializeSceneDefaults(int max, int min)
         {
-            // This goes through InvokeIfRequired rather than VerifyForAccessOnUIThread, unlike the
+            // This goes through InvokeIfRequired rather than ThrowIfDisposed, unlike the
             // properties above.
             InvokeIfRequired(this, owner => InspectControl(owner, control =>
             {
@@ -309,7 +309,7 @@ namespace LordeMex.Features
         /// </summary>
         public void SuspentEvents()
         {
-            VerifyForAccessOnUIThread();
+            ThrowIfDisposed();
             _holdEvents = true;
         }
 
@@ -318,7 +318,7 @@ namespace LordeMex.Features
         /// </summary>
         public void ResumeEvents()
         {
-            VerifyForAccessOnUIThread();
+            ThrowIfDisposed();
             _holdEvents = false;
         }
 

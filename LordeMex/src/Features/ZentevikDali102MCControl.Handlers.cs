@@ -453,92 +453,92 @@ namespace LordeMex.Features
 		#region Control Event Handlers
 		private void BtnReadOperatingMode_OnClick( object sender, EventArgs e )
 		{
-			// Prepare runs before the host is told about the button, so it completes before any
+			// ThrowIfDisposed runs before the host is told about the button, so it completes before any
 			// read or write handler runs.
-			Prepare();
+			ThrowIfDisposed();
 
 			OnBtnReadOperatingModeClick();
 		}
 
 		private void BtnReadOperatingMode2_OnClick( object sender, EventArgs e )
 		{
-			Prepare();
+			ThrowIfDisposed();
 
 			OnBtnReadOperatingMode2Click();
 		}
 
 		private void BtnReadOperatingMode3_OnClick( object sender, EventArgs e )
 		{
-			Prepare();
+			ThrowIfDisposed();
 
 			OnBtnReadOperatingMode3Click();
 		}
 
 		private void BtnReadShortAddress_OnClick( object sender, EventArgs e )
 		{
-			Prepare();
+			ThrowIfDisposed();
 
 			OnBtnReadShortAddressClick();
 		}
 
 		private void BtnReadShortAddress2_OnClick( object sender, EventArgs e )
 		{
-			Prepare();
+			ThrowIfDisposed();
 
 			OnBtnReadShortAddress2Click();
 		}
 
 		private void BtnReadShortAddress3_OnClick( object sender, EventArgs e )
 		{
-			Prepare();
+			ThrowIfDisposed();
 
 			OnBtnReadShortAddress3Click();
 		}
 
 		private void BtnWriteOperatingMode_OnClick( object sender, EventArgs e )
 		{
-			Prepare();
+			ThrowIfDisposed();
 
 			OnBtnWriteOperatingModeClick();
 		}
 
 		private void BtnWriteOperatingMode2_OnClick( object sender, EventArgs e )
 		{
-			Prepare();
+			ThrowIfDisposed();
 
 			OnBtnWriteOperatingMode2Click();
 		}
 
 		private void BtnWriteOperatingMode3_OnClick( object sender, EventArgs e )
 		{
-			Prepare();
+			ThrowIfDisposed();
 
 			OnBtnWriteOperatingMode3Click();
 		}
 
 		private void BtnWriteShortAddress_OnClick( object sender, EventArgs e )
 		{
-			Prepare();
+			ThrowIfDisposed();
 
 			OnBtnWriteShortAddressClick();
 		}
 
 		private void BtnWriteShortAddress2_OnClick( object sender, EventArgs e )
 		{
-			Prepare();
+			ThrowIfDisposed();
 
 			OnBtnWriteShortAddress2Click();
 		}
 
 		private void BtnWriteShortAddress3_OnClick( object sender, EventArgs e )
 		{
-			Prepare();
+			ThrowIfDisposed();
 
 			OnBtnWriteShortAddress3Click();
 		}
 
 		/// <summary>
-		/// Clicks and focus entries on the inputs go straight to the host without Prepare.
+		/// Clicks and focus entries on the inputs go straight to the host without ThrowIfDisposed.
 		/// </summary>
 		private void NudOperatingModeOnClick( object sender, EventArgs e )
 		{

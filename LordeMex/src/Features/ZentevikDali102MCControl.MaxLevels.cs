@@ -17,13 +17,13 @@ namespace LordeMex.Features
         {
             get
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 return _decoratorSystemFailureLevel_2.StatusMessage;
             }
 
             set
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 // This compares against the last message set here, so setting the same text again
                 // does not trigger another refresh.
                 if (_systemFailureLevelStatusMessage2 != value)
@@ -38,13 +38,13 @@ namespace LordeMex.Features
         {
             get
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 return _decoratorSystemFailureLevel_3.StatusMessage;
             }
 
             set
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 if (_systemFailureLevelStatusMessage3 != value)
                 {
                     _systemFailureLevelStatusMessage3 = value;
@@ -61,7 +61,7 @@ namespace LordeMex.Features
         {
             get
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 // This reads the slider itself, so it can differ from the last set value until the
                 // queued UI update has run.
                 return slMaxLevel.Value;
@@ -69,7 +69,7 @@ namespace LordeMex.Features
 
             set
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 // This compares with the cached value, not the slider, so a repeated value is
                 // skipped even if the slider was moved in between.
                 if (_maxLevel != value)
@@ -88,13 +88,13 @@ namespace LordeMex.Features
         {
             get
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 return slMaxLevel2.Value;
             }
 
             set
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 if (_maxLevel2 != value)
                 {
                     _maxLevel2 = value;
@@ -107,13 +107,13 @@ namespace LordeMex.Features
         {
             get
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 return slMaxLevel3.Value;
             }
 
             set
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 if (_maxLevel3 != value)
                 {
                     _maxLevel3 = value;
@@ -130,13 +130,13 @@ namespace LordeMex.Features
         {
             get
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 return slMaxLevel.Maximum;
             }
 
             set
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 // The same cached-value rule applies to the range, so a bound repeated after the
                 // slider was changed elsewhere is not reapplied.
                 if (_maxLevelMax != value)
@@ -151,13 +151,13 @@ namespace LordeMex.Features
         {
             get
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 return slMaxLevel2.Maximum;
             }
 
             set
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 if (_maxLevelMax2 != value)
                 {
                     _maxLevelMax2 = value;
@@ -170,13 +170,13 @@ namespace LordeMex.Features
         {
             get
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 return slMaxLevel3.Maximum;
             }
 
             set
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 if (_maxLevelMax3 != value)
                 {
                     _maxLevelMax3 = value;
@@ -189,13 +189,13 @@ namespace LordeMex.Features
         {
             get
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 return slMaxLevel.Minimum;
             }
 
             set
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 if (_maxLevelMin != value)
                 {
                     _maxLevelMin = value;
@@ -208,13 +208,13 @@ namespace LordeMex.Features
         {
             get
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 return slMaxLevel2.Minimum;
             }
 
             set
             {
-                ShowFailedSyncStatus();
+                ThrowIfDisposed();
                 if (_maxLevelMin2 != value)
                 {
                     _maxLevelMin2 = value;

@@ -17,20 +17,8 @@ namespace LordeMex.Features
 
         // Each piece guards its properties with a check of its own name; all of them refuse a
         // disposed control, as ThrowIfDisposed of .Handlers does.
-        private void CheckAccess() => ThrowIfDisposed();
         private void CheckDisposed() => ThrowIfDisposed();
-        private void CheckRestricted() => ThrowIfDisposed();
         private void CheckWidgetDisposed() => ThrowIfDisposed();
-        private void checkReady() => ThrowIfDisposed();
-        private void EnsureInitialized() => ThrowIfDisposed();
-        private void LockReadUI() => ThrowIfDisposed();
-        private void Prepare() => ThrowIfDisposed();
-        private void RequireAccess() => ThrowIfDisposed();
-        private void ShowFailedSyncStatus() => ThrowIfDisposed();
-        private void UiThreadCheck() => ThrowIfDisposed();
-        private void VerifyAssemblyChecksum() => ThrowIfDisposed();
-        private void VerifyForAccessOnUIThread() => ThrowIfDisposed();
-        private void fsh() => ThrowIfDisposed();
 
         /// <summary>
         /// False once the control is disposed; the status setters of .PowerOnStatusAndSystemFailureLevels then leave the display.

@@ -11,12 +11,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return this.slMinLevel2.InnerMaxValue;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 this._minLevelMaxInner2 = value;
                 Utility.Threading.ExecuteAction(new Action(() => this.slMinLevel2.InnerMaxValue = value), this);
             }
@@ -26,12 +26,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return this.slMinLevel3.InnerMaxValue;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 this._minLevelMaxInner3 = value;
                 Utility.Threading.ExecuteAction(new Action(() => this.slMinLevel3.InnerMaxValue = value), this);
             }
@@ -41,12 +41,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return this.slMinLevel.WidgetStatus;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._minLevelStatus != value)
                 {
                     this._minLevelStatus = value;
@@ -59,12 +59,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return this.slMinLevel2.WidgetStatus;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._minLevelStatus2 != value)
                 {
                     this._minLevelStatus2 = value;
@@ -77,12 +77,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return this.slMinLevel3.WidgetStatus;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._minLevelStatus3 != value)
                 {
                     this._minLevelStatus3 = value;
@@ -95,12 +95,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return this._decoratorMinLevel.StatusMessage;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._minLevelStatusMessage != value)
                 {
                     this._minLevelStatusMessage = value;
@@ -113,13 +113,13 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return this._decoratorMinLevel_2.StatusMessage;
             }
 
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._minLevelStatusMessage2 != value)
                 {
                     this._minLevelStatusMessage2 = value;
@@ -133,12 +133,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return this._decoratorMinLevel_3.StatusMessage;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._minLevelStatusMessage3 != value)
                 {
                     this._minLevelStatusMessage3 = value;
@@ -151,12 +151,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return (byte)this.nudOperatingMode.Value;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._operatingMode != value)
                 {
                     this._operatingMode = value;
@@ -169,12 +169,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return (byte)this.nudOperatingMode2.Value;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._operatingMode2 != value)
                 {
                     this._operatingMode2 = value;

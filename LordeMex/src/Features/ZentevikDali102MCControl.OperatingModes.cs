@@ -15,14 +15,14 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				// The decimal-to-byte conversion drops any fractional part and throws
 				// OverflowException above 255, so OperatingModeMax3 should stay at or below 255.
 				return (Byte)nudOperatingMode3.Value;
 			}
 			set
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				// The comparison is with the last value set through this property, while the
 				// getter reads the control, so a user edit makes the two differ.
 				if (_operatingMode3 != value)
@@ -44,12 +44,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				return nudOperatingMode.Maximum;
 			}
 			set
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				if (_operatingModeMax != value)
 				{
 					_operatingModeMax = value;
@@ -70,12 +70,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				return nudOperatingMode2.Maximum;
 			}
 			set
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				if (_operatingModeMax2 != value)
 				{
 					_operatingModeMax2 = value;
@@ -96,12 +96,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				return nudOperatingMode3.Maximum;
 			}
 			set
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				if (_operatingModeMax3 != value)
 				{
 					_operatingModeMax3 = value;
@@ -123,12 +123,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				return nudOperatingMode.WidgetStatus;
 			}
 			set
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				if (_operatingModeStatus != value)
 				{
 					_operatingModeStatus = value;
@@ -146,12 +146,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				return nudOperatingMode2.WidgetStatus;
 			}
 			set
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				if (_operatingModeStatus2 != value)
 				{
 					_operatingModeStatus2 = value;
@@ -169,12 +169,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				return nudOperatingMode3.WidgetStatus;
 			}
 			set
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				if (_operatingModeStatus3 != value)
 				{
 					_operatingModeStatus3 = value;
@@ -192,13 +192,13 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				// Reads the decorator, not the value stored by the setter.
 				return _decoratorOperatingMode.StatusMessage;
 			}
 			set
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				if (_operatingModeStatusMessage != value)
 				{
 					_operatingModeStatusMessage = value;
@@ -216,12 +216,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				return _decoratorOperatingMode_2.StatusMessage;
 			}
 			set
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				if (_operatingModeStatusMessage2 != value)
 				{
 					_operatingModeStatusMessage2 = value;
@@ -240,12 +240,12 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				return _decoratorOperatingMode_3.StatusMessage;
 			}
 			set
 			{
-				CheckAccess();
+				ThrowIfDisposed();
 				if (_operatingModeStatusMessage3 != value)
 				{
 					_operatingModeStatusMessage3 = value;

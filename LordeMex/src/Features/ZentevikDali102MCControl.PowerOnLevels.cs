@@ -9,17 +9,17 @@ namespace LordeMex.Features {
 
         /// <summary>
         /// Reports NotApplicable while the box is checked, otherwise the slider position.
-        /// CheckRestricted runs before every read and write of these properties.
+        /// ThrowIfDisposed runs before every read and write of these properties.
         /// </summary>
         public int PowerOnLevel {
             get {
-                CheckRestricted();
+                ThrowIfDisposed();
                 return chkPowerOnLevel.Checked
                     ? SpecialConstants.Dali103LogicalLevel.NotApplicable
                     : slPowerOnLevel.Value;
             }
             set {
-                CheckRestricted();
+                ThrowIfDisposed();
                 // A NotApplicable value only changes the box. The slider and the cached
                 // _powerOnLevel are left as they were.
                 if (value == SpecialConstants.Dali103LogicalLevel.NotApplicable) {
@@ -41,13 +41,13 @@ namespace LordeMex.Features {
 
         public int PowerOnLevelMin {
             get {
-                CheckRestricted();
+                ThrowIfDisposed();
                 // Reads the slider's limit directly, while the setter compares against the cached
                 // _powerOnLevelMin.
                 return slPowerOnLevel.Minimum;
             }
             set {
-                CheckRestricted();
+                ThrowIfDisposed();
                 if (_powerOnLevelMin != value) {
                     _powerOnLevelMin = value;
                     // The slider is assigned through Utility.Threading.ExecuteAction with this
@@ -59,11 +59,11 @@ namespace LordeMex.Features {
 
         public int PowerOnLevelMax {
             get {
-                CheckRestricted();
+                ThrowIfDisposed();
                 return slPowerOnLevel.Maximum;
             }
             set {
-                CheckRestricted();
+                ThrowIfDisposed();
                 // Same caching rule as the minimum. A repeated value is skipped without touching
                 // the slider.
                 if (_powerOnLevelMax != value) {
@@ -82,13 +82,13 @@ namespace LordeMex.Features {
         /// </summary>
         public int PowerOnLevel2 {
             get {
-                CheckRestricted();
+                ThrowIfDisposed();
                 return chkPowerOnLevel2.Checked
                     ? SpecialConstants.Dali103LogicalLevel.NotApplicable
                     : slPowerOnSlider2.Value;
             }
             set {
-                CheckRestricted();
+                ThrowIfDisposed();
                 if (value == SpecialConstants.Dali103LogicalLevel.NotApplicable) {
                     Utility.Threading.ExecuteAction(() => chkPowerOnLevel2.Checked = false, this);
                 } else {
@@ -104,11 +104,11 @@ namespace LordeMex.Features {
 
         public int PowerOnLevelMin2 {
             get {
-                CheckRestricted();
+                ThrowIfDisposed();
                 return slPowerOnSlider2.Minimum;
             }
             set {
-                CheckRestricted();
+                ThrowIfDisposed();
                 if (_powerOnLevelMin2 != value) {
                     _powerOnLevelMin2 = value;
                     Utility.Threading.ExecuteAction(() => slPowerOnSlider2.Minimum = value, this);
@@ -118,11 +118,11 @@ namespace LordeMex.Features {
 
         public int PowerOnLevelMax2 {
             get {
-                CheckRestricted();
+                ThrowIfDisposed();
                 return slPowerOnSlider2.Maximum;
             }
             set {
-                CheckRestricted();
+                ThrowIfDisposed();
                 if (_powerOnLevelMax2 != value) {
                     _powerOnLevelMax2 = value;
                     Utility.Threading.ExecuteAction(() => slPowerOnSlider2.Maximum = value, this);
@@ -139,13 +139,13 @@ namespace LordeMex.Features {
         /// </summary>
         public int PowerOnLevel3 {
             get {
-                CheckRestricted();
+                ThrowIfDisposed();
                 return chkPowerOnLevel3.Checked
                     ? SpecialConstants.Dali103LogicalLevel.NotApplicable
                     : slPowerOnSlider3.Value;
             }
             set {
-                CheckRestricted();
+                ThrowIfDisposed();
                 if (value == SpecialConstants.Dali103LogicalLevel.NotApplicable) {
                     Utility.Threading.ExecuteAction(() => chkPowerOnLevel3.Checked = false, this);
                 } else {
@@ -161,11 +161,11 @@ namespace LordeMex.Features {
 
         public int PowerOnLevelMin3 {
             get {
-                CheckRestricted();
+                ThrowIfDisposed();
                 return slPowerOnSlider3.Minimum;
             }
             set {
-                CheckRestricted();
+                ThrowIfDisposed();
                 if (_powerOnLevelMin3 != value) {
                     _powerOnLevelMin3 = value;
                     Utility.Threading.ExecuteAction(() => slPowerOnSlider3.Minimum = value, this);
@@ -175,11 +175,11 @@ namespace LordeMex.Features {
 
         public int PowerOnLevelMax3 {
             get {
-                CheckRestricted();
+                ThrowIfDisposed();
                 return slPowerOnSlider3.Maximum;
             }
             set {
-                CheckRestricted();
+                ThrowIfDisposed();
                 if (_powerOnLevelMax3 != value) {
                     _powerOnLevelMax3 = value;
                     Utility.Threading.ExecuteAction(() => slPowerOnSlider3.Maximum = value, this);

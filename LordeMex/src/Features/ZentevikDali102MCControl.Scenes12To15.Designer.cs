@@ -11,12 +11,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return (byte)this.nudScene12.Value;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._scene12 != value)
                 {
                     this._scene12 = value;
@@ -30,12 +30,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return (byte)this.nudScene13.Value;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._scene13 != value)
                 {
                     this._scene13 = value;
@@ -49,12 +49,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return (byte)this.nudScene14.Value;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._scene14 != value)
                 {
                     this._scene14 = value;
@@ -68,12 +68,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return (byte)this.nudScene15.Value;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._scene15 != value)
                 {
                     this._scene15 = value;
@@ -87,12 +87,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return (byte)this.nudScene12_2.Value;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._scene12_2 != value)
                 {
                     this._scene12_2 = value;
@@ -106,12 +106,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return (byte)this.nudScene13_2.Value;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._scene13_2 != value)
                 {
                     this._scene13_2 = value;
@@ -125,12 +125,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return (byte)this.nudScene14_2.Value;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._scene14_2 != value)
                 {
                     this._scene14_2 = value;
@@ -144,12 +144,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return (byte)this.nudScene12_3.Value;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._scene12_3 != value)
                 {
                     this._scene12_3 = value;
@@ -163,12 +163,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return (byte)this.nudScene13_3.Value;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._scene13_3 != value)
                 {
                     this._scene13_3 = value;
@@ -182,12 +182,12 @@ namespace LordeMex.Features
         {
             get
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 return (byte)this.nudScene14_3.Value;
             }
             set
             {
-                this.CheckAccess();
+                this.ThrowIfDisposed();
                 if (this._scene14_3 != value)
                 {
                     this._scene14_3 = value;

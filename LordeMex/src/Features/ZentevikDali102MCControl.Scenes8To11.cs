@@ -50,11 +50,11 @@ namespace LordeMex.Features
         {
             // Reads the box rather than _scene8_3, so a value typed by the user is returned even
             // though the field still holds the last written one.
-            get { RequireAccess();
+            get { ThrowIfDisposed();
 				return (byte)nudScene8_3.Value;
 			}
             set {
-			RequireAccess();
+			ThrowIfDisposed();
 			// Compares with the field, not the box. After a hand edit, writing the earlier value
 			// again is skipped and the box keeps the edit.
 			if (_scene8_3 != value)
@@ -75,11 +75,11 @@ namespace LordeMex.Features
         }
         public byte Scene9
         {
-            get { RequireAccess();
+            get { ThrowIfDisposed();
 				return (byte)nudScene9.Value;
 			}
             set {
-			RequireAccess();
+			ThrowIfDisposed();
 			if (_scene9 != value)
 			{
 				_scene9 = value;
@@ -94,11 +94,11 @@ namespace LordeMex.Features
         }
         public byte Scene9_2
         {
-            get { RequireAccess();
+            get { ThrowIfDisposed();
 				return (byte)nudScene9_2.Value;
 			}
             set {
-			RequireAccess();
+			ThrowIfDisposed();
 			if (_scene9_2 != value)
 			{
 				_scene9_2 = value;
@@ -113,11 +113,11 @@ namespace LordeMex.Features
         }
         public byte Scene9_3
         {
-            get { RequireAccess();
+            get { ThrowIfDisposed();
 				return (byte)nudScene9_3.Value;
 			}
             set {
-			RequireAccess();
+			ThrowIfDisposed();
 			if (_scene9_3 != value)
 			{
 				_scene9_3 = value;
@@ -132,11 +132,11 @@ namespace LordeMex.Features
         }
         public byte Scene10
         {
-            get { RequireAccess();
+            get { ThrowIfDisposed();
 				return (byte)nudScene10.Value;
 			}
             set {
-			RequireAccess();
+			ThrowIfDisposed();
 			if (_scene10 != value)
 			{
 				_scene10 = value;
@@ -151,11 +151,11 @@ namespace LordeMex.Features
         }
         public byte Scene10_2
         {
-            get { RequireAccess();
+            get { ThrowIfDisposed();
 				return (byte)nudScene10_2.Value;
 			}
             set {
-			RequireAccess();
+			ThrowIfDisposed();
 			if (_scene10_2 != value)
 			{
 				_scene10_2 = value;
@@ -170,11 +170,11 @@ namespace LordeMex.Features
         }
         public byte Scene10_3
         {
-            get { RequireAccess();
+            get { ThrowIfDisposed();
 				return (byte)nudScene10_3.Value;
 			}
             set {
-			RequireAccess();
+			ThrowIfDisposed();
 			if (_scene10_3 != value)
 			{
 				_scene10_3 = value;
@@ -189,11 +189,11 @@ namespace LordeMex.Features
         }
         public byte Scene11
         {
-            get { RequireAccess();
+            get { ThrowIfDisposed();
 				return (byte)nudScene11.Value;
 			}
             set {
-			RequireAccess();
+			ThrowIfDisposed();
 			if (_scene11 != value)
 			{
 				_scene11 = value;
@@ -208,11 +208,11 @@ namespace LordeMex.Features
         }
         public byte Scene11_2
         {
-            get { RequireAccess();
+            get { ThrowIfDisposed();
 				return (byte)nudScene11_2.Value;
 			}
             set {
-			RequireAccess();
+			ThrowIfDisposed();
 			if (_scene11_2 != value)
 			{
 				_scene11_2 = value;
@@ -227,11 +227,11 @@ namespace LordeMex.Features
         }
         public byte Scene11_3
         {
-            get { RequireAccess();
+            get { ThrowIfDisposed();
 				return (byte)nudScene11_3.Value;
 			}
             set {
-			RequireAccess();
+			ThrowIfDisposed();
 			if (_scene11_3 != value)
 			{
 				_scene11_3 = value;

@@ -20,7 +20,7 @@ namespace LordeMex.Features
             // returned.
             get
             {
-                LockReadUI();
+                ThrowIfDisposed();
                 // Decimal-to-byte conversion drops any fraction and throws OverflowException when
                 // the value is above 255, which a Maximum raised past 255 allows.
                 return (byte)nudShortAddress.Value;
@@ -45,7 +45,7 @@ namespace LordeMex.Features
         {
             get
             {
-                LockReadUI();
+                ThrowIfDisposed();
                 return nudShortAddress.Maximum;
             }
 
@@ -68,7 +68,7 @@ namespace LordeMex.Features
         {
             get
             {
-                LockReadUI();
+                ThrowIfDisposed();
                 return nudShortAddress.WidgetStatus;
             }
 
@@ -90,7 +90,7 @@ namespace LordeMex.Features
         {
             get
             {
-                LockReadUI();
+                ThrowIfDisposed();
                 // Reads the decorator's message, not the cached _shortAddressStatusMessage.
                 return _decoratorShortAddress.StatusMessage;
             }
@@ -115,7 +115,7 @@ namespace LordeMex.Features
         {
             get
             {
-                LockReadUI();
+                ThrowIfDisposed();
                 return (byte)nudShortAddress2.Value;
             }
 
@@ -138,7 +138,7 @@ namespace LordeMex.Features
         {
             get
             {
-                LockReadUI();
+                ThrowIfDisposed();
                 return nudShortAddress2.Maximum;
             }
 
@@ -159,7 +159,7 @@ namespace LordeMex.Features
         {
             get
             {
-                LockReadUI();
+                ThrowIfDisposed();
                 return nudShortAddress2.WidgetStatus;
             }
 
@@ -184,7 +184,7 @@ namespace LordeMex.Features
         {
             get
             {
-                LockReadUI();
+                ThrowIfDisposed();
                 return (byte)nudShortAddress3.Value;
             }
 
@@ -207,7 +207,7 @@ namespace LordeMex.Features
         {
             get
             {
-                LockReadUI();
+                ThrowIfDisposed();
                 return nudShortAddress3.Maximum;
             }
 
@@ -228,7 +228,7 @@ namespace LordeMex.Features
         {
             get
             {
-                LockReadUI();
+                ThrowIfDisposed();
                 return nudShortAddress3.WidgetStatus;
             }
 
