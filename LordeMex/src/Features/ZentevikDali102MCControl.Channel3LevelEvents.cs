@@ -14,7 +14,7 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = frw;
+				EventHandler current = _changedMinLevel3;
 				EventHandler previous;
 				do
 				{
@@ -26,13 +26,13 @@ namespace LordeMex.Features
 					// CompareExchange stores the new list only if the field still holds the one
 					// read. Otherwise it returns the newer list and the loop retries, so a
 					// concurrent add or remove is never lost.
-					current = Interlocked.CompareExchange(ref frw, combined, previous);
+					current = Interlocked.CompareExchange(ref _changedMinLevel3, combined, previous);
 				}
 				while (current != previous);
 			}
 			remove
 			{
-				EventHandler current = frw;
+				EventHandler current = _changedMinLevel3;
 				EventHandler previous;
 				do
 				{
@@ -40,7 +40,7 @@ namespace LordeMex.Features
 					// Only the last matching occurrence is removed. An absent handler leaves the
 					// list unchanged, and removing the sole handler leaves null.
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref frw, reduced, previous);
+					current = Interlocked.CompareExchange(ref _changedMinLevel3, reduced, previous);
 				}
 				while (current != previous);
 			}
@@ -50,25 +50,25 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = frx;
+				EventHandler current = _changedMaxLevel3;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-					current = Interlocked.CompareExchange(ref frx, combined, previous);
+					current = Interlocked.CompareExchange(ref _changedMaxLevel3, combined, previous);
 				}
 				while (current != previous);
 			}
 			remove
 			{
-				EventHandler current = frx;
+				EventHandler current = _changedMaxLevel3;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref frx, reduced, previous);
+					current = Interlocked.CompareExchange(ref _changedMaxLevel3, reduced, previous);
 				}
 				while (current != previous);
 			}
@@ -78,25 +78,25 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = fry;
+				EventHandler current = _changedFadeTime3;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-					current = Interlocked.CompareExchange(ref fry, combined, previous);
+					current = Interlocked.CompareExchange(ref _changedFadeTime3, combined, previous);
 				}
 				while (current != previous);
 			}
 			remove
 			{
-				EventHandler current = fry;
+				EventHandler current = _changedFadeTime3;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref fry, reduced, previous);
+					current = Interlocked.CompareExchange(ref _changedFadeTime3, reduced, previous);
 				}
 				while (current != previous);
 			}
@@ -106,25 +106,25 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = frz;
+				EventHandler current = _changedFadeRate3;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-					current = Interlocked.CompareExchange(ref frz, combined, previous);
+					current = Interlocked.CompareExchange(ref _changedFadeRate3, combined, previous);
 				}
 				while (current != previous);
 			}
 			remove
 			{
-				EventHandler current = frz;
+				EventHandler current = _changedFadeRate3;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref frz, reduced, previous);
+					current = Interlocked.CompareExchange(ref _changedFadeRate3, reduced, previous);
 				}
 				while (current != previous);
 			}
@@ -134,25 +134,25 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = fsa;
+				EventHandler current = _changedExtendedFadeTimeBase3;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-					current = Interlocked.CompareExchange(ref fsa, combined, previous);
+					current = Interlocked.CompareExchange(ref _changedExtendedFadeTimeBase3, combined, previous);
 				}
 				while (current != previous);
 			}
 			remove
 			{
-				EventHandler current = fsa;
+				EventHandler current = _changedExtendedFadeTimeBase3;
 				EventHandler previous;
 				do
 				{
 					previous = current;
 					EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref fsa, reduced, previous);
+					current = Interlocked.CompareExchange(ref _changedExtendedFadeTimeBase3, reduced, previous);
 				}
 				while (current != previous);
 			}

@@ -12,56 +12,56 @@ namespace LordeMex.Features {
 		/// </summary>
 		public event EventHandler ChangedExtendedFadeTimeMultiplier3 {
 			add {
-				EventHandler current = fsb, previous;
+				EventHandler current = _changedExtendedFadeTimeMultiplier3, previous;
 				do {
 					previous = current;
 					// Combine builds a new delegate list. The field is replaced only if it still
 					// holds the snapshot. Otherwise the loop retries against the newer list.
-					current = Interlocked.CompareExchange(ref fsb, (EventHandler)Delegate.Combine(previous, value), previous);
+					current = Interlocked.CompareExchange(ref _changedExtendedFadeTimeMultiplier3, (EventHandler)Delegate.Combine(previous, value), previous);
 				} while (current != previous);
 			}
 			remove {
-				EventHandler current = fsb, previous;
+				EventHandler current = _changedExtendedFadeTimeMultiplier3, previous;
 				do {
 					previous = current;
 					// Removing a handler that was never added leaves the list unchanged. Removing
 					// the last one leaves the field null, so callers must null-check before
 					// raising.
-					current = Interlocked.CompareExchange(ref fsb, (EventHandler)Delegate.Remove(previous, value), previous);
+					current = Interlocked.CompareExchange(ref _changedExtendedFadeTimeMultiplier3, (EventHandler)Delegate.Remove(previous, value), previous);
 				} while (current != previous);
 			}
 		}
 
 		public event EventHandler ChangedOperatingMode3 {
 			add {
-				EventHandler current = fsc, previous;
+				EventHandler current = _changedOperatingMode3, previous;
 				do {
 					previous = current;
-					current = Interlocked.CompareExchange(ref fsc, (EventHandler)Delegate.Combine(previous, value), previous);
+					current = Interlocked.CompareExchange(ref _changedOperatingMode3, (EventHandler)Delegate.Combine(previous, value), previous);
 				} while (current != previous);
 			}
 			remove {
-				EventHandler current = fsc, previous;
+				EventHandler current = _changedOperatingMode3, previous;
 				do {
 					previous = current;
-					current = Interlocked.CompareExchange(ref fsc, (EventHandler)Delegate.Remove(previous, value), previous);
+					current = Interlocked.CompareExchange(ref _changedOperatingMode3, (EventHandler)Delegate.Remove(previous, value), previous);
 				} while (current != previous);
 			}
 		}
 
 		public event EventHandler ChangedShortAddress3 {
 			add {
-				EventHandler current = fsd, previous;
+				EventHandler current = _changedShortAddress3, previous;
 				do {
 					previous = current;
-					current = Interlocked.CompareExchange(ref fsd, (EventHandler)Delegate.Combine(previous, value), previous);
+					current = Interlocked.CompareExchange(ref _changedShortAddress3, (EventHandler)Delegate.Combine(previous, value), previous);
 				} while (current != previous);
 			}
 			remove {
-				EventHandler current = fsd, previous;
+				EventHandler current = _changedShortAddress3, previous;
 				do {
 					previous = current;
-					current = Interlocked.CompareExchange(ref fsd, (EventHandler)Delegate.Remove(previous, value), previous);
+					current = Interlocked.CompareExchange(ref _changedShortAddress3, (EventHandler)Delegate.Remove(previous, value), previous);
 				} while (current != previous);
 			}
 		}
@@ -71,34 +71,34 @@ namespace LordeMex.Features {
 		/// </summary>
 		public event EventHandler<PropertyEventArgs> ChangedScenes3 {
 			add {
-				EventHandler<PropertyEventArgs> current = fse, previous;
+				EventHandler<PropertyEventArgs> current = _changedScenes3, previous;
 				do {
 					previous = current;
-					current = Interlocked.CompareExchange(ref fse, (EventHandler<PropertyEventArgs>)Delegate.Combine(previous, value), previous);
+					current = Interlocked.CompareExchange(ref _changedScenes3, (EventHandler<PropertyEventArgs>)Delegate.Combine(previous, value), previous);
 				} while (current != previous);
 			}
 			remove {
-				EventHandler<PropertyEventArgs> current = fse, previous;
+				EventHandler<PropertyEventArgs> current = _changedScenes3, previous;
 				do {
 					previous = current;
-					current = Interlocked.CompareExchange(ref fse, (EventHandler<PropertyEventArgs>)Delegate.Remove(previous, value), previous);
+					current = Interlocked.CompareExchange(ref _changedScenes3, (EventHandler<PropertyEventArgs>)Delegate.Remove(previous, value), previous);
 				} while (current != previous);
 			}
 		}
 
 		public event EventHandler<PropertyEventArgs> ChangedGearGroups3 {
 			add {
-				EventHandler<PropertyEventArgs> current = fsf, previous;
+				EventHandler<PropertyEventArgs> current = _changedGearGroups3, previous;
 				do {
 					previous = current;
-					current = Interlocked.CompareExchange(ref fsf, (EventHandler<PropertyEventArgs>)Delegate.Combine(previous, value), previous);
+					current = Interlocked.CompareExchange(ref _changedGearGroups3, (EventHandler<PropertyEventArgs>)Delegate.Combine(previous, value), previous);
 				} while (current != previous);
 			}
 			remove {
-				EventHandler<PropertyEventArgs> current = fsf, previous;
+				EventHandler<PropertyEventArgs> current = _changedGearGroups3, previous;
 				do {
 					previous = current;
-					current = Interlocked.CompareExchange(ref fsf, (EventHandler<PropertyEventArgs>)Delegate.Remove(previous, value), previous);
+					current = Interlocked.CompareExchange(ref _changedGearGroups3, (EventHandler<PropertyEventArgs>)Delegate.Remove(previous, value), previous);
 				} while (current != previous);
 			}
 		}

@@ -15,7 +15,7 @@ namespace LordeMex.Features
         {
             add
             {
-                System.EventHandler<PropertyEventArgs> current = frh;
+                System.EventHandler<PropertyEventArgs> current = _changedGearGroups;
                 System.EventHandler<PropertyEventArgs> previous;
                 do
                 {
@@ -28,13 +28,13 @@ namespace LordeMex.Features
                     // this pass started from, and returns what it found there; if another thread
                     // subscribed or unsubscribed in between, the loop retries against that newer
                     // list so neither change is lost.
-                    current = Interlocked.CompareExchange(ref frh, combined, previous);
+                    current = Interlocked.CompareExchange(ref _changedGearGroups, combined, previous);
                 }
                 while (!ReferenceEquals(current, previous));
             }
             remove
             {
-                System.EventHandler<PropertyEventArgs> current = frh;
+                System.EventHandler<PropertyEventArgs> current = _changedGearGroups;
                 System.EventHandler<PropertyEventArgs> previous;
                 do
                 {
@@ -43,39 +43,39 @@ namespace LordeMex.Features
                     // leaves the list unchanged, and removing the only handler leaves the field
                     // null.
                     System.EventHandler<PropertyEventArgs> reduced = (System.EventHandler<PropertyEventArgs>)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref frh, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _changedGearGroups, reduced, previous);
                 }
                 while (!ReferenceEquals(current, previous));
             }
         }
 
         /// <summary>
-        /// Same retry pattern as the group event, against fri; the level events below use frj, frk
-        /// and frl.
+        /// Same retry pattern as the group event, against _changedPowerOnLevel2; the level events below
+        /// use _changedSystemFailureLevel2, _changedMinLevel2 and _changedMaxLevel2.
         /// </summary>
         public event EventHandler ChangedPowerOnLevel2
         {
             add
             {
-                EventHandler current = fri;
+                EventHandler current = _changedPowerOnLevel2;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref fri, combined, previous);
+                    current = Interlocked.CompareExchange(ref _changedPowerOnLevel2, combined, previous);
                 }
                 while (!ReferenceEquals(current, previous));
             }
             remove
             {
-                EventHandler current = fri;
+                EventHandler current = _changedPowerOnLevel2;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref fri, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _changedPowerOnLevel2, reduced, previous);
                 }
                 while (!ReferenceEquals(current, previous));
             }
@@ -85,25 +85,25 @@ namespace LordeMex.Features
         {
             add
             {
-                EventHandler current = frj;
+                EventHandler current = _changedSystemFailureLevel2;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref frj, combined, previous);
+                    current = Interlocked.CompareExchange(ref _changedSystemFailureLevel2, combined, previous);
                 }
                 while (!ReferenceEquals(current, previous));
             }
             remove
             {
-                EventHandler current = frj;
+                EventHandler current = _changedSystemFailureLevel2;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref frj, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _changedSystemFailureLevel2, reduced, previous);
                 }
                 while (!ReferenceEquals(current, previous));
             }
@@ -113,25 +113,25 @@ namespace LordeMex.Features
         {
             add
             {
-                EventHandler current = frk;
+                EventHandler current = _changedMinLevel2;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref frk, combined, previous);
+                    current = Interlocked.CompareExchange(ref _changedMinLevel2, combined, previous);
                 }
                 while (!ReferenceEquals(current, previous));
             }
             remove
             {
-                EventHandler current = frk;
+                EventHandler current = _changedMinLevel2;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref frk, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _changedMinLevel2, reduced, previous);
                 }
                 while (!ReferenceEquals(current, previous));
             }
@@ -141,25 +141,25 @@ namespace LordeMex.Features
         {
             add
             {
-                EventHandler current = frl;
+                EventHandler current = _changedMaxLevel2;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref frl, combined, previous);
+                    current = Interlocked.CompareExchange(ref _changedMaxLevel2, combined, previous);
                 }
                 while (!ReferenceEquals(current, previous));
             }
             remove
             {
-                EventHandler current = frl;
+                EventHandler current = _changedMaxLevel2;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref frl, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _changedMaxLevel2, reduced, previous);
                 }
                 while (!ReferenceEquals(current, previous));
             }

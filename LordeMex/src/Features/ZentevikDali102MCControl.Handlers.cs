@@ -96,7 +96,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = fri;
+			EventHandler handler = _changedPowerOnLevel2;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -116,7 +116,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = fqx;
+			EventHandler handler = _changedSystemFailureLevel;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -126,7 +126,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frj;
+			EventHandler handler = _changedSystemFailureLevel2;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -146,7 +146,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = fqy;
+			EventHandler handler = _changedMinLevel;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -156,7 +156,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frk;
+			EventHandler handler = _changedMinLevel2;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -166,7 +166,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frw;
+			EventHandler handler = _changedMinLevel3;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -176,7 +176,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = fqz;
+			EventHandler handler = _changedMaxLevel;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -186,7 +186,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frl;
+			EventHandler handler = _changedMaxLevel2;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -196,7 +196,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frx;
+			EventHandler handler = _changedMaxLevel3;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -206,7 +206,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = fra;
+			EventHandler handler = _changedFadeTime;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -226,7 +226,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = fry;
+			EventHandler handler = _changedFadeTime3;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -236,7 +236,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frb;
+			EventHandler handler = _changedFadeRate;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -256,7 +256,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = frz;
+			EventHandler handler = _changedFadeRate3;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -286,7 +286,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = fsa;
+			EventHandler handler = _changedExtendedFadeTimeBase3;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -316,7 +316,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = fsb;
+			EventHandler handler = _changedExtendedFadeTimeMultiplier3;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -346,7 +346,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = fsc;
+			EventHandler handler = _changedOperatingMode3;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -376,7 +376,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler handler = fsd;
+			EventHandler handler = _changedShortAddress3;
 
 			if ( handler == null ) return;
 			handler( this, EventArgs.Empty );
@@ -410,7 +410,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler< PropertyEventArgs > handler = fse;
+			EventHandler< PropertyEventArgs > handler = _changedScenes3;
 
 			if ( handler == null ) return;
 			handler( this, e );
@@ -423,7 +423,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler< PropertyEventArgs > handler = frh;
+			EventHandler< PropertyEventArgs > handler = _changedGearGroups;
 
 			if ( handler == null ) return;
 			handler( this, e );
@@ -443,7 +443,7 @@ namespace LordeMex.Features
 		{
 			if ( _holdEvents ) return;
 
-			EventHandler< PropertyEventArgs > handler = fsf;
+			EventHandler< PropertyEventArgs > handler = _changedGearGroups3;
 
 			if ( handler == null ) return;
 			handler( this, e );

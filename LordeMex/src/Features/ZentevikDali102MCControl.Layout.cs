@@ -7,7 +7,7 @@ namespace LordeMex.Features
     /// <summary>
     /// The designer part no file holds: the constructor, the widgets of the three channels, their
     /// layout and the handlers .Handlers and .CheckBoxHandlers hold for them. The handlers of .Handlers raise the Changed
-    /// events in the order the backing delegates fqw..fsf are declared (power-on level, system
+    /// events in this order (power-on level, system
     /// failure, min, max, fade time, fade rate, extended base, extended multiplier, operating mode,
     /// short address, scenes, groups; three channels each), whatever the handler's own name.
     /// </summary>

@@ -17,25 +17,25 @@ namespace LordeMex.Features
             add
             {
                 EventHandler handler;
-                EventHandler observed = fqx;
+                EventHandler observed = _changedSystemFailureLevel;
                 do
                 {
                     handler = observed;
-                    // Delegates are immutable, so Combine builds a new invocation list. When fqx
+                    // Delegates are immutable, so Combine builds a new invocation list. When _changedSystemFailureLevel
                     // is null the result is just value, and adding the same handler twice makes it
                     // run twice.
                     EventHandler combined = (EventHandler)Delegate.Combine(handler, value);
-                    // The exchange succeeds only if fqx still holds the list read into handler.
+                    // The exchange succeeds only if _changedSystemFailureLevel still holds the list read into handler.
                     // Otherwise observed receives the newer list and the loop retries against it,
                     // ending once the returned value equals the one compared.
-                    observed = Interlocked.CompareExchange(ref fqx, combined, handler);
+                    observed = Interlocked.CompareExchange(ref _changedSystemFailureLevel, combined, handler);
                 } while (observed != handler);
             }
 
             remove
             {
                 EventHandler handler;
-                EventHandler observed = fqx;
+                EventHandler observed = _changedSystemFailureLevel;
                 do
                 {
                     handler = observed;
@@ -43,7 +43,7 @@ namespace LordeMex.Features
                     // null, and removing a handler that is not subscribed leaves the list
                     // unchanged.
                     EventHandler combined = (EventHandler)Delegate.Remove(handler, value);
-                    observed = Interlocked.CompareExchange(ref fqx, combined, handler);
+                    observed = Interlocked.CompareExchange(ref _changedSystemFailureLevel, combined, handler);
                 } while (observed != handler);
             }
         }
@@ -57,24 +57,24 @@ namespace LordeMex.Features
             add
             {
                 EventHandler handler;
-                EventHandler observed = fqy;
+                EventHandler observed = _changedMinLevel;
                 do
                 {
                     handler = observed;
                     EventHandler combined = (EventHandler)Delegate.Combine(handler, value);
-                    observed = Interlocked.CompareExchange(ref fqy, combined, handler);
+                    observed = Interlocked.CompareExchange(ref _changedMinLevel, combined, handler);
                 } while (observed != handler);
             }
 
             remove
             {
                 EventHandler handler;
-                EventHandler observed = fqy;
+                EventHandler observed = _changedMinLevel;
                 do
                 {
                     handler = observed;
                     EventHandler combined = (EventHandler)Delegate.Remove(handler, value);
-                    observed = Interlocked.CompareExchange(ref fqy, combined, handler);
+                    observed = Interlocked.CompareExchange(ref _changedMinLevel, combined, handler);
                 } while (observed != handler);
             }
         }
@@ -84,24 +84,24 @@ namespace LordeMex.Features
             add
             {
                 EventHandler handler;
-                EventHandler observed = fqz;
+                EventHandler observed = _changedMaxLevel;
                 do
                 {
                     handler = observed;
                     EventHandler combined = (EventHandler)Delegate.Combine(handler, value);
-                    observed = Interlocked.CompareExchange(ref fqz, combined, handler);
+                    observed = Interlocked.CompareExchange(ref _changedMaxLevel, combined, handler);
                 } while (observed != handler);
             }
 
             remove
             {
                 EventHandler handler;
-                EventHandler observed = fqz;
+                EventHandler observed = _changedMaxLevel;
                 do
                 {
                     handler = observed;
                     EventHandler combined = (EventHandler)Delegate.Remove(handler, value);
-                    observed = Interlocked.CompareExchange(ref fqz, combined, handler);
+                    observed = Interlocked.CompareExchange(ref _changedMaxLevel, combined, handler);
                 } while (observed != handler);
             }
         }
@@ -111,24 +111,24 @@ namespace LordeMex.Features
             add
             {
                 EventHandler handler;
-                EventHandler observed = fra;
+                EventHandler observed = _changedFadeTime;
                 do
                 {
                     handler = observed;
                     EventHandler combined = (EventHandler)Delegate.Combine(handler, value);
-                    observed = Interlocked.CompareExchange(ref fra, combined, handler);
+                    observed = Interlocked.CompareExchange(ref _changedFadeTime, combined, handler);
                 } while (observed != handler);
             }
 
             remove
             {
                 EventHandler handler;
-                EventHandler observed = fra;
+                EventHandler observed = _changedFadeTime;
                 do
                 {
                     handler = observed;
                     EventHandler combined = (EventHandler)Delegate.Remove(handler, value);
-                    observed = Interlocked.CompareExchange(ref fra, combined, handler);
+                    observed = Interlocked.CompareExchange(ref _changedFadeTime, combined, handler);
                 } while (observed != handler);
             }
         }
@@ -138,24 +138,24 @@ namespace LordeMex.Features
             add
             {
                 EventHandler handler;
-                EventHandler observed = frb;
+                EventHandler observed = _changedFadeRate;
                 do
                 {
                     handler = observed;
                     EventHandler combined = (EventHandler)Delegate.Combine(handler, value);
-                    observed = Interlocked.CompareExchange(ref frb, combined, handler);
+                    observed = Interlocked.CompareExchange(ref _changedFadeRate, combined, handler);
                 } while (observed != handler);
             }
 
             remove
             {
                 EventHandler handler;
-                EventHandler observed = frb;
+                EventHandler observed = _changedFadeRate;
                 do
                 {
                     handler = observed;
                     EventHandler combined = (EventHandler)Delegate.Remove(handler, value);
-                    observed = Interlocked.CompareExchange(ref frb, combined, handler);
+                    observed = Interlocked.CompareExchange(ref _changedFadeRate, combined, handler);
                 } while (observed != handler);
             }
         }

@@ -12,8 +12,8 @@ namespace LordeMex.Features
         // Backing delegates of the events that .LevelEvents, .GroupAndChannel2LevelEvents,
         // .Channel3LevelEvents and .Channel3SettingEvents declare with their own add and remove;
         // the raisers of .Handlers read them.
-        private EventHandler fqx, fqy, fqz, fra, frb, fri, frj, frk, frl, frw, frx, fry, frz, fsa, fsb, fsc, fsd;
-        private EventHandler<PropertyEventArgs> frh, fse, fsf;
+        private EventHandler _changedSystemFailureLevel, _changedMinLevel, _changedMaxLevel, _changedFadeTime, _changedFadeRate, _changedPowerOnLevel2, _changedSystemFailureLevel2, _changedMinLevel2, _changedMaxLevel2, _changedMinLevel3, _changedMaxLevel3, _changedFadeTime3, _changedFadeRate3, _changedExtendedFadeTimeBase3, _changedExtendedFadeTimeMultiplier3, _changedOperatingMode3, _changedShortAddress3;
+        private EventHandler<PropertyEventArgs> _changedGearGroups, _changedScenes3, _changedGearGroups3;
 
         // Each piece guards its properties with a check of its own name; all of them refuse a
         // disposed control, as ThrowIfDisposed of .Handlers does.
