@@ -78,7 +78,7 @@ namespace LordeMex.Features
 		#endregion
 
 		#region Event Helpers
-		private void OnBtnReadOperatingModeClick()
+		private void RaisePowerOnLevelChanged()
 		{
 			// While _holdEvents is set, no notification reaches the host, so values set by code
 			// are not reported as user changes. Every raiser below follows the same rule.
@@ -92,7 +92,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnBtnReadOperatingMode2Click()
+		private void RaisePowerOnLevel2Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -102,7 +102,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnBtnReadOperatingMode3Click()
+		private void RaisePowerOnLevel3Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -112,7 +112,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnBtnReadShortAddressClick()
+		private void RaiseSystemFailureLevelChanged()
 		{
 			if ( _holdEvents ) return;
 
@@ -122,7 +122,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnBtnReadShortAddress2Click()
+		private void RaiseSystemFailureLevel2Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -132,7 +132,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnBtnReadShortAddress3Click()
+		private void RaiseSystemFailureLevel3Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -142,7 +142,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnBtnWriteOperatingModeClick()
+		private void RaiseMinLevelChanged()
 		{
 			if ( _holdEvents ) return;
 
@@ -152,7 +152,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnBtnWriteOperatingMode2Click()
+		private void RaiseMinLevel2Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -162,7 +162,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnBtnWriteOperatingMode3Click()
+		private void RaiseMinLevel3Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -172,7 +172,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnBtnWriteShortAddressClick()
+		private void RaiseMaxLevelChanged()
 		{
 			if ( _holdEvents ) return;
 
@@ -182,7 +182,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnBtnWriteShortAddress2Click()
+		private void RaiseMaxLevel2Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -192,7 +192,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnBtnWriteShortAddress3Click()
+		private void RaiseMaxLevel3Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -202,7 +202,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudOperatingModeClick()
+		private void RaiseFadeTimeChanged()
 		{
 			if ( _holdEvents ) return;
 
@@ -212,7 +212,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudOperatingMode2Click()
+		private void RaiseFadeTime2Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -222,7 +222,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudOperatingMode3Click()
+		private void RaiseFadeTime3Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -232,7 +232,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudShortAddressClick()
+		private void RaiseFadeRateChanged()
 		{
 			if ( _holdEvents ) return;
 
@@ -242,7 +242,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudShortAddress2Click()
+		private void RaiseFadeRate2Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -252,7 +252,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudShortAddress3Click()
+		private void RaiseFadeRate3Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -262,7 +262,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudOperatingModeEnter()
+		private void RaiseExtendedFadeTimeBaseChanged()
 		{
 			if ( _holdEvents ) return;
 
@@ -272,7 +272,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudOperatingMode2Enter()
+		private void RaiseExtendedFadeTimeBase2Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -282,7 +282,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudOperatingMode3Enter()
+		private void RaiseExtendedFadeTimeBase3Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -292,7 +292,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudShortAddressEnter()
+		private void RaiseExtendedFadeTimeMultiplierChanged()
 		{
 			if ( _holdEvents ) return;
 
@@ -302,7 +302,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudShortAddress2Enter()
+		private void RaiseExtendedFadeTimeMultiplier2Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -312,7 +312,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudShortAddress3Enter()
+		private void RaiseExtendedFadeTimeMultiplier3Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -322,7 +322,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudOperatingModeValueChanged()
+		private void RaiseOperatingModeChanged()
 		{
 			if ( _holdEvents ) return;
 
@@ -332,7 +332,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudOperatingMode2ValueChanged()
+		private void RaiseOperatingMode2Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -342,7 +342,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudOperatingMode3ValueChanged()
+		private void RaiseOperatingMode3Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -352,7 +352,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudShortAddressValueChanged()
+		private void RaiseShortAddressChanged()
 		{
 			if ( _holdEvents ) return;
 
@@ -362,7 +362,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudShortAddress2ValueChanged()
+		private void RaiseShortAddress2Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -372,7 +372,7 @@ namespace LordeMex.Features
 			handler( this, EventArgs.Empty );
 		}
 
-		private void OnNudShortAddress3ValueChanged()
+		private void RaiseShortAddress3Changed()
 		{
 			if ( _holdEvents ) return;
 
@@ -386,7 +386,7 @@ namespace LordeMex.Features
 		/// Carries the name of the input whose help was asked for, so one subscriber can serve
 		/// every input of the first channel.
 		/// </summary>
-		private void OnHelp( PropertyEventArgs e )
+		private void RaiseScenesChanged( PropertyEventArgs e )
 		{
 			if ( _holdEvents ) return;
 
@@ -396,7 +396,7 @@ namespace LordeMex.Features
 			handler( this, e );
 		}
 
-		private void OnHelp2( PropertyEventArgs e )
+		private void RaiseScenes2Changed( PropertyEventArgs e )
 		{
 			if ( _holdEvents ) return;
 
@@ -406,7 +406,7 @@ namespace LordeMex.Features
 			handler( this, e );
 		}
 
-		private void OnHelp3( PropertyEventArgs e )
+		private void RaiseScenes3Changed( PropertyEventArgs e )
 		{
 			if ( _holdEvents ) return;
 
@@ -419,7 +419,7 @@ namespace LordeMex.Features
 		/// <summary>
 		/// Forwards the check box name so the host can tell which property changed.
 		/// </summary>
-		private void OnCheckBoxCheckedChanged( PropertyEventArgs e )
+		private void RaiseGearGroupsChanged( PropertyEventArgs e )
 		{
 			if ( _holdEvents ) return;
 
@@ -429,7 +429,7 @@ namespace LordeMex.Features
 			handler( this, e );
 		}
 
-		private void OnCheckBox2CheckedChanged( PropertyEventArgs e )
+		private void RaiseGearGroups2Changed( PropertyEventArgs e )
 		{
 			if ( _holdEvents ) return;
 
@@ -439,7 +439,7 @@ namespace LordeMex.Features
 			handler( this, e );
 		}
 
-		private void OnCheckBox3CheckedChanged( PropertyEventArgs e )
+		private void RaiseGearGroups3Changed( PropertyEventArgs e )
 		{
 			if ( _holdEvents ) return;
 
@@ -457,84 +457,84 @@ namespace LordeMex.Features
 			// read or write handler runs.
 			ThrowIfDisposed();
 
-			OnBtnReadOperatingModeClick();
+			RaisePowerOnLevelChanged();
 		}
 
 		private void BtnReadOperatingMode2_OnClick( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
-			OnBtnReadOperatingMode2Click();
+			RaisePowerOnLevel2Changed();
 		}
 
 		private void BtnReadOperatingMode3_OnClick( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
-			OnBtnReadOperatingMode3Click();
+			RaisePowerOnLevel3Changed();
 		}
 
 		private void BtnReadShortAddress_OnClick( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
-			OnBtnReadShortAddressClick();
+			RaiseSystemFailureLevelChanged();
 		}
 
 		private void BtnReadShortAddress2_OnClick( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
-			OnBtnReadShortAddress2Click();
+			RaiseSystemFailureLevel2Changed();
 		}
 
 		private void BtnReadShortAddress3_OnClick( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
-			OnBtnReadShortAddress3Click();
+			RaiseSystemFailureLevel3Changed();
 		}
 
 		private void BtnWriteOperatingMode_OnClick( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
-			OnBtnWriteOperatingModeClick();
+			RaiseMinLevelChanged();
 		}
 
 		private void BtnWriteOperatingMode2_OnClick( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
-			OnBtnWriteOperatingMode2Click();
+			RaiseMinLevel2Changed();
 		}
 
 		private void BtnWriteOperatingMode3_OnClick( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
-			OnBtnWriteOperatingMode3Click();
+			RaiseMinLevel3Changed();
 		}
 
 		private void BtnWriteShortAddress_OnClick( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
-			OnBtnWriteShortAddressClick();
+			RaiseMaxLevelChanged();
 		}
 
 		private void BtnWriteShortAddress2_OnClick( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
-			OnBtnWriteShortAddress2Click();
+			RaiseMaxLevel2Changed();
 		}
 
 		private void BtnWriteShortAddress3_OnClick( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
-			OnBtnWriteShortAddress3Click();
+			RaiseMaxLevel3Changed();
 		}
 
 		/// <summary>
@@ -542,62 +542,62 @@ namespace LordeMex.Features
 		/// </summary>
 		private void NudOperatingModeOnClick( object sender, EventArgs e )
 		{
-			OnNudOperatingModeClick();
+			RaiseFadeTimeChanged();
 		}
 
 		private void NudOperatingMode2OnClick( object sender, EventArgs e )
 		{
-			OnNudOperatingMode2Click();
+			RaiseFadeTime2Changed();
 		}
 
 		private void NudOperatingMode3OnClick( object sender, EventArgs e )
 		{
-			OnNudOperatingMode3Click();
+			RaiseFadeTime3Changed();
 		}
 
 		private void NudOperatingModeOnEnter( object sender, EventArgs e )
 		{
-			OnNudOperatingModeEnter();
+			RaiseExtendedFadeTimeBaseChanged();
 		}
 
 		private void NudOperatingMode2OnEnter( object sender, EventArgs e )
 		{
-			OnNudOperatingMode2Enter();
+			RaiseExtendedFadeTimeBase2Changed();
 		}
 
 		private void NudOperatingMode3OnEnter( object sender, EventArgs e )
 		{
-			OnNudOperatingMode3Enter();
+			RaiseExtendedFadeTimeBase3Changed();
 		}
 
 		private void NudShortAddressOnClick( object sender, EventArgs e )
 		{
-			OnNudShortAddressClick();
+			RaiseFadeRateChanged();
 		}
 
 		private void NudShortAddress2OnClick( object sender, EventArgs e )
 		{
-			OnNudShortAddress2Click();
+			RaiseFadeRate2Changed();
 		}
 
 		private void NudShortAddress3OnClick( object sender, EventArgs e )
 		{
-			OnNudShortAddress3Click();
+			RaiseFadeRate3Changed();
 		}
 
 		private void NudShortAddressOnEnter( object sender, EventArgs e )
 		{
-			OnNudShortAddressEnter();
+			RaiseExtendedFadeTimeMultiplierChanged();
 		}
 
 		private void NudShortAddress2OnEnter( object sender, EventArgs e )
 		{
-			OnNudShortAddress2Enter();
+			RaiseExtendedFadeTimeMultiplier2Changed();
 		}
 
 		private void NudShortAddress3OnEnter( object sender, EventArgs e )
 		{
-			OnNudShortAddress3Enter();
+			RaiseExtendedFadeTimeMultiplier3Changed();
 		}
 
 		private void NudOperatingMode_OnValueChanged( object sender, EventArgs e )
@@ -613,7 +613,7 @@ namespace LordeMex.Features
 			// 128.
 			if ( nudOperatingMode.Value > 0 && nudOperatingMode.Value < 128 ) nudOperatingMode.Value = 0;
 
-			OnNudOperatingModeValueChanged();
+			RaiseOperatingModeChanged();
 		}
 
 		private void NudOperatingMode2_OnValueChanged( object sender, EventArgs e )
@@ -622,7 +622,7 @@ namespace LordeMex.Features
 			if ( nudOperatingMode2.Value == 127 ) nudOperatingMode2.Value = 0;
 			if ( nudOperatingMode2.Value > 0 && nudOperatingMode2.Value < 128 ) nudOperatingMode2.Value = 0;
 
-			OnNudOperatingMode2ValueChanged();
+			RaiseOperatingMode2Changed();
 		}
 
 		private void NudOperatingMode3_OnValueChanged( object sender, EventArgs e )
@@ -631,7 +631,7 @@ namespace LordeMex.Features
 			if ( nudOperatingMode3.Value == 127 ) nudOperatingMode3.Value = 0;
 			if ( nudOperatingMode3.Value > 0 && nudOperatingMode3.Value < 128 ) nudOperatingMode3.Value = 0;
 
-			OnNudOperatingMode3ValueChanged();
+			RaiseOperatingMode3Changed();
 		}
 
 		private void NudShortAddress_OnValueChanged( object sender, EventArgs e )
@@ -646,7 +646,7 @@ namespace LordeMex.Features
 			// could never be reached.
 			if ( nudShortAddress.Value > 63 && nudShortAddress.Value < 255 ) nudShortAddress.Value = 63;
 
-			OnNudShortAddressValueChanged();
+			RaiseShortAddressChanged();
 		}
 
 		private void NudShortAddress2_OnValueChanged( object sender, EventArgs e )
@@ -655,7 +655,7 @@ namespace LordeMex.Features
 			if ( nudShortAddress2.Value == 254 ) nudShortAddress2.Value = 63;
 			if ( nudShortAddress2.Value > 63 && nudShortAddress2.Value < 255 ) nudShortAddress2.Value = 63;
 
-			OnNudShortAddress2ValueChanged();
+			RaiseShortAddress2Changed();
 		}
 
 		private void NudShortAddress3_OnValueChanged( object sender, EventArgs e )
@@ -664,7 +664,7 @@ namespace LordeMex.Features
 			if ( nudShortAddress3.Value == 254 ) nudShortAddress3.Value = 63;
 			if ( nudShortAddress3.Value > 63 && nudShortAddress3.Value < 255 ) nudShortAddress3.Value = 63;
 
-			OnNudShortAddress3ValueChanged();
+			RaiseShortAddress3Changed();
 		}
 
 		private void OnHelpClick( object sender, EventArgs e )
@@ -673,21 +673,21 @@ namespace LordeMex.Features
 			// ignored, as they have no input name to pass on.
 			if ( !( sender is ZentevikNumericUpDown source ) ) return;
 
-			OnHelp( new PropertyEventArgs( source.Name ) );
+			RaiseScenesChanged( new PropertyEventArgs( source.Name ) );
 		}
 
 		private void OnHelp2Click( object sender, EventArgs e )
 		{
 			if ( !( sender is ZentevikNumericUpDown source ) ) return;
 
-			OnHelp2( new PropertyEventArgs( source.Name ) );
+			RaiseScenes2Changed( new PropertyEventArgs( source.Name ) );
 		}
 
 		private void OnHelp3Click( object sender, EventArgs e )
 		{
 			if ( !( sender is ZentevikNumericUpDown source ) ) return;
 
-			OnHelp3( new PropertyEventArgs( source.Name ) );
+			RaiseScenes3Changed( new PropertyEventArgs( source.Name ) );
 		}
 
 		private void CheckBox_OnCheckedChanged( object sender, EventArgs e )
@@ -695,7 +695,7 @@ namespace LordeMex.Features
 			// Senders that are not a ZentevikCheckBox are ignored.
 			if ( !( sender is ZentevikCheckBox source ) ) return;
 
-			OnCheckBoxCheckedChanged( new PropertyEventArgs( source.Name ) );
+			RaiseGearGroupsChanged( new PropertyEventArgs( source.Name ) );
 		}
 		#endregion
 	}

@@ -70,14 +70,14 @@ namespace LordeMex.Features
         }
 
         // The check box handlers of .CheckBoxHandlers raise the events through the raisers of .Handlers.
-        private void FireOnPowerOnLevelChanged() => OnBtnReadOperatingModeClick();
-        private void FireOnPowerOnLevel2Changed() => OnBtnReadOperatingMode2Click();
-        private void FireOnPowerOnLevel3Changed() => OnBtnReadOperatingMode3Click();
-        private void FireOnSystemFailureLevelChanged() => OnBtnReadShortAddressClick();
-        private void FireOnSystemFailureLevel2Changed() => OnBtnReadShortAddress2Click();
-        private void FireOnSystemFailureLevel3Changed() => OnBtnReadShortAddress3Click();
-        private void FireOnItemCheckChanged(PropertyEventArgs e) => OnCheckBox2CheckedChanged(e);
-        private void FireOnItemCheckStateChanged(PropertyEventArgs e) => OnCheckBox3CheckedChanged(e);
+        private void FireOnPowerOnLevelChanged() => RaisePowerOnLevelChanged();
+        private void FireOnPowerOnLevel2Changed() => RaisePowerOnLevel2Changed();
+        private void FireOnPowerOnLevel3Changed() => RaisePowerOnLevel3Changed();
+        private void FireOnSystemFailureLevelChanged() => RaiseSystemFailureLevelChanged();
+        private void FireOnSystemFailureLevel2Changed() => RaiseSystemFailureLevel2Changed();
+        private void FireOnSystemFailureLevel3Changed() => RaiseSystemFailureLevel3Changed();
+        private void FireOnItemCheckChanged(PropertyEventArgs e) => RaiseGearGroups2Changed(e);
+        private void FireOnItemCheckStateChanged(PropertyEventArgs e) => RaiseGearGroups3Changed(e);
 
         // The scenes that no piece holds, in the form of Scene8_3 of .Scenes8To11: reads come from the box,
         // writes pass the cached field and go to the box on the UI thread.
