@@ -451,86 +451,86 @@ namespace LordeMex.Features
 		#endregion
 
 		#region Control Event Handlers
-		private void BtnReadOperatingMode_OnClick( object sender, EventArgs e )
+		private void slPowerOnLevel_ValueChanged( object sender, EventArgs e )
 		{
-			// ThrowIfDisposed runs before the host is told about the button, so it completes before any
+			// ThrowIfDisposed runs before the host is told about the slider, so it completes before any
 			// read or write handler runs.
 			ThrowIfDisposed();
 
 			RaisePowerOnLevelChanged();
 		}
 
-		private void BtnReadOperatingMode2_OnClick( object sender, EventArgs e )
+		private void slPowerOnSlider2_ValueChanged( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
 			RaisePowerOnLevel2Changed();
 		}
 
-		private void BtnReadOperatingMode3_OnClick( object sender, EventArgs e )
+		private void slPowerOnSlider3_ValueChanged( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
 			RaisePowerOnLevel3Changed();
 		}
 
-		private void BtnReadShortAddress_OnClick( object sender, EventArgs e )
+		private void slSystemFailureLevel_ValueChanged( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
 			RaiseSystemFailureLevelChanged();
 		}
 
-		private void BtnReadShortAddress2_OnClick( object sender, EventArgs e )
+		private void slSystemFailureLevel2_ValueChanged( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
 			RaiseSystemFailureLevel2Changed();
 		}
 
-		private void BtnReadShortAddress3_OnClick( object sender, EventArgs e )
+		private void slSystemFailureLevel3_ValueChanged( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
 			RaiseSystemFailureLevel3Changed();
 		}
 
-		private void BtnWriteOperatingMode_OnClick( object sender, EventArgs e )
+		private void slMinLevel_ValueChanged( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
 			RaiseMinLevelChanged();
 		}
 
-		private void BtnWriteOperatingMode2_OnClick( object sender, EventArgs e )
+		private void slMinLevel2_ValueChanged( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
 			RaiseMinLevel2Changed();
 		}
 
-		private void BtnWriteOperatingMode3_OnClick( object sender, EventArgs e )
+		private void slMinLevel3_ValueChanged( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
 			RaiseMinLevel3Changed();
 		}
 
-		private void BtnWriteShortAddress_OnClick( object sender, EventArgs e )
+		private void slMaxLevel_ValueChanged( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
 			RaiseMaxLevelChanged();
 		}
 
-		private void BtnWriteShortAddress2_OnClick( object sender, EventArgs e )
+		private void slMaxLevel2_ValueChanged( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
 			RaiseMaxLevel2Changed();
 		}
 
-		private void BtnWriteShortAddress3_OnClick( object sender, EventArgs e )
+		private void slMaxLevel3_ValueChanged( object sender, EventArgs e )
 		{
 			ThrowIfDisposed();
 
@@ -538,64 +538,64 @@ namespace LordeMex.Features
 		}
 
 		/// <summary>
-		/// Clicks and focus entries on the inputs go straight to the host without ThrowIfDisposed.
+		/// Selection changes of the combo boxes go straight to the host without ThrowIfDisposed.
 		/// </summary>
-		private void NudOperatingModeOnClick( object sender, EventArgs e )
+		private void cboFadeTime_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			RaiseFadeTimeChanged();
 		}
 
-		private void NudOperatingMode2OnClick( object sender, EventArgs e )
+		private void cboFadeTime2_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			RaiseFadeTime2Changed();
 		}
 
-		private void NudOperatingMode3OnClick( object sender, EventArgs e )
+		private void cboFadeTime3_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			RaiseFadeTime3Changed();
 		}
 
-		private void NudOperatingModeOnEnter( object sender, EventArgs e )
+		private void cboExtendedFadeTimeBase_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			RaiseExtendedFadeTimeBaseChanged();
 		}
 
-		private void NudOperatingMode2OnEnter( object sender, EventArgs e )
+		private void cboExtendedFadeTimeBase2_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			RaiseExtendedFadeTimeBase2Changed();
 		}
 
-		private void NudOperatingMode3OnEnter( object sender, EventArgs e )
+		private void cboExtendedFadeTimeBase3_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			RaiseExtendedFadeTimeBase3Changed();
 		}
 
-		private void NudShortAddressOnClick( object sender, EventArgs e )
+		private void cboFadeRate_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			RaiseFadeRateChanged();
 		}
 
-		private void NudShortAddress2OnClick( object sender, EventArgs e )
+		private void cboFadeRate2_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			RaiseFadeRate2Changed();
 		}
 
-		private void NudShortAddress3OnClick( object sender, EventArgs e )
+		private void cboFadeRate3_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			RaiseFadeRate3Changed();
 		}
 
-		private void NudShortAddressOnEnter( object sender, EventArgs e )
+		private void cboExtendedFadeTimeMultiplier_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			RaiseExtendedFadeTimeMultiplierChanged();
 		}
 
-		private void NudShortAddress2OnEnter( object sender, EventArgs e )
+		private void cboExtendedFadeTimeMultiplier2_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			RaiseExtendedFadeTimeMultiplier2Changed();
 		}
 
-		private void NudShortAddress3OnEnter( object sender, EventArgs e )
+		private void cboExtendedFadeTimeMultiplier3_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			RaiseExtendedFadeTimeMultiplier3Changed();
 		}
@@ -667,23 +667,23 @@ namespace LordeMex.Features
 			RaiseShortAddress3Changed();
 		}
 
-		private void OnHelpClick( object sender, EventArgs e )
+		private void SceneNumeric_ValueChanged( object sender, EventArgs e )
 		{
-			// Only help requests from a ZentevikNumericUpDown are forwarded; other senders are
+			// Only changes of a ZentevikNumericUpDown are forwarded; other senders are
 			// ignored, as they have no input name to pass on.
 			if ( !( sender is ZentevikNumericUpDown source ) ) return;
 
 			RaiseScenesChanged( new PropertyEventArgs( source.Name ) );
 		}
 
-		private void OnHelp2Click( object sender, EventArgs e )
+		private void SceneNumeric2_ValueChanged( object sender, EventArgs e )
 		{
 			if ( !( sender is ZentevikNumericUpDown source ) ) return;
 
 			RaiseScenes2Changed( new PropertyEventArgs( source.Name ) );
 		}
 
-		private void OnHelp3Click( object sender, EventArgs e )
+		private void SceneNumeric3_ValueChanged( object sender, EventArgs e )
 		{
 			if ( !( sender is ZentevikNumericUpDown source ) ) return;
 
