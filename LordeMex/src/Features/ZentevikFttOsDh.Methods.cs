@@ -48,7 +48,7 @@ namespace LordeMex.Features
                 this.SetOccupancyUpdating(ValueLookup.GetValue(2) != 0);
                 // The lambda captures value, and the control itself is passed to ExecuteAction
                 // along with the apply.
-                Utility.Threading.ExecuteAction(() => this.@__SetOccupancyStatusValue(value), this);
+                Utility.Threading.ExecuteAction(() => this.SetOccupancyStatusValue(value), this);
                 this.SetOccupancyUpdating(ValueLookup.GetValue(0) != 0);
             }
 
@@ -69,7 +69,7 @@ namespace LordeMex.Features
             set
             {
                 this.EnsureNotDisposed();
-                Utility.Threading.ExecuteAction(() => this.@__SetOccupancyStatusWidgetStatus(value), this);
+                Utility.Threading.ExecuteAction(() => this.SetOccupancyStatusWidgetStatus(value), this);
             }
 
             get
@@ -87,7 +87,7 @@ namespace LordeMex.Features
             set
             {
                 this.EnsureNotDisposed();
-                Utility.Threading.ExecuteAction(() => this.@__SetOccupancyStatusStatusMessage(value), this);
+                Utility.Threading.ExecuteAction(() => this.SetOccupancyStatusStatusMessage(value), this);
             }
 
             get
@@ -108,7 +108,7 @@ namespace LordeMex.Features
                 this.EnsureNotDisposed();
                 // This uses the same flag bracketing around the apply as Occupancy.
                 this.SetDaylightBasedControlUpdating(ValueLookup.GetValue(2) != 0);
-                Utility.Threading.ExecuteAction(() => this.@__SetDaylightBasedControlValue(value), this);
+                Utility.Threading.ExecuteAction(() => this.SetDaylightBasedControlValue(value), this);
                 this.SetDaylightBasedControlUpdating(ValueLookup.GetValue(0) != 0);
             }
 
@@ -127,7 +127,7 @@ namespace LordeMex.Features
             set
             {
                 this.EnsureNotDisposed();
-                Utility.Threading.ExecuteAction(() => this.@__SetDaylightBasedControlWidgetStatus(value), this);
+                Utility.Threading.ExecuteAction(() => this.SetDaylightBasedControlWidgetStatus(value), this);
             }
 
             get
@@ -145,7 +145,7 @@ namespace LordeMex.Features
             set
             {
                 this.EnsureNotDisposed();
-                Utility.Threading.ExecuteAction(() => this.@__SetDaylightBasedControlStatusMessage(value), this);
+                Utility.Threading.ExecuteAction(() => this.SetDaylightBasedControlStatusMessage(value), this);
             }
 
             get
@@ -165,7 +165,7 @@ namespace LordeMex.Features
                 this.EnsureNotDisposed();
                 // This uses the same flag bracketing around the apply as Occupancy.
                 this.SetLedIndicatorUpdating(ValueLookup.GetValue(2) != 0);
-                Utility.Threading.ExecuteAction(() => this.@__SetLedIndicatorValue(value), this);
+                Utility.Threading.ExecuteAction(() => this.SetLedIndicatorValue(value), this);
                 this.SetLedIndicatorUpdating(ValueLookup.GetValue(0) != 0);
             }
 

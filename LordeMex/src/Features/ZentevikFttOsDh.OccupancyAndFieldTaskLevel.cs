@@ -17,14 +17,14 @@ namespace LordeMex.Features
             get { this.EnsureNotDisposed(); return chkLedIndicator.WidgetStatus; }
             // The lambda captures value, so the status applied is the one passed to this setter
             // call.
-            set { this.EnsureNotDisposed(); Threading.ExecuteAction(new Action(() => this.@__SetLedIndicatorWidgetStatus(value)), this); }
+            set { this.EnsureNotDisposed(); Threading.ExecuteAction(new Action(() => this.SetLedIndicatorWidgetStatus(value)), this); }
         }
 
         /// <summary>LED Indicator State Status Message</summary>
         public string LedIndicatorStatusMessage
         {
             get { this.EnsureNotDisposed(); return _ledIndicatorStatusDecorator.StatusMessage; }
-            set { this.EnsureNotDisposed(); Threading.ExecuteAction(new Action(() => this.@__SetLedIndicatorStatusMessage(value)), this); }
+            set { this.EnsureNotDisposed(); Threading.ExecuteAction(new Action(() => this.SetLedIndicatorStatusMessage(value)), this); }
         }
 
         /// <summary>Occupancy Mode index</summary>
@@ -33,21 +33,21 @@ namespace LordeMex.Features
             // SelectedValue must hold a boxed byte. Unboxing null throws NullReferenceException,
             // and any other boxed type throws InvalidCastException.
             get { this.EnsureNotDisposed(); return (byte)cboOccupancyMode.SelectedValue; }
-            set { this.EnsureNotDisposed(); Threading.ExecuteAction(new Action(() => this.@__SetOccupancyModeValue(value)), this); }
+            set { this.EnsureNotDisposed(); Threading.ExecuteAction(new Action(() => this.SetOccupancyModeValue(value)), this); }
         }
 
         /// <summary>Occupancy Mode Status Color</summary>
         public BorderStatus OccupancyModeStatus
         {
             get { this.EnsureNotDisposed(); return cboOccupancyMode.WidgetStatus; }
-            set { this.EnsureNotDisposed(); Threading.ExecuteAction(new Action(() => this.@__SetOccupancyModeWidgetStatus(value)), this); }
+            set { this.EnsureNotDisposed(); Threading.ExecuteAction(new Action(() => this.SetOccupancyModeWidgetStatus(value)), this); }
         }
 
         /// <summary>Occupancy Mode Status Message</summary>
         public string OccupancyModeStatusMessage
         {
             get { this.EnsureNotDisposed(); return _occupancyModeStatusDecorator.StatusMessage; }
-            set { this.EnsureNotDisposed(); Threading.ExecuteAction(new Action(() => this.@__SetOccupancyModeStatusMessage(value)), this); }
+            set { this.EnsureNotDisposed(); Threading.ExecuteAction(new Action(() => this.SetOccupancyModeStatusMessage(value)), this); }
         }
 
         /// <summary>Field Task level</summary>
@@ -65,7 +65,7 @@ namespace LordeMex.Features
                     // set and with the entry 0 flag after it. Keep this bracket order around
                     // ExecuteAction.
                     this.SetUpdateMode(ValueLookup.GetValue(2) != 0);
-                    Threading.ExecuteAction(new Action(() => this.@__SetFieldTaskLevelValue(value)), this);
+                    Threading.ExecuteAction(new Action(() => this.SetFieldTaskLevelValue(value)), this);
                     this.SetUpdateMode(ValueLookup.GetValue(0) != 0);
                 }
             }
@@ -75,14 +75,14 @@ namespace LordeMex.Features
         public BorderStatus FieldTaskLevelStatus
         {
             get { this.EnsureNotDisposed(); return slrFieldTaskLevel.WidgetStatus; }
-            set { this.EnsureNotDisposed(); Threading.ExecuteAction(new Action(() => this.@__SetFieldTaskLevelWidgetStatus(value)), this); }
+            set { this.EnsureNotDisposed(); Threading.ExecuteAction(new Action(() => this.SetFieldTaskLevelWidgetStatus(value)), this); }
         }
 
         /// <summary>Field Task level UI Element Status Message</summary>
         public string FieldTaskLevelStatusMessage
         {
             get { this.EnsureNotDisposed(); return _fieldTaskLevelDecorator.StatusMessage; }
-            set { this.EnsureNotDisposed(); Threading.ExecuteAction(new Action(() => this.@__SetFieldTaskLevelStatusMessage(value)), this); }
+            set { this.EnsureNotDisposed(); Threading.ExecuteAction(new Action(() => this.SetFieldTaskLevelStatusMessage(value)), this); }
         }
 
         /// <summary>Field Task level minimum value</summary>
@@ -96,7 +96,7 @@ namespace LordeMex.Features
                 // Writing the same limit still runs the full update-mode bracket and marshalled
                 // call.
                 this.SetUpdateMode(ValueLookup.GetValue(2) != 0);
-                Threading.ExecuteAction(new Action(() => this.@__SetFieldTaskLevelMinimum(value)), this);
+                Threading.ExecuteAction(new Action(() => this.SetFieldTaskLevelMinimum(value)), this);
                 this.SetUpdateMode(ValueLookup.GetValue(0) != 0);
             }
         }
@@ -109,7 +109,7 @@ namespace LordeMex.Features
             {
                 this.EnsureNotDisposed();
                 this.SetUpdateMode(ValueLookup.GetValue(2) != 0);
-                Threading.ExecuteAction(new Action(() => this.@__SetFieldTaskLevelMaximum(value)), this);
+                Threading.ExecuteAction(new Action(() => this.SetFieldTaskLevelMaximum(value)), this);
                 this.SetUpdateMode(ValueLookup.GetValue(0) != 0);
             }
         }
@@ -122,7 +122,7 @@ namespace LordeMex.Features
             {
                 this.EnsureNotDisposed();
                 this.SetUpdateMode(ValueLookup.GetValue(2) != 0);
-                Threading.ExecuteAction(new Action(() => this.@__SetFieldTaskLevelInnerMinValue(value)), this);
+                Threading.ExecuteAction(new Action(() => this.SetFieldTaskLevelInnerMinValue(value)), this);
                 this.SetUpdateMode(ValueLookup.GetValue(0) != 0);
             }
         }

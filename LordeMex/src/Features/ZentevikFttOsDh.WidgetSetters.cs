@@ -8,7 +8,7 @@ namespace LordeMex.Features
 		/// Pushes a bool straight onto the occupancy check box; these setters hold no logic of
 		/// their own, so any checks belong to the caller.
 		/// </summary>
-		private void @__SetOccupancyStatusValue(bool value)
+		private void SetOccupancyStatusValue(bool value)
 		{
 			chkOccupancy.Checked = value;
 		}
@@ -17,40 +17,40 @@ namespace LordeMex.Features
 		/// Border status and status message are set separately, so a caller that clears one must
 		/// clear the other too.
 		/// </summary>
-		private void @__SetOccupancyStatusWidgetStatus(global::LordeMex.BorderStatus value)
+		private void SetOccupancyStatusWidgetStatus(global::LordeMex.BorderStatus value)
 		{
 			chkOccupancy.WidgetStatus = value;
 		}
 
-		private void @__SetOccupancyStatusStatusMessage(string value)
+		private void SetOccupancyStatusStatusMessage(string value)
 		{
 			_occupancyStatusDecorator.StatusMessage = value;
 		}
-		private void @__SetDaylightBasedControlValue(bool value)
+		private void SetDaylightBasedControlValue(bool value)
 		{
 			chkDaylightBasedControl.Checked = value;
 		}
 
-		private void @__SetDaylightBasedControlWidgetStatus(global::LordeMex.BorderStatus value)
+		private void SetDaylightBasedControlWidgetStatus(global::LordeMex.BorderStatus value)
 		{
 			chkDaylightBasedControl.WidgetStatus = value;
 		}
 
-		private void @__SetDaylightBasedControlStatusMessage(string value)
+		private void SetDaylightBasedControlStatusMessage(string value)
 		{
 			_daylightBasedControlStatusDecorator.StatusMessage = value;
 		}
-		private void @__SetLedIndicatorValue(bool value)
+		private void SetLedIndicatorValue(bool value)
 		{
 			chkLedIndicator.Checked = value;
 		}
 
-		private void @__SetLedIndicatorWidgetStatus(global::LordeMex.BorderStatus value)
+		private void SetLedIndicatorWidgetStatus(global::LordeMex.BorderStatus value)
 		{
 			chkLedIndicator.WidgetStatus = value;
 		}
 
-		private void @__SetLedIndicatorStatusMessage(string value)
+		private void SetLedIndicatorStatusMessage(string value)
 		{
 			_ledIndicatorStatusDecorator.StatusMessage = value;
 		}
@@ -58,17 +58,17 @@ namespace LordeMex.Features
 		/// The raw byte is handed to a helper rather than set directly, since the drop-down shows a
 		/// named entry, not the number.
 		/// </summary>
-		private void @__SetOccupancyModeValue(byte value)
+		private void SetOccupancyModeValue(byte value)
 		{
 			SetValue(value);
 		}
 
-		private void @__SetOccupancyModeWidgetStatus(global::LordeMex.BorderStatus value)
+		private void SetOccupancyModeWidgetStatus(global::LordeMex.BorderStatus value)
 		{
 			cboOccupancyMode.WidgetStatus = value;
 		}
 
-		private void @__SetOccupancyModeStatusMessage(string value)
+		private void SetOccupancyModeStatusMessage(string value)
 		{
 			_occupancyModeStatusDecorator.StatusMessage = value;
 		}
@@ -76,17 +76,17 @@ namespace LordeMex.Features
 		/// The field task level takes an int, while the eco-on level takes a byte, so callers must
 		/// keep eco-on values within 0 to 255.
 		/// </summary>
-		private void @__SetFieldTaskLevelValue(int value)
+		private void SetFieldTaskLevelValue(int value)
 		{
 			slrFieldTaskLevel.Value = value;
 		}
 
-		private void @__SetFieldTaskLevelWidgetStatus(global::LordeMex.BorderStatus value)
+		private void SetFieldTaskLevelWidgetStatus(global::LordeMex.BorderStatus value)
 		{
 			slrFieldTaskLevel.WidgetStatus = value;
 		}
 
-		private void @__SetFieldTaskLevelStatusMessage(string value)
+		private void SetFieldTaskLevelStatusMessage(string value)
 		{
 			_fieldTaskLevelDecorator.StatusMessage = value;
 		}
@@ -94,12 +94,12 @@ namespace LordeMex.Features
 		/// Minimum and maximum are plain property sets; when the range moves, the order of calls
 		/// decides whether the current value briefly lies outside it.
 		/// </summary>
-		private void @__SetFieldTaskLevelMinimum(int value)
+		private void SetFieldTaskLevelMinimum(int value)
 		{
 			slrFieldTaskLevel.Minimum = value;
 		}
 
-		private void @__SetFieldTaskLevelMaximum(int value)
+		private void SetFieldTaskLevelMaximum(int value)
 		{
 			slrFieldTaskLevel.Maximum = value;
 		}
@@ -108,70 +108,70 @@ namespace LordeMex.Features
 		/// The inner limit narrows the usable part of the slider inside its outer minimum and
 		/// maximum.
 		/// </summary>
-		private void @__SetFieldTaskLevelInnerMinValue(int value)
+		private void SetFieldTaskLevelInnerMinValue(int value)
 		{
 			slrFieldTaskLevel.InnerMinValue = value;
 		}
-		private void @__SetEcoOnLevelValue(byte value)
+		private void SetEcoOnLevelValue(byte value)
 		{
 			slrEcoOnLevel.Value = value;
 		}
 
-		private void @__SetEcoOnLevelWidgetStatus(global::LordeMex.BorderStatus value)
+		private void SetEcoOnLevelWidgetStatus(global::LordeMex.BorderStatus value)
 		{
 			slrEcoOnLevel.WidgetStatus = value;
 		}
 
-		private void @__SetEcoOnLevelMinimum(int value)
+		private void SetEcoOnLevelMinimum(int value)
 		{
 			slrEcoOnLevel.Minimum = value;
 		}
 
-		private void @__SetEcoOnLevelMaximum(int value)
+		private void SetEcoOnLevelMaximum(int value)
 		{
 			slrEcoOnLevel.Maximum = value;
 		}
 
-		private void @__SetEcoOnLevelInnerMinValue(int value)
+		private void SetEcoOnLevelInnerMinValue(int value)
 		{
 			slrEcoOnLevel.InnerMinValue = value;
 		}
 
-		private void @__SetEcoOnLevelInnerMaxValue(int value)
+		private void SetEcoOnLevelInnerMaxValue(int value)
 		{
 			slrEcoOnLevel.InnerMaxValue = value;
 		}
 
-		private void @__SetEcoOnLevelStatusMessage(string value)
+		private void SetEcoOnLevelStatusMessage(string value)
 		{
 			_ecoOnLevelStatusDecorator.StatusMessage = value;
 		}
-		private void @__SetBackgroundLightLevelValue(int value)
+		private void SetBackgroundLightLevelValue(int value)
 		{
 			slrBackgroundLightLevel.Value = value;
 		}
 
-		private void @__SetBackgroundLightLevelMinimum(int value)
+		private void SetBackgroundLightLevelMinimum(int value)
 		{
 			slrBackgroundLightLevel.Minimum = value;
 		}
 
-		private void @__SetBackgroundLightLevelMaximum(int value)
+		private void SetBackgroundLightLevelMaximum(int value)
 		{
 			slrBackgroundLightLevel.Maximum = value;
 		}
 
-		private void @__SetBackgroundLightLevelInnerMaxValue(int value)
+		private void SetBackgroundLightLevelInnerMaxValue(int value)
 		{
 			slrBackgroundLightLevel.InnerMaxValue = value;
 		}
 
-		private void @__SetBackgroundLightLevelWidgetStatus(global::LordeMex.BorderStatus value)
+		private void SetBackgroundLightLevelWidgetStatus(global::LordeMex.BorderStatus value)
 		{
 			slrBackgroundLightLevel.WidgetStatus = value;
 		}
 
-		private void @__SetBackgroundLightLevelStatusMessage(string value)
+		private void SetBackgroundLightLevelStatusMessage(string value)
 		{
 			_backgroundLightLevelStatusDecorator.StatusMessage = value;
 		}
@@ -179,80 +179,80 @@ namespace LordeMex.Features
 		/// The factor scales the hold-time slider's shown value; set it before the value so the
 		/// first display uses the right scale.
 		/// </summary>
-		private void @__SetHoldTimeMultiplyFactorDecimal(double value)
+		private void SetHoldTimeMultiplyFactorDecimal(double value)
 		{
 			slrHoldTime.MultiplyFactorDecimal = value;
 		}
 
-		private void @__SetHoldTimeValue(int value)
+		private void SetHoldTimeValue(int value)
 		{
 			slrHoldTime.Value = value;
 		}
 
-		private void @__SetHoldTimeMinimum(int value)
+		private void SetHoldTimeMinimum(int value)
 		{
 			slrHoldTime.Minimum = value;
 		}
 
-		private void @__SetHoldTimeMaximum(int value)
+		private void SetHoldTimeMaximum(int value)
 		{
 			slrHoldTime.Maximum = value;
 		}
 
-		private void @__SetHoldTimeWidgetStatus(global::LordeMex.BorderStatus value)
+		private void SetHoldTimeWidgetStatus(global::LordeMex.BorderStatus value)
 		{
 			slrHoldTime.WidgetStatus = value;
 		}
 
-		private void @__SetHoldTimeStatusMessage(string value)
+		private void SetHoldTimeStatusMessage(string value)
 		{
 			_holdTimeStatusDecorator.StatusMessage = value;
 		}
-		private void @__SetProlongTimeValue(int value)
+		private void SetProlongTimeValue(int value)
 		{
 			slrProlongTime.Value = value;
 		}
 
-		private void @__SetProlongTimeMinimum(int value)
+		private void SetProlongTimeMinimum(int value)
 		{
 			slrProlongTime.Minimum = value;
 		}
 
-		private void @__SetProlongTimeMaximum(int value)
+		private void SetProlongTimeMaximum(int value)
 		{
 			slrProlongTime.Maximum = value;
 		}
 
-		private void @__SetProlongTimeWidgetStatus(global::LordeMex.BorderStatus value)
+		private void SetProlongTimeWidgetStatus(global::LordeMex.BorderStatus value)
 		{
 			slrProlongTime.WidgetStatus = value;
 		}
 
-		private void @__SetProlongTimeStatusMessage(string value)
+		private void SetProlongTimeStatusMessage(string value)
 		{
 			_prolongTimeStatusDecorator.StatusMessage = value;
 		}
-		private void @__SetGraceFadingValue(int value)
+		private void SetGraceFadingValue(int value)
 		{
 			slrGraceFading.Value = value;
 		}
 
-		private void @__SetGraceFadingMinimum(int value)
+		private void SetGraceFadingMinimum(int value)
 		{
 			slrGraceFading.Minimum = value;
 		}
 
-		private void @__SetGraceFadingMaximum(int value)
+		private void SetGraceFadingMaximum(int value)
 		{
 			slrGraceFading.Maximum = value;
 		}
 
-		private void @__SetGraceFadingWidgetStatus(global::LordeMex.BorderStatus value)
+		private void SetGraceFadingWidgetStatus(global::LordeMex.BorderStatus value)
 		{
 			slrGraceFading.WidgetStatus = value;
 		}
 
-		private void @__SetGraceFadingStatusMessage(string value)
+		private void SetGraceFadingStatusMessage(string value)
 		{
 			_graceFadingStatusDecorator.StatusMessage = value;
 		}
@@ -260,7 +260,7 @@ namespace LordeMex.Features
 		/// Ticking "infinite" disables the prolong slider, so its value is kept but cannot be
 		/// edited while infinite is on.
 		/// </summary>
-		private void @__SetProlongTimeInfinite(bool isChecked)
+		private void SetProlongTimeInfinite(bool isChecked)
 		{
 			chkProlongTimeInfinite.Checked = isChecked;
 			slrProlongTime.Enabled = !isChecked;

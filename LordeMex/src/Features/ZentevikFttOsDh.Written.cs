@@ -38,7 +38,7 @@ namespace LordeMex.Features
 
         private void SetProlongInfinite(bool value)
         {
-            Utility.Threading.ExecuteAction(() => @__SetProlongTimeInfinite(value), this);
+            Utility.Threading.ExecuteAction(() => SetProlongTimeInfinite(value), this);
         }
 
         private static void SetSliderProperty(ZentevikSlider slider, Action<ZentevikSlider> set) { set(slider); }
