@@ -23,7 +23,7 @@ namespace LordeMex.Features
         /// <summary>
         /// False once the control is disposed; the status setters of .PowerOnStatusAndSystemFailureLevels then leave the display.
         /// </summary>
-        private bool _InitWidget() => !IsDisposed;
+        private bool IsNotDisposed() => !IsDisposed;
 
         private static void InvokeIfRequired(Control control, Action<Control> action) =>
             Threading.ExecuteAction(() => action(control), control);

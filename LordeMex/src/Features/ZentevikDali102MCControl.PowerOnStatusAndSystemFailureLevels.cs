@@ -14,13 +14,13 @@ namespace LordeMex.Features
         {
             get
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 return slPowerOnLevel.WidgetStatus;
             }
             set
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 // A repeated value is ignored even if the widget has changed since the last set.
                 if (_powerOnLevelStatus == value) return;
@@ -29,10 +29,10 @@ namespace LordeMex.Features
 
                 Threading.ExecuteAction(delegate
                 {
-                    // The result of _InitWidget is acted on only here. If the widget is not ready
+                    // The result of IsNotDisposed is acted on only here. If the control is disposed
                     // when this runs, the display keeps its old state while _powerOnLevelStatus
                     // already holds the new value.
-                    if (!_InitWidget()) return;
+                    if (!IsNotDisposed()) return;
 
                     // The decorator is hidden and cleared first, then shown only after image,
                     // message flag and text are set, so it never shows a mix of old and new
@@ -58,13 +58,13 @@ namespace LordeMex.Features
         {
             get
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 return slPowerOnSlider2.WidgetStatus;
             }
             set
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 if (_powerOnLevelStatus2 == value) return;
 
@@ -72,7 +72,7 @@ namespace LordeMex.Features
 
                 Threading.ExecuteAction(delegate
                 {
-                    if (!_InitWidget()) return;
+                    if (!IsNotDisposed()) return;
 
                     _decoratorPowerOnLevel_2.StatusImage = null;
                     _decoratorPowerOnLevel_2.StatusMessage = String.Empty;
@@ -93,13 +93,13 @@ namespace LordeMex.Features
         {
             get
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 return slPowerOnSlider3.WidgetStatus;
             }
             set
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 if (_powerOnLevelStatus3 == value) return;
 
@@ -107,7 +107,7 @@ namespace LordeMex.Features
 
                 Threading.ExecuteAction(delegate
                 {
-                    if (!_InitWidget()) return;
+                    if (!IsNotDisposed()) return;
 
                     _decoratorPowerOnLevel_3.StatusImage = null;
                     _decoratorPowerOnLevel_3.StatusMessage = String.Empty;
@@ -128,13 +128,13 @@ namespace LordeMex.Features
         {
             get
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 return _decoratorPowerOnLevel.StatusMessage;
             }
             set
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 // This compares against the cached message, not the decorator's text. So
                 // re-setting the same message after a status change is skipped, and the short
@@ -144,7 +144,7 @@ namespace LordeMex.Features
                 _powerOnLevelStatusMessage = value;
                 Threading.ExecuteAction(delegate
                 {
-                    if (!_InitWidget()) return;
+                    if (!IsNotDisposed()) return;
 
                     _decoratorPowerOnLevel.StatusMessage = value;
 
@@ -155,20 +155,20 @@ namespace LordeMex.Features
         {
             get
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 return _decoratorPowerOnLevel_2.StatusMessage;
             }
             set
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 if (_powerOnLevelStatusMessage2 == value) return;
 
                 _powerOnLevelStatusMessage2 = value;
                 Threading.ExecuteAction(delegate
                 {
-                    if (!_InitWidget()) return;
+                    if (!IsNotDisposed()) return;
 
                     _decoratorPowerOnLevel_2.StatusMessage = value;
 
@@ -179,20 +179,20 @@ namespace LordeMex.Features
         {
             get
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 return _decoratorPowerOnLevel_3.StatusMessage;
             }
             set
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 if (_powerOnLevelStatusMessage3 == value) return;
 
                 _powerOnLevelStatusMessage3 = value;
                 Threading.ExecuteAction(delegate
                 {
-                    if (!_InitWidget()) return;
+                    if (!IsNotDisposed()) return;
 
                     _decoratorPowerOnLevel_3.StatusMessage = value;
                 }, this);
@@ -206,14 +206,14 @@ namespace LordeMex.Features
         {
             get
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 return chkSystemFailureLevel.Checked ? slSystemFailureLevel.Value : Int32.MinValue;
             }
 
             set
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 // Off only unchecks the box. The slider and _systemFailureLevel keep their last
                 // value, so switching back on shows the earlier level.
@@ -251,14 +251,14 @@ namespace LordeMex.Features
         {
             get
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 return chkSystemFailureLevel2.Checked ? slSystemFailureLevel2.Value : Int32.MinValue;
             }
 
             set
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 if (value == Int32.MinValue)
                 {
@@ -293,14 +293,14 @@ namespace LordeMex.Features
         {
             get
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 return chkSystemFailureLevel3.Checked ? slSystemFailureLevel3.Value : Int32.MinValue;
             }
 
             set
             {
-                _InitWidget();
+                IsNotDisposed();
 
                 if (value == Int32.MinValue)
                 {
