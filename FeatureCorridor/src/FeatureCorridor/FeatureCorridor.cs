@@ -33,23 +33,20 @@ namespace FeatureCorridor
         /// </summary>
         public FeatureScript GetScript(string scriptId, ICommunicationManager commManager, object specialParametersObject = null)
         {
-            bool flag = scriptId == "ReadLevels";
             FeatureScript result;
-            if (flag)
+            if (scriptId == "ReadLevels")
             {
                 result = new LightLevelController(commManager);
             }
             else
             {
-                bool flag2 = scriptId == "ReadValues";
-                if (flag2)
+                if (scriptId == "ReadValues")
                 {
                     result = new FadeDelayController(commManager);
                 }
                 else
                 {
-                    bool flag3 = scriptId == "WriteValues";
-                    if (flag3)
+                    if (scriptId == "WriteValues")
                     {
                         result = new CorridorModeFeature(commManager);
                     }
