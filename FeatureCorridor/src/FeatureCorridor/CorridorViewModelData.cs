@@ -149,21 +149,18 @@ namespace FeatureCorridor
         public override bool EqualsViewModelFromDevice(FeatureViewModel other, bool compareEnable, bool compareConfiguration)
         {
             CorridorViewModelData corridorViewModelData = other as CorridorViewModelData;
-            bool? flag;
+            bool? otherProlongTimeInfinite;
             if (corridorViewModelData != null)
             {
-                flag = corridorViewModelData.ProlongTimeInfinite;
+                otherProlongTimeInfinite = corridorViewModelData.ProlongTimeInfinite;
             }
             else
             {
-                bool? flag2;
-                flag2 = default(bool?);
-                flag = flag2;
+                otherProlongTimeInfinite = default(bool?);
             }
-            // flag has no value when other is not a corridor model, so HasValue makes this false
+            // otherProlongTimeInfinite has no value when other is not a corridor model, so HasValue makes this false
             // even when ProlongTimeInfinite is false.
-            bool flag3 = this.ProlongTimeInfinite == flag.GetValueOrDefault() && flag.HasValue;
-            if (flag3)
+            if (this.ProlongTimeInfinite == otherProlongTimeInfinite.GetValueOrDefault() && otherProlongTimeInfinite.HasValue)
             {
                 return base.EqualsWithParams(other, compareEnable, compareConfiguration);
             }
@@ -177,8 +174,7 @@ namespace FeatureCorridor
         {
             CorridorViewModelData corridorViewModelData = model as CorridorViewModelData;
             // Rejects null as well as other model types.
-            bool flag = corridorViewModelData == null;
-            if (flag)
+            if (corridorViewModelData == null)
             {
                 throw new ArgumentException("Model to copy is not of the correct type");
             }
@@ -195,7 +191,7 @@ namespace FeatureCorridor
         {
             // Every parameter uses the same constructor flags and a step of 1; only the three time
             // entries shown with a unit are labelled in seconds.
-            Dictionary<string, Parameter> dictionary = new Dictionary<string, Parameter>
+            base.Parameters = new Dictionary<string, Parameter>
             {
                 {
                     CorridorViewModelData.ParameterKeys.NormalLevelKey,
@@ -231,7 +227,6 @@ namespace FeatureCorridor
                     }
                 }
             };
-            base.Parameters = dictionary;
         }
 
         /// <summary>
