@@ -68,13 +68,13 @@ namespace FeatureBriretec
                     ? model.LanralinValues.FindIndex(x => x == closeAboveLanralinValue)
                     : model.LanralinValues.Count - 1;
 
-                int value2, value1;
-                value2 = model.PwmWidthValues[closeAboveLanralinIndex];
-                value1 = model.PwmWidthValues[closeBelowLanralinIndex];
+                int pwmWidthAbove, pwmWidthBelow;
+                pwmWidthAbove = model.PwmWidthValues[closeAboveLanralinIndex];
+                pwmWidthBelow = model.PwmWidthValues[closeBelowLanralinIndex];
 
                 // Integer division truncates; e.g. 420 mA between 400 and 500 with widths 80 and
                 // 100 gives (20*20)/100+80 = 84.
-                return (current_MA - closeBelowLanralinValue) * (value2 - value1) / (closeAboveLanralinValue - closeBelowLanralinValue) + value1;
+                return (current_MA - closeBelowLanralinValue) * (pwmWidthAbove - pwmWidthBelow) / (closeAboveLanralinValue - closeBelowLanralinValue) + pwmWidthBelow;
             }
 
             return model.PwmWidth;
