@@ -51,18 +51,18 @@ namespace FeatureBurnIn
       // Values go into a clone, so Model stays unchanged until the caller takes the returned copy.
       BurnInViewModelData model = (BurnInViewModelData)Model.Clone();
 
-      FeatureItemData value = data.ItemData[FeatureSet.BurnIn.BurnInEnabled];
-      FeatureItemData value2 = data.ItemData[FeatureSet.BurnIn.BurnInLevel];
-      FeatureItemData value3 = data.ItemData[FeatureSet.BurnIn.BurnInTime];
-      FeatureItemData value7 = data.ItemData[FeatureSet.BurnIn.DefaultBurnInTime];
-      FeatureItemData value6 = data.ItemData[FeatureSet.BurnIn.DefaultBurnInLevel];
+      FeatureItemData enabledItem = data.ItemData[FeatureSet.BurnIn.BurnInEnabled];
+      FeatureItemData levelItem = data.ItemData[FeatureSet.BurnIn.BurnInLevel];
+      FeatureItemData timeItem = data.ItemData[FeatureSet.BurnIn.BurnInTime];
+      FeatureItemData defaultTimeItem = data.ItemData[FeatureSet.BurnIn.DefaultBurnInTime];
+      FeatureItemData defaultLevelItem = data.ItemData[FeatureSet.BurnIn.DefaultBurnInLevel];
       //set the value to ViewModel
-      model.FeatureEnabled = (bool)value.FeatureData.Rows[0][FeatureSet.BurnIn.BurnInEnabled];
-      model.BurnInLevel.Value = (int)value2.FeatureData.Rows[0][FeatureSet.BurnIn.BurnInLevel];
-      model.BurnInTime.Value = (int)value3.FeatureData.Rows[0][FeatureSet.BurnIn.BurnInTime];
+      model.FeatureEnabled = (bool)enabledItem.FeatureData.Rows[0][FeatureSet.BurnIn.BurnInEnabled];
+      model.BurnInLevel.Value = (int)levelItem.FeatureData.Rows[0][FeatureSet.BurnIn.BurnInLevel];
+      model.BurnInTime.Value = (int)timeItem.FeatureData.Rows[0][FeatureSet.BurnIn.BurnInTime];
 
-      model.DefaultLevel.Value = (bool)value6.FeatureData.Rows[0][FeatureSet.BurnIn.DefaultBurnInLevel];
-      model.DefaultTime.Value = (bool)value7.FeatureData.Rows[0][FeatureSet.BurnIn.DefaultBurnInTime];
+      model.DefaultLevel.Value = (bool)defaultLevelItem.FeatureData.Rows[0][FeatureSet.BurnIn.DefaultBurnInLevel];
+      model.DefaultTime.Value = (bool)defaultTimeItem.FeatureData.Rows[0][FeatureSet.BurnIn.DefaultBurnInTime];
       model.Validate();
 
       return model;
@@ -76,9 +76,8 @@ namespace FeatureBurnIn
     public FeatureData GetFeatureData(bool allowSaving)
     {
       FeatureData data = new FeatureData(FeatureId, Model.FeatureIdExtension, Model.FeatureVersion);
-      bool flag = CurrentModel.IsValid;
       // An invalid model gives a FeatureData with no items, after raising the error message.
-      if (!flag)
+      if (!CurrentModel.IsValid)
       {
         string errorString = string.Format(FeatureGenerics.FeatureGenericStrings.DataHandler_Error_FeatureDataIsInvalid, FeatureId);
         InvokeErrorMessage(errorString);
