@@ -29,9 +29,8 @@ internal class CurveConversion : IFeatureConversion
 	public void ConvertData(FeatureData data, int targetVersion, List<string> warnings)
 	{
 		int featureVersion = data.FeatureVersion;
-		int num = targetVersion;
 		// When the versions are equal neither branch runs, so the data is left untouched.
-		if (featureVersion < num)
+		if (featureVersion < targetVersion)
 		{
 			UpgradeData(data);
 		}
@@ -52,8 +51,7 @@ internal class CurveConversion : IFeatureConversion
 	private static void DowngradeData(FeatureData data, int targetVersion)
 	{
 		int featureVersion = data.FeatureVersion;
-		int num = ConstantProvider.lx(1);
-		if (featureVersion == num && targetVersion < ConstantProvider.lx(1))
+		if (featureVersion == ConstantProvider.lx(1) && targetVersion < ConstantProvider.lx(1))
 		{
 			DowngradeV2DataToV1(data);
 		}
@@ -63,7 +61,7 @@ internal class CurveConversion : IFeatureConversion
 	{
 		data.FeatureVersion = ConstantProvider.lx(1);
 		// Each pass appends one curve row filled with the same default values.
-		for (int num = ConstantProvider.lx(3); num <= ConstantProvider.lx(7); num += ConstantProvider.lx(0))
+		for (int rowNumber = ConstantProvider.lx(3); rowNumber <= ConstantProvider.lx(7); rowNumber += ConstantProvider.lx(0))
 		{
 			DataRowCollection rows = data.ItemData[FeatureSet.CctMultiChannel.CurveRecords].FeatureData.Rows;
 			// The row is built positionally, so the value order must match the column order of the
@@ -83,9 +81,9 @@ internal class CurveConversion : IFeatureConversion
 		data.FeatureVersion = ConstantProvider.lx(0);
 		// Rows are removed from the highest index downward, so the indices still to be removed do
 		// not shift as each row goes.
-		for (int num = ConstantProvider.lx(8); num >= ConstantProvider.lx(9); num -= ConstantProvider.lx(0))
+		for (int rowIndex = ConstantProvider.lx(8); rowIndex >= ConstantProvider.lx(9); rowIndex -= ConstantProvider.lx(0))
 		{
-			data.ItemData[FeatureSet.CctMultiChannel.CurveRecords].FeatureData.Rows.RemoveAt(num);
+			data.ItemData[FeatureSet.CctMultiChannel.CurveRecords].FeatureData.Rows.RemoveAt(rowIndex);
 		}
 	}
 }
