@@ -228,10 +228,10 @@ namespace FeatureDipswitch
             get
             {
                 // &= evaluates every setting with no short-circuit. An empty map yields true.
-                bool flag = true;
+                bool allValid = true;
                 foreach (Parameter parameter in _parameters.Values)
-                    flag &= parameter.IsValid;
-                return flag;
+                    allValid &= parameter.IsValid;
+                return allValid;
             }
         }
 
@@ -246,22 +246,22 @@ namespace FeatureDipswitch
             // copied into the existing setting objects, so the references held in _parameters stay
             // valid.
             var other_Dipswitch_Scene = (DipswitchScene)other;
-            ((Parameter)_current_Dipswitch_Setting_15).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_15);
-            ((Parameter)_current_Dipswitch_Setting_4).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_4);
-            ((Parameter)_current_Dipswitch_Setting_11).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_11);
-            ((Parameter)_current_Dipswitch_Setting_10).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_10);
-            ((Parameter)_current_Dipswitch_Setting_9).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_9);
-            ((Parameter)_current_Dipswitch_Setting_0).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_0);
-            ((Parameter)_current_Dipswitch_Setting_14).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_14);
-            ((Parameter)_current_Dipswitch_Setting_3).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_3);
-            ((Parameter)_current_Dipswitch_Setting_6).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_6);
-            ((Parameter)_current_Dipswitch_Setting_8).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_8);
-            ((Parameter)_current_Dipswitch_Setting_13).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_13);
-            ((Parameter)_current_Dipswitch_Setting_7).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_7);
-            ((Parameter)_current_Dipswitch_Setting_2).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_2);
-            ((Parameter)_current_Dipswitch_Setting_5).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_5);
-            ((Parameter)_current_Dipswitch_Setting_1).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_1);
-            ((Parameter)_current_Dipswitch_Setting_12).Copy((Parameter)other_Dipswitch_Scene.Current_Dipswitch_Setting_12);
+            _current_Dipswitch_Setting_15.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_15);
+            _current_Dipswitch_Setting_4.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_4);
+            _current_Dipswitch_Setting_11.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_11);
+            _current_Dipswitch_Setting_10.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_10);
+            _current_Dipswitch_Setting_9.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_9);
+            _current_Dipswitch_Setting_0.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_0);
+            _current_Dipswitch_Setting_14.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_14);
+            _current_Dipswitch_Setting_3.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_3);
+            _current_Dipswitch_Setting_6.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_6);
+            _current_Dipswitch_Setting_8.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_8);
+            _current_Dipswitch_Setting_13.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_13);
+            _current_Dipswitch_Setting_7.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_7);
+            _current_Dipswitch_Setting_2.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_2);
+            _current_Dipswitch_Setting_5.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_5);
+            _current_Dipswitch_Setting_1.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_1);
+            _current_Dipswitch_Setting_12.Copy(other_Dipswitch_Scene.Current_Dipswitch_Setting_12);
         }
 
         /// <summary>
@@ -275,13 +275,13 @@ namespace FeatureDipswitch
             // throwing.
             if (!(other is DipswitchScene otherScene))
                 return false;
-            bool flag = true;
+            bool allEqual = true;
             // Settings are matched by key, not by position. If the other scene's map lacks a key,
             // the indexer throws KeyNotFoundException instead of returning false. Only the
             // registered settings are compared, not ReadableName or status.
             foreach (KeyValuePair<string, Parameter> parameter in _parameters)
-                flag &= parameter.Value.Equals(otherScene.ParameterMap[parameter.Key]);
-            return flag;
+                allEqual &= parameter.Value.Equals(otherScene.ParameterMap[parameter.Key]);
+            return allEqual;
         }
 
         public override void Clip()
@@ -317,22 +317,22 @@ namespace FeatureDipswitch
         /// </summary>
         private void RegisterParameters()
         {
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_0, (Parameter)_current_Dipswitch_Setting_0);
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_1, (Parameter)_current_Dipswitch_Setting_1);
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_2, (Parameter)_current_Dipswitch_Setting_2);
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_3, (Parameter)_current_Dipswitch_Setting_3);
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_4, (Parameter)_current_Dipswitch_Setting_4);
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_5, (Parameter)_current_Dipswitch_Setting_5);
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_6, (Parameter)_current_Dipswitch_Setting_6);
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_7, (Parameter)_current_Dipswitch_Setting_7);
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_8, (Parameter)_current_Dipswitch_Setting_8);
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_9, (Parameter)_current_Dipswitch_Setting_9);
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_10, (Parameter)_current_Dipswitch_Setting_10);
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_11, (Parameter)_current_Dipswitch_Setting_11);
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_12, (Parameter)_current_Dipswitch_Setting_12);
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_13, (Parameter)_current_Dipswitch_Setting_13);
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_14, (Parameter)_current_Dipswitch_Setting_14);
-            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_15, (Parameter)_current_Dipswitch_Setting_15);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_0, _current_Dipswitch_Setting_0);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_1, _current_Dipswitch_Setting_1);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_2, _current_Dipswitch_Setting_2);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_3, _current_Dipswitch_Setting_3);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_4, _current_Dipswitch_Setting_4);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_5, _current_Dipswitch_Setting_5);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_6, _current_Dipswitch_Setting_6);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_7, _current_Dipswitch_Setting_7);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_8, _current_Dipswitch_Setting_8);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_9, _current_Dipswitch_Setting_9);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_10, _current_Dipswitch_Setting_10);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_11, _current_Dipswitch_Setting_11);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_12, _current_Dipswitch_Setting_12);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_13, _current_Dipswitch_Setting_13);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_14, _current_Dipswitch_Setting_14);
+            _parameters.Add(DipswitchParameters.Current_Dipswitch_Setting_15, _current_Dipswitch_Setting_15);
         }
     }
 }
