@@ -324,8 +324,8 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
     /// </summary>
     protected override void OnChannelOneScenesMessage(CommunicationMessage message, int maxNumberOfScenes)
     {
-        bool flag = this.SceneCount <= maxNumberOfScenes;
-        if (flag)
+        bool configurationValid = this.SceneCount <= maxNumberOfScenes;
+        if (configurationValid)
         {
             int offset = 0;
             for (int i = 0; i < this.SceneCount; i++)
@@ -345,13 +345,13 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
                 offset += NumberSource.rn(6);
             }
         }
-        this.AddChannelOneRows(this._scenes, flag);
+        this.AddChannelOneRows(this._scenes, configurationValid);
     }
 
     protected override void OnChannelTwoScenesMessage(CommunicationMessage message, int maxNumberOfScenes)
     {
-        bool flag = this.SceneCount <= maxNumberOfScenes;
-        if (flag)
+        bool configurationValid = this.SceneCount <= maxNumberOfScenes;
+        if (configurationValid)
         {
             int offset = 0;
             for (int i = 0; i < this.SceneCount; i++)
@@ -367,7 +367,7 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
                 offset += NumberSource.rn(6);
             }
         }
-        this.AddChannelTwoRows(this._scenes, flag);
+        this.AddChannelTwoRows(this._scenes, configurationValid);
     }
 
     /// <summary>
