@@ -482,12 +482,12 @@ namespace FeatureGenerics.Scripts
         /// <param name="handler">The handler.</param>
         private void InvokeQueueEnded(string featureName, bool result, NetworkNode node, EventHandler<FeatureEventArgs> handler)
         {
-            var result1 = new FeatureEventArgs(featureName, result, node);
+            var eventArgs = new FeatureEventArgs(featureName, result, node);
             if (handler == null)
             {
                 return;
             }
-            handler(this, result1);
+            handler(this, eventArgs);
         }
     }
 }
