@@ -428,8 +428,7 @@ namespace MultiOne.Forms
             foreach (KeyValuePair<string, Dictionary<DcDataKey, IMelriVo[]>> dataBlock in 
                      _dataContainerControls)
             {
-                Dictionary<DcDataKey, IMelriVo[]> dictionary = dataBlock.Value;
-                List<IMelriVo[]> controlsArrayList = dictionary.Values.ToList();
+                List<IMelriVo[]> controlsArrayList = dataBlock.Value.Values.ToList();
                 foreach (IMelriVo control in controlsArrayList.SelectMany(c => c))
                 {
                     control.Dispose();
@@ -444,7 +443,7 @@ namespace MultiOne.Forms
             TableLayoutPanel newPanel = CreatePanelForDataContainer(container.Name);
             newPanel.SuspendLayout();
             // create control for every configuration element from xml file. 
-            Dictionary<DcDataKey, IMelriVo[]> dictionary = new Dictionary<DcDataKey, IMelriVo[]>();
+            Dictionary<DcDataKey, IMelriVo[]> containerControls = new Dictionary<DcDataKey, IMelriVo[]>();
             NetworkNode rootNode = _commManager.GetNetworkLayout(_preferences.SelectedProtocol).Root;
             foreach (FileHandler.MemoryMap.DataContainerItem entry in container.DCItems.Values)
             {
@@ -509,9 +508,9 @@ namespace MultiOne.Forms
 
                 // A second field with the same identifier in one container is not registered, but
                 // its controls stay on the panel.
-                if (!dictionary.ContainsKey(dataBlock))
+                if (!containerControls.ContainsKey(dataBlock))
                 {
-                    dictionary.Add(dataBlock, controlsList.ToArray());
+                    containerControls.Add(dataBlock, controlsList.ToArray());
                 }
                 else
                 {
@@ -519,7 +518,7 @@ namespace MultiOne.Forms
                 }
             }
             newPanel.ResumeLayout();
-            _dataContainerControls.Add(container.Name, dictionary);
+            _dataContainerControls.Add(container.Name, containerControls);
         }
 
         private TableLayoutPanel CreatePanelForDataContainer(string name)
