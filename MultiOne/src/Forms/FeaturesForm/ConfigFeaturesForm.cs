@@ -1206,13 +1206,13 @@ namespace MultiOne.Forms.FeaturesForm
 
                             // Starts as Cancel, so the open is abandoned unless the dialog
                             // actually returns OK.
-                            var result1 = DialogResult.Cancel;
+                            var dialogResult = DialogResult.Cancel;
                             Threading.ExecuteAction(() =>
                             {
-                                result1 = ZentevikMessageBox.Show(this, message.ToString(), "Feature difference", MessageBoxButtons.OKCancel);
+                                dialogResult = ZentevikMessageBox.Show(this, message.ToString(), "Feature difference", MessageBoxButtons.OKCancel);
                             }, this);
 
-                            if (result1 == DialogResult.Cancel)
+                            if (dialogResult == DialogResult.Cancel)
                             {
                                 FeatureGuiEnabled(true);
                                 return;
