@@ -68,7 +68,7 @@ namespace MultiOne.Forms.FeaturesForm
             // Runs after the modal wait ends, so root.Groups already holds the query result; old
             // groups are cleared before refilling.
             _daliSettings.Groups.Group.Clear();
-            bool flag = true;
+            bool unassigned = true;
             foreach (NetworkNode network in root.Groups)
             {
                 if (network.HasNodes && network.Nodes.Contains(_deviceLayer.SelectedDevice.Node))
@@ -76,11 +76,11 @@ namespace MultiOne.Forms.FeaturesForm
                     // Stores only the part after "Group ", so a node named "Group 3" is stored as
                     // "3".
                     _daliSettings.Groups.Group.Add(network.Name.Replace("Group ", string.Empty));
-                    flag = false;
+                    unassigned = false;
                 }
             }
             // No group contained the device, including when the query failed or was not allowed.
-            if (flag)
+            if (unassigned)
             {
                 _daliSettings.Groups.Status = "Unassigned";
             }
