@@ -476,13 +476,13 @@ internal class ActiLumeWiredModeFeature : FeatureScript
         {
             // Bit 3 holds the fading flag and bits 0 to 2 hold the grace time, which is validated
             // to 0 to 7. Example: GraceTime 5 with fading on gives 0x08 | 5 = 0x0D.
-            byte local =
+            byte graceEntry =
                 (byte)
                     (((generalData.GraceFadingToOff
                         ? 1
                         : 0) << 3) |
                      generalData.GraceTime);
-            WriteMemoryBank(CONTROLS_APPLICATION_MODE_SETTINGS_MB, GRACE, new[] {local}, node);
+            WriteMemoryBank(CONTROLS_APPLICATION_MODE_SETTINGS_MB, GRACE, new[] {graceEntry}, node);
         }
 
         WriteMemoryBank(CONTROLS_APPLICATION_MODE_SETTINGS_MB, POWER_UP, new[] {(byte) generalData.LightStatusOnPowerUp}, node);
@@ -660,29 +660,29 @@ internal class ActiLumeWiredModeFeature : FeatureScript
 
     private void ReadControlsGroupBasedLinkingConfiguration(CommunicationMessage message)
     {
-        var list1 = new List<int>();
+        var groupBasedLinkingData = new List<int>();
         byte data = message.Data[0];
         // Unpacks the two 2-bit fields in the same order they are packed on write.
-        list1.Add(data & 0x03);
-        list1.Add((data & 0x0C) >> 2);
-        AddGroupBasedLinkingRows(list1);
+        groupBasedLinkingData.Add(data & 0x03);
+        groupBasedLinkingData.Add((data & 0x0C) >> 2);
+        AddGroupBasedLinkingRows(groupBasedLinkingData);
     }
 
     private void ReadControlsModeBasedLinkingConfiguration(CommunicationMessage message)
     {
         byte[] data = message.Data;
-        var list1 = new List<int>();
+        var modeBasedLinkingData = new List<int>();
         // Every byte yields four values, low bits first. The 4-byte read therefore produces 16
         // rows in index order.
         for (int index = 0; index < data.Length; index++)
         {
             byte value = data[index];
-            list1.Add(value & 0x03);
-            list1.Add((value & 0x0C) >> 2);
-            list1.Add((value & 0x30) >> 4);
-            list1.Add((value & 0xC0) >> 6);
+            modeBasedLinkingData.Add(value & 0x03);
+            modeBasedLinkingData.Add((value & 0x0C) >> 2);
+            modeBasedLinkingData.Add((value & 0x30) >> 4);
+            modeBasedLinkingData.Add((value & 0xC0) >> 6);
         }
-        AddModeBasedLinkingRows(list1);
+        AddModeBasedLinkingRows(modeBasedLinkingData);
     }
 
     /// <summary>
