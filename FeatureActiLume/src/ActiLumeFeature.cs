@@ -131,8 +131,7 @@ internal class ActiLumeFeature : FeatureScript
 
     private void AddScene(ActiLumeSceneData actiLumeSceneData)
     {
-        DataRowCollection temp = FeatureData[FeatureSet.ActiLumeScene.Values].Rows;
-        temp.Add(actiLumeSceneData.GroupDimLevel, actiLumeSceneData.GroupEnableDaylight, actiLumeSceneData.GroupOverrideDaylight);
+        FeatureData[FeatureSet.ActiLumeScene.Values].Rows.Add(actiLumeSceneData.GroupDimLevel, actiLumeSceneData.GroupEnableDaylight, actiLumeSceneData.GroupOverrideDaylight);
     }
 
     private void ReadDefaultSettings(NetworkNode node)
@@ -144,12 +143,12 @@ internal class ActiLumeFeature : FeatureScript
     private void WriteSceneData(ActiLumeSceneData actiLumeSceneData, int group, int sceneNumber, NetworkNode node)
     {
 
-        var temp = (byte)(actiLumeSceneData.GroupEnableDaylight ? 0x01 : 0x00);
+        var daylightBit = (byte)(actiLumeSceneData.GroupEnableDaylight ? 0x01 : 0x00);
         // Shifts the dim level into bits 1-7 so bit 0 can carry the daylight flag, e.g. level 50
         // with daylight gives (50 << 1) | 1 = 101 (0x65). Levels up to 127 fit; the cast drops any
         // higher bit.
-        byte temp2 = (byte)((actiLumeSceneData.GroupDimLevel) << 1);
-        var finalDimLevelEntry = (byte)(temp | temp2);
+        byte shiftedDimLevel = (byte)((actiLumeSceneData.GroupDimLevel) << 1);
+        var finalDimLevelEntry = (byte)(daylightBit | shiftedDimLevel);
         var overrideEntry = (byte)(actiLumeSceneData.GroupOverrideDaylight ? 0x01 : 0x00);
         // The trailing 0x01 marks this command entry as a store of the channel's preset, while
         // ReadSceneData sends 0x00 with the same channel and scene.
