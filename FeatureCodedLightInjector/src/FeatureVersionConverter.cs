@@ -40,12 +40,12 @@ internal class FeatureVersionConverter : IFeatureConversion
 	{
 		data.FeatureVersion = ConstantSource.pk(1);
 		FeatureItemData featureItemData = data.ItemData[Utility.FeatureSet.CodedLightInjector.CodedLightData];
-		string text = (string)featureItemData.FeatureData.Rows[ConstantSource.pk(2)][Utility.FeatureSet.CodedLightInjector.CodedLightData];
+		string codedLightText = (string)featureItemData.FeatureData.Rows[ConstantSource.pk(2)][Utility.FeatureSet.CodedLightInjector.CodedLightData];
 		// Encoding.ASCII turns every non-ASCII character into a '?' byte.
-		byte[] array = Encoding.ASCII.GetBytes(text);
+		byte[] codedLightBytes = Encoding.ASCII.GetBytes(codedLightText);
 		// Array.Resize pads a short array with zero bytes and cuts a long one, so the stored hex
 		// always has length pk(3) bytes.
-		Array.Resize(ref array, ConstantSource.pk(3));
-		featureItemData.FeatureData.Rows[ConstantSource.pk(2)][Utility.FeatureSet.CodedLightInjector.CodedLightData] = Conversion.ParseByteArrayToHexString(array);
+		Array.Resize(ref codedLightBytes, ConstantSource.pk(3));
+		featureItemData.FeatureData.Rows[ConstantSource.pk(2)][Utility.FeatureSet.CodedLightInjector.CodedLightData] = Conversion.ParseByteArrayToHexString(codedLightBytes);
 	}
 }
