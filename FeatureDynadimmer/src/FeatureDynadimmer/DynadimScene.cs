@@ -196,9 +196,9 @@ namespace FeatureDynadimmer
 		/// </summary>
 		public override bool Equals(Parameter other)
 		{
-			var obj = other as DynadimScene;
+			var otherScene = other as DynadimScene;
 
-			if (obj == null)
+			if (otherScene == null)
 				return false;
 
 			var retVal = true;
@@ -206,7 +206,7 @@ namespace FeatureDynadimmer
 			// Indexing by key throws KeyNotFoundException when the other scene lacks a key this
 			// one has, as when only one of them registers CCT.
 			foreach (var param in _parameters)
-				retVal &= param.Value.Equals(obj.Parameters[param.Key]);
+				retVal &= param.Value.Equals(otherScene.Parameters[param.Key]);
 
 			return retVal;
 		}
