@@ -1956,9 +1956,9 @@ namespace MultiOne.Forms.FeaturesForm
         private void ConstructAndLogMessage()
         {
             StringBuilder sb = new StringBuilder();
-            MultiOneFeatureInfo obj = _currentFeatureHandled;
+            MultiOneFeatureInfo currentFeature = _currentFeatureHandled;
 
-            var featureInfo = obj.MasterFeatureHandler.FeatureInfos.FirstOrDefault();
+            var featureInfo = currentFeature.MasterFeatureHandler.FeatureInfos.FirstOrDefault();
             if (featureInfo != null)
             {
                 foreach (var scriptData in featureInfo.ViewModel.Serialize())
@@ -1977,7 +1977,7 @@ namespace MultiOne.Forms.FeaturesForm
                 }
             }
 
-            LogMessage(obj.LongName, obj.FeaturePage.StatusMessage, ComResult.Succes, sb.ToString());
+            LogMessage(currentFeature.LongName, currentFeature.FeaturePage.StatusMessage, ComResult.Succes, sb.ToString());
         }
 
         /// <summary>
