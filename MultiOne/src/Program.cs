@@ -119,11 +119,11 @@ namespace MultiOne
         {
             try
             {
-                var array = Assembly.GetEntryAssembly()
+                var titleAttributes = Assembly.GetEntryAssembly()
                     .GetCustomAttributes(typeof(AssemblyTitleAttribute), false);
                 // Fallback name when the entry assembly has no title attribute or more than one.
-                var applicationName = array.Length == 1
-                    ? ((AssemblyTitleAttribute)array[0]).Title
+                var applicationName = titleAttributes.Length == 1
+                    ? ((AssemblyTitleAttribute)titleAttributes[0]).Title
                     : "MultiOne (unknown application name)";
 
                 var systemDiagnostics = new List<string>
