@@ -394,8 +394,8 @@ internal class ScriptDataHandler : IScriptDataHandler
         // Removal and the emptiness test happen under one lock, so the final report is raised by
         // the completion that empties the list. A name that is not pending is ignored, but if the
         // list is already empty the report is raised again.
-        var featuresPending2 = _dataHandler.FeaturesPending;
-        lock (featuresPending2)
+        var pendingFeatures = _dataHandler.FeaturesPending;
+        lock (pendingFeatures)
         {
             if(_dataHandler.FeaturesPending.Contains(name))
                 _dataHandler.FeaturesPending.Remove(name);
