@@ -54,10 +54,10 @@ namespace FeaturesHandler
              }
             
             // 3) LED subsets
-            var fsh2 = CreateLedSubsetDiagnosticsFeatureHandler(profile, selectedDevice, privileges);
+            var ledSubsetFeatureHandler = CreateLedSubsetDiagnosticsFeatureHandler(profile, selectedDevice, privileges);
             
-            if (fsh2 != null)
-                return new DiagnosticsMasterFeatureHandlerWrapper(fsh2);
+            if (ledSubsetFeatureHandler != null)
+                return new DiagnosticsMasterFeatureHandlerWrapper(ledSubsetFeatureHandler);
 
             return null;
         }
