@@ -202,12 +202,12 @@ namespace FeaturesHandler.FeatureFactories
                     return;
                 }
 
-                var featurePlugin2 = FeaturePluginLoader.FindPlugin(FeatureSet.DtlUnlock.FeatureId);
+                var dtlUnlockPlugin = FeaturePluginLoader.FindPlugin(FeatureSet.DtlUnlock.FeatureId);
 
-                if (featurePlugin2 != null)
+                if (dtlUnlockPlugin != null)
                 {
-                    var featureViewModel = featurePlugin2.GetViewModel(version);
-                    var featureDataHandler = featurePlugin2.GetDataHandler(featureViewModel);
+                    var featureViewModel = dtlUnlockPlugin.GetViewModel(version);
+                    var featureDataHandler = dtlUnlockPlugin.GetDataHandler(featureViewModel);
                     var featureScriptHandler = new ScriptDataHandler(featureDataHandler, privileges, GetApplicationProfile(), false);
                     var featureSettings = new FeatureSettings(FeatureSet.DtlUnlock.FeatureId, version);
 
