@@ -91,21 +91,21 @@ internal class ActiLumeWiredModeFeature : FeatureScript
         dataTable.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.GraceFading, typeof (bool));
         dataTable.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.RetentionTime, typeof (int));
         // Columns are filled by position in AddGroupDataRow; keep the two orders in step.
-        var dataTable2 = new DataTable();
-        dataTable2.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupOccupancyMode, typeof (int));
-        dataTable2.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupDaylightOverride, typeof (bool));
-        dataTable2.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupDaylightSwitching, typeof (bool));
-        dataTable2.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupDaylightRegulation, typeof (bool));
-        dataTable2.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupDaylightOffset, typeof (int));
-        dataTable2.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupLocalOccupancySwitchOnLevel, typeof (int));
-        var dataTable3 = new DataTable();
-        dataTable3.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupBasedLinking, typeof (int));
-        var dataTable4 = new DataTable();
-        dataTable4.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.ModeBasedLinking, typeof (int));
+        var groupValuesTable = new DataTable();
+        groupValuesTable.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupOccupancyMode, typeof (int));
+        groupValuesTable.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupDaylightOverride, typeof (bool));
+        groupValuesTable.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupDaylightSwitching, typeof (bool));
+        groupValuesTable.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupDaylightRegulation, typeof (bool));
+        groupValuesTable.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupDaylightOffset, typeof (int));
+        groupValuesTable.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupLocalOccupancySwitchOnLevel, typeof (int));
+        var groupBasedLinkingTable = new DataTable();
+        groupBasedLinkingTable.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupBasedLinking, typeof (int));
+        var modeBasedLinkingTable = new DataTable();
+        modeBasedLinkingTable.Columns.Add(Utility.FeatureSet.ActiLumeWiredMode.ModeBasedLinking, typeof (int));
         FeatureData.Add(Utility.FeatureSet.ActiLumeWiredMode.GeneralValues, dataTable);
-        FeatureData.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupValues, dataTable2);
-        FeatureData.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupBasedLinking, dataTable3);
-        FeatureData.Add(Utility.FeatureSet.ActiLumeWiredMode.ModeBasedLinking, dataTable4);
+        FeatureData.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupValues, groupValuesTable);
+        FeatureData.Add(Utility.FeatureSet.ActiLumeWiredMode.GroupBasedLinking, groupBasedLinkingTable);
+        FeatureData.Add(Utility.FeatureSet.ActiLumeWiredMode.ModeBasedLinking, modeBasedLinkingTable);
     }
 
     /// <summary>
