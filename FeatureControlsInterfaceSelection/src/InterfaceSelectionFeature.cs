@@ -71,12 +71,12 @@ internal class InterfaceSelectionFeature : InterfaceSelectionFeatureBase
 
  protected virtual void ApplyInterfaceSelection(FeatureControlsInterfaceSelection.Interfaces selectedInterface, List<FeatureControlsInterfaceSelection.Interfaces> availableInterfaces, NetworkLayout.NetworkNode node)
  {
-  var s = new List<System.Action>();
+  var actions = new List<System.Action>();
 
-  s.AddRange(this.BuildInterfaceCommands(selectedInterface, availableInterfaces, node));
+  actions.AddRange(this.BuildInterfaceCommands(selectedInterface, availableInterfaces, node));
   // Joins the sub-queue of the action already running, so these writes run before later queued
   // work.
-  base.QueueActionsToExistingSubQueue(s, Utility.FeatureSet.ControlsInterfaceSelection.SelectedInterface, (CommLayerInterface.ReadWriteStatus)ConstantIndex.pq(4), node);
+  base.QueueActionsToExistingSubQueue(actions, Utility.FeatureSet.ControlsInterfaceSelection.SelectedInterface, (CommLayerInterface.ReadWriteStatus)ConstantIndex.pq(4), node);
  }
 
  protected virtual void SendFeatureCommand(byte featureId, bool enabled, NetworkLayout.NetworkNode node)
