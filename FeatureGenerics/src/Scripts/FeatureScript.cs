@@ -365,8 +365,7 @@ namespace FeatureGenerics.Scripts
         {
             // Lock and unlock writes use this handler. It does the same result and queue
             // bookkeeping, without a caller callback.
-            DataChangedHandler handler = UpdateReadWriteResult;
-            return handler;
+            return UpdateReadWriteResult;
         }
 
         /// <summary>
