@@ -55,8 +55,7 @@ internal class ActiLumeGeneralScript : FeatureScript
    /// </summary>
    public override List<ushort> UsedMemoryBanks()
    {
-      List<ushort> ret = new List<ushort> {FEATURE_MB};
-      return ret;
+      return new List<ushort> {FEATURE_MB};
    }
 
 
