@@ -1021,8 +1021,7 @@ namespace MultiOne.Forms.FeaturesForm
         [STAThread]
         private SummaryPanel LoadSummaryPanel()
         {
-            var sf = new SummaryPanel();
-            return sf;
+            return new SummaryPanel();
         }
 
         /// <summary>
