@@ -14,52 +14,52 @@ namespace FeatureActiLume.ViewModelDefaults.DeviceSpecificDefaults.ActiLumeWirel
     /// </summary>
     public int GetOccupancyMode(int mode, int group)
     {
-      Dictionary<int, int[]> dictionary = new Dictionary<int, int[]>();
+      Dictionary<int, int[]> defaultModes = new Dictionary<int, int[]>();
       int[] occupancyModes;
 
       // Dictionary.Add throws on a duplicate key, so the fixed keys and the loop ranges below must
       // never overlap.
-      dictionary.Add(ConstantTable.arr(2), new int[ConstantTable.arr(2)]);
-      dictionary.Add(ConstantTable.arr(4), new int[ConstantTable.arr(2)]);
+      defaultModes.Add(ConstantTable.arr(2), new int[ConstantTable.arr(2)]);
+      defaultModes.Add(ConstantTable.arr(4), new int[ConstantTable.arr(2)]);
 
       // A fresh array is allocated for each entry because entries must not share one. Unset slots
       // stay zero.
       occupancyModes = new int[ConstantTable.arr(2)];
       occupancyModes[ConstantTable.arr(0)] = ConstantTable.arr(2);
-      dictionary.Add(ConstantTable.arr(5), occupancyModes);
+      defaultModes.Add(ConstantTable.arr(5), occupancyModes);
 
       occupancyModes = new int[ConstantTable.arr(2)];
       occupancyModes[ConstantTable.arr(0)] = ConstantTable.arr(2);
-      dictionary.Add(ConstantTable.arr(8), occupancyModes);
+      defaultModes.Add(ConstantTable.arr(8), occupancyModes);
 
       occupancyModes = new int[ConstantTable.arr(2)];
       occupancyModes[ConstantTable.arr(0)] = ConstantTable.arr(2);
-      dictionary.Add(ConstantTable.arr(7), occupancyModes);
+      defaultModes.Add(ConstantTable.arr(7), occupancyModes);
 
-      dictionary.Add(ConstantTable.arr(10), new int[ConstantTable.arr(2)]);
-      dictionary.Add(ConstantTable.arr(9), new int[ConstantTable.arr(2)]);
-      dictionary.Add(ConstantTable.arr(11), new int[ConstantTable.arr(2)]);
-      dictionary.Add(ConstantTable.arr(12), new int[ConstantTable.arr(2)]);
-      dictionary.Add(ConstantTable.arr(13), new int[ConstantTable.arr(2)]);
+      defaultModes.Add(ConstantTable.arr(10), new int[ConstantTable.arr(2)]);
+      defaultModes.Add(ConstantTable.arr(9), new int[ConstantTable.arr(2)]);
+      defaultModes.Add(ConstantTable.arr(11), new int[ConstantTable.arr(2)]);
+      defaultModes.Add(ConstantTable.arr(12), new int[ConstantTable.arr(2)]);
+      defaultModes.Add(ConstantTable.arr(13), new int[ConstantTable.arr(2)]);
 
       occupancyModes = new int[ConstantTable.arr(2)];
       occupancyModes[ConstantTable.arr(0)] = ConstantTable.arr(2);
-      dictionary.Add(ConstantTable.arr(14), occupancyModes);
+      defaultModes.Add(ConstantTable.arr(14), occupancyModes);
 
       // The loop adds a zero-filled entry for each stepped key up to its upper bound.
       for (int index = ConstantTable.arr(15); index <= ConstantTable.arr(34); index += ConstantTable.arr(2))
-        dictionary.Add(index, new int[ConstantTable.arr(2)]);
+        defaultModes.Add(index, new int[ConstantTable.arr(2)]);
 
       occupancyModes = new int[ConstantTable.arr(2)];
       occupancyModes[ConstantTable.arr(0)] = ConstantTable.arr(2);
-      dictionary.Add(ConstantTable.arr(35), occupancyModes);
+      defaultModes.Add(ConstantTable.arr(35), occupancyModes);
 
       // The loop adds nothing when the start is above the bound. Any keys it adds must not clash
       // with arr(35).
       for (int index = ConstantTable.arr(36); index <= ConstantTable.arr(33); index += ConstantTable.arr(2))
-        dictionary.Add(index, new int[ConstantTable.arr(2)]);
+        defaultModes.Add(index, new int[ConstantTable.arr(2)]);
 
-      return dictionary[mode][group];
+      return defaultModes[mode][group];
     }
   }
 }
