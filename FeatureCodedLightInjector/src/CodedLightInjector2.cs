@@ -243,10 +243,10 @@ internal class CodedLightInjector2 : CodedLightInjectorScript
         // The CRC covers only values written since the last ApplyDefaults, concatenated in
         // ascending address order so the result does not depend on the order the Apply methods
         // ran; an empty table yields the CRC of an empty array.
-        var crC8 = Utility.Calculation.Calculate8BitPolynomialCrcWithInversedOutput(data.ToArray());
+        var crc8 = Utility.Calculation.Calculate8BitPolynomialCrcWithInversedOutput(data.ToArray());
         // The computed byte is written but not added to the table, so it never feeds into its own
         // CRC.
-        WriteSingleByte(CrcAddress, crC8, node);
+        WriteSingleByte(CrcAddress, crc8, node);
     }
 
     private void OnUseCrcRead(CommLayerInterface.CommunicationMessage message)
