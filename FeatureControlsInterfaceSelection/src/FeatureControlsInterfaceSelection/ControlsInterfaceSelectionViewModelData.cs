@@ -304,18 +304,18 @@ namespace FeatureControlsInterfaceSelection
             }
             else
             {
-                bool tmp = (HasEnabled == otherControlsInterfaceSelectionViewModelData.HasEnabled);
-                tmp = tmp && (FeatureVersion == otherControlsInterfaceSelectionViewModelData.FeatureVersion);
+                bool equal = (HasEnabled == otherControlsInterfaceSelectionViewModelData.HasEnabled);
+                equal = equal && (FeatureVersion == otherControlsInterfaceSelectionViewModelData.FeatureVersion);
 
                 // With more than two available interfaces the selected names must match; with two
                 // or fewer, equality only requires that this instance has a valid selection,
                 // whatever the other side selected. Enable state is not compared beyond
                 // HasEnabled.
-                tmp = tmp && (this.AvailableInterfaces.Parameters.Count > 2
+                equal = equal && (this.AvailableInterfaces.Parameters.Count > 2
                                 ? SelectedInterfaceText == otherControlsInterfaceSelectionViewModelData.SelectedInterfaceText
                                 : SelectedInterfaceText != string.Empty);
 
-                return tmp;
+                return equal;
             }
         }
 
@@ -326,15 +326,15 @@ namespace FeatureControlsInterfaceSelection
         /// <param name="model">The view model data to copy</param>
         public override void Copy(FeatureViewModel model)
         {
-            ControlsInterfaceSelectionViewModelData tmp = model as ControlsInterfaceSelectionViewModelData;
-            if (tmp == null)
+            ControlsInterfaceSelectionViewModelData otherModel = model as ControlsInterfaceSelectionViewModelData;
+            if (otherModel == null)
             {
                 // Only the same view model type can be copied; any other type is rejected rather
                 // than partly copied.
                 throw new ArgumentException(Utility.FeatureSet.GetLongNameByFeatureId(FeatureId) + " unable to copy due to argument is a " + model.GetType().ToString());
             }
 
-            base.Copy(tmp);
+            base.Copy(otherModel);
 
             // Listeners are notified after every copy so views pick up the new parameters.
             InvokeViewModelChanged(false);
