@@ -129,36 +129,36 @@ namespace FeatureActiLume.ViewModel
         {
             // When the other model is not this type, the result is the constant-table value at
             // index 0 instead of a comparison.
-            var tmp = other as ActiLumeGeneralViewModelData;
+            var otherModel = other as ActiLumeGeneralViewModelData;
 
-            if (tmp == null)
+            if (otherModel == null)
                 return ConstantTable.arr(0) != 0;
 
             // Version and FullFunctionality always take part, so models from different feature
             // versions never compare equal even with identical settings.
-            bool same = this.HasEnabled == tmp.HasEnabled;
-            same &= (this.FeatureVersion == tmp.FeatureVersion);
-            same &= (this.FullFunctionality == tmp.FullFunctionality);
+            bool same = this.HasEnabled == otherModel.HasEnabled;
+            same &= (this.FeatureVersion == otherModel.FeatureVersion);
+            same &= (this.FullFunctionality == otherModel.FullFunctionality);
             if (compareEnable)
             {
-                same &= (this.FeatureEnabled == tmp.FeatureEnabled);
+                same &= (this.FeatureEnabled == otherModel.FeatureEnabled);
             }
             if (compareConfiguration)
             {
-                same &= this.Region.Equals(tmp.Region);
-                same &= this.OccupancySharing.Equals(tmp.OccupancySharing);
-                same &= this.BurnIn.Equals(tmp.BurnIn);
-                same &= this.Mode.Equals(tmp.Mode);
-                same &= this.Configuration.Equals(tmp.Configuration);
-                same &= this.WalkTest.Equals(tmp.WalkTest);
-                same &= this.CalibratedSetpoint.Equals(tmp.CalibratedSetpoint);
-                same &= this.IrChannel.Equals(tmp.IrChannel);
-                same &= this.SendHvacMessages.Equals(tmp.SendHvacMessages);
+                same &= this.Region.Equals(otherModel.Region);
+                same &= this.OccupancySharing.Equals(otherModel.OccupancySharing);
+                same &= this.BurnIn.Equals(otherModel.BurnIn);
+                same &= this.Mode.Equals(otherModel.Mode);
+                same &= this.Configuration.Equals(otherModel.Configuration);
+                same &= this.WalkTest.Equals(otherModel.WalkTest);
+                same &= this.CalibratedSetpoint.Equals(otherModel.CalibratedSetpoint);
+                same &= this.IrChannel.Equals(otherModel.IrChannel);
+                same &= this.SendHvacMessages.Equals(otherModel.SendHvacMessages);
 
                 // FadeTime is compared only when this instance has full functionality; the other
                 // instance's flag has already been checked above.
                 if(this.FullFunctionality)
-                    same &= this.FadeTime.Equals(tmp.FadeTime);
+                    same &= this.FadeTime.Equals(otherModel.FadeTime);
             }
 
             return same;
@@ -191,11 +191,11 @@ namespace FeatureActiLume.ViewModel
         //======
         public override bool ExtendedEquals(FeatureViewModel other)
         {
-            var tmp = other as ActiLumeGeneralViewModelData;
+            var otherModel = other as ActiLumeGeneralViewModelData;
 
-            // A null or differently typed other gives tmp null, so the lifted comparison yields
+            // A null or differently typed other gives otherModel null, so the lifted comparison yields
             // false; only FullFunctionality is checked here.
-            var eq = (this.FullFunctionality == tmp?.FullFunctionality);
+            var eq = (this.FullFunctionality == otherModel?.FullFunctionality);
 
             return eq;
         }
