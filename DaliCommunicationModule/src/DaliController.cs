@@ -156,7 +156,7 @@ internal class DaliController : DaliIoHandler
 		{
 			string name;
 			IDaliObject daliCommand;
-			string dT1;
+			string typeName;
 			DaliCommandType type;
 
 			name = commandsList[i];
@@ -164,10 +164,10 @@ internal class DaliController : DaliIoHandler
 			if (daliCommand != null)
 			{
 				type = daliCommand.Type;
-				dT1 = type.ToString();
+				typeName = type.ToString();
 				// CMD_ID is the enum value. CMD_DALI_ED is 2 when ParameterTable has the command,
 				// otherwise 1. Commands that DaliUtils.Convert cannot build are left out.
-				dT.Rows.Add((int)Enum.Parse(typeof(DaliCommands), name), name, dT1, ParameterTable.Parameters.ContainsKey(name) ? 2 : 1);
+				dT.Rows.Add((int)Enum.Parse(typeof(DaliCommands), name), name, typeName, ParameterTable.Parameters.ContainsKey(name) ? 2 : 1);
 			}
 			i++;
 		}
@@ -269,7 +269,7 @@ internal class DaliController : DaliIoHandler
 	{
 		if (_dali != null)
 		{
-			BusResults res = _dali.Stop();
+			_dali.Stop();
 			_dali = null;
 		}
 		this.BusFailed = false;
@@ -455,54 +455,53 @@ internal class DaliController : DaliIoHandler
 
 	private static CommLayerInterface.DaliCommands ConvertToCommands(DataTable commands)
 	{
-		var dc = new CommLayerInterface.DaliCommands(commands);
-		var commands1 = dc;
+		var daliCommands = new CommLayerInterface.DaliCommands(commands);
 
 		// Light control
-		commands1.LightControl.Up = (int)DaliCommands.DALI_UP;
-		commands1.LightControl.Down = (int)DaliCommands.DALI_DOWN;
-		commands1.LightControl.Max = (int)DaliCommands.DALI_RECALL_MAX_LEVEL;
-		commands1.LightControl.Min = (int)DaliCommands.DALI_RECALL_MIN_LEVEL;
-		commands1.LightControl.Off = (int)DaliCommands.DALI_OFF;
-		commands1.LightControl.On = (int)DaliCommands.DALI_ON_AND_STEP_UP;
-		commands1.LightControl.DirectArcPower = (int)DaliCommands.DALI_DIRECT_ARC_POWER;
-		commands1.LightControl.QueryActualLevel = (int)DaliCommands.DALI_QUERY_ACTUAL_LEVEL;
+		daliCommands.LightControl.Up = (int)DaliCommands.DALI_UP;
+		daliCommands.LightControl.Down = (int)DaliCommands.DALI_DOWN;
+		daliCommands.LightControl.Max = (int)DaliCommands.DALI_RECALL_MAX_LEVEL;
+		daliCommands.LightControl.Min = (int)DaliCommands.DALI_RECALL_MIN_LEVEL;
+		daliCommands.LightControl.Off = (int)DaliCommands.DALI_OFF;
+		daliCommands.LightControl.On = (int)DaliCommands.DALI_ON_AND_STEP_UP;
+		daliCommands.LightControl.DirectArcPower = (int)DaliCommands.DALI_DIRECT_ARC_POWER;
+		daliCommands.LightControl.QueryActualLevel = (int)DaliCommands.DALI_QUERY_ACTUAL_LEVEL;
 
 		// Control device
-		commands1.ControlDevice.StartDurationTest = (int)DaliCommands.START_DURATION_TEST;
-		commands1.ControlDevice.StopTest = (int)DaliCommands.STOP_TEST;
-		commands1.ControlDevice.ReLight = (int)DaliCommands.DALI_RE_LIGHT;
-		commands1.ControlDevice.StartFunctionTest = (int)DaliCommands.START_FUNCTION_TEST;
-		commands1.ControlDevice.Rest = (int)DaliCommands.DALI_REST;
-		commands1.ControlDevice.Inhibit = (int)DaliCommands.INHIBIT;
-		commands1.ActualLevelToDtr = (int)DaliCommands.DALI_ACTUAL_LEVEL_TO_DTR;
-		commands1.Reset = (int)DaliCommands.RESET;
+		daliCommands.ControlDevice.StartDurationTest = (int)DaliCommands.START_DURATION_TEST;
+		daliCommands.ControlDevice.StopTest = (int)DaliCommands.STOP_TEST;
+		daliCommands.ControlDevice.ReLight = (int)DaliCommands.DALI_RE_LIGHT;
+		daliCommands.ControlDevice.StartFunctionTest = (int)DaliCommands.START_FUNCTION_TEST;
+		daliCommands.ControlDevice.Rest = (int)DaliCommands.DALI_REST;
+		daliCommands.ControlDevice.Inhibit = (int)DaliCommands.INHIBIT;
+		daliCommands.ActualLevelToDtr = (int)DaliCommands.DALI_ACTUAL_LEVEL_TO_DTR;
+		daliCommands.Reset = (int)DaliCommands.RESET;
 
 		// Configuration
-		commands1.SetDtr = (int)DaliCommands.DALI_SET_DTR;
-		commands1.SetDtr1 = (int)DaliCommands.DALI_SET_DTR1;
-		commands1.SetDtr2 = (int)DaliCommands.DALI_SET_DTR2;
-		commands1.GetDtr2 = (int)DaliCommands.DALI_GET_DTR2;
-		commands1.GetDtr1 = (int)DaliCommands.DALI_GET_DTR1;
-		commands1.GetDtr = (int)DaliCommands.DALI_GET_DTR;
-		commands1.DtrToMaxLevel = (int)DaliCommands.DALI_DTR_2_MAX_LEVEL;
-		commands1.DtrToMinLevel = (int)DaliCommands.DALI_DTR_2_MIN_LEVEL;
-		commands1.DtrToFadeTime = (int)DaliCommands.DALI_DTR_TO_FADE_TIME;
-		commands1.DtrToSystemFailLevel = (int)DaliCommands.DALI_DTR_TO_SYSTEM_FAIL_LEVEL;
-		commands1.DtrToFadeRate = (int)DaliCommands.DALI_DTR_TO_FADE_RATE;
-		commands1.DtrToPowerOnLevel = (int)DaliCommands.DALI_DTR_TO_POWER_ON_LEVEL;
+		daliCommands.SetDtr = (int)DaliCommands.DALI_SET_DTR;
+		daliCommands.SetDtr1 = (int)DaliCommands.DALI_SET_DTR1;
+		daliCommands.SetDtr2 = (int)DaliCommands.DALI_SET_DTR2;
+		daliCommands.GetDtr2 = (int)DaliCommands.DALI_GET_DTR2;
+		daliCommands.GetDtr1 = (int)DaliCommands.DALI_GET_DTR1;
+		daliCommands.GetDtr = (int)DaliCommands.DALI_GET_DTR;
+		daliCommands.DtrToMaxLevel = (int)DaliCommands.DALI_DTR_2_MAX_LEVEL;
+		daliCommands.DtrToMinLevel = (int)DaliCommands.DALI_DTR_2_MIN_LEVEL;
+		daliCommands.DtrToFadeTime = (int)DaliCommands.DALI_DTR_TO_FADE_TIME;
+		daliCommands.DtrToSystemFailLevel = (int)DaliCommands.DALI_DTR_TO_SYSTEM_FAIL_LEVEL;
+		daliCommands.DtrToFadeRate = (int)DaliCommands.DALI_DTR_TO_FADE_RATE;
+		daliCommands.DtrToPowerOnLevel = (int)DaliCommands.DALI_DTR_TO_POWER_ON_LEVEL;
 
 		// function test interval
-		commands1.StepUp = (int)DaliCommands.DALI_STEP_UP;
-		commands1.StepDown = (int)DaliCommands.DALI_STEP_DOWN;
-		commands1.ProlongTime = (int)DaliCommands.DALI_PROLONG_TIME;
-		commands1.FunctionTestInterval = (int)DaliCommands.DALI_FUNCTION_TEST_INTERVAL;
-		commands1.DurationTestInterval = (int)DaliCommands.DALI_DURATION_TEST_INTERVAL;
-		commands1.TestDelayTimeHigh = (int)DaliCommands.DALI_TEST_DELAY_TIME_HIGH;
-		commands1.TestDelayTimeLow = (int)DaliCommands.DALI_TEST_DELAY_TIME_LOW;
-		commands1.TestExecTimeout = (int)DaliCommands.DALI_TEST_EXECUTION_TIMEOUT;
+		daliCommands.StepUp = (int)DaliCommands.DALI_STEP_UP;
+		daliCommands.StepDown = (int)DaliCommands.DALI_STEP_DOWN;
+		daliCommands.ProlongTime = (int)DaliCommands.DALI_PROLONG_TIME;
+		daliCommands.FunctionTestInterval = (int)DaliCommands.DALI_FUNCTION_TEST_INTERVAL;
+		daliCommands.DurationTestInterval = (int)DaliCommands.DALI_DURATION_TEST_INTERVAL;
+		daliCommands.TestDelayTimeHigh = (int)DaliCommands.DALI_TEST_DELAY_TIME_HIGH;
+		daliCommands.TestDelayTimeLow = (int)DaliCommands.DALI_TEST_DELAY_TIME_LOW;
+		daliCommands.TestExecTimeout = (int)DaliCommands.DALI_TEST_EXECUTION_TIMEOUT;
 
-		return commands1;
+		return daliCommands;
 	}
 
 	private static byte DaliAddress2ByteAddress(DaliAddress address)
@@ -541,15 +540,14 @@ internal class DaliController : DaliIoHandler
 		}
 		else
 		{
-			var ct = command.Type;
-			string str1 = ct.ToString();
-			string str2 = "NoAddress";
-			var address1 = default(DaliAddress);
-			if (DaliUtils.GetDaliAddress(command, ref address1))
+			string commandType = command.Type.ToString();
+			string commandAddress = "NoAddress";
+			var daliAddress = default(DaliAddress);
+			if (DaliUtils.GetDaliAddress(command, ref daliAddress))
 			{
-				str2 = address1.ToString();
+				commandAddress = daliAddress.ToString();
 			}
-			dt.Rows.Add((int)Enum.Parse(typeof(DaliCommands), command.Command.ToString()), command.Command.ToString(), str1, str2);
+			dt.Rows.Add((int)Enum.Parse(typeof(DaliCommands), command.Command.ToString()), command.Command.ToString(), commandType, commandAddress);
 		}
 		return dt.Rows[0];
 	}
@@ -566,8 +564,8 @@ internal class DaliController : DaliIoHandler
 		// spinning.
 		while (_sniffing)
 		{
-			var f = sniffer.GetObjects(sniffingId);
-			foreach (var frame in f)
+			var frames = sniffer.GetObjects(sniffingId);
+			foreach (var frame in frames)
 			{
 				var se = new SniffingEventArgs();
 				var dataBuilder = new System.Text.StringBuilder("0x");
@@ -630,9 +628,9 @@ internal class DaliController : DaliIoHandler
 				// Reports the gap to the previous frame. The first frame after a start or reset
 				// reports "0" because _startTime is 0. For example, frames at 1000 and 1250 report
 				// 0 and then 250.
-				var test = frame.Timestamp - _startTime;
+				var gap = frame.Timestamp - _startTime;
 				se.FrameTimeStamp = (_startTime > 0)
-					? test.ToString(CultureInfo.InvariantCulture)
+					? gap.ToString(CultureInfo.InvariantCulture)
 					: _startTime.ToString(CultureInfo.InvariantCulture);
 				OnSniffingDataEvent(se);
 				// _startTime is static, so every controller instance shares this reference.
@@ -748,10 +746,10 @@ internal class DaliController : DaliIoHandler
 						{
 							actuatorList.Add((DaliAddress)newAddress);
 							anyFound = true;
-							var coco = new CommissioningEventArgs();
-							coco.LastDaliAddressFound = (DaliAddress)newAddress;
-							coco.NumberOfFoundDevices = actuatorList.Count;
-							OnCommissioningLoop(null, coco);
+							var progressArgs = new CommissioningEventArgs();
+							progressArgs.LastDaliAddressFound = (DaliAddress)newAddress;
+							progressArgs.NumberOfFoundDevices = actuatorList.Count;
+							OnCommissioningLoop(null, progressArgs);
 						}
 					}
 					if (!done)
