@@ -31,11 +31,11 @@ internal class DaliBusController
 
         // Both commands are always sent, and the reset result is checked first, so a failed reset
         // still sends the short-address reset before returning.
-        DaliResults daliResCount = SendReset((byte)ConstantTable.td(16));
-        DaliResults daliResRes = ResetShortAddress((byte)ConstantTable.td(16));
-        if (daliResCount != default(DaliResults))
+        DaliResults resetResult = SendReset((byte)ConstantTable.td(16));
+        DaliResults shortAddressResetResult = ResetShortAddress((byte)ConstantTable.td(16));
+        if (resetResult != default(DaliResults))
             return ConstantTable.td(2) != 0;
-        return daliResRes == (DaliResults)ConstantTable.td(2);
+        return shortAddressResetResult == (DaliResults)ConstantTable.td(2);
     }
 
     public NumberOfDevices CountDevices(byte customAddress = BROADCAST_ADDRESS)
@@ -148,8 +148,8 @@ internal class DaliBusController
             if (cancellationToken.IsCancellationRequested)
                 break;
 
-            byte random_address = (byte)ConstantTable.td(2);
-            DaliResults daliResult = daliIoHandler.DaliRead(address, new Dali_QUERY_CONTROL_GEAR(), ref random_address);
+            byte controlGearReply = (byte)ConstantTable.td(2);
+            DaliResults daliResult = daliIoHandler.DaliRead(address, new Dali_QUERY_CONTROL_GEAR(), ref controlGearReply);
             if ((int)daliResult == ConstantTable.td(71) || daliResult == default(DaliResults))
             {
                 numberOfDevicesFound += ConstantTable.td(1);
@@ -163,8 +163,8 @@ internal class DaliBusController
                 continue;
             else
             {
-                DaliResults daliResult1 = QueryRandomAddress(address);
-                if (daliResult1 == default(DaliResults))
+                DaliResults randomAddressResult = QueryRandomAddress(address);
+                if (randomAddressResult == default(DaliResults))
                 {
                     foundDevices[address] = (NumberOfDevices)ConstantTable.td(1);
                     if (stopAfterOneDevice)
@@ -180,8 +180,8 @@ internal class DaliBusController
         if (stopAfterOneDevice)
             return new DiscoveredDevices(new Dictionary<byte, NumberOfDevices>(), (NumberOfDevices)ConstantTable.td(2));
 
-        byte random_address1 = (byte)ConstantTable.td(2);
-        DaliResults res = daliIoHandler.DaliRead((byte)ConstantTable.td(16), new Dali_QUERY_MISSING_SHORT_ADDRESS(), ref random_address1);
+        byte missingShortAddressReply = (byte)ConstantTable.td(2);
+        DaliResults res = daliIoHandler.DaliRead((byte)ConstantTable.td(16), new Dali_QUERY_MISSING_SHORT_ADDRESS(), ref missingShortAddressReply);
         NumberOfDevices numberOfDevices;
         if ((int)res == ConstantTable.td(71))
             numberOfDevices = (NumberOfDevices)ConstantTable.td(3);
@@ -314,9 +314,7 @@ internal class DaliBusController
     {
         // The low bit is dropped. For example, 0x05 gives 0x02 and 0x81 gives 0x40, so 0x04 and
         // 0x05 both give 0x02.
-        var shortAddress = addressByte >> (byte)1;
-
-        return (byte)shortAddress;
+        return (byte)(addressByte >> 1);
     }
 
     public event EventHandler<DiscoverStatusEventArgs> DeviceDiscovered;
@@ -361,11 +359,11 @@ internal class DaliBusController
     {
         var daliIoHandler = _daliIoHandlers.First(x => x.IsActive);
 
-        var tempRes = daliIoHandler.DaliWrite(shortAddress, new Dali_RESET(), (byte)ConstantTable.td(2));
+        var resetResult = daliIoHandler.DaliWrite(shortAddress, new Dali_RESET(), (byte)ConstantTable.td(2));
         // The wait runs after RESET whatever its result, and the send result is returned
         // unchanged.
         Wait();
-        return tempRes;
+        return resetResult;
     }
 
     private void Wait()
