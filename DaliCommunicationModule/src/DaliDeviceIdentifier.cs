@@ -33,17 +33,15 @@ internal static class DaliDeviceIdentifier
         // node.Address must be a DaliAddress. Otherwise the as-cast yields null and this line
         // throws.
         byte shortAddress = (node.Address as DaliAddress).Address;
-        { bool convert = IsOutdoorUnit(shortAddress, comm); if (convert) { RetrieveOutdoor(node, comm); } else { RetrieveIndoor(node, comm); } }
+        if (IsOutdoorUnit(shortAddress, comm)) { RetrieveOutdoor(node, comm); } else { RetrieveIndoor(node, comm); }
     }
     private static bool IsOutdoorUnit(byte shortAddress, IDaliCommunicationModule comm)
     {
-        System.Boolean retVal = true;
         CommunicationData data = comm.Read(shortAddress, OUTDOOR_IDENTIFICATION_MB, OUTDOOR_PRESENT_OFFSET, 1);
         // Only a successful one-byte read from the outdoor identification bank marks an outdoor
         // unit. Any other result, including a failed read on an indoor unit, sends the node down
-        // the indoor path. The initial true is always overwritten.
-        retVal = (data.Result == CommunicationResult.Success);
-        return retVal;
+        // the indoor path.
+        return data.Result == CommunicationResult.Success;
     }
 
     private static void RetrieveIndoor(DeviceNode node, IDaliCommunicationModule comm)
@@ -66,7 +64,7 @@ internal static class DaliDeviceIdentifier
         success = success && recData.Result == CommunicationResult.Success;
 
         recData = comm.Read(shortAddress, DALIMB0, VERSION_MINOR_ADDRESS, 1);
-        int minorVesion = recData.Data[0];
+        int minorVersion = recData.Data[0];
         success = success && recData.Result == CommunicationResult.Success;
 
         recData = comm.Read(shortAddress, DALIMB0, REVISION_ADDRESS, 4);
@@ -75,8 +73,8 @@ internal static class DaliDeviceIdentifier
 
         // The full string joins major, minor and four revision characters, and only the name
         // lookup uses it. node.Version keeps just major.minor: major 1 and minor 0 give "1.0".
-        string version = $"{majorVersion}.{minorVesion}.{revision}";
-        node.Version = $"{majorVersion}.{minorVesion}";
+        string version = $"{majorVersion}.{minorVersion}.{revision}";
+        node.Version = $"{majorVersion}.{minorVersion}";
 
         // This read's result is not folded into success, so it never causes the node to be marked
         // unknown.
