@@ -27,6 +27,6 @@ internal class CommandSender
         DaliResults result = command.Type == DaliCommandType.Query
             ? handler.DaliRead(shortAddress, command, ref data)
             : handler.DaliWrite(shortAddress, command, data);
-        return new CommunicationData(ResultConverter.jh(result), new[] { data });
+        return new CommunicationData(ResultConverter.ToCommunicationResult(result), new[] { data });
     }
 }

@@ -45,7 +45,7 @@ internal class DaliCommunicator : DaliModule
         if (daliResult != IOLab.Dali.DaliResults.OK)
         {
             // On failure the caller still gets a buffer of nrOfBytes, all zero.
-            return new DaliCommunicationModule.CommunicationData(ResultConverter.jh(daliResult), new byte[nrOfBytes]);
+            return new DaliCommunicationModule.CommunicationData(ResultConverter.ToCommunicationResult(daliResult), new byte[nrOfBytes]);
         }
 
         // Read memory bank together with READ_MEMORY_LOCATION
@@ -66,7 +66,7 @@ internal class DaliCommunicator : DaliModule
         IOLab.Dali.DaliResults daliResult = SetMemoryBankAndAddress(shortAddress, memoryBank, address);
         if (daliResult != IOLab.Dali.DaliResults.OK)
         {
-            return new DaliCommunicationModule.CommunicationData(ResultConverter.jh(daliResult), data);
+            return new DaliCommunicationModule.CommunicationData(ResultConverter.ToCommunicationResult(daliResult), data);
         }
 
         return WriteBytes(shortAddress, data);
@@ -104,7 +104,7 @@ internal class DaliCommunicator : DaliModule
             returnBuffer[counter] = data;
         }
 
-        return new DaliCommunicationModule.CommunicationData(ResultConverter.jh(daliResult), returnBuffer);
+        return new DaliCommunicationModule.CommunicationData(ResultConverter.ToCommunicationResult(daliResult), returnBuffer);
     }
 
     /// <summary>
@@ -122,7 +122,7 @@ internal class DaliCommunicator : DaliModule
 
         if (daliResult != IOLab.Dali.DaliResults.OK)
         {
-            return new DaliCommunicationModule.CommunicationData(ResultConverter.jh(daliResult), data);
+            return new DaliCommunicationModule.CommunicationData(ResultConverter.ToCommunicationResult(daliResult), data);
         }
 
         // A failed write does not stop the loop; only the last result is returned. With empty data
@@ -133,7 +133,7 @@ internal class DaliCommunicator : DaliModule
             daliResult = handler.DaliWrite(shortAddress, daliCommand, value);
         }
 
-        return new DaliCommunicationModule.CommunicationData(ResultConverter.jh(daliResult), data);
+        return new DaliCommunicationModule.CommunicationData(ResultConverter.ToCommunicationResult(daliResult), data);
     }
 
     private IOLab.Dali.DaliResults SetMemoryBankAndAddress(byte shortAddress, ushort memoryBank, byte address)

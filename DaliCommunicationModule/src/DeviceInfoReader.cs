@@ -130,7 +130,7 @@ internal static class DeviceInfoReader
         nodeInfo.SupportedDaliVersionMinor = supportedDaliVersion.Item2;
         // Provisional for devices below version 2; SetMemorybankType replaces it from the bank
         // that answered.
-        node.MemorybankType = ResultConverter.jh(nodeInfo.SupportedDaliVersionMajor);
+        node.MemorybankType = ResultConverter.ToMemorybankType(nodeInfo.SupportedDaliVersionMajor);
     }
 
     private static ushort GetIdentificationMemorybank(DeviceNode node, DaliCommunicationModule.IDaliCommunicationModule comm)

@@ -7,7 +7,7 @@ using NetworkLayout;
 /// </summary>
 internal static class ResultConverter
 {
-    internal static CommunicationResult jh(DaliResults result)
+    internal static CommunicationResult ToCommunicationResult(DaliResults result)
     {
         switch (result)
         {
@@ -21,8 +21,6 @@ internal static class ResultConverter
                 return CommunicationResult.Fail;
         }
     }
-
-    internal static MemorybankType jh(int? supportedDaliVersionMajor) => ToMemorybankType(supportedDaliVersionMajor);
 
     /// <summary>
     /// DALI 2 devices (major version 2 and up) address their banks the DALI 2 way; older ones are
