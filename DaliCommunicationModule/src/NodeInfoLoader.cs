@@ -50,8 +50,8 @@ internal static class NodeInfoLoader
 
         node.Name = subDevice;
         node.Version = version;
-        ((DaliNodeInfo)node.NodeInfo).FamilyType = (int?)familyType;
-        ((DaliNodeInfo)node.NodeInfo).SubFamilyType = (int?)subFamilyType;
+        ((DaliNodeInfo)node.NodeInfo).FamilyType = familyType;
+        ((DaliNodeInfo)node.NodeInfo).SubFamilyType = subFamilyType;
 
         // Name, version and family fields are written first either way. On failure only the name
         // is replaced and the state set.

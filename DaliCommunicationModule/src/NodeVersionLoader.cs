@@ -35,11 +35,11 @@ internal static class NodeVersionLoader
             comData = comm.Read(shortAddress, DALIMB0,VERSION_ADDRESS, 4);
             readSuccess &= ((byte)comData.Result == Constants.CHANNEL_SUCCESS_READ);
             version = Constants.VERSION_PREFIX + comData.Data[1] + Constants.DOT + comData.Data[2];
-            string subDevice = GetSubFamilyType(familyType, subFamilyType, (int)comData.Data[1], (int)comData.Data[2]);
+            string subDevice = GetSubFamilyType(familyType, subFamilyType, comData.Data[1], comData.Data[2]);
             node.Name = subDevice; 
             node.Version = version;
-            ((DaliNodeInfo)node.NodeInfo).FamilyType = (int?)familyType;
-            ((DaliNodeInfo)node.NodeInfo).SubFamilyType = (int?)subFamilyType;
+            ((DaliNodeInfo)node.NodeInfo).FamilyType = familyType;
+            ((DaliNodeInfo)node.NodeInfo).SubFamilyType = subFamilyType;
             // The fields above are already set from whatever was read. A failed read only swaps
             // the name and sets the state.
             if (!readSuccess)
