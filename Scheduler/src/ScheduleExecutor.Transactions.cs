@@ -8,7 +8,7 @@ namespace Scheduler
         /// A transaction is handled only when it is bound to a schedule item; an id that arrived
         /// while no item was selected has nowhere to store its response.
         /// </summary>
-        private bool dl(TransactionIdData data)
+        private bool IsBoundToItem(TransactionIdData data)
         {
             return data != null && data.TransactionItem != null;
         }
@@ -17,7 +17,7 @@ namespace Scheduler
         /// True when a read data container answer holds several values of the item's data size;
         /// valueSize is then the number of values, each of which is reversed on its own.
         /// </summary>
-        private bool dl(TransactionIdData data, CommunicationMessage key, out int valueSize)
+        private bool HoldsSeveralValues(TransactionIdData data, CommunicationMessage key, out int valueSize)
         {
             valueSize = 1;
             var dcItem = data.TransactionItem as DcItem;

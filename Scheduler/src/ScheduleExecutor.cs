@@ -492,8 +492,8 @@ namespace Scheduler
                     var minutes = startTime.Minute;
                     startTime = DateTime.Now;
                     var seconds = startTime.Second;
-                    var timeSpan1 = new TimeSpan(hours, minutes, seconds).Subtract(timeSpan);
-                    if (timeSpan1.Ticks >= 0L)
+                    var sinceStart = new TimeSpan(hours, minutes, seconds).Subtract(timeSpan);
+                    if (sinceStart.Ticks >= 0L)
                         break;
                     if (!_running)
                         return;
@@ -675,23 +675,22 @@ namespace Scheduler
             scheduleStateChanged(this, new EventArgs());
         }
 
-        private void HandleTransaction(TransactionIdData data, CommunicationMessage key)
+        private void HandleTransaction(TransactionIdData transactionIdData, CommunicationMessage key)
         {
-            if (!dl(data))
+            if (!IsBoundToItem(transactionIdData))
                 return;
 
-            var transactionIdData = data;
             GetCommandInfo(transactionIdData, out string commandType, out string commandName);
 
-            int num = 0;
+            int commandId = 0;
             switch (commandType)
             {
                 // Responses are stored on a command item only when its command id is one of the
                 // Read Data Container commands.
                 case COMMAND_TYPE:
                     //Оменить, если это не получение данных
-                    num = key.Cmd[0];
-                    if (GetCommandIds(DC_READ_TYPE).Contains(num))
+                    commandId = key.Cmd[0];
+                    if (GetCommandIds(DC_READ_TYPE).Contains(commandId))
                     {
                         if (key.Result == Result.Ok)
                         {
@@ -722,7 +721,7 @@ namespace Scheduler
                     {
                         if (BitConverter.IsLittleEndian && key.Data != null)
                         {
-                            if (dl(transactionIdData, key, out int valueSize))
+                            if (HoldsSeveralValues(transactionIdData, key, out int valueSize))
                             {
                                 // When values are split, the data is reversed per chunk rather
                                 // than as a whole; 8 bytes with valueSize 2 give chunks of 4, each
@@ -755,7 +754,7 @@ namespace Scheduler
 
             if (ScheduleItemExecuted != null)
                 ScheduleItemExecuted(this,
-                    new ScheduleItemExecutedEventArgs(commandType, commandName, num, key.Data, key.Result));
+                    new ScheduleItemExecutedEventArgs(commandType, commandName, commandId, key.Data, key.Result));
         }
 
         private void GetCommandInfo(TransactionIdData data, out string commandType, out string commandName)
