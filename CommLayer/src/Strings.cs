@@ -11,8 +11,8 @@ namespace CommLayer
         internal const string ExceptionClassNotInitialized = "Class not initialized";
         internal const string GroupQuery = "Querying the groups of this node is not supported.";
         internal const string NetworkNodeNull = "The network node is null.";
-        internal const string se = "node";
-        internal const string sc = "The device or the network to remove it from is null.";
+        internal const string NodeParameterName = "node";
+        internal const string DeviceOrNetworkNull = "The device or the network to remove it from is null.";
     }
 
     /// <summary>

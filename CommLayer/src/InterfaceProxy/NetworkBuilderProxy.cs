@@ -55,7 +55,7 @@ namespace CommLayer.InterfaceProxy
         {
             if (node == null)
             {
-                throw new ArgumentNullException(Strings.se);
+                throw new ArgumentNullException(Strings.NodeParameterName);
             }
 
             if (_builder == null)
@@ -114,7 +114,7 @@ namespace CommLayer.InterfaceProxy
         {
             if (device == null || networkToRemoveFrom == null)
             {
-                throw new ArgumentNullException(nameof(device), Strings.sc);
+                throw new ArgumentNullException(nameof(device), Strings.DeviceOrNetworkNull);
             }
 
             // Devices of different types are reported as a failed removal without reaching the
