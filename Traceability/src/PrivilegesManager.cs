@@ -113,11 +113,11 @@ internal class PrivilegesManager : LicenseComponentBase
             do
             {
                 eventHandler = privilegesChangedEventHandler;
-                EventHandler<ResultEventArgs> value2 = (EventHandler<ResultEventArgs>)Delegate.Combine(eventHandler, value);
+                EventHandler<ResultEventArgs> combined = (EventHandler<ResultEventArgs>)Delegate.Combine(eventHandler, value);
                 // This is a lock-free update. If another thread replaced PrivilegesChanged between
                 // the read and this exchange, CompareExchange returns that newer value, and the
                 // loop combines again against it, so no concurrent subscription is lost.
-                privilegesChangedEventHandler = System.Threading.Interlocked.CompareExchange(ref PrivilegesChanged, value2, eventHandler);
+                privilegesChangedEventHandler = System.Threading.Interlocked.CompareExchange(ref PrivilegesChanged, combined, eventHandler);
             }
             while (privilegesChangedEventHandler != eventHandler);
         }
@@ -128,10 +128,10 @@ internal class PrivilegesManager : LicenseComponentBase
             do
             {
                 eventHandler = privilegesChangedEventHandler;
-                EventHandler<ResultEventArgs> value2 = (EventHandler<ResultEventArgs>)Delegate.Remove(eventHandler, value);
+                EventHandler<ResultEventArgs> remaining = (EventHandler<ResultEventArgs>)Delegate.Remove(eventHandler, value);
                 // This uses the same compare-and-retry loop as add. It ensures a concurrent add or
                 // remove is not overwritten by a stale list.
-                privilegesChangedEventHandler = System.Threading.Interlocked.CompareExchange(ref PrivilegesChanged, value2, eventHandler);
+                privilegesChangedEventHandler = System.Threading.Interlocked.CompareExchange(ref PrivilegesChanged, remaining, eventHandler);
             }
             while (privilegesChangedEventHandler != eventHandler);
         }
