@@ -179,11 +179,11 @@ internal class TraceabilityHandler : TraceabilitySessionBase
     // sub-order id with the prefix.
     if (!OrderIds.TryGetOrderPrefix(orderString, out string prefix))
     {
-      OrderIds.ParseOrderId(orderString, out long seedId, out int variant0);
-      return OrderIds.ComposeOrderId(seedId, variant0);
+      OrderIds.ParseOrderId(orderString, out long seedId, out int variant);
+      return OrderIds.ComposeOrderId(seedId, variant);
     }
-    long seedId1 = OrderIds.ParseSubOrderId(orderString);
-    return OrderIds.ComposeAlphabeticUserId(seedId1, prefix);
+    long subOrderId = OrderIds.ParseSubOrderId(orderString);
+    return OrderIds.ComposeAlphabeticUserId(subOrderId, prefix);
   }
 
   private bool IsReversedSearch(TraceabilityProgrammerType programmerType)
