@@ -133,13 +133,13 @@ internal class NfcCommLayer : CommLayerInterface.ICommHandler, IDisposable, Comm
         CommLayerInterface.ItemValue[] result =
             new CommLayerInterface.ItemValue[0];
 
-        int index2 = 0;
+        int index = 0;
         CommLayerInterface.ItemValue[] settingsGroups =
             Settings.Groups[0].Values[0].Items;
-        while (index2 < settingsGroups.Length)
+        while (index < settingsGroups.Length)
         {
             var item =
-                settingsGroups[index2];
+                settingsGroups[index];
 
             if (item.Items == null)
             {
@@ -155,7 +155,7 @@ internal class NfcCommLayer : CommLayerInterface.ICommHandler, IDisposable, Comm
                         item.Items[0].Items).ToArray();
             }
 
-            index2 += 1;
+            index += 1;
         }
 
         return result;
