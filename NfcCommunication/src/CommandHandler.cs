@@ -541,25 +541,25 @@ internal abstract class CommandHandler : IDisposable
         switch (address)
         {
             case CommandHandler.MEMORYBANK_LENGTH_ADDRESS:
-                var bytes = new byte[1];
-                bytes[0] = memoryBankToRead.Mode;
+                var mode = new byte[1];
+                mode[0] = memoryBankToRead.Mode;
 
-                return new NfcCommunication.CommunicationResult(NfcCommunication.ResultValue.Succeeded, bytes);
+                return new NfcCommunication.CommunicationResult(NfcCommunication.ResultValue.Succeeded, mode);
 
             case CommandHandler.CHECKSUM_ADDRESS:
                 return new NfcCommunication.CommunicationResult(NfcCommunication.ResultValue.Unsupported, new byte[1]);
 
             case CommandHandler.LOCKBYTE_ADDRESS:
-                var bytess = new byte[1];
-                bytess[0] = CommandHandler.UNLOCKED_VALUE;
+                var lockByte = new byte[1];
+                lockByte[0] = CommandHandler.UNLOCKED_VALUE;
 
-                return new NfcCommunication.CommunicationResult(NfcCommunication.ResultValue.Succeeded, bytess);
+                return new NfcCommunication.CommunicationResult(NfcCommunication.ResultValue.Succeeded, lockByte);
 
             case CommandHandler.MEMORYBANK_VERSION_ADDRESS:
-                var bytes1 = new byte[1];
-                bytes1[0] = memoryBankToRead.Flags;
+                var flags = new byte[1];
+                flags[0] = memoryBankToRead.Flags;
 
-                return new NfcCommunication.CommunicationResult(NfcCommunication.ResultValue.Succeeded, bytes1);
+                return new NfcCommunication.CommunicationResult(NfcCommunication.ResultValue.Succeeded, flags);
 
             default:
                 throw new ArgumentOutOfRangeException(
@@ -573,22 +573,22 @@ internal abstract class CommandHandler : IDisposable
         switch (address)
         {
             case CommandHandler.MEMORYBANK_LENGTH_ADDRESS:
-                var bytes1 = new byte[1];
-                bytes1[0] = memoryBankToRead.Mode;
+                var mode = new byte[1];
+                mode[0] = memoryBankToRead.Mode;
 
-                return new NfcCommunication.CommunicationResult(NfcCommunication.ResultValue.Succeeded, bytes1);
+                return new NfcCommunication.CommunicationResult(NfcCommunication.ResultValue.Succeeded, mode);
 
             case CommandHandler.DALI_MB_VERSION_ADDRESS:
-                var bytes2 = new byte[1];
-                bytes2[0] = memoryBankToRead.Flags;
+                var flags = new byte[1];
+                flags[0] = memoryBankToRead.Flags;
 
-                return new NfcCommunication.CommunicationResult(NfcCommunication.ResultValue.Succeeded, bytes2);
+                return new NfcCommunication.CommunicationResult(NfcCommunication.ResultValue.Succeeded, flags);
 
             case CommandHandler.LOCKBYTE_ADDRESS:
-                var bytes3 = new byte[1];
-                bytes3[0] = CommandHandler.UNLOCKED_VALUE;
+                var lockByte = new byte[1];
+                lockByte[0] = CommandHandler.UNLOCKED_VALUE;
 
-                return new NfcCommunication.CommunicationResult(NfcCommunication.ResultValue.Succeeded, bytes3);
+                return new NfcCommunication.CommunicationResult(NfcCommunication.ResultValue.Succeeded, lockByte);
 
             default:
                 throw new ArgumentOutOfRangeException(
