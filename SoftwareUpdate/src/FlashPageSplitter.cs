@@ -65,7 +65,7 @@ internal static class FlashPageSplitter
 
     private static bool TryCreateRawFlashData(IEnumerable<HexRecordBase> lines, int flashSize, int flashStartAddress, out byte[] data)
     {
-        int num = 0;
+        int byteCount = 0;
         var list = new List<byte>();
         data = new byte[0];
         foreach (var decoder in lines)
@@ -78,8 +78,8 @@ internal static class FlashPageSplitter
                 list.AddRange(decoder.Data2);
                 if (decoder.ByteCount != 0)
                 {
-                    num += decoder.ByteCount;
-                    if (num == flashSize)
+                    byteCount += decoder.ByteCount;
+                    if (byteCount == flashSize)
                     {
                         break;
                     }
@@ -106,8 +106,8 @@ internal static class FlashPageSplitter
 
         // A partial last page is rejected. For example, 1024 bytes with a pageSize of 256 gives 4
         // pages, while 1000 bytes fails.
-        int num = hexData.Length % pageSize;
-        if (num > 0)
+        int remainder = hexData.Length % pageSize;
+        if (remainder > 0)
         {
             return false;
         }
