@@ -109,13 +109,13 @@ namespace DevLayer
             if (MemoryLayout != null &&
                 MemoryLayout.ItemExists(dc, fieldName))
             {
-                var temp = MemoryLayout.GetItem(dc, fieldName);
+                var item = MemoryLayout.GetItem(dc, fieldName);
 
-                if (temp != null)
+                if (item != null)
                 {
                     // Requested length is Count * Size cast to byte, e.g. 4 * 2 = 8; the product
                     // must stay within 0 to 255.
-                    _commManager.DataContainerRead(node, (ushort)temp.DC, (byte)temp.Addr, (byte)(temp.Count * temp.Size), OnDataRead, transactionId =>
+                    _commManager.DataContainerRead(node, (ushort)item.DC, (byte)item.Addr, (byte)(item.Count * item.Size), OnDataRead, transactionId =>
                     {
                         if (handler != null)
                             OnDataChanged(transactionId, handler);
@@ -133,15 +133,15 @@ namespace DevLayer
             if (MemoryLayout != null &&
                 MemoryLayout.ItemExists(dc, fieldName))
             {
-                var temp = MemoryLayout.GetItem(dc, fieldName);
+                var item = MemoryLayout.GetItem(dc, fieldName);
 
-                if (temp != null)
+                if (item != null)
                 {
                     // The data must match the field length exactly, e.g. Count 4, Size 2 needs 8
                     // bytes. Unlike DataContainerWrite, no byte swap is done here.
-                    if (temp.Count * temp.Size != data.Count())
+                    if (item.Count * item.Size != data.Count())
                         return false;
-                    _commManager.DataContainerWrite(node, (ushort)temp.DC, (byte)temp.Addr, data, OnDataRead, transactionId =>
+                    _commManager.DataContainerWrite(node, (ushort)item.DC, (byte)item.Addr, data, OnDataRead, transactionId =>
                     {
                         if (handler != null)
                             OnDataChanged(transactionId, handler);
@@ -160,29 +160,29 @@ namespace DevLayer
             if (MemoryLayout != null &&
                 MemoryLayout.ItemExists(dc, fieldName))
             {
-                var temp = MemoryLayout.GetItem(dc, fieldName);
+                var item = MemoryLayout.GetItem(dc, fieldName);
 
-                if (temp != null)
+                if (item != null)
                 {
                      var  dataList = data;
                     if (MemoryLayout.BigEndian)
                     {
                         // Same swap rule as OnDataRead, so a value written and read back keeps its
                         // byte order.
-                        if (temp.Count > 1 &&
-                           (temp.Count * temp.Size) == dataList.Length)
+                        if (item.Count > 1 &&
+                           (item.Count * item.Size) == dataList.Length)
                         {
                             var  dataArray = new byte[dataList.Length];
 
-                            for (var j = 0; j < temp.Count; j++)
+                            for (var j = 0; j < item.Count; j++)
                             {
-                                var tempBx = new byte[temp.Size];
+                                var element = new byte[item.Size];
 
-                                System.Array.Copy(dataList, j * temp.Size, tempBx, 0, temp.Size);
+                                System.Array.Copy(dataList, j * item.Size, element, 0, item.Size);
 
-                                System.Array.Reverse(tempBx);
+                                System.Array.Reverse(element);
 
-                                System.Array.Copy(tempBx, 0, dataArray, j * temp.Size, temp.Size);
+                                System.Array.Copy(element, 0, dataArray, j * item.Size, item.Size);
                             }
 
                             dataList = dataArray;
@@ -194,7 +194,7 @@ namespace DevLayer
                             System.Array.Reverse(dataList);
                         }
                     }
-                    _commManager.DataContainerWrite(node, (ushort)temp.DC, (byte)temp.Addr, dataList, OnDataRead, transactionId =>
+                    _commManager.DataContainerWrite(node, (ushort)item.DC, (byte)item.Addr, dataList, OnDataRead, transactionId =>
                     {
                         if (handler != null)
                             OnDataChanged(transactionId, handler);
@@ -212,28 +212,28 @@ namespace DevLayer
             // byte swap.
             if (_handlers.ContainsKey(message.TransactionId))
             {
-                var temp = MemoryLayout.GetItem(message.DC, message.Addr);
+                var item = MemoryLayout.GetItem(message.DC, message.Addr);
 
-                if (temp != null)
+                if (item != null)
                 {
                     if (MemoryLayout.BigEndian)
                     {
                         // Per-element swap, e.g. Count 3, Size 2: [a b c d e f] becomes [b a d c f
                         // e]. Any other shape reverses the whole buffer in place.
-                        if (temp.Count > 1 &&
-                           (temp.Count * temp.Size) == message.Data.Length)
+                        if (item.Count > 1 &&
+                           (item.Count * item.Size) == message.Data.Length)
                         {
                             var dataArray = new byte[message.Data.Length];
 
-                            for (var j = 0; j < temp.Count; j++)
+                            for (var j = 0; j < item.Count; j++)
                             {
-                                var tempBx = new byte[temp.Size];
+                                var element = new byte[item.Size];
 
-                                System.Array.Copy(message.Data, j * temp.Size, tempBx, 0, temp.Size);
+                                System.Array.Copy(message.Data, j * item.Size, element, 0, item.Size);
 
-                                System.Array.Reverse(tempBx);
+                                System.Array.Reverse(element);
 
-                                System.Array.Copy(tempBx, 0, dataArray, j * temp.Size, temp.Size);
+                                System.Array.Copy(element, 0, dataArray, j * item.Size, item.Size);
                             }
 
                             message.Data = dataArray;
