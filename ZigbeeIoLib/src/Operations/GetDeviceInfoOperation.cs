@@ -204,10 +204,10 @@ namespace ZigbeeIoLib.Operations
                     break;
 
                 case State.GetQueryDeviceInfo:
-                    var zclCommandCrtlArea2 = e.zclCommand.As<GetQueryDeviceInfoResponse>();
-                    if (zclCommandCrtlArea2 != null && e.zclCommand.SequenceNumber == sequenceNumber)
+                    var queryDeviceInfoResponse = e.zclCommand.As<GetQueryDeviceInfoResponse>();
+                    if (queryDeviceInfoResponse != null && e.zclCommand.SequenceNumber == sequenceNumber)
                     {
-                        deviceInfoData.Capabilities = zclCommandCrtlArea2.Capabilities;
+                        deviceInfoData.Capabilities = queryDeviceInfoResponse.Capabilities;
 
                         FindEndpoint(ZclClusterId.DataTransfer);
                         state = State.FindDataTransferEndpoint;
