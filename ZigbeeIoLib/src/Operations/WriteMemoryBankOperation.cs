@@ -96,9 +96,9 @@ namespace ZigbeeIoLib.Operations
             if (transferData.dataType == 0x00)
             {
                 var tunnel = new ILIMessageTunnel((e.zclCommand));
-                if (tunnel.iliOpCode == 0xBF0D)
+                if (tunnel.iliOpCode == ILIMessageTunnel.OpCodes.SPI_MB_WRITE_RESPONSE)
                 {
-                    var rsp = new WriteMemoryBankResponse((ZigBee.Zcl.ZclCommand)tunnel);
+                    var rsp = new WriteMemoryBankResponse(tunnel);
                     if (rsp.Status == 0x00)
                     {
                         this.state = State.MemoryBankWritten;
@@ -123,7 +123,7 @@ namespace ZigbeeIoLib.Operations
                         ZigBee.Address.Short(e.NetworkAddressRemoteDevice),
                         e.NetworkAddressRemoteDevice,
                         0xC0DF,
-                        0x1122);
+                        (ushort)ZigBee.Zcl.ZclClusterId.DataTransfer);
                     this.state = State.FindDataTransferEndpoint;
                 }
                 else
