@@ -117,7 +117,7 @@ namespace ZigbeeIoLib.Operations {
 						retry = true;
 						// Looks for the commissioning endpoint on profile 0xC05F first; on failure
 						// MatchDescRsp retries once with profile 0xC05E.
-						MatchDescReq(ZigBee.Address.Short(deviceNetworkAddress), deviceNetworkAddress, 0xC05F, 0x15);
+						MatchDescReq(ZigBee.Address.Short(deviceNetworkAddress), deviceNetworkAddress, 0xC05F, (ushort)ZclClusterId.Commissioning);
 						state = State.FindCommissioingEndpoint;
 					}
 					else {
@@ -137,7 +137,7 @@ namespace ZigbeeIoLib.Operations {
 						else {
 							// ZLL button release
 							retry = true;
-							MatchDescReq(ZigBee.Address.Short(deviceNetworkAddress), deviceNetworkAddress, 0xC05F, 0x15);
+							MatchDescReq(ZigBee.Address.Short(deviceNetworkAddress), deviceNetworkAddress, 0xC05F, (ushort)ZclClusterId.Commissioning);
 							state = State.FindCommissioingEndpoint;
 						}
 					}
@@ -161,7 +161,7 @@ namespace ZigbeeIoLib.Operations {
 				else {
 					if (retry) {
 						retry = false;
-						MatchDescReq(ZigBee.Address.Short(deviceNetworkAddress), deviceNetworkAddress, 0xC05E, 0x15);
+						MatchDescReq(ZigBee.Address.Short(deviceNetworkAddress), deviceNetworkAddress, ProfileIdZll, (ushort)ZclClusterId.Commissioning);
 					}
 					else {
 						// A device without a matching endpoint is reported as failed, but pairing
