@@ -110,7 +110,7 @@ namespace ZigbeeIoLib.Operations {
 							// Only attribute 0x4000 of the Basic cluster sets the version; a
 							// response without it still completes the operation but keeps the
 							// failed error.
-							if (attributeId == 0x4000) {
+							if (attributeId == SoftwareVersionAttribute.AttributeId) {
 								swVersion = zclAttribute.Value.ToString();
 								error = Error.ERR_OK;
 							}
