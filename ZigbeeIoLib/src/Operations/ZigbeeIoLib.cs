@@ -91,7 +91,7 @@ namespace ZigbeeIoLib.Operations
                     this.deviceNetworkAddress = e.NetworkAddressRemoteDevice;
                     // Asks the device itself which of its endpoints match this profile id and
                     // cluster id. The first match becomes the target of the attribute read.
-                    MatchDescReq(Address.Short(this.deviceNetworkAddress), this.deviceNetworkAddress, 0xC05F, 0x0015);
+                    MatchDescReq(Address.Short(this.deviceNetworkAddress), this.deviceNetworkAddress, 0xC05F, (ushort)ZclClusterId.Commissioning);
                     this.state = State.FindEndpoint;
                 }
                 else
@@ -334,7 +334,7 @@ namespace ZigbeeIoLib.Operations
                 if (e.Errorcode == Error.ERR_OK)
                 {
                     this.deviceNetworkAddress = e.NetworkAddressRemoteDevice;
-                    MatchDescReq(Address.Short(this.deviceNetworkAddress), this.deviceNetworkAddress, 0xC05F, 0x0015);
+                    MatchDescReq(Address.Short(this.deviceNetworkAddress), this.deviceNetworkAddress, 0xC05F, (ushort)ZclClusterId.Commissioning);
                     this.state = State.FindEndpoint;
                 }
                 else
