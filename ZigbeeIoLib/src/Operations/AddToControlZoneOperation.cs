@@ -175,7 +175,7 @@ namespace ZigbeeIoLib.Operations
 
                     // Match descriptor query for profile 0xc05f and cluster 0x0015. The first
                     // endpoint that matches is taken as the commissioning endpoint.
-                    this.MatchDescReq(Address.Short(this.deviceNetworkAddress), this.deviceNetworkAddress, 0xc05f, 0x0015);
+                    this.MatchDescReq(Address.Short(this.deviceNetworkAddress), this.deviceNetworkAddress, 0xc05f, (ushort)ZclClusterId.Commissioning);
                     this.state = State.FindEndpoint;
                 }
                 else
