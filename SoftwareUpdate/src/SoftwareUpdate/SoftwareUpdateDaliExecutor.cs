@@ -399,22 +399,22 @@ namespace SoftwareUpdate
             // InvalidOperationException.
             while (i < _fileData.Length)
             {
-                var u = _fileData[i];
-                var tag = new UuTags { Tag = (UuFileTags)u };
+                var tagId = _fileData[i];
+                var tag = new UuTags { Tag = (UuFileTags)tagId };
 
                 // Tag ids must not decrease; a lower id than the previous one makes the file
                 // invalid. Equal ids are allowed.
-                if (u < lastTag)
+                if (tagId < lastTag)
                 {
                     ViewModel.UpdateValid = false;
                     return;
                 }
 
                 i++;
-                var len = new byte[ValueTable.vt(8)];
-                Array.Copy(_fileData, i, len, 0, ValueTable.vt(8));
+                var sizeField = new byte[ValueTable.vt(8)];
+                Array.Copy(_fileData, i, sizeField, 0, ValueTable.vt(8));
                 i += ValueTable.vt(8);
-                tag.Size = (int)Conversion.ToUInt(len);
+                tag.Size = (int)Conversion.ToUInt(sizeField);
                 var value = new byte[tag.Size];
                 Array.Copy(_fileData, i, value, 0, tag.Size);
 
@@ -422,7 +422,7 @@ namespace SoftwareUpdate
                 i += tag.Size;
                 fileFormat.Tags.Add(tag);
 
-                lastTag = u;
+                lastTag = tagId;
             }
 
             _uuFileFormat = fileFormat;
@@ -847,7 +847,7 @@ namespace SoftwareUpdate
         /// <param name="device">One of the selected and ready for update devices.</param>
         private void TransferSinglePacket(ushort packetId, byte[] data, IUpdateDevice device)
         {
-            var newValue = new byte[(int)device.UpdateParams.PacketSize];
+            var packetData = new byte[device.UpdateParams.PacketSize];
             var size = (int)device.UpdateParams.PacketSize;
 
             // checks if the requested amount of bytes exceeds the end of the byte array
@@ -857,18 +857,18 @@ namespace SoftwareUpdate
                 size = data.Length - packetId * device.UpdateParams.PacketSize;
             }
 
-            Array.Copy(data, packetId * device.UpdateParams.PacketSize, newValue, 0,
+            Array.Copy(data, packetId * device.UpdateParams.PacketSize, packetData, 0,
                 size);
-            var crc = Calculation.Calculate16BitCrc(newValue);
+            var crc = Calculation.Calculate16BitCrc(packetData);
 
             // Packet data is written to the device currently in progress, not to the device passed
             // in; the passed device only supplies the packet size.
-            var transmitPacket = ViewModel.DeviceInProgress as ISoftwareUpdateDaliDevice;
-            if (transmitPacket != null)
+            var deviceInProgress = ViewModel.DeviceInProgress as ISoftwareUpdateDaliDevice;
+            if (deviceInProgress != null)
             {
-                transmitPacket.PacketId = packetId;
-                transmitPacket.TransferDataBytes = newValue;
-                transmitPacket.Crc = crc;
+                deviceInProgress.PacketId = packetId;
+                deviceInProgress.TransferDataBytes = packetData;
+                deviceInProgress.Crc = crc;
             }
 
             ViewModel.SoftwareUpdateState = SoftwareUpdateState.Transferring;
