@@ -94,18 +94,13 @@ internal class HexRecord : HexRecordBase
     {
         // hexByteArray was the byte converted reformatted data from the original (string) file data.
 
-        byte[] data;
         byte checksum = 0;
-        byte tempVar;
 
-        data = hexByteArray;
-
-        for (int i = 0; i < data.Length;)
+        for (int i = 0; i < hexByteArray.Length;)
         {
-            tempVar = data[i];
             // Byte addition wraps modulo 256. A valid record sums to zero: for 01 00 00 00 AB, the
             // checksum 0x54 brings 0xAC up to 0x100, which wraps to 0.
-            checksum += tempVar;
+            checksum += hexByteArray[i];
             i++;
         }
 
