@@ -88,13 +88,13 @@ internal abstract class HexRecordBase
 
         for (int i = 0; i < hexDataLength;)
         {
-            string tempString = lineToProcess.Substring(i * 2, 2);
+            string hexPair = lineToProcess.Substring(i * 2, 2);
           
             byte newByte;
 
             try
             {
-                newByte = Convert.ToByte(tempString, 16);
+                newByte = Convert.ToByte(hexPair, 16);
                 hexDataReturn[i] = newByte;
             }
             catch (FormatException)
