@@ -240,7 +240,7 @@ static class OrderIds
     /// </param>
     internal static void SplitUserId(long userId, out long orderId, out int subOrderId, out bool validOrderIds)
     {
-        const long modifier = (long)10;
+        const long modifier = 10;
 
         // Integer division drops the last digit: 43049531657 gives order 4304953165 and sub 7. A
         // negative input gives a negative sub-order.
@@ -248,7 +248,7 @@ static class OrderIds
         
         subOrderId = (int)(userId - (modifier * newOrderId));
 
-        orderId = (long)newOrderId;
+        orderId = newOrderId;
         
         // The split is always done; the flag only reports whether the input was within
         // 0..MAX_USER_ID.
