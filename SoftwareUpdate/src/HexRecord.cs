@@ -73,9 +73,9 @@ internal class HexRecord : HexRecordBase
             return;
         }
 
-        Data2 = new byte[(int)ByteCount];
+        Data2 = new byte[ByteCount];
         // The address is big-endian, so bytes 0x12 and 0x34 give 0x1234.
-        Address = (int)((hexByteArray[1] << 8) + hexByteArray[2]);
+        Address = (hexByteArray[1] << 8) + hexByteArray[2];
         try
         {
             _recordType = (RecordKind)hexByteArray[3];
@@ -86,8 +86,8 @@ internal class HexRecord : HexRecordBase
             HasError = false;
         }
         // Data starts after the count, address and type bytes. The checksum follows it.
-        Array.Copy(hexByteArray, 4, Data2, 0, (int)ByteCount);
-        Checksum = hexByteArray[(int)ByteCount + 4];
+        Array.Copy(hexByteArray, 4, Data2, 0, ByteCount);
+        Checksum = hexByteArray[ByteCount + 4];
     }
 
     protected override void VerifyChecksum(byte[] hexByteArray)
