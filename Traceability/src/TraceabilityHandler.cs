@@ -140,7 +140,7 @@ internal class TraceabilityHandler : TraceabilitySessionBase
           }
           traceabilityKnownRecord.OrderInformation = orderInformation;
           traceabilityKnownRecord.ProgrammerVersionNumber = new SimpleVersion(traceabilityRecord.ProgrammerVersionMajor, traceabilityRecord.ProgrammerVersionMinor, traceabilityRecord.ProgrammerVersionMicro, traceabilityRecord.ProgrammerVersionUpdate);
-          traceabilityKnownRecord.SessionTimeStamp = OrderIds.ToDateTime((long)traceabilityRecord.SessionTimeStamp);
+          traceabilityKnownRecord.SessionTimeStamp = OrderIds.ToDateTime(traceabilityRecord.SessionTimeStamp);
           traceabilityFormRecord = traceabilityKnownRecord;
         }
       }
