@@ -568,6 +568,6 @@ internal static class DeviceInfoReader
             return ReadDeviceType((cd.Data[0x00] << 8) + cd.Data[0x01]);
         }
 
-        return ReadDeviceType((int)cd.Data[0x00]);
+        return ReadDeviceType(cd.Data[0x00]);
     }
 }
