@@ -32,14 +32,13 @@ internal class IntelHexRecord : HexRecordBase
 
     protected override byte[] DecodeLine(string line)
     {
-        var data = default(string);
         // The type is the text at the start of the line; it is removed before the rest is turned
         // into bytes.
         var recordTypeText = line.Substring(ValueTable.vt(0), ValueTable.vt(2));
 
         CurrentRecordType = RecordTypeFromString(recordTypeText);
         // Replace removes every match of the type text, not only the leading one.
-        data = line.Replace(recordTypeText, string.Empty);
+        var data = line.Replace(recordTypeText, string.Empty);
         return base.ConvertHexToBytes(data);
     }
 
