@@ -30,8 +30,6 @@ namespace ActivitiesInterface
 
         public void Run()
         {
-            DateTime startTime = DateTime.Now;
-
             // Clears any choice left over from an earlier run so it is not taken as this run's
             // answer.
             _activityContent.UserAction = UserAction.Unknown;
