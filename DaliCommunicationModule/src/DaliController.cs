@@ -364,7 +364,7 @@ internal class DaliController : DaliIoHandler
 	public string ReadDeviceString()
 	{
 		string data;
-		var res = DaliBuster2CommStack.Instance(this.GetSelectedItfDeviceId()).ReadString((byte)Commands.StringAddress.DEVICE_STATE, (byte)Axis.AXIS_MAIN, 0,out data);
+		DaliBuster2CommStack.Instance(this.GetSelectedItfDeviceId()).ReadString((byte)Commands.StringAddress.DEVICE_STATE, (byte)Axis.AXIS_MAIN, 0,out data);
 		// "Down" is reported as "Bootloader", and an empty string becomes null.
 		if (data == "Down")
 		{
