@@ -46,7 +46,7 @@ class DeviceDetailsPopulator : IDeviceDetailsPopulator
             throw new ArgumentException(Strings.LocalizedString13);
         }
 
-        var result = _memoryManager.GetMemoryBankVersions(device, NFC_IDENTIFICATION,
+        _memoryManager.GetMemoryBankVersions(device, NFC_IDENTIFICATION,
             out _nfcIdentificationMajorVersion, out _nfcIdentificationMinorVersion);
 
         // When the bank version the device reports is not in the database, fall back to the
