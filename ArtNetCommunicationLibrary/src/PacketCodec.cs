@@ -35,8 +35,8 @@ internal static class PacketCodec
 
         // Everything after the opcode becomes the payload, so a bare 10-byte packet yields an
         // empty payload.
-        var dataLength = data.Length - ArtNetHeader.Length - 2;
-        var offset = ArtNetHeader.Length + 2;
+        var dataLength = data.Length - ArtNetHeader.Length - OPCODE_LENGTH;
+        var offset = ArtNetHeader.Length + OPCODE_LENGTH;
         var bytes = new byte[dataLength];
         Array.Copy(data, offset, bytes, 0, dataLength);
 
@@ -62,13 +62,13 @@ internal static class PacketCodec
     internal static byte[] Serialize(ArtNetPacket packet)
     {
         var bytes = packet.GetData();
-        var data = new byte[ArtNetHeader.Length + 2 + bytes.Length];
+        var data = new byte[ArtNetHeader.Length + OPCODE_LENGTH + bytes.Length];
 
         Array.Copy(ArtNetHeader, 0, data, 0, ArtNetHeader.Length);
         // Writes the opcode low byte first, matching the order ParsePacket reads it back.
         data[(ArtNetHeader.Length + 1)] = (byte) ((ushort) packet.OpCode >> 8);
         data[ArtNetHeader.Length] = (byte) (ushort) packet.OpCode;
-        Array.Copy(bytes, 0, data, (ArtNetHeader.Length + 2), bytes.Length);
+        Array.Copy(bytes, 0, data, (ArtNetHeader.Length + OPCODE_LENGTH), bytes.Length);
 
         return data;
     }
