@@ -382,7 +382,7 @@ namespace Scheduler
         /// </summary>
         private bool IsIndexValid(int index)
         {
-            return index < ScheduleItems.Count && index >= 0 ? true : false;
+            return index < ScheduleItems.Count && index >= 0;
         }
 
         /// <summary>
