@@ -130,8 +130,7 @@ internal class DaliController : DaliIoHandler
 			{
 				return true;
 			}
-			var selectedItf = SelectedInterface.Contains(INTERFACE_SEPARATOR);
-			if (selectedItf == true)
+			if (SelectedInterface.Contains(INTERFACE_SEPARATOR))
 			{
 				// A "type:rest" name is matched by the part before the first ':' against the map
 				// keys.
