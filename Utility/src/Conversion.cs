@@ -334,7 +334,7 @@ namespace Utility
         /// </returns>
         public static byte ToByte(this bool value)
         {
-            return value == true ? (byte)1 : (byte)0;
+            return value ? (byte)1 : (byte)0;
         }
 
         /// <summary>
