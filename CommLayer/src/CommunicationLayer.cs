@@ -112,7 +112,7 @@ namespace CommLayer {
             // Detaches the event subscriptions of the previous handler before it is replaced.
             // Otherwise the old handler would keep raising events through this instance.
             if (_commHandler != null)
-                InvokeConnectionEvent();
+                UnsubscribeHandlers();
 
             ProtocolType = type;
             _commHandler = handler;
@@ -135,7 +135,7 @@ namespace CommLayer {
                 // Unsubscribing comes first, so nothing is forwarded while the handler shuts down.
                 // _commHandler stays set after Dispose, so later calls still reach the disposed
                 // handler.
-                InvokeConnectionEvent();
+                UnsubscribeHandlers();
                 _sender.Running = false;
                 _receiver.Running = false;
                 // StopSniffing is called before Dispose because it needs the live handler to
@@ -398,9 +398,9 @@ namespace CommLayer {
         /// <summary>
         /// Handles internal managing stuff.
         /// </summary>
-        private void InvokeConnectionEvent() {
+        private void UnsubscribeHandlers() {
             // Shared by SetProtocol and Stop to detach all three subscriptions made in
-            // SetProtocol. Despite its name, it raises no event.
+            // SetProtocol.
             if (_commHandler != null) {
                 _receiver.MessageReceived -= InvokeMessageReceived;
                 _commHandler.ConnectionStatusChanged -= InvokeConnectionEvent;
