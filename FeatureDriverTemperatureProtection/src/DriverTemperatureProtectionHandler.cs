@@ -255,7 +255,7 @@ internal class DriverTemperatureProtectionHandler : FeatureDataHandlerBase, IFil
             this.ExecuteReadWriteFunction(() =>
             {
                 // Read data from Device
-                driverTemperatureProtectionScript.QueueStartDimApply(this.ReadNode);
+                driverTemperatureProtectionScript.QueueEnabledRead(this.ReadNode);
             }, FeatureSet.DriverTemperatureProtection.Enabled);
         }
     }

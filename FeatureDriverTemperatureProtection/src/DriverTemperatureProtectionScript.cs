@@ -68,10 +68,9 @@ using Utility;
 
 		}
 
-    internal void QueueStartDimApply( NetworkNode node )
+    internal void QueueEnabledRead( NetworkNode node )
     {
-      // Despite the name, this queues a read of the Enabled flag; clearing first drops the old
-      // value so only the fresh read fills the table.
+      // Clearing first drops the old value so only the fresh read fills the table.
       FeatureData[FeatureSet.DriverTemperatureProtection.Enabled].Clear();
       QueueAction(() => ApplyStartDim(node), FeatureSet.DriverTemperatureProtection.Enabled, ReadWriteStatus.Read, node);
     }
