@@ -65,7 +65,7 @@ internal static class SelfContainedEmergencyViewModelValidator
         // these calls does not change the result.
         CorrectDurationTestAcceptTimeIfRequired(concreteViewModel);
 
-        ValidateEmergencySelfTestModeSetting(concreteViewModel);
+        CorrectEmergencySelfTestIntervalIfRequired(concreteViewModel);
 
         CorrectDurationTestIntervalIfRequired(concreteViewModel);
 
@@ -158,10 +158,9 @@ internal static class SelfContainedEmergencyViewModelValidator
     }
 
     /// <summary>
-    /// Despite its name, this corrects the value and does not just flag it. It is the correcting
-    /// counterpart of ValidateEmergencySelfTestIntervalIfRequired.
+    /// The correcting counterpart of ValidateEmergencySelfTestIntervalIfRequired.
     /// </summary>
-    private static void ValidateEmergencySelfTestModeSetting(SelfContainedEmergencyViewModelData concreteViewModel)
+    private static void CorrectEmergencySelfTestIntervalIfRequired(SelfContainedEmergencyViewModelData concreteViewModel)
     {
         // Only automatic mode forces the function test interval. In other modes, any interval is
         // kept.
