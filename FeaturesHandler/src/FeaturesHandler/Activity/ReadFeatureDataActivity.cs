@@ -85,13 +85,13 @@ namespace FeaturesHandler.Activity
                 CheckResults();
                 return;
             }
-            // Despite its name, this overload prepares view models and subscribes error logging;
-            // it must run before reading so data handler errors raised during the read are logged.
-            FinishActivity();
+            // This prepares view models and subscribes error logging; it must run before reading
+            // so data handler errors raised during the read are logged.
+            PrepareFeaturesToRead();
             ReadNextFeature();
         }
 
-        private void FinishActivity()
+        private void PrepareFeaturesToRead()
         {
             var featureSettings = new List<string>();
             foreach (
