@@ -331,7 +331,7 @@ namespace FeaturesHandler
             
             resultEventArgs.FeatureName = _featureId;
             resultEventArgs.Success = Success.Error;
-            resultEventArgs.Message = string.Format(DataHandlerStrings.NoWritePrivilege, GetNamesOfCanWriteFeatures());
+            resultEventArgs.Message = string.Format(DataHandlerStrings.NoWritePrivilege, GetNamesOfUnwritableFeatures());
 
             OnWriteDone(resultEventArgs);
         }
@@ -379,11 +379,11 @@ namespace FeaturesHandler
         }
 
         /// <summary>
-        /// Despite its name, this collects the handlers that cannot write, joined with the
-        /// localized delimiter, for the error message. For handlers A and B where only B is
+        /// Collects the handlers that cannot write, joined with the localized delimiter, for the
+        /// error message. For handlers A and B where only B is
         /// refused, the result is B's long name alone.
         /// </summary>
-        private string GetNamesOfCanWriteFeatures()
+        private string GetNamesOfUnwritableFeatures()
         {
             var delimiter = DataHandlerStrings.Delimiter;
             var canWriteFeatures = _scriptHandlers.FindAll(l => l.CanWrite() == false);
