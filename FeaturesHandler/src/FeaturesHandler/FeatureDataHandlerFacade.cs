@@ -281,7 +281,7 @@ namespace FeaturesHandler
             {
                 var resultEventArgs = new ResultEventArgs();
                 resultEventArgs.FeatureName = _featureId;
-                resultEventArgs.Message = string.Format(DataHandlerStrings.NoVerifyPrivilege, GetNamesOfCanReadFeatures());
+                resultEventArgs.Message = string.Format(DataHandlerStrings.NoVerifyPrivilege, GetNamesOfUnreadableFeatures());
                 resultEventArgs.Success = Success.Error;
                 resultEventArgs.CommunicationAction = CommunicationAction.VerifyingReadFromDevice;
 
@@ -348,7 +348,7 @@ namespace FeaturesHandler
                               ? DataHandlerStrings.NoVerifyPrivilege
                               : DataHandlerStrings.NoReadPrivilege;
 
-            resultEventArgs.Message = string.Format(message, GetNamesOfCanReadFeatures());
+            resultEventArgs.Message = string.Format(message, GetNamesOfUnreadableFeatures());
             resultEventArgs.Success = Success.Error;
 
             if (_state == OperationState.ReadingBeforeVerifyAfterWriting)
@@ -372,7 +372,7 @@ namespace FeaturesHandler
             var resultEventArgs = new ResultEventArgs();
             resultEventArgs.CommunicationAction = CommunicationAction.WritingVerificationToDevice;
             resultEventArgs.FeatureName = _featureId;
-            resultEventArgs.Message = string.Format(DataHandlerStrings.NoResetPrivilege, GetNamesOfCanResetFeatures());
+            resultEventArgs.Message = string.Format(DataHandlerStrings.NoResetPrivilege, GetNamesOfUnresettableFeatures());
             resultEventArgs.Success = Success.Error;
 
             OnWriteDone(resultEventArgs);
@@ -386,28 +386,28 @@ namespace FeaturesHandler
         private string GetNamesOfUnwritableFeatures()
         {
             var delimiter = DataHandlerStrings.Delimiter;
-            var canWriteFeatures = _scriptHandlers.FindAll(l => l.CanWrite() == false);
-            return string.Join(delimiter, canWriteFeatures.Select(l => l.FeatureLongName).ToArray());
+            var unwritableFeatures = _scriptHandlers.FindAll(l => l.CanWrite() == false);
+            return string.Join(delimiter, unwritableFeatures.Select(l => l.FeatureLongName).ToArray());
         }
 
         /// <summary>
         /// Like above, this lists the handlers that refuse reading.
         /// </summary>
-        private string GetNamesOfCanReadFeatures()
+        private string GetNamesOfUnreadableFeatures()
         {
             var delimiter = DataHandlerStrings.Delimiter;
-            var canReadFeatures = _scriptHandlers.FindAll(l => l.CanRead() == false);
-            return string.Join(delimiter, canReadFeatures.Select(l => l.FeatureLongName).ToArray());
+            var unreadableFeatures = _scriptHandlers.FindAll(l => l.CanRead() == false);
+            return string.Join(delimiter, unreadableFeatures.Select(l => l.FeatureLongName).ToArray());
         }
 
         /// <summary>
         /// Like above, this lists the handlers that refuse resetting.
         /// </summary>
-        private string GetNamesOfCanResetFeatures()
+        private string GetNamesOfUnresettableFeatures()
         {
             var delimiter = DataHandlerStrings.Delimiter;
-            var canResetFeatures = _scriptHandlers.FindAll(l => l.CanReset() == false);
-            return string.Join(delimiter, canResetFeatures.Select(l => l.FeatureLongName).ToArray());
+            var unresettableFeatures = _scriptHandlers.FindAll(l => l.CanReset() == false);
+            return string.Join(delimiter, unresettableFeatures.Select(l => l.FeatureLongName).ToArray());
         }
 
         /// <summary>
