@@ -248,20 +248,19 @@ namespace MultiOne.Forms.FeaturesForm
             {
                 if (GetSelectedDeviceFeaturesForWriting() == DialogResult.OK)
                 {
-                    // Despite its name, unselectedFeatures holds every feature info. The
-                    // completeness check compares the selection against all available features.
+                    // The completeness check compares the selection against all available features.
                     var selectedFeatures = InfoPerDevice[_commManager.CurrentCommType][FeatureViewModel.SelectedDevice]
                         .Features.SelectMany(x => x.MasterFeatureHandler.FeatureInfos.Where(f => f.Selected))
                         .ToList();
 
-                    var unselectedFeatures = InfoPerDevice[_commManager.CurrentCommType][FeatureViewModel.SelectedDevice]
+                    var allFeatures = InfoPerDevice[_commManager.CurrentCommType][FeatureViewModel.SelectedDevice]
                         .Features.SelectMany(x => x.MasterFeatureHandler.FeatureInfos)
                         .ToList();
 
                     List<string> missingRequiredFeatures = null;
                     // A write is refused before any communication when required dimming interface
                     // features are missing from the selection.
-                    if (FeatureCompletenessValidation.VerifyFeatureCompleteness(selectedFeatures, unselectedFeatures, out missingRequiredFeatures) == false)
+                    if (FeatureCompletenessValidation.VerifyFeatureCompleteness(selectedFeatures, allFeatures, out missingRequiredFeatures) == false)
                     {
                         ShowRequiredDimmingInterfaceFeaturesMissing(missingRequiredFeatures);
                         return;
