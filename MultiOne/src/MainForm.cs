@@ -266,9 +266,8 @@ namespace MultiOne
             {
                 _logger.Info("logging: Calling method to get interfaces");
                 int interfacesConnected = _commManager.GetConnectedInterfaces().Count;
-                // True when at least one interface is connected, despite the name; the
-                // WhenMissingInterfaces rule below fires only when the count is zero.
-                bool isNoInterfaceConnected = interfacesConnected != 0;
+                // The WhenMissingInterfaces rule below fires only when the count is zero.
+                bool isInterfaceConnected = interfacesConnected != 0;
                 string interfaceStored =
                     settingsController.GetInterfaceFromSettings(settingsViewModel.CommunicationSettings);
                 _logger.Info("logging: " + interfaceStored);
@@ -345,7 +344,7 @@ namespace MultiOne
                     showOptionsWindow =
                         showOptionsWindow ||
                         _preferencesManager.Preferences.ShowConnectionSettingsWindow ==
-                        ShowConnectionSettings.WhenMissingInterfaces && !isNoInterfaceConnected;
+                        ShowConnectionSettings.WhenMissingInterfaces && !isInterfaceConnected;
                     // With OnlyWhenNoInterface the window opens only if the connect attempt above
                     // did not reach Connected and no settings file was loaded; interfaceFound
                     // stays false on every path that skips that attempt.
