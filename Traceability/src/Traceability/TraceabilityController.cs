@@ -52,7 +52,7 @@ namespace Traceability
             // failure, so listeners cannot tell a skipped device from a successful session.
             if (!GetSupportsTraceability(device))
             {
-                SetSessionFailed((verifySessionData ? TraceabilitySessionMode.VerifySessionData : TraceabilitySessionMode.None), true);
+                OnSessionStarted((verifySessionData ? TraceabilitySessionMode.VerifySessionData : TraceabilitySessionMode.None), true);
                 return;
             }
             
@@ -111,7 +111,7 @@ namespace Traceability
             // The handler is detached on the first status, so each session reports one result to
             // SessionStarted.
             _traceabilityStrategy.SessionStatusChanged -= SetSessionResult;
-            SetSessionFailed(eventArgs.SessionMode, eventArgs.Success);
+            OnSessionStarted(eventArgs.SessionMode, eventArgs.Success);
         }
 
         private void OnLogRead(object sender, TraceabilityEventArgs traceabilityEventArgs)
@@ -121,10 +121,7 @@ namespace Traceability
             OnLogRead(traceabilityEventArgs);
         }
 
-        /// <summary>
-        /// Despite its name this raises SessionStarted with whatever success value it is given.
-        /// </summary>
-        private void SetSessionFailed(TraceabilitySessionMode sessionMode, bool success)
+        private void OnSessionStarted(TraceabilitySessionMode sessionMode, bool success)
         {
             if (SessionStarted == null)
             {
