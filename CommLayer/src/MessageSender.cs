@@ -15,7 +15,6 @@ namespace CommLayer
         private readonly WaitPulse _waitPulse;
         private readonly ICommHandler _commHandler;
         private bool _run;
-        private bool _sending;
 
         public MessageSender(ICommHandler commHandler)
         {
@@ -55,13 +54,14 @@ namespace CommLayer
         }
 
         /// <summary>
-        /// The messages queued or being sent.
+        /// The messages still queued. One taken for sending no longer counts: a handler that answers
+        /// within Send hands its reply on before Send returns.
         /// </summary>
         public int MessageCount()
         {
             lock (_messages)
             {
-                return _messages.Count + (_sending ? 1 : 0);
+                return _messages.Count;
             }
         }
 
@@ -92,7 +92,6 @@ namespace CommLayer
                         {
                             message = _messages[0];
                             _messages.RemoveAt(0);
-                            _sending = true;
                         }
                         else
                         {
@@ -107,17 +106,7 @@ namespace CommLayer
                     continue;
                 }
 
-                try
-                {
-                    _commHandler.Send(message);
-                }
-                finally
-                {
-                    lock (_messages)
-                    {
-                        _sending = false;
-                    }
-                }
+                _commHandler.Send(message);
             }
         }
     }
