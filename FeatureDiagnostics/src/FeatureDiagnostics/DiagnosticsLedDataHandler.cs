@@ -45,7 +45,7 @@ namespace FeatureDiagnostics
             IList<DiagnosticsValue> values = diagnosticsScript.GetAllDiagnosticsValues();
 
             // Values go through this step before being sorted and assigned to the view model.
-            DiagnosticsUtility.gs(values);
+            DiagnosticsUtility.AppendDisplayNameExtensions(values);
 
             viewModel.Values = SortDescription(values);
         }

@@ -203,12 +203,12 @@ namespace FeatureDiagnostics
 						DriverValue = (long)((message.Data[0] << 8) | message.Data[1])
 					});
 					return;
-				// The raw word is an NTC reading that gs converts with the driver's beta and
+				// The raw word is an NTC reading that ThermistorCalculation converts with the driver's beta and
 				// resistance; a null result is kept as a null value, not dropped.
 				case DRIVER_TEMPERATURE_ADDR:
 				{
 					int data = (message.Data[0] << 8) | message.Data[1];
-					int? temperature = DiagnosticsUtility.gs(data, DriverBeta, DriverR);
+					int? temperature = DiagnosticsUtility.ThermistorCalculation(data, DriverBeta, DriverR);
 					SingleDiagnosticsValues.Add(new SingleDiagnosticsValue
 					{
 						DisplayName = DiagnosticsTextResource.DriverTemperature,
@@ -222,7 +222,7 @@ namespace FeatureDiagnostics
 				case MODULE_TEMPERATURE_ADDR:
 				{
 					int data = (message.Data[0] << 8) | message.Data[1];
-					int? temperature = DiagnosticsUtility.gs(data, new int?(LedModuleBeta), new int?(LedModuleR));
+					int? temperature = DiagnosticsUtility.ThermistorCalculation(data, new int?(LedModuleBeta), new int?(LedModuleR));
 					SingleDiagnosticsValues.Add(new SingleDiagnosticsValue
 					{
 						DisplayName = DiagnosticsTextResource.LedModuleTemperature,
@@ -264,7 +264,7 @@ namespace FeatureDiagnostics
                     case ABS_TEMP_DRIVER_MAX_ADDR:
                     {
                         int data = (message.Data[0] << 8) | message.Data[1];
-                        int? temperature = DiagnosticsUtility.gs(data, DriverBeta, DriverR);
+                        int? temperature = DiagnosticsUtility.ThermistorCalculation(data, DriverBeta, DriverR);
                         SingleDiagnosticsValues.Add(new SingleDiagnosticsValue
                         {
                             DisplayName = DiagnosticsTextResource.MaximumRecordedDriverTemperature,
@@ -276,7 +276,7 @@ namespace FeatureDiagnostics
                     case ABS_TEMP_DRIVER_MIN_ADDR:
                     {
                         int data = (message.Data[0] << 8) | message.Data[1];
-                        int? temperature = DiagnosticsUtility.gs(data, DriverBeta, DriverR);
+                        int? temperature = DiagnosticsUtility.ThermistorCalculation(data, DriverBeta, DriverR);
                         SingleDiagnosticsValues.Add(new SingleDiagnosticsValue
                         {
                             DisplayName = DiagnosticsTextResource.MinimumRecordedDriverTemperature,
@@ -288,7 +288,7 @@ namespace FeatureDiagnostics
                     case ABS_TEMP_MODULE_MAX_ADDR:
                     {
                         int data = (message.Data[0] << 8) | message.Data[1];
-                        int? temperature = DiagnosticsUtility.gs(data, new int?(LedModuleBeta), new int?(LedModuleR));
+                        int? temperature = DiagnosticsUtility.ThermistorCalculation(data, new int?(LedModuleBeta), new int?(LedModuleR));
                         SingleDiagnosticsValues.Add(new SingleDiagnosticsValue
                         {
                             DisplayName = DiagnosticsTextResource.MaximumRecordedLedModuleTemperature,
@@ -300,7 +300,7 @@ namespace FeatureDiagnostics
                     case ABS_TEMP_MODULE_MIN_ADDR:
                     {
                         int data = (message.Data[0] << 8) | message.Data[1];
-                        int? temperature = DiagnosticsUtility.gs(data, new int?(LedModuleBeta), new int?(LedModuleR));
+                        int? temperature = DiagnosticsUtility.ThermistorCalculation(data, new int?(LedModuleBeta), new int?(LedModuleR));
                         SingleDiagnosticsValues.Add(new SingleDiagnosticsValue
                         {
                             DisplayName = DiagnosticsTextResource.MinimumRecordedLedModuleTemperature,
@@ -379,7 +379,7 @@ namespace FeatureDiagnostics
 				// Bin sets up to 3 use fixed ranges directly. Higher sets pass their ranges
 				// through the driver NTC conversion, with the same beta and resistance as the live
 				// driver temperature.
-				List<HistogramBinRange> binRanges = (base.DiagnosticsBinSetNumber <= 3) ? DiagnosticsUtility.gs(base.DiagnosticsBinSetNumber) : DiagnosticsUtility.gs(DiagnosticsUtility.gs(base.DiagnosticsBinSetNumber), DriverBeta, DriverR);
+				List<HistogramBinRange> binRanges = (base.DiagnosticsBinSetNumber <= 3) ? DiagnosticsUtility.GetLedDriverStartupHistogramRanges(base.DiagnosticsBinSetNumber, false) : DiagnosticsUtility.ConvertBinRangesToCelsius(DiagnosticsUtility.GetLedDriverStartupHistogramRanges(base.DiagnosticsBinSetNumber, false), DriverBeta, DriverR);
 				ListDiagnosticsValue message2 = new ListDiagnosticsValue
 				{
 					DisplayName = DiagnosticsTextResource.StartupDriverTemperatureHistogram,
@@ -401,7 +401,7 @@ namespace FeatureDiagnostics
 				}
 				// For sets above 3, a zero module beta or resistance is replaced by BETA_VALUE or
 				// RESISTANCE_VALUE so the conversion still gets nonzero characteristics.
-				List<HistogramBinRange> binRanges = (base.DiagnosticsBinSetNumber <= 3) ? DiagnosticsUtility.gt(base.DiagnosticsBinSetNumber) : DiagnosticsUtility.gs(DiagnosticsUtility.gt(base.DiagnosticsBinSetNumber), new int?((LedModuleBeta != 0) ? LedModuleBeta : BETA_VALUE), new int?((LedModuleR != 0) ? LedModuleR : RESISTANCE_VALUE));
+				List<HistogramBinRange> binRanges = (base.DiagnosticsBinSetNumber <= 3) ? DiagnosticsUtility.GetLedSteadyModuleTemperatureHistogramRanges(base.DiagnosticsBinSetNumber, false) : DiagnosticsUtility.ConvertBinRangesToCelsius(DiagnosticsUtility.GetLedSteadyModuleTemperatureHistogramRanges(base.DiagnosticsBinSetNumber, false), new int?((LedModuleBeta != 0) ? LedModuleBeta : BETA_VALUE), new int?((LedModuleR != 0) ? LedModuleR : RESISTANCE_VALUE));
 				ListDiagnosticsValue message2 = new ListDiagnosticsValue
 				{
 					DisplayName = DiagnosticsTextResource.SteadyStateLedModuleTemperatureHistogram,
@@ -416,7 +416,7 @@ namespace FeatureDiagnostics
 		{
 			if (FeatureAvailable(message.Data))
 			{
-				List<HistogramBinRange> binRanges = (base.DiagnosticsBinSetNumber <= 3) ? DiagnosticsUtility.gu(base.DiagnosticsBinSetNumber) : DiagnosticsUtility.gs(DiagnosticsUtility.gu(base.DiagnosticsBinSetNumber), DriverBeta, DriverR);
+				List<HistogramBinRange> binRanges = (base.DiagnosticsBinSetNumber <= 3) ? DiagnosticsUtility.GetLedDriverSteadyHistogramRanges(base.DiagnosticsBinSetNumber, false) : DiagnosticsUtility.ConvertBinRangesToCelsius(DiagnosticsUtility.GetLedDriverSteadyHistogramRanges(base.DiagnosticsBinSetNumber, false), DriverBeta, DriverR);
 				ListDiagnosticsValue message2 = new ListDiagnosticsValue
 				{
 					DisplayName = DiagnosticsTextResource.SteadyStateDriverTemperatureHistogram,
@@ -437,7 +437,7 @@ namespace FeatureDiagnostics
 				{
 					// Bin ranges are scaled by MaximumNominalCurrent, which must already be read
 					// at this point.
-					List<HistogramBinRange> binRanges = DiagnosticsUtility.gs(base.DiagnosticsBinSetNumber, MaximumNominalCurrent);
+					List<HistogramBinRange> binRanges = DiagnosticsUtility.GetLedCurrentHistogramRanges(base.DiagnosticsBinSetNumber, MaximumNominalCurrent);
 					ListDiagnosticsValue message2 = new ListDiagnosticsValue
 					{
 						DisplayName = DiagnosticsTextResource.LedModuleCurrentHistogram,
@@ -457,7 +457,7 @@ namespace FeatureDiagnostics
 				{
 					// Bin ranges depend on MaximumLedVoltage, which must already be read at this
 					// point.
-					List<HistogramBinRange> binRanges = DiagnosticsUtility.gt(base.DiagnosticsBinSetNumber, MaximumLedVoltage);
+					List<HistogramBinRange> binRanges = DiagnosticsUtility.GetLedVoltageHistogramRanges(base.DiagnosticsBinSetNumber, MaximumLedVoltage);
 					ListDiagnosticsValue message2 = new ListDiagnosticsValue
 					{
 						DisplayName = DiagnosticsTextResource.LampVoltageHistogram,
@@ -475,7 +475,7 @@ namespace FeatureDiagnostics
 			{
 				// Mains bins depend only on the bin set number, with no NTC conversion or device
 				// maximum.
-				List<HistogramBinRange> messageBins = DiagnosticsUtility.gv(base.DiagnosticsBinSetNumber);
+				List<HistogramBinRange> messageBins = DiagnosticsUtility.GetMainsVoltageHistogramRanges(base.DiagnosticsBinSetNumber, 0, 0, 0, 0, 0);
 				ListDiagnosticsValue message2 = new ListDiagnosticsValue
 				{
 					DisplayName = DiagnosticsTextResource.MainsVoltageHistogram,

@@ -127,14 +127,14 @@ namespace FeatureDiagnostics
                     });
                     return;
                 case DRIVER_TEMPERATURE_ADDR:
-                    // This is the raw NTC reading; gs converts it to degrees using the driver NTC
+                    // This is the raw NTC reading; ThermistorCalculation converts it to degrees using the driver NTC
                     // parameters read earlier.
                     var driverVariable = message.Data[0] << 8 | message.Data[1];
                     SingleDiagnosticsValues.Add(new SingleDiagnosticsValue
                     {
                         DisplayName = DiagnosticsTextResource.DriverTemperature,
                         DisplayUnit = DiagnosticsTextResource.Unit.DegreesCelsius,
-                        DriverValue = DiagnosticsUtility.gs(driverVariable, DriverBeta, DriverR)
+                        DriverValue = DiagnosticsUtility.ThermistorCalculation(driverVariable, DriverBeta, DriverR)
                     });
                     return;
                 case MODULE_TEMPERATURE_ADDR:
@@ -145,7 +145,7 @@ namespace FeatureDiagnostics
                     {
                         DisplayName = DiagnosticsTextResource.LedModuleTemperature,
                         DisplayUnit = DiagnosticsTextResource.Unit.DegreesCelsius,
-                        DriverValue = DiagnosticsUtility.gs(moduleVariable, LedModuleBeta, LedModuleR)
+                        DriverValue = DiagnosticsUtility.ThermistorCalculation(moduleVariable, LedModuleBeta, LedModuleR)
                     });
                     return;
                 case MODULE_DIMLEVEL_ADDR:

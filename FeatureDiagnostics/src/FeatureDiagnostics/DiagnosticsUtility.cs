@@ -41,12 +41,10 @@ namespace FeatureDiagnostics
         /// </summary>
         internal static int? ConvertNegativeTemperatures(int reading, int? beta, int? resistance) => ThermistorCalculation(reading, beta, resistance);
 
-        internal static int? gs(int reading, int? beta, int? resistance) => ThermistorCalculation(reading, beta, resistance);
-
         /// <summary>
         /// Bin ranges given as NTC readings, turned into degrees Celsius.
         /// </summary>
-        internal static List<HistogramBinRange> gs(List<HistogramBinRange> ranges, int? beta, int? resistance)
+        internal static List<HistogramBinRange> ConvertBinRangesToCelsius(List<HistogramBinRange> ranges, int? beta, int? resistance)
         {
             return ranges.Select(range => new HistogramBinRange
             {
@@ -59,28 +57,13 @@ namespace FeatureDiagnostics
         /// Adds the number that tells apart values sharing one display name to that name, so the
         /// values sort and show apart.
         /// </summary>
-        internal static void gs(IList<DiagnosticsValue> values)
+        internal static void AppendDisplayNameExtensions(IList<DiagnosticsValue> values)
         {
             foreach (DiagnosticsValue value in values.Where(value => value?.DisplayNameExt != null))
             {
                 value.DisplayName = string.Format("{0} {1}", value.DisplayName, value.DisplayNameExt);
             }
         }
-
-        internal static List<HistogramBinRange> gs(int? binSet) => GetLedDriverStartupHistogramRanges(binSet, false);
-
-        internal static List<HistogramBinRange> gt(int? binSet) => GetLedSteadyModuleTemperatureHistogramRanges(binSet, false);
-
-        internal static List<HistogramBinRange> gu(int? binSet) => GetLedDriverSteadyHistogramRanges(binSet, false);
-
-        internal static List<HistogramBinRange> gs(int? binSet, int? maximumNominalCurrent) => GetLedCurrentHistogramRanges(binSet, maximumNominalCurrent);
-
-        internal static List<HistogramBinRange> gt(int? binSet, int? maximumLedVoltage) => GetLedVoltageHistogramRanges(binSet, maximumLedVoltage);
-
-        /// <summary>
-        /// The LED script V1 passes no mains voltages, so every bound is 0.
-        /// </summary>
-        internal static List<HistogramBinRange> gv(int? binSet) => GetMainsVoltageHistogramRanges(binSet, 0, 0, 0, 0, 0);
 
         internal static bool IsOutdoorLed(List<DeviceType> deviceTypes, int? familyType) => false;
 
