@@ -129,23 +129,23 @@ internal class LightSourceDiagnostics : DiagnosticsScriptBase
         DiagnosticsValues.Add(new StatusDiagnosticsValue<byte>
         {
             DisplayName = DiagnosticsTextResource.LightSourceOverallFailureCondition,
-            ut = message.Data[ConstantDecoder.rm(71)],
+            Status = message.Data[ConstantDecoder.rm(71)],
             Availability = (ValueAvailability)ConstantDecoder.rm(61)
         });
 
-        // DriverValue and us take the same byte, so change both indices together.
+        // DriverValue and Counter take the same byte, so change both indices together.
         DiagnosticsValues.Add(new CounterDiagnosticsValue<byte>
         {
             DisplayName = DiagnosticsTextResource.LightSourceOverallFailureConditionCounter,
             DriverValue = message.Data[ConstantDecoder.rm(97)],
-            us = message.Data[ConstantDecoder.rm(97)],
+            Counter = message.Data[ConstantDecoder.rm(97)],
             Availability = (ValueAvailability)ConstantDecoder.rm(61)
         });
 
         DiagnosticsValues.Add(new StatusDiagnosticsValue<byte>
         {
             DisplayName = DiagnosticsTextResource.LightSourceShortCircuit,
-            ut = message.Data[ConstantDecoder.rm(76)],
+            Status = message.Data[ConstantDecoder.rm(76)],
             Availability = (ValueAvailability)ConstantDecoder.rm(61)
         });
 
@@ -153,14 +153,14 @@ internal class LightSourceDiagnostics : DiagnosticsScriptBase
         {
             DisplayName = DiagnosticsTextResource.LightSourceShortCircuitCounter,
             DriverValue = message.Data[ConstantDecoder.rm(98)],
-            us = message.Data[ConstantDecoder.rm(98)],
+            Counter = message.Data[ConstantDecoder.rm(98)],
             Availability = (ValueAvailability)ConstantDecoder.rm(61)
         });
 
         DiagnosticsValues.Add(new StatusDiagnosticsValue<byte>
         {
             DisplayName = DiagnosticsTextResource.LightSourceOpenCircuit,
-            ut = message.Data[ConstantDecoder.rm(77)],
+            Status = message.Data[ConstantDecoder.rm(77)],
             Availability = (ValueAvailability)ConstantDecoder.rm(61)
         });
 
@@ -168,14 +168,14 @@ internal class LightSourceDiagnostics : DiagnosticsScriptBase
         {
             DisplayName = DiagnosticsTextResource.LightSourceOpenCircuitCounter,
             DriverValue = message.Data[ConstantDecoder.rm(1)],
-            us = message.Data[ConstantDecoder.rm(1)],
+            Counter = message.Data[ConstantDecoder.rm(1)],
             Availability = (ValueAvailability)ConstantDecoder.rm(61)
         });
 
         DiagnosticsValues.Add(new StatusDiagnosticsValue<byte>
         {
             DisplayName = DiagnosticsTextResource.LightSourceThermalDeRating,
-            ut = message.Data[ConstantDecoder.rm(55)],
+            Status = message.Data[ConstantDecoder.rm(55)],
             Availability = (ValueAvailability)ConstantDecoder.rm(61)
         });
 
@@ -183,14 +183,14 @@ internal class LightSourceDiagnostics : DiagnosticsScriptBase
         {
             DisplayName = DiagnosticsTextResource.LightSourceThermalDeRatingCounter,
             DriverValue = message.Data[ConstantDecoder.rm(99)],
-            us = message.Data[ConstantDecoder.rm(99)],
+            Counter = message.Data[ConstantDecoder.rm(99)],
             Availability = (ValueAvailability)ConstantDecoder.rm(61)
         });
 
         DiagnosticsValues.Add(new StatusDiagnosticsValue<byte>
         {
             DisplayName = DiagnosticsTextResource.LightSourceThermalShutdown,
-            ut = message.Data[ConstantDecoder.rm(74)],
+            Status = message.Data[ConstantDecoder.rm(74)],
             Availability = (ValueAvailability)ConstantDecoder.rm(61)
         });
 
@@ -198,7 +198,7 @@ internal class LightSourceDiagnostics : DiagnosticsScriptBase
         {
             DisplayName = DiagnosticsTextResource.LightSourceThermalShutdownCounter,
             DriverValue = message.Data[ConstantDecoder.rm(100)],
-            us = message.Data[ConstantDecoder.rm(100)],
+            Counter = message.Data[ConstantDecoder.rm(100)],
             Availability = (ValueAvailability)ConstantDecoder.rm(61)
         });
 
@@ -208,7 +208,7 @@ internal class LightSourceDiagnostics : DiagnosticsScriptBase
         {
             DisplayName = DiagnosticsTextResource.LightSourceTemperature,
             DriverValue = message.Data[ConstantDecoder.rm(75)],
-            us = message.Data[ConstantDecoder.rm(75)],
+            Counter = message.Data[ConstantDecoder.rm(75)],
             DisplayUnit = DiagnosticsTextResource.Unit.DegreesCelsius,
             DisplayValueOffset = ConstantDecoder.rm(14),
             Availability = (ValueAvailability)ConstantDecoder.rm(61)

@@ -5,7 +5,7 @@ namespace FeatureDiagnostics
     /// </summary>
     public class StatusDiagnosticsValue<T> : DiagnosticsValue
     {
-        public T ut { get; set; }
+        public T Status { get; set; }
     }
 
     /// <summary>
@@ -15,7 +15,7 @@ namespace FeatureDiagnostics
     {
         public T DriverValue { get; set; }
 
-        public T us { get; set; }
+        public T Counter { get; set; }
 
         public int? DisplayValueOffset { get; set; }
     }
