@@ -10,7 +10,7 @@ namespace FeatureDtlLock
     /// </summary>
     internal static class DtlLockInitializer
     {
-        internal static void dc(IDeviceProperties properties, FeatureViewModel model)
+        internal static void Initialize(IDeviceProperties properties, FeatureViewModel model)
         {
             if (model == null)
             {

@@ -73,7 +73,7 @@ namespace FeatureDtlLock
         {
             // The readNode argument is not used; initialization works only from the device
             // properties.
-            DtlLockInitializer.dc(properties, viewModel);
+            DtlLockInitializer.Initialize(properties, viewModel);
         }
 
         public FeatureDataHandlerBase GetDataHandler(FeatureViewModel viewModel, IFeatures featureSet = null, PrivilegesData privilegesData = null)
