@@ -6,7 +6,7 @@ using NetworkLayout;
 
 /// <summary>
 /// Base for the scripts that read and write the field task tuning value; subclasses do the
-/// transfer itself and hand the value read to <c>cp(int)</c>.
+/// transfer itself and hand the value read to <c>StoreTuningValue</c>.
 /// </summary>
 internal abstract class MemoryBankTask : FeatureScript
 {
@@ -48,17 +48,9 @@ internal abstract class MemoryBankTask : FeatureScript
     }
 
     /// <summary>
-    /// Reply of the read.
-    /// </summary>
-    protected void cp(CommunicationMessage message)
-    {
-        HandleReadResponse(message);
-    }
-
-    /// <summary>
     /// Stores the tuning value read.
     /// </summary>
-    protected void cp(int fieldTaskTuningValue)
+    protected void StoreTuningValue(int fieldTaskTuningValue)
     {
         FeatureData[TuningValue].Rows.Add(fieldTaskTuningValue);
     }

@@ -16,7 +16,7 @@ internal class TuningWriteTask : MemoryBankTask
 
 	protected override void __n5af0acca57065538ce20fc86(NetworkNode node)
     {
-        base.ReadMemoryBank((ushort)MemoryMap.ky(6), (byte)MemoryMap.ky(5), (byte)MemoryMap.ky(1), cp, node);
+        base.ReadMemoryBank((ushort)MemoryMap.ky(6), (byte)MemoryMap.ky(5), (byte)MemoryMap.ky(1), HandleReadResponse, node);
     }
 
 	protected override void WriteTuningValue(int fieldTaskTuningValue, NetworkNode node)
@@ -34,6 +34,6 @@ internal class TuningWriteTask : MemoryBankTask
 
 	protected override void HandleReadResponse(CommunicationMessage message)
     {
-        cp((int)message.Data[MemoryMap.ky(0)]);
+        StoreTuningValue((int)message.Data[MemoryMap.ky(0)]);
     }
 }
