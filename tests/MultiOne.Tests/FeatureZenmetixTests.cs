@@ -16,8 +16,8 @@ namespace MultiOne.Tests
 		{
 			var plugin = new FeatureZenmetix.FeatureZenmetix();
 
-			ZenmetixModelValidator.eg(plugin.GetViewModel(1));
-			Assert.Throws<ArgumentException>(() => ZenmetixModelValidator.eg(new FeatureLumiStep.FeatureLumiStep().GetViewModel(1)));
+			ZenmetixModelValidator.ValidateModel(plugin.GetViewModel(1));
+			Assert.Throws<ArgumentException>(() => ZenmetixModelValidator.ValidateModel(new FeatureLumiStep.FeatureLumiStep().GetViewModel(1)));
 		}
 
 		[Fact]

@@ -13,7 +13,7 @@ namespace FeatureZenmetix
         /// <summary>
         /// Validates the provided model.
         /// </summary>
-        public static void eg(FeatureViewModel viewModel)
+        public static void ValidateModel(FeatureViewModel viewModel)
         {
             if (!(viewModel is ZenmetixViewModelData))
             {
@@ -24,9 +24,9 @@ namespace FeatureZenmetix
         /// <summary>
         /// Corrects the provided model: the same type check; nothing is changed.
         /// </summary>
-        public static void eh(FeatureViewModel viewModel)
+        public static void CorrectModel(FeatureViewModel viewModel)
         {
-            eg(viewModel);
+            ValidateModel(viewModel);
         }
     }
 }

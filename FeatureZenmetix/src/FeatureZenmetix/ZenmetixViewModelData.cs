@@ -29,8 +29,8 @@ namespace FeatureZenmetix
             // Initialize the Parameters dictionary
             InitializeParameterDictionary();
             InitializeDefaultValues();
-            ValidateModelDelegate = ZenmetixModelValidator.eg;
-            CorrectModelDelegate = ZenmetixModelValidator.eh;
+            ValidateModelDelegate = ZenmetixModelValidator.ValidateModel;
+            CorrectModelDelegate = ZenmetixModelValidator.CorrectModel;
         }
 
         /// <summary>
@@ -41,8 +41,8 @@ namespace FeatureZenmetix
         private ZenmetixViewModelData(ZenmetixViewModelData model)
             : base(model.FeatureId, model.ReadableName, model.FeatureVersion, model.FeatureIdExtension)
         {
-            ValidateModelDelegate = ZenmetixModelValidator.eg;
-            CorrectModelDelegate = ZenmetixModelValidator.eh;
+            ValidateModelDelegate = ZenmetixModelValidator.ValidateModel;
+            CorrectModelDelegate = ZenmetixModelValidator.CorrectModel;
             // The multiply factors are taken before the base copy, since that copy moves only the
             // entries of the parameter dictionary.
             ActiveDimLevelMultiplyFactor = model.ActiveDimLevelMultiplyFactor;
