@@ -92,7 +92,7 @@ internal class DiagnosticValueFormatter : DiagnosticsValueFormatter
             // Division happens in double, so with scaling factor 100 the value 1000 becomes 10.0;
             // a zero factor gives infinity or NaN instead of throwing.
             @do2 = @do2 / value.DisplayValueScalingFactor.Value;
-            tr = @do2.ToString(string.Format(Strings.vn, value.DisplayNumberOfDecimalDigits.Value), CultureInfo.CurrentCulture);
+            tr = @do2.ToString(string.Format(Strings.NumberFormat, value.DisplayNumberOfDecimalDigits.Value), CultureInfo.CurrentCulture);
         }
         else
         {
@@ -102,7 +102,7 @@ internal class DiagnosticValueFormatter : DiagnosticsValueFormatter
         }
         if (!string.IsNullOrEmpty(value.DisplayUnit))
         {
-            tr = tr + Strings.vl + value.DisplayUnit;
+            tr = tr + Strings.Separator + value.DisplayUnit;
         }
         return tr;
     }

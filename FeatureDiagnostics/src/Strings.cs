@@ -36,10 +36,7 @@ namespace FeatureDiagnostics
         internal static string Separator => " ";
 
         /// <summary>Number format; {0} number of decimal digits.</summary>
-        internal static string vn => "F{0}";
-
-        /// <summary>Between a value and its unit.</summary>
-        internal static string vl => " ";
+        internal static string NumberFormat => "F{0}";
 
         internal static string Featurediagnostics_Object_Is_Not_Of_Correct_Type => "Object is not of the correct type.";
     }
