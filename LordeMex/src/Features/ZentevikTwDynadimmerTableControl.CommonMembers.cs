@@ -17,13 +17,13 @@ namespace LordeMex.Features
 
         // Raised by the pieces' Invoke methods: a scene added, deleted, read, a value changed and a
         // time, percent or brightness value to validate.
-        public event EventHandler khz;
-        public event EventHandler kib;
-        public event EventHandler kid;
-        public event EventHandler kia;
-        public event EventHandler kic;
-        public event EventHandler kie;
-        public event EventHandler kif;
+        public event EventHandler RowAdded;
+        public event EventHandler RowDeleted;
+        public event EventHandler ReadRequested;
+        public event EventHandler ValueChanged;
+        public event EventHandler TimeValueValidating;
+        public event EventHandler PercentValueValidating;
+        public event EventHandler BrightnessValueValidating;
 
         public bool EnablingAllowed
         {

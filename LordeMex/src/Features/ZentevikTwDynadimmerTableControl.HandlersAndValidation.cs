@@ -130,7 +130,7 @@ namespace LordeMex.Features
         /// </summary>
         private void InvokeOnRowAdded()
 		{
-			var handler = this.khz;
+			var handler = this.RowAdded;
 
 			if (handler != null)
 			{
@@ -140,7 +140,7 @@ namespace LordeMex.Features
 
 		private void InvokeOnRowDeleted()
 		{
-			var handler = this.kib;
+			var handler = this.RowDeleted;
 
 			if (handler != null)
 			{
@@ -150,7 +150,7 @@ namespace LordeMex.Features
 
 		private void InvokeOnReadRequested()
 		{
-			var handler = this.kid;
+			var handler = this.ReadRequested;
 
 			if (handler != null)
 			{
@@ -160,7 +160,7 @@ namespace LordeMex.Features
 
 		private void InvokeOnValueChanged()
 		{
-			var handler = this.kia;
+			var handler = this.ValueChanged;
 
 			if (handler != null)
 			{
@@ -170,7 +170,7 @@ namespace LordeMex.Features
 
 		private void InvokeOnTimeValueValidating()
 		{
-			var handler = this.kic;
+			var handler = this.TimeValueValidating;
 
 			if (handler != null)
 			{
@@ -180,7 +180,7 @@ namespace LordeMex.Features
 
 		private void InvokeOnPercentValueValidating()
 		{
-			var handler = this.kie;
+			var handler = this.PercentValueValidating;
 
 			if (handler != null)
 			{
@@ -190,7 +190,7 @@ namespace LordeMex.Features
 
 		private void InvokeOnBrightnessValueValidating()
 		{
-			var handler = this.kif;
+			var handler = this.BrightnessValueValidating;
 
 			if (handler != null)
 			{
