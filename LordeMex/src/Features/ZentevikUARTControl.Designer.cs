@@ -25,15 +25,15 @@ namespace LordeMex.Features
 
 		// Handlers of ChangedSlaveAddress, PowerOnLevelSliderValueChanged,
 		// SystemFailureSliderValueChanged and ChannelAddressValueChanged.
-		private EventHandler dnr;
-		private EventHandler dns;
-		private EventHandler dnt;
-		private EventHandler dnu;
+		private EventHandler changedSlaveAddressHandler;
+		private EventHandler powerOnLevelSliderValueChangedHandler;
+		private EventHandler systemFailureSliderValueChangedHandler;
+		private EventHandler channelAddressValueChangedHandler;
 
 		/// <summary>
 		/// Shows the stored number of active channels and the group boxes of those channels.
 		/// </summary>
-		private void dog()
+		private void ShowActiveChannels()
 		{
 			SelectIndex(cboNumberOfChannels, _numberOfActiveChannels);
 			ShowGroupBoxes();
@@ -42,7 +42,7 @@ namespace LordeMex.Features
 		/// <summary>
 		/// Refills the channel count list up to the stored maximum and shows the active channels.
 		/// </summary>
-		private void dof()
+		private void RefillChannelCountList()
 		{
 			SetUI();
 			ShowGroupBoxes();

@@ -11,23 +11,23 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = this.dnr, previous;
+				EventHandler current = this.changedSlaveAddressHandler, previous;
 				do
 				{
 					previous = current;
-					// If another thread changed dnr after it was read, the exchange returns that
+					// If another thread changed changedSlaveAddressHandler after it was read, the exchange returns that
 					// newer value and the loop retries, so no concurrent subscription is lost. The
 					// other three events use the same loop.
-					current = System.Threading.Interlocked.CompareExchange(ref this.dnr, (EventHandler)Delegate.Combine(previous, value), previous);
+					current = System.Threading.Interlocked.CompareExchange(ref this.changedSlaveAddressHandler, (EventHandler)Delegate.Combine(previous, value), previous);
 				} while (current != previous);
 			}
 			remove
 			{
-				EventHandler current = this.dnr, previous;
+				EventHandler current = this.changedSlaveAddressHandler, previous;
 				do
 				{
 					previous = current;
-					current = System.Threading.Interlocked.CompareExchange(ref this.dnr, (EventHandler)Delegate.Remove(previous, value), previous);
+					current = System.Threading.Interlocked.CompareExchange(ref this.changedSlaveAddressHandler, (EventHandler)Delegate.Remove(previous, value), previous);
 				} while (current != previous);
 			}
 		}
@@ -36,20 +36,20 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = this.dns, previous;
+				EventHandler current = this.powerOnLevelSliderValueChangedHandler, previous;
 				do
 				{
 					previous = current;
-					current = System.Threading.Interlocked.CompareExchange(ref this.dns, (EventHandler)Delegate.Combine(previous, value), previous);
+					current = System.Threading.Interlocked.CompareExchange(ref this.powerOnLevelSliderValueChangedHandler, (EventHandler)Delegate.Combine(previous, value), previous);
 				} while (current != previous);
 			}
 			remove
 			{
-				EventHandler current = this.dns, previous;
+				EventHandler current = this.powerOnLevelSliderValueChangedHandler, previous;
 				do
 				{
 					previous = current;
-					current = System.Threading.Interlocked.CompareExchange(ref this.dns, (EventHandler)Delegate.Remove(previous, value), previous);
+					current = System.Threading.Interlocked.CompareExchange(ref this.powerOnLevelSliderValueChangedHandler, (EventHandler)Delegate.Remove(previous, value), previous);
 				} while (current != previous);
 			}
 		}
@@ -58,20 +58,20 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = this.dnt, previous;
+				EventHandler current = this.systemFailureSliderValueChangedHandler, previous;
 				do
 				{
 					previous = current;
-					current = System.Threading.Interlocked.CompareExchange(ref this.dnt, (EventHandler)Delegate.Combine(previous, value), previous);
+					current = System.Threading.Interlocked.CompareExchange(ref this.systemFailureSliderValueChangedHandler, (EventHandler)Delegate.Combine(previous, value), previous);
 				} while (current != previous);
 			}
 			remove
 			{
-				EventHandler current = this.dnt, previous;
+				EventHandler current = this.systemFailureSliderValueChangedHandler, previous;
 				do
 				{
 					previous = current;
-					current = System.Threading.Interlocked.CompareExchange(ref this.dnt, (EventHandler)Delegate.Remove(previous, value), previous);
+					current = System.Threading.Interlocked.CompareExchange(ref this.systemFailureSliderValueChangedHandler, (EventHandler)Delegate.Remove(previous, value), previous);
 				} while (current != previous);
 			}
 		}
@@ -80,20 +80,20 @@ namespace LordeMex.Features
 		{
 			add
 			{
-				EventHandler current = this.dnu, previous;
+				EventHandler current = this.channelAddressValueChangedHandler, previous;
 				do
 				{
 					previous = current;
-					current = System.Threading.Interlocked.CompareExchange(ref this.dnu, (EventHandler)Delegate.Combine(previous, value), previous);
+					current = System.Threading.Interlocked.CompareExchange(ref this.channelAddressValueChangedHandler, (EventHandler)Delegate.Combine(previous, value), previous);
 				} while (current != previous);
 			}
 			remove
 			{
-				EventHandler current = this.dnu, previous;
+				EventHandler current = this.channelAddressValueChangedHandler, previous;
 				do
 				{
 					previous = current;
-					current = System.Threading.Interlocked.CompareExchange(ref this.dnu, (EventHandler)Delegate.Remove(previous, value), previous);
+					current = System.Threading.Interlocked.CompareExchange(ref this.channelAddressValueChangedHandler, (EventHandler)Delegate.Remove(previous, value), previous);
 				} while (current != previous);
 			}
 		}
@@ -136,7 +136,7 @@ namespace LordeMex.Features
 			{
 				this.CheckDisposed();
 				this._numberOfActiveChannels = value;
-				Threading.ExecuteAction(new Action(this.dog), this);
+				Threading.ExecuteAction(new Action(this.ShowActiveChannels), this);
 			}
 		}
 
@@ -155,7 +155,7 @@ namespace LordeMex.Features
 				// 8 with 12 active sets active to 8.
 				if (this._maxNumberOfChannels < this.NumberOfActiveChannels)
 					this.NumberOfActiveChannels = this._maxNumberOfChannels;
-				Threading.ExecuteAction(new Action(this.dof), this);
+				Threading.ExecuteAction(new Action(this.RefillChannelCountList), this);
 			}
 		}
 

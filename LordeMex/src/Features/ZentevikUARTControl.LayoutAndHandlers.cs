@@ -312,7 +312,7 @@ namespace LordeMex.Features
 				return;
 			}
 
-			EventHandler handler = dnr;
+			EventHandler handler = changedSlaveAddressHandler;
 
 			if (handler == null)
 			{
@@ -330,7 +330,7 @@ namespace LordeMex.Features
 		private void ProxyMethodBSB_DataBindingComplete(object sender, EventArgs e)
 		{
 			// BSB through BSG forward to power-on channels 1 through 6, and all of them end in the
-			// dns event.
+			// PowerOnLevelSliderValueChanged event.
 			OnChkPowerOnLevel_Changed();
 		}
 
@@ -392,7 +392,7 @@ namespace LordeMex.Features
 		private void ProxyMethodBSB_SystemFailureValue_DataBindingComplete(object sender, EventArgs e)
 		{
 			// The SystemFailureValue forwarders for BSB through BSG map to system failure channels
-			// 1 through 6, and all of them end in the dnt event.
+			// 1 through 6, and all of them end in the SystemFailureSliderValueChanged event.
 			OnChkSystemFailureLevel_Changed();
 		}
 
@@ -546,14 +546,14 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dns;
+			EventHandler handler = powerOnLevelSliderValueChangedHandler;
 
 			if (handler == null)
 			{
 				return;
 			}
 
-			// All six power-on level methods raise the same dns event with EventArgs.Empty. A
+			// All six power-on level methods raise the same PowerOnLevelSliderValueChanged event with EventArgs.Empty. A
 			// subscriber cannot tell from the event which channel changed and has to read every
 			// channel.
 			handler(this, EventArgs.Empty);
@@ -570,7 +570,7 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dns;
+			EventHandler handler = powerOnLevelSliderValueChangedHandler;
 
 			if (handler == null)
 			{
@@ -591,7 +591,7 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dns;
+			EventHandler handler = powerOnLevelSliderValueChangedHandler;
 
 			if (handler == null)
 			{
@@ -612,7 +612,7 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dns;
+			EventHandler handler = powerOnLevelSliderValueChangedHandler;
 
 			if (handler == null)
 			{
@@ -633,7 +633,7 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dns;
+			EventHandler handler = powerOnLevelSliderValueChangedHandler;
 
 			if (handler == null)
 			{
@@ -654,7 +654,7 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dns;
+			EventHandler handler = powerOnLevelSliderValueChangedHandler;
 
 			if (handler == null)
 			{
@@ -705,14 +705,14 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dnu;
+			EventHandler handler = channelAddressValueChangedHandler;
 
 			if (handler == null)
 			{
 				return;
 			}
 
-			// All six send methods raise the same dnu event, so the event does not say which
+			// All six send methods raise the same ChannelAddressValueChanged event, so the event does not say which
 			// channel's send checkbox changed.
 			handler(this, EventArgs.Empty);
 		}
@@ -728,7 +728,7 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dnu;
+			EventHandler handler = channelAddressValueChangedHandler;
 
 			if (handler == null)
 			{
@@ -746,7 +746,7 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dnu;
+			EventHandler handler = channelAddressValueChangedHandler;
 
 			if (handler == null)
 			{
@@ -764,7 +764,7 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dnu;
+			EventHandler handler = channelAddressValueChangedHandler;
 
 			if (handler == null)
 			{
@@ -782,7 +782,7 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dnu;
+			EventHandler handler = channelAddressValueChangedHandler;
 
 			if (handler == null)
 			{
@@ -800,7 +800,7 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dnu;
+			EventHandler handler = channelAddressValueChangedHandler;
 
 			if (handler == null)
 			{
@@ -908,14 +908,14 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dnt;
+			EventHandler handler = systemFailureSliderValueChangedHandler;
 
 			if (handler == null)
 			{
 				return;
 			}
 
-			// All six system failure methods raise the same dnt event with EventArgs.Empty.
+			// All six system failure methods raise the same SystemFailureSliderValueChanged event with EventArgs.Empty.
 			handler(this, EventArgs.Empty);
 		}
 
@@ -930,7 +930,7 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dnt;
+			EventHandler handler = systemFailureSliderValueChangedHandler;
 
 			if (handler == null)
 			{
@@ -951,7 +951,7 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dnt;
+			EventHandler handler = systemFailureSliderValueChangedHandler;
 
 			if (handler == null)
 			{
@@ -972,7 +972,7 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dnt;
+			EventHandler handler = systemFailureSliderValueChangedHandler;
 
 			if (handler == null)
 			{
@@ -993,7 +993,7 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dnt;
+			EventHandler handler = systemFailureSliderValueChangedHandler;
 
 			if (handler == null)
 			{
@@ -1014,7 +1014,7 @@ namespace LordeMex.Features
 			}
 
 			// check if there are registered users
-			EventHandler handler = dnt;
+			EventHandler handler = systemFailureSliderValueChangedHandler;
 
 			if (handler == null)
 			{
