@@ -10,8 +10,8 @@ namespace LordeMex.Features
         /// <summary>
         /// Each event below keeps its handlers in its own field through a lock-free
         /// compare-and-swap loop, so handlers can be attached or detached from any thread without a
-        /// lock. This event uses dms, and the four after it use dmt, dmu, dmv and dmw, in that
-        /// order.
+        /// lock. This event uses warmXHandler, and the four after it use coolYHandler, warmYHandler,
+        /// coolTcHandler and warmTcHandler, in that order.
         /// </summary>
         public event EventHandler ChangedWarmX
         {
@@ -19,7 +19,7 @@ namespace LordeMex.Features
             {
                 // The field is read only once here. Each later pass takes the value that
                 // CompareExchange returns.
-                EventHandler current = dms;
+                EventHandler current = warmXHandler;
                 EventHandler previous;
                 do
                 {
@@ -31,13 +31,13 @@ namespace LordeMex.Features
                     // The new list is written only if the field still holds the snapshot taken
                     // above. If another thread changed it in between, the loop rebuilds from that
                     // thread's result rather than overwriting it, so no concurrent add is lost.
-                    current = Interlocked.CompareExchange(ref dms, combined, previous);
+                    current = Interlocked.CompareExchange(ref warmXHandler, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler current = dms;
+                EventHandler current = warmXHandler;
                 EventHandler previous;
                 do
                 {
@@ -49,7 +49,7 @@ namespace LordeMex.Features
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
                     // The same compare-and-retry applies as in add, so a concurrent add is not
                     // undone by this remove.
-                    current = Interlocked.CompareExchange(ref dms, reduced, previous);
+                    current = Interlocked.CompareExchange(ref warmXHandler, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -59,25 +59,25 @@ namespace LordeMex.Features
         {
             add
             {
-                EventHandler current = dmt;
+                EventHandler current = coolYHandler;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref dmt, combined, previous);
+                    current = Interlocked.CompareExchange(ref coolYHandler, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler current = dmt;
+                EventHandler current = coolYHandler;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref dmt, reduced, previous);
+                    current = Interlocked.CompareExchange(ref coolYHandler, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -87,25 +87,25 @@ namespace LordeMex.Features
         {
             add
             {
-                EventHandler current = dmu;
+                EventHandler current = warmYHandler;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref dmu, combined, previous);
+                    current = Interlocked.CompareExchange(ref warmYHandler, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler current = dmu;
+                EventHandler current = warmYHandler;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref dmu, reduced, previous);
+                    current = Interlocked.CompareExchange(ref warmYHandler, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -115,25 +115,25 @@ namespace LordeMex.Features
         {
             add
             {
-                EventHandler current = dmv;
+                EventHandler current = coolTcHandler;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref dmv, combined, previous);
+                    current = Interlocked.CompareExchange(ref coolTcHandler, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler current = dmv;
+                EventHandler current = coolTcHandler;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref dmv, reduced, previous);
+                    current = Interlocked.CompareExchange(ref coolTcHandler, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -143,25 +143,25 @@ namespace LordeMex.Features
         {
             add
             {
-                EventHandler current = dmw;
+                EventHandler current = warmTcHandler;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref dmw, combined, previous);
+                    current = Interlocked.CompareExchange(ref warmTcHandler, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler current = dmw;
+                EventHandler current = warmTcHandler;
                 EventHandler previous;
                 do
                 {
                     previous = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref dmw, reduced, previous);
+                    current = Interlocked.CompareExchange(ref warmTcHandler, reduced, previous);
                 }
                 while (current != previous);
             }

@@ -11,8 +11,8 @@ namespace LordeMex.Features
       // without raising events. Every handler in this file checks it first.
       if (_holdEvents)
         return;
-      if (dmv != null)
-        dmv(this, EventArgs.Empty);
+      if (coolTcHandler != null)
+        coolTcHandler(this, EventArgs.Empty);
       UpdateSelectedTuneOutputInEditableFields();
     }
 
@@ -29,8 +29,8 @@ namespace LordeMex.Features
     {
       if (_holdEvents)
         return;
-      if (dmt != null)
-        dmt(this, EventArgs.Empty);
+      if (coolYHandler != null)
+        coolYHandler(this, EventArgs.Empty);
       UpdateSelectedTuneOutputInEditableFields();
     }
 
@@ -38,8 +38,8 @@ namespace LordeMex.Features
     {
       if (_holdEvents)
         return;
-      if (dmw != null)
-        dmw(this, EventArgs.Empty);
+      if (warmTcHandler != null)
+        warmTcHandler(this, EventArgs.Empty);
       UpdateSelectedTuneOutputInEditableFields();
     }
 
@@ -47,18 +47,18 @@ namespace LordeMex.Features
     {
       if (_holdEvents)
         return;
-      if (dms == null)
+      if (warmXHandler == null)
         return;
-      dms(this, EventArgs.Empty);
+      warmXHandler(this, EventArgs.Empty);
     }
 
     private void WarmYChangedEC()
     {
       if (_holdEvents)
         return;
-      if (dmu == null)
+      if (warmYHandler == null)
         return;
-      dmu(this, EventArgs.Empty);
+      warmYHandler(this, EventArgs.Empty);
     }
 
     private void CoolOutputILMChangedEC()
@@ -115,15 +115,15 @@ namespace LordeMex.Features
       coolLedLmHandler(this, EventArgs.Empty);
     }
 
-    private void inputField1_Changed(object sender, EventArgs e) => dng();
+    private void inputField1_Changed(object sender, EventArgs e) => CoolRatedCurrentChangedEC();
 
-    private void inputField2_Changed(object sender, EventArgs e) => dnh();
+    private void inputField2_Changed(object sender, EventArgs e) => WarmRatedCurrentChangedEC();
 
-    private void inputField3_Changed(object sender, EventArgs e) => dni();
+    private void inputField3_Changed(object sender, EventArgs e) => CoolRatedLumenChangedEC();
 
-    private void inputField4_Changed(object sender, EventArgs e) => dnj();
+    private void inputField4_Changed(object sender, EventArgs e) => WarmRatedLumenChangedEC();
 
-    private void inputField5_Changed(object sender, EventArgs e) => dnk();
+    private void inputField5_Changed(object sender, EventArgs e) => TcOffsetChangedEC();
 
     private void TuneingCoolTcTextChanged(object sender, EventArgs e) => CoolTemperatureChangedEC();
 

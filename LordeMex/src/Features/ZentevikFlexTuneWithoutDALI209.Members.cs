@@ -13,11 +13,11 @@ namespace LordeMex.Features
     {
         #region Event Fields
 
-        private EventHandler dms;
-        private EventHandler dmt;
-        private EventHandler dmu;
-        private EventHandler dmv;
-        private EventHandler dmw;
+        private EventHandler warmXHandler;
+        private EventHandler coolYHandler;
+        private EventHandler warmYHandler;
+        private EventHandler coolTcHandler;
+        private EventHandler warmTcHandler;
         private EventHandler coolLedLanralinHandler;
         private EventHandler warmLedLanralinHandler;
         private EventHandler tcOffsetHandler;
@@ -334,15 +334,15 @@ namespace LordeMex.Features
             handler?.Invoke(this, EventArgs.Empty);
         }
 
-        private void dng() => RaiseEvent(ChangedCoolRatedCurrent);
+        private void CoolRatedCurrentChangedEC() => RaiseEvent(ChangedCoolRatedCurrent);
 
-        private void dnh() => RaiseEvent(ChangedWarmRatedCurrent);
+        private void WarmRatedCurrentChangedEC() => RaiseEvent(ChangedWarmRatedCurrent);
 
-        private void dni() => RaiseEvent(coolRatedLumenHandler);
+        private void CoolRatedLumenChangedEC() => RaiseEvent(coolRatedLumenHandler);
 
-        private void dnj() => RaiseEvent(warmRatedLumenHandler);
+        private void WarmRatedLumenChangedEC() => RaiseEvent(warmRatedLumenHandler);
 
-        private void dnk() => RaiseEvent(tcOffsetHandler);
+        private void TcOffsetChangedEC() => RaiseEvent(tcOffsetHandler);
 
         #endregion Methods
 
@@ -354,10 +354,10 @@ namespace LordeMex.Features
 
         private void tb_XYTcRatedCurrentsRatedLumen_OnLeave(object sender, EventArgs e)
         {
-            if (sender == tbCoolRatedCurrent) dng();
-            else if (sender == tbWarmRatedCurrent) dnh();
-            else if (sender == tbCoolRatedLumen) dni();
-            else if (sender == tbWarmRatedLumen) dnj();
+            if (sender == tbCoolRatedCurrent) CoolRatedCurrentChangedEC();
+            else if (sender == tbWarmRatedCurrent) WarmRatedCurrentChangedEC();
+            else if (sender == tbCoolRatedLumen) CoolRatedLumenChangedEC();
+            else if (sender == tbWarmRatedLumen) WarmRatedLumenChangedEC();
             else if (sender == tbCoolX) CoolXChangedEC();
             else if (sender == tbWarmX) WarmXChangedEC();
             else if (sender == tbCoolY) CoolYChangedEC();
@@ -366,11 +366,11 @@ namespace LordeMex.Features
             else if (sender == tbWarmTc) WarmTemperatureChangedEC();
         }
 
-        private void tbWarmRatedCurrent_OnLeave(object sender, EventArgs e) => dnh();
+        private void tbWarmRatedCurrent_OnLeave(object sender, EventArgs e) => WarmRatedCurrentChangedEC();
 
-        private void tbCoolRatedLumen_OnLeave(object sender, EventArgs e) => dni();
+        private void tbCoolRatedLumen_OnLeave(object sender, EventArgs e) => CoolRatedLumenChangedEC();
 
-        private void tbWarmRatedLumen_OnLeave(object sender, EventArgs e) => dnj();
+        private void tbWarmRatedLumen_OnLeave(object sender, EventArgs e) => WarmRatedLumenChangedEC();
 
         private void tbCoolX_OnLeave(object sender, EventArgs e) => CoolXChangedEC();
 
@@ -392,7 +392,7 @@ namespace LordeMex.Features
 
         private void slWarmLedLanralin_OnValueChanged(object sender, EventArgs e) => LedLanraLinWarmChangedEC();
 
-        private void sl_TcOffset_OnValueChanged(object sender, EventArgs e) => dnk();
+        private void sl_TcOffset_OnValueChanged(object sender, EventArgs e) => TcOffsetChangedEC();
 
         private void cbsLedStringConfiguration_SelectionChanged(object sender, EventArgs e)
         {
