@@ -20,7 +20,6 @@ namespace LordeMex.Features
         private void AssertNotDisposed() => VerifyObjectIsNotDisposed();
         private void CheckDisposed() => VerifyObjectIsNotDisposed();
         private void EnforceNotDisposed() => VerifyObjectIsNotDisposed();
-        private void enf() => VerifyObjectIsNotDisposed();
         private void ValidateInitialized() => VerifyObjectIsNotDisposed();
         private void VerifyNotDisposed() => VerifyObjectIsNotDisposed();
 

@@ -13,12 +13,12 @@ namespace LordeMex.Features
         {
             get
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 return _decoratorMaxLevel_4.StatusMessage;
             }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 // Skips only when the value equals the last one assigned here. A change made to
                 // the decorator by other code does not count.
                 if (_maxLevelStatusMessage4 == value)
@@ -39,12 +39,12 @@ namespace LordeMex.Features
         {
             get
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 return slMinLevel.Value;
             }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 // Compared with the last value assigned, not with slMinLevel.Value. Repeating that
                 // value is skipped even if the slider has moved since.
                 if (_minLevel == value)
@@ -58,12 +58,12 @@ namespace LordeMex.Features
         {
             get
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 return slMinLevel2.Value;
             }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_minLevel2 == value)
                     return;
                 _minLevel2 = value;
@@ -75,12 +75,12 @@ namespace LordeMex.Features
         {
             get
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 return slMinLevel3.Value;
             }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_minLevel3 == value)
                     return;
                 _minLevel3 = value;
@@ -92,12 +92,12 @@ namespace LordeMex.Features
         {
             get
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 return slMinLevel4.Value;
             }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_minLevel4 == value)
                     return;
                 _minLevel4 = value;
@@ -113,12 +113,12 @@ namespace LordeMex.Features
         {
             get
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 return slMinLevel.Maximum;
             }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_minLevelMax == value)
                     return;
                 _minLevelMax = value;
@@ -130,12 +130,12 @@ namespace LordeMex.Features
         {
             get
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 return slMinLevel2.Maximum;
             }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_minLevelMax2 == value)
                     return;
                 _minLevelMax2 = value;
@@ -147,12 +147,12 @@ namespace LordeMex.Features
         {
             get
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 return slMinLevel3.Maximum;
             }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_minLevelMax3 == value)
                     return;
                 _minLevelMax3 = value;
@@ -164,12 +164,12 @@ namespace LordeMex.Features
         {
             get
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 return slMinLevel4.Maximum;
             }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_minLevelMax4 == value)
                     return;
                 _minLevelMax4 = value;
@@ -181,12 +181,12 @@ namespace LordeMex.Features
         {
             get
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 return slMinLevel.Minimum;
             }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_minLevelMin == value)
                     return;
                 _minLevelMin = value;

@@ -32,10 +32,10 @@ namespace LordeMex.Features
 
         public byte Scene9
         {
-            get { enf(); return (byte)nudScene9.Value; }
+            get { VerifyObjectIsNotDisposed(); return (byte)nudScene9.Value; }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_scene9 != value)
                 {
                     _scene9 = value;
@@ -45,10 +45,10 @@ namespace LordeMex.Features
         }
         public byte Scene9_2
         {
-            get { enf(); return (byte)nudScene9_2.Value; }
+            get { VerifyObjectIsNotDisposed(); return (byte)nudScene9_2.Value; }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_scene9_2 != value)
                 {
                     _scene9_2 = value;
@@ -58,10 +58,10 @@ namespace LordeMex.Features
         }
         public byte Scene9_3
         {
-            get { enf(); return (byte)nudScene9_3.Value; }
+            get { VerifyObjectIsNotDisposed(); return (byte)nudScene9_3.Value; }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_scene9_3 != value)
                 {
                     _scene9_3 = value;
@@ -71,10 +71,10 @@ namespace LordeMex.Features
         }
         public byte Scene10
         {
-            get { enf(); return (byte)nudScene10.Value; }
+            get { VerifyObjectIsNotDisposed(); return (byte)nudScene10.Value; }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_scene10 != value)
                 {
                     _scene10 = value;
@@ -84,10 +84,10 @@ namespace LordeMex.Features
         }
         public byte Scene10_2
         {
-            get { enf(); return (byte)nudScene10_2.Value; }
+            get { VerifyObjectIsNotDisposed(); return (byte)nudScene10_2.Value; }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_scene10_2 != value)
                 {
                     _scene10_2 = value;
@@ -97,10 +97,10 @@ namespace LordeMex.Features
         }
         public byte Scene10_3
         {
-            get { enf(); return (byte)nudScene10_3.Value; }
+            get { VerifyObjectIsNotDisposed(); return (byte)nudScene10_3.Value; }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_scene10_3 != value)
                 {
                     _scene10_3 = value;
@@ -110,10 +110,10 @@ namespace LordeMex.Features
         }
         public byte Scene11
         {
-            get { enf(); return (byte)nudScene11.Value; }
+            get { VerifyObjectIsNotDisposed(); return (byte)nudScene11.Value; }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_scene11 != value)
                 {
                     _scene11 = value;
@@ -123,10 +123,10 @@ namespace LordeMex.Features
         }
         public byte Scene11_2
         {
-            get { enf(); return (byte)nudScene11_2.Value; }
+            get { VerifyObjectIsNotDisposed(); return (byte)nudScene11_2.Value; }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_scene11_2 != value)
                 {
                     _scene11_2 = value;
@@ -136,10 +136,10 @@ namespace LordeMex.Features
         }
         public byte Scene11_3
         {
-            get { enf(); return (byte)nudScene11_3.Value; }
+            get { VerifyObjectIsNotDisposed(); return (byte)nudScene11_3.Value; }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_scene11_3 != value)
                 {
                     _scene11_3 = value;
@@ -149,10 +149,10 @@ namespace LordeMex.Features
         }
         public byte Scene12
         {
-            get { enf(); return (byte)nudScene12.Value; }
+            get { VerifyObjectIsNotDisposed(); return (byte)nudScene12.Value; }
             set
             {
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (_scene12 != value)
                 {
                     _scene12 = value;

@@ -108,7 +108,7 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				enf();
+				VerifyObjectIsNotDisposed();
 				// A checked box is reported as dcq.pji(33), so the slider position is ignored
 				// while it is checked.
 				return chkPowerOnLevel.Checked
@@ -118,7 +118,7 @@ namespace LordeMex.Features
 			set
             {
                 int localValue = value;
-                enf();
+                VerifyObjectIsNotDisposed();
                 // The dcq.pji(33) value only checks the box. The slider and _powerOnLevel keep
                 // their earlier level, which the getter returns again once the box is cleared.
                 if (localValue == dcq.pji(33))
@@ -147,7 +147,7 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				enf();
+				VerifyObjectIsNotDisposed();
 				return chkPowerOnLevel2.Checked
 					? dcq.pji(33)
 					: slPowerOnSlider2.Value;
@@ -155,7 +155,7 @@ namespace LordeMex.Features
 			set
 			{
                 int localValue = value;
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (localValue == dcq.pji(33))
                 {
                     Utility.Threading.ExecuteAction(delegate { chkPowerOnLevel2.Checked = true; }, this);
@@ -174,7 +174,7 @@ namespace LordeMex.Features
 		{
 			get
 			{
-				enf();
+				VerifyObjectIsNotDisposed();
 				return chkPowerOnLevel3.Checked
 					? dcq.pji(33)
 					: slPowerOnSlider3.Value;
@@ -182,7 +182,7 @@ namespace LordeMex.Features
 			set
 			{
                 int localValue = value;
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (localValue == dcq.pji(33))
                 {
                     Utility.Threading.ExecuteAction(delegate { chkPowerOnLevel3.Checked = true; }, this);
@@ -201,7 +201,7 @@ namespace LordeMex.Features
         {
 			get
 			{
-				enf();
+				VerifyObjectIsNotDisposed();
 				return chkPowerOnLevel4.Checked
 					? dcq.pji(33)
 					: slPowerOnSlider4.Value;
@@ -209,7 +209,7 @@ namespace LordeMex.Features
 			set
 			{
                 int localValue = value;
-                enf();
+                VerifyObjectIsNotDisposed();
                 if (localValue == dcq.pji(33))
                 {
                     Utility.Threading.ExecuteAction(delegate { chkPowerOnLevel4.Checked = true; }, this);
