@@ -12,18 +12,18 @@ namespace FeatureGenerics
         internal static string Feature_Menu_Enabled => "Enabled";
 
         /// <summary>{0} parameter name, {1} maximum.</summary>
-        internal static string qm => "{0} must not be greater than {1}.";
+        internal static string ValueAboveMaximum => "{0} must not be greater than {1}.";
 
         /// <summary>{0} parameter name, {1} minimum.</summary>
-        internal static string qn => "{0} must not be less than {1}.";
+        internal static string ValueBelowMinimum => "{0} must not be less than {1}.";
 
         /// <summary>{0} parameter name, {1} maximum length.</summary>
-        internal static string qo => "{0} must not be longer than {1} characters.";
+        internal static string TextAboveMaximumLength => "{0} must not be longer than {1} characters.";
 
         /// <summary>{0} parameter name, {1} minimum length.</summary>
-        internal static string qp => "{0} must be at least {1} characters long.";
+        internal static string TextBelowMinimumLength => "{0} must be at least {1} characters long.";
 
         /// <summary>{0} parameter name, {1} maximum, {2} minimum.</summary>
-        internal static string qq => "The maximum of {0} ({1}) is less than its minimum ({2}).";
+        internal static string MaximumBelowMinimum => "The maximum of {0} ({1}) is less than its minimum ({2}).";
     }
 }

@@ -213,7 +213,7 @@ namespace FeatureGenerics.ViewModel
                 if (ValueIsSmaller(Value, Min))
                 {
                     _status = ParameterStatus.Invalid;
-                    _message = string.Format(Strings.qp, Name, Min);
+                    _message = string.Format(Strings.TextBelowMinimumLength, Name, Min);
                 }
 
                 string text = Value == null ? null : Value.ToString();
@@ -263,12 +263,12 @@ namespace FeatureGenerics.ViewModel
                 if (ValueIsBigger(Value, Max))
                 {
                     _status = ParameterStatus.Invalid;
-                    _message = string.Format(Strings.qo, Name, Max);
+                    _message = string.Format(Strings.TextAboveMaximumLength, Name, Max);
                 }
                 else if (ValueIsSmaller(Value, Min))
                 {
                     _status = ParameterStatus.Invalid;
-                    _message = string.Format(Strings.qp, Name, Min);
+                    _message = string.Format(Strings.TextBelowMinimumLength, Name, Min);
                 }
                 else
                 {
@@ -286,23 +286,23 @@ namespace FeatureGenerics.ViewModel
                 if (Max.CompareTo(Min) < 0)
                 {
                     _status = ParameterStatus.Invalid;
-                    _message = string.Format(Strings.qq, Name, Max, Min);
+                    _message = string.Format(Strings.MaximumBelowMinimum, Name, Max, Min);
                 }
                 else if (Value.CompareTo(Min) < 0)
                 {
                     _status = ParameterStatus.Invalid;
-                    _message = string.Format(Strings.qn, Name, Min);
+                    _message = string.Format(Strings.ValueBelowMinimum, Name, Min);
                 }
                 else if (_canClip && Value.CompareTo(Max) > 0)
                 {
                     _status = ParameterStatus.Invalid;
-                    _message = string.Format(Strings.qm, Name, Max);
+                    _message = string.Format(Strings.ValueAboveMaximum, Name, Max);
 
                 }
                 else if (!_canClip && ValueIsBigger<T>(Value, Max, _mask, _checkMaskMinus1))
                 {
                     _status = ParameterStatus.Invalid;
-                    _message = string.Format(Strings.qm, Name, Max);
+                    _message = string.Format(Strings.ValueAboveMaximum, Name, Max);
                 }
 
                 if (_status != ParameterStatus.Invalid)
