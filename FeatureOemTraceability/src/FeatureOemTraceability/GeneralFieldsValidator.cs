@@ -29,12 +29,12 @@ namespace FeatureOemTraceability
                 if ( model.Gtin.Value.Length > 0 && model.Gtin.Value.Length != gtinLength )
                 {
                     model.Gtin.Status = ParameterStatus.Invalid;
-                    model.Gtin.StatusMessage = Strings.ue;
+                    model.Gtin.StatusMessage = Strings.ValueNotValid;
                 }
                 else if ( model.Gtin.Value.Length > 0 && !IsDigitsOnly( model.Gtin.Value ) )
                 {
                     model.Gtin.Status = ParameterStatus.Invalid;
-                    model.Gtin.StatusMessage = Strings.uk;
+                    model.Gtin.StatusMessage = Strings.OnlyDigitsAllowed;
                 }
             }
             else
@@ -58,7 +58,7 @@ namespace FeatureOemTraceability
             if ( !ulong.TryParse( model.IdentificationNumber.Value, out ulong _ ) )
             {
                 model.IdentificationNumber.Status = ParameterStatus.Invalid;
-                model.IdentificationNumber.StatusMessage = Strings.ue;
+                model.IdentificationNumber.StatusMessage = Strings.ValueNotValid;
                 return;
             }
 

@@ -21,10 +21,10 @@ namespace FeatureOemTraceability
         internal static string ParameterHintOemLuminaireColor => "Color of the luminaire.";
 
         /// <summary>The GTIN has the wrong length, or the identification number is no number.</summary>
-        internal static string ue => "The value is not valid.";
+        internal static string ValueNotValid => "The value is not valid.";
 
         /// <summary>The GTIN holds characters other than digits.</summary>
-        internal static string uk => "Only digits are allowed.";
+        internal static string OnlyDigitsAllowed => "Only digits are allowed.";
 
         /// <summary>The date of manufacture does not match the first format.</summary>
         internal static string dateOfManufacture_Format1_InvalidMessage => "The date of manufacture is not valid for this format.";
