@@ -26,7 +26,7 @@ internal abstract class MemoryBankTask : FeatureScript
     /// <summary>
     /// Reads the tuning value from the node.
     /// </summary>
-    protected abstract void __n5af0acca57065538ce20fc86(NetworkNode node);
+    protected abstract void ReadTuningValue(NetworkNode node);
 
     protected abstract void WriteTuningValue(int fieldTaskTuningValue, NetworkNode node);
 
@@ -39,7 +39,7 @@ internal abstract class MemoryBankTask : FeatureScript
     {
         // Emptied before queuing so a stale row from an earlier read is not taken as Rows[0].
         FeatureData[TuningValue].Clear();
-        QueueAction(() => __n5af0acca57065538ce20fc86(node), TuningValue, ReadWriteStatus.Read, node);
+        QueueAction(() => ReadTuningValue(node), TuningValue, ReadWriteStatus.Read, node);
     }
 
     internal void QueueWrite(int fieldTaskTuningValue, NetworkNode node)

@@ -14,7 +14,7 @@ internal class TuningWriteTask : MemoryBankTask
         return new List<ushort>() { (ushort)MemoryMap.ky(6) };
     }
 
-	protected override void __n5af0acca57065538ce20fc86(NetworkNode node)
+	protected override void ReadTuningValue(NetworkNode node)
     {
         base.ReadMemoryBank((ushort)MemoryMap.ky(6), (byte)MemoryMap.ky(5), (byte)MemoryMap.ky(1), HandleReadResponse, node);
     }
