@@ -77,33 +77,33 @@ internal class DiagnosticValueFormatter : DiagnosticsValueFormatter
             // A missing driver value is shown as temporarily unavailable.
             return Strings.ResourceText7;
         }
-        long se = driverValue.Value;
-        Nullable<int> @do = value.DisplayValueOffset;
-        if (@do.HasValue)
+        long displayValue = driverValue.Value;
+        Nullable<int> offset = value.DisplayValueOffset;
+        if (offset.HasValue)
         {
             // The offset is subtracted, not added, before scaling; with raw 1040 and offset 40 the
             // result is 1000.
-            se -= @do.Value;
+            displayValue -= offset.Value;
         }
-        string tr;
+        string text;
         if (value.DisplayValueScalingFactor.HasValue && value.DisplayNumberOfDecimalDigits.HasValue)
         {
-            double @do2 = se;
+            double scaledValue = displayValue;
             // Division happens in double, so with scaling factor 100 the value 1000 becomes 10.0;
             // a zero factor gives infinity or NaN instead of throwing.
-            @do2 = @do2 / value.DisplayValueScalingFactor.Value;
-            tr = @do2.ToString(string.Format(Strings.NumberFormat, value.DisplayNumberOfDecimalDigits.Value), CultureInfo.CurrentCulture);
+            scaledValue = scaledValue / value.DisplayValueScalingFactor.Value;
+            text = scaledValue.ToString(string.Format(Strings.NumberFormat, value.DisplayNumberOfDecimalDigits.Value), CultureInfo.CurrentCulture);
         }
         else
         {
             // Without both a scaling factor and a decimal count, the integer is shown unscaled and
             // culture-invariant, while the scaled path uses the current culture.
-            tr = se.ToString(CultureInfo.InvariantCulture);
+            text = displayValue.ToString(CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(value.DisplayUnit))
         {
-            tr = tr + Strings.Separator + value.DisplayUnit;
+            text = text + Strings.Separator + value.DisplayUnit;
         }
-        return tr;
+        return text;
     }
 }
