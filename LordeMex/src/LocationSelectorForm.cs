@@ -185,7 +185,7 @@ internal partial class LocationSelectorForm : Form {
         if (!this.ValidateTimeZone(out decimal timeZone, false)) return;
 
         if (!Calculation.CalculateMidpoint(latitude, longitude, timeZone, ref midnight, this.chkDayLightSaving.Checked)) {
-            // On a failed calculation the label falls back to the last stored mcv, which is left
+            // On a failed calculation the label falls back to the last stored shift (Width), which is left
             // unchanged.
             this.lblMidnightValue.Text = this.ViewModel.Width.ToString(CultureInfo.InvariantCulture);
             return;
