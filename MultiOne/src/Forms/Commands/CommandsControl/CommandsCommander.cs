@@ -134,7 +134,7 @@ namespace MultiOne.Forms.Commands.CommandsControl
 				txtBox.Text = "0";
 
 			String str = txtBox.Text;
-			int value = 0;
+			int value;
 
 			if (!int.TryParse(str, out value))
 			{
