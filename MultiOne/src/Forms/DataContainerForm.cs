@@ -915,8 +915,8 @@ namespace MultiOne.Forms
             dcStruct.Node = message.Node;
             // The layout item is looked up by DC and address from the reply, then converted to the
             // same container/field key the controls were registered under.
-            dcStruct.DataContainer = _devLayer.MemBankLoader.MemoryLayout.GetItem((int)message.DC, (int)message.Addr).DCName;
-            dcStruct.Field = _devLayer.MemBankLoader.MemoryLayout.GetItem((int)message.DC, (int)message.Addr).Identifier;
+            dcStruct.DataContainer = _devLayer.MemBankLoader.MemoryLayout.GetItem(message.DC, message.Addr).DCName;
+            dcStruct.Field = _devLayer.MemBankLoader.MemoryLayout.GetItem(message.DC, message.Addr).Identifier;
 
             // A busy reply stops the auto-read timer before the result is processed.
             if (message.Result == Result.Busy)
@@ -982,7 +982,7 @@ namespace MultiOne.Forms
             // The message carries one concatenated buffer for the whole field, split evenly across
             // its controls. With 12 data bytes and 3 controls each control gets 4 bytes.
             int dataSizeForSingleControl = message.Data.Length / controls.Length;
-            byte[] transferData = new byte[dataSizeForSingleControl];
+            byte[] transferData;
             // One big array is send for all controls. We have to get the one part of the message
             // for single control.
             foreach (IMelriVo control in controls)
