@@ -483,14 +483,12 @@ namespace MultiOne.Forms.FeaturesForm
 
         protected DialogResult GetSelectedDeviceFeaturesForReading()
         {
-            bool includeDeviceInfo;
-            return ShowFeatureSelectionDialog(ReadWriteStatus.Reading, out includeDeviceInfo);
+            return ShowFeatureSelectionDialog(ReadWriteStatus.Reading, out _);
         }
 
         protected DialogResult GetSelectedDeviceFeaturesForWriting()
         {
-            bool includeDeviceInfo;
-            return ShowFeatureSelectionDialog(ReadWriteStatus.Writing, out includeDeviceInfo);
+            return ShowFeatureSelectionDialog(ReadWriteStatus.Writing, out _);
         }
 
         protected DialogResult GetSelectedDeviceFeaturesForSaving(out bool includeDeviceInfo)
@@ -500,8 +498,7 @@ namespace MultiOne.Forms.FeaturesForm
 
         protected DialogResult GetSelectedDeviceFeaturesForResetting()
         {
-            bool includeDeviceInfo;
-            return ShowFeatureSelectionDialog(ReadWriteStatus.Resetting, out includeDeviceInfo);
+            return ShowFeatureSelectionDialog(ReadWriteStatus.Resetting, out _);
         }
 
         protected virtual void ClearWindow()
@@ -1186,7 +1183,7 @@ namespace MultiOne.Forms.FeaturesForm
                         featureHandler.FeatureInfos.FirstOrDefault()?.ViewModel as DtlUnlockViewModel;
                     if (dtlUnlockViewModel != null)
                     {
-                        ((DtlUnlockViewModelData)dtlUnlockViewModel).IsUnlockStatusAvailable = false;
+                        dtlUnlockViewModel.IsUnlockStatusAvailable = false;
                     }
                     featureInfos.AddLast(new MultiOneFeatureInfo(FeatureSet.DtlUnlock.FeatureId,
                         featureHandler, DockStyle.Top, FeatureSet.DtlUnlock.ShortName, FeatureSet.DtlUnlock.LongName));
@@ -1786,7 +1783,7 @@ namespace MultiOne.Forms.FeaturesForm
             {
                 // The banks collected here are not used; the per-feature check below gathers banks
                 // from _featuresToHandle instead.
-                var currentFeaturesMemBanks = GetFeaturesMemoryBanks(false);
+                GetFeaturesMemoryBanks(false);
 
                 SetMultiOneDirtyBitsForEachFeature();
             }
