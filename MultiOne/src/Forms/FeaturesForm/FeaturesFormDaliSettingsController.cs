@@ -61,7 +61,7 @@ namespace MultiOne.Forms.FeaturesForm
             // fill Groups on.
             NetworkNode root = new NetworkNode(ProtocolType.Dali)
             {
-                Address = (NetworkAddress)DaliAddress.BroadCastAddress
+                Address = DaliAddress.BroadCastAddress
             };
             root.AddNode(_deviceLayer.SelectedDevice.Node);
             this.ShowWaitingForm(() => this.QueryGroupsHandler(root));
