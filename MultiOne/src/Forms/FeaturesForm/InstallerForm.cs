@@ -52,9 +52,9 @@ namespace MultiOne.Forms.FeaturesForm
             
             // When the device has a temperature-limit lock, writing also needs its status tag to
             // be true, so a locked device stays read-only even when idle.
-            if (((Dictionary<string, object>) FeatureGenerics.ViewModel.FeatureViewModel.ExchangeTags).ContainsKey(FeatureSet.DtlUnlock.LockStatus))
+            if (FeatureGenerics.ViewModel.FeatureViewModel.ExchangeTags.ContainsKey(FeatureSet.DtlUnlock.LockStatus))
             {
-                canWrite &= (bool)((Dictionary<string, object>)FeatureGenerics.ViewModel.FeatureViewModel.ExchangeTags)[FeatureSet.DtlUnlock.LockStatus];
+                canWrite &= (bool)FeatureGenerics.ViewModel.FeatureViewModel.ExchangeTags[FeatureSet.DtlUnlock.LockStatus];
             }
             return canWrite;
         }
@@ -87,7 +87,7 @@ namespace MultiOne.Forms.FeaturesForm
             // While this flag is set, CanRead and CanWrite return false, so the buttons stay off
             // during setup.
             _isInitializing = true;
-            ((Dictionary<string, object>) FeatureGenerics.ViewModel.FeatureViewModel.ExchangeTags).Clear();
+            FeatureGenerics.ViewModel.FeatureViewModel.ExchangeTags.Clear();
 
             DeviceFeatureInfo featureInfo = InitInfoPerDevice(FeatureViewModel.SelectedDevice, featuresList);
 
@@ -99,9 +99,9 @@ namespace MultiOne.Forms.FeaturesForm
                 {
                     // The lock starts closed (false); CanWrite then blocks writing until the
                     // unlock feature sets the tag to true.
-                    if (!((Dictionary<string, object>) FeatureGenerics.ViewModel.FeatureViewModel.ExchangeTags).ContainsKey(FeatureSet.DtlUnlock.LockStatus))
+                    if (!FeatureGenerics.ViewModel.FeatureViewModel.ExchangeTags.ContainsKey(FeatureSet.DtlUnlock.LockStatus))
                     {
-                        ((Dictionary<string, object>)FeatureGenerics.ViewModel.FeatureViewModel.ExchangeTags).Add(FeatureSet.DtlUnlock.LockStatus, false);
+                        FeatureGenerics.ViewModel.FeatureViewModel.ExchangeTags.Add(FeatureSet.DtlUnlock.LockStatus, false);
                     }
 
                 }
