@@ -72,7 +72,7 @@ namespace MultiOne.Forms.Network
                 {
                     // Throws KeyNotFoundException if the target text is not a known group name.
                     bool containsNode = _viewModel.UserDefinedGroups[targetNode.Text].Devices.Contains(deviceNode);
-                    bool deviceAddressIsBroadcastAddress = (deviceNode as NetworkNode).Address.IsBroadcastAddress;
+                    bool deviceAddressIsBroadcastAddress = deviceNode.Address.IsBroadcastAddress;
 
                     // Allows the drop if the group doesn't already contain the dropped node and the node's Address isn't a BroadcastAddress
                     return (!containsNode && !deviceAddressIsBroadcastAddress);
@@ -281,7 +281,7 @@ namespace MultiOne.Forms.Network
         {
             if (_viewModel.UserDefinedGroups.ContainsKey(groupName))
             {
-                if (!((NetworkNode)node).Address.IsBroadcastAddress)
+                if (!node.Address.IsBroadcastAddress)
                 {
                     _viewModel.UserDefinedGroups[groupName].Devices.Add(node);
                 }
