@@ -64,13 +64,13 @@ namespace MultiOne.Forms.Summary.Views
             // its designer text "placeHolder" instead of indexing past the array.
             if (Dali207MCSummaryHelper.IsValidDimmingCurve(this._viewModel))
             {
-                this.dimmingCurve1PlaceHolder.Text = dimmingCurveNames[(int)this._viewModel.DimmingCurve.Value].ToString();
+                this.dimmingCurve1PlaceHolder.Text = dimmingCurveNames[this._viewModel.DimmingCurve.Value].ToString();
             }
 
             this.FadeTime2PlaceHolder.Text = this._viewModel.FastFadeTime2.Value.ToString();
             if (Dali207MCSummaryHelper.IsValidDimmingCurve2(this._viewModel))
             {
-                this.DimmingCurve2PlaceHolder.Text = dimmingCurveNames[(int)this._viewModel.DimmingCurve2.Value].ToString();
+                this.DimmingCurve2PlaceHolder.Text = dimmingCurveNames[this._viewModel.DimmingCurve2.Value].ToString();
             }
 
             this.ChannelNumberPlaceHolder.Text = this._viewModel.Channel2.ToString();
@@ -78,7 +78,7 @@ namespace MultiOne.Forms.Summary.Views
             this.FadeTime3PlaceHolder.Text = this._viewModel.FastFadeTime3.Value.ToString();
             if (Dali207MCSummaryHelper.IsValidDimmingCurve3(this._viewModel))
             {
-                this.DimmingCurve3PlaceHolder.Text = dimmingCurveNames[(int)this._viewModel.DimmingCurve3.Value].ToString();
+                this.DimmingCurve3PlaceHolder.Text = dimmingCurveNames[this._viewModel.DimmingCurve3.Value].ToString();
             }
             this.ChannelNumberPlaceHolder.Text = this._viewModel.Channel3.ToString();
         }
