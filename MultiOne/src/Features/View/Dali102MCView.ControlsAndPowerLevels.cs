@@ -245,16 +245,16 @@ namespace MultiOne.Features.View
                 _controlMC3.PowerOnLevelStatusMessage = _viewModel.PowerOnLevel.StatusMessage;
                 // Value is written last. For channel 1 the view model property has no channel
                 // suffix.
-                _controlMC3.PowerOnLevel = (int)_viewModel.PowerOnLevel.Value;
+                _controlMC3.PowerOnLevel = _viewModel.PowerOnLevel.Value;
             }
             else
             {
-                _controlMC4.PowerOnLevelMax = (int)_viewModel.PowerOnLevel.Max;
-                _controlMC4.PowerOnLevelMin = (int)_viewModel.PowerOnLevel.Min;
+                _controlMC4.PowerOnLevelMax = _viewModel.PowerOnLevel.Max;
+                _controlMC4.PowerOnLevelMin = _viewModel.PowerOnLevel.Min;
                 _controlMC4.PowerOnLevelStatus =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.PowerOnLevel.Status);
                 _controlMC4.PowerOnLevelStatusMessage = _viewModel.PowerOnLevel.StatusMessage;
-                _controlMC4.PowerOnLevel = (int)_viewModel.PowerOnLevel.Value;
+                _controlMC4.PowerOnLevel = _viewModel.PowerOnLevel.Value;
             }
         }
 
@@ -277,12 +277,12 @@ namespace MultiOne.Features.View
             }
             else
             {
-                _controlMC4.PowerOnLevelMax2 = (int)_viewModel.PowerOnLevel_MC_2.Max;
-                _controlMC4.PowerOnLevelMin2 = (int)_viewModel.PowerOnLevel_MC_2.Min;
+                _controlMC4.PowerOnLevelMax2 = _viewModel.PowerOnLevel_MC_2.Max;
+                _controlMC4.PowerOnLevelMin2 = _viewModel.PowerOnLevel_MC_2.Min;
                 _controlMC4.PowerOnLevelStatus2 =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.PowerOnLevel_MC_2.Status);
                 _controlMC4.PowerOnLevelStatusMessage2 = _viewModel.PowerOnLevel_MC_2.StatusMessage;
-                _controlMC4.PowerOnLevel2 = (int)_viewModel.PowerOnLevel_MC_2.Value;
+                _controlMC4.PowerOnLevel2 = _viewModel.PowerOnLevel_MC_2.Value;
             }
         }
 
@@ -294,21 +294,21 @@ namespace MultiOne.Features.View
             // Channel 3 follows the same steps and reads PowerOnLevel_MC_3.
             if (_viewModel.FeatureVersion == 3)
             {
-                _controlMC3.PowerOnLevelMax3 = (int)_viewModel.PowerOnLevel_MC_3.Max;
-                _controlMC3.PowerOnLevelMin3 = (int)_viewModel.PowerOnLevel_MC_3.Min;
+                _controlMC3.PowerOnLevelMax3 = _viewModel.PowerOnLevel_MC_3.Max;
+                _controlMC3.PowerOnLevelMin3 = _viewModel.PowerOnLevel_MC_3.Min;
                 _controlMC3.PowerOnLevelStatus3 =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.PowerOnLevel_MC_3.Status);
                 _controlMC3.PowerOnLevelStatusMessage3 = _viewModel.PowerOnLevel_MC_3.StatusMessage;
-                _controlMC3.PowerOnLevel3 = (int)_viewModel.PowerOnLevel_MC_3.Value;
+                _controlMC3.PowerOnLevel3 = _viewModel.PowerOnLevel_MC_3.Value;
             }
             else
             {
-                _controlMC4.PowerOnLevelMax3 = (int)_viewModel.PowerOnLevel_MC_3.Max;
-                _controlMC4.PowerOnLevelMin3 = (int)_viewModel.PowerOnLevel_MC_3.Min;
+                _controlMC4.PowerOnLevelMax3 = _viewModel.PowerOnLevel_MC_3.Max;
+                _controlMC4.PowerOnLevelMin3 = _viewModel.PowerOnLevel_MC_3.Min;
                 _controlMC4.PowerOnLevelStatus3 =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.PowerOnLevel_MC_3.Status);
                 _controlMC4.PowerOnLevelStatusMessage3 = _viewModel.PowerOnLevel_MC_3.StatusMessage;
-                _controlMC4.PowerOnLevel3 = (int)_viewModel.PowerOnLevel_MC_3.Value;
+                _controlMC4.PowerOnLevel3 = _viewModel.PowerOnLevel_MC_3.Value;
             }
         }
 
@@ -320,13 +320,13 @@ namespace MultiOne.Features.View
             // There is no version check here. This method uses _controlMC4 directly, so it only
             // works once the four-channel panel has been built. In version 3 that field may be
             // null.
-            _controlMC4.PowerOnLevelMax4 = (int)_viewModel.PowerOnLevel_MC_4.Max;
-            _controlMC4.PowerOnLevelMin4 = (int)_viewModel.PowerOnLevel_MC_4.Min;
+            _controlMC4.PowerOnLevelMax4 = _viewModel.PowerOnLevel_MC_4.Max;
+            _controlMC4.PowerOnLevelMin4 = _viewModel.PowerOnLevel_MC_4.Min;
             _controlMC4.PowerOnLevelStatus4 =
                 ViewUtility.ParameterStatusToBorderStatus(_viewModel.PowerOnLevel_MC_4.Status);
             _controlMC4.PowerOnLevelStatusMessage4 = _viewModel.PowerOnLevel_MC_4.StatusMessage;
             // Value comes after range and status, as it does for the other channels.
-            _controlMC4.PowerOnLevel4 = (int)_viewModel.PowerOnLevel_MC_4.Value;
+            _controlMC4.PowerOnLevel4 = _viewModel.PowerOnLevel_MC_4.Value;
         }
 
         /// <summary>
@@ -338,21 +338,21 @@ namespace MultiOne.Features.View
             // the view model property has no suffix.
             if (_viewModel.FeatureVersion == 3)
             {
-                _controlMC3.SystemFailureLevelMax = (int)_viewModel.SystemFailureLevel.Max;
-                _controlMC3.SystemFailureLevelMin = (int)_viewModel.SystemFailureLevel.Min;
+                _controlMC3.SystemFailureLevelMax = _viewModel.SystemFailureLevel.Max;
+                _controlMC3.SystemFailureLevelMin = _viewModel.SystemFailureLevel.Min;
                 _controlMC3.SystemFailureLevelStatus =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.SystemFailureLevel.Status);
                 _controlMC3.SystemFailureLevelStatusMessage = _viewModel.SystemFailureLevel.StatusMessage;
-                _controlMC3.SystemFailureLevel = (int)_viewModel.SystemFailureLevel.Value;
+                _controlMC3.SystemFailureLevel = _viewModel.SystemFailureLevel.Value;
             }
             else
             {
-                _controlMC4.SystemFailureLevelMax = (int)_viewModel.SystemFailureLevel.Max;
-                _controlMC4.SystemFailureLevelMin = (int)_viewModel.SystemFailureLevel.Min;
+                _controlMC4.SystemFailureLevelMax = _viewModel.SystemFailureLevel.Max;
+                _controlMC4.SystemFailureLevelMin = _viewModel.SystemFailureLevel.Min;
                 _controlMC4.SystemFailureLevelStatus =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.SystemFailureLevel.Status);
                 _controlMC4.SystemFailureLevelStatusMessage = _viewModel.SystemFailureLevel.StatusMessage;
-                _controlMC4.SystemFailureLevel = (int)_viewModel.SystemFailureLevel.Value;
+                _controlMC4.SystemFailureLevel = _viewModel.SystemFailureLevel.Value;
             }
         }
 
@@ -367,21 +367,21 @@ namespace MultiOne.Features.View
             {
                 // Min and Max are written before the value, so the panel holds this channel's
                 // range first.
-                _controlMC3.SystemFailureLevelMax2 = (int)_viewModel.SystemFailureLevel_2.Max;
-                _controlMC3.SystemFailureLevelMin2 = (int)_viewModel.SystemFailureLevel_2.Min;
+                _controlMC3.SystemFailureLevelMax2 = _viewModel.SystemFailureLevel_2.Max;
+                _controlMC3.SystemFailureLevelMin2 = _viewModel.SystemFailureLevel_2.Min;
                 _controlMC3.SystemFailureLevelStatus2 =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.SystemFailureLevel_2.Status);
                 _controlMC3.SystemFailureLevelStatusMessage2 = _viewModel.SystemFailureLevel_2.StatusMessage;
-                _controlMC3.SystemFailureLevel2 = (int)_viewModel.SystemFailureLevel_2.Value;
+                _controlMC3.SystemFailureLevel2 = _viewModel.SystemFailureLevel_2.Value;
             }
             else
             {
-                _controlMC4.SystemFailureLevelMax2 = (int)_viewModel.SystemFailureLevel_2.Max;
-                _controlMC4.SystemFailureLevelMin2 = (int)_viewModel.SystemFailureLevel_2.Min;
+                _controlMC4.SystemFailureLevelMax2 = _viewModel.SystemFailureLevel_2.Max;
+                _controlMC4.SystemFailureLevelMin2 = _viewModel.SystemFailureLevel_2.Min;
                 _controlMC4.SystemFailureLevelStatus2 =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.SystemFailureLevel_2.Status);
                 _controlMC4.SystemFailureLevelStatusMessage2 = _viewModel.SystemFailureLevel_2.StatusMessage;
-                _controlMC4.SystemFailureLevel2 = (int)_viewModel.SystemFailureLevel_2.Value;
+                _controlMC4.SystemFailureLevel2 = _viewModel.SystemFailureLevel_2.Value;
             }
         }
 
@@ -393,21 +393,21 @@ namespace MultiOne.Features.View
             // Channel 3 reads SystemFailureLevel_3 and uses the same version check as AddControls.
             if (_viewModel.FeatureVersion == 3)
             {
-                _controlMC3.SystemFailureLevelMax3 = (int)_viewModel.SystemFailureLevel_3.Max;
-                _controlMC3.SystemFailureLevelMin3 = (int)_viewModel.SystemFailureLevel_3.Min;
+                _controlMC3.SystemFailureLevelMax3 = _viewModel.SystemFailureLevel_3.Max;
+                _controlMC3.SystemFailureLevelMin3 = _viewModel.SystemFailureLevel_3.Min;
                 _controlMC3.SystemFailureLevelStatus3 =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.SystemFailureLevel_3.Status);
                 _controlMC3.SystemFailureLevelStatusMessage3 = _viewModel.SystemFailureLevel_3.StatusMessage;
-                _controlMC3.SystemFailureLevel3 = (int)_viewModel.SystemFailureLevel_3.Value;
+                _controlMC3.SystemFailureLevel3 = _viewModel.SystemFailureLevel_3.Value;
             }
             else
             {
-                _controlMC4.SystemFailureLevelMax3 = (int)_viewModel.SystemFailureLevel_3.Max;
-                _controlMC4.SystemFailureLevelMin3 = (int)_viewModel.SystemFailureLevel_3.Min;
+                _controlMC4.SystemFailureLevelMax3 = _viewModel.SystemFailureLevel_3.Max;
+                _controlMC4.SystemFailureLevelMin3 = _viewModel.SystemFailureLevel_3.Min;
                 _controlMC4.SystemFailureLevelStatus3 =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.SystemFailureLevel_3.Status);
                 _controlMC4.SystemFailureLevelStatusMessage3 = _viewModel.SystemFailureLevel_3.StatusMessage;
-                _controlMC4.SystemFailureLevel3 = (int)_viewModel.SystemFailureLevel_3.Value;
+                _controlMC4.SystemFailureLevel3 = _viewModel.SystemFailureLevel_3.Value;
             }
         }
 
@@ -418,8 +418,8 @@ namespace MultiOne.Features.View
         {
             // As with UpdatePowerOnLevel4, this only uses _controlMC4 and depends on the
             // four-channel panel being built.
-            _controlMC4.SystemFailureLevelMax4 = (int)_viewModel.SystemFailureLevel_4.Max;
-            _controlMC4.SystemFailureLevelMin4 = (int)_viewModel.SystemFailureLevel_4.Min;
+            _controlMC4.SystemFailureLevelMax4 = _viewModel.SystemFailureLevel_4.Max;
+            _controlMC4.SystemFailureLevelMin4 = _viewModel.SystemFailureLevel_4.Min;
             _controlMC4.SystemFailureLevelStatus4 =
                 ViewUtility.ParameterStatusToBorderStatus(_viewModel.SystemFailureLevel_4.Status);
             _controlMC4.SystemFailureLevelStatusMessage4 = _viewModel.SystemFailureLevel_4.StatusMessage;

@@ -30,28 +30,28 @@ namespace MultiOne.Features.View
                 // the current maximum. Both are refreshed here so a new maximum at once narrows
                 // what the minimum control accepts.
                 _controlMC3.MaxLevelMinInner =
-                    (int)_viewModel.MinLevel!.Value;
+                    _viewModel.MinLevel!.Value;
                 _controlMC3.MinLevelMaxInner =
-                    (int)_viewModel.MaxLevel!.Value;
+                    _viewModel.MaxLevel!.Value;
                 // The value is assigned only after the outer and inner limits, so the control
                 // already has the new range when the value arrives. If the value came first, it
                 // could be checked against the old range, for example a maximum of 200 against an
                 // old ceiling of 150.
-                _controlMC3.MaxLevel = (int)_viewModel.MaxLevel!.Value;
+                _controlMC3.MaxLevel = _viewModel.MaxLevel!.Value;
             }
             else
             {
                 _controlMC4.MaxLevelMax =
-                    (int)_viewModel.MaxLevel!.Max;
+                    _viewModel.MaxLevel!.Max;
                 _controlMC4.MaxLevelMin =
-                    (int)_viewModel.MaxLevel!.Min;
+                    _viewModel.MaxLevel!.Min;
                 _controlMC4.MaxLevelStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MaxLevel.Status);
                 _controlMC4.MaxLevelStatusMessage = _viewModel.MaxLevel.StatusMessage;
                 _controlMC4.MaxLevelMinInner =
-                    (int)_viewModel.MinLevel!.Value;
+                    _viewModel.MinLevel!.Value;
                 _controlMC4.MinLevelMaxInner =
-                    (int)_viewModel.MaxLevel!.Value;
-                _controlMC4.MaxLevel = (int)_viewModel.MaxLevel!.Value;
+                    _viewModel.MaxLevel!.Value;
+                _controlMC4.MaxLevel = _viewModel.MaxLevel!.Value;
             }
         }
 
@@ -64,30 +64,30 @@ namespace MultiOne.Features.View
             if (_viewModel.FeatureVersion == 3)
             {
                 _controlMC3.MaxLevelMax2 =
-                    (int)_viewModel.MaxLevel_2!.Max;
+                    _viewModel.MaxLevel_2!.Max;
                 _controlMC3.MaxLevelMin2 =
-                    (int)_viewModel.MaxLevel_2!.Min;
+                    _viewModel.MaxLevel_2!.Min;
                 _controlMC3.MaxLevelStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MaxLevel_2.Status);
                 _controlMC3.MaxLevelStatusMessage2 = _viewModel.MaxLevel_2.StatusMessage;
                 _controlMC3.MaxLevelMinInner2 =
-                    (int)_viewModel.MinLevel_2!.Value;
+                    _viewModel.MinLevel_2!.Value;
                 _controlMC3.MinLevelMaxInner2 =
-                    (int)_viewModel.MaxLevel_2!.Value;
-                _controlMC3.MaxLevel2 = (int)_viewModel.MaxLevel_2!.Value;
+                    _viewModel.MaxLevel_2!.Value;
+                _controlMC3.MaxLevel2 = _viewModel.MaxLevel_2!.Value;
             }
             else
             {
                 _controlMC4.MaxLevelMax2 =
-                    (int)_viewModel.MaxLevel_2!.Max;
+                    _viewModel.MaxLevel_2!.Max;
                 _controlMC4.MaxLevelMin2 =
-                    (int)_viewModel.MaxLevel_2!.Min;
+                    _viewModel.MaxLevel_2!.Min;
                 _controlMC4.MaxLevelStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MaxLevel_2.Status);
                 _controlMC4.MaxLevelStatusMessage2 = _viewModel.MaxLevel_2.StatusMessage;
                 _controlMC4.MaxLevelMinInner2 =
-                    (int)_viewModel.MinLevel_2!.Value;
+                    _viewModel.MinLevel_2!.Value;
                 _controlMC4.MinLevelMaxInner2 =
-                    (int)_viewModel.MaxLevel_2!.Value;
-                _controlMC4.MaxLevel2 = (int)_viewModel.MaxLevel_2!.Value;
+                    _viewModel.MaxLevel_2!.Value;
+                _controlMC4.MaxLevel2 = _viewModel.MaxLevel_2!.Value;
             }
         }
 
@@ -100,30 +100,30 @@ namespace MultiOne.Features.View
             if (_viewModel.FeatureVersion == 3)
             {
                 _controlMC3.MaxLevelMax3 =
-                    (int)_viewModel.MaxLevel_3!.Max;
+                    _viewModel.MaxLevel_3!.Max;
                 _controlMC3.MaxLevelMin3 =
-                    (int)_viewModel.MaxLevel_3!.Min;
+                    _viewModel.MaxLevel_3!.Min;
                 _controlMC3.MaxLevelStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MaxLevel_3.Status);
                 _controlMC3.MaxLevelStatusMessage3 = _viewModel.MaxLevel_3.StatusMessage;
                 _controlMC3.MaxLevelMinInner3 =
-                    (int)_viewModel.MinLevel_3!.Value;
+                    _viewModel.MinLevel_3!.Value;
                 _controlMC3.MinLevelMaxInner3 =
-                    (int)_viewModel.MaxLevel_3!.Value;
-                _controlMC3.MaxLevel3 = (int)_viewModel.MaxLevel_3!.Value;
+                    _viewModel.MaxLevel_3!.Value;
+                _controlMC3.MaxLevel3 = _viewModel.MaxLevel_3!.Value;
             }
             else
             {
                 _controlMC4.MaxLevelMax3 =
-                    (int)_viewModel.MaxLevel_3!.Max;
+                    _viewModel.MaxLevel_3!.Max;
                 _controlMC4.MaxLevelMin3 =
-                    (int)_viewModel.MaxLevel_3!.Min;
+                    _viewModel.MaxLevel_3!.Min;
                 _controlMC4.MaxLevelStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MaxLevel_3.Status);
                 _controlMC4.MaxLevelStatusMessage3 = _viewModel.MaxLevel_3.StatusMessage;
                 _controlMC4.MaxLevelMinInner3 =
-                    (int)_viewModel.MinLevel_3!.Value;
+                    _viewModel.MinLevel_3!.Value;
                 _controlMC4.MinLevelMaxInner3 =
-                    (int)_viewModel.MaxLevel_3!.Value;
-                _controlMC4.MaxLevel3 = (int)_viewModel.MaxLevel_3!.Value;
+                    _viewModel.MaxLevel_3!.Value;
+                _controlMC4.MaxLevel3 = _viewModel.MaxLevel_3!.Value;
             }
         }
 
@@ -135,19 +135,19 @@ namespace MultiOne.Features.View
         private void UpdateMaxLevel4()
         {
             _controlMC4.MaxLevelMax4 =
-                (int)_viewModel.MaxLevel_4!.Max;
+                _viewModel.MaxLevel_4!.Max;
             _controlMC4.MaxLevelMin4 =
-                (int)_viewModel.MaxLevel_4!.Min;
+                _viewModel.MaxLevel_4!.Min;
             _controlMC4.MaxLevelStatus4 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MaxLevel_4.Status);
             _controlMC4.MaxLevelStatusMessage4 = _viewModel.MaxLevel_4.StatusMessage;
             // The inner limits keep channel 4's maximum at or above its minimum, as for the other
             // channels.
             _controlMC4.MaxLevelMinInner4 =
-                (int)_viewModel.MinLevel_4!.Value;
+                _viewModel.MinLevel_4!.Value;
             _controlMC4.MinLevelMaxInner4 =
-                (int)_viewModel.MaxLevel_4!.Value;
+                _viewModel.MaxLevel_4!.Value;
             // The value comes after the limits so it is checked against the new range.
-            _controlMC4.MaxLevel4 = (int)_viewModel.MaxLevel_4!.Value;
+            _controlMC4.MaxLevel4 = _viewModel.MaxLevel_4!.Value;
         }
 
         /// <summary>
@@ -159,9 +159,9 @@ namespace MultiOne.Features.View
             if (_viewModel.FeatureVersion == 3)
             {
                 _controlMC3.MinLevelMax =
-                    (int)_viewModel.MinLevel!.Max;
+                    _viewModel.MinLevel!.Max;
                 _controlMC3.MinLevelMin =
-                    (int)_viewModel.MinLevel!.Min;
+                    _viewModel.MinLevel!.Min;
                 _controlMC3.MinLevelStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MinLevel.Status);
                 _controlMC3.MinLevelStatusMessage = _viewModel.MinLevel.StatusMessage;
                 // This mirrors UpdateMaxLevel. The minimum's upper inner limit comes from the
@@ -169,26 +169,26 @@ namespace MultiOne.Features.View
                 // For example, with minimum 10 and maximum 254, the minimum control accepts up to
                 // 254 and the maximum control down to 10.
                 _controlMC3.MinLevelMaxInner =
-                    (int)_viewModel.MaxLevel!.Value;
+                    _viewModel.MaxLevel!.Value;
                 _controlMC3.MaxLevelMinInner =
-                    (int)_viewModel.MinLevel!.Value;
+                    _viewModel.MinLevel!.Value;
                 // The value is set last for the same reason as in UpdateMaxLevel: the bounds it is
                 // checked against must be current first.
-                _controlMC3.MinLevel = (int)_viewModel.MinLevel!.Value;
+                _controlMC3.MinLevel = _viewModel.MinLevel!.Value;
             }
             else
             {
                 _controlMC4.MinLevelMax =
-                    (int)_viewModel.MinLevel!.Max;
+                    _viewModel.MinLevel!.Max;
                 _controlMC4.MinLevelMin =
-                    (int)_viewModel.MinLevel!.Min;
+                    _viewModel.MinLevel!.Min;
                 _controlMC4.MinLevelStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MinLevel.Status);
                 _controlMC4.MinLevelStatusMessage = _viewModel.MinLevel.StatusMessage;
                 _controlMC4.MinLevelMaxInner =
-                    (int)_viewModel.MaxLevel!.Value;
+                    _viewModel.MaxLevel!.Value;
                 _controlMC4.MaxLevelMinInner =
-                    (int)_viewModel.MinLevel!.Value;
-                _controlMC4.MinLevel = (int)_viewModel.MinLevel!.Value;
+                    _viewModel.MinLevel!.Value;
+                _controlMC4.MinLevel = _viewModel.MinLevel!.Value;
             }
         }
 
@@ -200,30 +200,30 @@ namespace MultiOne.Features.View
             if (_viewModel.FeatureVersion == 3)
             {
                 _controlMC3.MinLevelMax2 =
-                    (int)_viewModel.MinLevel_2!.Max;
+                    _viewModel.MinLevel_2!.Max;
                 _controlMC3.MinLevelMin2 =
-                    (int)_viewModel.MinLevel_2!.Min;
+                    _viewModel.MinLevel_2!.Min;
                 _controlMC3.MinLevelStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MinLevel_2.Status);
                 _controlMC3.MinLevelStatusMessage2 = _viewModel.MinLevel_2.StatusMessage;
                 _controlMC3.MinLevelMaxInner2 =
-                    (int)_viewModel.MaxLevel_2!.Value;
+                    _viewModel.MaxLevel_2!.Value;
                 _controlMC3.MaxLevelMinInner2 =
-                    (int)_viewModel.MinLevel_2!.Value;
-                _controlMC3.MinLevel2 = (int)_viewModel.MinLevel_2!.Value;
+                    _viewModel.MinLevel_2!.Value;
+                _controlMC3.MinLevel2 = _viewModel.MinLevel_2!.Value;
             }
             else
             {
                 _controlMC4.MinLevelMax2 =
-                    (int)_viewModel.MinLevel_2!.Max;
+                    _viewModel.MinLevel_2!.Max;
                 _controlMC4.MinLevelMin2 =
-                    (int)_viewModel.MinLevel_2!.Min;
+                    _viewModel.MinLevel_2!.Min;
                 _controlMC4.MinLevelStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MinLevel_2.Status);
                 _controlMC4.MinLevelStatusMessage2 = _viewModel.MinLevel_2.StatusMessage;
                 _controlMC4.MinLevelMaxInner2 =
-                    (int)_viewModel.MaxLevel_2!.Value;
+                    _viewModel.MaxLevel_2!.Value;
                 _controlMC4.MaxLevelMinInner2 =
-                    (int)_viewModel.MinLevel_2!.Value;
-                _controlMC4.MinLevel2 = (int)_viewModel.MinLevel_2!.Value;
+                    _viewModel.MinLevel_2!.Value;
+                _controlMC4.MinLevel2 = _viewModel.MinLevel_2!.Value;
             }
         }
 
@@ -235,30 +235,30 @@ namespace MultiOne.Features.View
             if (_viewModel.FeatureVersion == 3)
             {
                 _controlMC3.MinLevelMax3 =
-                    (int)_viewModel.MinLevel_3!.Max;
+                    _viewModel.MinLevel_3!.Max;
                 _controlMC3.MinLevelMin3 =
-                    (int)_viewModel.MinLevel_3!.Min;
+                    _viewModel.MinLevel_3!.Min;
                 _controlMC3.MinLevelStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MinLevel_3.Status);
                 _controlMC3.MinLevelStatusMessage3 = _viewModel.MinLevel_3.StatusMessage;
                 _controlMC3.MinLevelMaxInner3 =
-                    (int)_viewModel.MaxLevel_3!.Value;
+                    _viewModel.MaxLevel_3!.Value;
                 _controlMC3.MaxLevelMinInner3 =
-                    (int)_viewModel.MinLevel_3!.Value;
-                _controlMC3.MinLevel3 = (int)_viewModel.MinLevel_3!.Value;
+                    _viewModel.MinLevel_3!.Value;
+                _controlMC3.MinLevel3 = _viewModel.MinLevel_3!.Value;
             }
             else
             {
                 _controlMC4.MinLevelMax3 =
-                    (int)_viewModel.MinLevel_3!.Max;
+                    _viewModel.MinLevel_3!.Max;
                 _controlMC4.MinLevelMin3 =
-                    (int)_viewModel.MinLevel_3!.Min;
+                    _viewModel.MinLevel_3!.Min;
                 _controlMC4.MinLevelStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MinLevel_3.Status);
                 _controlMC4.MinLevelStatusMessage3 = _viewModel.MinLevel_3.StatusMessage;
                 _controlMC4.MinLevelMaxInner3 =
-                    (int)_viewModel.MaxLevel_3!.Value;
+                    _viewModel.MaxLevel_3!.Value;
                 _controlMC4.MaxLevelMinInner3 =
-                    (int)_viewModel.MinLevel_3!.Value;
-                _controlMC4.MinLevel3 = (int)_viewModel.MinLevel_3!.Value;
+                    _viewModel.MinLevel_3!.Value;
+                _controlMC4.MinLevel3 = _viewModel.MinLevel_3!.Value;
             }
         }
 
@@ -270,19 +270,19 @@ namespace MultiOne.Features.View
         private void UpdateMinLevel4()
         {
             _controlMC4.MinLevelMax4 =
-                (int)_viewModel.MinLevel_4!.Max;
+                _viewModel.MinLevel_4!.Max;
             _controlMC4.MinLevelMin4 =
-                (int)_viewModel.MinLevel_4!.Min;
+                _viewModel.MinLevel_4!.Min;
             _controlMC4.MinLevelStatus4 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MinLevel_4.Status);
             _controlMC4.MinLevelStatusMessage4 = _viewModel.MinLevel_4.StatusMessage;
             // Channel 4's minimum is capped by its current maximum, and the maximum is floored by
             // this minimum.
             _controlMC4.MinLevelMaxInner4 =
-                (int)_viewModel.MaxLevel_4!.Value;
+                _viewModel.MaxLevel_4!.Value;
             _controlMC4.MaxLevelMinInner4 =
-                (int)_viewModel.MinLevel_4!.Value;
+                _viewModel.MinLevel_4!.Value;
             // The value comes last so the control's range is already updated.
-            _controlMC4.MinLevel4 = (int)_viewModel.MinLevel_4!.Value;
+            _controlMC4.MinLevel4 = _viewModel.MinLevel_4!.Value;
         }
 
         /// <summary>
@@ -296,37 +296,37 @@ namespace MultiOne.Features.View
             {
                 // The int value is used as the control's selection, so the parameter's value must
                 // be a valid entry for that control.
-                _controlMC3.FadeTime = (int)_viewModel.FadeTime!.Value;
+                _controlMC3.FadeTime = _viewModel.FadeTime!.Value;
                 _controlMC3.FadeTimeStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeTime.Status);
                 _controlMC3.FadeTimeStatusMessage = _viewModel.FadeTime.StatusMessage;
-                _controlMC3.FadeRate = (int)_viewModel.FadeRate!.Value;
+                _controlMC3.FadeRate = _viewModel.FadeRate!.Value;
                 _controlMC3.FadeRateStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeRate.Status);
                 _controlMC3.FadeRateStatusMessage = _viewModel.FadeRate.StatusMessage;
                 // The extended fade time is set as two separate parts, a base and a multiplier,
                 // each with its own status. One part can therefore be flagged while the other is
                 // not.
-                _controlMC3.ExtendedFadeTimeBase = (int)_viewModel.ExtendedFadeTimeBase!.Value;
+                _controlMC3.ExtendedFadeTimeBase = _viewModel.ExtendedFadeTimeBase!.Value;
                 _controlMC3.ExtendedFadeTimeBaseStatus =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeBase.Status);
                 _controlMC3.ExtendedFadeTimeBaseStatusMessage = _viewModel.ExtendedFadeTimeBase.StatusMessage;
-                _controlMC3.ExtendedFadeTimeMultiplier = (int)_viewModel.ExtendedFadeTimeMultiplier!.Value;
+                _controlMC3.ExtendedFadeTimeMultiplier = _viewModel.ExtendedFadeTimeMultiplier!.Value;
                 _controlMC3.ExtendedFadeTimeMultiplierStatus =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeMultiplier.Status);
                 _controlMC3.ExtendedFadeTimeMultiplierStatusMessage = _viewModel.ExtendedFadeTimeMultiplier.StatusMessage;
             }
             else
             {
-                _controlMC4.FadeTime = (int)_viewModel.FadeTime!.Value;
+                _controlMC4.FadeTime = _viewModel.FadeTime!.Value;
                 _controlMC4.FadeTimeStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeTime.Status);
                 _controlMC4.FadeTimeStatusMessage = _viewModel.FadeTime.StatusMessage;
-                _controlMC4.FadeRate = (int)_viewModel.FadeRate!.Value;
+                _controlMC4.FadeRate = _viewModel.FadeRate!.Value;
                 _controlMC4.FadeRateStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeRate.Status);
                 _controlMC4.FadeRateStatusMessage = _viewModel.FadeRate.StatusMessage;
-                _controlMC4.ExtendedFadeTimeBase = (int)_viewModel.ExtendedFadeTimeBase!.Value;
+                _controlMC4.ExtendedFadeTimeBase = _viewModel.ExtendedFadeTimeBase!.Value;
                 _controlMC4.ExtendedFadeTimeBaseStatus =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeBase.Status);
                 _controlMC4.ExtendedFadeTimeBaseStatusMessage = _viewModel.ExtendedFadeTimeBase.StatusMessage;
-                _controlMC4.ExtendedFadeTimeMultiplier = (int)_viewModel.ExtendedFadeTimeMultiplier!.Value;
+                _controlMC4.ExtendedFadeTimeMultiplier = _viewModel.ExtendedFadeTimeMultiplier!.Value;
                 _controlMC4.ExtendedFadeTimeMultiplierStatus =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeMultiplier.Status);
                 _controlMC4.ExtendedFadeTimeMultiplierStatusMessage = _viewModel.ExtendedFadeTimeMultiplier.StatusMessage;
@@ -342,17 +342,17 @@ namespace MultiOne.Features.View
             {
                 // The same version rule applies here: any version other than 3 goes to the
                 // four-channel control.
-                _controlMC3.FadeTime2 = (int)_viewModel.FadeTime_2!.Value;
+                _controlMC3.FadeTime2 = _viewModel.FadeTime_2!.Value;
                 _controlMC3.FadeTimeStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeTime_2.Status);
                 _controlMC3.FadeTimeStatusMessage2 = _viewModel.FadeTime_2.StatusMessage;
-                _controlMC3.FadeRate2 = (int)_viewModel.FadeRate_2!.Value;
+                _controlMC3.FadeRate2 = _viewModel.FadeRate_2!.Value;
                 _controlMC3.FadeRateStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeRate_2.Status);
                 _controlMC3.FadeRateStatusMessage2 = _viewModel.FadeRate_2.StatusMessage;
-                _controlMC3.ExtendedFadeTimeBase2 = (int)_viewModel.ExtendedFadeTimeBase_2!.Value;
+                _controlMC3.ExtendedFadeTimeBase2 = _viewModel.ExtendedFadeTimeBase_2!.Value;
                 _controlMC3.ExtendedFadeTimeBaseStatus2 =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeBase_2.Status);
                 _controlMC3.ExtendedFadeTimeBaseStatusMessage2 = _viewModel.ExtendedFadeTimeBase_2.StatusMessage;
-                _controlMC3.ExtendedFadeTimeMultiplier2 = (int)_viewModel.ExtendedFadeTimeMultiplier_2!.Value;
+                _controlMC3.ExtendedFadeTimeMultiplier2 = _viewModel.ExtendedFadeTimeMultiplier_2!.Value;
                 _controlMC3.ExtendedFadeTimeMultiplierStatus2 =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeMultiplier_2.Status);
                 _controlMC3.ExtendedFadeTimeMultiplierStatusMessage2 =
@@ -360,17 +360,17 @@ namespace MultiOne.Features.View
             }
             else
             {
-                _controlMC4.FadeTime2 = (int)_viewModel.FadeTime_2!.Value;
+                _controlMC4.FadeTime2 = _viewModel.FadeTime_2!.Value;
                 _controlMC4.FadeTimeStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeTime_2.Status);
                 _controlMC4.FadeTimeStatusMessage2 = _viewModel.FadeTime_2.StatusMessage;
-                _controlMC4.FadeRate2 = (int)_viewModel.FadeRate_2!.Value;
+                _controlMC4.FadeRate2 = _viewModel.FadeRate_2!.Value;
                 _controlMC4.FadeRateStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeRate_2.Status);
                 _controlMC4.FadeRateStatusMessage2 = _viewModel.FadeRate_2.StatusMessage;
-                _controlMC4.ExtendedFadeTimeBase2 = (int)_viewModel.ExtendedFadeTimeBase_2!.Value;
+                _controlMC4.ExtendedFadeTimeBase2 = _viewModel.ExtendedFadeTimeBase_2!.Value;
                 _controlMC4.ExtendedFadeTimeBaseStatus2 =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeBase_2.Status);
                 _controlMC4.ExtendedFadeTimeBaseStatusMessage2 = _viewModel.ExtendedFadeTimeBase_2.StatusMessage;
-                _controlMC4.ExtendedFadeTimeMultiplier2 = (int)_viewModel.ExtendedFadeTimeMultiplier_2!.Value;
+                _controlMC4.ExtendedFadeTimeMultiplier2 = _viewModel.ExtendedFadeTimeMultiplier_2!.Value;
                 _controlMC4.ExtendedFadeTimeMultiplierStatus2 =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeMultiplier_2.Status);
                 _controlMC4.ExtendedFadeTimeMultiplierStatusMessage2 =

@@ -30,17 +30,17 @@ namespace MultiOne.Features.View
                 _controlMC3.FadeTimeStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeTime_3.Status);
                 _controlMC3.FadeTimeStatusMessage3 = _viewModel.FadeTime_3.StatusMessage;
 
-                _controlMC3.FadeRate3 = (int)_viewModel.FadeRate_3.Value;
+                _controlMC3.FadeRate3 = _viewModel.FadeRate_3.Value;
                 _controlMC3.FadeRateStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeRate_3.Status);
                 _controlMC3.FadeRateStatusMessage3 = _viewModel.FadeRate_3.StatusMessage;
 
                 // Extended fade is split into base and multiplier, each with its own status, so
                 // one can be flagged invalid while the other is not.
-                _controlMC3.ExtendedFadeTimeBase3 = (int)_viewModel.ExtendedFadeTimeBase_3.Value;
+                _controlMC3.ExtendedFadeTimeBase3 = _viewModel.ExtendedFadeTimeBase_3.Value;
                 _controlMC3.ExtendedFadeTimeBaseStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeBase_3.Status);
                 _controlMC3.ExtendedFadeTimeBaseStatusMessage3 = _viewModel.ExtendedFadeTimeBase_3.StatusMessage;
 
-                _controlMC3.ExtendedFadeTimeMultiplier3 = (int)_viewModel.ExtendedFadeTimeMultiplier_3.Value;
+                _controlMC3.ExtendedFadeTimeMultiplier3 = _viewModel.ExtendedFadeTimeMultiplier_3.Value;
                 _controlMC3.ExtendedFadeTimeMultiplierStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeMultiplier_3.Status);
                 _controlMC3.ExtendedFadeTimeMultiplierStatusMessage3 = _viewModel.ExtendedFadeTimeMultiplier_3.StatusMessage;
             }
@@ -49,19 +49,19 @@ namespace MultiOne.Features.View
             {
                 // Same mapping as the version 3 branch, aimed at the four-channel panel; a change
                 // to one branch needs the same change in the other.
-                _controlMC4.FadeTime3 = (int)_viewModel.FadeTime_3.Value;
+                _controlMC4.FadeTime3 = _viewModel.FadeTime_3.Value;
                 _controlMC4.FadeTimeStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeTime_3.Status);
                 _controlMC4.FadeTimeStatusMessage3 = _viewModel.FadeTime_3.StatusMessage;
 
-                _controlMC4.FadeRate3 = (int)_viewModel.FadeRate_3.Value;
+                _controlMC4.FadeRate3 = _viewModel.FadeRate_3.Value;
                 _controlMC4.FadeRateStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeRate_3.Status);
                 _controlMC4.FadeRateStatusMessage3 = _viewModel.FadeRate_3.StatusMessage;
 
-                _controlMC4.ExtendedFadeTimeBase3 = (int)_viewModel.ExtendedFadeTimeBase_3.Value;
+                _controlMC4.ExtendedFadeTimeBase3 = _viewModel.ExtendedFadeTimeBase_3.Value;
                 _controlMC4.ExtendedFadeTimeBaseStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeBase_3.Status);
                 _controlMC4.ExtendedFadeTimeBaseStatusMessage3 = _viewModel.ExtendedFadeTimeBase_3.StatusMessage;
 
-                _controlMC4.ExtendedFadeTimeMultiplier3 = (int)_viewModel.ExtendedFadeTimeMultiplier_3.Value;
+                _controlMC4.ExtendedFadeTimeMultiplier3 = _viewModel.ExtendedFadeTimeMultiplier_3.Value;
                 _controlMC4.ExtendedFadeTimeMultiplierStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeMultiplier_3.Status);
                 _controlMC4.ExtendedFadeTimeMultiplierStatusMessage3 = _viewModel.ExtendedFadeTimeMultiplier_3.StatusMessage;
             }
@@ -80,15 +80,15 @@ namespace MultiOne.Features.View
             _controlMC4.FadeTimeStatus4 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeTime_4.Status);
             _controlMC4.FadeTimeStatusMessage4 = _viewModel.FadeTime_4.StatusMessage;
 
-            _controlMC4.FadeRate4 = (int)_viewModel.FadeRate_4.Value;
+            _controlMC4.FadeRate4 = _viewModel.FadeRate_4.Value;
             _controlMC4.FadeRateStatus4 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeRate_4.Status);
             _controlMC4.FadeRateStatusMessage4 = _viewModel.FadeRate_4.StatusMessage;
 
-            _controlMC4.ExtendedFadeTimeBase4 = (int)_viewModel.ExtendedFadeTimeBase_4.Value;
+            _controlMC4.ExtendedFadeTimeBase4 = _viewModel.ExtendedFadeTimeBase_4.Value;
             _controlMC4.ExtendedFadeTimeBaseStatus4 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeBase_4.Status);
             _controlMC4.ExtendedFadeTimeBaseStatusMessage4 = _viewModel.ExtendedFadeTimeBase_4.StatusMessage;
 
-            _controlMC4.ExtendedFadeTimeMultiplier4 = (int)_viewModel.ExtendedFadeTimeMultiplier_4.Value;
+            _controlMC4.ExtendedFadeTimeMultiplier4 = _viewModel.ExtendedFadeTimeMultiplier_4.Value;
             _controlMC4.ExtendedFadeTimeMultiplierStatus4 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeMultiplier_4.Status);
             _controlMC4.ExtendedFadeTimeMultiplierStatusMessage4 = _viewModel.ExtendedFadeTimeMultiplier_4.StatusMessage;
 
@@ -123,12 +123,12 @@ namespace MultiOne.Features.View
             {
                 // Mirrors the version 3 branch for the four-channel panel.
                 _controlMC4.OperatingMode = _viewModel.OperatingMode.Value;
-                _controlMC4.OperatingModeMax = (decimal)_viewModel.OperatingMode.Max;
+                _controlMC4.OperatingModeMax = _viewModel.OperatingMode.Max;
                 _controlMC4.OperatingModeStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.OperatingMode.Status);
                 _controlMC4.OperatingModeStatusMessage = _viewModel.OperatingMode.StatusMessage;
 
                 _controlMC4.ShortAddress = _viewModel.ShortAddress.Value;
-                _controlMC4.ShortAddressMax = (decimal)_viewModel.ShortAddress.Max;
+                _controlMC4.ShortAddressMax = _viewModel.ShortAddress.Max;
                 _controlMC4.ShortAddressStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ShortAddress.Status);
                 _controlMC4.ShortAddressStatusMessage = _viewModel.ShortAddress.StatusMessage;
             }
@@ -147,12 +147,12 @@ namespace MultiOne.Features.View
                 _controlMC3.OperatingMode2 = _viewModel.OperatingMode_2.Value;
                 // The maximum is sent along with the value so the control can bound its input; set
                 // both together so the limit always matches the value beside it.
-                _controlMC3.OperatingModeMax2 = (decimal)_viewModel.OperatingMode_2.Max;
+                _controlMC3.OperatingModeMax2 = _viewModel.OperatingMode_2.Max;
                 _controlMC3.OperatingModeStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.OperatingMode_2.Status);
                 _controlMC3.OperatingModeStatusMessage2 = _viewModel.OperatingMode_2.StatusMessage;
 
                 _controlMC3.ShortAddress2 = _viewModel.ShortAddress_2.Value;
-                _controlMC3.ShortAddressMax2 = (decimal)_viewModel.ShortAddress_2.Max;
+                _controlMC3.ShortAddressMax2 = _viewModel.ShortAddress_2.Max;
                 _controlMC3.ShortAddressStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ShortAddress_2.Status);
                 _controlMC3.ShortAddressStatusMessage2 = _viewModel.ShortAddress_2.StatusMessage;
             }
@@ -160,12 +160,12 @@ namespace MultiOne.Features.View
             else
             {
                 _controlMC4.OperatingMode2 = _viewModel.OperatingMode_2.Value;
-                _controlMC4.OperatingModeMax2 = (decimal)_viewModel.OperatingMode_2.Max;
+                _controlMC4.OperatingModeMax2 = _viewModel.OperatingMode_2.Max;
                 _controlMC4.OperatingModeStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.OperatingMode_2.Status);
                 _controlMC4.OperatingModeStatusMessage2 = _viewModel.OperatingMode_2.StatusMessage;
 
                 _controlMC4.ShortAddress2 = _viewModel.ShortAddress_2.Value;
-                _controlMC4.ShortAddressMax2 = (decimal)_viewModel.ShortAddress_2.Max;
+                _controlMC4.ShortAddressMax2 = _viewModel.ShortAddress_2.Max;
                 _controlMC4.ShortAddressStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ShortAddress_2.Status);
                 _controlMC4.ShortAddressStatusMessage2 = _viewModel.ShortAddress_2.StatusMessage;
             }
@@ -180,12 +180,12 @@ namespace MultiOne.Features.View
             if (_viewModel.FeatureVersion == 3)
             {
                 _controlMC3.OperatingMode3 = _viewModel.OperatingMode_3.Value;
-                _controlMC3.OperatingModeMax3 = (decimal)_viewModel.OperatingMode_3.Max;
+                _controlMC3.OperatingModeMax3 = _viewModel.OperatingMode_3.Max;
                 _controlMC3.OperatingModeStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.OperatingMode_3.Status);
                 _controlMC3.OperatingModeStatusMessage3 = _viewModel.OperatingMode_3.StatusMessage;
 
                 _controlMC3.ShortAddress3 = _viewModel.ShortAddress_3.Value;
-                _controlMC3.ShortAddressMax3 = (decimal)_viewModel.ShortAddress_3.Max;
+                _controlMC3.ShortAddressMax3 = _viewModel.ShortAddress_3.Max;
                 _controlMC3.ShortAddressStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ShortAddress_3.Status);
                 _controlMC3.ShortAddressStatusMessage3 = _viewModel.ShortAddress_3.StatusMessage;
             }
@@ -194,12 +194,12 @@ namespace MultiOne.Features.View
             {
                 // Four-channel panel branch; keep it in step with the version 3 branch above.
                 _controlMC4.OperatingMode3 = _viewModel.OperatingMode_3.Value;
-                _controlMC4.OperatingModeMax3 = (decimal)_viewModel.OperatingMode_3.Max;
+                _controlMC4.OperatingModeMax3 = _viewModel.OperatingMode_3.Max;
                 _controlMC4.OperatingModeStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.OperatingMode_3.Status);
                 _controlMC4.OperatingModeStatusMessage3 = _viewModel.OperatingMode_3.StatusMessage;
 
                 _controlMC4.ShortAddress3 = _viewModel.ShortAddress_3.Value;
-                _controlMC4.ShortAddressMax3 = (decimal)_viewModel.ShortAddress_3.Max;
+                _controlMC4.ShortAddressMax3 = _viewModel.ShortAddress_3.Max;
                 _controlMC4.ShortAddressStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ShortAddress_3.Status);
                 _controlMC4.ShortAddressStatusMessage3 = _viewModel.ShortAddress_3.StatusMessage;
             }
@@ -218,7 +218,7 @@ namespace MultiOne.Features.View
             _controlMC4.OperatingModeStatusMessage4 = _viewModel.OperatingMode_4.StatusMessage;
 
             _controlMC4.ShortAddress4 = _viewModel.ShortAddress_4.Value;
-            _controlMC4.ShortAddressMax4 = (decimal)_viewModel.ShortAddress_4.Max;
+            _controlMC4.ShortAddressMax4 = _viewModel.ShortAddress_4.Max;
             _controlMC4.ShortAddressStatus4 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ShortAddress_4.Status);
             _controlMC4.ShortAddressStatusMessage4 = _viewModel.ShortAddress_4.StatusMessage;
         }

@@ -133,7 +133,7 @@ namespace MultiOne.Features.View
             }
             else
             {
-                _controlMC4.InitializeSceneDefaults((int)_viewModel.Scene0.Max, (int)_viewModel.Scene0.Min);
+                _controlMC4.InitializeSceneDefaults(_viewModel.Scene0.Max, _viewModel.Scene0.Min);
                 _controlMC4.ScenesStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SceneParameterStatus());
                 _controlMC4.ScenesStatusMessage = _viewModel.SceneStatusMessage();
                 _controlMC4.Scene0 = _viewModel.Scene0.Value;
@@ -163,7 +163,7 @@ namespace MultiOne.Features.View
                 // This set's range is also taken from its first scene. Calling
                 // InitializeSceneDefaults again replaces the range that earlier scene sets passed
                 // to the same control.
-                _controlMC3.InitializeSceneDefaults((int)_viewModel.Scene0_2.Max, (int)_viewModel.Scene0_2.Min);
+                _controlMC3.InitializeSceneDefaults(_viewModel.Scene0_2.Max, _viewModel.Scene0_2.Min);
                 // The status uses the same view-model calls as the first scene set, so this border
                 // and message always match the others.
                 _controlMC3.ScenesStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SceneParameterStatus());
@@ -187,7 +187,7 @@ namespace MultiOne.Features.View
             }
             else
             {
-                _controlMC4.InitializeSceneDefaults((int)_viewModel.Scene0_2.Max, (int)_viewModel.Scene0_2.Min);
+                _controlMC4.InitializeSceneDefaults(_viewModel.Scene0_2.Max, _viewModel.Scene0_2.Min);
                 _controlMC4.ScenesStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SceneParameterStatus());
                 _controlMC4.ScenesStatusMessage2 = _viewModel.SceneStatusMessage();
                 _controlMC4.Scene0_2 = _viewModel.Scene0_2.Value;
@@ -216,7 +216,7 @@ namespace MultiOne.Features.View
             {
                 // This set's range comes from Scene0_3 and is applied to the whole third scene
                 // set, replacing any range set by earlier calls on this control.
-                _controlMC3.InitializeSceneDefaults((int)_viewModel.Scene0_3.Max, (int)_viewModel.Scene0_3.Min);
+                _controlMC3.InitializeSceneDefaults(_viewModel.Scene0_3.Max, _viewModel.Scene0_3.Min);
                 // This shares its status source with the other scene sets, as above.
                 _controlMC3.ScenesStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SceneParameterStatus());
                 _controlMC3.ScenesStatusMessage3 = _viewModel.SceneStatusMessage();
@@ -239,7 +239,7 @@ namespace MultiOne.Features.View
             }
             else
             {
-                _controlMC4.InitializeSceneDefaults((int)_viewModel.Scene0_3.Max, (int)_viewModel.Scene0_3.Min);
+                _controlMC4.InitializeSceneDefaults(_viewModel.Scene0_3.Max, _viewModel.Scene0_3.Min);
                 _controlMC4.ScenesStatus3 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SceneParameterStatus());
                 _controlMC4.ScenesStatusMessage3 = _viewModel.SceneStatusMessage();
                 _controlMC4.Scene0_3 = _viewModel.Scene0_3.Value;
@@ -270,7 +270,7 @@ namespace MultiOne.Features.View
         {
             // This set's range comes from Scene0_4 and is applied to the whole fourth scene set on
             // _controlMC4.
-            _controlMC4.InitializeSceneDefaults((int)_viewModel.Scene0_4.Max, (int)_viewModel.Scene0_4.Min);
+            _controlMC4.InitializeSceneDefaults(_viewModel.Scene0_4.Max, _viewModel.Scene0_4.Min);
             // This shares its status source with the other scene sets, as above.
             _controlMC4.ScenesStatus4 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SceneParameterStatus());
             _controlMC4.ScenesStatusMessage4 = _viewModel.SceneStatusMessage();
