@@ -149,31 +149,31 @@ namespace MultiOne.Features.View
         {
             // The range is set before the value, so the value is applied inside the current
             // limits.
-            _control.FallbackDetectionTimeMax = (int)_viewModel.FallbackDetectionTime.Max;
-            _control.FallbackDetectionTimeMin = (int)_viewModel.FallbackDetectionTime.Min;
+            _control.FallbackDetectionTimeMax = _viewModel.FallbackDetectionTime.Max;
+            _control.FallbackDetectionTimeMin = _viewModel.FallbackDetectionTime.Min;
             _control.FallbackDetectionTimeStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FallbackDetectionTime.Status);
             _control.FallbackDetectionTimeStatusMessage = _viewModel.FallbackDetectionTime.StatusMessage;
-            _control.FallbackDetectionTime = (int)_viewModel.FallbackDetectionTime.Value;
+            _control.FallbackDetectionTime = _viewModel.FallbackDetectionTime.Value;
         }
 
         private void UpdatePowerOnLevel()
         {
-            _control.PowerOnLevelMax = (int)_viewModel.PowerOnLevel.Max;
-            _control.PowerOnLevelMin = (int)_viewModel.PowerOnLevel.Min;
+            _control.PowerOnLevelMax = _viewModel.PowerOnLevel.Max;
+            _control.PowerOnLevelMin = _viewModel.PowerOnLevel.Min;
             _control.PowerOnLevelStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.PowerOnLevel.Status);
             _control.PowerOnLevelStatusMessage = _viewModel.PowerOnLevel.StatusMessage;
-            _control.PowerOnLevel = (int)_viewModel.PowerOnLevel.Value;
+            _control.PowerOnLevel = _viewModel.PowerOnLevel.Value;
         }
 
         private void UpdateComboBoxes()
         {
             // The fade times are stored as indexes into the lists loaded in AddControls, not as
             // seconds.
-            _control.FadeTime = (int)_viewModel.FadeTime.Value;
+            _control.FadeTime = _viewModel.FadeTime.Value;
             _control.FadeTimeStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeTime.Status);
             _control.FadeTimeStatusMessage = _viewModel.FadeTime.StatusMessage;
 
-            _control.FastFadeTime = (int)_viewModel.FastFadeTime.Value;
+            _control.FastFadeTime = _viewModel.FastFadeTime.Value;
             _control.FastFadeTimeStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FastFadeTime.Status);
             _control.FastFadeTimeStatusMessage = _viewModel.FastFadeTime.StatusMessage;
         }
@@ -195,7 +195,7 @@ namespace MultiOne.Features.View
         {
             // All scenes share Scene1's range. Scene0 through Scene12 are assumed to have the same
             // limits.
-            _control.InitializeSceneDefaults((int)_viewModel.Scene1.Max, (int)_viewModel.Scene1.Min);
+            _control.InitializeSceneDefaults(_viewModel.Scene1.Max, _viewModel.Scene1.Min);
             _control.ScenesStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SceneParameterStatus());
             _control.ScenesStatusMessage = _viewModel.SceneStatusMessage();
             _control.Scene0 = _viewModel.Scene0.Value;
