@@ -295,111 +295,111 @@ namespace MultiOne.Features.View
 
         void UpdatePowerOnLevel2()
         {
-            _control.PowerOnLevelMax2 = (int)_viewModel.PowerOnLevel_2.Max;
-            _control.PowerOnLevelMin2 = (int)_viewModel.PowerOnLevel_2.Min;
+            _control.PowerOnLevelMax2 = _viewModel.PowerOnLevel_2.Max;
+            _control.PowerOnLevelMin2 = _viewModel.PowerOnLevel_2.Min;
             _control.PowerOnLevelStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.PowerOnLevel_2.Status);
             _control.PowerOnLevelStatusMessage2 = _viewModel.PowerOnLevel_2.StatusMessage;
-            _control.PowerOnLevel2 = (int)_viewModel.PowerOnLevel_2.Value;
+            _control.PowerOnLevel2 = _viewModel.PowerOnLevel_2.Value;
         }
 
         void UpdateSystemFailureLevel()
         {
-            _control.SystemFailureLevelMax = (int)_viewModel.SystemFailureLevel.Max;
-            _control.SystemFailureLevelMin = (int)_viewModel.SystemFailureLevel.Min;
+            _control.SystemFailureLevelMax = _viewModel.SystemFailureLevel.Max;
+            _control.SystemFailureLevelMin = _viewModel.SystemFailureLevel.Min;
             _control.SystemFailureLevelStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SystemFailureLevel.Status);
             _control.SystemFailureLevelStatusMessage = _viewModel.SystemFailureLevel.StatusMessage;
-            _control.SystemFailureLevel = (int)_viewModel.SystemFailureLevel.Value;
+            _control.SystemFailureLevel = _viewModel.SystemFailureLevel.Value;
         }
 
         void UpdateSystemFailureLevel2()
         {
-            _control.SystemFailureLevelMax2 = (int)_viewModel.SystemFailureLevel_2.Max;
-            _control.SystemFailureLevelMin2 = (int)_viewModel.SystemFailureLevel_2.Min;
+            _control.SystemFailureLevelMax2 = _viewModel.SystemFailureLevel_2.Max;
+            _control.SystemFailureLevelMin2 = _viewModel.SystemFailureLevel_2.Min;
             _control.SystemFailureLevelStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SystemFailureLevel_2.Status);
             _control.SystemFailureLevelStatusMessage2 = _viewModel.SystemFailureLevel_2.StatusMessage;
-            _control.SystemFailureLevel2 = (int)_viewModel.SystemFailureLevel_2.Value;
+            _control.SystemFailureLevel2 = _viewModel.SystemFailureLevel_2.Value;
         }
 
         void UpdateMaxLevel()
         {
-            _control.MaxLevelMax = (int)_viewModel.MaxLevel.Max;
-            _control.MaxLevelMin = (int)_viewModel.MaxLevel.Min;
+            _control.MaxLevelMax = _viewModel.MaxLevel.Max;
+            _control.MaxLevelMin = _viewModel.MaxLevel.Min;
             _control.MaxLevelStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MaxLevel.Status);
             _control.MaxLevelStatusMessage = _viewModel.MaxLevel.StatusMessage;
             // The inner bounds tie the two sliders together: max level may not go below the
             // current min level, and min level may not go above the current max level. Both bounds
             // are refreshed here, so changing either value updates the other's limit.
-            _control.MaxLevelMinInner = (int)_viewModel.MinLevel.Value;
+            _control.MaxLevelMinInner = _viewModel.MinLevel.Value;
             // This is set before MaxLevel itself, so the new value is checked against bounds that
             // are already current.
-            _control.MinLevelMaxInner = (int)_viewModel.MaxLevel.Value;
-            _control.MaxLevel = (int)_viewModel.MaxLevel.Value;
+            _control.MinLevelMaxInner = _viewModel.MaxLevel.Value;
+            _control.MaxLevel = _viewModel.MaxLevel.Value;
         }
 
         void UpdateMaxLevel2()
         {
-            _control.MaxLevelMax2 = (int)_viewModel.MaxLevel_2.Max;
-            _control.MaxLevelMin2 = (int)_viewModel.MaxLevel_2.Min;
+            _control.MaxLevelMax2 = _viewModel.MaxLevel_2.Max;
+            _control.MaxLevelMin2 = _viewModel.MaxLevel_2.Min;
             _control.MaxLevelStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MaxLevel_2.Status);
             _control.MaxLevelStatusMessage2 = _viewModel.MaxLevel_2.StatusMessage;
-            _control.MaxLevelMinInner2 = (int)_viewModel.MinLevel_2.Value;
-            _control.MinLevelMaxInner2 = (int)_viewModel.MaxLevel_2.Value;
-            _control.MaxLevel2 = (int)_viewModel.MaxLevel_2.Value;
+            _control.MaxLevelMinInner2 = _viewModel.MinLevel_2.Value;
+            _control.MinLevelMaxInner2 = _viewModel.MaxLevel_2.Value;
+            _control.MaxLevel2 = _viewModel.MaxLevel_2.Value;
         }
 
         void UpdateMinLevel()
         {
-            _control.MinLevelMax = (int)_viewModel.MinLevel.Max;
-            _control.MinLevelMin = (int)_viewModel.MinLevel.Min;
+            _control.MinLevelMax = _viewModel.MinLevel.Max;
+            _control.MinLevelMin = _viewModel.MinLevel.Min;
             _control.MinLevelStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MinLevel.Status);
             _control.MinLevelStatusMessage = _viewModel.MinLevel.StatusMessage;
             // Both inner bounds are written again here, so a refresh of only the min level still
             // keeps the pair consistent.
-            _control.MinLevelMaxInner = (int)_viewModel.MaxLevel.Value;
-            _control.MaxLevelMinInner = (int)_viewModel.MinLevel.Value;
+            _control.MinLevelMaxInner = _viewModel.MaxLevel.Value;
+            _control.MaxLevelMinInner = _viewModel.MinLevel.Value;
             // The value is assigned after its limits, so it is not checked against stale ones.
-            _control.MinLevel = (int)_viewModel.MinLevel.Value;
+            _control.MinLevel = _viewModel.MinLevel.Value;
         }
 
         void UpdateMinLevel2()
         {
-            _control.MinLevelMax2 = (int)_viewModel.MinLevel_2.Max;
-            _control.MinLevelMin2 = (int)_viewModel.MinLevel_2.Min;
+            _control.MinLevelMax2 = _viewModel.MinLevel_2.Max;
+            _control.MinLevelMin2 = _viewModel.MinLevel_2.Min;
             _control.MinLevelStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MinLevel_2.Status);
             _control.MinLevelStatusMessage2 = _viewModel.MinLevel_2.StatusMessage;
-            _control.MinLevelMaxInner2 = (int)_viewModel.MaxLevel_2.Value;
-            _control.MaxLevelMinInner2 = (int)_viewModel.MinLevel_2.Value;
-            _control.MinLevel2 = (int)_viewModel.MinLevel_2.Value;
+            _control.MinLevelMaxInner2 = _viewModel.MaxLevel_2.Value;
+            _control.MaxLevelMinInner2 = _viewModel.MinLevel_2.Value;
+            _control.MinLevel2 = _viewModel.MinLevel_2.Value;
         }
 
         void UpdateComboBoxes()
         {
-            _control.FadeTime = (int)_viewModel.FadeTime.Value;
+            _control.FadeTime = _viewModel.FadeTime.Value;
             _control.FadeTimeStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeTime.Status);
             _control.FadeTimeStatusMessage = _viewModel.FadeTime.StatusMessage;
-            _control.FadeRate = (int)_viewModel.FadeRate.Value;
+            _control.FadeRate = _viewModel.FadeRate.Value;
             _control.FadeRateStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeRate.Status);
             _control.FadeRateStatusMessage = _viewModel.FadeRate.StatusMessage;
-            _control.ExtendedFadeTimeBase = (int)_viewModel.ExtendedFadeTimeBase.Value;
+            _control.ExtendedFadeTimeBase = _viewModel.ExtendedFadeTimeBase.Value;
             _control.ExtendedFadeTimeBaseStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeBase.Status);
             _control.ExtendedFadeTimeBaseStatusMessage = _viewModel.ExtendedFadeTimeBase.StatusMessage;
-            _control.ExtendedFadeTimeMultiplier = (int)_viewModel.ExtendedFadeTimeMultiplier.Value;
+            _control.ExtendedFadeTimeMultiplier = _viewModel.ExtendedFadeTimeMultiplier.Value;
             _control.ExtendedFadeTimeMultiplierStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeMultiplier.Status);
             _control.ExtendedFadeTimeMultiplierStatusMessage = _viewModel.ExtendedFadeTimeMultiplier.StatusMessage;
         }
 
         void UpdateComboBoxes2()
         {
-            _control.FadeTime2 = (int)_viewModel.FadeTime_2.Value;
+            _control.FadeTime2 = _viewModel.FadeTime_2.Value;
             _control.FadeTimeStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeTime_2.Status);
             _control.FadeTimeStatusMessage2 = _viewModel.FadeTime_2.StatusMessage;
-            _control.FadeRate2 = (int)_viewModel.FadeRate_2.Value;
+            _control.FadeRate2 = _viewModel.FadeRate_2.Value;
             _control.FadeRateStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeRate_2.Status);
             _control.FadeRateStatusMessage2 = _viewModel.FadeRate_2.StatusMessage;
-            _control.ExtendedFadeTimeBase2 = (int)_viewModel.ExtendedFadeTimeBase_2.Value;
+            _control.ExtendedFadeTimeBase2 = _viewModel.ExtendedFadeTimeBase_2.Value;
             _control.ExtendedFadeTimeBaseStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeBase_2.Status);
             _control.ExtendedFadeTimeBaseStatusMessage2 = _viewModel.ExtendedFadeTimeBase_2.StatusMessage;
-            _control.ExtendedFadeTimeMultiplier2 = (int)_viewModel.ExtendedFadeTimeMultiplier_2.Value;
+            _control.ExtendedFadeTimeMultiplier2 = _viewModel.ExtendedFadeTimeMultiplier_2.Value;
             _control.ExtendedFadeTimeMultiplierStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ExtendedFadeTimeMultiplier_2.Status);
             _control.ExtendedFadeTimeMultiplierStatusMessage2 = _viewModel.ExtendedFadeTimeMultiplier_2.StatusMessage;
         }
@@ -421,11 +421,11 @@ namespace MultiOne.Features.View
         void UpdateOthers2()
         {
             _control.OperatingMode2 = _viewModel.OperatingMode_2.Value;
-            _control.OperatingModeMax2 = (decimal)_viewModel.OperatingMode_2.Max;
+            _control.OperatingModeMax2 = _viewModel.OperatingMode_2.Max;
             _control.OperatingModeStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.OperatingMode_2.Status);
             _control.OperatingModeStatusMessage2 = _viewModel.OperatingMode_2.StatusMessage;
             _control.ShortAddress2 = _viewModel.ShortAddress_2.Value;
-            _control.ShortAddressMax2 = (decimal)_viewModel.ShortAddress_2.Max;
+            _control.ShortAddressMax2 = _viewModel.ShortAddress_2.Max;
             _control.ShortAddressStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ShortAddress_2.Status);
             _control.ShortAddressStatusMessage2 = _viewModel.ShortAddress_2.StatusMessage;
         }
@@ -478,7 +478,7 @@ namespace MultiOne.Features.View
         void UpdateScenes()
         {
             // Scene limits are taken from Scene0 alone, so all sixteen scenes share its range.
-            _control.InitializeSceneDefaults((int)_viewModel.Scene0.Max, (int)_viewModel.Scene0.Min);
+            _control.InitializeSceneDefaults(_viewModel.Scene0.Max, _viewModel.Scene0.Min);
             // One combined status and message stands for all scenes, not a status for each one.
             _control.ScenesStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SceneParameterStatus());
             _control.ScenesStatusMessage = _viewModel.SceneStatusMessage();
@@ -504,7 +504,7 @@ namespace MultiOne.Features.View
         {
             // The second channel's limits come from its own Scene0_2, but they are passed to the
             // same initializer the first channel uses.
-            _control.InitializeSceneDefaults((int)_viewModel.Scene0_2.Max, (int)_viewModel.Scene0_2.Min);
+            _control.InitializeSceneDefaults(_viewModel.Scene0_2.Max, _viewModel.Scene0_2.Min);
             // The status and message come from the same scene methods the first channel uses.
             _control.ScenesStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SceneParameterStatus());
             _control.ScenesStatusMessage2 = _viewModel.SceneStatusMessage();
