@@ -221,48 +221,48 @@ namespace MultiOne.Features.View
 		{
 			// Range and status are set before the value, so the control already has the new limits
 			// when the value is assigned.
-			this._control.PowerOnLevelMax = (int) this._viewModel.PowerOnLevel.Max;
-			this._control.PowerOnLevelMin = (int) this._viewModel.PowerOnLevel.Min;
+			this._control.PowerOnLevelMax = this._viewModel.PowerOnLevel.Max;
+			this._control.PowerOnLevelMin = this._viewModel.PowerOnLevel.Min;
 			this._control.PowerOnLevelStatus = this._viewModel.PowerOnLevel.Status.ParameterStatusToBorderStatus();
 			this._control.PowerOnLevelStatusMessage = this._viewModel.PowerOnLevel.StatusMessage;
-			this._control.PowerOnLevel = (int) this._viewModel.PowerOnLevel.Value;
+			this._control.PowerOnLevel = this._viewModel.PowerOnLevel.Value;
 		}
 
 		private void UpdateSystemFailureLevel()
 		{
-			this._control.SystemFailureLevelMax = (int) this._viewModel.SystemFailureLevel.Max;
-			this._control.SystemFailureLevelMin = (int) this._viewModel.SystemFailureLevel.Min;
+			this._control.SystemFailureLevelMax = this._viewModel.SystemFailureLevel.Max;
+			this._control.SystemFailureLevelMin = this._viewModel.SystemFailureLevel.Min;
 			this._control.SystemFailureLevelStatus = this._viewModel.SystemFailureLevel.Status.ParameterStatusToBorderStatus();
 			this._control.SystemFailureLevelStatusMessage = this._viewModel.SystemFailureLevel.StatusMessage;
-			this._control.SystemFailureLevel = (int) this._viewModel.SystemFailureLevel.Value;
+			this._control.SystemFailureLevel = this._viewModel.SystemFailureLevel.Value;
 		}
 
 		private void UpdateMaxLevel()
 		{
-			this._control.MaxLevelMax = (int) this._viewModel.MaxLevel.Max;
-			this._control.MaxLevelMin = (int) this._viewModel.MaxLevel.Min;
+			this._control.MaxLevelMax = this._viewModel.MaxLevel.Max;
+			this._control.MaxLevelMin = this._viewModel.MaxLevel.Min;
 			this._control.MaxLevelStatus = this._viewModel.MaxLevel.Status.ParameterStatusToBorderStatus();
 			this._control.MaxLevelStatusMessage = this._viewModel.MaxLevel.StatusMessage;
 			// Cross limits: max may not drop below the current min, and min may not rise above the
 			// current max. For example, with min 10 and max 200, max is bounded below by 10 and
 			// min above by 200.
-			this._control.MaxLevelMinInner = (int) this._viewModel.MinLevel.Value;
-			this._control.MinLevelMaxInner = (int) this._viewModel.MaxLevel.Value;
+			this._control.MaxLevelMinInner = this._viewModel.MinLevel.Value;
+			this._control.MinLevelMaxInner = this._viewModel.MaxLevel.Value;
 			// The value is assigned last, after both inner limits reflect the current model.
-			this._control.MaxLevel = (int) this._viewModel.MaxLevel.Value;
+			this._control.MaxLevel = this._viewModel.MaxLevel.Value;
 		}
 
 		private void UpdateMinLevel()
 		{
-			this._control.MinLevelMax = (int)this._viewModel.MinLevel.Max;
-			this._control.MinLevelMin = (int)this._viewModel.MinLevel.Min;
+			this._control.MinLevelMax = this._viewModel.MinLevel.Max;
+			this._control.MinLevelMin = this._viewModel.MinLevel.Min;
 			this._control.MinLevelStatus = this._viewModel.MinLevel.Status.ParameterStatusToBorderStatus();
 			this._control.MinLevelStatusMessage = this._viewModel.MinLevel.StatusMessage;
 			// Same cross limits as in UpdateMaxLevel, so a change to either level alone keeps both
 			// bounds current.
-			this._control.MinLevelMaxInner = (int)this._viewModel.MaxLevel.Value;
-			this._control.MaxLevelMinInner = (int)this._viewModel.MinLevel.Value;
-			this._control.MinLevel = (int)this._viewModel.MinLevel.Value;
+			this._control.MinLevelMaxInner = this._viewModel.MaxLevel.Value;
+			this._control.MaxLevelMinInner = this._viewModel.MinLevel.Value;
+			this._control.MinLevel = this._viewModel.MinLevel.Value;
 		}
 
 		private void UpdateComboBoxes()
@@ -270,16 +270,16 @@ namespace MultiOne.Features.View
 			// Unlike the level fields, the fade combo boxes set the value first, then the status;
 			// no range is passed, because the choices come from the configuration lists set in
 			// AddControls.
-			this._control.FadeTime = (int) this._viewModel.FadeTime.Value;
+			this._control.FadeTime = this._viewModel.FadeTime.Value;
 			this._control.FadeTimeStatus = this._viewModel.FadeTime.Status.ParameterStatusToBorderStatus();
 			this._control.FadeTimeStatusMessage = this._viewModel.FadeTime.StatusMessage;
-			this._control.FadeRate = (int) this._viewModel.FadeRate.Value;
+			this._control.FadeRate = this._viewModel.FadeRate.Value;
 			this._control.FadeRateStatus = this._viewModel.FadeRate.Status.ParameterStatusToBorderStatus();
 			this._control.FadeRateStatusMessage = this._viewModel.FadeRate.StatusMessage;
-			this._control.ExtendedFadeTimeBase = (int) this._viewModel.ExtendedFadeTimeBase.Value;
+			this._control.ExtendedFadeTimeBase = this._viewModel.ExtendedFadeTimeBase.Value;
 			this._control.ExtendedFadeTimeBaseStatus = this._viewModel.ExtendedFadeTimeBase.Status.ParameterStatusToBorderStatus();
 			this._control.ExtendedFadeTimeBaseStatusMessage = this._viewModel.ExtendedFadeTimeBase.StatusMessage;
-			this._control.ExtendedFadeTimeMultiplier = (int) this._viewModel.ExtendedFadeTimeMultiplier.Value;
+			this._control.ExtendedFadeTimeMultiplier = this._viewModel.ExtendedFadeTimeMultiplier.Value;
 			this._control.ExtendedFadeTimeMultiplierStatus = this._viewModel.ExtendedFadeTimeMultiplier.Status.ParameterStatusToBorderStatus();
 			this._control.ExtendedFadeTimeMultiplierStatusMessage = this._viewModel.ExtendedFadeTimeMultiplier.StatusMessage;
 		}
@@ -323,7 +323,7 @@ namespace MultiOne.Features.View
 		{
 			// Scene 0's Max and Min are used as the range for every scene, so all sixteen scenes
 			// are assumed to share the same limits.
-			this._control.InitializeSceneDefaults((int) this._viewModel.Scene0.Max, (int) this._viewModel.Scene0.Min);
+			this._control.InitializeSceneDefaults(this._viewModel.Scene0.Max, this._viewModel.Scene0.Min);
 
 			// One status and message covers all scenes together rather than one per scene.
 			this._control.ScenesStatus = this._viewModel.SceneParameterStatus().ParameterStatusToBorderStatus();
