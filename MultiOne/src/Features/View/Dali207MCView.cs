@@ -325,30 +325,30 @@ namespace MultiOne.Features.View
                 // Each parameter pushes its value, a border status mapped from the parameter
                 // status, and the status message, so the control can flag invalid or changed
                 // values.
-                _controlMC.FastFadeTime = (int) _viewModel.FastFadeTime.Value;
+                _controlMC.FastFadeTime = _viewModel.FastFadeTime.Value;
                 _controlMC.FastFadeTimeStatus = _viewModel.FastFadeTime.Status.ParameterStatusToBorderStatus();
                 _controlMC.FadeTimeStatusMessage = _viewModel.FastFadeTime.StatusMessage;
 
-                _controlMC.DimmingCurve = (int) _viewModel.DimmingCurve.Value;
+                _controlMC.DimmingCurve = _viewModel.DimmingCurve.Value;
                 _controlMC.DimmingCurveStatus = _viewModel.DimmingCurve.Status.ParameterStatusToBorderStatus();
                 _controlMC.DimmingCurveStatusMessage = _viewModel.DimmingCurve.StatusMessage;
 
-                _controlMC.FastFadeTime2 = (int) _viewModel.FastFadeTime2.Value;
+                _controlMC.FastFadeTime2 = _viewModel.FastFadeTime2.Value;
                 _controlMC.FastFadeTimeStatus2 = _viewModel.FastFadeTime2.Status.ParameterStatusToBorderStatus();
                 _controlMC.FadeTimeStatusMessage2 = _viewModel.FastFadeTime2.StatusMessage;
 
-                _controlMC.DimmingCurve2 = (int) _viewModel.DimmingCurve2.Value;
+                _controlMC.DimmingCurve2 = _viewModel.DimmingCurve2.Value;
                 _controlMC.DimmingCurveStatus2 = _viewModel.DimmingCurve2.Status.ParameterStatusToBorderStatus();
                 _controlMC.DimmingCurveStatusMessage2 = _viewModel.DimmingCurve2.StatusMessage;
 
-                _controlMC.FastFadeTime3 = (int) _viewModel.FastFadeTime3.Value;
+                _controlMC.FastFadeTime3 = _viewModel.FastFadeTime3.Value;
                 _controlMC.FastFadeTimeStatus3 = _viewModel.FastFadeTime3.Status.ParameterStatusToBorderStatus();
                 // The third channel's messages go to properties with the MC2 suffix on the
                 // control. Keep these pairings unchanged unless the control's own names are
                 // changed too.
                 _controlMC.FadeTimeStatusMessageMC2 = _viewModel.FastFadeTime3.StatusMessage;
 
-                _controlMC.DimmingCurve3 = (int) _viewModel.DimmingCurve3.Value;
+                _controlMC.DimmingCurve3 = _viewModel.DimmingCurve3.Value;
                 _controlMC.DimmingCurveStatus3 = _viewModel.DimmingCurve3.Status.ParameterStatusToBorderStatus();
                 _controlMC.DimmingCurveStatusMessageMC2 = _viewModel.DimmingCurve3.StatusMessage;
 
@@ -357,35 +357,35 @@ namespace MultiOne.Features.View
             else
             {
 
-                _controlMC4.FastFadeTime = (int) _viewModel.FastFadeTime.Value;
+                _controlMC4.FastFadeTime = _viewModel.FastFadeTime.Value;
                 _controlMC4.FastFadeTimeStatus = _viewModel.FastFadeTime.Status.ParameterStatusToBorderStatus();
                 _controlMC4.FadeTimeStatusMessage = _viewModel.FastFadeTime.StatusMessage;
 
-                _controlMC4.DimmingCurve = (int) _viewModel.DimmingCurve.Value;
+                _controlMC4.DimmingCurve = _viewModel.DimmingCurve.Value;
                 _controlMC4.DimmingCurveStatus = _viewModel.DimmingCurve.Status.ParameterStatusToBorderStatus();
                 _controlMC4.DimmingCurveStatusMessage = _viewModel.DimmingCurve.StatusMessage;
 
-                _controlMC4.FastFadeTime2 = (int) _viewModel.FastFadeTime2.Value;
+                _controlMC4.FastFadeTime2 = _viewModel.FastFadeTime2.Value;
                 _controlMC4.FastFadeTimeStatus2 = _viewModel.FastFadeTime2.Status.ParameterStatusToBorderStatus();
                 _controlMC4.FadeTimeStatusMessage2 = _viewModel.FastFadeTime2.StatusMessage;
 
-                _controlMC4.DimmingCurve2 = (int) _viewModel.DimmingCurve2.Value;
+                _controlMC4.DimmingCurve2 = _viewModel.DimmingCurve2.Value;
                 _controlMC4.DimmingCurveStatus2 = _viewModel.DimmingCurve2.Status.ParameterStatusToBorderStatus();
                 _controlMC4.DimmingCurveStatusMessage2 = _viewModel.DimmingCurve2.StatusMessage;
 
-                _controlMC4.FastFadeTime3 = (int) _viewModel.FastFadeTime3.Value;
+                _controlMC4.FastFadeTime3 = _viewModel.FastFadeTime3.Value;
                 _controlMC4.FastFadeTimeStatus3 = _viewModel.FastFadeTime3.Status.ParameterStatusToBorderStatus();
                 _controlMC4.FadeTimeStatusMessageMC2 = _viewModel.FastFadeTime3.StatusMessage;
 
-                _controlMC4.DimmingCurve3 = (int) _viewModel.DimmingCurve3.Value;
+                _controlMC4.DimmingCurve3 = _viewModel.DimmingCurve3.Value;
                 _controlMC4.DimmingCurveStatus3 = _viewModel.DimmingCurve3.Status.ParameterStatusToBorderStatus();
                 _controlMC4.DimmingCurveStatusMessageMC2 = _viewModel.DimmingCurve3.StatusMessage;
 
-                _controlMC4.FastFadeTime4 = (int) _viewModel.FastFadeTime4.Value;
+                _controlMC4.FastFadeTime4 = _viewModel.FastFadeTime4.Value;
                 _controlMC4.FastFadeTimeStatus4 = _viewModel.FastFadeTime4.Status.ParameterStatusToBorderStatus();
                 _controlMC4.FadeTimeStatusMessageMC4 = _viewModel.FastFadeTime4.StatusMessage;
 
-                _controlMC4.DimmingCurve4 = (int) _viewModel.DimmingCurve4.Value;
+                _controlMC4.DimmingCurve4 = _viewModel.DimmingCurve4.Value;
                 _controlMC4.DimmingCurveStatus4 = _viewModel.DimmingCurve4.Status.ParameterStatusToBorderStatus();
                 _controlMC4.DimmingCurveStatusMessageMC4 = _viewModel.DimmingCurve4.StatusMessage;
             }
