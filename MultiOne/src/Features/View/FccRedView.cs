@@ -188,7 +188,7 @@ namespace MultiOne.Features.View
         {
             _control.TestIdStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FrtTestId.Status);
             _control.TestIdMessage = _viewModel.FrtTestId.StatusMessage;
-            _control.TestId = (int)_viewModel.FrtTestId.Value;
+            _control.TestId = _viewModel.FrtTestId.Value;
         }
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace MultiOne.Features.View
         {
             _control.InterfaceStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.WirelessInterface.Status);
             _control.InterfaceMessage = _viewModel.WirelessInterface.StatusMessage;
-            _control.Interface = (int)_viewModel.WirelessInterface.Value;
+            _control.Interface = _viewModel.WirelessInterface.Value;
         }
 
         /// <summary>
@@ -211,7 +211,7 @@ namespace MultiOne.Features.View
             // The channel list depends on the interface, so it is reassigned before the channel,
             // and UpdateInterface must run before UpdateChannel.
             _control.Channels = _viewModel.ChannelList;
-            _control.Channel = (int)_viewModel.Channel.Value;
+            _control.Channel = _viewModel.Channel.Value;
         }
 
         /// <summary>
@@ -223,9 +223,9 @@ namespace MultiOne.Features.View
             _control.LightLevelMessage = _viewModel.LightLevel.StatusMessage;
             // Bounds are set before the value so the new level is checked against the current
             // range, not the previous one.
-            _control.LightLevelMin = (int)_viewModel.LightLevel.Min;
-            _control.LightLevelMax = (int)_viewModel.LightLevel.Max;
-            _control.LightLevel = (int)_viewModel.LightLevel.Value;
+            _control.LightLevelMin = _viewModel.LightLevel.Min;
+            _control.LightLevelMax = _viewModel.LightLevel.Max;
+            _control.LightLevel = _viewModel.LightLevel.Value;
         }
 
         /// <summary>
