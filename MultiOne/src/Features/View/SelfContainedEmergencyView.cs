@@ -72,9 +72,9 @@ namespace MultiOne.Features.View
             _viewModel.SuspendEvents();
             // Max and Min are set before Value, so the control holds its range before the value is
             // applied against it.
-            _control.OutputPowerMax = (int)_viewModel.EmOutputPowerPct.Max;
-            _control.OutputPowerMin = (int)_viewModel.EmOutputPowerPct.Min;
-            _control.OutputPower = (int)_viewModel.EmOutputPowerPct.Value;
+            _control.OutputPowerMax = _viewModel.EmOutputPowerPct.Max;
+            _control.OutputPowerMin = _viewModel.EmOutputPowerPct.Min;
+            _control.OutputPower = _viewModel.EmOutputPowerPct.Value;
             _control.RegionSelection = _viewModel.EmRegion.Value;
             UpdateDurationTest();
             _control.SelfTestMode = _viewModel.EmSelfTestMode.Value;
@@ -220,13 +220,13 @@ namespace MultiOne.Features.View
 
         private void UpdateDurationTest()
         {
-            _control.DurationTestMax = (int)_viewModel.EmDurationTestAcceptTime.Max;
-            _control.DurationTestMin = (int)_viewModel.EmDurationTestAcceptTime.Min;
+            _control.DurationTestMax = _viewModel.EmDurationTestAcceptTime.Max;
+            _control.DurationTestMin = _viewModel.EmDurationTestAcceptTime.Min;
             RegionSelection currentRegion = (RegionSelection)_viewModel.EmRegion.Value;
             // Only the United States region shows the stored accept time and lets it be edited.
             // Every other region shows the fixed DurationTestAustraliaDefault read-only, and the
             // stored value stays as it was.
-            _control.DurationTest = (int)(currentRegion == RegionSelection.UnitedStates ? _viewModel.EmDurationTestAcceptTime.Value : _viewModel.DurationTestAustraliaDefault);
+            _control.DurationTest = currentRegion == RegionSelection.UnitedStates ? _viewModel.EmDurationTestAcceptTime.Value : _viewModel.DurationTestAustraliaDefault;
             _control.EnableDurationTest(currentRegion == RegionSelection.UnitedStates);
         }
 
