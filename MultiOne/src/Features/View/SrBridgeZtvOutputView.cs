@@ -110,8 +110,8 @@ namespace MultiOne.Features.View
 
                 // The voltage minimum and maximum are multiplied into volts. Convert.ToInt32 rounds half
                 // to even: 125 * 0.1 = 12.5 becomes 12, while 135 * 0.1 = 13.5 becomes 14.
-                _control.InitializeUserSpecifiedCurveDefaults((int)c.DimLevel.Min, 
-                                                              (int)c.DimLevel.Max,
+                _control.InitializeUserSpecifiedCurveDefaults(c.DimLevel.Min, 
+                                                              c.DimLevel.Max,
                                                               Convert.ToInt32(c.OutputVoltage.Min * _outputVoltageMultiplyFactor), Convert.ToInt32(c.OutputVoltage.Max * _outputVoltageMultiplyFactor));
             }
 
@@ -122,61 +122,61 @@ namespace MultiOne.Features.View
 			// Indexes 0 to 18 are read whether or not the Any() check above passed. The collection
 			// must hold at least nineteen parameters, or this throws ArgumentOutOfRangeException.
 			_control.UserSpecifiedCurve0 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[0].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																		   (int)_viewModel.UserSpecifiedCurves.Parameters[0].DimLevel.Value);
+																		   _viewModel.UserSpecifiedCurves.Parameters[0].DimLevel.Value);
 
 			_control.UserSpecifiedCurve1 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[1].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																		   (int)_viewModel.UserSpecifiedCurves.Parameters[1].DimLevel.Value);
+																		   _viewModel.UserSpecifiedCurves.Parameters[1].DimLevel.Value);
 
 			_control.UserSpecifiedCurve2 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[2].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																		   (int)_viewModel.UserSpecifiedCurves.Parameters[2].DimLevel.Value);
+																		   _viewModel.UserSpecifiedCurves.Parameters[2].DimLevel.Value);
 
 			_control.UserSpecifiedCurve3 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[3].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																		   (int)_viewModel.UserSpecifiedCurves.Parameters[3].DimLevel.Value);
+																		   _viewModel.UserSpecifiedCurves.Parameters[3].DimLevel.Value);
 
 			_control.UserSpecifiedCurve4 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[4].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																		   (int)_viewModel.UserSpecifiedCurves.Parameters[4].DimLevel.Value);
+																		   _viewModel.UserSpecifiedCurves.Parameters[4].DimLevel.Value);
 
 			_control.UserSpecifiedCurve5 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[5].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																		   (int)_viewModel.UserSpecifiedCurves.Parameters[5].DimLevel.Value);
+																		   _viewModel.UserSpecifiedCurves.Parameters[5].DimLevel.Value);
 
 			_control.UserSpecifiedCurve6 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[6].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																		   (int)_viewModel.UserSpecifiedCurves.Parameters[6].DimLevel.Value);
+																		   _viewModel.UserSpecifiedCurves.Parameters[6].DimLevel.Value);
 
 			_control.UserSpecifiedCurve7 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[7].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																		   (int)_viewModel.UserSpecifiedCurves.Parameters[7].DimLevel.Value);
+																		   _viewModel.UserSpecifiedCurves.Parameters[7].DimLevel.Value);
 
 			_control.UserSpecifiedCurve8 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[8].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																		   (int)_viewModel.UserSpecifiedCurves.Parameters[8].DimLevel.Value);
+																		   _viewModel.UserSpecifiedCurves.Parameters[8].DimLevel.Value);
 
 			_control.UserSpecifiedCurve9 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[9].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																		   (int)_viewModel.UserSpecifiedCurves.Parameters[9].DimLevel.Value);
+																		   _viewModel.UserSpecifiedCurves.Parameters[9].DimLevel.Value);
 
 			_control.UserSpecifiedCurve10 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[10].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																		    (int)_viewModel.UserSpecifiedCurves.Parameters[10].DimLevel.Value);
+																		    _viewModel.UserSpecifiedCurves.Parameters[10].DimLevel.Value);
 
 			_control.UserSpecifiedCurve11 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[11].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																		    (int)_viewModel.UserSpecifiedCurves.Parameters[11].DimLevel.Value);
+																		    _viewModel.UserSpecifiedCurves.Parameters[11].DimLevel.Value);
 
 			_control.UserSpecifiedCurve12 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[12].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																		    (int)_viewModel.UserSpecifiedCurves.Parameters[12].DimLevel.Value);
+																		    _viewModel.UserSpecifiedCurves.Parameters[12].DimLevel.Value);
 
 			_control.UserSpecifiedCurve13 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[13].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																		    (int)_viewModel.UserSpecifiedCurves.Parameters[13].DimLevel.Value);
+																		    _viewModel.UserSpecifiedCurves.Parameters[13].DimLevel.Value);
 
 			_control.UserSpecifiedCurve14 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[14].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																			(int)_viewModel.UserSpecifiedCurves.Parameters[14].DimLevel.Value);
+																			_viewModel.UserSpecifiedCurves.Parameters[14].DimLevel.Value);
 
 			_control.UserSpecifiedCurve15 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[15].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																			(int)_viewModel.UserSpecifiedCurves.Parameters[15].DimLevel.Value);
+																			_viewModel.UserSpecifiedCurves.Parameters[15].DimLevel.Value);
 
 			_control.UserSpecifiedCurve16 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[16].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																			(int)_viewModel.UserSpecifiedCurves.Parameters[16].DimLevel.Value);
+																			_viewModel.UserSpecifiedCurves.Parameters[16].DimLevel.Value);
 
 			_control.UserSpecifiedCurve17 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[17].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																			(int)_viewModel.UserSpecifiedCurves.Parameters[17].DimLevel.Value);
+																			_viewModel.UserSpecifiedCurves.Parameters[17].DimLevel.Value);
 
 			_control.UserSpecifiedCurve18 = new KeyValuePair<double, int>(_viewModel.UserSpecifiedCurves.Parameters[18].OutputVoltage.Value * _outputVoltageMultiplyFactor,
-																			(int)_viewModel.UserSpecifiedCurves.Parameters[18].DimLevel.Value);
+																			_viewModel.UserSpecifiedCurves.Parameters[18].DimLevel.Value);
 		}
 
 		/// <summary>
