@@ -302,14 +302,14 @@ namespace MultiOne.Features.View
                 _control.LedStringConfigurationStatus =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.ConfigurationMethod.Status);
                 _control.LedStringConfigurationMessage = _viewModel.ConfigurationMethod.StatusMessage;
-                _control.LedStringConfiguration = (int)_viewModel.ConfigurationMethod.Value;
+                _control.LedStringConfiguration = _viewModel.ConfigurationMethod.Value;
             }
             else
             {
                 _controlwithoutDALI209.LedStringConfigurationStatus =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.ConfigurationMethod.Status);
                 _controlwithoutDALI209.LedStringConfigurationMessage = _viewModel.ConfigurationMethod.StatusMessage;
-                _controlwithoutDALI209.LedStringConfiguration = (int)_viewModel.ConfigurationMethod.Value;
+                _controlwithoutDALI209.LedStringConfiguration = _viewModel.ConfigurationMethod.Value;
                 
             }
            
@@ -570,7 +570,7 @@ namespace MultiOne.Features.View
                 _controlwithoutDALI209.LightOutputOverTcRangeStatus =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.LightOutputOverTc.Status);
                 _controlwithoutDALI209.LightOutputOverTcRangeMessage = _viewModel.LightOutputOverTc.StatusMessage;
-                _controlwithoutDALI209.LightOutputOverTcRange = (int)_viewModel.LightOutputOverTc.Value;
+                _controlwithoutDALI209.LightOutputOverTcRange = _viewModel.LightOutputOverTc.Value;
             }
         }
 
@@ -615,13 +615,13 @@ namespace MultiOne.Features.View
             {
                 _control.CoolLedLanralinStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.CoolLANRALIN.Status);
                 _control.CoolLedLanralinMessage = _viewModel.CoolLANRALIN.StatusMessage;
-                _control.CoolLedLanralin = (int)_viewModel.CoolLANRALIN.Value;
+                _control.CoolLedLanralin = _viewModel.CoolLANRALIN.Value;
             }
             else
             {
                 _controlwithoutDALI209.CoolLedLanralinStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.CoolLANRALIN.Status);
                 _controlwithoutDALI209.CoolLedLanralinMessage = _viewModel.CoolLANRALIN.StatusMessage;
-                _controlwithoutDALI209.CoolLedLanralin = (int)_viewModel.CoolLANRALIN.Value;
+                _controlwithoutDALI209.CoolLedLanralin = _viewModel.CoolLANRALIN.Value;
             }
             
         }
@@ -632,13 +632,13 @@ namespace MultiOne.Features.View
             {
                 _control.WarmLedLanralinStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.WarmLANRALIN.Status);
                 _control.WarmLedLanralinMessage = _viewModel.WarmLANRALIN.StatusMessage;
-                _control.WarmLedLanralin = (int)_viewModel.WarmLANRALIN.Value;
+                _control.WarmLedLanralin = _viewModel.WarmLANRALIN.Value;
             }
             else
             {
                 _controlwithoutDALI209.WarmLedLanralinStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.WarmLANRALIN.Status);
                 _controlwithoutDALI209.WarmLedLanralinMessage = _viewModel.WarmLANRALIN.StatusMessage;
-                _controlwithoutDALI209.WarmLedLanralin = (int)_viewModel.WarmLANRALIN.Value;
+                _controlwithoutDALI209.WarmLedLanralin = _viewModel.WarmLANRALIN.Value;
             }
             
         }
@@ -649,7 +649,7 @@ namespace MultiOne.Features.View
             {
                 _control.PowerOnTcStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.PowerOnTc.Status);
                 _control.PowerOnTcMessage = _viewModel.PowerOnTc.StatusMessage;
-                _control.PowerOnTc = (int)_viewModel.PowerOnTc.Value;
+                _control.PowerOnTc = _viewModel.PowerOnTc.Value;
             }
         }
 
@@ -659,7 +659,7 @@ namespace MultiOne.Features.View
             {
                 _control.SystemFailureTcStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SystemFailureTc.Status);
                 _control.SystemFailureTcMessage = _viewModel.SystemFailureTc.StatusMessage;
-                _control.SystemFailureTc = (int)_viewModel.SystemFailureTc.Value;
+                _control.SystemFailureTc = _viewModel.SystemFailureTc.Value;
             }
         }
 
@@ -669,7 +669,7 @@ namespace MultiOne.Features.View
             {
                 _control.TcCoolestStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.TcCoolest.Status);
                 _control.TcCoolestMessage = _viewModel.TcCoolest.StatusMessage;
-                _control.TcCoolest = (int)_viewModel.TcCoolest.Value;
+                _control.TcCoolest = _viewModel.TcCoolest.Value;
             }
         }
 
@@ -679,7 +679,7 @@ namespace MultiOne.Features.View
             {
                 _control.TcWarmestStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.TcWarmest.Status);
                 _control.TcWarmestMessage = _viewModel.TcWarmest.StatusMessage;
-                _control.TcWarmest = (int)_viewModel.TcWarmest.Value;
+                _control.TcWarmest = _viewModel.TcWarmest.Value;
             }
         }
 
@@ -711,10 +711,10 @@ namespace MultiOne.Features.View
         {
             if (_viewModel.FeatureVersion == 1)
             {
-                _control.PowerOnTcMin = (int)_viewModel.PowerOnTc.Min;
-                _control.TcWarmestMin = (int)_viewModel.TcWarmest.Min;
-                _control.TcCoolestMin = (int)_viewModel.TcCoolest.Min;
-                _control.SystemFailureTcMin = (int)_viewModel.SystemFailureTc.Min;
+                _control.PowerOnTcMin = _viewModel.PowerOnTc.Min;
+                _control.TcWarmestMin = _viewModel.TcWarmest.Min;
+                _control.TcCoolestMin = _viewModel.TcCoolest.Min;
+                _control.SystemFailureTcMin = _viewModel.SystemFailureTc.Min;
             }
         }
 
@@ -722,10 +722,10 @@ namespace MultiOne.Features.View
         {
             if (_viewModel.FeatureVersion == 1)
             {
-                _control.PowerOnTcMax = (int)_viewModel.PowerOnTc.Max;
-                _control.TcWarmestMax = (int)_viewModel.TcWarmest.Max;
-                _control.TcCoolestMax = (int)_viewModel.TcCoolest.Max;
-                _control.SystemFailureTcMax = (int)_viewModel.SystemFailureTc.Max;
+                _control.PowerOnTcMax = _viewModel.PowerOnTc.Max;
+                _control.TcWarmestMax = _viewModel.TcWarmest.Max;
+                _control.TcCoolestMax = _viewModel.TcCoolest.Max;
+                _control.SystemFailureTcMax = _viewModel.SystemFailureTc.Max;
             }
         }
 
@@ -737,17 +737,17 @@ namespace MultiOne.Features.View
         {
             if (_viewModel.FeatureVersion == 1)
             {
-                _control.CoolLanralinLedMin = (int)_viewModel.CoolLANRALIN.Min;
-                _control.CoolLanralinLedMax = (int)_viewModel.CoolLANRALIN.Max;
-                _control.WarmLanralinLedMin = (int)_viewModel.WarmLANRALIN.Min;
-                _control.WarmLanralinLedMax = (int)_viewModel.WarmLANRALIN.Max;
+                _control.CoolLanralinLedMin = _viewModel.CoolLANRALIN.Min;
+                _control.CoolLanralinLedMax = _viewModel.CoolLANRALIN.Max;
+                _control.WarmLanralinLedMin = _viewModel.WarmLANRALIN.Min;
+                _control.WarmLanralinLedMax = _viewModel.WarmLANRALIN.Max;
             }
             else
             {
-                _controlwithoutDALI209.CoolLanralinLedMin = (int)_viewModel.CoolLANRALIN.Min;
-                _controlwithoutDALI209.CoolLanralinLedMax = (int)_viewModel.CoolLANRALIN.Max;
-                _controlwithoutDALI209.WarmLanralinLedMin = (int)_viewModel.WarmLANRALIN.Min;
-                _controlwithoutDALI209.WarmLanralinLedMax = (int)_viewModel.WarmLANRALIN.Max;
+                _controlwithoutDALI209.CoolLanralinLedMin = _viewModel.CoolLANRALIN.Min;
+                _controlwithoutDALI209.CoolLanralinLedMax = _viewModel.CoolLANRALIN.Max;
+                _controlwithoutDALI209.WarmLanralinLedMin = _viewModel.WarmLANRALIN.Min;
+                _controlwithoutDALI209.WarmLanralinLedMax = _viewModel.WarmLANRALIN.Max;
             }
         }
 
