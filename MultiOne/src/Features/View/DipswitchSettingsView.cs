@@ -81,7 +81,7 @@ namespace MultiOne.Features.View
 				// The update state stays set while the table is refilled, and the completion event
 				// is raised only after it is cleared.
 				SetUpdateState(true);
-				var tableControl = GetDipswitchTableControlCommon();
+				GetDipswitchTableControlCommon();
 				PutScheduleInView();
 				UpdateDipswitchControlStatus();
 				SetUpdateState(false);
