@@ -108,7 +108,7 @@ namespace MultiOne
 			{  
 				string dir = Path.GetTempPath();  
 				FileStream objFilestream = new FileStream(string.Format("{0}\\{1}", dir, strFileName), FileMode.Append, FileAccess.Write);  
-				StreamWriter objStreamWriter = new StreamWriter((Stream)objFilestream);  
+				StreamWriter objStreamWriter = new StreamWriter(objFilestream);  
 				objStreamWriter.WriteLine(strMessage);  
 				objStreamWriter.Close();  
 				objFilestream.Close();  
