@@ -563,7 +563,7 @@ namespace MultiOne.Features.View
                 _control.LightOutputOverTcRangeMessage = _viewModel.LightOutputOverTc.StatusMessage;
                 // The view model holds the selection as a numeric value. The control takes it as
                 // an int index into the LightOutputOverTc list.
-                _control.LightOutputOverTcRange = (int)_viewModel.LightOutputOverTc.Value;
+                _control.LightOutputOverTcRange = _viewModel.LightOutputOverTc.Value;
             }
             else
             {
