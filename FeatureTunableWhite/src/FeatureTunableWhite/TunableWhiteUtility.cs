@@ -80,7 +80,7 @@ namespace FeatureTunableWhite {
                 tcDuty.DutyCycle = (Byte)(100 - index * CodeTable.qu(13));
                 // Cool efficacy is passed as eff1 and warm efficacy as eff2. Swapping them would
                 // invert the weighting in the mix.
-                tcDuty.DeciMirek = (UInt16)CalculateColorTemperatureDeciMirek(tcDuty.DutyCycle, coolX, coolY, warmX, warmY, Efficacy(viewModel.CoolRatedLm.Value, viewModel.CoolRatedCurrent.Value), Efficacy(viewModel.WarmRatedLm.Value, viewModel.WarmRatedCurrent.Value));
+                tcDuty.DeciMirek = CalculateColorTemperatureDeciMirek(tcDuty.DutyCycle, coolX, coolY, warmX, warmY, Efficacy(viewModel.CoolRatedLm.Value, viewModel.CoolRatedCurrent.Value), Efficacy(viewModel.WarmRatedLm.Value, viewModel.WarmRatedCurrent.Value));
                 tcDuty.Point = index + 1;
                 tcTable.Add(tcDuty);
                 index = index + 1;
@@ -101,7 +101,7 @@ namespace FeatureTunableWhite {
             while(index < CodeTable.qu(29)) {
                 DutyCycleTc tcDuty = new DutyCycleTc();
                 tcDuty.DutyCycle = (Byte)(100 - index * CodeTable.qu(13));
-                tcDuty.DeciMirek = (UInt16)CalculateColorTemperatureDeciMirek(tcDuty.DutyCycle, coolX, coolY, warmX, warmY, Efficacy(viewModel.CoolRatedLm.Value, viewModel.CoolRatedCurrent.Value), Efficacy(viewModel.WarmRatedLm.Value, viewModel.WarmRatedCurrent.Value));
+                tcDuty.DeciMirek = CalculateColorTemperatureDeciMirek(tcDuty.DutyCycle, coolX, coolY, warmX, warmY, Efficacy(viewModel.CoolRatedLm.Value, viewModel.CoolRatedCurrent.Value), Efficacy(viewModel.WarmRatedLm.Value, viewModel.WarmRatedCurrent.Value));
                 tcDuty.Point = index + 1;
                 tcTable.Add(tcDuty);
                 index = index + 1;
@@ -221,10 +221,10 @@ namespace FeatureTunableWhite {
             while(viewModel.ConfigurationMethod.Value == 0) {
                 // The inputs are stored as integers scaled by XYMultiplyFactor. Dividing by it
                 // brings them back to fractional chromaticity.
-                coolX = (Double)viewModel.CoolX.Value / (Double)viewModel.XYMultiplyFactor;
-                warmX = (Double)viewModel.WarmX.Value / (Double)viewModel.XYMultiplyFactor;
-                coolY = (Double)viewModel.CoolY.Value / (Double)viewModel.XYMultiplyFactor;
-                warmY = (Double)viewModel.WarmY.Value / (Double)viewModel.XYMultiplyFactor;
+                coolX = (Double)viewModel.CoolX.Value / viewModel.XYMultiplyFactor;
+                warmX = (Double)viewModel.WarmX.Value / viewModel.XYMultiplyFactor;
+                coolY = (Double)viewModel.CoolY.Value / viewModel.XYMultiplyFactor;
+                warmY = (Double)viewModel.WarmY.Value / viewModel.XYMultiplyFactor;
                 return;
             }
             while(viewModel.ConfigurationMethod.Value == 1) {
@@ -241,10 +241,10 @@ namespace FeatureTunableWhite {
         private static void GetTunableWhiteChromaticities(TunableWhiteWithoutDALI209ViewModelData viewModel, out Double coolX, out Double coolY, out Double warmX, out Double warmY) {
             // Same selection as the overload above, applied to the other view-model type.
             while(viewModel.ConfigurationMethod.Value == 0) {
-                coolX = (Double)viewModel.CoolX.Value / (Double)viewModel.XYMultiplyFactor;
-                warmX = (Double)viewModel.WarmX.Value / (Double)viewModel.XYMultiplyFactor;
-                coolY = (Double)viewModel.CoolY.Value / (Double)viewModel.XYMultiplyFactor;
-                warmY = (Double)viewModel.WarmY.Value / (Double)viewModel.XYMultiplyFactor;
+                coolX = (Double)viewModel.CoolX.Value / viewModel.XYMultiplyFactor;
+                warmX = (Double)viewModel.WarmX.Value / viewModel.XYMultiplyFactor;
+                coolY = (Double)viewModel.CoolY.Value / viewModel.XYMultiplyFactor;
+                warmY = (Double)viewModel.WarmY.Value / viewModel.XYMultiplyFactor;
                 return;
             }
             while(viewModel.ConfigurationMethod.Value == 1) {
