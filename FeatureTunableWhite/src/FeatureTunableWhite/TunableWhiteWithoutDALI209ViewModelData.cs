@@ -339,13 +339,13 @@ String readableName, Int32 featureVersion = 1, Int32? featureIdExtension = null)
             base.Parameters = new Dictionary<String, Parameter>()
             {
                 {  FeatureSet.TunableWhite.ConfigurationMethod, new Parameter<Byte>(FeatureSet.TunableWhite.ConfigurationMethod, Strings.LocalizedText03, (Byte)TunableWhiteDefaults.ConfigurationMethod.Xy, (Byte)TunableWhiteDefaults.ConfigurationMethod.FlexTune, true) },
-                {  FeatureSet.TunableWhite.CoolX, new Parameter<UInt16>(FeatureSet.TunableWhite.CoolX, Strings.LocalizedText07, (UInt16)TunableWhiteDefaults.PhysicalLedXMinimum, (UInt16)TunableWhiteDefaults.PhysicalLedXMax, true) },
-                {  FeatureSet.TunableWhite.CoolY, new Parameter<UInt16>(FeatureSet.TunableWhite.CoolY, Strings.LocalizedText08, (UInt16)TunableWhiteDefaults.PhysicalLedY, (UInt16)TunableWhiteDefaults.PhysicalLedY, true) },
+                {  FeatureSet.TunableWhite.CoolX, new Parameter<UInt16>(FeatureSet.TunableWhite.CoolX, Strings.LocalizedText07, TunableWhiteDefaults.PhysicalLedXMinimum, TunableWhiteDefaults.PhysicalLedXMax, true) },
+                {  FeatureSet.TunableWhite.CoolY, new Parameter<UInt16>(FeatureSet.TunableWhite.CoolY, Strings.LocalizedText08, TunableWhiteDefaults.PhysicalLedY, TunableWhiteDefaults.PhysicalLedY, true) },
                 {  FeatureSet.TunableWhite.TcPhysicalCoolest, new Parameter<Int32>(FeatureSet.TunableWhite.TcPhysicalCoolest, Strings.LocalizedText21, TunableWhiteDefaults.MinimumCorrelatedColorTemperature, TunableWhiteDefaults.LedAbsoluteMaxCorrelatedColorTemperature, true) },
                 {  FeatureSet.TunableWhite.CoolRatedLm, new Parameter<Int32>(FeatureSet.TunableWhite.CoolRatedLm, Strings.LocalizedText06, TunableWhiteDefaults.MinimumNominalLm, TunableWhiteDefaults.LedAbsoluteMaxNominalLm, true) },
                 {  FeatureSet.TunableWhite.CoolRatedCurrent, new Parameter<Int32>(FeatureSet.TunableWhite.CoolRatedCurrent, Strings.LocalizedText05, TunableWhiteDefaults.MinimumNominalCurrent, TunableWhiteDefaults.LedAbsoluteMaxPhysicalCurrent, true) },
-                {  FeatureSet.TunableWhite.WarmX, new Parameter<UInt16>(FeatureSet.TunableWhite.WarmX, Strings.LocalizedText31, (UInt16)TunableWhiteDefaults.PhysicalLedXMinimum, (UInt16)TunableWhiteDefaults.PhysicalLedXMax, true) },
-                {  FeatureSet.TunableWhite.WarmY, new Parameter<UInt16>(FeatureSet.TunableWhite.WarmY, Strings.LocalizedText32, (UInt16)TunableWhiteDefaults.PhysicalLedY, (UInt16)TunableWhiteDefaults.PhysicalLedY, true) },
+                {  FeatureSet.TunableWhite.WarmX, new Parameter<UInt16>(FeatureSet.TunableWhite.WarmX, Strings.LocalizedText31, TunableWhiteDefaults.PhysicalLedXMinimum, TunableWhiteDefaults.PhysicalLedXMax, true) },
+                {  FeatureSet.TunableWhite.WarmY, new Parameter<UInt16>(FeatureSet.TunableWhite.WarmY, Strings.LocalizedText32, TunableWhiteDefaults.PhysicalLedY, TunableWhiteDefaults.PhysicalLedY, true) },
                 {  FeatureSet.TunableWhite.TcPhysicalWarmest, new Parameter<Int32>(FeatureSet.TunableWhite.TcPhysicalWarmest, Strings.LocalizedText22, TunableWhiteDefaults.MinimumCorrelatedColorTemperature, TunableWhiteDefaults.LedAbsoluteMaxCorrelatedColorTemperature, true) },
                 {  FeatureSet.TunableWhite.WarmRatedLm, new Parameter<Int32>(FeatureSet.TunableWhite.WarmRatedLm, Strings.LocalizedText29, TunableWhiteDefaults.MinimumNominalLm, TunableWhiteDefaults.LedAbsoluteMaxNominalLm, true) },
                 {  FeatureSet.TunableWhite.WarmRatedCurrent, new Parameter<Int32>(FeatureSet.TunableWhite.WarmRatedCurrent, Strings.LocalizedText28, TunableWhiteDefaults.MinimumNominalCurrent, TunableWhiteDefaults.LedAbsoluteMaxPhysicalCurrent, true) },
@@ -377,9 +377,9 @@ String readableName, Int32 featureVersion = 1, Int32? featureIdExtension = null)
             ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.CoolLedLm]).Min = TunableWhiteDefaults.Minimum;
             ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.CoolLedLm]).Value = TunableWhiteDefaults.Minimum;
 
-            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.CoolY]).Max = (ushort)TunableWhiteDefaults.PhysicalLedY;
-            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.CoolY]).Min = (ushort)TunableWhiteDefaults.PhysicalLedY;
-            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.CoolY]).Value = (ushort)TunableWhiteDefaults.PhysicalLedY;
+            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.CoolY]).Max = TunableWhiteDefaults.PhysicalLedY;
+            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.CoolY]).Min = TunableWhiteDefaults.PhysicalLedY;
+            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.CoolY]).Value = TunableWhiteDefaults.PhysicalLedY;
             
             ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.CoolRatedLm]).Max = TunableWhiteDefaults.LedAbsoluteMaxNominalLm;
             ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.CoolRatedLm]).Min = TunableWhiteDefaults.Minimum;
@@ -393,9 +393,9 @@ String readableName, Int32 featureVersion = 1, Int32? featureIdExtension = null)
             ((Parameter<Int16>)base.Parameters[FeatureSet.TunableWhite.TcOffset]).Min = TunableWhiteDefaults.MinimumTcOffset;
             ((Parameter<Int16>)base.Parameters[FeatureSet.TunableWhite.TcOffset]).Value = 0;
 
-            ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.FlexTuneProperties]).Max = (Int32)TunableWhiteDefaults.FlexTuneProperties.All;
-            ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.FlexTuneProperties]).Min = (Int32)TunableWhiteDefaults.FlexTuneProperties.XMajor;
-            ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.FlexTuneProperties]).Value = (Int32)TunableWhiteDefaults.FlexTuneProperties.XMajor;
+            ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.FlexTuneProperties]).Max = TunableWhiteDefaults.FlexTuneProperties.All;
+            ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.FlexTuneProperties]).Min = TunableWhiteDefaults.FlexTuneProperties.XMajor;
+            ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.FlexTuneProperties]).Value = TunableWhiteDefaults.FlexTuneProperties.XMajor;
 
             ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.WarmRatedLm]).Max = TunableWhiteDefaults.LedAbsoluteMaxNominalLm;
             ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.WarmRatedLm]).Min = TunableWhiteDefaults.Minimum;
@@ -409,11 +409,11 @@ String readableName, Int32 featureVersion = 1, Int32? featureIdExtension = null)
             ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmLedLm]).Min = TunableWhiteDefaults.Minimum;
             ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmLedLm]).Value = TunableWhiteDefaults.Minimum;
 
-            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmY]).Max = (ushort)TunableWhiteDefaults.PhysicalLedY;
-            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmY]).Min = (ushort)TunableWhiteDefaults.PhysicalLedY;
-            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmY]).Value = (ushort)TunableWhiteDefaults.PhysicalLedY;
+            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmY]).Max = TunableWhiteDefaults.PhysicalLedY;
+            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmY]).Min = TunableWhiteDefaults.PhysicalLedY;
+            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmY]).Value = TunableWhiteDefaults.PhysicalLedY;
 
-            ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.TcPhysicalWarmest]).Max = (Int32)TunableWhiteDefaults.LedAbsoluteMaxCorrelatedColorTemperature;
+            ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.TcPhysicalWarmest]).Max = TunableWhiteDefaults.LedAbsoluteMaxCorrelatedColorTemperature;
             ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.TcPhysicalWarmest]).Min = -TunableWhiteDefaults.Minimum;
             ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.TcPhysicalWarmest]).Value = TunableWhiteDefaults.PhysicalWarmTc;
 
@@ -425,17 +425,17 @@ String readableName, Int32 featureVersion = 1, Int32? featureIdExtension = null)
             ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmLANRALIN]).Min = TunableWhiteDefaults.CoolWarmStatus.CctDefaultMinimumLanralin;
             ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmLANRALIN]).Value = TunableWhiteDefaults.CoolWarmStatus.CctDefaultMinimumLanralin;
 
-            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.CoolX]).Max = (ushort)TunableWhiteDefaults.PhysicalLedXMax;
-            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.CoolX]).Min = (ushort)TunableWhiteDefaults.PhysicalLedXMinimum;
-            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.CoolX]).Value = (ushort)TunableWhiteDefaults.PhysicalLedXMinimum;
+            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.CoolX]).Max = TunableWhiteDefaults.PhysicalLedXMax;
+            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.CoolX]).Min = TunableWhiteDefaults.PhysicalLedXMinimum;
+            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.CoolX]).Value = TunableWhiteDefaults.PhysicalLedXMinimum;
 
-            ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.TcPhysicalCoolest]).Max = (Int32)TunableWhiteDefaults.LedAbsoluteMaxCorrelatedColorTemperature;
+            ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.TcPhysicalCoolest]).Max = TunableWhiteDefaults.LedAbsoluteMaxCorrelatedColorTemperature;
             ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.TcPhysicalCoolest]).Min = -TunableWhiteDefaults.Minimum;
             ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.TcPhysicalCoolest]).Value = TunableWhiteDefaults.PhysicalCoolTc;
 
-            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmX]).Max = (ushort)TunableWhiteDefaults.PhysicalLedXMax;
-            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmX]).Min = (ushort)TunableWhiteDefaults.PhysicalLedXMinimum;
-            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmX]).Value = (ushort)TunableWhiteDefaults.PhysicalLedXMinimum;
+            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmX]).Max = TunableWhiteDefaults.PhysicalLedXMax;
+            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmX]).Min = TunableWhiteDefaults.PhysicalLedXMinimum;
+            ((Parameter<UInt16>)base.Parameters[FeatureSet.TunableWhite.WarmX]).Value = TunableWhiteDefaults.PhysicalLedXMinimum;
 
             ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.WarmRatedCurrent]).Max = TunableWhiteDefaults.LedAbsoluteMaxPhysicalCurrent;
             ((Parameter<Int32>)base.Parameters[FeatureSet.TunableWhite.WarmRatedCurrent]).Min = TunableWhiteDefaults.Minimum;
@@ -708,9 +708,9 @@ String readableName, Int32 featureVersion = 1, Int32? featureIdExtension = null)
                 // In Xy mode the temperature is only derived from the coordinates, so it is given
                 // the wide range from 0 up to the LED absolute maximum.
                 TcPhysicalCoolest.Min = 0;
-                TcPhysicalCoolest.Max = (Int32)TunableWhiteDefaults.LedAbsoluteMaxCorrelatedColorTemperature;
+                TcPhysicalCoolest.Max = TunableWhiteDefaults.LedAbsoluteMaxCorrelatedColorTemperature;
                 TcPhysicalWarmest.Min = 0;
-                TcPhysicalWarmest.Max = (Int32)TunableWhiteDefaults.LedAbsoluteMaxCorrelatedColorTemperature;
+                TcPhysicalWarmest.Max = TunableWhiteDefaults.LedAbsoluteMaxCorrelatedColorTemperature;
                 return;
             }
 
@@ -723,7 +723,7 @@ String readableName, Int32 featureVersion = 1, Int32? featureIdExtension = null)
 
             // Experimental FlexTune properties use the damped minimum; all others use the FlexTune
             // limit minimum. Both methods share the same physical maximum.
-            if (FlexTuneProperties.Value == (Int32)TunableWhiteDefaults.FlexTuneProperties.Experiemental)
+            if (FlexTuneProperties.Value == TunableWhiteDefaults.FlexTuneProperties.Experiemental)
             {
                 TcPhysicalCoolest.Min = TunableWhiteDefaults.PhysicalMinimumCorrelatedColorTemperature_Damped;
                 TcPhysicalWarmest.Min = TunableWhiteDefaults.PhysicalMinimumCorrelatedColorTemperature_Damped;
