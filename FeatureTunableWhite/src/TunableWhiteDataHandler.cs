@@ -240,10 +240,10 @@ class TunableWhiteDataHandler : FeatureGenerics.DataHandler.FeatureDataHandlerBa
             viewModel.TcPhysicalCoolest.Value = (int)(UInt16)tcPhysicalCoolest.Rows[0][FeatureSet.TunableWhite.TcPhysicalCoolest];
 
             System.Data.DataTable coolRatedLm = data.ItemData[FeatureSet.TunableWhite.CoolRatedLm].FeatureData;
-            viewModel.CoolRatedLm.Value = (int)(UInt16)coolRatedLm.Rows[0][FeatureSet.TunableWhite.CoolRatedLm];
+            viewModel.CoolRatedLm.Value = (UInt16)coolRatedLm.Rows[0][FeatureSet.TunableWhite.CoolRatedLm];
 
             System.Data.DataTable coolRatedCurrent = data.ItemData[FeatureSet.TunableWhite.CoolRatedCurrent].FeatureData;
-            viewModel.CoolRatedCurrent.Value = (int)(UInt16)coolRatedCurrent.Rows[0][FeatureSet.TunableWhite.CoolRatedCurrent];
+            viewModel.CoolRatedCurrent.Value = (UInt16)coolRatedCurrent.Rows[0][FeatureSet.TunableWhite.CoolRatedCurrent];
 
             System.Data.DataTable warmX = data.ItemData[FeatureSet.TunableWhite.WarmX].FeatureData;
             viewModel.WarmX.Value = (UInt16)warmX.Rows[0][FeatureSet.TunableWhite.WarmX];
@@ -252,13 +252,13 @@ class TunableWhiteDataHandler : FeatureGenerics.DataHandler.FeatureDataHandlerBa
             viewModel.WarmY.Value = (UInt16)warmY.Rows[0][FeatureSet.TunableWhite.WarmY];
 
             System.Data.DataTable tcPhysicalWarmest = data.ItemData[FeatureSet.TunableWhite.TcPhysicalWarmest].FeatureData;
-            viewModel.TcPhysicalWarmest.Value = (int)(UInt16)tcPhysicalWarmest.Rows[0][FeatureSet.TunableWhite.TcPhysicalWarmest];
+            viewModel.TcPhysicalWarmest.Value = (UInt16)tcPhysicalWarmest.Rows[0][FeatureSet.TunableWhite.TcPhysicalWarmest];
 
             System.Data.DataTable warmRatedLm = data.ItemData[FeatureSet.TunableWhite.WarmRatedLm].FeatureData;
-            viewModel.WarmRatedLm.Value = (int)(UInt16)warmRatedLm.Rows[0][FeatureSet.TunableWhite.WarmRatedLm];
+            viewModel.WarmRatedLm.Value = (UInt16)warmRatedLm.Rows[0][FeatureSet.TunableWhite.WarmRatedLm];
 
             System.Data.DataTable warmRatedCurrent = data.ItemData[FeatureSet.TunableWhite.WarmRatedCurrent].FeatureData;
-            viewModel.WarmRatedCurrent.Value = (int)(UInt16)warmRatedCurrent.Rows[0][FeatureSet.TunableWhite.WarmRatedCurrent];
+            viewModel.WarmRatedCurrent.Value = (UInt16)warmRatedCurrent.Rows[0][FeatureSet.TunableWhite.WarmRatedCurrent];
 
             System.Data.DataTable lightOutputOverTc = data.ItemData[FeatureSet.TunableWhite.LightOutputOverTc].FeatureData;
             viewModel.LightOutputOverTc.Value = (byte)lightOutputOverTc.Rows[0][FeatureSet.TunableWhite.LightOutputOverTc];
@@ -383,13 +383,13 @@ class TunableWhiteDataHandler : FeatureGenerics.DataHandler.FeatureDataHandlerBa
             TempModel.CoolY.Value = (UInt16)coolY.Rows[0][FeatureSet.TunableWhite.CoolY];
 
             System.Data.DataTable tcPhysicalCoolest = Script.GetData(FeatureSet.TunableWhite.TcPhysicalCoolest);
-            TempModel.TcPhysicalCoolest.Value = (int)(UInt16)tcPhysicalCoolest.Rows[0][FeatureSet.TunableWhite.TcPhysicalCoolest];
+            TempModel.TcPhysicalCoolest.Value = (UInt16)tcPhysicalCoolest.Rows[0][FeatureSet.TunableWhite.TcPhysicalCoolest];
 
             System.Data.DataTable coolRatedLm = Script.GetData(FeatureSet.TunableWhite.CoolRatedLm);
-            TempModel.CoolRatedLm.Value = (int)(UInt16)coolRatedLm.Rows[0][FeatureSet.TunableWhite.CoolRatedLm];
+            TempModel.CoolRatedLm.Value = (UInt16)coolRatedLm.Rows[0][FeatureSet.TunableWhite.CoolRatedLm];
 
             System.Data.DataTable coolRatedCurrent = Script.GetData(FeatureSet.TunableWhite.CoolRatedCurrent);
-            TempModel.CoolRatedCurrent.Value = (int)(UInt16)coolRatedCurrent.Rows[0][FeatureSet.TunableWhite.CoolRatedCurrent];
+            TempModel.CoolRatedCurrent.Value = (UInt16)coolRatedCurrent.Rows[0][FeatureSet.TunableWhite.CoolRatedCurrent];
 
             System.Data.DataTable warmX = Script.GetData(FeatureSet.TunableWhite.WarmX);
             TempModel.WarmX.Value = (UInt16)warmX.Rows[0][FeatureSet.TunableWhite.WarmX];
@@ -398,13 +398,13 @@ class TunableWhiteDataHandler : FeatureGenerics.DataHandler.FeatureDataHandlerBa
             TempModel.WarmY.Value = (UInt16)warmY.Rows[0][FeatureSet.TunableWhite.WarmY];
 
             System.Data.DataTable tcPhysicalWarmest = Script.GetData(FeatureSet.TunableWhite.TcPhysicalWarmest);
-            TempModel.TcPhysicalWarmest.Value = (int)(UInt16)tcPhysicalWarmest.Rows[0][FeatureSet.TunableWhite.TcPhysicalWarmest];
+            TempModel.TcPhysicalWarmest.Value = (UInt16)tcPhysicalWarmest.Rows[0][FeatureSet.TunableWhite.TcPhysicalWarmest];
 
             System.Data.DataTable warmRatedLm = Script.GetData(FeatureSet.TunableWhite.WarmRatedLm);
-            TempModel.WarmRatedLm.Value = (int)(UInt16)warmRatedLm.Rows[0][FeatureSet.TunableWhite.WarmRatedLm];
+            TempModel.WarmRatedLm.Value = (UInt16)warmRatedLm.Rows[0][FeatureSet.TunableWhite.WarmRatedLm];
 
             System.Data.DataTable warmRatedCurrent = Script.GetData(FeatureSet.TunableWhite.WarmRatedCurrent);
-            TempModel.WarmRatedCurrent.Value = (int)(UInt16)warmRatedCurrent.Rows[0][FeatureSet.TunableWhite.WarmRatedCurrent];
+            TempModel.WarmRatedCurrent.Value = (UInt16)warmRatedCurrent.Rows[0][FeatureSet.TunableWhite.WarmRatedCurrent];
 
             System.Data.DataTable lightOutputOverTc = Script.GetData(FeatureSet.TunableWhite.LightOutputOverTc);
             TempModel.LightOutputOverTc.Value = (byte)lightOutputOverTc.Rows[0][FeatureSet.TunableWhite.LightOutputOverTc];
