@@ -96,8 +96,8 @@ internal class TunableWhiteDataHandler2 : FeatureDataHandlerBase, IFileDataHandl
             // The column holds a ushort. The value is unboxed as ushort first and then widened to
             // int for the int-typed property; a direct (int) unbox would throw.
             viewModel.TcPhysicalWarmest.Value = (int)(ushort)data.ItemData[FeatureSet.TunableWhite.TcPhysicalWarmest].FeatureData.Rows[0][FeatureSet.TunableWhite.TcPhysicalWarmest];
-            viewModel.WarmRatedLm.Value = (int)(ushort)data.ItemData[FeatureSet.TunableWhite.WarmRatedLm].FeatureData.Rows[0][FeatureSet.TunableWhite.WarmRatedLm];
-            viewModel.WarmRatedCurrent.Value = (int)(ushort)data.ItemData[FeatureSet.TunableWhite.WarmRatedCurrent].FeatureData.Rows[0][FeatureSet.TunableWhite.WarmRatedCurrent];
+            viewModel.WarmRatedLm.Value = (ushort)data.ItemData[FeatureSet.TunableWhite.WarmRatedLm].FeatureData.Rows[0][FeatureSet.TunableWhite.WarmRatedLm];
+            viewModel.WarmRatedCurrent.Value = (ushort)data.ItemData[FeatureSet.TunableWhite.WarmRatedCurrent].FeatureData.Rows[0][FeatureSet.TunableWhite.WarmRatedCurrent];
             viewModel.LightOutputOverTc.Value = (byte)data.ItemData[FeatureSet.TunableWhite.LightOutputOverTc].FeatureData.Rows[0][FeatureSet.TunableWhite.LightOutputOverTc];
             // These four items exist only in version 1 files. For other versions the clone keeps
             // its current values.
@@ -461,16 +461,16 @@ internal class TunableWhiteDataHandler2 : FeatureDataHandlerBase, IFileDataHandl
         DataTable tcPhysicalCoolest = Script.GetData(FeatureSet.TunableWhite.TcPhysicalCoolest);
         if (tcPhysicalCoolest.Rows.Count != 0)
         {
-            TempModelData.TcPhysicalCoolest.Value = (int)tcPhysicalCoolest.Rows[0].Field<ushort>(FeatureSet.TunableWhite.TcPhysicalCoolest);
+            TempModelData.TcPhysicalCoolest.Value = tcPhysicalCoolest.Rows[0].Field<ushort>(FeatureSet.TunableWhite.TcPhysicalCoolest);
         }
 
         DataTable coolRatedLm = Script.GetData(FeatureSet.TunableWhite.CoolRatedLm);
         // From here on, fields without a row-count check assume the device returned at least one
         // row. An empty table throws at Rows[0].
-        TempModelData.CoolRatedLm.Value = (int)coolRatedLm.Rows[0].Field<ushort>(FeatureSet.TunableWhite.CoolRatedLm);
+        TempModelData.CoolRatedLm.Value = coolRatedLm.Rows[0].Field<ushort>(FeatureSet.TunableWhite.CoolRatedLm);
 
         DataTable coolRatedCurrent = Script.GetData(FeatureSet.TunableWhite.CoolRatedCurrent);
-        TempModelData.CoolRatedCurrent.Value = (int)coolRatedCurrent.Rows[0].Field<ushort>(FeatureSet.TunableWhite.CoolRatedCurrent);
+        TempModelData.CoolRatedCurrent.Value = coolRatedCurrent.Rows[0].Field<ushort>(FeatureSet.TunableWhite.CoolRatedCurrent);
 
         DataTable warmX = Script.GetData(FeatureSet.TunableWhite.WarmX);
         TempModelData.WarmX.Value = warmX.Rows[0].Field<ushort>(FeatureSet.TunableWhite.WarmX);
@@ -479,13 +479,13 @@ internal class TunableWhiteDataHandler2 : FeatureDataHandlerBase, IFileDataHandl
         TempModelData.WarmY.Value = warmY.Rows[0].Field<ushort>(FeatureSet.TunableWhite.WarmY);
 
         DataTable tcPhysicalWarmest = Script.GetData(FeatureSet.TunableWhite.TcPhysicalWarmest);
-        TempModelData.TcPhysicalWarmest.Value = (int)tcPhysicalWarmest.Rows[0].Field<ushort>(FeatureSet.TunableWhite.TcPhysicalWarmest);
+        TempModelData.TcPhysicalWarmest.Value = tcPhysicalWarmest.Rows[0].Field<ushort>(FeatureSet.TunableWhite.TcPhysicalWarmest);
 
         DataTable warmRatedLm = Script.GetData(FeatureSet.TunableWhite.WarmRatedLm);
-        TempModelData.WarmRatedLm.Value = (int)warmRatedLm.Rows[0].Field<ushort>(FeatureSet.TunableWhite.WarmRatedLm);
+        TempModelData.WarmRatedLm.Value = warmRatedLm.Rows[0].Field<ushort>(FeatureSet.TunableWhite.WarmRatedLm);
 
         DataTable warmRatedCurrent = Script.GetData(FeatureSet.TunableWhite.WarmRatedCurrent);
-        TempModelData.WarmRatedCurrent.Value = (int)warmRatedCurrent.Rows[0].Field<ushort>(FeatureSet.TunableWhite.WarmRatedCurrent);
+        TempModelData.WarmRatedCurrent.Value = warmRatedCurrent.Rows[0].Field<ushort>(FeatureSet.TunableWhite.WarmRatedCurrent);
 
         DataTable lightOutputOverTc = Script.GetData(FeatureSet.TunableWhite.LightOutputOverTc);
         TempModelData.LightOutputOverTc.Value = lightOutputOverTc.Rows[0].Field<byte>(FeatureSet.TunableWhite.LightOutputOverTc);
@@ -591,9 +591,9 @@ internal class TunableWhiteDataHandler2 : FeatureDataHandlerBase, IFileDataHandl
         values[19] = arrWarmRatedCurrent[0];
         values[20] = arrWarmRatedCurrent[1];
         // LightOutputOverTc
-        values[21] = (byte)ModelData.LightOutputOverTc.Value;
+        values[21] = ModelData.LightOutputOverTc.Value;
         // PowerOnTc
-        byte[] arrPowerOnTc = Conversion.ToBigEndianByteArray((ushort)ModelData.PowerOnTc.Value);
+        byte[] arrPowerOnTc = Conversion.ToBigEndianByteArray(ModelData.PowerOnTc.Value);
         // PowerOnTc, TcCoolest, TcWarmest and SystemFailureTc are always written, even for models
         // that are not feature version 1. The block layout does not depend on the version.
         values[22] = arrPowerOnTc[0];
@@ -611,11 +611,11 @@ internal class TunableWhiteDataHandler2 : FeatureDataHandlerBase, IFileDataHandl
         values[28] = arrSystemFailureTc[0];
         values[29] = arrSystemFailureTc[1];
         // CoolLANRALIN
-        byte[] arrCoolLANRALIN = Conversion.ToBigEndianByteArray((ushort)ModelData.CoolLANRALIN.Value);
+        byte[] arrCoolLANRALIN = Conversion.ToBigEndianByteArray(ModelData.CoolLANRALIN.Value);
         values[30] = arrCoolLANRALIN[0];
         values[31] = arrCoolLANRALIN[1];
         // WarmLANRALIN
-        byte[] arrWarmLANRALIN = Conversion.ToBigEndianByteArray((ushort)ModelData.WarmLANRALIN.Value);
+        byte[] arrWarmLANRALIN = Conversion.ToBigEndianByteArray(ModelData.WarmLANRALIN.Value);
         values[32] = arrWarmLANRALIN[0];
         values[33] = arrWarmLANRALIN[1];
         // Duty Cycle 0
