@@ -144,13 +144,13 @@ internal static class TunableWhiteValidator
     {
         // The selected option's numeric value is used as a bit index into the supported-options
         // mask; a clear bit means the driver does not support that option.
-        bool cctLightOutputFlag = Calculation.IsBitSet((int)viewModel.LightOutputOverTc.Value, viewModel.CctLightOutputControlOptions);
+        bool cctLightOutputFlag = Calculation.IsBitSet(viewModel.LightOutputOverTc.Value, viewModel.CctLightOutputControlOptions);
 
         if (!cctLightOutputFlag)
         {
             viewModel.LightOutputOverTc.Status = ParameterStatus.Error;
             viewModel.LightOutputOverTc.StatusMessage = string.Format(Strings.LocalizedText26,
-                TunableWhiteDefaults.LightOutputOverTcList[(int)viewModel.LightOutputOverTc.Value]);
+                TunableWhiteDefaults.LightOutputOverTcList[viewModel.LightOutputOverTc.Value]);
         }
     }
 
