@@ -178,14 +178,14 @@ internal static class TunableWhiteValidator2
     {
         // The selected light output value is used as a bit position in the supported options mask;
         // the mode is invalid when that bit is clear.
-        bool isbitset = Calculation.IsBitSet((int)viewModel.LightOutputOverTc.Value, viewModel.CctLightOutputControlOptions);
+        bool isbitset = Calculation.IsBitSet(viewModel.LightOutputOverTc.Value, viewModel.CctLightOutputControlOptions);
         if (!isbitset)
         {
             viewModel.LightOutputOverTc.Status = (ParameterStatus)LocalizationDefaults.InvalidParameter;
             // The message takes the mode name from LightOutputOverTcList, which only has keys 0
             // and 1, so any other value throws here.
             viewModel.LightOutputOverTc.StatusMessage = string.Format(Strings.LocalizedText26, TunableWhiteDefaults.LightOutputOverTcList
-                                                                          [(int)viewModel.LightOutputOverTc.Value]);
+                                                                          [viewModel.LightOutputOverTc.Value]);
         }
     }
 
