@@ -62,8 +62,8 @@ namespace LordeMex.Features
 			// Columns 9 and 10 hold group 5: the combo spans both, the box sits in 9 and the unit
 			// label in 10. Zero width collapses them. With full functionality they add 258 + 24 =
 			// 282 px.
-			this.tableLayoutPanel.ColumnStyles[9].Width = (Single)(fullFunctionality ? 258 : 0);
-			this.tableLayoutPanel.ColumnStyles[10].Width = (Single)(fullFunctionality ? 24 : 0);
+			this.tableLayoutPanel.ColumnStyles[9].Width = (fullFunctionality ? 258 : 0);
+			this.tableLayoutPanel.ColumnStyles[10].Width = (fullFunctionality ? 24 : 0);
 
 			lblGroup5DimLevelUnit.Visible = fullFunctionality;
 			cboGroup5DimBehavior.Visible = fullFunctionality;
