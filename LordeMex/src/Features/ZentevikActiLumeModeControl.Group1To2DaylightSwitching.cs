@@ -142,7 +142,7 @@ namespace LordeMex.Features
                     // HG_ACTILUME and SW_ACTILUMECOLORTEMPERATURE equals ValueLookup.ltj(2). The
                     // setter still writes the checkbox, so a value set here may not read back.
                     exists = (Config.HG_ACTILUME == Config.HWGroup &&
-                           ((int)Config.SW_ACTILUMECOLORTEMPERATURE == ValueLookup.ltj(2))) ?
+                           (Config.SW_ACTILUMECOLORTEMPERATURE == ValueLookup.ltj(2))) ?
                            false : chkGroup2DaylightSwitching.Checked;
                 }, this);
 

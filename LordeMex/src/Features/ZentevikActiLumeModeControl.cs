@@ -243,8 +243,8 @@ namespace LordeMex.Features
             cboGroup5OccupancyMode.Visible = fullFunctionality;
             // Columns 14 and 15 are tied to the designer's column order in the same way. They are
             // 20 and 26 wide in full mode and zero in reduced mode.
-            tableLayoutPanel.ColumnStyles[14].Width = fullFunctionality ? (float)20 : 0;
-            tableLayoutPanel.ColumnStyles[15].Width = fullFunctionality ? (float)26 : 0;
+            tableLayoutPanel.ColumnStyles[14].Width = fullFunctionality ? 20 : 0;
+            tableLayoutPanel.ColumnStyles[15].Width = fullFunctionality ? 26 : 0;
             lblActivate.Visible = fullFunctionality;
             chkGroup1Activate.Visible = fullFunctionality;
             chkGroup2Activate.Visible = fullFunctionality;
