@@ -332,7 +332,7 @@ namespace LordeMex.Features
         /// <param name="e">Event arguments.</param>
         private void OnBurnInLevelValueChanged(object sender, EventArgs e)
         {
-            int lightLevel = 0;
+            int lightLevel;
             // The range 1..254 matches the level slider's Minimum and Maximum. For a value outside
             // it, the Unit text keeps its previous value, but ValuesChanged is still raised.
             if (this.burninLevelSlider.Value >= 1 && this.burninLevelSlider.Value <= 254)
