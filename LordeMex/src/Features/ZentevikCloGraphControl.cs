@@ -202,7 +202,7 @@ namespace LordeMex.Features
                 defaultPoint = _graphControl.DefaultGraphPoint;
                 // The trailing point only moves horizontally and is not read back in
                 // CloGraphChanged.
-                defaultPoint.Value = new PointF((float)(_maxBurningHours / CONVERSION_FACTOR), cloValue.Y);
+                defaultPoint.Value = new PointF((_maxBurningHours / CONVERSION_FACTOR), cloValue.Y);
                 defaultPoint.Properties.MoveDirection = Direction.Horizontal;
                 result.Add(defaultPoint);
             }
