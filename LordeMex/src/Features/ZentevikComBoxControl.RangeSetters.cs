@@ -51,7 +51,7 @@ namespace LordeMex.Features
                 // The mode is refreshed only after the field holds the new value, so
                 // SetComboReadOnlyMode reads the updated flag. The control is passed along so the
                 // update can run on the thread that owns it.
-                Utility.Threading.ExecuteAction((Action)UpdateConfiguringState, this);
+                Utility.Threading.ExecuteAction(UpdateConfiguringState, this);
             }
         }
 
