@@ -24,7 +24,7 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 			this._fadeRateStatusMessage = value;
 			// The field is updated before the write is passed to Utility.Threading, so a repeated
 			// value never reaches the decorator.
-			Utility.Threading.ExecuteAction((Action) (() => this._decoratorFadeRate.StatusMessage = value), this);
+			Utility.Threading.ExecuteAction((() => this._decoratorFadeRate.StatusMessage = value), this);
 		}
 	}
 
@@ -43,7 +43,7 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 			if (this._fadeRateStatus == value)
 				return;
 			this._fadeRateStatus = value;
-			Utility.Threading.ExecuteAction((Action) (() => this.cboFadeRate.WidgetStatus = value), this);
+			Utility.Threading.ExecuteAction((() => this.cboFadeRate.WidgetStatus = value), this);
 		}
 	}
 
@@ -64,7 +64,7 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 			if (this._fadeRate2 == value)
 				return;
 			this._fadeRate2 = value;
-			Utility.Threading.ExecuteAction((Action) (() => this.cboFadeRate2.SelectedValue = value), this);
+			Utility.Threading.ExecuteAction((() => this.cboFadeRate2.SelectedValue = value), this);
 		}
 	}
 
@@ -81,7 +81,7 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 			if (this._fadeRateStatusMessage2 == value)
 				return;
 			this._fadeRateStatusMessage2 = value;
-			Utility.Threading.ExecuteAction((Action) (() => this._decoratorFadeRate_2.StatusMessage = value), this);
+			Utility.Threading.ExecuteAction((() => this._decoratorFadeRate_2.StatusMessage = value), this);
 		}
 	}
 
@@ -98,7 +98,7 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 			if (this._fadeRateStatus2 == value)
 				return;
 			this._fadeRateStatus2 = value;
-			Utility.Threading.ExecuteAction((Action) (() => this.cboFadeRate2.WidgetStatus = value), this);
+			Utility.Threading.ExecuteAction((() => this.cboFadeRate2.WidgetStatus = value), this);
 		}
 	}
 
@@ -116,7 +116,7 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 			if (this._fadeRate3 == value)
 				return;
 			this._fadeRate3 = value;
-			Utility.Threading.ExecuteAction((Action) (() => this.cboFadeRate3.SelectedValue = value), this);
+			Utility.Threading.ExecuteAction((() => this.cboFadeRate3.SelectedValue = value), this);
 		}
 	}
 
@@ -133,7 +133,7 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 			if (this._fadeRateStatusMessage3 == value)
 				return;
 			this._fadeRateStatusMessage3 = value;
-			Utility.Threading.ExecuteAction((Action) (() => this._decoratorFadeRate_3.StatusMessage = value), this);
+			Utility.Threading.ExecuteAction((() => this._decoratorFadeRate_3.StatusMessage = value), this);
 		}
 	}
 
@@ -150,7 +150,7 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 			if (this._fadeRateStatus3 == value)
 				return;
 			this._fadeRateStatus3 = value;
-			Utility.Threading.ExecuteAction((Action) (() => this.cboFadeRate3.WidgetStatus = value), this);
+			Utility.Threading.ExecuteAction((() => this.cboFadeRate3.WidgetStatus = value), this);
 		}
 	}
 
@@ -168,7 +168,7 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 			if (this._fadeRate4 == value)
 				return;
 			this._fadeRate4 = value;
-			Utility.Threading.ExecuteAction((Action) (() => this.cboFadeRate4.SelectedValue = value), this);
+			Utility.Threading.ExecuteAction((() => this.cboFadeRate4.SelectedValue = value), this);
 		}
 	}
 
@@ -185,7 +185,7 @@ public partial class ZentevikDali102MC4Control: System.Windows.Forms.UserControl
 			if (this._fadeRateStatus4 == value)
 				return;
 			this._fadeRateStatus4 = value;
-			Utility.Threading.ExecuteAction((Action) (() => this.cboFadeRate4.WidgetStatus = value), this);
+			Utility.Threading.ExecuteAction((() => this.cboFadeRate4.WidgetStatus = value), this);
 		}
 	}
 }

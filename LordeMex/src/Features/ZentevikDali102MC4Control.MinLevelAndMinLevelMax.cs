@@ -27,7 +27,7 @@ namespace LordeMex.Features
                 // The lambda reads the field when it runs, not when it is queued. If it runs
                 // later, it applies whatever value was stored last.
                 Utility.Threading.ExecuteAction(() =>
-                    _decoratorMaxLevel_4.StatusMessage = _maxLevelStatusMessage4, (Control)this);
+                    _decoratorMaxLevel_4.StatusMessage = _maxLevelStatusMessage4, this);
             }
         }
 
@@ -50,7 +50,7 @@ namespace LordeMex.Features
                 if (_minLevel == value)
                     return;
                 _minLevel = value;
-                Utility.Threading.ExecuteAction(() => slMinLevel.Value = _minLevel, (Control)this);
+                Utility.Threading.ExecuteAction(() => slMinLevel.Value = _minLevel, this);
             }
         }
 
@@ -67,7 +67,7 @@ namespace LordeMex.Features
                 if (_minLevel2 == value)
                     return;
                 _minLevel2 = value;
-                Utility.Threading.ExecuteAction(() => slMinLevel2.Value = _minLevel2, (Control)this);
+                Utility.Threading.ExecuteAction(() => slMinLevel2.Value = _minLevel2, this);
             }
         }
 
@@ -84,7 +84,7 @@ namespace LordeMex.Features
                 if (_minLevel3 == value)
                     return;
                 _minLevel3 = value;
-                Utility.Threading.ExecuteAction(() => slMinLevel3.Value = _minLevel3, (Control)this);
+                Utility.Threading.ExecuteAction(() => slMinLevel3.Value = _minLevel3, this);
             }
         }
 
@@ -101,7 +101,7 @@ namespace LordeMex.Features
                 if (_minLevel4 == value)
                     return;
                 _minLevel4 = value;
-                Utility.Threading.ExecuteAction(() => slMinLevel4.Value = _minLevel4, (Control)this);
+                Utility.Threading.ExecuteAction(() => slMinLevel4.Value = _minLevel4, this);
             }
         }
 
@@ -122,7 +122,7 @@ namespace LordeMex.Features
                 if (_minLevelMax == value)
                     return;
                 _minLevelMax = value;
-                Utility.Threading.ExecuteAction(() => slMinLevel.Maximum = _minLevelMax, (Control)this);
+                Utility.Threading.ExecuteAction(() => slMinLevel.Maximum = _minLevelMax, this);
             }
         }
 
@@ -139,7 +139,7 @@ namespace LordeMex.Features
                 if (_minLevelMax2 == value)
                     return;
                 _minLevelMax2 = value;
-                Utility.Threading.ExecuteAction(() => slMinLevel2.Maximum = _minLevelMax2, (Control)this);
+                Utility.Threading.ExecuteAction(() => slMinLevel2.Maximum = _minLevelMax2, this);
             }
         }
 
@@ -156,7 +156,7 @@ namespace LordeMex.Features
                 if (_minLevelMax3 == value)
                     return;
                 _minLevelMax3 = value;
-                Utility.Threading.ExecuteAction(() => slMinLevel3.Maximum = _minLevelMax3, (Control)this);
+                Utility.Threading.ExecuteAction(() => slMinLevel3.Maximum = _minLevelMax3, this);
             }
         }
 
@@ -173,7 +173,7 @@ namespace LordeMex.Features
                 if (_minLevelMax4 == value)
                     return;
                 _minLevelMax4 = value;
-                Utility.Threading.ExecuteAction(() => slMinLevel4.Maximum = _minLevelMax4, (Control)this);
+                Utility.Threading.ExecuteAction(() => slMinLevel4.Maximum = _minLevelMax4, this);
             }
         }
 
@@ -190,7 +190,7 @@ namespace LordeMex.Features
                 if (_minLevelMin == value)
                     return;
                 _minLevelMin = value;
-                Utility.Threading.ExecuteAction(() => slMinLevel.Minimum = _minLevelMin, (Control)this);
+                Utility.Threading.ExecuteAction(() => slMinLevel.Minimum = _minLevelMin, this);
             }
         }
     }

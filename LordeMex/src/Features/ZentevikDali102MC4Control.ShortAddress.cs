@@ -21,7 +21,7 @@ namespace LordeMex.Features
                 if(this._operatingModeStatusMessage4 != value)
                 {
                     this._operatingModeStatusMessage4 = value;
-                    Utility.Threading.ExecuteAction(delegate { this._decoratorOperatingMode_4.StatusMessage = value; }, (System.Windows.Forms.Control)this);
+                    Utility.Threading.ExecuteAction(delegate { this._decoratorOperatingMode_4.StatusMessage = value; }, this);
                 }
             }
         }
