@@ -39,8 +39,8 @@ namespace LordeMex.Features
 			{
 				if(c is ZentevikNumericUpDown numeric)
 				{
-					numeric.Maximum = (decimal)max;
-					numeric.Minimum = (decimal)min;
+					numeric.Maximum = max;
+					numeric.Minimum = min;
 				}
 			}
 		}

@@ -59,7 +59,7 @@ namespace LordeMex.Features
         // The cached value is updated before dispatch, so a repeat set skips even if the earlier
         // update has not yet reached the decorator.
         this._scene3StatusMessage = value;
-        Threading.ExecuteAction(() => this._decoratorScene3.StatusMessage = value, (Control) this);
+        Threading.ExecuteAction(() => this._decoratorScene3.StatusMessage = value, this);
       }
     }
 
@@ -106,7 +106,7 @@ namespace LordeMex.Features
         if (this._scene4StatusMessage == value)
           return;
         this._scene4StatusMessage = value;
-        Threading.ExecuteAction(() => this._decoratorScene4.StatusMessage = value, (Control) this);
+        Threading.ExecuteAction(() => this._decoratorScene4.StatusMessage = value, this);
       }
     }
 
@@ -153,7 +153,7 @@ namespace LordeMex.Features
         if (this._scene5StatusMessage == value)
           return;
         this._scene5StatusMessage = value;
-        Threading.ExecuteAction(() => this._decoratorScene5.StatusMessage = value, (Control) this);
+        Threading.ExecuteAction(() => this._decoratorScene5.StatusMessage = value, this);
       }
     }
 
