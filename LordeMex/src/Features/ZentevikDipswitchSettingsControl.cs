@@ -228,7 +228,7 @@ namespace LordeMex.Features
 
             while (j < nrOfProgDipswitchSettings)
             {
-                table.Rows.Add((object)("5324" + j));
+                table.Rows.Add(("5324" + j));
                 j = j + step;
             }
 
@@ -251,16 +251,16 @@ namespace LordeMex.Features
             {
                 if (i < nrOfProgDipswitchSettings)
                 {
-                    table.Rows.Add((object)"5325");
+                    table.Rows.Add("5325");
                 }
                 else
                 {
-                    table.Rows.Add((object)string.Empty);
+                    table.Rows.Add(string.Empty);
                 }
             }
 
             // ADD LAST ROW:
-            table.Rows.Add((object)string.Empty);
+            table.Rows.Add(string.Empty);
 
             // ADD 2 COLUMN:
             for (i = 0; i < step; i = i + step)
