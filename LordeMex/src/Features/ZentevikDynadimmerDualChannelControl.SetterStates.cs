@@ -39,7 +39,7 @@ namespace LordeMex.Features
             /// </summary>
             internal void ApplyMidnightValue()
             {
-                Owner.zentevikNumericUpDown1.Value = (decimal)midnightLine;
+                Owner.zentevikNumericUpDown1.Value = midnightLine;
             }
         }
         /// <summary>

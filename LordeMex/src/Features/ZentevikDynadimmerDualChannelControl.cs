@@ -13,7 +13,7 @@ namespace LordeMex.Features
         {
             add
             {
-                System.EventHandler previous = default(System.EventHandler);
+                System.EventHandler previous;
                 // This snapshot may already be out of date when the swap happens, and the loop
                 // below detects that.
                 System.EventHandler current = this.valuesChangedHandler;
@@ -35,7 +35,7 @@ namespace LordeMex.Features
             }
             remove
             {
-                System.EventHandler previous = default(System.EventHandler);
+                System.EventHandler previous;
                 System.EventHandler current = this.valuesChangedHandler;
                 do
                 {
@@ -58,7 +58,7 @@ namespace LordeMex.Features
         {
             add
             {
-                System.EventHandler previous = default(System.EventHandler);
+                System.EventHandler previous;
                 System.EventHandler current = this.valuesChangedScheduleTwoHandler;
                 do
                 {
@@ -70,7 +70,7 @@ namespace LordeMex.Features
             }
             remove
             {
-                System.EventHandler previous = default(System.EventHandler);
+                System.EventHandler previous;
                 System.EventHandler current = this.valuesChangedScheduleTwoHandler;
                 do
                 {
@@ -86,7 +86,7 @@ namespace LordeMex.Features
         {
             add
             {
-                System.EventHandler previous = default(System.EventHandler);
+                System.EventHandler previous;
                 System.EventHandler current = this.featureEnabledChangedHandler;
                 do
                 {
@@ -98,7 +98,7 @@ namespace LordeMex.Features
             }
             remove
             {
-                System.EventHandler previous = default(System.EventHandler);
+                System.EventHandler previous;
                 System.EventHandler current = this.featureEnabledChangedHandler;
                 do
                 {
@@ -118,7 +118,7 @@ namespace LordeMex.Features
         {
             add
             {
-                System.EventHandler<System.EventArgs> previous = default(System.EventHandler<System.EventArgs>);
+                System.EventHandler<System.EventArgs> previous;
                 System.EventHandler<System.EventArgs> current = this.midnightLineChangedHandler;
                 do
                 {
@@ -130,7 +130,7 @@ namespace LordeMex.Features
             }
             remove
             {
-                System.EventHandler<System.EventArgs> previous = default(System.EventHandler<System.EventArgs>);
+                System.EventHandler<System.EventArgs> previous;
                 System.EventHandler<System.EventArgs> current = this.midnightLineChangedHandler;
                 do
                 {
@@ -146,7 +146,7 @@ namespace LordeMex.Features
         {
             add
             {
-                System.EventHandler previous = default(System.EventHandler);
+                System.EventHandler previous;
                 System.EventHandler current = this.timeBasedChangedHandler;
                 do
                 {
@@ -158,7 +158,7 @@ namespace LordeMex.Features
             }
             remove
             {
-                System.EventHandler previous = default(System.EventHandler);
+                System.EventHandler previous;
                 System.EventHandler current = this.timeBasedChangedHandler;
                 do
                 {
