@@ -116,7 +116,7 @@ namespace LordeMex.Features
                 Threading.ExecuteAction(() => upDownMax = zentevikNumericUpDown1.Maximum, this);
                 // Clip is given the up/down's Minimum and Maximum. The result goes both into the
                 // up/down and into LocationVm.Width, which the getter returns.
-                int midnightLine = Convert.ToInt32(Validation.Clip((decimal)value, upDownMin, upDownMax));
+                int midnightLine = Convert.ToInt32(Validation.Clip(value, upDownMin, upDownMax));
                 Threading.ExecuteAction(() => zentevikNumericUpDown1.Value = midnightLine, this);
                 LocationVm.Width = midnightLine;
                 OnMidnightLineChanged();
