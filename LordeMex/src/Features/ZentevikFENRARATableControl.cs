@@ -900,13 +900,13 @@ namespace LordeMex.Features
             // A hidden row is collapsed by setting its height to 0. The shown heights must match
             // the designer's absolute row styles (23, 23, 196) so row 3, at 100 percent, takes the
             // remaining space.
-            this.tableLayoutPanel1.RowStyles[0].Height = this._showEnabled ? ((int)23) : 0;
+            this.tableLayoutPanel1.RowStyles[0].Height = this._showEnabled ? (23) : 0;
 
             this.ntcComboBox.Visible = this._showNtcCombobox;
-            this.tableLayoutPanel1.RowStyles[1].Height = this._showNtcCombobox ? ((int)23) : 0;
+            this.tableLayoutPanel1.RowStyles[1].Height = this._showNtcCombobox ? (23) : 0;
 
             this.ntcValuesGroupBox.Visible = this._showResistanceChars;
-            this.tableLayoutPanel1.RowStyles[2].Height = this._showResistanceChars ? ((int)196) : 0;
+            this.tableLayoutPanel1.RowStyles[2].Height = this._showResistanceChars ? (196) : 0;
 
             // Showing and enabling are separate. ConfiguringAllowed disables the table, NTC
             // selector and NTC values but leaves the enable checkbox under EnablingAllowed.
