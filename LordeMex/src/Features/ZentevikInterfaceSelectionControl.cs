@@ -511,7 +511,7 @@ namespace LordeMex.Features
         /// <returns>The interface index.</returns>
         private int GetInterfaceIndex(int value)
         {
-            int index = 0;
+            int index;
             // This is a linear scan by position, so the result matches the combo box index only
             // while both use the dictionary's enumeration order.
             for (index = 0; index < _interfaces.Count; index++)
