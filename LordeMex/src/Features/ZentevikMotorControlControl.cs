@@ -530,9 +530,9 @@ namespace LordeMex.Features
         {
             foreach (MotorControlBinding ctrl in _motorControls)
             {
-                SetSpeedUnitsData((ComboBox) ctrl.MinSpeedCombo, speedUnits);
-                SetSpeedUnitsData((ComboBox) ctrl.MaxSpeedCombo, speedUnits);
-                SetSpeedUnitsData((ComboBox) ctrl.CurrentSpeedCombo, speedUnits);
+                SetSpeedUnitsData(ctrl.MinSpeedCombo, speedUnits);
+                SetSpeedUnitsData(ctrl.MaxSpeedCombo, speedUnits);
+                SetSpeedUnitsData(ctrl.CurrentSpeedCombo, speedUnits);
             }
         }
 
