@@ -985,9 +985,9 @@ namespace LordeMex.Features
 			// Clearing first keeps a repeat call from throwing on a duplicate key in
 			// Dictionary.Add.
 			_occupancyModes.Clear();
-			_occupancyModes.Add((byte)0x00, CT.Text[787]);
-			_occupancyModes.Add((byte)0x01, CT.Text[759]);
-			_occupancyModes.Add((byte)0x02, CT.Text[763]);
+			_occupancyModes.Add(0x00, CT.Text[787]);
+			_occupancyModes.Add(0x01, CT.Text[759]);
+			_occupancyModes.Add(0x02, CT.Text[763]);
 			cboOccupancyMode.ValueMember = CT.Text[775];
 			cboOccupancyMode.DisplayMember = CT.Text[771];
 			// DataSource is assigned last, after ValueMember and DisplayMember, so the binding
