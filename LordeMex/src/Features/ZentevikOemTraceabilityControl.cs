@@ -67,7 +67,7 @@ namespace LordeMex.Features
                     return ((ushort)Threading.ExecuteActionWithReturn(() => cboContentFormatId.SelectedValue, this));
                 }
 
-                return (ushort)(0);
+                return (0);
             }
             set
             {
