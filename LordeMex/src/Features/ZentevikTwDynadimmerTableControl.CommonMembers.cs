@@ -59,7 +59,7 @@ namespace LordeMex.Features
                 decimal upDownMin = 0, upDownMax = 0;
                 Threading.ExecuteAction(() => upDownMin = zentevikNumericUpDown1.Minimum, this);
                 Threading.ExecuteAction(() => upDownMax = zentevikNumericUpDown1.Maximum, this);
-                int midnightLine = Convert.ToInt32(Validation.Clip((decimal)value, upDownMin, upDownMax));
+                int midnightLine = Convert.ToInt32(Validation.Clip(value, upDownMin, upDownMax));
                 Threading.ExecuteAction(() => zentevikNumericUpDown1.Value = midnightLine, this);
                 _locationVm.Width = midnightLine;
                 MidnightLineChanged?.Invoke(this, EventArgs.Empty);
