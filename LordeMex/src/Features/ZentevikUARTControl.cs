@@ -15,7 +15,7 @@ namespace LordeMex.Features
         /// <summary>
         /// Starts out false. The constructor overwrites it before any other member runs.
         /// </summary>
-        private bool _configuringAllowed = ((byte)0x00 != 0);
+        private bool _configuringAllowed = (0x00 != 0);
         /// <summary>
         /// 0x00: Startup
         /// 0x01: Daten einlesen
@@ -26,11 +26,11 @@ namespace LordeMex.Features
         /// <summary>
         /// don't fire events
         /// </summary>
-        private bool _holdEvents = ((byte)0x00 != 0);
+        private bool _holdEvents = (0x00 != 0);
         /// <summary>
         /// Starts at zero until a value is assigned.
         /// </summary>
-        private int _powerOnLevelMax = ((byte)0x00);
+        private int _powerOnLevelMax = (0x00);
         private int _numberOfActiveChannels;
         private int _minNumberOfChannels;
         private int _maxNumberOfChannels;
