@@ -74,7 +74,7 @@ namespace MelriVo
         public static string ToHexString(this byte[] value)
         {
             var isLittleEndian = BitConverter.IsLittleEndian;
-            string hexString = null;
+            string hexString;
             // On little-endian hosts the bytes are printed reversed, so {0x01, 0x02} gives
             // "0x0201"; on big-endian hosts the output follows array order.
             if (isLittleEndian)
@@ -110,7 +110,7 @@ namespace MelriVo
         /// </summary>
         public static byte[] HexToByteArray(this string value)
         {
-            byte[] result = null;
+            byte[] result;
             int index = 0;
             string str;
             // Every "0x" is removed, not just a leading one; an upper-case "0X" is left in and
