@@ -260,7 +260,7 @@ namespace MelriVo
       {
         // Estimates wrapped lines from the single-line width, e.g. 450 pixels of text in a
         // 200-pixel label gives 3 lines.
-        lines = (int)Math.Ceiling((double)width / (double)_borderLabel.Label.Width);
+        lines = (int)Math.Ceiling((double)width / _borderLabel.Label.Width);
       }
 
       if (lines != 0)
