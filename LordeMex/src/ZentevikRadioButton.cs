@@ -37,7 +37,7 @@ namespace LordeMex
             finally
             {
                 if (pen != null)
-                    ((IDisposable)pen).Dispose();
+                    (pen).Dispose();
             }
         }
 
@@ -63,7 +63,7 @@ namespace LordeMex
             finally
             {
                 if (brush != null)
-                    ((IDisposable)brush).Dispose();
+                    (brush).Dispose();
             }
         }
 
