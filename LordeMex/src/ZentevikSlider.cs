@@ -660,7 +660,7 @@ namespace LordeMex
             {
                 // Text that cannot be parsed, including empty text or a lone "-", resets the value
                 // to Minimum.
-                _value = (int)_minValue; // Set default value
+                _value = _minValue; // Set default value
             }
         }
 
