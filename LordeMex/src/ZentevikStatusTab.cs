@@ -425,10 +425,10 @@ namespace LordeMex {
                 // With an icon, the text starts just right of it at icon width + 10. Without one,
                 // it starts at a fixed 10 px. In both cases the text is centred vertically using
                 // its measured height.
-                g.DrawString(truncatedString, font, brush, _icon.Width + 2 * STATUS_ICON_MARGIN, (float) ((Height / 2) - (textHeight / 2)));
+                g.DrawString(truncatedString, font, brush, _icon.Width + 2 * STATUS_ICON_MARGIN, ((Height / 2) - (textHeight / 2)));
             } else {
                 const float OFFSET = 10f;
-                g.DrawString(truncatedString, font, brush, OFFSET, (float) ((Height / 2) - (textHeight / 2)));
+                g.DrawString(truncatedString, font, brush, OFFSET, ((Height / 2) - (textHeight / 2)));
             }
 
             brush.Dispose();
