@@ -150,7 +150,7 @@ namespace LordeMex
         protected override void WndProc(ref Message m)
         {
             int msg;
-            IntPtr dc = IntPtr.Zero;
+            IntPtr dc;
 
             base.WndProc(ref m);
 
