@@ -547,7 +547,6 @@ namespace LordeMex
                   // visible.
                   oldPage.DisposeControls();
               }
-              oldPage = null;
           }
 
           RaiseActivePageChanged();
