@@ -8,7 +8,7 @@ internal static class PacketCodec
     internal const int OPCODE_LENGTH = 2;
 
     internal static readonly byte[] ArtNetHeader =
-        {(byte) 'A', (byte) 'r', (byte) 't', (byte) '-', (byte) 'N', (byte) 'e', (byte) 't', (byte) 0};
+        {(byte) 'A', (byte) 'r', (byte) 't', (byte) '-', (byte) 'N', (byte) 'e', (byte) 't', 0};
 
     /// <summary>
     /// Convert bytes to ArtNetPacket
