@@ -177,7 +177,7 @@ namespace CommLayer
 
                     // A null port list counts as no ports, so the single-port rule below never
                     // matches it.
-                    int? connectedPortsCount = ports == null ? (int?)null : ports.Length;
+                    int? connectedPortsCount = ports == null ? null : ports.Length;
 
                     // use port, if only one found
                     if (connectedPortsCount == 1)
