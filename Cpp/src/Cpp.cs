@@ -118,7 +118,7 @@ namespace Cpp
                 _luminaireTypes.Clear();
                 // The first page starts at index 0. Later pages continue from the index returned
                 // by the previous page.
-                _luminaireApiDownloadHandler.DownloadLuminairesData((uint)NUMBER_OF_ITEMS, (uint)CHUNK_SIZE, 0);
+                _luminaireApiDownloadHandler.DownloadLuminairesData(NUMBER_OF_ITEMS, CHUNK_SIZE, 0);
                 return;
             }
 
@@ -194,7 +194,7 @@ namespace Cpp
             if (collection.TotalItems > collection.LuminaireTypes.Count)
             {
                 _luminaireTypesSubset = new List<byte>();
-                _luminaireApiDownloadHandler.DownloadLuminairesData((uint)NUMBER_OF_ITEMS, (uint)CHUNK_SIZE, collection.LastItemIndex);
+                _luminaireApiDownloadHandler.DownloadLuminairesData(NUMBER_OF_ITEMS, CHUNK_SIZE, collection.LastItemIndex);
                 return;
             }
             else
