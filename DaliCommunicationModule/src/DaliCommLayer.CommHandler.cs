@@ -176,7 +176,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
         // yet known. This happens after the DTR reset.
         if (deviceNode != null && deviceNode.IsVirtualDevice && !deviceNode.IsMemorybankTypeKnown)
         {
-            ((NetworkLayout.NetworkNode)deviceNode).MemorybankType = ResultConverter.ToMemorybankType(DeviceInfoReader.ReadSupportedDaliVersion(deviceNode, _comm).Item1);
+            deviceNode.MemorybankType = ResultConverter.ToMemorybankType(DeviceInfoReader.ReadSupportedDaliVersion(deviceNode, _comm).Item1);
         }
 
         SignalDiscoverResult(true);
@@ -233,7 +233,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
             if (Utility.Conversion.ToBigEndianByteArray(message.DC)[1] != 0)
                 newConvert = true;
 
-            message.DC = MemoryBankConverter.ConvertMemorybankNumber(message.DC, true, ((NetworkLayout.NetworkNode)deviceNode).SupportsSubMemoryBanks);
+            message.DC = MemoryBankConverter.ConvertMemorybankNumber(message.DC, true, deviceNode.SupportsSubMemoryBanks);
         }
 
         MessageType msgType = message.Type;

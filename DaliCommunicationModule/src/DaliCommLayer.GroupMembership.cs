@@ -147,7 +147,7 @@ internal sealed partial class DaliCommLayer : Interfaces.ICommissioning, Interfa
 		for (int i = 0; i < 16; i++)
 		{
 			byte shortGroupAddress = GetInternalGroupAddress(i);
-			CommunicationData result = _comm.CommandSend(shortGroupAddress, ConstantTable.td(18), (byte)0);
+			CommunicationData result = _comm.CommandSend(shortGroupAddress, ConstantTable.td(18), 0);
 			// Stops at the first group giving this result; on no match groupNumber is 0, so
 			// callers must check the return value.
 			if ((int)result.Result == ConstantTable.td(11))

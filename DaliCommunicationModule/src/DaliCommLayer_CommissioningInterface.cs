@@ -87,7 +87,7 @@ internal sealed partial class DaliCommLayer : ICommissioning, ICommunicationInte
 
         // The second command is sent only when the first one reports a zero result. Otherwise the
         // first result is passed straight to the final check.
-        if ((int)communicationData.Result == 0)
+        if (communicationData.Result == 0)
         {
             communicationData = _comm.CommandSend(addressToSendTo,
             ConstantTable.td(7), (byte)ConstantTable.td(2));
