@@ -293,7 +293,7 @@ internal class DaliController : DaliIoHandler
 		{
 			return DaliResults.Fail;
 		}
-		catch (InvalidOperationException e)
+		catch (InvalidOperationException)
 		{
 			return DaliResults.Fail;
 		}
@@ -318,7 +318,7 @@ internal class DaliController : DaliIoHandler
 		{
 			return DaliResults.Fail;
 		}
-		catch (InvalidOperationException e)
+		catch (InvalidOperationException)
 		{
 			return DaliResults.Fail;
 		}
@@ -387,7 +387,7 @@ internal class DaliController : DaliIoHandler
 			var serialNumber = DaliBuster2CommStack.GetSerialNumber(deviceId).Split('\0')[0];
 			return serialNumber;
 		}
-		catch (NullReferenceException e)
+		catch (NullReferenceException)
 		{
 			return (null);
 		}
