@@ -150,7 +150,7 @@ internal static class DaliDeviceIdentifier
     }
     private static string GetName(int subFamilyType)
     {
-        var retVal = string.Empty;
+        string retVal;
         switch (subFamilyType)
         {
             case 0x03:
@@ -183,7 +183,7 @@ internal static class DaliDeviceIdentifier
     /// </summary>
     private static string GetName(string version, int inputSelect)
     {
-        string retVal = string.Empty;
+        string retVal;
         if (version.Equals("1.1.0") || version.Equals("1.0.0") || version.Equals(StringLookup.ta(18893)) || version.Equals(StringLookup.ta(18887)) || version.Equals(StringLookup.ta(18905)))
         {
             retVal = "Elec. Box R.T.";
