@@ -204,7 +204,7 @@ namespace DevLayer
             _node.SupportStatus = SupportStatus.Supported;
             foreach (DataRow row in database.GetDeviceFeatures(twelveNc, Version).Rows)
             {
-                int? extension = row["FEATURE_ID_EXTENSION"] is DBNull ? (int?)null : Convert.ToInt32(row["FEATURE_ID_EXTENSION"]);
+                int? extension = row["FEATURE_ID_EXTENSION"] is DBNull ? null : Convert.ToInt32(row["FEATURE_ID_EXTENSION"]);
                 var feature = new FeatureSettings((string)row["FEATURE_ID"], Convert.ToInt32(row["FEATURE_VERSION"]), extension);
                 Features.Add(feature);
                 if (!(row["SCRIPT_ID"] is DBNull))
