@@ -597,7 +597,7 @@ internal class ActiLumeModeScript : FeatureScript
             modeBasedLinkingData.Add((value & ConstantTable.arr(59)) >> ConstantTable.arr(8));
             modeBasedLinkingData.Add((value & ConstantTable.arr(60)) >> ConstantTable.arr(10));
         }
-        SetDataTableToDataSource((IEnumerable<int>)modeBasedLinkingData);
+        SetDataTableToDataSource(modeBasedLinkingData);
     }
 
     /// <summary>
