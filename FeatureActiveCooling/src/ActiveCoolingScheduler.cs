@@ -23,8 +23,8 @@ internal static class ActiveCoolingScheduler
 
         int beta = data.BetaValue.Value;
         int res = data.ResistanceValue.Value;
-        var t1 = Calculation.ResistanceToTemperature((double)data.Schedule.RFanStartTemperature.Value, beta, res, 0);
-        var t2 = Calculation.ResistanceToTemperature((double)data.Schedule.RFanMaxTemperature.Value, beta, res, 0);
+        var t1 = Calculation.ResistanceToTemperature(data.Schedule.RFanStartTemperature.Value, beta, res, 0);
+        var t2 = Calculation.ResistanceToTemperature(data.Schedule.RFanMaxTemperature.Value, beta, res, 0);
         var minLevel = data.Schedule.FanMinLevel.Value;
         var startLevel = data.Schedule.FanStartLevel.Value;
         var maxLevel = data.Schedule.FanMaxLevel.Value;
@@ -80,8 +80,8 @@ internal static class ActiveCoolingScheduler
 
         // Temperatures and levels share one array. Indexes 0–1 are the start and maximum
         // temperatures, and 2–4 are the minimum, start and maximum levels.
-        var tempValues = new[]{Calculation.ResistanceToTemperature((double)model.Schedule.RFanStartTemperature.Value, model.BetaValue.Value, model.ResistanceValue.Value, 0),
-                               Calculation.ResistanceToTemperature((double)model.Schedule.RFanMaxTemperature.Value, model.BetaValue.Value, model.ResistanceValue.Value, 0),
+        var tempValues = new[]{Calculation.ResistanceToTemperature(model.Schedule.RFanStartTemperature.Value, model.BetaValue.Value, model.ResistanceValue.Value, 0),
+                               Calculation.ResistanceToTemperature(model.Schedule.RFanMaxTemperature.Value, model.BetaValue.Value, model.ResistanceValue.Value, 0),
                                model.Schedule.FanMinLevel.Value,
                                model.Schedule.FanStartLevel.Value,
                                model.Schedule.FanMaxLevel.Value};
