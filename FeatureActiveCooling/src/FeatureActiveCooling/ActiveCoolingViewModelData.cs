@@ -168,8 +168,8 @@ namespace FeatureActiveCooling
             // construction as long as this is called again.
             ActiveCoolingSchedule activeCoolingSchedule = (ActiveCoolingSchedule)Parameters[ActiveCoolingParameters.Schedule];
 
-            int fanStart = 0;
-            int fanMax = 0;
+            int fanStart;
+            int fanMax;
 
             int beta = ((Parameter<int>)Parameters[ActiveCoolingParameters.Betavalue]).Value;
             int res = ((Parameter<int>)Parameters[ActiveCoolingParameters.Resistancevalue]).Value;
@@ -197,12 +197,12 @@ namespace FeatureActiveCooling
             // Beta and resistance must already hold their values. Called before InitDefaults,
             // these conversions would use unset inputs.
             int beta = ((Parameter<int>)Parameters[ActiveCoolingParameters.Betavalue]).Value;
-            int resistance = 0;
-            int minResistance = 0;
-            int maxResistance = 0;
-            int fanMinValue = 0;
-            int fanStartValue = 0;
-            int fanMaxValue = 0;
+            int resistance;
+            int minResistance;
+            int maxResistance;
+            int fanMinValue;
+            int fanStartValue;
+            int fanMaxValue;
 
             resistance = ((Parameter<int>)Parameters[ActiveCoolingParameters.Resistancevalue]).Value;
             // The temperature bound from tc(0) becomes the resistance maximum and the one from
@@ -223,28 +223,28 @@ namespace FeatureActiveCooling
                 ((ActiveCoolingSchedule)Parameters[ActiveCoolingParameters.Schedule]).FanMinLevel.Min = ConfigValues.nb(0);
 
                 //forward max settings
-                if (((Parameter)((ActiveCoolingSchedule)Parameters[ActiveCoolingParameters.Schedule]).FanStartLevel).IsValid)
+                if (((ActiveCoolingSchedule)Parameters[ActiveCoolingParameters.Schedule]).FanStartLevel.IsValid)
                 {
                     ((ActiveCoolingSchedule)Parameters[ActiveCoolingParameters.Schedule]).FanMinLevel.Max = fanStartValue;
                 }
 
                 // A neighbour's value only narrows a range while it is valid itself. An
                 // out-of-range level cannot push its error onto the adjacent level.
-                if (((Parameter)((ActiveCoolingSchedule)Parameters[ActiveCoolingParameters.Schedule]).FanMinLevel).IsValid)
+                if (((ActiveCoolingSchedule)Parameters[ActiveCoolingParameters.Schedule]).FanMinLevel.IsValid)
                 {
                     ((ActiveCoolingSchedule)Parameters[ActiveCoolingParameters.Schedule]).FanStartLevel.Min = fanMinValue;
                 }
 
                 // Start is bounded above by max and below by min, tying the chain together from
                 // both sides.
-                if (((Parameter)((ActiveCoolingSchedule)Parameters[ActiveCoolingParameters.Schedule]).FanMaxLevel).IsValid)
+                if (((ActiveCoolingSchedule)Parameters[ActiveCoolingParameters.Schedule]).FanMaxLevel.IsValid)
                 {
                     ((ActiveCoolingSchedule)Parameters[ActiveCoolingParameters.Schedule]).FanStartLevel.Max = fanMaxValue;
                 }
 
                 // The same valid-check rule applies here: max is only raised to start's value when
                 // start is valid.
-                if (((Parameter)((ActiveCoolingSchedule)Parameters[ActiveCoolingParameters.Schedule]).FanStartLevel).IsValid)
+                if (((ActiveCoolingSchedule)Parameters[ActiveCoolingParameters.Schedule]).FanStartLevel.IsValid)
                 {
                     ((ActiveCoolingSchedule)Parameters[ActiveCoolingParameters.Schedule]).FanMaxLevel.Min = fanStartValue;
                 }
