@@ -46,7 +46,7 @@ namespace FeatureAmpDim
         protected override void OnProcessNode(NetworkNode node)
         {
             // Reads the same 18 bytes that OnProcessNodeWithLevels writes.
-            ReadMemoryBank(FEATURE_MB, VALUES_ADDRESS, (byte)18, ReadAmpDimCompleted, node);
+            ReadMemoryBank(FEATURE_MB, VALUES_ADDRESS, 18, ReadAmpDimCompleted, node);
         }
 
         protected override void OnProcessNodeWithLevels(int startVoltage, int stopVoltage, int startlevel, int stopLevel, NetworkNode node)
