@@ -85,7 +85,7 @@ internal class MemoryBankDevice : AmpDimScriptBase
 
     protected override void OnProcessNode(NetworkNode node)
     {
-        ReadMemoryBank((ushort) ReservedMemoryBanks.AmpDim, (byte) 4, 8, ParseValuesResponse, node);
+        ReadMemoryBank((ushort) ReservedMemoryBanks.AmpDim, 4, 8, ParseValuesResponse, node);
     }
 
     protected virtual void ReadEnabledBank(NetworkNode node)
