@@ -98,8 +98,8 @@ class BriretecMemoryFeature : BriretecFeatureBase
     const ushort FEATURE_MB = 0xC808;
     const byte VALUE_ADDR = 0x05;
     const byte ENABLED_ADDR = 0x04;
-    const byte BRIRETEC_CMD = (byte)0x08;
-    const ushort GENERIC_CMD_ENTRY = (ushort)0xC802;
+    const byte BRIRETEC_CMD = 0x08;
+    const ushort GENERIC_CMD_ENTRY = 0xC802;
     public BriretecMemoryFeature(ICommunicationManager commManager)
         : base(commManager)
     {
@@ -132,7 +132,7 @@ class BriretecMemoryFeature : BriretecFeatureBase
     {
         byte tempBriretecVal = message.Data[0];
 
-        AddValueRow((int)tempBriretecVal);
+        AddValueRow(tempBriretecVal);
     }
 
     protected override void WriteEnabledValue(bool enabled, int value, NetworkNode node)
