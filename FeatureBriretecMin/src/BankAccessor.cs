@@ -19,7 +19,7 @@ internal class BankAccessor : MemoryBankAccessBase
     protected override void ProcessMessage(CommunicationMessage message)
     {
         byte responseByte = message.Data[0];
-        AddValueRow((Int32)responseByte);
+        AddValueRow(responseByte);
     }
     protected override void OnWriteNode(Int32 value, NetworkNode node)
     {
