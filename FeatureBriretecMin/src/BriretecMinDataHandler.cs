@@ -75,7 +75,7 @@ internal class BriretecMinDataHandler
             return featureData;
         }
 
-        FeatureItemData itemData = default(FeatureItemData);
+        FeatureItemData itemData;
 
         itemData = new FeatureItemData();
         itemData.ItemName = FeatureSet.BriretecMin.BriretecMinValue;
