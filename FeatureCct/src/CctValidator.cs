@@ -49,7 +49,7 @@ internal static class CctValidator
         // A missing mode keeps the model's current CctModeValue.
         if (!(properties.CctMode is null))
         {
-            model.CctModeValue = Convert(((DeviceLayerInterface.CctMode)properties.CctMode.Value));
+            model.CctModeValue = Convert(properties.CctMode.Value);
         }
 
         // Value 0 is the default enum value, so the list is filled only in that mode.
