@@ -257,8 +257,8 @@ namespace FeatureCctMultiChannel
                 colorTemperatureValue = model.CctCurves.Parameters[numberOfCurvesActive].CctCurveValueParameter.Value;
                 featureData[index] = (byte)((colorTemperatureValue >> FIRST_BYTE_SHIFT) & 0xFF);
                 featureData[index + 1] = (byte)(colorTemperatureValue & 0xFF);
-                featureData[index + 2] = (byte)((model.CctCurves.Parameters[numberOfCurvesActive].WarmPercentageParameter.Value));
-                featureData[index + 3] = (byte)((model.CctCurves.Parameters[numberOfCurvesActive].ColdPercentageParameter.Value));
+                featureData[index + 2] = model.CctCurves.Parameters[numberOfCurvesActive].WarmPercentageParameter.Value;
+                featureData[index + 3] = model.CctCurves.Parameters[numberOfCurvesActive].ColdPercentageParameter.Value;
             }
 
             return featureData;
