@@ -72,7 +72,7 @@ namespace FeatureClo
         {
             Parameters = new Dictionary<string, Parameter>
             {
-                { ParameterNames.ResetParameterName, new Parameter<bool>(ParameterNames.ResetParameterName, Strings.CloHidResetReadableName, false, (ulong)Bits.ALLOWED, true) }
+                { ParameterNames.ResetParameterName, new Parameter<bool>(ParameterNames.ResetParameterName, Strings.CloHidResetReadableName, false, Bits.ALLOWED, true) }
             };
         }
         #endregion
