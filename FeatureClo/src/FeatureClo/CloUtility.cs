@@ -77,7 +77,7 @@ namespace FeatureClo
 
             for (int i = 1; i < schedule.Parameters.Count; i++)
             {
-                if (!(schedule.Parameters[i].Equals((Parameter)schedule.Parameters[i - 1])))
+                if (!(schedule.Parameters[i].Equals(schedule.Parameters[i - 1])))
                 {
                     returnSchedule.Parameters.Add(schedule.Parameters[i]);
                 }
