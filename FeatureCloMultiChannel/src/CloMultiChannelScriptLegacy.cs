@@ -61,7 +61,7 @@ class CloMultiChannelScriptLegacy : CloMultiChannelScript
     /// <param name="node">Node to command is sent.</param>
     protected override void WriteEnabledData( Boolean enabled, NetworkNode node )
     {
-        var data = new Byte[ 1 ] { (Byte)( enabled ? WRITE_COMMAND : CLEAR_COMMAND ) };
+        var data = new Byte[ 1 ] { enabled ? WRITE_COMMAND : CLEAR_COMMAND };
 
         // The bank is unlocked before the write and locked again after. Keep the write between the
         // two calls.
