@@ -62,7 +62,7 @@ class CloMultiChannelScriptV2 : CloMultiChannelScriptLegacy
     protected override void WriteEnabledData( Boolean enabled, NetworkNode node )
     {
         // The enabled flag is one byte. WRITE_COMMAND means on and CLEAR_COMMAND means off.
-        var data = new Byte[ 1 ] { (Byte)( enabled ? WRITE_COMMAND : CLEAR_COMMAND ) };
+        var data = new Byte[ 1 ] { enabled ? WRITE_COMMAND : CLEAR_COMMAND };
 
         // The bank is unlocked before the write and locked again right after. The write sits
         // between them so the bank is not left unlocked.
