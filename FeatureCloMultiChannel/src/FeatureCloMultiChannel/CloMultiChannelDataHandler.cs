@@ -229,7 +229,7 @@ namespace FeatureCloMultiChannel
             featureData.ItemData.Add(noOfActiveChannelsData.ItemName, noOfActiveChannelsData);
 
             // Channels
-            if (((CloMultiChannelViewModelData)Model).StepValue == 0)
+            if (Model.StepValue == 0)
             {
                 throw new InvalidOperationException("StepValue should be greater than zero");
             }
