@@ -53,7 +53,7 @@ namespace FeatureCloMultiChannel
 
             InitializeParameterDictionary();
 
-            ((Parameter)NumberOfActiveChannels).Copy(model.NumberOfActiveChannels);
+            NumberOfActiveChannels.Copy(model.NumberOfActiveChannels);
 
             // The base copy runs last, after the dictionary and the channel count are in place.
             base.Copy(model);
