@@ -314,7 +314,7 @@ internal class CodedLightPwmDataHandler : FeatureDataHandlerBase, IFileDataHandl
         // The clone is emptied first so that entries from the template do not remain alongside the
         // loaded rows.
         offsetsClone.Parameters.Clear();
-        Offset Offset = null;
+        Offset Offset;
         foreach (DataRow Row in itemData.Rows)
         {
             Offset = new Offset();
