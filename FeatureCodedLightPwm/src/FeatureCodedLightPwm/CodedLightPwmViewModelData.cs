@@ -320,45 +320,45 @@ namespace FeatureCodedLightPwm
             // Every duty cycle runs from NO_VALUES up to the shared duty-cycle maximum. Min and
             // Max are set before Value, so the default is assigned after the range is already in
             // place.
-            DutyCycle10Percent.Min = (ushort) SoftUpdate.NO_VALUES;
-            DutyCycle10Percent.Max = (ushort) SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
+            DutyCycle10Percent.Min = SoftUpdate.NO_VALUES;
+            DutyCycle10Percent.Max = SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
             DutyCycle10Percent.Value = FeatureSet.CodedLightPwm.DutyCycle10Percent_Dv;
-            DutyCycle20Percent.Min = (ushort) SoftUpdate.NO_VALUES;
-            DutyCycle20Percent.Max = (ushort) SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
+            DutyCycle20Percent.Min = SoftUpdate.NO_VALUES;
+            DutyCycle20Percent.Max = SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
             DutyCycle20Percent.Value = FeatureSet.CodedLightPwm.DutyCycle20Percent_Dv;
-            DutyCycle30Percent.Min = (ushort) SoftUpdate.NO_VALUES;
-            DutyCycle30Percent.Max = (ushort) SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
+            DutyCycle30Percent.Min = SoftUpdate.NO_VALUES;
+            DutyCycle30Percent.Max = SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
             DutyCycle30Percent.Value = FeatureSet.CodedLightPwm.DutyCycle30Percent_Dv;
-            DutyCycle40Percent.Min = (ushort) SoftUpdate.NO_VALUES;
-            DutyCycle40Percent.Max = (ushort) SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
+            DutyCycle40Percent.Min = SoftUpdate.NO_VALUES;
+            DutyCycle40Percent.Max = SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
             DutyCycle40Percent.Value = FeatureSet.CodedLightPwm.DutyCycle40Percent_Dv;
-            DutyCycle50Percent.Min = (ushort) SoftUpdate.NO_VALUES;
-            DutyCycle50Percent.Max = (ushort) SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
+            DutyCycle50Percent.Min = SoftUpdate.NO_VALUES;
+            DutyCycle50Percent.Max = SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
             DutyCycle50Percent.Value = FeatureSet.CodedLightPwm.DutyCycle50Percent_Dv;
-            DutyCycle60Percent.Min = (ushort) SoftUpdate.NO_VALUES;
-            DutyCycle60Percent.Max = (ushort) SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
+            DutyCycle60Percent.Min = SoftUpdate.NO_VALUES;
+            DutyCycle60Percent.Max = SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
             DutyCycle60Percent.Value = FeatureSet.CodedLightPwm.DutyCycle60Percent_Dv;
-            DutyCycle70Percent.Min = (ushort) SoftUpdate.NO_VALUES;
-            DutyCycle70Percent.Max = (ushort) SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
+            DutyCycle70Percent.Min = SoftUpdate.NO_VALUES;
+            DutyCycle70Percent.Max = SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
             DutyCycle70Percent.Value = FeatureSet.CodedLightPwm.DutyCycle70Percent_Dv;
-            DutyCycle80Percent.Min = (ushort) SoftUpdate.NO_VALUES;
-            DutyCycle80Percent.Max = (ushort) SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
+            DutyCycle80Percent.Min = SoftUpdate.NO_VALUES;
+            DutyCycle80Percent.Max = SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
             DutyCycle80Percent.Value = FeatureSet.CodedLightPwm.DutyCycle80Percent_Dv;
-            DutyCycle90Percent.Min = (ushort) SoftUpdate.NO_VALUES;
-            DutyCycle90Percent.Max = (ushort) SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
+            DutyCycle90Percent.Min = SoftUpdate.NO_VALUES;
+            DutyCycle90Percent.Max = SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
             DutyCycle90Percent.Value = FeatureSet.CodedLightPwm.DutyCycle90Percent_Dv;
-            DutyCycle100Percent.Min = (ushort) SoftUpdate.NO_VALUES;
-            DutyCycle100Percent.Max = (ushort) SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
+            DutyCycle100Percent.Min = SoftUpdate.NO_VALUES;
+            DutyCycle100Percent.Max = SoftUpdate.CODED_LIGHT_PWM_DUTY_CYCLE_MAX;
             DutyCycle100Percent.Value = FeatureSet.CodedLightPwm.DutyCycle100Percent_Dv;
             // The LED current has no feature default. It starts at NO_VALUES, the bottom of its
             // range, and has its own maximum, separate from the duty-cycle maximum.
-            CalibratedLedCurrent.Min = (ushort) SoftUpdate.NO_VALUES;
-            CalibratedLedCurrent.Max = (ushort) SoftUpdate.CODED_LIGHT_PWM_LED_CURRENT_MAX;
-            CalibratedLedCurrent.Value = (ushort) SoftUpdate.NO_VALUES;
+            CalibratedLedCurrent.Min = SoftUpdate.NO_VALUES;
+            CalibratedLedCurrent.Max = SoftUpdate.CODED_LIGHT_PWM_LED_CURRENT_MAX;
+            CalibratedLedCurrent.Value = SoftUpdate.NO_VALUES;
             // The reference voltage has its own upper limit and a feature default, unlike the LED
             // current.
-            ReferenceVoltage.Min = (ushort) SoftUpdate.NO_VALUES;
-            ReferenceVoltage.Max = (ushort) SoftUpdate.CODED_LIGHT_PWM_REFERENCE_VOLTAGE_MAX;
+            ReferenceVoltage.Min = SoftUpdate.NO_VALUES;
+            ReferenceVoltage.Max = SoftUpdate.CODED_LIGHT_PWM_REFERENCE_VOLTAGE_MAX;
             ReferenceVoltage.Value = FeatureSet.CodedLightPwm.ReferenceVoltage_Dv;
             // The offset tables are passed to GetOffsetParams as toOne first and toH second.
             // Swapping the two constants would exchange the outer and inner columns of every row.
@@ -419,18 +419,18 @@ namespace FeatureCodedLightPwm
                 switch (i)
                 {
                     case 0:
-                        o.MinusOne.Value = (short)SoftUpdate.NO_VALUES;
-                        o.MinusH.Value = (short)SoftUpdate.NO_VALUES;
+                        o.MinusOne.Value = SoftUpdate.NO_VALUES;
+                        o.MinusH.Value = SoftUpdate.NO_VALUES;
                         o.Zero.Value = toZero;
                         o.PlusH.Value = toH;
                         o.PlusOne.Value = toOne;
 
                         break;
                     case 1:
-                        o.MinusOne.Value = (short)SoftUpdate.NO_VALUES;
-                        o.MinusH.Value = (short)SoftUpdate.NO_VALUES;
+                        o.MinusOne.Value = SoftUpdate.NO_VALUES;
+                        o.MinusH.Value = SoftUpdate.NO_VALUES;
                         o.Zero.Value = toZero;
-                        o.PlusH.Value = (short)SoftUpdate.NO_VALUES;
+                        o.PlusH.Value = SoftUpdate.NO_VALUES;
                         o.PlusOne.Value = toOne;
 
                         break;
@@ -446,18 +446,18 @@ namespace FeatureCodedLightPwm
                         break;
                     case 3:
                         o.MinusOne.Value = (short)(-toOne);
-                        o.MinusH.Value = (short)SoftUpdate.NO_VALUES;
+                        o.MinusH.Value = SoftUpdate.NO_VALUES;
                         o.Zero.Value = toZero;
-                        o.PlusH.Value = (short)SoftUpdate.NO_VALUES;
-                        o.PlusOne.Value = (short)SoftUpdate.NO_VALUES;
+                        o.PlusH.Value = SoftUpdate.NO_VALUES;
+                        o.PlusOne.Value = SoftUpdate.NO_VALUES;
 
                         break;
                     case 4:
                         o.MinusOne.Value = (short)(-toOne);
                         o.MinusH.Value = (short)(-toH);
                         o.Zero.Value = toZero;
-                        o.PlusH.Value = (short)SoftUpdate.NO_VALUES;
-                        o.PlusOne.Value = (short)SoftUpdate.NO_VALUES;
+                        o.PlusH.Value = SoftUpdate.NO_VALUES;
+                        o.PlusOne.Value = SoftUpdate.NO_VALUES;
 
                         break;
                 }
