@@ -57,7 +57,7 @@ namespace FeatureCodedMains
             if (codedMainsSceneVM.Scene0.Value > 2 && codedMainsSceneVM.Scene0.Value != 3)
             {
                 // Out-of-range scenes are forced to 2, for example 5 becomes 2.
-                codedMainsSceneVM.Scene0.Value = (byte)2;
+                codedMainsSceneVM.Scene0.Value = 2;
                 // Status and message are cleared together so an error and text left by
                 // MarkParameterInvalid do not outlive the corrected value.
                 codedMainsSceneVM.Scene0.Status = ParameterStatus.Valid;
