@@ -180,7 +180,7 @@ namespace FeatureControlsInterfaceSelection
                     {
                         // Keyed by parameter name here, while OverrideInterfacesWithValues keys by
                         // parameter value.
-                        overrideInterfacesAndTheirValues.Add(((Parameter)OverrideInterfaces.Parameters[i]).Name, OverrideInterfacesEnabled.Parameters[i].Value);
+                        overrideInterfacesAndTheirValues.Add(OverrideInterfaces.Parameters[i].Name, OverrideInterfacesEnabled.Parameters[i].Value);
                     }
                 }
 
