@@ -131,7 +131,7 @@ internal class InterfaceSelectionFeature : InterfaceSelectionFeatureBase
 
  protected virtual void HandleInterfaceData(CommLayerInterface.CommunicationMessage message)
  {
-  BitArray bitArray = null;
+  BitArray bitArray;
   int index = 0;
 
   switch (message.Addr)
