@@ -103,7 +103,7 @@ namespace FeatureDali102
                 {
                     // This uses the same exemption as ValidateModel: 255 is left untouched, and
                     // any other value above the maximum is lowered to it.
-                    dali102Model.ShortAddress.Value = (byte)dali102Model.ShortAddress.Max;
+                    dali102Model.ShortAddress.Value = dali102Model.ShortAddress.Max;
                     dali102Model.ShortAddress.Status = ParameterStatus.Valid;
                     dali102Model.ShortAddress.StatusMessage = string.Empty;
                 }
@@ -113,7 +113,7 @@ namespace FeatureDali102
                 {
                     if (dali102Model.OperatingMode.Value != 0)
                     {
-                        dali102Model.OperatingMode.Value = (byte)dali102Model.OperatingMode.Min;
+                        dali102Model.OperatingMode.Value = dali102Model.OperatingMode.Min;
                         dali102Model.OperatingMode.Status = ParameterStatus.Valid;
                         dali102Model.OperatingMode.StatusMessage = string.Empty;
                     }
