@@ -160,9 +160,9 @@ namespace FeatureDali102
 		/// The status and message refer to the single shared mask, so all sixteen group flags
 		/// report the same status.
 		/// </summary>
-		public ParameterStatus GearGroupsStatus => ((Parameter)GearGroups).Status;
+		public ParameterStatus GearGroupsStatus => GearGroups.Status;
 
-		public string GearGroupsStatusMessage => ((Parameter)GearGroups).StatusMessage;
+		public string GearGroupsStatusMessage => GearGroups.StatusMessage;
 
 		public Parameter<byte> Scene0 => (Parameter<byte>)Parameters[FeatureSet.Dali102.Scene0];
 
