@@ -96,9 +96,9 @@ namespace FeatureDali102MC
         /// <summary>
         /// The status and message of the channel's single group mask, shared by its sixteen group flags.
         /// </summary>
-        public ParameterStatus GearGroupsStatus => ((Parameter)GearGroups).Status;
+        public ParameterStatus GearGroupsStatus => GearGroups.Status;
 
-        public string GearGroupsStatusMessage => ((Parameter)GearGroups).StatusMessage;
+        public string GearGroupsStatusMessage => GearGroups.StatusMessage;
 
         #endregion
 
@@ -151,9 +151,9 @@ namespace FeatureDali102MC
         /// <summary>
         /// The status and message of the channel's single group mask, shared by its sixteen group flags.
         /// </summary>
-        public ParameterStatus GearGroupsStatus2 => ((Parameter)GearGroups2).Status;
+        public ParameterStatus GearGroupsStatus2 => GearGroups2.Status;
 
-        public string GearGroupsStatusMessage2 => ((Parameter)GearGroups2).StatusMessage;
+        public string GearGroupsStatusMessage2 => GearGroups2.StatusMessage;
 
         #endregion
 
@@ -206,9 +206,9 @@ namespace FeatureDali102MC
         /// <summary>
         /// The status and message of the channel's single group mask, shared by its sixteen group flags.
         /// </summary>
-        public ParameterStatus GearGroupsStatus3 => ((Parameter)GearGroups3).Status;
+        public ParameterStatus GearGroupsStatus3 => GearGroups3.Status;
 
-        public string GearGroupsStatusMessage3 => ((Parameter)GearGroups3).StatusMessage;
+        public string GearGroupsStatusMessage3 => GearGroups3.StatusMessage;
 
         #endregion
 
@@ -261,9 +261,9 @@ namespace FeatureDali102MC
         /// <summary>
         /// The status and message of the channel's single group mask, shared by its sixteen group flags.
         /// </summary>
-        public ParameterStatus GearGroupsStatus4 => ((Parameter)GearGroups4).Status;
+        public ParameterStatus GearGroupsStatus4 => GearGroups4.Status;
 
-        public string GearGroupsStatusMessage4 => ((Parameter)GearGroups4).StatusMessage;
+        public string GearGroupsStatusMessage4 => GearGroups4.StatusMessage;
 
         #endregion
 
