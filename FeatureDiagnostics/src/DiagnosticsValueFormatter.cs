@@ -22,7 +22,7 @@ internal class DiagnosticsValueFormatter : DiagnosticsValueFormatterBase
         }
 
         // The driver value is read as a count of seconds.
-        TimeSpan span = TimeSpan.FromSeconds((double)value.DriverValue.Value);
+        TimeSpan span = TimeSpan.FromSeconds(value.DriverValue.Value);
 
         // Hours come from TotalHours, so they keep growing past one day instead of wrapping. For
         // example, 3725 s gives 1, 2, 5 and 90000 s gives 25, 0, 0.
