@@ -49,7 +49,7 @@ namespace FeatureDiagnostics
             })
             ;
             // Operating hours in seconds.
-            uint operatingTimeParsed = (uint)message.Data[4] << 24 | (uint)message.Data[5] << 16 | (uint)message.Data[6] << 8 | (uint)message.Data[7];
+            uint operatingTimeParsed = (uint)message.Data[4] << 24 | (uint)message.Data[5] << 16 | (uint)message.Data[6] << 8 | message.Data[7];
             SingleDiagnosticsValues.Add(
             new SingleDiagnosticsValue()
             {
@@ -58,7 +58,7 @@ namespace FeatureDiagnostics
                 DriverValue = ConvertSecondsToHours(operatingTimeParsed)
             });
             //Duration test 
-            uint durationTestTimeParsed = (uint)message.Data[8] << 24 | (uint)message.Data[9] << 16 | (uint)message.Data[10] << 8 | (uint)message.Data[11];
+            uint durationTestTimeParsed = (uint)message.Data[8] << 24 | (uint)message.Data[9] << 16 | (uint)message.Data[10] << 8 | message.Data[11];
             SingleDiagnosticsValues.Add(
             new SingleDiagnosticsValue()
             {
@@ -68,7 +68,7 @@ namespace FeatureDiagnostics
             });
             // Bytes 12 to 15, big-endian, seconds since the last duration test; all bits set means
             // no value.
-            uint timeSinceLastDuration = (uint)message.Data[12] << 24 | (uint)message.Data[13] << 16 | (uint)message.Data[14] << 8 | (uint)message.Data[15];
+            uint timeSinceLastDuration = (uint)message.Data[12] << 24 | (uint)message.Data[13] << 16 | (uint)message.Data[14] << 8 | message.Data[15];
             // Unit is chosen first so the number shown matches it, e.g. 90000 s is 1 day 1 hour,
             // giving Days and value 1.
             string displayUnit = GetUnit(timeSinceLastDuration);
@@ -96,7 +96,7 @@ namespace FeatureDiagnostics
         static uint? ConvertSecondsToHours(uint seconds)
         {
             return seconds == uint.MaxValue
-                ? (uint?)null
+                ? null
                 : Convert.ToUInt32(TimeSpan.FromSeconds(seconds).Hours + TimeSpan.FromSeconds(seconds).Days * 24);
         }
 
@@ -106,7 +106,7 @@ namespace FeatureDiagnostics
         static uint? ConvertSecondsToMinutes(uint seconds)
         {
             return seconds == uint.MaxValue
-                ? (uint?)null
+                ? null
                 : Convert.ToUInt32(TimeSpan.FromSeconds(seconds).Minutes + TimeSpan.FromSeconds(seconds).Hours * 60 + TimeSpan.FromSeconds(seconds).Days * 24 * 60);
         }
 
@@ -130,7 +130,7 @@ namespace FeatureDiagnostics
 
         static uint? ConvertToUnit(uint seconds, string unit)
         {
-            return seconds == uint.MaxValue ? (uint?)null : GetTimeSpanValueByUnit(seconds, unit);
+            return seconds == uint.MaxValue ? null : GetTimeSpanValueByUnit(seconds, unit);
         }
 
         static uint? GetTimeSpanValueByUnit(uint seconds, string unit)
