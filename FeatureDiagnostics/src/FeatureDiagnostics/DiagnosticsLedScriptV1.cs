@@ -177,14 +177,14 @@ namespace FeatureDiagnostics
 					SingleDiagnosticsValues.Add(new SingleDiagnosticsValue
 					{
 						DisplayName = DiagnosticsTextResource.SystemStarts,
-						DriverValue = (long)((message.Data[0] << 8) | message.Data[1])
+						DriverValue = (message.Data[0] << 8) | message.Data[1]
 					});
 					return;
 				case OVERVOLTAGE_COUNT_ADDR:
 					SingleDiagnosticsValues.Add(new SingleDiagnosticsValue
 					{
 						DisplayName = DiagnosticsTextResource.MainsOvervoltageCount,
-						DriverValue = (long)((message.Data[0] << 8) | message.Data[1])
+						DriverValue = (message.Data[0] << 8) | message.Data[1]
 					});
 					return;
 				case LED_VOLTAGE_ADDR:
@@ -192,7 +192,7 @@ namespace FeatureDiagnostics
 					{
 						DisplayName = DiagnosticsTextResource.LedModuleVoltage,
 						DisplayUnit = DiagnosticsTextResource.Unit.Volts,
-						DriverValue = (long)((message.Data[0] << 8) | message.Data[1])
+						DriverValue = (message.Data[0] << 8) | message.Data[1]
 					});
 					return;
 				case LED_CURRENT_ADDR:
@@ -200,7 +200,7 @@ namespace FeatureDiagnostics
 					{
 						DisplayName = DiagnosticsTextResource.LedModuleCurrent,
 						DisplayUnit = DiagnosticsTextResource.Unit.MilliAmps,
-						DriverValue = (long)((message.Data[0] << 8) | message.Data[1])
+						DriverValue = (message.Data[0] << 8) | message.Data[1]
 					});
 					return;
 				// The raw word is an NTC reading that ThermistorCalculation converts with the driver's beta and
@@ -213,7 +213,7 @@ namespace FeatureDiagnostics
 					{
 						DisplayName = DiagnosticsTextResource.DriverTemperature,
 						DisplayUnit = DiagnosticsTextResource.Unit.DegreesCelsius,
-						DriverValue = temperature.HasValue ? (long?)temperature.Value : null
+						DriverValue = temperature.HasValue ? temperature.Value : null
 					});
 					return;
 				}
@@ -227,7 +227,7 @@ namespace FeatureDiagnostics
 					{
 						DisplayName = DiagnosticsTextResource.LedModuleTemperature,
 						DisplayUnit = DiagnosticsTextResource.Unit.DegreesCelsius,
-						DriverValue = temperature.HasValue ? (long?)temperature.Value : null
+						DriverValue = temperature.HasValue ? temperature.Value : null
 					});
 					return;
 				}
@@ -238,7 +238,7 @@ namespace FeatureDiagnostics
 					{
 						DisplayName = DiagnosticsTextResource.LedModuleDimLevel,
 						DisplayUnit = DiagnosticsTextResource.Unit.Percent,
-						DriverValue = (long)message.Data[0]
+						DriverValue = message.Data[0]
 					});
 					return;
 				}
@@ -269,7 +269,7 @@ namespace FeatureDiagnostics
                         {
                             DisplayName = DiagnosticsTextResource.MaximumRecordedDriverTemperature,
                             DisplayUnit = DiagnosticsTextResource.Unit.DegreesCelsius,
-                            DriverValue = temperature.HasValue ? (long?)temperature.Value : null
+                            DriverValue = temperature.HasValue ? temperature.Value : null
                         });
                         return;
                     }
@@ -281,7 +281,7 @@ namespace FeatureDiagnostics
                         {
                             DisplayName = DiagnosticsTextResource.MinimumRecordedDriverTemperature,
                             DisplayUnit = DiagnosticsTextResource.Unit.DegreesCelsius,
-                            DriverValue = temperature.HasValue ? (long?)temperature.Value : null
+                            DriverValue = temperature.HasValue ? temperature.Value : null
                         });
                         return;
                     }
@@ -293,7 +293,7 @@ namespace FeatureDiagnostics
                         {
                             DisplayName = DiagnosticsTextResource.MaximumRecordedLedModuleTemperature,
                             DisplayUnit = DiagnosticsTextResource.Unit.DegreesCelsius,
-                            DriverValue = temperature.HasValue ? (long?)temperature.Value : null
+                            DriverValue = temperature.HasValue ? temperature.Value : null
                         });
                         return;
                     }
@@ -305,7 +305,7 @@ namespace FeatureDiagnostics
                         {
                             DisplayName = DiagnosticsTextResource.MinimumRecordedLedModuleTemperature,
                             DisplayUnit = DiagnosticsTextResource.Unit.DegreesCelsius,
-                            DriverValue = temperature.HasValue ? (long?)temperature.Value : null
+                            DriverValue = temperature.HasValue ? temperature.Value : null
                         });
                         break;
                     }
