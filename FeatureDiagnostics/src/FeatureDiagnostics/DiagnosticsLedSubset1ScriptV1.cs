@@ -64,7 +64,7 @@ namespace FeatureDiagnostics
 
             // All three groups are queued under one feature set and one request code, so they
             // succeed or fail together as a single queued job.
-            QueueActions(actions, Utility.FeatureSet.DiagnosticsLed.Values, (ReadWriteStatus)DM.RequestLampFailureValues.REQUEST_LAMP_FAILURE, node);
+            QueueActions(actions, Utility.FeatureSet.DiagnosticsLed.Values, DM.RequestLampFailureValues.REQUEST_LAMP_FAILURE, node);
         }
 
         protected void ReadTimeValues(NetworkNode node)
@@ -126,7 +126,7 @@ namespace FeatureDiagnostics
         /// </summary>
         protected void HandleTimeValuesData(CommunicationMessage message)
         {
-            UInt32 value = 0;
+            UInt32 value;
 
             // An address that matches neither time offset is dropped without adding an entry.
             switch(message.Addr)
@@ -135,7 +135,7 @@ namespace FeatureDiagnostics
                     value = (((UInt32)message.Data[DM.ResponseLampFailureValues.TMA_B_CDATA_MSB] << 24)
                                    | ((UInt32)message.Data[DM.ResponseLampFailureValues.TMA_B_CDATA_MSB + 1] << 16)
                                    | ((UInt32)message.Data[DM.ResponseLampFailureValues.TMA_B_CDATA_LSB] << 8)
-                                   | (UInt32)message.Data[DM.ResponseLampFailureValues.TMA_B_CDATA_LSB + 1]);
+                                   | message.Data[DM.ResponseLampFailureValues.TMA_B_CDATA_LSB + 1]);
 
                     TimeDiagnosticsValues.Add(new TimeDiagnosticsValue { DisplayName = DiagnosticsTextResource.SystemOnTime, DriverValue = value });
                     break;
@@ -144,7 +144,7 @@ namespace FeatureDiagnostics
                     value = (((UInt32)message.Data[DM.ResponseLampFailureValues.TMA_B_CDATA_MSB] << 24)
                                    | ((UInt32)message.Data[DM.ResponseLampFailureValues.TMA_B_CDATA_MSB + 1] << 16)
                                    | ((UInt32)message.Data[DM.ResponseLampFailureValues.TMA_B_CDATA_LSB] << 8)
-                                   | (UInt32)message.Data[DM.ResponseLampFailureValues.TMA_B_CDATA_LSB + 1]);
+                                   | message.Data[DM.ResponseLampFailureValues.TMA_B_CDATA_LSB + 1]);
 
                     TimeDiagnosticsValues.Add(new TimeDiagnosticsValue { DisplayName = DiagnosticsTextResource.ModuleOnTime, DriverValue = value });
                     break;
@@ -167,7 +167,7 @@ namespace FeatureDiagnostics
             }
 
             // Shared by the two driver temperature cases, which both read a 16-bit raw value.
-            Int32 value = 0;     // single value, different variables needed for 2 or 4byte values
+            Int32 value;     // single value, different variables needed for 2 or 4byte values
 
             switch (message.Addr)
             {
