@@ -113,7 +113,7 @@ namespace FeatureDiagnostics
         protected override void HandleSingleValuesData(CommunicationMessage message)
         {
             // Checked before the switch, so even the base fallback sees only available data.
-            Int32 value = 0;     // single value, different variables needed for 2 or 4byte values
+            Int32 value;     // single value, different variables needed for 2 or 4byte values
 
             if (!FeatureAvailable(message.Data))
             {
