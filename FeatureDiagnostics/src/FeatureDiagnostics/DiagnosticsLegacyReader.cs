@@ -271,8 +271,8 @@ namespace FeatureDiagnostics
         /// </summary>
         private void ValueSet(object sender, DataChangedEventArgs eventArgs)
         {
-            DcDataKey currentKey = new DcDataKey();
-            UInt32 doubleWordResult = default(UInt32);
+            DcDataKey currentKey;
+            UInt32 doubleWordResult;
             DiagnosticsLegacyValue diagnosticsValue;
 
             CommunicationMessage communicationMessage = eventArgs.CommunicationMessage;
