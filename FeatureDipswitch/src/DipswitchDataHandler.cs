@@ -35,7 +35,7 @@ class DipswitchDataHandler : FeatureDataHandlerBase, IFileDataHandler
 
     public FeatureData GetFeatureData(bool allowSaving)
     {
-        DataTable dt = null;
+        DataTable dt;
         FeatureItemData featureItemData;
         FeatureData data = new FeatureData(FeatureId, base.Model.FeatureIdExtension, base.Model.FeatureVersion);
 
@@ -105,7 +105,7 @@ class DipswitchDataHandler : FeatureDataHandlerBase, IFileDataHandler
         DataTable data = Script.GetData(featureName);
         if (featureName == FeatureSet.Dipswitch.Settings)
         {
-            DataTable dt = null;
+            DataTable dt;
             // The table is copied so that renaming it does not change the table held by Script.
             dt = data.Copy();
             dt.TableName = FeatureSet.Dipswitch.Settings;
@@ -307,7 +307,7 @@ class DipswitchDataHandler : FeatureDataHandlerBase, IFileDataHandler
     /// </summary>
     private ContainerParameter<DipswitchScene> CreateModelData(DataTable data)
     {
-        ContainerParameter<DipswitchScene> containerParameter = null;
+        ContainerParameter<DipswitchScene> containerParameter;
         DipswitchScene scene;
         DipswitchViewModel model = (DipswitchViewModel)base.Model;
 
