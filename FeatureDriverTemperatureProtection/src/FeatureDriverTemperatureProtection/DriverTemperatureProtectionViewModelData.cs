@@ -18,7 +18,7 @@ using Utility;
             /// 255 marks a threshold as switched off; ShutDownDisabledValue and
             /// StopDimDisabledValue repeat this value and must stay in step with it.
             /// </summary>
-            private const byte SHUTDOWN_DISABLED_VALUE = (byte) 255;
+            private const byte SHUTDOWN_DISABLED_VALUE = 255;
             private const byte STOP_DIM_DISABLED_VALUE = 255;
 
             public DriverTemperatureProtectionViewModelData(string featureId, string readableName, int featureVersion = 1,
@@ -55,9 +55,9 @@ using Utility;
                 base.Copy(model);
             }
 
-            public byte ShutDownDisabledValue => (byte)255;
+            public byte ShutDownDisabledValue => 255;
 
-            public byte StopDimDisabledValue => (byte)255;
+            public byte StopDimDisabledValue => 255;
 
             public byte ShutDownMaxValue { get; set; }
             public byte StopDimMaxValue { get; set; }
