@@ -202,7 +202,7 @@ internal class DynadimFeature : DynadimScript
     /// <param name="node">Network layout node receiving the command</param>
     protected virtual void ReadEnabledStatus(NetworkLayout.NetworkNode node)
     {
-        ReadMemoryBank((ushort)ChangeFlags.vc(102), (byte)ChangeFlags.vc(4), (byte)0, ApplyEnabledReply, node);
+        ReadMemoryBank((ushort)ChangeFlags.vc(102), (byte)ChangeFlags.vc(4), 0, ApplyEnabledReply, node);
     }
 
     /// <summary>
@@ -231,7 +231,7 @@ internal class DynadimFeature : DynadimScript
     /// <param name="node">Network layout node receiving the command</param>
     protected override void WriteTimeBased(NetworkLayout.NetworkNode node)
     {
-        ReadMemoryBank((ushort)ChangeFlags.vc(99), (byte)ChangeFlags.vc(26), (byte)0, HandleTimeBasedMessage, node);
+        ReadMemoryBank((ushort)ChangeFlags.vc(99), (byte)ChangeFlags.vc(26), 0, HandleTimeBasedMessage, node);
     }
 
     /// <summary>
@@ -261,7 +261,7 @@ internal class DynadimFeature : DynadimScript
         data[1] = (byte)ChangeFlags.vc(6);
         data[0] = (byte)(enabled ? 1 : 0);
 
-        base.WriteCommandEntry((ushort)ChangeFlags.vc(100), (byte)1, data, node, true);
+        base.WriteCommandEntry((ushort)ChangeFlags.vc(100), 1, data, node, true);
     }
 
     /// <summary>
@@ -459,7 +459,7 @@ internal class DynadimFeature : DynadimScript
     /// <param name="node">Network layout node receiving the command</param>
     protected virtual void ReadDimLevelBank(NetworkLayout.NetworkNode node)
     {
-        ReadMemoryBank((ushort)ChangeFlags.vc(106), (byte)ChangeFlags.vc(107), (byte)0, message => ProcessMessageWithNode(message, node), node);
+        ReadMemoryBank((ushort)ChangeFlags.vc(106), (byte)ChangeFlags.vc(107), 0, message => ProcessMessageWithNode(message, node), node);
     }
 
     /// <summary>
@@ -469,7 +469,7 @@ internal class DynadimFeature : DynadimScript
     /// <param name="maxNumberOfScenes">The maximum number of scenes to query</param>
     protected virtual void ReadSceneSlots(NetworkLayout.NetworkNode node, int maxNumberOfScenes)
     {
-        ReadMemoryBank((ushort)ChangeFlags.vc(99), (byte)ChangeFlags.vc(15), (byte)0, message => ProcessSceneCount(message, node, maxNumberOfScenes), node);
+        ReadMemoryBank((ushort)ChangeFlags.vc(99), (byte)ChangeFlags.vc(15), 0, message => ProcessSceneCount(message, node, maxNumberOfScenes), node);
     }
 
     /// <summary>
