@@ -144,7 +144,7 @@ internal class DynadimmerFeature : DynadimOverrideHandler {
 
    protected override void HandleSceneMessage(CommunicationMessage message, Int32 maxNumberOfScenes) {
       var reloadScenes = (SceneCount > maxNumberOfScenes ? 1 : 0) == ChangeFlags.vc(1);
-      Int32 hour = 0, minute = 0, fade = 0, dimLevel = 0;
+      Int32 hour, minute, fade, dimLevel;
       Int32 p = ChangeFlags.vc(1);
       if (reloadScenes) {
          for (int x = ChangeFlags.vc(1); x < SceneCount; x += ChangeFlags.vc(0)) {
