@@ -197,7 +197,7 @@ namespace FeatureDynadimmer
 
             if (i > 0)
             {
-                DynadimScene lastDynadimUnit = null;
+                DynadimScene lastDynadimUnit;
 
                 // Every existing scene whose colour power equals the sentinel from
                 // ChangeFlags.vc(5) is rewritten to -1 before the new scene is built.
@@ -242,7 +242,7 @@ namespace FeatureDynadimmer
         {
             ContainerParameter<DynadimScene> schedule = (ContainerParameter<DynadimScene>)Schedule.Clone();
 
-            DynadimScene scene = null;
+            DynadimScene scene;
 
             scene = new DynadimScene(TwBasedType, HasExtendedFadeTime);
             // The new schedule replaces all scenes with a single 07:00 scene at level 70 and no
