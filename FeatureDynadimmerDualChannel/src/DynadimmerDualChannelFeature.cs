@@ -218,7 +218,7 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
         byte[] array = new byte[2];
         array[0] = message.Data[1];
         array[1] = message.Data[0];
-        int midnightLine = (int)BitConverter.ToInt16(array, 0);
+        int midnightLine = BitConverter.ToInt16(array, 0);
         this.AddMidnightLineRow(midnightLine);
     }
 
@@ -300,7 +300,7 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
     /// </summary>
     protected void ParseChannelOneScenes(CommunicationMessage message, int maxNumberOfScenes)
     {
-        this.SceneCount = (int)message.Data[0];
+        this.SceneCount = message.Data[0];
         this.AddNumberOfChannelOneScenesRow(this.SceneCount);
         base.QueueActionsToExistingSubQueue(new List<Action>
         {
@@ -310,7 +310,7 @@ internal class DynadimmerDualChannelFeature : DynadimmerDualChannelScript
 
     protected void ParseChannelTwoScenes(CommunicationMessage message, int maxNumberOfScenes)
     {
-        this.SceneCount = (int)message.Data[0];
+        this.SceneCount = message.Data[0];
         base.AddNumberOfChannelTwoScenesRow(this.SceneCount);
         base.QueueActionsToExistingSubQueue(new List<Action>
         {
