@@ -270,7 +270,7 @@ internal abstract class DynadimmerDualChannelScript : FeatureScript
         // are rejected.
         if (request.midnightLine > maxMidnightLine || request.midnightLine < minMidnightLine)
         {
-            throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, (object)ColumnNameCodes.rk(29195), (object)ColumnNameCodes.rk(29688)));
+            throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, ColumnNameCodes.rk(29195), ColumnNameCodes.rk(29688)));
         }
         base.QueueAction(new Action(request.Execute), FeatureSet.DynadimmerDualChannel.MidnightLine, (ReadWriteStatus)NumberSource.rn(4), request.node);
     }
