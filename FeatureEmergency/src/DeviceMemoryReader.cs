@@ -41,7 +41,7 @@ internal class DeviceMemoryReader : EmergencyFeatureScript
     {
         // Reads one byte at offset mb(4) of bank mb(5). HandleModeStateReport receives the reply
         // and uses only its first byte.
-        ReadMemoryBank((ushort)DataRowHelper.mb(5), (byte)DataRowHelper.mb(4), (byte)1, HandleModeStateReport, node);
+        ReadMemoryBank((ushort)DataRowHelper.mb(5), (byte)DataRowHelper.mb(4), 1, HandleModeStateReport, node);
     }
 
     /// <summary>
@@ -52,7 +52,7 @@ internal class DeviceMemoryReader : EmergencyFeatureScript
     {
         // The same bank, read one byte at offset mb(6). The reply goes to
         // HandleDimmingEnabledReport.
-        ReadMemoryBank((ushort)DataRowHelper.mb(5), (byte)DataRowHelper.mb(6), (byte)1, HandleDimmingEnabledReport, node);
+        ReadMemoryBank((ushort)DataRowHelper.mb(5), (byte)DataRowHelper.mb(6), 1, HandleDimmingEnabledReport, node);
     }
 
     /// <summary>
@@ -63,7 +63,7 @@ internal class DeviceMemoryReader : EmergencyFeatureScript
     {
         // The same bank, read one byte at offset mb(7). The reply goes to
         // HandleLevelChangePulseReport.
-        ReadMemoryBank((ushort)DataRowHelper.mb(5), (byte)DataRowHelper.mb(7), (byte)1, HandleLevelChangePulseReport, node);
+        ReadMemoryBank((ushort)DataRowHelper.mb(5), (byte)DataRowHelper.mb(7), 1, HandleLevelChangePulseReport, node);
     }
 
     /// <summary>
@@ -124,7 +124,7 @@ internal class DeviceMemoryReader : EmergencyFeatureScript
         // Only the first byte is used, since each read asks for a length of 1.
         byte data = message.Data[0];
 
-        AddLevelRow((int)data);
+        AddLevelRow(data);
     }
 
     /// <summary>
