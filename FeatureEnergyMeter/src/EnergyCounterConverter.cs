@@ -91,7 +91,7 @@ static class EnergyCounterConverter
 	/// </summary>
 	public static ulong DecodeEnergyCounter(byte[] energyCounters)
 	{
-			List<byte> energyBytes = null;
+			List<byte> energyBytes;
 
 			//zero fill the array
 			byte[] fillerBytes = new byte[BYTE_LENGTH - energyCounters.Length];
