@@ -61,7 +61,7 @@ internal partial class EnergyMeterFeature : FeatureBase
     /// <param name="allowSaving">If savable fields are allowed to be inserted into the local data.</param>
     public FeatureGenerics.DataHandler.FeatureData BuildFeatureData(bool allowSaving)
     {
-        FeatureGenerics.DataHandler.FeatureItemData resetEnabledItemData = default(FeatureGenerics.DataHandler.FeatureItemData);
+        FeatureGenerics.DataHandler.FeatureItemData resetEnabledItemData;
 
         var featureData = new FeatureGenerics.DataHandler.FeatureData(FeatureId, Model.FeatureIdExtension, Model.FeatureVersion);
 
