@@ -383,31 +383,31 @@ namespace FeatureEnergyMeter
             // Dictionary.Add throws ArgumentException on a repeated key, so each ParameterNames
             // key may appear only once. The unit given here is only a start value, which the
             // Set...Unit methods replace.
-            Parameters.Add(ParameterNames.EnergyName, new Parameter<ulong>(ParameterNames.EnergyName, Strings.LocalizedText11, true, (ulong)0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
+            Parameters.Add(ParameterNames.EnergyName, new Parameter<ulong>(ParameterNames.EnergyName, Strings.LocalizedText11, true, 0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
 
-            Parameters.Add(ParameterNames.EnergyTotalName, new Parameter<ulong>(ParameterNames.EnergyTotalName, Strings.LocalizedText12, true, (ulong)0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
+            Parameters.Add(ParameterNames.EnergyTotalName, new Parameter<ulong>(ParameterNames.EnergyTotalName, Strings.LocalizedText12, true, 0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
 
-            Parameters.Add(ParameterNames.ActualPowerConsumptionName, new Parameter<ulong>(ParameterNames.ActualPowerConsumptionName, Strings.LocalizedText07, true, (ulong)0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
+            Parameters.Add(ParameterNames.ActualPowerConsumptionName, new Parameter<ulong>(ParameterNames.ActualPowerConsumptionName, Strings.LocalizedText07, true, 0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
 
-            Parameters.Add(ParameterNames.ActiveEnergyConsumptionName, new Parameter<ulong>(ParameterNames.ActiveEnergyConsumptionName, Strings.LocalizedText03, true, (ulong)0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
+            Parameters.Add(ParameterNames.ActiveEnergyConsumptionName, new Parameter<ulong>(ParameterNames.ActiveEnergyConsumptionName, Strings.LocalizedText03, true, 0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
 
-            Parameters.Add(ParameterNames.ActiveEnergyResettableConsumptionName, new Parameter<ulong>(ParameterNames.ActiveEnergyResettableConsumptionName, Strings.LocalizedText04, true, (ulong)0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
+            Parameters.Add(ParameterNames.ActiveEnergyResettableConsumptionName, new Parameter<ulong>(ParameterNames.ActiveEnergyResettableConsumptionName, Strings.LocalizedText04, true, 0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
 
-            Parameters.Add(ParameterNames.ActivePowerConsumptionName, new Parameter<ulong>(ParameterNames.ActivePowerConsumptionName, Strings.LocalizedText06, true, (ulong)0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_Watts });
+            Parameters.Add(ParameterNames.ActivePowerConsumptionName, new Parameter<ulong>(ParameterNames.ActivePowerConsumptionName, Strings.LocalizedText06, true, 0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_Watts });
 
-            Parameters.Add(ParameterNames.ApparentEnergyConsumptionName, new Parameter<ulong>(ParameterNames.ApparentEnergyConsumptionName, Strings.LocalizedText08, true, (ulong)0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
+            Parameters.Add(ParameterNames.ApparentEnergyConsumptionName, new Parameter<ulong>(ParameterNames.ApparentEnergyConsumptionName, Strings.LocalizedText08, true, 0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
 
-            Parameters.Add(ParameterNames.ApparentEnergyResettableConsumptionName, new Parameter<ulong>(ParameterNames.ApparentEnergyResettableConsumptionName, Strings.LocalizedText09, true, (ulong)0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
+            Parameters.Add(ParameterNames.ApparentEnergyResettableConsumptionName, new Parameter<ulong>(ParameterNames.ApparentEnergyResettableConsumptionName, Strings.LocalizedText09, true, 0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
 
-            Parameters.Add(ParameterNames.ApparentPowerConsumptionName, new Parameter<ulong>(ParameterNames.ApparentPowerConsumptionName, Strings.LocalizedText10, true, (ulong)0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_Watts });
+            Parameters.Add(ParameterNames.ApparentPowerConsumptionName, new Parameter<ulong>(ParameterNames.ApparentPowerConsumptionName, Strings.LocalizedText10, true, 0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_Watts });
 
-            Parameters.Add(ParameterNames.ActiveEnergyLoadsideConsumptionName, new Parameter<ulong>(ParameterNames.ActiveEnergyLoadsideConsumptionName, Strings.LocalizedText01, true, (ulong)0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
+            Parameters.Add(ParameterNames.ActiveEnergyLoadsideConsumptionName, new Parameter<ulong>(ParameterNames.ActiveEnergyLoadsideConsumptionName, Strings.LocalizedText01, true, 0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
 
-            Parameters.Add(ParameterNames.ActiveEnergyLoadsideResettableConsumptionName, new Parameter<ulong>(ParameterNames.ActiveEnergyLoadsideResettableConsumptionName, Strings.LocalizedText02, true, (ulong)0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
+            Parameters.Add(ParameterNames.ActiveEnergyLoadsideResettableConsumptionName, new Parameter<ulong>(ParameterNames.ActiveEnergyLoadsideResettableConsumptionName, Strings.LocalizedText02, true, 0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_WattsPerHour });
 
-            Parameters.Add(ParameterNames.ActivePowerLoadsideConsumptionName, new Parameter<ulong>(ParameterNames.ActivePowerLoadsideConsumptionName, Strings.LocalizedText05, true, (ulong)0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_Watts });
+            Parameters.Add(ParameterNames.ActivePowerLoadsideConsumptionName, new Parameter<ulong>(ParameterNames.ActivePowerLoadsideConsumptionName, Strings.LocalizedText05, true, 0, false) { Unit = FeatureGenerics.FeatureGenericStrings.ViewModel_Watts });
 
-            Parameters.Add(ParameterNames.ResetEnabledName, new Parameter<bool>(ParameterNames.ResetEnabledName, Strings.LocalizedText13, true, (ulong)0, false));
+            Parameters.Add(ParameterNames.ResetEnabledName, new Parameter<bool>(ParameterNames.ResetEnabledName, Strings.LocalizedText13, true, 0, false));
 
             #endregion
         }
