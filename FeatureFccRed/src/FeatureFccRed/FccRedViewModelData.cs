@@ -171,7 +171,7 @@ namespace FeatureFccRed
             LightLevel.Value = (byte)Utility.FeatureSet.FccRed_SetFRTNetPerfTestParameters.LightLevel.LightLevelOff;
 
             // By default only the 2.4 GHz band is reported as supported.
-            SupportedWirelessInterfaces = (byte)(1 << (byte)Utility.FeatureSet.FccRed_SetFRTNetPerfTestParameters.WirelessInterface.TwoPointFourGHz);
+            SupportedWirelessInterfaces = 1 << (byte)Utility.FeatureSet.FccRed_SetFRTNetPerfTestParameters.WirelessInterface.TwoPointFourGHz;
         }
 
         private void ViewModelDataPropertyChanged(object sender, PropertyChangedEventArgs args)
