@@ -40,7 +40,7 @@ namespace FeatureFccRed
         {
             // The id and short name always come from FeatureSet.FccRed, whatever featureId or
             // readableName the caller passes.
-            return new FccRedViewModel(FeatureSet.FccRed.FeatureId, FeatureSet.FccRed.ShortName, (int)featureVersion);
+            return new FccRedViewModel(FeatureSet.FccRed.FeatureId, FeatureSet.FccRed.ShortName, featureVersion);
         }
 
         /// <summary>
