@@ -150,7 +150,7 @@ internal class DimmerController : FenraraIndoorScript
     {
         // Reads the same slot that ApplyDimLevel writes, so a level that was written reads back
         // unchanged.
-        this.AppendDimLevel((int)message.Data[StatusCodes.tb(2)]);
+        this.AppendDimLevel(message.Data[StatusCodes.tb(2)]);
     }
 
     /// <summary>
