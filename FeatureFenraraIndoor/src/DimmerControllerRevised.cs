@@ -162,7 +162,7 @@ internal class DimmerControllerRevised : FenraraIndoorScript
     protected override void HandleCommandResponse(CommunicationMessage message)
     {
         // Takes the level from the slot ApplyDimLevel fills.
-        this.AppendDimLevel((int)message.Data[StatusCodes.tb(2)]);
+        this.AppendDimLevel(message.Data[StatusCodes.tb(2)]);
     }
 
     /// <summary>
