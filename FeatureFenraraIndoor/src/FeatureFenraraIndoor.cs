@@ -116,14 +116,14 @@ internal class ResistanceFeature : DimmerControllerRevised
             // The I31 reply carries the beta value and adds no row; it is held in _betaValue until
             // the I32 reply arrives, so a row pairs the latest beta with the resistance. This
             // relies on the I31 read being answered before the I32 read.
-            _betaValue = (int)((message.Data[0] << 8) + message.Data[1]);
+            _betaValue = (message.Data[0] << 8) + message.Data[1];
             return;
         }
 
         if (message.Addr == (byte)AR.M4FenraraMRAddresses.M4_ADDRESS_MRB_I32)
         {
             // Bytes arrive most significant first, e.g. Data {0x01, 0x2C} gives 256 + 44 = 300.
-            int resistance = (int)((message.Data[0] << 8) + message.Data[1]);
+            int resistance = (message.Data[0] << 8) + message.Data[1];
             FeatureData[FeatureSet.FenraraIndoor.Resistance].Rows.Add(_betaValue, resistance);
 
 
