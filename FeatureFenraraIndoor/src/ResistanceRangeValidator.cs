@@ -68,7 +68,7 @@ internal static class ResistanceRangeValidator
         {
             concreteViewModel.ResistanceStartDim.Status = ParameterStatus.Error;
             concreteViewModel.ResistanceStartDim.StatusMessage =
-                string.Format(Strings.LocalizedText34, (int)concreteViewModel.MinValueDistance.Value);
+                string.Format(Strings.LocalizedText34, concreteViewModel.MinValueDistance.Value);
             concreteViewModel.ResistanceStopDim.Status = ParameterStatus.Error;
             concreteViewModel.ResistanceStopDim.StatusMessage =
                 concreteViewModel.ResistanceStartDim.StatusMessage;
