@@ -34,6 +34,6 @@ internal class TuningWriteTask : MemoryBankTask
 
 	protected override void HandleReadResponse(CommunicationMessage message)
     {
-        StoreTuningValue((int)message.Data[MemoryMap.ky(0)]);
+        StoreTuningValue(message.Data[MemoryMap.ky(0)]);
     }
 }
