@@ -89,7 +89,7 @@ namespace FeatureGenerics.ViewModel
 		/// </summary>
 		public bool EqualsWithParams(FeatureViewModel other, bool compareEnable, bool compareConfiguration)
 		{
-			bool res = false;
+			bool res;
 			this._compareEnable = compareEnable;
 			this._compareConfiguration = compareConfiguration;
 			res = this.Equals(other);
