@@ -173,7 +173,7 @@ namespace FeatureLanralin
 
         public override List<SerializedFeatureItemData> Serialize()
         {
-            SerializedFeatureItemData featureItem = null;
+            SerializedFeatureItemData featureItem;
             List<SerializedFeatureItemData> result = new List<SerializedFeatureItemData>();
             // A single parent item named after the feature holds the enabled flag followed by one
             // child per parameter.
