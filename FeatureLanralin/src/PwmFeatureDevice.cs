@@ -36,13 +36,13 @@ internal class PwmFeatureDevice : LanralinPwmScript2
         ReadMemoryBank((ushort)ConstantTable.ol(7), 
             (byte)ConstantTable.ol(8), 
             (byte)ConstantTable.ol(0), 
-            (Action<CommunicationMessage>)HandleEnabledMessage, 
+            HandleEnabledMessage, 
             node);
 
         ReadMemoryBank((ushort)ConstantTable.ol(7),
             (byte)ConstantTable.ol(9), 
             (byte)ConstantTable.ol(3), 
-            (Action<CommunicationMessage>)HandleEnabledMessage, 
+            HandleEnabledMessage, 
             node);
     }
 
@@ -54,7 +54,7 @@ internal class PwmFeatureDevice : LanralinPwmScript2
         ReadMemoryBank((ushort)ConstantTable.ol(7),
             (byte)ConstantTable.ol(9),
             (byte)ConstantTable.ol(3),
-            (Action<CommunicationMessage>)HandleValueMessage,
+            HandleValueMessage,
             node);
 
     }
@@ -67,7 +67,7 @@ internal class PwmFeatureDevice : LanralinPwmScript2
         ReadMemoryBank((ushort)ConstantTable.ol(6),
             (byte)ConstantTable.ol(5),
             (byte)ConstantTable.ol(5),
-            (Action<CommunicationMessage>)HandlePwmStatusMessage,
+            HandlePwmStatusMessage,
             node);
     }
 
