@@ -38,7 +38,7 @@ namespace FeatureLanralinDualChannel
 
         protected override void WriteEnabledData(Boolean enabled, NetworkNode node)
 		{
-			Byte[] data = null;
+			Byte[] data;
 			Byte activated = (Byte)(enabled ? 1 : 0);
 
 			if (activated == 1)
@@ -49,7 +49,7 @@ namespace FeatureLanralinDualChannel
 			}
 			else
 			{
-				data = new byte[] { (byte)0 };
+				data = new byte[] { 0 };
 			}
 
 			UnlockMemoryBank(FEATURE_MB, node);
@@ -60,7 +60,7 @@ namespace FeatureLanralinDualChannel
 		protected override void ReadValuesData(NetworkNode node)
 		{
 			// Count byte plus two bytes per channel gives 5 bytes.
-			byte dataLength = (byte)(2 * NUMBER_MAX_CHANNELS + 1);
+			byte dataLength = 2 * NUMBER_MAX_CHANNELS + 1;
 			ReadMemoryBank(FEATURE_MB, CHANNELS_ADDR_START, dataLength, HandleValuesData, node);
 		}
 
