@@ -39,16 +39,16 @@ namespace FeatureLanralinDualChannel
 
         protected override void WriteEnabledData(Boolean enabled, NetworkNode node)
 		{
-			Byte[] data = null;
+			Byte[] data;
 			Byte activated = (Byte)(enabled ? 1 : 0);
 
 			if (activated == 1)
 			{
-				data = new byte[] { (byte)1 };
+				data = new byte[] { 1 };
 			}
 			else
 			{
-				data = new byte[] { (byte)0 };
+				data = new byte[] { 0 };
 			}
 
 			UnlockMemoryBank(FEATURE_MB, node);
@@ -59,7 +59,7 @@ namespace FeatureLanralinDualChannel
 		protected override void ReadValuesData(NetworkNode node)
 		{
 			// One count byte plus two bytes per channel: 2 * 2 + 1 = 5 bytes from 0x05.
-			byte dataLength = (byte)(2 * NUMBER_MAX_CHANNELS + 1);
+			byte dataLength = 2 * NUMBER_MAX_CHANNELS + 1;
 			ReadMemoryBank(FEATURE_MB, CHANNELS_ADDR_START, dataLength, HandleValuesData, node);
 		}
 
