@@ -94,8 +94,8 @@ namespace FeatureLanralinDualChannel
             SumMaxValue = model.SumMaxValue;
             SumMinValue = model.SumMinValue;
 
-            ((Parameter)NumberOfActiveChannels).Copy((Parameter)model.NumberOfActiveChannels);
-            ((Parameter)Currents).Copy((Parameter)model.Currents);
+            NumberOfActiveChannels.Copy(model.NumberOfActiveChannels);
+            Currents.Copy(model.Currents);
 
             //Initialize delegate functions
             ValidateModelDelegate = LanralinChannelValidator.ValidateActiveChannelCount;
@@ -136,7 +136,7 @@ namespace FeatureLanralinDualChannel
         public override List<SerializedFeatureItemData> Serialize()
         {
             //New feature Item Data
-            SerializedFeatureItemData itemData = null;
+            SerializedFeatureItemData itemData;
             List<SerializedFeatureItemData> lstSerializedDataCollection = new List<SerializedFeatureItemData>();
 
             // The item uses the readable name as key with empty value and extra fields; its
