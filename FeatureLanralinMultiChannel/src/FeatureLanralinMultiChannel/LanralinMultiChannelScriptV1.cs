@@ -45,7 +45,7 @@ namespace FeatureLanralinMultiChannel
 
         protected override void WriteEnabledData(bool enabled, NetworkNode node)
         {
-            byte[] features = null;
+            byte[] features;
             var enabledVal = (byte)(enabled ? 0x01 : 0x00);
 
             features = new byte[] { enabledVal };
@@ -79,7 +79,7 @@ namespace FeatureLanralinMultiChannel
 
         protected override void HandleValuesData(CommunicationMessage message)
         {
-            int channelAddr = 0;
+            int channelAddr;
             // The first byte is the number of active channels, added to its table without
             // validation.
             int numChannels = message.Data[0];
