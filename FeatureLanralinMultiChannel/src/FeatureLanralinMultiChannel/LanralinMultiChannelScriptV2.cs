@@ -48,7 +48,7 @@ namespace FeatureLanralinMultiChannel
 
         protected override void WriteEnabledData(bool enabled, NetworkNode node)
         {
-            byte[] features = null;
+            byte[] features;
             var enabledVal = (byte)(enabled ? 0x01 : 0x00);
 
             features = new byte[] { enabledVal };
@@ -86,7 +86,7 @@ namespace FeatureLanralinMultiChannel
 
         protected override void HandleValuesData(CommunicationMessage message)
         {
-            int channelAddr = 0;
+            int channelAddr;
             // Byte 0 is the active channel count, stored as is without checking the range.
             int numChannels = message.Data[0];
 
