@@ -121,7 +121,7 @@ internal class LanralinMultiChannelDataHandler : FeatureDataHandlerBase, IFileDa
 
     private bool IsDataValidForLoading(FeatureData data, int targetVersion)
     {
-        bool result = false;
+        bool result;
         IFeatureConversion featureConversion = new DefaultFeatureConverter();
         // Anything the converter refuses ends in the unsupported-version message and a false
         // result.
