@@ -105,19 +105,19 @@ class SceneDataHandler : FeatureDataHandlerBase, IFileDataHandler
         {
             DataTable redSceneTable = new DataTable(FeatureSet.Lcu2071.RedSceneSettings);
             redSceneTable.Columns.Add(FeatureSet.Lcu2071.RedSceneSettings, typeof(byte));
-            redSceneTable.Rows.Add((byte)Model.RedSceneSettings.Value);
+            redSceneTable.Rows.Add(Model.RedSceneSettings.Value);
 
             DataTable purpleSceneTable = new DataTable(FeatureSet.Lcu2071.PurpleSceneSettings);
             purpleSceneTable.Columns.Add(FeatureSet.Lcu2071.PurpleSceneSettings, typeof(byte));
-            purpleSceneTable.Rows.Add((byte)Model.PurpleSceneSettings.Value);
+            purpleSceneTable.Rows.Add(Model.PurpleSceneSettings.Value);
 
             DataTable greenSceneTable = new DataTable(FeatureSet.Lcu2071.GreenSceneSettings);
             greenSceneTable.Columns.Add(FeatureSet.Lcu2071.GreenSceneSettings, typeof(byte));
-            greenSceneTable.Rows.Add((byte)Model.GreenSceneSettings.Value);
+            greenSceneTable.Rows.Add(Model.GreenSceneSettings.Value);
 
             DataTable yellowSceneTable = new DataTable(FeatureSet.Lcu2071.YellowSceneSettings);
             yellowSceneTable.Columns.Add(FeatureSet.Lcu2071.YellowSceneSettings, typeof(byte));
-            yellowSceneTable.Rows.Add((byte)Model.YellowSceneSettings.Value);
+            yellowSceneTable.Rows.Add(Model.YellowSceneSettings.Value);
 
             FeatureItemData redSceneItemData = new FeatureItemData() { ItemName = FeatureSet.Lcu2071.RedSceneSettings, FeatureData = redSceneTable };
             featureData.ItemData.Add(redSceneItemData.ItemName, redSceneItemData);
