@@ -122,7 +122,7 @@ internal class FadeFeature : LineSwitchFeature
             data[1] = (byte)((switchOffDelayTime >> 0x8) & 0xFF);
             data[2] = (byte)(switchOffDelayTime & 0xFF);
             data[3] = (byte)fadeOnTime;
-            data[ConstantLookup.oi(1)] = (byte)0x01;
+            data[ConstantLookup.oi(1)] = 0x01;
             // The 12-byte buffer stays zero past the bytes set above.
             WriteCommandEntry(14, 0x15, data, node, true);
         }
