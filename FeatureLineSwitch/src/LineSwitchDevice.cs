@@ -11,17 +11,17 @@ internal class LineSwitchDevice : ExtendedFadeFeature {
   internal LineSwitchDevice(ICommunicationManager commManager) : base(commManager) {
     // Each table and its single column share the feature key, and FeatureData is indexed by that
     // same key.
-    var dataTable1 = new System.Data.DataTable((String)FeatureSet.LineSwitch.LevelTwoEnabled);
+    var dataTable1 = new System.Data.DataTable(FeatureSet.LineSwitch.LevelTwoEnabled);
     DataTable value;
     DataTable dataTable2;
-    dataTable1.Columns.Add((String)FeatureSet.LineSwitch.LevelTwoEnabled, typeof(Boolean));
-    FeatureData.Add((String)FeatureSet.LineSwitch.LevelTwoEnabled, dataTable1);
-    dataTable2 = new DataTable((String)FeatureSet.LineSwitch.LevelTwoDelayTime);
-    dataTable2.Columns.Add((String)FeatureSet.LineSwitch.LevelTwoDelayTime, typeof(Int32));
-    FeatureData.Add((String)FeatureSet.LineSwitch.LevelTwoDelayTime, dataTable2);
-    value = new DataTable((String)FeatureSet.LineSwitch.LevelTwoValue);
-    value.Columns.Add((String)FeatureSet.LineSwitch.LevelTwoValue, typeof(Int32));
-    FeatureData.Add((String)FeatureSet.LineSwitch.LevelTwoValue, value);
+    dataTable1.Columns.Add(FeatureSet.LineSwitch.LevelTwoEnabled, typeof(Boolean));
+    FeatureData.Add(FeatureSet.LineSwitch.LevelTwoEnabled, dataTable1);
+    dataTable2 = new DataTable(FeatureSet.LineSwitch.LevelTwoDelayTime);
+    dataTable2.Columns.Add(FeatureSet.LineSwitch.LevelTwoDelayTime, typeof(Int32));
+    FeatureData.Add(FeatureSet.LineSwitch.LevelTwoDelayTime, dataTable2);
+    value = new DataTable(FeatureSet.LineSwitch.LevelTwoValue);
+    value.Columns.Add(FeatureSet.LineSwitch.LevelTwoValue, typeof(Int32));
+    FeatureData.Add(FeatureSet.LineSwitch.LevelTwoValue, value);
   }
 
   internal void RefreshEnabled(NetworkNode node) {
