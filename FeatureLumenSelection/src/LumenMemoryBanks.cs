@@ -70,10 +70,10 @@ internal class LumenMemoryBanks : LumenSelectionScriptBase {
         // host, { 0x01, 0x2C } reads as 300.
         byte[] value = new byte[]{ message.Data[1], message.Data[0] };
 
-        AddLevelRow((int)BitConverter.ToUInt16(value, 0));
+        AddLevelRow(BitConverter.ToUInt16(value, 0));
     }
 
     protected override void OnRatioMessage(CommunicationMessage message) {
-        AddRatioRow((int)message.Data[0]);
+        AddRatioRow(message.Data[0]);
     }
 }
