@@ -139,9 +139,9 @@ class LumenSelectionDataHandler : FeatureDataHandlerBase, IFileDataHandler
     public override void WriteConfiguration()
     {
         LumenMemoryBanks lumenSelectionscriptV1 = (LumenMemoryBanks)Script;
-        ExecuteReadWriteFunction(() => lumenSelectionscriptV1.QueueCorrectionSet(((LumenSelectionViewModelData)Data).LumenCorrectionEnabled.Value, WriteNode), FeatureSet.LumenSelection.LumenCorrectionEnabled);
-        ExecuteReadWriteFunction(() => lumenSelectionscriptV1.QueueLevelSet(((LumenSelectionViewModelData)Data).LumenLevel.Value, WriteNode), FeatureSet.LumenSelection.LumenLevel);
-        ExecuteReadWriteFunction(() => lumenSelectionscriptV1.QueueRatioSet(((LumenSelectionViewModelData)Data).LuminaireOutputRatio.Value, WriteNode), FeatureSet.LumenSelection.LuminaireOutputRatio);
+        ExecuteReadWriteFunction(() => lumenSelectionscriptV1.QueueCorrectionSet(Data.LumenCorrectionEnabled.Value, WriteNode), FeatureSet.LumenSelection.LumenCorrectionEnabled);
+        ExecuteReadWriteFunction(() => lumenSelectionscriptV1.QueueLevelSet(Data.LumenLevel.Value, WriteNode), FeatureSet.LumenSelection.LumenLevel);
+        ExecuteReadWriteFunction(() => lumenSelectionscriptV1.QueueRatioSet(Data.LuminaireOutputRatio.Value, WriteNode), FeatureSet.LumenSelection.LuminaireOutputRatio);
     }
 
     /// <summary>
