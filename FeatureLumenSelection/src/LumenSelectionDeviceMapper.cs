@@ -19,7 +19,7 @@ internal static class LumenSelectionDeviceMapper
 
     private static void ApplyDeviceProperties(IPropertiesLumenSelection properties, LumenSelectionViewModelData model)
     {
-        IPropertiesLumenSelection status = properties as IPropertiesLumenSelection;
+        IPropertiesLumenSelection status = properties;
         if (status == null)
             return;
 
