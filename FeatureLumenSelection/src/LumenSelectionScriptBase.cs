@@ -28,7 +28,7 @@ internal abstract class LumenSelectionScriptBase : FeatureScript
         tableLumenLevel.Columns.Add(FeatureSet.LumenSelection.LumenLevel, typeof(int));
 
         var tableLuminaireOutputRatio = new DataTable(FeatureSet.LumenSelection.LuminaireOutputRatio);
-        var columnLuminaireOutputRatio = tableLuminaireOutputRatio.Columns.Add(FeatureSet.LumenSelection.LuminaireOutputRatio, typeof(int));
+        tableLuminaireOutputRatio.Columns.Add(FeatureSet.LumenSelection.LuminaireOutputRatio, typeof(int));
 
         this.FeatureData.Add(FeatureSet.LumenSelection.LumenCorrectionEnabled, tableLumenCorrectionEnabled);
         this.FeatureData.Add(FeatureSet.LumenSelection.LumenLevel, tableLumenLevel);
