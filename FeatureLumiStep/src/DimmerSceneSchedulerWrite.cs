@@ -12,7 +12,7 @@ partial class DimmerSceneScheduler
     private void ReadingDynadimScenes(CommunicationMessage message, NetworkNode node)
     {
         // SceneCount is taken from the reply even when the check below stops the read.
-        SceneCount = (int)message.Data[ConstantTable.oo(1)];
+        SceneCount = message.Data[ConstantTable.oo(1)];
 
         if (message.Data[ConstantTable.oo(1)] != ConstantTable.oo(2))
             return;
