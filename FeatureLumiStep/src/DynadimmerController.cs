@@ -187,7 +187,7 @@ internal class DynadimmerController : DynadimSceneStore
     {
         // Stored before the limit check because SceneReceived compares its running count against
         // this value.
-        SceneCount = (int)message.Data[ConstantTable.oo(1)];
+        SceneCount = message.Data[ConstantTable.oo(1)];
         // A count above the limit returns before anything is queued, so no header or scene reads
         // happen and no scene rows are added.
         if (SceneCount > ConstantTable.oo(2))
