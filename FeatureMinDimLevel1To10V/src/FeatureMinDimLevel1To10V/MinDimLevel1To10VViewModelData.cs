@@ -66,7 +66,7 @@ namespace FeatureMinDimLevel1To10V
             FadeOnTime.Min = minFadeTime;
             FadeOnTime.Max = maxFadeTime;
             // The fade on time starts at key 0.
-            FadeOnTime.Value = (byte)0;
+            FadeOnTime.Value = 0;
 
             FadeOffTime.Min = minFadeTime;
             FadeOffTime.Max = maxFadeTime;
