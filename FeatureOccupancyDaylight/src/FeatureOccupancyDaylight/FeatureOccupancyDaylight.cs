@@ -19,7 +19,7 @@ namespace FeatureOccupancyDaylight
         /// <summary>
         /// The feature id represented by this plugin.
         /// </summary>
-        public string FeatureId => (string)FeatureSet.OccupancyDaylight.FeatureId;
+        public string FeatureId => FeatureSet.OccupancyDaylight.FeatureId;
 
         /// <summary>
         /// Get a new script of the given <paramref name="scriptId"/>.
