@@ -87,13 +87,13 @@ internal class OccupancySensor : OccupancyDaylightFeature
 		// Are both parts received - add the settings row. NOTE: this could conceivably happen more than once.
 		if (this._occupancyDaylightData.IsFirstPartReceived == true && this._occupancyDaylightData.IsSecondPartReceived == true)
         {
-                this.AddSettingsRow((Int32)this._occupancyDaylightData.HoldTime, 
-									(Int32)this._occupancyDaylightData.ProlongTime,
-								    (Int32)this._occupancyDaylightData.GraceFading,
-								    (Int32)this._occupancyDaylightData.BackgroundLightLevel,
-									(Boolean)this._occupancyDaylightData.LedIndicator,
-									(Boolean)this._occupancyDaylightData.Occupancy,
-									(Boolean)this._occupancyDaylightData.DaylightBasedControl);
+                this.AddSettingsRow(this._occupancyDaylightData.HoldTime, 
+									this._occupancyDaylightData.ProlongTime,
+								    this._occupancyDaylightData.GraceFading,
+								    this._occupancyDaylightData.BackgroundLightLevel,
+									this._occupancyDaylightData.LedIndicator,
+									this._occupancyDaylightData.Occupancy,
+									this._occupancyDaylightData.DaylightBasedControl);
         }
     }
 
