@@ -99,7 +99,7 @@ namespace FeatureOemTraceability
 
                 // Runs last, so a format validator can still mark as invalid a field cleared
                 // above.
-                ValidateGtinByFormat( model as FeatureGenerics.ViewModel.FeatureViewModel );
+                ValidateGtinByFormat( model );
             }
         }
         #endregion  Public methods
