@@ -22,7 +22,7 @@ class LuminaireDataApplier : ParameterValidator, IFormatValidator
         else
         {
             // The date check depends on the selected format identifier, which is passed as an int.
-            ValidateDateOfManufacture(model.LuminaireDateOfManufacture, (int)model.FormatIdentifier.Value);
+            ValidateDateOfManufacture(model.LuminaireDateOfManufacture, model.FormatIdentifier.Value);
         }
     }
 }
