@@ -67,7 +67,7 @@ class OemBankTag : TagLayoutSmall
 
     private void WriteOemBank(bool value, NetworkNode node)
     {
-        byte[] bytes = default(byte[]);
+        byte[] bytes;
         NetworkLayout.ProtocolType type = node.Type;
         ushort bank = OEM_MB;
         if (type.ToString().Contains(FormatStringTable.qg(36192)))
