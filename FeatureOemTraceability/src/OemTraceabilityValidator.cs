@@ -22,12 +22,12 @@ internal class OemTraceabilityValidator : ParameterValidator, IFormatValidator
         // status and message are cleared.
         if (!model.UseDynamicDateIndicator.Value)
         {
-            ValidateDateOfManufacture(model.LuminaireDateOfManufacture, (int)model.FormatIdentifier.Value);
+            ValidateDateOfManufacture(model.LuminaireDateOfManufacture, model.FormatIdentifier.Value);
         }
         else
         {
-            ((Parameter)model.LuminaireDateOfManufacture).Status = (ParameterStatus)CodeSource.qj(3);
-            ((Parameter)model.LuminaireDateOfManufacture).StatusMessage = string.Empty;
+            model.LuminaireDateOfManufacture.Status = (ParameterStatus)CodeSource.qj(3);
+            model.LuminaireDateOfManufacture.StatusMessage = string.Empty;
         }
 
         ValidateMinAcVoltage(model.MinAcMainsVoltage);
