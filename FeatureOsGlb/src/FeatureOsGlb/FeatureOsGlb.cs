@@ -179,10 +179,10 @@ internal class OsGlbDataHandler : FeatureDataHandlerBase, IFileDataHandler
         if (featureName == FeatureSet.OsGlb.Values)
         {
             var rsp = this.Script.GetData(FeatureSet.OsGlb.OccupancySharingEnabled);
-            this.DefaultModel.OccupancySharingEnabled.Value = (Boolean)rsp.Rows[0].Field<Boolean>(FeatureSet.OsGlb.OccupancySharingEnabled);
+            this.DefaultModel.OccupancySharingEnabled.Value = rsp.Rows[0].Field<Boolean>(FeatureSet.OsGlb.OccupancySharingEnabled);
 
             rsp = this.Script.GetData(FeatureSet.OsGlb.GroupLightBehavior);
-            this.DefaultModel.GroupLightBehavior.Value = (Byte)rsp.Rows[0].Field<Byte>(FeatureSet.OsGlb.GroupLightBehavior);
+            this.DefaultModel.GroupLightBehavior.Value = rsp.Rows[0].Field<Byte>(FeatureSet.OsGlb.GroupLightBehavior);
         }
     }
 
