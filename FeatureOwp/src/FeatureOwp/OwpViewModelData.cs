@@ -179,7 +179,7 @@ namespace FeatureOwp
         {
             // Any type other than OwpViewModelData, and null, counts as unequal without reaching
             // the base comparison.
-            if (!(other is OwpViewModelData otheOwpViewModelData))
+            if (!(other is OwpViewModelData))
             {
                 return false;
             }
@@ -241,14 +241,14 @@ namespace FeatureOwp
             // values entered before are lost.
             Parameters = new Dictionary<string, Parameter>
             {
-                { ParameterKeys.Password0Key, new Parameter<string>(ParameterKeys.Password0Key, string.Empty, true, (ulong)Constants.Password_Length, false) },
-                { ParameterKeys.Password1Key, new Parameter<string>(ParameterKeys.Password1Key, string.Empty, true, (ulong)Constants.Password_Length, false) },
-                { ParameterKeys.Password2Key, new Parameter<string>(ParameterKeys.Password2Key, string.Empty, true, (ulong)Constants.Password_Length, false) },
-                { ParameterKeys.Password3Key, new Parameter<string>(ParameterKeys.Password3Key, string.Empty, true, (ulong)Constants.Password_Length, false) },
-                { ParameterKeys.Verify0Key, new Parameter<string>(ParameterKeys.Verify0Key, string.Empty, true, (ulong)Constants.Password_Length, false) },
-                { ParameterKeys.Verify1Key, new Parameter<string>(ParameterKeys.Verify1Key, string.Empty, true, (ulong)Constants.Password_Length, false) },
-                { ParameterKeys.Verify2Key, new Parameter<string>(ParameterKeys.Verify2Key, string.Empty, true, (ulong)Constants.Password_Length, false) },
-                { ParameterKeys.Verify3Key, new Parameter<string>(ParameterKeys.Verify3Key, string.Empty, true, (ulong)Constants.Password_Length, false) },
+                { ParameterKeys.Password0Key, new Parameter<string>(ParameterKeys.Password0Key, string.Empty, true, Constants.Password_Length, false) },
+                { ParameterKeys.Password1Key, new Parameter<string>(ParameterKeys.Password1Key, string.Empty, true, Constants.Password_Length, false) },
+                { ParameterKeys.Password2Key, new Parameter<string>(ParameterKeys.Password2Key, string.Empty, true, Constants.Password_Length, false) },
+                { ParameterKeys.Password3Key, new Parameter<string>(ParameterKeys.Password3Key, string.Empty, true, Constants.Password_Length, false) },
+                { ParameterKeys.Verify0Key, new Parameter<string>(ParameterKeys.Verify0Key, string.Empty, true, Constants.Password_Length, false) },
+                { ParameterKeys.Verify1Key, new Parameter<string>(ParameterKeys.Verify1Key, string.Empty, true, Constants.Password_Length, false) },
+                { ParameterKeys.Verify2Key, new Parameter<string>(ParameterKeys.Verify2Key, string.Empty, true, Constants.Password_Length, false) },
+                { ParameterKeys.Verify3Key, new Parameter<string>(ParameterKeys.Verify3Key, string.Empty, true, Constants.Password_Length, false) },
             };
         }
 
