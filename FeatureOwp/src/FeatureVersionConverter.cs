@@ -115,7 +115,7 @@ class FeatureVersionConverter : IFeatureConversion
     static void ConvertEnabledToFeatureSelection(FeatureData data, List<string> owpFeatures, bool owpEnabled)
     {
         DataTable featureTable = new DataTable(FeatureSet.Owp.EnabledFeatures);
-        DataColumn enabledFeature = featureTable.Columns.Add(FeatureSet.Owp.EnabledFeatures, typeof(string));
+        featureTable.Columns.Add(FeatureSet.Owp.EnabledFeatures, typeof(string));
         FeatureItemData enabledFeatureData;
 
         if (owpEnabled)
