@@ -247,7 +247,7 @@ internal class OwpFileDataHandler : FeatureDataHandlerBase, IFileDataHandler
         // With the first script the password is written only while the option is enabled.
         if (base.Script is OwpScriptV1 &&
             concreteModel.FeatureEnabled)
-            WritePassword((OwpViewModelData)concreteModel);
+            WritePassword(concreteModel);
 
         if (base.Script is OwpScriptV2 owpScriptV2)
         {
@@ -255,7 +255,7 @@ internal class OwpFileDataHandler : FeatureDataHandlerBase, IFileDataHandler
             // function is selected, the device is read first and the write continues in
             // HandleFeatureDataReceived. Otherwise the write runs at once.
             if (!concreteModel.EnabledIsRead &&
-                !AllPasswordsSet((OwpViewModelData)concreteModel) &&
+                !AllPasswordsSet(concreteModel) &&
                 concreteModel.Features.Any(f => f.Selected))
             {
                 _validateBeforeWriteAction = true;
@@ -266,7 +266,7 @@ internal class OwpFileDataHandler : FeatureDataHandlerBase, IFileDataHandler
             }
             else
             {
-                WriteEnabledFeatures((OwpViewModelData)concreteModel);
+                WriteEnabledFeatures(concreteModel);
             }
         }
     }
@@ -436,7 +436,7 @@ internal class OwpFileDataHandler : FeatureDataHandlerBase, IFileDataHandler
     private void GetPasswordFeatureItemData(FeatureData data)
     {
         var passwordTable = new DataTable(FeatureSet.Owp.Password);
-        var passwordColumn = passwordTable.Columns.Add(FeatureSet.Owp.Password, typeof(string));
+        passwordTable.Columns.Add(FeatureSet.Owp.Password, typeof(string));
 
         // All four numbers empty is stored as an empty string, which GetModelDataVersion2 reads
         // back as "no password". Otherwise every number must parse as a byte, so a partly filled
