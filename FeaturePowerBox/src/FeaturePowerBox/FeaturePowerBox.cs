@@ -149,10 +149,10 @@ internal class PowerBoxDeviceInfoScript : PowerBoxScriptBase
         // The software version is requested first, but its reply is what adds the row. The row
         // holds whatever serial number and designations have been received by then; any not yet
         // received are still empty strings from the reset.
-        ReadMemoryBank(POWERBOX_MB, SWVERSION_ADDRESS, (byte)7, ReceivePowerBoxReads, node);
-        ReadMemoryBank(POWERBOX_MB, SERIAL_NUMBER_ADDRESS, (byte)22, ReceivePowerBoxReads, node);
-        ReadMemoryBank(POWERBOX_MB, COMMERCIAL_DESIGNATION10_NC_ADDRESS, (byte)7, ReceivePowerBoxReads, node);
-        ReadMemoryBank(POWERBOX_MB, COMMERCIAL_DESIGNATIONLLC_ADDRESS, (byte)12, ReceivePowerBoxReads, node);
+        ReadMemoryBank(POWERBOX_MB, SWVERSION_ADDRESS, 7, ReceivePowerBoxReads, node);
+        ReadMemoryBank(POWERBOX_MB, SERIAL_NUMBER_ADDRESS, 22, ReceivePowerBoxReads, node);
+        ReadMemoryBank(POWERBOX_MB, COMMERCIAL_DESIGNATION10_NC_ADDRESS, 7, ReceivePowerBoxReads, node);
+        ReadMemoryBank(POWERBOX_MB, COMMERCIAL_DESIGNATIONLLC_ADDRESS, 12, ReceivePowerBoxReads, node);
     }
     private void ReceivePowerBoxReads(CommunicationMessage message)
     {
