@@ -27,7 +27,7 @@ internal class ResetModulesValuesCommandApplicationScript : ResetModulesValuesCo
     }
 
     protected override void SendMessage(CommLayerInterface.CommunicationMessage message) {
-        bool IsValid = false;
+        bool IsValid;
         // Shifts bind tighter than |, so each byte is widened to uint and shifted before the four
         // are merged into one address; a reply shorter than the highest index throws.
         uint address = (uint)message.Data[ConstantTable.kw(3)] << ConstantTable.kw(4) | (uint)message.Data[ConstantTable.kw(6)] << ConstantTable.kw(7) | (uint)message.Data[ConstantTable.kw(8)] << ConstantTable.kw(9) | message.Data[ConstantTable.kw(10)];
