@@ -196,7 +196,7 @@ namespace FeatureSelfContainedEmergency
 
             if (!capacity.ContainsKey(EmBatteryCapacity.Value))
             {
-                return (capacity[(byte)SelfContainedEmergencyViewModelDefaults.BatteryCapacity]);
+                return (capacity[SelfContainedEmergencyViewModelDefaults.BatteryCapacity]);
             }
 
             return capacity[EmBatteryCapacity.Value];
