@@ -30,7 +30,7 @@ namespace FeatureStartFadeUpTime
             InitializeParameterDictionary();
             AstValue.Min = 0;
             AstValue.Value = 0;
-            AstValue.Max = (int)Definitions.NvMaxAdjustableFadeTime;
+            AstValue.Max = Definitions.NvMaxAdjustableFadeTime;
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace FeatureStartFadeUpTime
             // The unit label is fixed from AstUnit when the dictionary is built: 0 gives the
             // seconds label, anything else milliseconds. Changing AstUnit later does not update
             // it.
-            parameters.Add(ASTParameters.FadeTime, new Parameter<int>(ASTParameters.FadeTime, Strings.AdjustableStartupTime, true, (ulong)Definitions.NvMaxAdjustableFadeTime, false)
+            parameters.Add(ASTParameters.FadeTime, new Parameter<int>(ASTParameters.FadeTime, Strings.AdjustableStartupTime, true, Definitions.NvMaxAdjustableFadeTime, false)
             {
                 Unit = AstUnit == 0 ? FeatureGenericStrings.ViewModel_Seconds : FeatureGenericStrings.ViewModel_MilliSeconds
             });
