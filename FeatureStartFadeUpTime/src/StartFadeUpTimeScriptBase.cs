@@ -37,7 +37,7 @@ internal abstract class StartFadeUpTimeScriptBase : FeatureScript
     {
         // Range check uses the fixed 0 to NvMaxAdjustableFadeTime bounds, not limits the device
         // reported; e.g. -1 throws before anything is queued or cleared.
-        if (astValue < 0 || astValue > (int)Definitions.NvMaxAdjustableFadeTime)
+        if (astValue < 0 || astValue > Definitions.NvMaxAdjustableFadeTime)
             throw new ArgumentException(string.Format(FeatureGenerics.FeatureGenericStrings.Script_FeatureValueNotWithinRange, "StartFadeUpTime", "SetAdjustableFadeTime"));
 
         //If we have any previous data stored, restart the storage.
