@@ -26,7 +26,7 @@ internal class BrownOutLevelFeature : BrownOutLevelFeatureBase
   {
     // Reads a single byte at offset 4 of the feature memory bank; the reply is handled by
     // OnBrownOutLevelMessage.
-    base.ReadMemoryBank(FEATURE_MB, BROWN_OUT_LEVEL_ADDR, (byte)1,
+    base.ReadMemoryBank(FEATURE_MB, BROWN_OUT_LEVEL_ADDR, 1,
       OnBrownOutLevelMessage, node);
   }
 
@@ -45,6 +45,6 @@ internal class BrownOutLevelFeature : BrownOutLevelFeatureBase
   protected void OnBrownOutLevelMessage(CommunicationMessage message)
   {
     // Only the first byte of the reply is used, giving a row value from 0 to 255.
-    AddBrownOutRow((int)message.Data[0]);
+    AddBrownOutRow(message.Data[0]);
   }
 }
