@@ -62,7 +62,7 @@ internal class TouchAndDimSetting : IgnoreToggleLimitsFeature
       base.ReadMemoryBank(
         FEATURE_MB,
         ENABLED_ADDR,
-        (byte)1,
+        1,
         ( ccsm ) => this.OnEnabledRead( ccsm ),
         node
       );
