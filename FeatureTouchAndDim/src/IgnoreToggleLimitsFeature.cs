@@ -29,7 +29,7 @@ internal class IgnoreToggleLimitsFeature : BrownOutLevelFeature
   internal void RequestIgnoreToggleLimits(NetworkNode node)
   {
     // Reads one byte at offset 5, the byte after the brown-out level.
-    base.ReadMemoryBank(FEATURE_MB, IGNORE_TOGGLE_LIMITS_LEVEL_ADDR, (byte)1,
+    base.ReadMemoryBank(FEATURE_MB, IGNORE_TOGGLE_LIMITS_LEVEL_ADDR, 1,
       OnIgnoreToggleLimitsMessage, node);
   }
 
