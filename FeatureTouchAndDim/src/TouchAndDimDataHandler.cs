@@ -76,7 +76,7 @@ internal class TouchAndDimDataHandler : FeatureDataHandlerBase, IFileDataHandler
             {
                 dataTable = new DataTable();
                 dataTable.Columns.Add(FeatureSet.TouchAndDim.IgnoreToggleLimits, typeof(bool));
-                dataTable.Rows.Add((bool) Model.IgnoreToggleLimits.Value);
+                dataTable.Rows.Add(Model.IgnoreToggleLimits.Value);
 
                 var itemData3 = new FeatureItemData
                 {
@@ -117,7 +117,7 @@ internal class TouchAndDimDataHandler : FeatureDataHandlerBase, IFileDataHandler
 
                 dataTable = new DataTable();
                 dataTable.Columns.Add(FeatureSet.TouchAndDim.TWEnabled, typeof(bool));
-                dataTable.Rows.Add((bool) Model.TouchAndDimTWEnabled.Value);
+                dataTable.Rows.Add(Model.TouchAndDimTWEnabled.Value);
                 var twItemData = new FeatureItemData
                 {
                     ItemName = FeatureSet.TouchAndDim.TWEnabled,
