@@ -66,7 +66,7 @@ internal static class TouchAndDimSynchronizer
         ushort? cct = properties.PowerOnTc;
         if (cct.HasValue)
         {
-            viewModel.PowerOnCCT.Value = (int)properties.PowerOnTc.Value;
+            viewModel.PowerOnCCT.Value = properties.PowerOnTc.Value;
         }
     }
 }
