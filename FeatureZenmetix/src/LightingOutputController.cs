@@ -116,7 +116,7 @@ class LightingOutputController : LightingFeatureScript
         // The range check runs before the bank is unlocked. An out-of-range value throws and
         // nothing is sent to the node. The lower bound is compared as a double against
         // ConstantLookup.vj(1).
-        if (activeDimLevel > ConstantLookup.pd(13) || (double)activeDimLevel < ConstantLookup.vj(1))
+        if (activeDimLevel > ConstantLookup.pd(13) || activeDimLevel < ConstantLookup.vj(1))
         {
             throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, StringLookup.pa(19825), string.Format(StringLookup.pa(19808), ConstantLookup.pd(13))));
         }
@@ -149,7 +149,7 @@ class LightingOutputController : LightingFeatureScript
 
     protected override void WriteInactiveDimLevel(int inactiveDimLevel, NetworkLayout.NetworkNode node)
     {
-        if (inactiveDimLevel > ConstantLookup.pd(13) || (double)inactiveDimLevel < ConstantLookup.vj(1))
+        if (inactiveDimLevel > ConstantLookup.pd(13) || inactiveDimLevel < ConstantLookup.vj(1))
         {
             throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, StringLookup.pa(19736), string.Format(StringLookup.pa(19721), ConstantLookup.pd(13))));
         }
