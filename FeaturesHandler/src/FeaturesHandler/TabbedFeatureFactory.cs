@@ -334,7 +334,7 @@ namespace FeaturesHandler
             var viewModel = plugin.GetViewModel(featureVersion, feature.FeatureId, feature.ShortName);
             plugin.InitializeViewModel(device.DeviceProperties, viewModel, null);
 
-            var fileDataHandler = (FeatureDataHandlerBase)plugin.GetDataHandler(viewModel);
+            var fileDataHandler = plugin.GetDataHandler(viewModel);
 
             var dataHandler = new ScriptDataHandler(fileDataHandler, privileges, profile, false);
 
@@ -423,11 +423,11 @@ namespace FeaturesHandler
 
             // Unlike the generic path, InitializeViewModel is not called before the data handler
             // is taken.
-            var fileDataHandler = (FeatureDataHandlerBase) plugin.GetDataHandler(viewModel);
+            var fileDataHandler = plugin.GetDataHandler(viewModel);
 
             IScriptDataHandler dataHandler = new ScriptDataHandler(fileDataHandler, privileges, profile, false);
 
-            script = plugin.GetScript(scriptId, CommunicationManager.Instance, null) as FeatureScript;
+            script = plugin.GetScript(scriptId, CommunicationManager.Instance, null);
             if (script == null)
                 return null;
             
@@ -462,11 +462,11 @@ namespace FeaturesHandler
             // The view model is initialised with the device properties before the data handler is
             // created from it.
             plugin.InitializeViewModel(device.DeviceProperties, viewModel, null);
-            fileDataHandler = (FeatureDataHandlerBase) plugin.GetDataHandler(viewModel);
+            fileDataHandler = plugin.GetDataHandler(viewModel);
 
             IScriptDataHandler dataHandler = new ScriptDataHandler(fileDataHandler, privileges, profile, false);
 
-            script = plugin.GetScript(scriptId, CommunicationManager.Instance, null) as FeatureScript;
+            script = plugin.GetScript(scriptId, CommunicationManager.Instance, null);
             if (script == null)
                 return null;
             
@@ -552,13 +552,13 @@ namespace FeaturesHandler
             // null third argument.
             plugin.InitializeViewModel(selectedDevice.DeviceProperties, diagnosticsViewModel);
 
-            fileDataHandler = (FeatureDataHandlerBase) plugin.GetDataHandler(diagnosticsViewModel);
+            fileDataHandler = plugin.GetDataHandler(diagnosticsViewModel);
 
             dataHandler = new ScriptDataHandler(fileDataHandler, privileges, profile, false);
 
             var scriptId = selectedDevice.GetFeatureScriptId(FeatureSet.DiagnosticsLed.FeatureId);
 
-            script = plugin.GetScript(scriptId, CommunicationManager.Instance, null) as FeatureScript;
+            script = plugin.GetScript(scriptId, CommunicationManager.Instance, null);
 
             featureHandler = new MasterFeatureHandlerBase();
 
