@@ -10,9 +10,9 @@ internal static class RecordCodec
         var bytes = new int[4];
         // Bit layout: 15..12 major, 11..7 minor, 6..3 micro, 2..0 update. Example: 0x12,0x34 gives
         // 0x1234, which splits to [1, 4, 6, 4].
-        bytes[2] = (int)(version & 0b0000000001111000) >> 3;
-        bytes[1] = (int)(version & 0b0000111110000000) >> 7;
-        bytes[0] = (int)(version & 0b1111000000000000) >> 12;
+        bytes[2] = (version & 0b0000000001111000) >> 3;
+        bytes[1] = (version & 0b0000111110000000) >> 7;
+        bytes[0] = (version & 0b1111000000000000) >> 12;
         bytes[3] = (version & 0b0000000000000111);
 
         return bytes;
