@@ -112,7 +112,7 @@ internal static class FlashPageSplitter
             return false;
         }
 
-        FlashPage page = null;
+        FlashPage page;
         int sourceIndex = 0;
         while (sourceIndex < hexData.Length)
         {
