@@ -173,7 +173,7 @@ namespace SoftwareUpdate
                 int progressPercentage = _actionsToDo == 0
                     ? 0
                     : (int)Math.Round(
-                        (double)_actionsDone / (double)_actionsToDo * 100.0);
+                        (double)_actionsDone / _actionsToDo * 100.0);
 
                 SetProgress(progressPercentage);
                 return;
@@ -184,7 +184,7 @@ namespace SoftwareUpdate
             int updatePercentage = _actionsToDo == 0
                 ? 0
                 : (int)Math.Round(
-                    (double)_actionsDone / (double)_actionsToDo * 100.0);
+                    (double)_actionsDone / _actionsToDo * 100.0);
 
             SetUpdatePercentage(updatePercentage);
         }
@@ -413,7 +413,7 @@ namespace SoftwareUpdate
                 ViewModel.DeviceInProgress.DeviceFailed = true;
                 // For status 102 the packet status array is stored as the failed packet ids even
                 // when every byte in it is zero.
-                if (status == (byte)102)
+                if (status == 102)
                 {
                     ViewModel.DeviceInProgress.FailedPacketIds = packetStatus;
                 }

@@ -164,7 +164,7 @@ namespace SoftwareUpdate
             }
 
             _orpStrategy.SetPassword(
-                new AccessLevel((byte) 0, null),
+                new AccessLevel(0, null),
                 ViewModel.DeviceInProgress.Device.Node);
         }
 

@@ -106,10 +106,10 @@ namespace SoftwareUpdate
             _dataHandler.Script.FeatureReceived += OnStatusRegisterChanged;
             foreach (ISoftwareUpdateArtNetDevice device in devices.Cast<ISoftwareUpdateArtNetDevice>())
             {
-                ((IUpdateDevice)device).CurrentRunningUpdateMode += 1;
-                ((IUpdateDevice)device).UpdateParams.CalculatedNumberOfPackets = (UInt16)((fileData.Length + ((IUpdateDevice)device).UpdateParams.PacketSize - 1) / ((IUpdateDevice)device).UpdateParams.PacketSize);
+                device.CurrentRunningUpdateMode += 1;
+                device.UpdateParams.CalculatedNumberOfPackets = (UInt16)((fileData.Length + device.UpdateParams.PacketSize - 1) / device.UpdateParams.PacketSize);
                 device.FileId = tempFileId;
-                ViewModel.DeviceInProgress = (IUpdateDevice)device;
+                ViewModel.DeviceInProgress = device;
                 ViewModel.SoftwareUpdateState = SoftwareUpdateState.CopyingFile;
                 _dataHandler.WriteConfiguration();
                 // Waits for the write to finish before the read-back begins, so the two steps
