@@ -7,6 +7,6 @@ internal static class ProgrammerFactory
     {
         // Only Bluetooth connections get a TraceabilityHandler; every other kind gets the stub
         // controller.
-        return commManager.CurrentCommType == CommType.Bluetooth ? (TraceabilitySessionBase)new TraceabilityHandler() : new TraceabilityStubController();
+        return commManager.CurrentCommType == CommType.Bluetooth ? new TraceabilityHandler() : new TraceabilityStubController();
     }
 }
