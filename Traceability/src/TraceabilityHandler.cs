@@ -157,7 +157,7 @@ internal class TraceabilityHandler : TraceabilitySessionBase
   {
     // Only the exact prefix "e" yields expert order information; any other prefix stays plain
     // alphabetic.
-    return !(alphabeticPrefix == "e") ? new AlphabeticOrderInformation(orderId, alphabeticPrefix) : (AlphabeticOrderInformation)new ExpertOrderInformation(orderId, alphabeticPrefix);
+    return !(alphabeticPrefix == "e") ? new AlphabeticOrderInformation(orderId, alphabeticPrefix) : new ExpertOrderInformation(orderId, alphabeticPrefix);
   }
 
   private TraceabilityProgrammerType ToProgrammerType(int programmerId)
