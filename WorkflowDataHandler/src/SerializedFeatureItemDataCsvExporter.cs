@@ -26,7 +26,7 @@ namespace WorkflowDataHandler
             // The builders are rebuilt on every call, so repeated exports never accumulate earlier
             // rows.
             _nameHeader = new StringBuilder(string.Empty);
-            string file = string.Empty;
+            string file;
             _unitHeader = new StringBuilder(string.Empty);
             
             _data = new StringBuilder(string.Empty);
