@@ -46,7 +46,7 @@ namespace Zentevik.CPP.Client
             {
                 // Only a successful response carries this object; on failure the handler gets
                 // null.
-                if ((Error)Error.SUCCESS == status)
+                if (Error.SUCCESS == status)
                 {
                     callbackHandlerObj.Callback(commandId, status, messageId, this);
                 }
