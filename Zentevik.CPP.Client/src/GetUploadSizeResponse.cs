@@ -42,7 +42,7 @@ namespace Zentevik.CPP.Client
             {
                 // On any status other than SUCCESS the handler receives null instead of this
                 // object, so it must check the status before reading UploadedSize.
-                if ((Error)Error.SUCCESS == status)
+                if (Error.SUCCESS == status)
                 {
                     callbackHandlerObj.Callback(commandId, status, messageId, this);
                 }
