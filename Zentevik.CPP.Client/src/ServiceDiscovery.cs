@@ -141,7 +141,7 @@ namespace Zentevik.CPP.Client
             {
                 // On failure the handler gets null instead of this object, so a partly filled
                 // response is never exposed.
-                if ((Error)Error.SUCCESS == status)
+                if (Error.SUCCESS == status)
                 {
                     callbackHandlerObj.Callback(commandId, status, messageId, this);
                 }
