@@ -128,7 +128,7 @@ namespace Zentevik.CPP.Client
             {
                 // On overall failure the handler gets null, so the sub-statuses and nested
                 // responses are only reachable after a successful sign-on.
-                if ((Error)Error.SUCCESS == status)
+                if (Error.SUCCESS == status)
                 {
                     callbackHandlerObj.Callback(commandId, status, messageId, this);
                 }
