@@ -102,7 +102,7 @@ namespace Zentevik.CPP.Client
             if (null != callbackHandlerObj)
             {
                 // On failure the handler gets null instead of this object.
-                if ((Error)Error.SUCCESS == status)
+                if (Error.SUCCESS == status)
                 {
                     callbackHandlerObj.Callback(commandId, status, messageId, this);
                 }
