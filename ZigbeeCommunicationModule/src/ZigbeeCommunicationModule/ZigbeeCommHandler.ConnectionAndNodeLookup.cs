@@ -68,7 +68,7 @@ namespace ZigbeeCommunicationModule
 		{
 			// A status of 1 is taken as success; any other status leaves the version null, so
 			// callers can see null as well as the empty string set before the wait.
-			_versionNumber = (((int)((DeviceEventArgs)stringEventArgs).Result == 1) ? stringEventArgs.Version : null);
+			_versionNumber = (((int)stringEventArgs.Result == 1) ? stringEventArgs.Version : null);
 			_waitPulse.Pulse();
 		}
 
@@ -149,7 +149,7 @@ namespace ZigbeeCommunicationModule
 			// The device's stored network address is rewritten to match the network it now belongs
 			// to.
 			id = ((ZigbeeNetworkAddress)network.Address).Address;
-			((ZigbeeAddress)((ZigbeeDeviceAddress)dev.Address).NetworkAddress).Address = id;
+			((ZigbeeDeviceAddress)dev.Address).NetworkAddress.Address = id;
 		}
 
 		private NetworkNode FindNodeOrThrow(NetworkNode nodeToFind)

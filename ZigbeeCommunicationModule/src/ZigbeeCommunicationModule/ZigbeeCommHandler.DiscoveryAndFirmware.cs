@@ -21,7 +21,7 @@ namespace ZigbeeCommunicationModule
 			// once and HandleDiscoveryComplete is not expected.
 			if(_adapter.NetworkStatus == AdapterInfo.Ready)
 			{
-				_adapter.JoinNetwork(((ZigbeeAddress) zigbeeNetworkAddress).Address);
+				_adapter.JoinNetwork(zigbeeNetworkAddress.Address);
 			}
 			else
 			{

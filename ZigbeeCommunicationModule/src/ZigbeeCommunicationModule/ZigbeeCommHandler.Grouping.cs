@@ -48,8 +48,8 @@ namespace ZigbeeCommunicationModule {
 		/// <param name="group">The group which the node has to be added to.</param>
 		/// <returns>Returns a boolean if the add was succesful.</returns>
 		public bool AddToGroup(NetworkNode node, NetworkNode group) {
-			GroupKind type = default(GroupKind);
-			ZigbeeZoneAddress address = null;
+			GroupKind type;
+			ZigbeeZoneAddress address;
 
 			ValidateNodeNotNull(node, ExceptionStrings.wfieldnode);
 			ValidateNodeNotNull(group, ExceptionStrings.wfieldgroup);
@@ -102,10 +102,10 @@ namespace ZigbeeCommunicationModule {
 		/// <returns>A boolean which is true if the move is succesful.</returns>
 		
 		public bool MoveToGroup(NetworkNode node, NetworkNode originGroup, NetworkNode destinationGroup) {
-			ZigbeeZoneAddress origin = null, destination = null;
-			GroupKind groupType = default(GroupKind);
-			ushort zone = default(ushort);
-			bool replyOk = default(bool);
+			ZigbeeZoneAddress origin, destination;
+			GroupKind groupType;
+			ushort zone;
+			bool replyOk;
 
 			ValidateNodeNotNull(node, ExceptionStrings.wfieldnode);
 			ValidateNodeNotNull(originGroup, ExceptionStrings.wfieldgroup);

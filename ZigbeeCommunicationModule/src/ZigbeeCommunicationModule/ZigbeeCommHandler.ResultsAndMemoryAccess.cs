@@ -191,7 +191,7 @@ namespace ZigbeeCommunicationModule
             // The response handler is attached before the request is sent, so an early answer is
             // not lost; it detaches itself after one response.
             _adapter.NodeStatusChanged += OnIdentifyResponse;
-            _adapter.IdentifyGroup(((ZigbeeAddress) zigbeeZoneAddress.NetworkAddress).Address, zigbeeZoneAddress.ZoneId, (ushort) ConstantProvider.yj(14));
+            _adapter.IdentifyGroup(zigbeeZoneAddress.NetworkAddress.Address, zigbeeZoneAddress.ZoneId, (ushort) ConstantProvider.yj(14));
             _waitPulse.Wait();
             return _identifySuccessful;
         }
