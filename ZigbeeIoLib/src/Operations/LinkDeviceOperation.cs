@@ -234,7 +234,7 @@ namespace ZigbeeIoLib.Operations
             sequenceNumber = ConnectionHandle.Dongle.Zcl.GetNextSequenceNumber();
             // Restarts with the current parameter set so the newly written group ids take effect;
             // both delay bytes are zero.
-            var zclCommand = new RestartDevice(sequenceNumber, RestartDevice.StartupModeOption.RestartUsingCurrentParameterSet, RestartDevice.ImmediateOption.DeviceMustRestartImmediatelyAfterDelay, (byte)0, (byte)0);
+            var zclCommand = new RestartDevice(sequenceNumber, RestartDevice.StartupModeOption.RestartUsingCurrentParameterSet, RestartDevice.ImmediateOption.DeviceMustRestartImmediatelyAfterDelay, 0, 0);
 
             SendZclCommand(Address.Short(deviceNetworkAddress, commissioningEndpoint), zclCommand);
             Timer.Start(HandleZclTimeout, ZclTimeout);
