@@ -92,7 +92,7 @@ namespace ZigbeeIoLib.Proxies
             {
                 destination.AddressingMode,
                 Hex(destination.Target),
-                destination.Endpoint.HasValue ? (object)destination.Endpoint.Value : "-",
+                destination.Endpoint.HasValue ? destination.Endpoint.Value : "-",
                 destination.Radius
             };
             all.AddRange(arguments);
