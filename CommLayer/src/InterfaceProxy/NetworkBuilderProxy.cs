@@ -148,9 +148,7 @@ namespace CommLayer.InterfaceProxy
             // Detaching on the first result makes each subscription one-shot, so repeated calls
             // never report the same outcome twice.
             builder.AddedToOpenNetwork -= OnAddedToOpenNetwork;
-            // The cast takes Result through ResultEventArgs, so AddedToNetworkEventArgs must
-            // derive from it or this throws.
-            OnAddedToOpenNetwork(((ResultEventArgs) args).Result, args.CurrentStep);
+            OnAddedToOpenNetwork(args.Result, args.CurrentStep);
         }
 
         private void OnUpdateProgress(object sender, StringEventArgs eventArgs)
