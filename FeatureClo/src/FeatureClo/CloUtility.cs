@@ -41,10 +41,10 @@ namespace FeatureClo
             // Dividing by numberOfScenes - 1 puts the last scene exactly at stopWorkingHours, e.g.
             // 5 scenes up to 40000 hours give steps of 10000. With one scene the divisor is zero
             // and the float result is infinity.
-            float deltaTime = (float)stopWorkingHours / (float)(numberOfScenes - 1);
+            float deltaTime = (float)stopWorkingHours / (numberOfScenes - 1);
             float time = ConfigurationValues.sw(1);
             float dimLevel = startLevel;
-            float deltaDim = (float)(stopLevel - startLevel) / (float)(numberOfScenes - 1);
+            float deltaDim = (float)(stopLevel - startLevel) / (numberOfScenes - 1);
             for (int i = 0; i < numberOfScenes; i++)
             {
                 CLOScene scene = new CLOScene(stepValue, cloMaxWorkingHours, cloMaxDimLevel);
