@@ -29,9 +29,9 @@ namespace FeatureCloDualChannel
         public CloDualChannelViewModelData(String featureId, String readableName, int featureVersion = 1, int? featureIdExtension = null)
             : base(featureId, readableName, featureVersion, featureIdExtension)
         {
-            // The enum value is cast and tested against zero, so this is true only while
+            // The enum value is tested against zero, so this is true only while
             // USER_CONFIGURABLE is nonzero.
-            _enabled = ((int)FeatureSupportedEnabled.USER_CONFIGURABLE) != 0; // Always supported and user configurable
+            _enabled = FeatureSupportedEnabled.USER_CONFIGURABLE != 0; // Always supported and user configurable
             // Both delegates are set before any schedule exists; ValidateAndCorrect calls in the
             // scene methods depend on them.
             this.ValidateModelDelegate = ScheduleValidator.ValidateSchedules;
