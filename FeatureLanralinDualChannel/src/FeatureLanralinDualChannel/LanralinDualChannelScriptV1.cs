@@ -43,9 +43,8 @@ namespace FeatureLanralinDualChannel
 
 			if (activated == 1)
 			{
-				// The cast binds to FIRST_BYTE_SHIFT alone; 8 - 7 still yields 1, the value
-				// HandleEnabledData reads as enabled.
-				data = new byte[] { (byte)FIRST_BYTE_SHIFT - 7 };
+				// 8 - 7 yields 1, the value HandleEnabledData reads as enabled.
+				data = new byte[] { FIRST_BYTE_SHIFT - 7 };
 			}
 			else
 			{
