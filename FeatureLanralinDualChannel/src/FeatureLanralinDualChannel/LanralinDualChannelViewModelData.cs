@@ -109,14 +109,13 @@ namespace FeatureLanralinDualChannel
 
         public int MaxNumberOfChannels
         {
-            get => ((Parameter<int>)NumberOfActiveChannels).Max;
-            // Writes go through the non-generic Parameter so the cast matches the one used for
-            // reading.
+            get => NumberOfActiveChannels.Max;
+            // Writes go through the non-generic Parameter.
             set { ((Parameter<int>)((Parameter)NumberOfActiveChannels)).Max = value; }
         }
         public int MinNumberOfChannels
         {
-            get => ((Parameter<int>)NumberOfActiveChannels).Min;
+            get => NumberOfActiveChannels.Min;
             set { ((Parameter<int>)((Parameter)NumberOfActiveChannels)).Min = value; }
         }
 
