@@ -44,12 +44,11 @@ namespace FeatureMinDimLevel1To10V
             LightLevel.Max = ConstantLookup.oe(6);
             LightLevel.Value = 0;
 
-            CurveSelection.Min = (byte)0;
-            // The curve bounds are cast to byte to match Parameter<byte>. The upper bound is
-            // oe(1), the same key that CurveSelectionDefaults gives the reversed linear 0 to 5 V
-            // curve.
+            CurveSelection.Min = 0;
+            // The upper bound is cast to byte to match Parameter<byte>. It is oe(1), the same key
+            // that CurveSelectionDefaults gives the reversed linear 0 to 5 V curve.
             CurveSelection.Max = (byte)ConstantLookup.oe(1);
-            CurveSelection.Value = (byte)0;
+            CurveSelection.Value = 0;
 
             // A bool parameter still takes a Min and Max, so false and true cover its whole range.
             EnabledDimToOff.Min = false;
