@@ -154,7 +154,7 @@ namespace FeatureTunableWhite {
         /// point.
         /// </summary>
         public static Double Efficacy(Int32 ratedLumen, Int32 ratedCurrent) {
-            return (Double)ratedLumen / (Double)ratedCurrent;
+            return (Double)ratedLumen / ratedCurrent;
         }
         /// <summary>
         /// Looks up the coordinate picked by onPointAccess for a given Tc. calculateAccess picks
