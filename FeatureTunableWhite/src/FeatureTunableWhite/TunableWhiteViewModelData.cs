@@ -618,7 +618,7 @@ namespace FeatureTunableWhite
 				// TC from it. Both coordinates are scaled back by their factors before the
 				// approximation. The result is rounded, then narrowed through ushort, so a
 				// negative or oversized approximation wraps instead of saturating.
-				TcPhysicalCoolest.Value = (int)(ushort)(Math.Round(TunableWhiteUtility.ColorTemperatureApproximation((double)CoolX.Value / XYMultiplyFactor, CoolY.Value / CodeTable.yb(59))));
+				TcPhysicalCoolest.Value = (ushort)(Math.Round(TunableWhiteUtility.ColorTemperatureApproximation((double)CoolX.Value / XYMultiplyFactor, CoolY.Value / CodeTable.yb(59))));
 				return;
 			}
 
@@ -627,7 +627,7 @@ namespace FeatureTunableWhite
 			{
 				// Same derivation for the warm channel. Only the warm pair triggers it, so the
 				// cool TC is left untouched.
-				TcPhysicalWarmest.Value = (int)(ushort)(Math.Round(TunableWhiteUtility.ColorTemperatureApproximation((double)WarmX.Value / XYMultiplyFactor, WarmY.Value / CodeTable.yb(59))));
+				TcPhysicalWarmest.Value = (ushort)(Math.Round(TunableWhiteUtility.ColorTemperatureApproximation((double)WarmX.Value / XYMultiplyFactor, WarmY.Value / CodeTable.yb(59))));
 			}
 		}
 
