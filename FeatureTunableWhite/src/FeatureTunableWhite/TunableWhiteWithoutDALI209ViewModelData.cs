@@ -645,7 +645,7 @@ String readableName, Int32 featureVersion = 1, Int32? featureIdExtension = null)
                     // with CoolLANRALIN 300 is halfway, so a warm range 200..600 gives WarmLANRALIN 400. The
                     // division is guarded by the range check above, and the cast to UInt16
                     // truncates rather than rounds.
-                    WarmLANRALIN.Value = (UInt16)((Double)(WarmLANRALIN.Max - WarmLANRALIN.Min) / (Double)(CoolLANRALIN.Max - CoolLANRALIN.Min) * (CoolLANRALIN.Value - CoolLANRALIN.Min) + WarmLANRALIN.Min);
+                    WarmLANRALIN.Value = (UInt16)((Double)(WarmLANRALIN.Max - WarmLANRALIN.Min) / (CoolLANRALIN.Max - CoolLANRALIN.Min) * (CoolLANRALIN.Value - CoolLANRALIN.Min) + WarmLANRALIN.Min);
                 }
                 else
                 {
@@ -777,9 +777,9 @@ String readableName, Int32 featureVersion = 1, Int32? featureIdExtension = null)
                 // XYMultiplyFactor scales only the x coordinate here, while y is always divided by
                 // 1000000.0, so the two agree only while the factor stays at the 1000000 set by
                 // the constructor. Example: CoolX 313000 gives x 0.313 and CoolY 329000 gives y
-                // 0.329. The result is cast to UInt16 before Int32, so a temperature above 65535
-                // wraps instead of being kept.
-                TcPhysicalCoolest.Value = (Int32)(UInt16)Math.Round(TunableWhiteUtility.ColorTemperatureApproximation((Double)CoolX.Value / (Double)XYMultiplyFactor, CoolY.Value / 1000000.0));
+                // 0.329. The result is cast to UInt16, so a temperature above 65535 wraps instead
+                // of being kept.
+                TcPhysicalCoolest.Value = (UInt16)Math.Round(TunableWhiteUtility.ColorTemperatureApproximation((Double)CoolX.Value / XYMultiplyFactor, CoolY.Value / 1000000.0));
                 return;
 
             }
@@ -791,7 +791,7 @@ String readableName, Int32 featureVersion = 1, Int32? featureIdExtension = null)
                 // Same conversion as the cool channel: x uses XYMultiplyFactor, y uses a fixed
                 // 1000000, and the UInt16 cast wraps any result above 65535 before it reaches
                 // TcPhysicalWarmest.
-                TcPhysicalWarmest.Value = (Int32)(UInt16)Math.Round(TunableWhiteUtility.ColorTemperatureApproximation((Double)WarmX.Value / (Double)XYMultiplyFactor, WarmY.Value / 1000000.0));
+                TcPhysicalWarmest.Value = (UInt16)Math.Round(TunableWhiteUtility.ColorTemperatureApproximation((Double)WarmX.Value / XYMultiplyFactor, WarmY.Value / 1000000.0));
 
 
             }
