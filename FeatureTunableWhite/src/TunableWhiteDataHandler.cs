@@ -237,7 +237,7 @@ class TunableWhiteDataHandler : FeatureGenerics.DataHandler.FeatureDataHandlerBa
             System.Data.DataTable tcPhysicalCoolest = data.ItemData[FeatureSet.TunableWhite.TcPhysicalCoolest].FeatureData;
             // The cell holds a boxed UInt16, which has to be unboxed as UInt16 before widening to
             // int. Casting the object straight to int throws InvalidCastException.
-            viewModel.TcPhysicalCoolest.Value = (int)(UInt16)tcPhysicalCoolest.Rows[0][FeatureSet.TunableWhite.TcPhysicalCoolest];
+            viewModel.TcPhysicalCoolest.Value = (UInt16)tcPhysicalCoolest.Rows[0][FeatureSet.TunableWhite.TcPhysicalCoolest];
 
             System.Data.DataTable coolRatedLm = data.ItemData[FeatureSet.TunableWhite.CoolRatedLm].FeatureData;
             viewModel.CoolRatedLm.Value = (UInt16)coolRatedLm.Rows[0][FeatureSet.TunableWhite.CoolRatedLm];
