@@ -95,7 +95,7 @@ internal class TunableWhiteDataHandler2 : FeatureDataHandlerBase, IFileDataHandl
             viewModel.WarmY.Value = (ushort)data.ItemData[FeatureSet.TunableWhite.WarmY].FeatureData.Rows[0][FeatureSet.TunableWhite.WarmY];
             // The column holds a ushort. The value is unboxed as ushort first and then widened to
             // int for the int-typed property; a direct (int) unbox would throw.
-            viewModel.TcPhysicalWarmest.Value = (int)(ushort)data.ItemData[FeatureSet.TunableWhite.TcPhysicalWarmest].FeatureData.Rows[0][FeatureSet.TunableWhite.TcPhysicalWarmest];
+            viewModel.TcPhysicalWarmest.Value = (ushort)data.ItemData[FeatureSet.TunableWhite.TcPhysicalWarmest].FeatureData.Rows[0][FeatureSet.TunableWhite.TcPhysicalWarmest];
             viewModel.WarmRatedLm.Value = (ushort)data.ItemData[FeatureSet.TunableWhite.WarmRatedLm].FeatureData.Rows[0][FeatureSet.TunableWhite.WarmRatedLm];
             viewModel.WarmRatedCurrent.Value = (ushort)data.ItemData[FeatureSet.TunableWhite.WarmRatedCurrent].FeatureData.Rows[0][FeatureSet.TunableWhite.WarmRatedCurrent];
             viewModel.LightOutputOverTc.Value = (byte)data.ItemData[FeatureSet.TunableWhite.LightOutputOverTc].FeatureData.Rows[0][FeatureSet.TunableWhite.LightOutputOverTc];
