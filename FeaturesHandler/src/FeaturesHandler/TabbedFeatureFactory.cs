@@ -240,9 +240,7 @@ namespace FeaturesHandler
             var viewModel = plugin.GetViewModel(featureVersion);
             plugin.InitializeViewModel(device.DeviceProperties, viewModel, null);
 
-            // The cast throws InvalidCastException if the plugin returns a data handler that does
-            // not derive from FeatureDataHandlerBase.
-            var fileDataHandler = (FeatureDataHandlerBase) plugin.GetDataHandler(viewModel);
+            var fileDataHandler = plugin.GetDataHandler(viewModel);
 
             // The script data handler wraps fileDataHandler by reference. The Script and node
             // assignments below still reach it even though they come after this line.
