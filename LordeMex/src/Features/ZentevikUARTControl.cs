@@ -138,8 +138,8 @@ namespace LordeMex.Features
 
         public ZentevikUARTControl()
         {
-            // _configuringAllowed is true only when ConfigBool.False has a nonzero byte value.
-            _configuringAllowed = ((byte)ConfigBool.False != (byte)00);
+            // _configuringAllowed is true only when ConfigBool.False has a nonzero value.
+            _configuringAllowed = (ConfigBool.False != 00);
             // The control starts with the maximum number of active channels. Min and Max come from
             // the same enum, so the channel range follows ConfigurationsLimits.
             _numberOfActiveChannels = (byte)ConfigurationsLimits.Max; //default
