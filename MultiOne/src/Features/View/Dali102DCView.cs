@@ -281,15 +281,13 @@ namespace MultiOne.Features.View
 
         void UpdatePowerOnLevel()
         {
-            // The settings expose range and value in a wider type, and the control takes ints, so
-            // the cast assumes these levels fit an int.
-            _control.PowerOnLevelMax = (int)_viewModel.PowerOnLevel.Max;
-            _control.PowerOnLevelMin = (int)_viewModel.PowerOnLevel.Min;
+            _control.PowerOnLevelMax = _viewModel.PowerOnLevel.Max;
+            _control.PowerOnLevelMin = _viewModel.PowerOnLevel.Min;
             _control.PowerOnLevelStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.PowerOnLevel.Status);
             _control.PowerOnLevelStatusMessage = _viewModel.PowerOnLevel.StatusMessage;
             // The value is assigned last, after max and min, so it always falls within the range
             // the settings currently report.
-            _control.PowerOnLevel = (int)_viewModel.PowerOnLevel.Value;
+            _control.PowerOnLevel = _viewModel.PowerOnLevel.Value;
 
         }
 
@@ -407,13 +405,13 @@ namespace MultiOne.Features.View
         void UpdateOthers()
         {
             _control.OperatingMode = _viewModel.OperatingMode.Value;
-            // The maximum is passed as a decimal, the type a numeric up-down control uses for its
-            // limits.
-            _control.OperatingModeMax = (decimal)_viewModel.OperatingMode.Max;
+            // The control takes the maximum as a decimal, the type a numeric up-down control uses
+            // for its limits.
+            _control.OperatingModeMax = _viewModel.OperatingMode.Max;
             _control.OperatingModeStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.OperatingMode.Status);
             _control.OperatingModeStatusMessage = _viewModel.OperatingMode.StatusMessage;
             _control.ShortAddress = _viewModel.ShortAddress.Value;
-            _control.ShortAddressMax = (decimal)_viewModel.ShortAddress.Max;
+            _control.ShortAddressMax = _viewModel.ShortAddress.Max;
             _control.ShortAddressStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ShortAddress.Status);
             _control.ShortAddressStatusMessage = _viewModel.ShortAddress.StatusMessage;
         }
