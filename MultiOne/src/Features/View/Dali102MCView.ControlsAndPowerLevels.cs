@@ -235,9 +235,9 @@ namespace MultiOne.Features.View
             if (_viewModel.FeatureVersion == 3)
             {
                 // Max and Min are set before Value, so the panel holds the current range when the
-                // value arrives. The casts to int drop any fractional part, so 254.7 becomes 254.
-                _controlMC3.PowerOnLevelMax = (int)_viewModel.PowerOnLevel.Max;
-                _controlMC3.PowerOnLevelMin = (int)_viewModel.PowerOnLevel.Min;
+                // value arrives.
+                _controlMC3.PowerOnLevelMax = _viewModel.PowerOnLevel.Max;
+                _controlMC3.PowerOnLevelMin = _viewModel.PowerOnLevel.Min;
                 // The parameter status is turned into a border style, and the message that goes
                 // with it is set next. Both are written before the value.
                 _controlMC3.PowerOnLevelStatus =
@@ -267,13 +267,12 @@ namespace MultiOne.Features.View
             // PowerOnLevel_MC_2.
             if (_viewModel.FeatureVersion == 3)
             {
-                // The cast to int truncates. For example, a Max of 254.9 is shown as 254.
-                _controlMC3.PowerOnLevelMax2 = (int)_viewModel.PowerOnLevel_MC_2.Max;
-                _controlMC3.PowerOnLevelMin2 = (int)_viewModel.PowerOnLevel_MC_2.Min;
+                _controlMC3.PowerOnLevelMax2 = _viewModel.PowerOnLevel_MC_2.Max;
+                _controlMC3.PowerOnLevelMin2 = _viewModel.PowerOnLevel_MC_2.Min;
                 _controlMC3.PowerOnLevelStatus2 =
                     ViewUtility.ParameterStatusToBorderStatus(_viewModel.PowerOnLevel_MC_2.Status);
                 _controlMC3.PowerOnLevelStatusMessage2 = _viewModel.PowerOnLevel_MC_2.StatusMessage;
-                _controlMC3.PowerOnLevel2 = (int)_viewModel.PowerOnLevel_MC_2.Value;
+                _controlMC3.PowerOnLevel2 = _viewModel.PowerOnLevel_MC_2.Value;
             }
             else
             {
@@ -423,8 +422,8 @@ namespace MultiOne.Features.View
             _controlMC4.SystemFailureLevelStatus4 =
                 ViewUtility.ParameterStatusToBorderStatus(_viewModel.SystemFailureLevel_4.Status);
             _controlMC4.SystemFailureLevelStatusMessage4 = _viewModel.SystemFailureLevel_4.StatusMessage;
-            // The value is written last and truncated to int like the other levels.
-            _controlMC4.SystemFailureLevel4 = (int)_viewModel.SystemFailureLevel_4.Value;
+            // The value is written last, like the other levels.
+            _controlMC4.SystemFailureLevel4 = _viewModel.SystemFailureLevel_4.Value;
         }
         #endregion
     }
