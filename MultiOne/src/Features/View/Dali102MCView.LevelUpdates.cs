@@ -16,11 +16,10 @@ namespace MultiOne.Features.View
             // falls through to the four-channel control.
             if (_viewModel.FeatureVersion == 3)
             {
-                // The cast to int truncates any fractional part of the parameter's limit.
                 _controlMC3.MaxLevelMax =
-                    (int)_viewModel.MaxLevel!.Max;
+                    _viewModel.MaxLevel!.Max;
                 _controlMC3.MaxLevelMin =
-                    (int)_viewModel.MaxLevel!.Min;
+                    _viewModel.MaxLevel!.Min;
                 // The status is mapped to a border style so an invalid or changed value shows on
                 // the control's frame. The message is the text that goes with it.
                 _controlMC3.MaxLevelStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.MaxLevel.Status);
