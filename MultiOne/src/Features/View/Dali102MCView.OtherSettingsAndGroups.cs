@@ -21,9 +21,7 @@ namespace MultiOne.Features.View
             // data.
             if (_viewModel.FeatureVersion == 3)
             {
-                // The cast to int truncates any fractional part of Value, so the control only ever
-                // receives whole-number settings.
-                _controlMC3.FadeTime3 = (int)_viewModel.FadeTime_3.Value;
+                _controlMC3.FadeTime3 = _viewModel.FadeTime_3.Value;
                 // Each setting is written as a triple: value, border status and status message.
                 // Keep all three together so the border colour and tooltip text always describe
                 // the value just shown.
@@ -74,9 +72,8 @@ namespace MultiOne.Features.View
         /// </summary>
         private void UpdateComboBoxes4()
         {
-            // Same value, status and message order as the other channels; the int cast drops any
-            // fractional part of Value.
-            _controlMC4.FadeTime4 = (int)_viewModel.FadeTime_4.Value;
+            // Same value, status and message order as the other channels.
+            _controlMC4.FadeTime4 = _viewModel.FadeTime_4.Value;
             _controlMC4.FadeTimeStatus4 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.FadeTime_4.Status);
             _controlMC4.FadeTimeStatusMessage4 = _viewModel.FadeTime_4.StatusMessage;
 
@@ -102,19 +99,19 @@ namespace MultiOne.Features.View
         {
             if (_viewModel.FeatureVersion == 3)
             {
-                // Value is passed through without a cast, unlike the fade settings, because the
-                // control takes the view model's own type here.
+                // Value is passed through without a cast, because the control takes the view
+                // model's own type here.
                 _controlMC3.OperatingMode = _viewModel.OperatingMode.Value;
-                // The maximum comes from the view model as a decimal, so the control's upper limit
-                // follows whatever range the view model reports instead of a fixed constant.
-                _controlMC3.OperatingModeMax = (decimal)_viewModel.OperatingMode.Max;
+                // The maximum comes from the view model, so the control's upper limit follows
+                // whatever range the view model reports instead of a fixed constant.
+                _controlMC3.OperatingModeMax = _viewModel.OperatingMode.Max;
                 _controlMC3.OperatingModeStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.OperatingMode.Status);
                 _controlMC3.OperatingModeStatusMessage = _viewModel.OperatingMode.StatusMessage;
 
                 _controlMC3.ShortAddress = _viewModel.ShortAddress.Value;
                 // The short address limit likewise comes from the view model, so the input can
                 // never be set above the range the view model allows.
-                _controlMC3.ShortAddressMax = (decimal)_viewModel.ShortAddress.Max;
+                _controlMC3.ShortAddressMax = _viewModel.ShortAddress.Max;
                 _controlMC3.ShortAddressStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.ShortAddress.Status);
                 _controlMC3.ShortAddressStatusMessage = _viewModel.ShortAddress.StatusMessage;
             }
@@ -212,8 +209,8 @@ namespace MultiOne.Features.View
         private void UpdateOthers4()
         {
             _controlMC4.OperatingMode4 = _viewModel.OperatingMode_4.Value;
-            // Upper bound comes from the view model, cast to decimal for the control.
-            _controlMC4.OperatingModeMax4 = (decimal)_viewModel.OperatingMode_4.Max;
+            // Upper bound comes from the view model.
+            _controlMC4.OperatingModeMax4 = _viewModel.OperatingMode_4.Max;
             _controlMC4.OperatingModeStatus4 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.OperatingMode_4.Status);
             _controlMC4.OperatingModeStatusMessage4 = _viewModel.OperatingMode_4.StatusMessage;
 
