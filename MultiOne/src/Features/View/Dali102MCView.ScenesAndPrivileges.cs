@@ -104,9 +104,8 @@ namespace MultiOne.Features.View
             {
                 // The scene range is set before any scene value is assigned, so the range is
                 // already in place when the values arrive. The bounds come from Scene0 alone and
-                // are applied to all sixteen scenes in this set. The cast to int truncates toward
-                // zero: a Max of 254.9 becomes 254.
-                _controlMC3.InitializeSceneDefaults((int)_viewModel.Scene0.Max, (int)_viewModel.Scene0.Min);
+                // are applied to all sixteen scenes in this set.
+                _controlMC3.InitializeSceneDefaults(_viewModel.Scene0.Max, _viewModel.Scene0.Min);
                 // The status and message come from the parameterless SceneParameterStatus and
                 // SceneStatusMessage calls. These are the same calls every scene set makes, so all
                 // scene sets show the same status and message.
