@@ -288,11 +288,11 @@ namespace MultiOne.Features.View
 		{
 			this._control.OperatingMode = this._viewModel.OperatingMode.Value;
 			// The control takes decimal limits here, unlike the int limits of the level fields.
-			this._control.OperatingModeMax = (decimal) this._viewModel.OperatingMode.Max;
+			this._control.OperatingModeMax = this._viewModel.OperatingMode.Max;
 			this._control.OperatingModeStatus = this._viewModel.OperatingMode.Status.ParameterStatusToBorderStatus();
 			this._control.OperatingModeStatusMessage = this._viewModel.OperatingMode.StatusMessage;
 			this._control.ShortAddress = this._viewModel.ShortAddress.Value;
-			this._control.ShortAddressMax = (decimal) this._viewModel.ShortAddress.Max;
+			this._control.ShortAddressMax = this._viewModel.ShortAddress.Max;
 			this._control.ShortAddressStatus = this._viewModel.ShortAddress.Status.ParameterStatusToBorderStatus();
 			this._control.ShortAddressStatusMessage = this._viewModel.ShortAddress.StatusMessage;
 		}
