@@ -684,8 +684,8 @@ namespace MultiOne.Features.View
         }
 
         /// <summary>
-        /// TcOffset exists on both variants and is cast to int for display. The handler casts it
-        /// back to short.
+        /// TcOffset exists on both variants and is shown as an int. The handler casts it back to
+        /// short.
         /// </summary>
         private void UpdateTcOffset()
         {
@@ -693,13 +693,13 @@ namespace MultiOne.Features.View
             {
                 _control.TcOffsetStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.TcOffset.Status);
                 _control.TcOffsetMessage = _viewModel.TcOffset.StatusMessage;
-                _control.TcOffset = (int)_viewModel.TcOffset.Value;
+                _control.TcOffset = _viewModel.TcOffset.Value;
             }
             else
             {
                 _controlwithoutDALI209.TcOffsetStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.TcOffset.Status);
                 _controlwithoutDALI209.TcOffsetMessage = _viewModel.TcOffset.StatusMessage;
-                _controlwithoutDALI209.TcOffset = (int)_viewModel.TcOffset.Value;
+                _controlwithoutDALI209.TcOffset = _viewModel.TcOffset.Value;
             }
         }
 
