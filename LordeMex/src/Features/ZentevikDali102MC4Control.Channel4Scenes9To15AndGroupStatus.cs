@@ -22,24 +22,23 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 AssertNotDisposed();
                 // This compares against the last value set through this property, not against what
                 // the control shows, so a value entered in the control itself is not seen here.
-                if (_scene9_4 == value1)
+                if (_scene9_4 == value)
                     return;
                 // The field is stored before the control update runs, so a second set with the
                 // same value returns at the check above.
-                _scene9_4 = value1;
-                // The lambda captures value1, so the update uses this call's value even if it runs
+                _scene9_4 = value;
+                // The lambda captures value, so the update uses this call's value even if it runs
                 // later.
                 Utility.Threading.ExecuteAction(() =>
                 {
                     // Skips the assignment when the control already shows the value, for example
                     // after it was entered there directly.
-                    if ((byte)nudScene9_4.Value == value1)
+                    if ((byte)nudScene9_4.Value == value)
                         return;
-                    nudScene9_4.Value = value1;
+                    nudScene9_4.Value = value;
                 }, this);
             }
         }
@@ -52,16 +51,15 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 AssertNotDisposed();
-                if (_scene10_4 == value1)
+                if (_scene10_4 == value)
                     return;
-                _scene10_4 = value1;
+                _scene10_4 = value;
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    if ((byte)nudScene10_4.Value == value1)
+                    if ((byte)nudScene10_4.Value == value)
                         return;
-                    nudScene10_4.Value = value1;
+                    nudScene10_4.Value = value;
                 }, this);
             }
         }
@@ -74,16 +72,15 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 AssertNotDisposed();
-                if (_scene11_4 == value1)
+                if (_scene11_4 == value)
                     return;
-                _scene11_4 = value1;
+                _scene11_4 = value;
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    if ((byte)nudScene11_4.Value == value1)
+                    if ((byte)nudScene11_4.Value == value)
                         return;
-                    nudScene11_4.Value = value1;
+                    nudScene11_4.Value = value;
                 }, this);
             }
         }
@@ -96,16 +93,15 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 AssertNotDisposed();
-                if (_scene12_4 == value1)
+                if (_scene12_4 == value)
                     return;
-                _scene12_4 = value1;
+                _scene12_4 = value;
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    if ((byte)nudScene12_4.Value == value1)
+                    if ((byte)nudScene12_4.Value == value)
                         return;
-                    nudScene12_4.Value = value1;
+                    nudScene12_4.Value = value;
                 }, this);
             }
         }
@@ -118,16 +114,15 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 AssertNotDisposed();
-                if (_scene13_4 == value1)
+                if (_scene13_4 == value)
                     return;
-                _scene13_4 = value1;
+                _scene13_4 = value;
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    if ((byte)nudScene13_4.Value == value1)
+                    if ((byte)nudScene13_4.Value == value)
                         return;
-                    nudScene13_4.Value = value1;
+                    nudScene13_4.Value = value;
                 }, this);
             }
         }
@@ -140,16 +135,15 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 AssertNotDisposed();
-                if (_scene14_4 == value1)
+                if (_scene14_4 == value)
                     return;
-                _scene14_4 = value1;
+                _scene14_4 = value;
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    if ((byte)nudScene14_4.Value == value1)
+                    if ((byte)nudScene14_4.Value == value)
                         return;
-                    nudScene14_4.Value = value1;
+                    nudScene14_4.Value = value;
                 }, this);
             }
         }
@@ -162,16 +156,15 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 AssertNotDisposed();
-                if (_scene15_4 == value1)
+                if (_scene15_4 == value)
                     return;
-                _scene15_4 = value1;
+                _scene15_4 = value;
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    if ((byte)nudScene15_4.Value == value1)
+                    if ((byte)nudScene15_4.Value == value)
                         return;
-                    nudScene15_4.Value = value1;
+                    nudScene15_4.Value = value;
                 }, this);
             }
         }
@@ -188,16 +181,15 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 AssertNotDisposed();
-                if (_groupStatus == value1)
+                if (_groupStatus == value)
                     return;
-                _groupStatus = value1;
+                _groupStatus = value;
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    if (grpGearGroups.WidgetStatus == value1)
+                    if (grpGearGroups.WidgetStatus == value)
                         return;
-                    grpGearGroups.WidgetStatus = value1;
+                    grpGearGroups.WidgetStatus = value;
                 }, this);
             }
         }
@@ -210,16 +202,15 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 AssertNotDisposed();
-                if (_groupStatus2 == value1)
+                if (_groupStatus2 == value)
                     return;
-                _groupStatus2 = value1;
+                _groupStatus2 = value;
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    if (grpGroups2.WidgetStatus == value1)
+                    if (grpGroups2.WidgetStatus == value)
                         return;
-                    grpGroups2.WidgetStatus = value1;
+                    grpGroups2.WidgetStatus = value;
                 }, this);
             }
         }
@@ -232,16 +223,15 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 AssertNotDisposed();
-                if (_groupStatus3 == value1)
+                if (_groupStatus3 == value)
                     return;
-                _groupStatus3 = value1;
+                _groupStatus3 = value;
                 Utility.Threading.ExecuteAction(() =>
                 {
-                    if (grpGroups3.WidgetStatus == value1)
+                    if (grpGroups3.WidgetStatus == value)
                         return;
-                    grpGroups3.WidgetStatus = value1;
+                    grpGroups3.WidgetStatus = value;
                 }, this);
             }
         }

@@ -21,26 +21,23 @@ namespace LordeMex.Features
             //Setter
             set
             {
-                var that = this;
-                // The delegate captures this local, so it writes the value passed to this call.
-                bool value1 = value;
                 // This runs before the field changes, so a call stopped here leaves the cached
                 // value as it was.
                 EnforceNotDisposed();
                 // The check compares with the value last assigned through this setter, not with
                 // the checkbox. A change made by clicking is not seen here, so setting that same
                 // value again does nothing.
-                if (that._group11_3 != value1)
+                if (_group11_3 != value)
                 {
                     // The field is updated before the write is dispatched, so a second set of the
                     // same value that arrives before the checkbox changes is skipped.
-                    that._group11_3 = value1;
+                    _group11_3 = value;
                     // The checkbox write is handed to Utility.Threading.ExecuteAction along with
                     // this control, which keeps the screen update on the interface thread whatever
                     // thread called the setter.
                     Utility.Threading.ExecuteAction(delegate ()
                     {
-                        that.chkGroup11_3.Checked = value1;
+                        chkGroup11_3.Checked = value;
                     }, this);
                 }
             }
@@ -60,17 +57,15 @@ namespace LordeMex.Features
             //Setter
             set
             {
-                var that = this;
-                bool value1 = value;
                 EnforceNotDisposed();
                 // Same rules as Group11_3: compare with the cached field, then write through
                 // ExecuteAction.
-                if (that._group12 != value1)
+                if (_group12 != value)
                 {
-                    that._group12 = value1;
+                    _group12 = value;
                     Utility.Threading.ExecuteAction(delegate ()
                     {
-                        that.chkGroup12.Checked = value1;
+                        chkGroup12.Checked = value;
                     }, this);
                 }
             }
@@ -90,17 +85,15 @@ namespace LordeMex.Features
             //Setter
             set
             {
-                var that = this;
-                bool value1 = value;
                 EnforceNotDisposed();
                 // Same rules as Group11_3: compare with the cached field, then write through
                 // ExecuteAction.
-                if (that._group12_2 != value1)
+                if (_group12_2 != value)
                 {
-                    that._group12_2 = value1;
+                    _group12_2 = value;
                     Utility.Threading.ExecuteAction(delegate ()
                     {
-                        that.chkGroup12_2.Checked = value1;
+                        chkGroup12_2.Checked = value;
                     }, this);
                 }
             }
@@ -120,17 +113,15 @@ namespace LordeMex.Features
             //Setter
             set
             {
-                var that = this;
-                bool value1 = value;
                 EnforceNotDisposed();
                 // Same rules as Group11_3: compare with the cached field, then write through
                 // ExecuteAction.
-                if (that._group12_3 != value1)
+                if (_group12_3 != value)
                 {
-                    that._group12_3 = value1;
+                    _group12_3 = value;
                     Utility.Threading.ExecuteAction(delegate ()
                     {
-                        that.chkGroup12_3.Checked = value1;
+                        chkGroup12_3.Checked = value;
                     }, this);
                 }
             }
@@ -150,17 +141,15 @@ namespace LordeMex.Features
             //Setter
             set
             {
-                var that = this;
-                bool value1 = value;
                 EnforceNotDisposed();
                 // Same rules as Group11_3: compare with the cached field, then write through
                 // ExecuteAction.
-                if (that._group13 != value1)
+                if (_group13 != value)
                 {
-                    that._group13 = value1;
+                    _group13 = value;
                     Utility.Threading.ExecuteAction(delegate ()
                     {
-                        that.chkGroup13.Checked = value1;
+                        chkGroup13.Checked = value;
                     }, this);
                 }
             }
@@ -180,17 +169,15 @@ namespace LordeMex.Features
             //Setter
             set
             {
-                var that = this;
-                bool value1 = value;
                 EnforceNotDisposed();
                 // Same rules as Group11_3: compare with the cached field, then write through
                 // ExecuteAction.
-                if (that._group13_2 != value1)
+                if (_group13_2 != value)
                 {
-                    that._group13_2 = value1;
+                    _group13_2 = value;
                     Utility.Threading.ExecuteAction(delegate ()
                     {
-                        that.chkGroup13_2.Checked = value1;
+                        chkGroup13_2.Checked = value;
                     }, this);
                 }
             }
@@ -210,17 +197,15 @@ namespace LordeMex.Features
             //Setter
             set
             {
-                var that = this;
-                bool value1 = value;
                 EnforceNotDisposed();
                 // Same rules as Group11_3: compare with the cached field, then write through
                 // ExecuteAction.
-                if (that._group13_3 != value1)
+                if (_group13_3 != value)
                 {
-                    that._group13_3 = value1;
+                    _group13_3 = value;
                     Utility.Threading.ExecuteAction(delegate ()
                     {
-                        that.chkGroup13_3.Checked = value1;
+                        chkGroup13_3.Checked = value;
                     }, this);
                 }
             }
@@ -240,17 +225,15 @@ namespace LordeMex.Features
             //Setter
             set
             {
-                var that = this;
-                bool value1 = value;
                 EnforceNotDisposed();
                 // Same rules as Group11_3: compare with the cached field, then write through
                 // ExecuteAction.
-                if (that._group14 != value1)
+                if (_group14 != value)
                 {
-                    that._group14 = value1;
+                    _group14 = value;
                     Utility.Threading.ExecuteAction(delegate ()
                     {
-                        that.chkGroup14.Checked = value1;
+                        chkGroup14.Checked = value;
                     }, this);
                 }
             }
@@ -270,17 +253,15 @@ namespace LordeMex.Features
             //Setter
             set
             {
-                var that = this;
-                bool value1 = value;
                 EnforceNotDisposed();
                 // Same rules as Group11_3: compare with the cached field, then write through
                 // ExecuteAction.
-                if (that._group14_2 != value1)
+                if (_group14_2 != value)
                 {
-                    that._group14_2 = value1;
+                    _group14_2 = value;
                     Utility.Threading.ExecuteAction(delegate ()
                     {
-                        that.chkGroup14_2.Checked = value1;
+                        chkGroup14_2.Checked = value;
                     }, this);
                 }
             }
@@ -300,17 +281,15 @@ namespace LordeMex.Features
             //Setter
             set
             {
-                var that = this;
-                bool value1 = value;
                 EnforceNotDisposed();
                 // Same rules as Group11_3: compare with the cached field, then write through
                 // ExecuteAction.
-                if (that._group14_3 != value1)
+                if (_group14_3 != value)
                 {
-                    that._group14_3 = value1;
+                    _group14_3 = value;
                     Utility.Threading.ExecuteAction(delegate ()
                     {
-                        that.chkGroup14_3.Checked = value1;
+                        chkGroup14_3.Checked = value;
                     }, this);
                 }
             }
