@@ -71,15 +71,14 @@ namespace LordeMex.Features
             }
             set
             {
-                // The lambda captures this copy, and the field is updated before the action runs,
+                // The field is updated before the action runs,
                 // so equality checks see the new value at once.
-                var value1 = value;
                 // The check uses the cached field, not the combo. A value the combo fell back from
                 // is still skipped when set again, because the field keeps the requested value.
                 if (_fastfadeTime == value) return;
                 CheckIfDisposed();
                 _fastfadeTime = value;
-                Utility.Threading.ExecuteAction(() => SetConfigurations(cboFastFadeTime, value1), this);
+                Utility.Threading.ExecuteAction(() => SetConfigurations(cboFastFadeTime, value), this);
             }
         }
 
@@ -94,11 +93,10 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 if (_dimmingCurve == value) return;
                 CheckIfDisposed();
                 _dimmingCurve = value;
-                Utility.Threading.ExecuteAction(() => SetConfigurations(cboDimmingCurve, value1), this);
+                Utility.Threading.ExecuteAction(() => SetConfigurations(cboDimmingCurve, value), this);
             }
         }
 
@@ -111,13 +109,12 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 // Locking disables the whole table, so both combos and their labels change
                 // together; lblNote sits outside it.
                 if (_configuringAllowed == value) return;
                 CheckIfDisposed();
                 _configuringAllowed = value;
-                Utility.Threading.ExecuteAction(() => tableLayoutPanel1.Enabled = value1, this);
+                Utility.Threading.ExecuteAction(() => tableLayoutPanel1.Enabled = value, this);
             }
         }
 
@@ -130,11 +127,10 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 if (_fastfadeTimeStatus == value) return;
                 CheckIfDisposed();
                 _fastfadeTimeStatus = value;
-                Utility.Threading.ExecuteAction(() => cboFastFadeTime.WidgetStatus = value1, this);
+                Utility.Threading.ExecuteAction(() => cboFastFadeTime.WidgetStatus = value, this);
             }
         }
 
@@ -147,11 +143,10 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 if (_fastfadeTimeStatusMessage == value) return;
                 CheckIfDisposed();
                 _fastfadeTimeStatusMessage = value;
-                Utility.Threading.ExecuteAction(() => _decoratorFadeTime.StatusMessage = value1, this);
+                Utility.Threading.ExecuteAction(() => _decoratorFadeTime.StatusMessage = value, this);
             }
         }
 
@@ -164,11 +159,10 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 if (_dimmingCurveStatus == value) return;
                 CheckIfDisposed();
                 _dimmingCurveStatus = value;
-                Utility.Threading.ExecuteAction(() => cboDimmingCurve.WidgetStatus = value1, this);
+                Utility.Threading.ExecuteAction(() => cboDimmingCurve.WidgetStatus = value, this);
             }
         }
 
@@ -181,11 +175,10 @@ namespace LordeMex.Features
             }
             set
             {
-                var value1 = value;
                 if (_dimmingCurveStatusMessage == value) return;
                 CheckIfDisposed();
                 _dimmingCurveStatusMessage = value;
-                Utility.Threading.ExecuteAction(() => _decoratorDimCurve.StatusMessage = value1, this);
+                Utility.Threading.ExecuteAction(() => _decoratorDimCurve.StatusMessage = value, this);
             }
         }
 
