@@ -72,9 +72,8 @@ namespace LordeMex.Features
             }
             set
             {
-                int value2 = value;
                 EnsureNotDisposed();
-                if (value2 == ValueLookup.ltj(33))
+                if (value == ValueLookup.ltj(33))
                 {
                     Utility.Threading.ExecuteAction(delegate
                     {
@@ -83,17 +82,17 @@ namespace LordeMex.Features
                     return;
                 }
                 Utility.Threading.ExecuteAction(delegate { chkPowerOnLevel.Checked = false; }, this);
-                if (slPowerOnLevel.Value != value2)
+                if (slPowerOnLevel.Value != value)
                 {
-                    _powerOnLevel = value2;
+                    _powerOnLevel = value;
                     Utility.Threading.ExecuteAction(delegate
                     {
-                        slPowerOnLevel.Value = value2;
+                        slPowerOnLevel.Value = value;
                     }, this);
                 }
                 Utility.Threading.ExecuteAction(delegate
                 {
-                    slPowerOnLevel.SetTextToBarSlider(value2);
+                    slPowerOnLevel.SetTextToBarSlider(value);
                 }, this);
             }
         }
@@ -111,9 +110,8 @@ namespace LordeMex.Features
             }
             set
             {
-                int value2 = value;
                 EnsureNotDisposed();
-                if (value2 == ValueLookup.ltj(33))
+                if (value == ValueLookup.ltj(33))
                 {
                     Utility.Threading.ExecuteAction(delegate
                     {
@@ -122,17 +120,17 @@ namespace LordeMex.Features
                     return;
                 }
                 Utility.Threading.ExecuteAction(delegate { chkPowerOnLevel2.Checked = false; }, this);
-                if (slPowerOnSlider2.Value != value2)
+                if (slPowerOnSlider2.Value != value)
                 {
-                    _powerOnLevel2 = value2;
+                    _powerOnLevel2 = value;
                     Utility.Threading.ExecuteAction(delegate
                     {
-                        slPowerOnSlider2.Value = value2;
+                        slPowerOnSlider2.Value = value;
                     }, this);
                 }
                 Utility.Threading.ExecuteAction(delegate
                 {
-                    slPowerOnSlider2.SetTextToBarSlider(value2);
+                    slPowerOnSlider2.SetTextToBarSlider(value);
                 }, this);
             }
         }
@@ -146,14 +144,13 @@ namespace LordeMex.Features
             }
             set
             {
-                int value2 = value;
                 EnsureNotDisposed();
-                if (_powerOnLevelMax != value2)
+                if (_powerOnLevelMax != value)
                 {
-                    _powerOnLevelMax = value2;
+                    _powerOnLevelMax = value;
                     Utility.Threading.ExecuteAction(delegate
                     {
-                        slPowerOnLevel.Maximum = value2;
+                        slPowerOnLevel.Maximum = value;
                     }, this);
                 }
             }
@@ -168,14 +165,13 @@ namespace LordeMex.Features
             }
             set
             {
-                int value2 = value;
                 EnsureNotDisposed();
-                if (_powerOnLevelMax2 != value2)
+                if (_powerOnLevelMax2 != value)
                 {
-                    _powerOnLevelMax2 = value2;
+                    _powerOnLevelMax2 = value;
                     Utility.Threading.ExecuteAction(delegate
                     {
-                        slPowerOnSlider2.Maximum = value2;
+                        slPowerOnSlider2.Maximum = value;
                     }, this);
                 }
             }
@@ -190,14 +186,13 @@ namespace LordeMex.Features
             }
             set
             {
-                int value2 = value;
                 EnsureNotDisposed();
-                if (_powerOnLevelMin != value2)
+                if (_powerOnLevelMin != value)
                 {
-                    _powerOnLevelMin = value2;
+                    _powerOnLevelMin = value;
                     Utility.Threading.ExecuteAction(delegate
                     {
-                        slPowerOnLevel.Minimum = value2;
+                        slPowerOnLevel.Minimum = value;
                     }, this);
                 }
             }
@@ -212,14 +207,13 @@ namespace LordeMex.Features
             }
             set
             {
-                int value2 = value;
                 EnsureNotDisposed();
-                if (_powerOnLevelMin2 != value2)
+                if (_powerOnLevelMin2 != value)
                 {
-                    _powerOnLevelMin2 = value2;
+                    _powerOnLevelMin2 = value;
                     Utility.Threading.ExecuteAction(delegate
                     {
-                        slPowerOnSlider2.Minimum = value2;
+                        slPowerOnSlider2.Minimum = value;
                     }, this);
                 }
             }
