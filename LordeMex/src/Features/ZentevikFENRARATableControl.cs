@@ -600,10 +600,9 @@ namespace LordeMex.Features
                 // With no items loaded the assignment is ignored and no event is raised.
                 if (this.ntcComboBox.Items.Count > 0 && value != this.SelectedResistanceValue)
                 {
-                    int value1 = value;
                     Threading.ExecuteAction(delegate
                     {
-                        this.ntcComboBox.SelectedValue = value1;
+                        this.ntcComboBox.SelectedValue = value;
                     }, this);
 
                     OnSelectedResistanceChanged();
@@ -622,10 +621,9 @@ namespace LordeMex.Features
             set
             {
                 this.ThrowIfDisposed();
-                BorderStatus value1 = value;
                 Threading.ExecuteAction(delegate
                 {
-                    this.ntcComboBox.WidgetStatus = value1;
+                    this.ntcComboBox.WidgetStatus = value;
                 }, this);
             }
         }
@@ -640,10 +638,9 @@ namespace LordeMex.Features
             set
             {
                 this.ThrowIfDisposed();
-                string value1 = value;
                 Threading.ExecuteAction(delegate
                 {
-                    this._ntcDecorator.StatusMessage = value1;
+                    this._ntcDecorator.StatusMessage = value;
                 }, this);
             }
         }
@@ -680,10 +677,9 @@ namespace LordeMex.Features
             set
             {
                 this.ThrowIfDisposed();
-                BorderStatus value1 = value;
                 Threading.ExecuteAction(delegate
                 {
-                    this.betaTextBox.WidgetStatus = value1;
+                    this.betaTextBox.WidgetStatus = value;
                 }, this);
             }
         }
@@ -698,10 +694,9 @@ namespace LordeMex.Features
             set
             {
                 this.ThrowIfDisposed();
-                string value1 = value;
                 Threading.ExecuteAction(delegate
                 {
-                    this._betaDecorator.StatusMessage = value1;
+                    this._betaDecorator.StatusMessage = value;
                 }, this);
             }
         }
@@ -738,10 +733,9 @@ namespace LordeMex.Features
             set
             {
                 this.ThrowIfDisposed();
-                BorderStatus value1 = value;
                 Threading.ExecuteAction(delegate
                 {
-                    this.resistanceTextBox.WidgetStatus = value1;
+                    this.resistanceTextBox.WidgetStatus = value;
                 }, this);
             }
         }
@@ -756,10 +750,9 @@ namespace LordeMex.Features
             set
             {
                 this.ThrowIfDisposed();
-                string value1 = value;
                 Threading.ExecuteAction(delegate
                 {
-                    this._resistanceDecorator.StatusMessage = value1;
+                    this._resistanceDecorator.StatusMessage = value;
                 }, this);
             }
         }
@@ -799,8 +792,7 @@ namespace LordeMex.Features
             set
             {
                 this.ThrowIfDisposed();
-                BorderStatus value1 = value;
-                Threading.ExecuteAction(delegate { this.scheduleGroupBox.WidgetStatus = value1; }, this);
+                Threading.ExecuteAction(delegate { this.scheduleGroupBox.WidgetStatus = value; }, this);
             }
         }
 
@@ -814,8 +806,7 @@ namespace LordeMex.Features
             set
             {
                 this.ThrowIfDisposed();
-                string value1 = value;
-                Threading.ExecuteAction(delegate { this._tableDecorator.StatusMessage = value1; }, this);
+                Threading.ExecuteAction(delegate { this._tableDecorator.StatusMessage = value; }, this);
             }
         }
 
