@@ -32,12 +32,11 @@ namespace LordeMex.Features
 			set
 			{
 				EnsureNotDisposed();
-				int value2 = value;
-				if (this.holdOffDelaySlider.Value != value2)
+				if (this.holdOffDelaySlider.Value != value)
 				{
 					Utility.Threading.ExecuteAction(delegate
 					{
-						this.holdOffDelaySlider.Value = value2;
+						this.holdOffDelaySlider.Value = value;
 					}, this);
 				}
 			}
@@ -125,12 +124,11 @@ namespace LordeMex.Features
 			set
 			{
 				EnsureNotDisposed();
-				int value2 = value;
-				if (this.fadeOffTimeSlider.Value != value2)
+				if (this.fadeOffTimeSlider.Value != value)
 				{
 					Utility.Threading.ExecuteAction(delegate
 					{
-						this.fadeOffTimeSlider.Value = value2;
+						this.fadeOffTimeSlider.Value = value;
 					}, this);
 				}
 			}
