@@ -91,5 +91,15 @@ namespace MultiOne.Tests
 
 			Assert.Contains("Configuration", Assert.Throws<ArgumentException>(() => handler.WriteConfiguration()).Message);
 		}
+
+		[Fact]
+		public void TheWiredNightModeHoldTimesAreListedShortestFirstAndRaw0x0AIsOneMinuteFifteen()
+		{
+			var holdTimes = FeatureActiLume.ViewModelDefaults.ActiLumeWiredGeneralViewModelDefaults.NightModeHoldTimes;
+
+			Assert.Equal(new[] { "General_NmHolds_0min_5s", "General_NmHolds_0min_15s", "General_NmHolds_0min_30s", "General_NmHolds_0min_45s",
+				"General_NmHolds_1min_00s", "General_NmHolds_1min_15s", "General_NmHolds_1min_30s", "General_NmHolds_1min_45s" }, holdTimes.Values);
+			Assert.Equal("General_NmHolds_1min_15s", holdTimes[0x0A]);
+		}
 	}
 }

@@ -68,8 +68,8 @@ namespace FeatureActiLume.ViewModelDefaults
         public static int MaxCalibratedSetpoint => 0x13;
 
         /// <summary>
-        /// Neither the key order nor the key values follow the durations. 0x0A (1min 30s) is listed
-        /// before 0x09 (1min 15s). Sort by duration only through the labels, and never by key.
+        /// The key values do not follow the durations. 0x0A (1min 15s) is listed before 0x09
+        /// (1min 30s). Sort by duration only through the labels, and never by key.
         /// </summary>
         public static Dictionary<int, string> NightModeHoldTimes => new Dictionary<int, string>
                                                                     {
@@ -78,8 +78,8 @@ namespace FeatureActiLume.ViewModelDefaults
                                                                         {0x05, "General_NmHolds_0min_30s"},
                                                                         {0x08, "General_NmHolds_0min_45s"},
                                                                         {0x07, "General_NmHolds_1min_00s"},
-                                                                        {0x0A, "General_NmHolds_1min_30s"},
-                                                                        {0x09, "General_NmHolds_1min_15s"},
+                                                                        {0x0A, "General_NmHolds_1min_15s"},
+                                                                        {0x09, "General_NmHolds_1min_30s"},
                                                                         {0x0B, "General_NmHolds_1min_45s"}
                                                                     };
 
