@@ -45,9 +45,9 @@ internal abstract class MemoryBankAccessBase
     #region Write Functions
     internal void QueueNodeWrite(int value, NetworkNode node)
     {
-        // Values outside 0 to 65535 are rejected before the table is cleared or anything is
+        // Values outside 0 to 255 are rejected before the table is cleared or anything is
         // queued.
-        if (!(value >= 0 && value <= 65535))
+        if (!(value >= 0 && value <= 255))
         {
             throw new ArgumentException(
                 string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange,
