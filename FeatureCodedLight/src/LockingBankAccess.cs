@@ -22,11 +22,11 @@ class LockingBankAccess : BasicBankAccess
 	protected override void ApplyEnabledState( bool enabled, NetworkNode node )
 	{
 		byte Param = (byte) ( enabled ? 0x1 : 0x0 );
-		// Lock first and unlock last so the one-byte write at offset 0 happens while the bank is
-		// held.
-		LockMemoryBank( 0x5A00, node );
-		WriteMemoryBank( 0x5A00, 0x00, new byte[] { Param }, node );
+		// Unlock first and lock last so the one-byte write at offset 0 happens while the bank is
+		// open, and the bank is left locked.
 		UnlockMemoryBank( 0x5A00, node );
+		WriteMemoryBank( 0x5A00, 0x00, new byte[] { Param }, node );
+		LockMemoryBank( 0x5A00, node );
 	}
 
 	protected override void ProcessResponse( Command message )
