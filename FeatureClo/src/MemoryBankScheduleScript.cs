@@ -62,8 +62,8 @@ internal class MemoryBankScheduleScript : FeatureClo.CloScript
         {
             // Every scene is range-checked before any byte goes to the device. One bad scene stops
             // the whole write.
-            if (scene.Time < 0 || scene.Time > 600)
-                throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, Strings.CloTime, "0-600"));
+            if (scene.Time < 0 || scene.Time > 255)
+                throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, Strings.CloTime, "0-255"));
 
             if (scene.DimLevel > 100 || scene.DimLevel < 0)
                 throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, Strings.CloDimmingLevel, "0-100"));

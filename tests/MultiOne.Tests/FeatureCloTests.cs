@@ -84,6 +84,16 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void CloScheduleTimeThatDoesNotFitItsByteIsRefusedAsOutOfRange()
+		{
+			IFeaturePlugin plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.Clo.FeatureId);
+			var script = (CloScript)plugin.GetScript(FeatureGenerics.Scripts.ScriptStrings.CLOScript, CommunicationManager.Instance);
+			var scenes = new List<CloScene> { new CloScene(0, 100), new CloScene(300, 80) };
+
+			Assert.Throws<ArgumentException>(() => script.WriteValues(scenes, DaliFeatureBus.Driver(24)));
+		}
+
+		[Fact]
 		public void CloHidFileEnabledFlagLoadsAndAFileWithoutItIsRefused()
 		{
 			IFeaturePlugin plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.CloHid.FeatureId);
