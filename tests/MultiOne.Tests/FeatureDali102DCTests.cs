@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading;
 using CommLayer;
 using FeatureDali102DC;
@@ -71,6 +72,16 @@ namespace MultiOne.Tests
 
 			Assert.Null(handler.SetFeatureData(data, true, true));
 			Assert.Contains("Dali102DC", error);
+		}
+
+		/// <summary>Fade rates 1 to 15 are listed as the seconds a full fade takes, each step about 1.41 times the last.</summary>
+		[Fact]
+		public void EachFadeRateIsListedWithItsOwnFullFadeTime()
+		{
+			var rates = Dali102DCViewModelDefaults.FadeRateConfigurations;
+
+			Assert.Equal(new[] { "0.7", "1.0", "1.4", "2.0", "2.8", "4.0", "5.7", "8.0", "11.3", "16.0", "22.6", "32.0", "45.3", "64.0", "90.5" },
+				Enumerable.Range(1, 15).Select(rate => rates[rate]));
 		}
 	}
 }
