@@ -213,7 +213,7 @@ internal static class TemperatureProtectionValidator
     }
 
     /// <summary>
-    /// If stop dimming is not disabled and exceeds its max value, start dimming is set to the stop dimming max value.
+    /// If stop dimming is not disabled and exceeds its max value, it is set to the stop dimming max value.
     /// Without the DtlLock exchange tag, stop dimming is lowered to shutdown minus the minimum margin
     /// when it is too close to shutdown, or flagged as error when it equals shutdown.
     ///</summary>
@@ -232,11 +232,11 @@ internal static class TemperatureProtectionValidator
 
                 if (stopDim > minStopDim)
                 {
-                    // When stop dimming is above its max, start dimming, not stop dimming, is set
-                    // to StopDimMaxValue, and its error state is cleared.
-                    tempModel.StartDim.Value = minStopDim;
-                    tempModel.StartDim.Status = ParameterStatus.Valid;
-                    tempModel.StartDim.StatusMessage = string.Empty;
+                    // When stop dimming is above its max, it is set to StopDimMaxValue, and its
+                    // error state is cleared.
+                    tempModel.StopDim.Value = minStopDim;
+                    tempModel.StopDim.Status = ParameterStatus.Valid;
+                    tempModel.StopDim.StatusMessage = string.Empty;
                 }
             }
         }

@@ -49,5 +49,27 @@ namespace MultiOne.Tests
 			Assert.Equal(ParameterStatus.Error, model.StopDim.Status);
 			Assert.False(model.IsValid);
 		}
+
+		[Fact]
+		public void StopDimmingAboveItsMaximumIsLoweredToIt()
+		{
+			var model = new DriverTemperatureProtectionViewModelData(FeatureSet.DriverTemperatureProtection.FeatureId, "DTP");
+			model.StartDim.Min = 0;
+			model.StartDim.Max = 150;
+			model.StartDim.Value = 60;
+			model.StopDim.Min = 0;
+			model.ShutDown.Min = 0;
+			model.StopDimMaxValue = model.ShutDownMaxValue = 150;
+			model.ShutDown.Value = 120;
+			model.StopDim.Value = 100;
+			model.Validate();
+			Assert.True(model.IsValid);
+
+			model.StopDimMaxValue = 90;
+			model.ValidateAndCorrect();
+			Assert.Equal(90, model.StopDim.Value);
+			Assert.Equal(60, model.StartDim.Value);
+			Assert.True(model.IsValid);
+		}
 	}
 }
