@@ -189,7 +189,7 @@ internal static class TemperatureProtectionValidator
 
     /// <summary>
     /// If the shutdown value is not disabled and greater than its max value,
-    /// the stop dimming value is set to the shutdown max value.
+    /// it is set to the shutdown max value.
     /// </summary>
     /// <param name="tempModel">data with has Shutdown, ShutDown Data, StopDim.</param>
     private static void GetStopDimR5(DriverTemperatureProtectionViewModelData tempModel)
@@ -204,9 +204,9 @@ internal static class TemperatureProtectionValidator
                 {
                     // The status is reset to OK because the value was just replaced by a value the
                     // code sets itself.
-                    tempModel.StopDim.Value = tempModel.ShutDownMaxValue;
-                    tempModel.StopDim.Status = ParameterStatus.Valid;
-                    tempModel.StopDim.StatusMessage = string.Empty;
+                    tempModel.ShutDown.Value = tempModel.ShutDownMaxValue;
+                    tempModel.ShutDown.Status = ParameterStatus.Valid;
+                    tempModel.ShutDown.StatusMessage = string.Empty;
                 }
             }
         }

@@ -71,5 +71,27 @@ namespace MultiOne.Tests
 			Assert.Equal(60, model.StartDim.Value);
 			Assert.True(model.IsValid);
 		}
+
+		[Fact]
+		public void ShutdownAboveItsMaximumIsLoweredToIt()
+		{
+			var model = new DriverTemperatureProtectionViewModelData(FeatureSet.DriverTemperatureProtection.FeatureId, "DTP");
+			model.StartDim.Min = 0;
+			model.StartDim.Max = 150;
+			model.StartDim.Value = 60;
+			model.StopDim.Min = 0;
+			model.ShutDown.Min = 0;
+			model.StopDimMaxValue = model.ShutDownMaxValue = 150;
+			model.ShutDown.Value = 120;
+			model.StopDim.Value = 100;
+			model.Validate();
+			Assert.True(model.IsValid);
+
+			model.ShutDownMaxValue = 110;
+			model.ValidateAndCorrect();
+			Assert.Equal(110, model.ShutDown.Value);
+			Assert.Equal(100, model.StopDim.Value);
+			Assert.True(model.IsValid);
+		}
 	}
 }
