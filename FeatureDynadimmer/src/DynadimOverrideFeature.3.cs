@@ -23,7 +23,7 @@ internal class DynadimOverrideFeature : DynadimSceneFeature
 
         QueueAction(() => ReadOverrideBank(node),
                     FeatureSet.Dynadim.Override,
-                    ReadWriteStatus.DuringCommissioning,
+                    ReadWriteStatus.Read,
                     node);
     }
 
@@ -35,7 +35,7 @@ internal class DynadimOverrideFeature : DynadimSceneFeature
 
         QueueAction(() => WriteOverrideCommand(overrideEnabled, node),
                     FeatureSet.Dynadim.Override,
-                    ReadWriteStatus.AfterCommissioning, 
+                    ReadWriteStatus.Write, 
                     node);
     }
 
