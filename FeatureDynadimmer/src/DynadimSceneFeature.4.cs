@@ -31,6 +31,7 @@ internal partial class DynadimSceneFeature : FeatureBase
         // caller used.
         List<DynadimScriptScene> sortedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
         int currentIndex = 0;
+        DynadimScriptScene lastScaledScene = null;
 
         foreach (DynadimScriptScene d in sortedScenes)
         {
@@ -44,9 +45,8 @@ internal partial class DynadimSceneFeature : FeatureBase
             if (d.DimLevel < 0 || d.DimLevel > ConstantLookup.vc(86))
                 throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, ResourceLookup.uz(4235), ResourceLookup.uz(4220)));
 
-            // This is the caller's own scene object, so the scaling below also changes the
-            // DimLevel seen by the caller after this call.
-            DynadimScriptScene sceneToWrite = d;
+            // Scaled on a copy, so the caller's scene keeps its DimLevel.
+            DynadimScriptScene sceneToWrite = new DynadimScriptScene(d.Fade, d.DimLevel, d.Hour, d.Minute);
 
             // Copied into a local so each queued action keeps its own index and not the final loop
             // value.
@@ -54,6 +54,7 @@ internal partial class DynadimSceneFeature : FeatureBase
             // The level is checked against its range before scaling, so the range check applies to
             // the unscaled value; the read path divides by the same factor.
             sceneToWrite.DimLevel = (int)Math.Round(d.DimLevel * ConstantLookup.abu(1));
+            lastScaledScene = sceneToWrite;
             // Writing is only queued here; a range error in any scene throws before anything is
             // queued.
             actions.Add(() => WriteScene(sceneToWrite, sceneIndex, node, maxNumberOfScenes));
@@ -66,7 +67,7 @@ internal partial class DynadimSceneFeature : FeatureBase
         {
             // Padding repeats the last scene sorted by time, so an empty scene list throws here
             // from Last() and not earlier.
-            DynadimScriptScene lastScene = sortedScenes.Last();
+            DynadimScriptScene lastScene = lastScaledScene ?? sortedScenes.Last();
             int sceneIndex = currentIndex;
             actions.Add(() => WriteScene(lastScene, sceneIndex, node, maxNumberOfScenes));
             currentIndex++;
