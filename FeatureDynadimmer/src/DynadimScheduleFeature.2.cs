@@ -232,9 +232,9 @@ internal class DynadimScheduleFeature : NetworkFeatureBase
     /// <param name="node">Node to perform this action on.</param>
     protected override void PerformActionLockLightMidnight(Int32 midnightLine, NetworkNode node)
     {
-        // Bits 7 to 13 go into the first byte. The cast keeps the low 8 bits in the second byte.
-        // For example, 300 gives upper 2 and lower 44.
-        Byte upperTimeByte = (Byte)((midnightLine >> 7) & 0x007F);
+        // Bits 8 to 15 go into the first byte. The cast keeps the low 8 bits in the second byte.
+        // For example, 300 gives upper 1 and lower 44.
+        Byte upperTimeByte = (Byte)((midnightLine >> 8) & 0x00FF);
         Byte lowerTimeByte = (Byte)midnightLine;
 
         LockMemoryBank(
