@@ -154,7 +154,7 @@ internal class DynadimmerFeature : DynadimOverrideDevice
 
     protected override void HandleTimeBasedReply(CommLayerInterface.CommunicationMessage message)
     {
-        IsEnabled(Convert.ToBoolean(message.Data[0] & 0x01));
+        AddTimeBasedRow(Convert.ToBoolean(message.Data[0] & 0x01));
     }
 
     protected override void HandleOverrideRead(CommLayerInterface.CommunicationMessage message)
