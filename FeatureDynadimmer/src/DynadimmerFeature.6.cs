@@ -196,7 +196,7 @@ internal partial class DynadimmerFeature : FeatureBase
 	
 	protected override void ProcessSceneCount(CommunicationMessage message, NetworkLayout.NetworkNode node)
 	{
-		SetMidnightLineToFeatureData((int)message.Data[0]);
+		SetSceneCount((int)message.Data[0]);
 	}
 	
 	protected override void ProcessMidnightLine(CommunicationMessage message)
