@@ -37,7 +37,7 @@ internal partial class DynadimFeature : GenericFeature {
     List<Action> actions = new List<Action>();
     // Sorting by time of day puts the latest scene last, which the padding loop below relies on.
     // It also means slot indices follow the day's order, not the input order.
-    List<DynadimScriptScene> scenesOrderedByTimeOfDay = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
+    List<DynadimScriptScene> scenesOrderedByTimeOfDay = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).Select(x => new DynadimScriptScene(x.Fade, x.DimLevel, x.Hour, x.Minute)).ToList();
     int sceneIndex = 0;
     foreach (var scene in scenesOrderedByTimeOfDay) {
       if (scene.Hour < 0 || scene.Hour > MAX_HOURS) {

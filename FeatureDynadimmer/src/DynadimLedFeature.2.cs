@@ -54,7 +54,7 @@ internal class DynadimLedFeature : FeatureBase
         var actions = new List<System.Action>();
         // Scenes are stored in time order, so the slot index follows the time of day and not the
         // caller's list order.
-        var orderedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
+        var orderedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).Select(x => new DynadimScriptScene(x.Fade, x.DimLevel, x.Hour, x.Minute)).ToList();
         var sceneNumber = 0;
 
         foreach (var scene in orderedScenes)

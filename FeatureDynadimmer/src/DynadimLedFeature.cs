@@ -25,7 +25,7 @@ internal class DynadimLedFeature : DynadimFeatureBase
         List<Action> actions = new List<System.Action>();
 
         //Need to ensure LED Dimming % always gets converted and that out of range values are not written to the controller
-        var orderedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
+        var orderedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).Select(x => new DynadimScriptScene(x.Fade, x.DimLevel, x.Hour, x.Minute)).ToList();
 
         // Slots are numbered in time order, so slot 0 holds the earliest scene of the day.
         int sceneIndex = 0;
@@ -61,8 +61,8 @@ internal class DynadimLedFeature : DynadimFeatureBase
         // Last() here, because the loop above adds nothing.
         while(sceneIndex < 4)
         {
-            // This fill takes the scene from orderedScenes as it is, without the scaling applied
-            // in the first loop.
+            // This fill takes the last scene from orderedScenes, already scaled in the first
+            // loop.
             DynadimScriptScene sceneToWrite = orderedScenes.Last();
             int sceneIdex = sceneIndex;
 

@@ -30,7 +30,7 @@ internal class DynadimSceneFeature : MemoryBankFeatureBase
         List<Action> actionList = new List<Action>();
 
         List<DynadimScriptScene> scenesInScriptOrder
-            = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
+            = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).Select(x => new DynadimScriptScene(x.Fade, x.DimLevel, x.Hour, x.Minute)).ToList();
 
         int sceneIndex = 0;
         foreach (DynadimScriptScene scene in scenesInScriptOrder)

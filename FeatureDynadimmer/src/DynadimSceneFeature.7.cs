@@ -44,7 +44,7 @@ internal class DynadimSceneFeature : FeatureBase
 
         // Scenes are written in time order; this order decides which scene is repeated into the
         // padding slots.
-        List<DynadimScriptScene> sortedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
+        List<DynadimScriptScene> sortedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).Select(x => new DynadimScriptScene(x.Fade, x.DimLevel, x.Hour, x.Minute)).ToList();
 
         int sceneNumber = 0;
 

@@ -25,7 +25,7 @@ internal class DynadimSceneStore : DynadimFeatureBase
 		List<Action> actions = new List<Action>();
 		// Scenes are written in time order, so slot 0 holds the earliest. The read side relies on
 		// that order when it merges repeated trailing slots.
-		List<DynadimScriptScene> sortedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
+		List<DynadimScriptScene> sortedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).Select(x => new DynadimScriptScene(x.Fade, x.DimLevel, x.Hour, x.Minute)).ToList();
 		int sceneCounter = 0;
 		foreach (var scene in sortedScenes)
 		{
@@ -61,8 +61,8 @@ internal class DynadimSceneStore : DynadimFeatureBase
 		while (sceneCounter < 4 && sortedScenes.Count > 0)
 		{
 			int sceneIdex = sceneCounter;
-			// This is the unscaled scene, so padding slots store its raw level rather than the
-			// 0.7-scaled one.
+			// This is the last scene as scaled above, so padding slots store its 0.7-scaled
+			// level.
 			DynadimScriptScene sceneToWrite2 = sortedScenes.Last();
 			actions.Add(() => WriteScene(sceneToWrite2, sceneIdex, node, maxNumberOfScenes));
 

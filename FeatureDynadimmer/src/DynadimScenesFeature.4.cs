@@ -33,7 +33,7 @@ internal class DynadimScenesFeature : DynadimmerFeatureBase
 		List<Action> actions = new List<Action>();
 		// Steps are written in time order, so slot 0 always holds the earliest step and the device
 		// sees a rising sequence.
-		List<DynadimScriptScene> orderedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
+		List<DynadimScriptScene> orderedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).Select(x => new DynadimScriptScene(x.Fade, x.DimLevel, x.Hour, x.Minute)).ToList();
 		int sceneIndex = 0;
 
 		foreach (DynadimScriptScene s in orderedScenes)

@@ -62,7 +62,7 @@ internal class DynadimScheduleFeature : NetworkFeatureBase
         Int32 sceneIndex = 0;
 
         // Sort based on hours, then minutes
-        List<DynadimScriptScene> sortedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
+        List<DynadimScriptScene> sortedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).Select(x => new DynadimScriptScene(x.Fade, x.DimLevel, x.Hour, x.Minute)).ToList();
 
         foreach (DynadimScriptScene scene in sortedScenes)
         {

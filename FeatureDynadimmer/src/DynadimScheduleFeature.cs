@@ -44,7 +44,7 @@ internal class DynadimScheduleFeature : FeatureBase
 		List<Action> list = new List<Action>();
 		// Sorting by time lets the padding below copy the latest scene and lets a reader collapse
 		// trailing repeats.
-		scenes = scenes.OrderBy((DynadimScriptScene x) => x.Hour).ThenBy((DynadimScriptScene x) => x.Minute).ToList();
+		scenes = scenes.OrderBy((DynadimScriptScene x) => x.Hour).ThenBy((DynadimScriptScene x) => x.Minute).Select(x => new DynadimScriptScene(x.Fade, x.DimLevel, x.Hour, x.Minute)).ToList();
 		int num = 0;
 		foreach (DynadimScriptScene scene in scenes)
 		{

@@ -15,7 +15,7 @@ internal class DynadimmerFeature : FeatureBase
         List<Action> actions = new List<Action>();
 
         // CRITERIA CHECK
-        var readScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
+        var readScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).Select(x => new DynadimScriptScene(x.Fade, x.DimLevel, x.Hour, x.Minute)).ToList();
         int sceneIndex = CLEAR_DAY;
         foreach (var scene in readScenes)
         {
@@ -27,8 +27,8 @@ internal class DynadimmerFeature : FeatureBase
                 throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, FeatureLocalizationHelper.DYNADIMMER_DIM_LEVEL, "[0-100]"));
             // cache this variable because we have to pass it as part of the Action
             var sceneToWrite = scene; 
-            // Device memory holds levels on a 150% scale. This mutates the caller's scene object
-            // when DynadimScriptScene is a class, because sceneToWrite shares its reference.
+            // Device memory holds levels on a 150% scale. readScenes holds copies, so the caller's
+            // scene objects keep their levels.
             sceneToWrite.DimLevel = (int)Math.Round(scene.DimLevel * CONST_TO_150_SHIFT);
             // A fresh copy is taken per iteration because the lambda runs later, after sceneIndex
             // has moved on.

@@ -78,7 +78,7 @@ internal class DynadimmerFeature : FeatureBase
   {
     // Scenes are written in time order so that slot 0 holds the earliest switch time and the
     // padding repeats the latest one.
-    scenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
+    scenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).Select(x => new DynadimScriptScene(x.Fade, x.DimLevel, x.Hour, x.Minute)).ToList();
     var actions = new List<Action>();
     var sceneIndex = 0;
     foreach (var scene in scenes)
@@ -110,8 +110,8 @@ internal class DynadimmerFeature : FeatureBase
     // maxNumberOfScenes above zero, Last throws InvalidOperationException.
     while (sceneIndex < maxNumberOfScenes)
     {
-      // The padding copy is taken from the sorted list, so its DimLevel is still on the 0–100
-      // scale and is not converted to 0–255 like the scenes above.
+      // The padding copy is taken from the sorted list, so its DimLevel is already converted
+      // to 0–255 like the scenes above.
       var sceneToWrite = scenes.Last();
       var idex = sceneIndex;
       actions.Add(() => WriteScene(sceneToWrite, idex, node, maxNumberOfScenes));

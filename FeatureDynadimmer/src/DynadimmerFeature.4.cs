@@ -60,7 +60,7 @@ internal class DynadimmerFeature : FeatureBase
 
         // Scenes are ordered by time of day so that slot 0 holds the earliest scene. The padding
         // with the last scene relies on this order.
-        List<DynadimScriptScene> OrderedScenes = scenes.OrderBy((x) => x.Hour).ThenBy((x) => x.Minute).ToList();
+        List<DynadimScriptScene> OrderedScenes = scenes.OrderBy((x) => x.Hour).ThenBy((x) => x.Minute).Select(x => new DynadimScriptScene(x.Fade, x.DimLevel, x.Hour, x.Minute)).ToList();
 
         int sceneIndex = 0;
 

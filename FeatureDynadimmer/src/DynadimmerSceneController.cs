@@ -60,7 +60,7 @@ internal partial class DynadimmerSceneController : CommandFeatureBase
 
 		// Scenes are stored in time order, so slot 0 is the earliest and slot 3 the latest of the
 		// day.
-		var orderedScenes = scenes.OrderBy(scene => scene.Hour).ThenBy(scene => scene.Minute).ToList();
+		var orderedScenes = scenes.OrderBy(scene => scene.Hour).ThenBy(scene => scene.Minute).Select(x => new DynadimScriptScene(x.Fade, x.DimLevel, x.Hour, x.Minute)).ToList();
 
 		var sceneIndex = 0;
 

@@ -91,7 +91,7 @@ internal class DynadimmerSceneFeature : FeatureBase
 		List<Action> actions = new List<Action>();
 		// Sorting by time makes slot 0 the earliest scene; reads drop consecutive duplicates, so
 		// any padded tail collapses back to one scene.
-		var sortedList = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
+		var sortedList = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).Select(x => new DynadimScriptScene(x.Fade, x.DimLevel, x.Hour, x.Minute)).ToList();
 		foreach (DynadimScriptScene scene in sortedList)
 		{
 			if (scene.Hour < 0 || scene.Hour > 23)
