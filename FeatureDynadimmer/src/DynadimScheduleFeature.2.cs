@@ -237,7 +237,7 @@ internal class DynadimScheduleFeature : NetworkFeatureBase
         Byte upperTimeByte = (Byte)((midnightLine >> 8) & 0x00FF);
         Byte lowerTimeByte = (Byte)midnightLine;
 
-        LockMemoryBank(
+        UnlockMemoryBank(
             FeatureMemory.DYNADIM_OTHER_SETTINGS_BANK,
             node);
 
@@ -248,7 +248,7 @@ internal class DynadimScheduleFeature : NetworkFeatureBase
           data,
           node);
 
-        UnlockMemoryBank(
+        LockMemoryBank(
             FeatureMemory.DYNADIM_OTHER_SETTINGS_BANK,
             node);
     }
@@ -260,7 +260,7 @@ internal class DynadimScheduleFeature : NetworkFeatureBase
         // only 1 as on.
         Byte[] data = new byte[1] { timeBased ? Convert.ToByte(0x01) : Convert.ToByte(0x00) };
 
-        LockMemoryBank(
+        UnlockMemoryBank(
             FeatureMemory.DYNADIM_SCRIPT_BANK,
             node);
 
@@ -270,7 +270,7 @@ internal class DynadimScheduleFeature : NetworkFeatureBase
             data,
             node);
 
-        UnlockMemoryBank(
+        LockMemoryBank(
             FeatureMemory.DYNADIM_SCRIPT_BANK,
             node);
     }
@@ -359,7 +359,7 @@ internal class DynadimScheduleFeature : NetworkFeatureBase
         // OnEnabledFlagRead maps 0 back to enabled, so both places must change together.
         Byte[] valueToWrite = new Byte[1] { (Byte)(enabled ? 0x00 : 0x01) };
 
-        LockMemoryBank(
+        UnlockMemoryBank(
             FeatureMemory.DYNADIM_SCRIPT_BANK,
             node);
 
@@ -369,7 +369,7 @@ internal class DynadimScheduleFeature : NetworkFeatureBase
             valueToWrite,
             node);
 
-        UnlockMemoryBank(
+        LockMemoryBank(
             FeatureMemory.DYNADIM_SCRIPT_BANK,
             node);
     }
