@@ -69,7 +69,7 @@ internal class DynadimmerDualChannelFeature : FeatureBase
         byte[] data;
 
         // Each scene takes six bytes starting at 0x0C. For example, scene 2 goes to 0x0C + 2 * 6 =
-        // 0x18, and slot 5 ends at 0x2D, just below the channel two count at 0x2E.
+        // 0x18, and the last slot, 4, ends at 0x29, below the channel two count at 0x2E.
         address = (byte)(0x0C + sceneNumber * 0x06);
 
         data = new byte[6];
