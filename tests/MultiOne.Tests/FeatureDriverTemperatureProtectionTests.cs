@@ -51,7 +51,7 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
-		public void StopDimmingAboveItsMaximumIsLoweredToIt()
+		public void StopDimmingAndShutdownAboveTheirMaximaAreLoweredToThem()
 		{
 			var model = new DriverTemperatureProtectionViewModelData(FeatureSet.DriverTemperatureProtection.FeatureId, "DTP");
 			model.StartDim.Min = 0;
@@ -66,31 +66,11 @@ namespace MultiOne.Tests
 			Assert.True(model.IsValid);
 
 			model.StopDimMaxValue = 90;
-			model.ValidateAndCorrect();
-			Assert.Equal(90, model.StopDim.Value);
-			Assert.Equal(60, model.StartDim.Value);
-			Assert.True(model.IsValid);
-		}
-
-		[Fact]
-		public void ShutdownAboveItsMaximumIsLoweredToIt()
-		{
-			var model = new DriverTemperatureProtectionViewModelData(FeatureSet.DriverTemperatureProtection.FeatureId, "DTP");
-			model.StartDim.Min = 0;
-			model.StartDim.Max = 150;
-			model.StartDim.Value = 60;
-			model.StopDim.Min = 0;
-			model.ShutDown.Min = 0;
-			model.StopDimMaxValue = model.ShutDownMaxValue = 150;
-			model.ShutDown.Value = 120;
-			model.StopDim.Value = 100;
-			model.Validate();
-			Assert.True(model.IsValid);
-
 			model.ShutDownMaxValue = 110;
 			model.ValidateAndCorrect();
+			Assert.Equal(90, model.StopDim.Value);
 			Assert.Equal(110, model.ShutDown.Value);
-			Assert.Equal(100, model.StopDim.Value);
+			Assert.Equal(60, model.StartDim.Value);
 			Assert.True(model.IsValid);
 		}
 	}
