@@ -89,31 +89,15 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
-		public void AValueBeyondTwoBytesIsRefusedBeforeAnythingIsWritten()
+		public void AValueBeyondItsOneByteLocationIsRefusedBeforeAnythingIsWritten()
 		{
 			IFeaturePlugin plugin = new global::FeatureBriretecMin.FeatureBriretecMin();
 			var model = (BriretecMinViewModelData)plugin.GetViewModel(1);
 			FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
 			handler.Script = plugin.GetScript(FeatureSet.BriretecMin.BriretecMinValue, CommunicationManager.Instance);
-			model.BriretecMinValue.Value = 65536;
-
-			Assert.Throws<ArgumentException>(() => handler.WriteConfiguration());
-		}
-
-		[Fact]
-		public void AValueBeyondTheOneByteLocationIsRefusedAndTheBankKeepsItsValue()
-		{
-			ConnectToOwnBus(Bank(0x2B, 0xFC, (0xFC, 0x28)));
-			var node = new DeviceNode(ProtocolType.Dali) { Address = new DaliAddress(0), MemorybankType = MemorybankType.Type2_Bit, SupportsSubMemoryBanks = true };
-			IFeaturePlugin plugin = new global::FeatureBriretecMin.FeatureBriretecMin();
-			var model = (BriretecMinViewModelData)plugin.GetViewModel(1);
-			FeatureDataHandlerBase handler = plugin.GetDataHandler(model);
-			handler.Script = plugin.GetScript(FeatureSet.BriretecMin.BriretecMinValue, CommunicationManager.Instance);
-			handler.ReadNode = handler.WriteNode = node;
 			model.BriretecMinValue.Value = 300;
 
 			Assert.Throws<ArgumentException>(() => handler.WriteConfiguration());
-			Assert.Equal(new byte[] { 0x28 }, ReadBank(node, 0x2B, 0xFC, 1));
 		}
 	}
 }

@@ -28,8 +28,7 @@ namespace MultiOne.Tests
 			Assert.Equal(model.StopDimDisabledValue, model.StopDim.Max);
 		}
 
-		[Fact]
-		public void StopDimmingCloserThanTwoDegreesBelowShutdownIsAnError()
+		private static DriverTemperatureProtectionViewModelData ModelWithPlainLimits()
 		{
 			var model = new DriverTemperatureProtectionViewModelData(FeatureSet.DriverTemperatureProtection.FeatureId, "DTP");
 			model.StartDim.Min = 0;
@@ -38,6 +37,13 @@ namespace MultiOne.Tests
 			model.StopDim.Min = 0;
 			model.ShutDown.Min = 0;
 			model.StopDimMaxValue = model.ShutDownMaxValue = 150;
+			return model;
+		}
+
+		[Fact]
+		public void StopDimmingCloserThanTwoDegreesBelowShutdownIsAnError()
+		{
+			var model = ModelWithPlainLimits();
 
 			model.ShutDown.Value = 80;
 			model.StopDim.Value = 78;
@@ -53,13 +59,7 @@ namespace MultiOne.Tests
 		[Fact]
 		public void StopDimmingAndShutdownAboveTheirMaximaAreLoweredToThem()
 		{
-			var model = new DriverTemperatureProtectionViewModelData(FeatureSet.DriverTemperatureProtection.FeatureId, "DTP");
-			model.StartDim.Min = 0;
-			model.StartDim.Max = 150;
-			model.StartDim.Value = 60;
-			model.StopDim.Min = 0;
-			model.ShutDown.Min = 0;
-			model.StopDimMaxValue = model.ShutDownMaxValue = 150;
+			var model = ModelWithPlainLimits();
 			model.ShutDown.Value = 120;
 			model.StopDim.Value = 100;
 			model.Validate();
