@@ -29,9 +29,8 @@ internal partial class DynadimSceneFeature : FeatureBase
 
         // Scenes are written in time order, so slot index follows time of day whatever order the
         // caller used.
-        List<DynadimScriptScene> sortedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).ToList();
+        List<DynadimScriptScene> sortedScenes = scenes.OrderBy(x => x.Hour).ThenBy(x => x.Minute).Select(x => new DynadimScriptScene(x.Fade, x.DimLevel, x.Hour, x.Minute)).ToList();
         int currentIndex = 0;
-        DynadimScriptScene lastScaledScene = null;
 
         foreach (DynadimScriptScene d in sortedScenes)
         {
@@ -45,8 +44,9 @@ internal partial class DynadimSceneFeature : FeatureBase
             if (d.DimLevel < 0 || d.DimLevel > ConstantLookup.vc(86))
                 throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, ResourceLookup.uz(4235), ResourceLookup.uz(4220)));
 
-            // Scaled on a copy, so the caller's scene keeps its DimLevel.
-            DynadimScriptScene sceneToWrite = new DynadimScriptScene(d.Fade, d.DimLevel, d.Hour, d.Minute);
+            // This is the copy taken when sorting, so the scaling below leaves the caller's scene
+            // as it was.
+            DynadimScriptScene sceneToWrite = d;
 
             // Copied into a local so each queued action keeps its own index and not the final loop
             // value.
@@ -54,7 +54,6 @@ internal partial class DynadimSceneFeature : FeatureBase
             // The level is checked against its range before scaling, so the range check applies to
             // the unscaled value; the read path divides by the same factor.
             sceneToWrite.DimLevel = (int)Math.Round(d.DimLevel * ConstantLookup.abu(1));
-            lastScaledScene = sceneToWrite;
             // Writing is only queued here; a range error in any scene throws before anything is
             // queued.
             actions.Add(() => WriteScene(sceneToWrite, sceneIndex, node, maxNumberOfScenes));
@@ -67,7 +66,7 @@ internal partial class DynadimSceneFeature : FeatureBase
         {
             // Padding repeats the last scene sorted by time, so an empty scene list throws here
             // from Last() and not earlier.
-            DynadimScriptScene lastScene = lastScaledScene ?? sortedScenes.Last();
+            DynadimScriptScene lastScene = sortedScenes.Last();
             int sceneIndex = currentIndex;
             actions.Add(() => WriteScene(lastScene, sceneIndex, node, maxNumberOfScenes));
             currentIndex++;
