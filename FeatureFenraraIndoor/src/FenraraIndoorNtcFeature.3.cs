@@ -49,11 +49,11 @@ internal partial class FenraraIndoorNtcFeature : EnabledFeature
         }
         writeArray = new byte[NtcDoorLength];
         ntcDoor.CopyTo(writeArray, 0);
-        base.WriteMemoryBank(NtcDoorMemoryBank, NtcDoorStartAddress, writeArray, node);
-        // The bank is locked and then unlocked straight after the write; these are queued in this
-        // order after the write call.
-        base.LockMemoryBank(NtcDoorMemoryBank, node);
+        // The bank is unlocked before the write and locked again after it; these are queued in
+        // this order.
         base.UnlockMemoryBank(NtcDoorMemoryBank, node);
+        base.WriteMemoryBank(NtcDoorMemoryBank, NtcDoorStartAddress, writeArray, node);
+        base.LockMemoryBank(NtcDoorMemoryBank, node);
     }
 
     private void ProcessNtcMessage(CommLayerInterface.CommunicationMessage message)
