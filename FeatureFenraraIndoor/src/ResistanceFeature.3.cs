@@ -14,7 +14,7 @@ internal class ResistanceFeature : DimmerBankHandlerAlt
     internal ResistanceFeature(ICommunicationManager commManager) : base(commManager)
     {
         var dataTable = new DataTable(Utility.FeatureSet.FenraraIndoor.FeatureId);
-        dataTable.Columns.Add(Utility.FeatureSet.FenraraIndoor.FeatureId, typeof(int));
+        dataTable.Columns.Add(Utility.FeatureSet.FenraraIndoor.BetaValue, typeof(int));
         // A row holds the beta value in the first column and the resistance in the second,
         // matching the order passed to Rows.Add.
         dataTable.Columns.Add(Utility.FeatureSet.FenraraIndoor.Resistance, typeof(int));
