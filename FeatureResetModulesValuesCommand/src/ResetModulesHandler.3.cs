@@ -26,8 +26,8 @@ class ResetModulesHandler : MemoryBankHandlerBase
 	protected override void WriteMemoryBankValues(byte[] values, NetworkNode node)
 	{
 		UnlockMemoryBank((ushort)ConstantLookup.kw(12), node);
-		LockMemoryBank((ushort)ConstantLookup.kw(12), node);
 		WriteMemoryBank((ushort)ConstantLookup.kw(12), (byte)ConstantLookup.kw(10), values, node);
+		LockMemoryBank((ushort)ConstantLookup.kw(12), node);
 	}
 
 	protected override void ApplyResetModulesReply(CommunicationMessage message)
