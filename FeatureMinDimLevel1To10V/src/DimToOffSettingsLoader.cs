@@ -21,9 +21,9 @@ internal class DimToOffSettingsLoader : CurveSelectionSettingsLoader
         // added as object arrays by position.
         var dt = new DataTable(FeatureSet.MinDimLevelOneToTenVolt.DimToOffValues);
 
-        dt.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.FadeOffTime, typeof(byte));
-        dt.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.FadeOnTime, typeof(byte));
         dt.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.EnabledDimToOff, typeof(bool));
+        dt.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.FadeOnTime, typeof(byte));
+        dt.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.FadeOffTime, typeof(byte));
 
         FeatureData.Add(FeatureSet.MinDimLevelOneToTenVolt.DimToOffValues, dt);
     }
