@@ -100,7 +100,7 @@ internal class OccupancyDaylightSettings : Device
 		// Success is raised only after both banks have answered, in either order; a reply from
 		// only one bank raises nothing.
 		if (_occupancyDaylightData.HasFirstPart && _occupancyDaylightData.HasSecondPart)
-			RaiseDeviceWriteSuccessful(_occupancyDaylightData.HoldTime, _occupancyDaylightData.ProlongTime, _occupancyDaylightData.GraceFading, _occupancyDaylightData.BackgroundLightLevel, _occupancyDaylightData.LedIndicator, _occupancyDaylightData.Occupancy, _occupancyDaylightData.DaylightBasedControl);
+			RaiseDeviceReadSuccessful(_occupancyDaylightData.HoldTime, _occupancyDaylightData.ProlongTime, _occupancyDaylightData.GraceFading, _occupancyDaylightData.BackgroundLightLevel, _occupancyDaylightData.LedIndicator, _occupancyDaylightData.Occupancy, _occupancyDaylightData.DaylightBasedControl);
 	}
 
 	/// <summary>
