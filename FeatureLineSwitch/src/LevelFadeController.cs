@@ -72,7 +72,7 @@ RecordEnabled(Convert.ToBoolean(message.Data[0]));
 }
 protected void HandleLevelResponse(CommLayerInterface.CommunicationMessage message)
 {
-// The level byte that was read is passed to UpdateFadeOnTime as it stands.
-UpdateFadeOnTime((int)message.Data[0]);
+// The level byte that was read is recorded as it stands.
+RecordLevel((int)message.Data[0]);
 }
 }
