@@ -159,13 +159,13 @@ class FccTestConfigurator : MemoryBankAccessor
 
     /// <summary>
     /// Each field is written as its own one-byte write to the vendor bank, always with the same
-    /// unlock and lock calls before the write.
+    /// unlock before the write and lock after it.
     /// </summary>
     private void WriteSingleByte(NetworkNode node, byte addressToWriteTo, byte valueToWrite)
     {
         UnlockMemoryBank(MemoryBanks.VendorData, node);
-        LockMemoryBank(MemoryBanks.VendorData, node);
         WriteMemoryBank(MemoryBanks.VendorData, addressToWriteTo, new byte[] { valueToWrite }, node);
+        LockMemoryBank(MemoryBanks.VendorData, node);
     }
 
     #endregion
