@@ -66,6 +66,19 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void ATestIdIsCheckedAgainstItsBitInTheEightBitMaskBytes()
+		{
+			var model = (FccRedViewModelData)new FeatureFccRed.FeatureFccRed().GetViewModel(1);
+			// Only id 9 is supported: bit 1 of the second byte.
+			model.SupportedTestMaskIds = new System.Collections.Generic.List<byte> { 0x00, 0x02 };
+			model.FrtTestId.Value = 9;
+
+			model.Validate();
+
+			Assert.NotEqual(ParameterStatus.Error, model.FrtTestId.Status);
+		}
+
+		[Fact]
 		public void OnTheFirstInterfaceOnlyChannels11To13AreAccepted()
 		{
 			var model = (FccRedViewModelData)new FeatureFccRed.FeatureFccRed().GetViewModel(1);

@@ -51,8 +51,8 @@ namespace FeatureFccRed
         private static void ValidateFRTTestId(FccRedViewModelData viewModel)
         {
             var isValid = true;
-            // Each mask covers 12 test ids. For example, id 27 maps to mask index 2 and bit 3.
-            var maskIndex = viewModel.FrtTestId.Value / 12;
+            // Each mask covers 8 test ids. For example, id 27 maps to mask index 3 and bit 3.
+            var maskIndex = viewModel.FrtTestId.Value / 8;
             // A null or empty mask list accepts any test id.
             if (viewModel.SupportedTestMaskIds != null &&
                 viewModel.SupportedTestMaskIds.Count > 0)
@@ -60,7 +60,7 @@ namespace FeatureFccRed
                 if (maskIndex < viewModel.SupportedTestMaskIds.Count)
                 {
                     var mask = viewModel.SupportedTestMaskIds[maskIndex];
-                    var bit = viewModel.FrtTestId.Value % 12;
+                    var bit = viewModel.FrtTestId.Value % 8;
                     isValid = Calculation.IsBitSet(bit, mask);
                 }
                 else
