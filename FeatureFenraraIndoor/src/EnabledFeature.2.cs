@@ -83,12 +83,12 @@ internal class EnabledFeature : ResistanceFeature
         byte[] data = new byte[TestConstants.FenraraIndoor.Length0];
         // The flag is stored as the first byte; LengthOne means on and LengthZero means off.
         data[0] = (byte)(enabled ? TestConstants.FenraraIndoor.LengthOne : TestConstants.FenraraIndoor.LengthZero);
-        // Lock the memory bank
-        LockMemoryBank(TestConstants.FenraraIndoor.BankNo, node);
-        // Set the indoor test enable status
-        WriteMemoryBank(TestConstants.FenraraIndoor.BankNo, TestConstants.FenraraIndoor.EnableAddress, data, node);
         // Unlock the memory bank
         UnlockMemoryBank(TestConstants.FenraraIndoor.BankNo, node);
+        // Set the indoor test enable status
+        WriteMemoryBank(TestConstants.FenraraIndoor.BankNo, TestConstants.FenraraIndoor.EnableAddress, data, node);
+        // Lock the memory bank
+        LockMemoryBank(TestConstants.FenraraIndoor.BankNo, node);
     }
 
 

@@ -168,9 +168,9 @@ internal class EnabledFeatureDevice : ResistanceFeatureDevice
     {
         byte[] enabledBytes = new byte[] { (byte)(enabled ? 1 : 0) };
 
-        LockMemoryBank((ushort)deviceLayer.Indoor, node);
-        WriteMemoryBank((ushort)deviceLayer.Indoor, (byte)RFIDMemoryBankAddressIndoor.FENRARA_Indoor_Detection, enabledBytes, node);
         UnlockMemoryBank((ushort)deviceLayer.Indoor, node);
+        WriteMemoryBank((ushort)deviceLayer.Indoor, (byte)RFIDMemoryBankAddressIndoor.FENRARA_Indoor_Detection, enabledBytes, node);
+        LockMemoryBank((ushort)deviceLayer.Indoor, node);
     }
 
     private void enableDNNModeIndoor(CommunicationMessage message)
