@@ -47,6 +47,11 @@ namespace FeatureFenraraIndoor
         public FENRARAIndoorSchedule()
             : base(Strings.LocalizedText22, "")
         {
+            _rStartDim = new Parameter<int>(FENRARAIndoorParameters.RStartDim);
+            _rStopDim = new Parameter<int>(FENRARAIndoorParameters.RStopDim);
+            _rTurnOff = new Parameter<int>(FENRARAIndoorParameters.RTurnOff);
+            _dimLevel = new Parameter<int>(FENRARAIndoorParameters.DimLevel);
+
             // CreateParameters must run before SetupParameterEvents, because events are only
             // attached to parameters already in the dictionary.
             CreateParameters();

@@ -24,8 +24,10 @@ namespace FeatureFenraraIndoor.Outdoor
         /// </summary>
         public FENRARAOutdoorSchedule() : base(Strings.LocalizedText24, string.Empty)
         {
-            // In the default constructor the three fields are never assigned, so the map receives
-            // null values and any loop over it that dereferences a child will throw.
+            _tempStartDim = new Parameter<int>(FENRARAOutdoorParameters.TempStartDim);
+            _tempStopDim = new Parameter<int>(FENRARAOutdoorParameters.TempStopDim);
+            _dimLevel = new Parameter<int>(FENRARAOutdoorParameters.DimLevel);
+
             AddParameters();
             RegisterParameterChanged();
         }
