@@ -24,9 +24,9 @@ internal static class SelfContainedEmergencyViewModelValidator
             throw new ArgumentException(string.Format(FeatureGenericStrings.Validator_IncorrectModelProvided, typeof(SelfContainedEmergencyViewModelData)));
 
 
-        // Runs only when the model is not already valid. The checks below only set a message and a
-        // user-triggered status; they never change a value.
-        if (!concreteViewModel.IsValid)
+        // Runs only when every parameter passed its own check. The checks below only set a message
+        // and a user-triggered status; they never change a value.
+        if (concreteViewModel.IsValid)
             ValidateAllParameters(concreteViewModel);
     }
 

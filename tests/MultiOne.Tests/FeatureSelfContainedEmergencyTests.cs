@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DeviceLayerInterface;
 using FeatureGenerics.DataHandler;
+using FeatureGenerics.ViewModel;
 using FeatureSelfContainedEmergency;
 using LordeMex.Features;
 using PrivilegesWrapper;
@@ -67,6 +68,18 @@ namespace MultiOne.Tests
 			model.ValidateAndCorrect();
 			Assert.Equal(60, model.EmDurationTestAcceptTime.Value);
 			Assert.Equal(7, model.EmFunctionTestInterval.Value);
+		}
+
+		[Fact]
+		public void AnAustraliaAcceptanceTimeMismatchIsFlaggedOnValidation()
+		{
+			var model = new SelfContainedEmergencyViewModel(FeatureSet.SelfContainedEmergency.FeatureId, "Emergency", 1);
+			model.EmRegion.Value = (byte)RegionSelection.Australia;
+			model.EmDurationTestAcceptTime.Value = 60;
+
+			model.Validate();
+
+			Assert.Equal(ParameterStatus.UserTriggeredInvalidity, model.EmDurationTestAcceptTime.Status);
 		}
 	}
 
