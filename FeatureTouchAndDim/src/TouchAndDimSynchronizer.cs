@@ -34,7 +34,7 @@ internal static class TouchAndDimSynchronizer
             model.HasEnabled = false;
         }
 
-        if (properties != null && model.FeatureVersion > 3)
+        if (properties != null && model.FeatureVersion >= 3)
         {
             DeviceLayerInterface.FeatureProperties.IPropertiesTouchAndDim propertiesTouchAndDim;
             propertiesTouchAndDim = (DeviceLayerInterface.FeatureProperties.IPropertiesTouchAndDim)properties;

@@ -77,5 +77,17 @@ namespace MultiOne.Tests
 				Assert.Equal(3000, fromBank.PowerOnCCT.Value);
 			}
 		}
+
+		[Fact]
+		public void AVersion3ModelTakesTheEnabledStateFromTheDevice()
+		{
+			var plugin = FeaturesHandlerTests.LoadedPlugin(FeatureSet.TouchAndDim.FeatureId);
+			var model = (TouchAndDimViewModel)plugin.GetViewModel(3);
+			model.FeatureEnabled = true;
+
+			plugin.InitializeViewModel(new DeviceLayerInterface.DeviceProperties { TouchDimEnabled = false }, model);
+
+			Assert.False(model.FeatureEnabled);
+		}
 	}
 }
