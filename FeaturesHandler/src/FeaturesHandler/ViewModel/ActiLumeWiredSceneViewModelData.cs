@@ -48,10 +48,10 @@ namespace FeaturesHandler.ViewModel
         {
             _Scene = model.Scene;
 
-            base.Copy(model);
-            // The dictionary is rebuilt after base.Copy, so the clone ends up with fresh default
-            // groups rather than the source's group values.
+            // The dictionary must exist before base.Copy, so the source's group values land in the
+            // clone's own fresh groups.
             InitializeParameterDictionary();
+            base.Copy(model);
             FullFunctionality = model.FullFunctionality;
         }
         /// <summary>
