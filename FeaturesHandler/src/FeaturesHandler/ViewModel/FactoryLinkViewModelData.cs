@@ -29,10 +29,10 @@ namespace FeaturesHandler.ViewModel
             // The list reference is shared, not duplicated. A clone and its source see the same
             // list of luminaires.
             Luminaires = model.Luminaires;
-            // The base constructor has already created the parameters, so the copied values go
-            // into those parameters before line 55 rebuilds the dictionary.
-            base.Copy(model);
+            // The parameters are created first, so base.Copy has the clone's own parameters to
+            // copy the luminaire and version into.
             InitializeParameterDictionary();
+            base.Copy(model);
 
             ValidateModelDelegate = FactoryLinkViewModelValidator.Validate;
             CorrectModelDelegate = FactoryLinkViewModelValidator.CorrectModel;
