@@ -13,12 +13,12 @@ namespace FeaturesHandler.ViewModel
             // Each parameter starts as an empty string, so nothing is selected until a luminaire
             // and version are assigned.
             HasEnabled = false;
+            InitializeParameterDictionary();
             ((Parameter<string>)Parameters[NameFactoryLinkViewModel.Luminaire]).Value = string.Empty;
             ((Parameter<string>)Parameters[NameFactoryLinkViewModel.LuminaireVersion]).Value = string.Empty;
             // Starts with an empty list. GetLuminaireVersionByIndex throws on it, and
             // GetSelectedLuminaireIndex returns 0.
             Luminaires = new List<Tuple<string, string>>();
-            InitializeParameterDictionary();
 
             ValidateModelDelegate = FactoryLinkViewModelValidator.Validate;
             CorrectModelDelegate = FactoryLinkViewModelValidator.CorrectModel;
