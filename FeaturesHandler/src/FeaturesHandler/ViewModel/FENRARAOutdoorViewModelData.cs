@@ -225,9 +225,9 @@ namespace FeaturesHandler.ViewModel
 
             _maxTemperature = _hasFENRARAExtend ? 91 : (MIN_TEMPERATURE + 40);
 
-            // Fixed values for the extended range: stop 92 and start 53, assigned before the
+            // Fixed values for the extended range: stop 91 and start 53, assigned before the
             // limits are recalculated.
-            Schedule.TempStopDim.Value = MIN_TEMPERATURE + (40 + 1 + 1);
+            Schedule.TempStopDim.Value = MIN_TEMPERATURE + (40 + 1);
 
             Schedule.TempStartDim.Value = (MIN_TEMPERATURE + 2 + 1);
 
