@@ -787,10 +787,8 @@ namespace FeaturesHandler
                         viewModel);
                 }
 
-                // An unknown or null interface name still reports success, with the initial
-                // selection left unchanged.
-                return new ViewableConfigConverterResult(FeatureSet.ControlsInterfaceSelection.FeatureId, true,
-                    viewModel);
+                // An unknown or null interface name fails the call.
+                return new ViewableConfigConverterResult(FeatureSet.ControlsInterfaceSelection.FeatureId, false, Languages.TextResource.ApplayDmmingInterfaceFailed);
             }
 
             return new ViewableConfigConverterResult(FeatureSet.ControlsInterfaceSelection.FeatureId, false, Languages.TextResource.DimmingInterfaceModelIsNotReadyToUseText);
