@@ -144,6 +144,9 @@ internal class TraceabilityFeature2 : TraceabilityFeatureBase
     {
         var record = _recordAddresses[recordIndex];
 
+        // The replies are matched against the current record, so it becomes the one being read.
+        _currentRecord = recordIndex;
+
         var retry = new RetryHandler(MAX_RETRY);
 
         // Each field is read separately. ReadRecordDataMessage tells the replies apart by start
