@@ -108,10 +108,8 @@ namespace FeatureSoftwareUpdateArtNet
                         ExecuteReadWriteFunction(() => script.WriteSwitchToNewImage(this.ViewModel.BroadCastNode, artNetDevice.FileId), FeatureSet.RemoteSoftwareUpdate.SwitchToNewImage);
                         break;
                     case SoftwareUpdateState.FinalizeUpdateProcess:
-                        // Reported under SwitchToNewImage, the same feature as the preceding image
-                        // switch.
                         ExecuteReadWriteFunction(() => script.WriteSwImageVersion(artNetDevice.Device.Node, artNetDevice.UuType, artNetDevice.HwVersion, artNetDevice.SwVersion),
-                            FeatureSet.RemoteSoftwareUpdate.SwitchToNewImage);
+                            FeatureSet.RemoteSoftwareUpdate.VerifySwImageCommand);
                         break;
                     default:
                         throw new ArtNetStateException(Strings.ExceptionInvalidStatus);

@@ -106,6 +106,25 @@ namespace MultiOne.Tests
 			Assert.Equal(UpdateProcessFailureReason.TransferPacketCrcNok, (UpdateProcessFailureReason)(byte)status[Update.Status]);
 			Assert.Equal((byte)0, status[Update.FileTransferComplete]);
 		}
+
+		[Fact]
+		public void DaliImageVersionWriteOfTheSwitchingStepIsPendingUnderTheFeatureItsResultComesUnder()
+		{
+			SoftwareUpdateDaliScript script = ScriptOnCopyOfBus();
+			byte[] uuType = (byte[])Run(script, () => script.ReadUpdateParams(Driver(0)), Update.UpdateParameters)[Update.UuType];
+			var driver = new DevLayer.Device(new DeviceNode(ProtocolType.Dali) { Address = new DaliAddress(0) }, null, null, ApplicationProfile.Professional, true, null);
+			var viewModel = new SoftwareUpdateViewModel { SoftwareUpdateState = SoftwareUpdateState.Switching };
+			viewModel.DeviceInProgress = new SoftwareUpdateDaliDevice(driver) { UuType = uuType, HwVersion = new byte[] { 1, 0 }, SwVersion = new byte[] { 0, 1, 0, 3 } };
+			var handler = new SoftwareUpdateDaliDataHandler(viewModel) { Script = script };
+			string written = null;
+			var done = new AutoResetEvent(false);
+			script.FeatureWritten += (s, e) => { written = e.FeatureName; done.Set(); };
+
+			handler.WriteConfiguration();
+
+			Assert.True(done.WaitOne(20000));
+			Assert.Equal(new[] { written }, handler.FeaturesPending);
+		}
 		// A small Intel HEX file: two data records of 8 bytes each, then the end-of-file record.
 		private static readonly List<string> HexLines = new List<string>
 		{

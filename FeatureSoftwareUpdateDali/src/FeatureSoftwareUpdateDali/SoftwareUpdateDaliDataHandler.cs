@@ -97,7 +97,7 @@ namespace FeatureSoftwareUpdateDali
                 case SoftwareUpdateState.Switching:
                     ExecuteReadWriteFunction(
                         () => daliScript.WriteSwImageVersion(daliDevice.Device.Node, daliDevice.UuType, daliDevice.HwVersion, daliDevice.SwVersion),
-                        FeatureSet.RemoteSoftwareUpdate.SwitchToNewImage);
+                        FeatureSet.RemoteSoftwareUpdate.VerifySwImageCommand);
                     break;
                 default:
                     throw new DaliStateException(Strings.ExceptionInvalidStatus);
