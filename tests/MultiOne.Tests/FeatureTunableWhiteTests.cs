@@ -46,5 +46,20 @@ namespace MultiOne.Tests
 			Assert.Equal(100, model.CoolLANRALIN.Min);
 			Assert.Equal(700, model.CoolLANRALIN.Max);
 		}
+
+		[Fact]
+		public void CoordinatesDerivedFromAColorTemperatureGiveThatTemperatureBack()
+		{
+			IFeaturePlugin plugin = new FeatureTunableWhite.FeatureTunableWhite();
+			var model = (TunableWhiteWithoutDALI209ViewModel)plugin.GetViewModel(2);
+			model.TcPhysicalCoolest.Value = 3300;
+			model.TcPhysicalWarmest.Value = 2300;
+			model.ConfigurationMethod.Value = 1;
+			model.ConfigurationMethod.Value = 0;
+
+			Assert.Equal((ushort)System.Math.Round(TunableWhiteUtility.ApproximateX(3300) * 10000), model.CoolX.Value);
+			model.CoolY.Value++;
+			Assert.InRange(model.TcPhysicalCoolest.Value, 3200, 3400);
+		}
 	}
 }

@@ -29,8 +29,8 @@ String readableName, Int32 featureVersion = 1, Int32? featureIdExtension = null)
             // parameters by key.
             InitializeParameterDictionary();
             // Chromaticity x and y are stored as integers scaled by this factor. Example: x 0.3127
-            // becomes 312700.
-            XYMultiplyFactor = 1000000;
+            // becomes 3127.
+            XYMultiplyFactor = 10000;
             // Correction and validation delegates are wired here and again in the copy
             // constructor, since the copy does not take them from the source.
             base.CorrectModelDelegate = TunableWhiteValidator.ValidateTunableWhite;
@@ -774,12 +774,10 @@ String readableName, Int32 featureVersion = 1, Int32? featureIdExtension = null)
             {
 
 
-                // XYMultiplyFactor scales only the x coordinate here, while y is always divided by
-                // 1000000.0, so the two agree only while the factor stays at the 1000000 set by
-                // the constructor. Example: CoolX 313000 gives x 0.313 and CoolY 329000 gives y
-                // 0.329. The result is cast to UInt16, so a temperature above 65535 wraps instead
-                // of being kept.
-                TcPhysicalCoolest.Value = (UInt16)Math.Round(TunableWhiteUtility.ColorTemperatureApproximation((Double)CoolX.Value / XYMultiplyFactor, CoolY.Value / 1000000.0));
+                // Both coordinates are divided by XYMultiplyFactor. Example: CoolX 3130 gives
+                // x 0.313 and CoolY 3290 gives y 0.329. The result is cast to UInt16, so a
+                // temperature above 65535 wraps instead of being kept.
+                TcPhysicalCoolest.Value = (UInt16)Math.Round(TunableWhiteUtility.ColorTemperatureApproximation((Double)CoolX.Value / XYMultiplyFactor, (Double)CoolY.Value / XYMultiplyFactor));
                 return;
 
             }
@@ -788,10 +786,9 @@ String readableName, Int32 featureVersion = 1, Int32? featureIdExtension = null)
 
 
 
-                // Same conversion as the cool channel: x uses XYMultiplyFactor, y uses a fixed
-                // 1000000, and the UInt16 cast wraps any result above 65535 before it reaches
-                // TcPhysicalWarmest.
-                TcPhysicalWarmest.Value = (UInt16)Math.Round(TunableWhiteUtility.ColorTemperatureApproximation((Double)WarmX.Value / XYMultiplyFactor, WarmY.Value / 1000000.0));
+                // Same conversion as the cool channel: x and y use XYMultiplyFactor, and the
+                // UInt16 cast wraps any result above 65535 before it reaches TcPhysicalWarmest.
+                TcPhysicalWarmest.Value = (UInt16)Math.Round(TunableWhiteUtility.ColorTemperatureApproximation((Double)WarmX.Value / XYMultiplyFactor, (Double)WarmY.Value / XYMultiplyFactor));
 
 
             }
