@@ -11,17 +11,17 @@ internal class ExtendedHoursBankWriter : WorkingMinutesBankWriter
     }
 
     /// <summary>
-    /// Unlike the base class, this writes three bytes into the minutes bank under lock and unlock.
+    /// Unlike the base class, this writes three bytes into the minutes bank under unlock and lock.
     /// </summary>
     protected override void WriteMinutesBank(int workingHours, NetworkNode node)
     {
         byte[] bHelp = ToThreeByteArray(workingHours);
 
-        LockMemoryBank((ushort)ValueTable.lb(9), node);
+        UnlockMemoryBank((ushort)ValueTable.lb(9), node);
 
         WriteMemoryBank((ushort)ValueTable.lb(9), (byte)ValueTable.lb(10), bHelp, node);
 
-        UnlockMemoryBank((ushort)ValueTable.lb(9), node);
+        LockMemoryBank((ushort)ValueTable.lb(9), node);
     }
 
     /// <summary>
