@@ -47,12 +47,12 @@ internal class WorkingHoursBankWriter : MemoryBankDeviceBase
         byte[] bHelp = BitConverter.GetBytes(Convert.ToUInt32(workingHours));
         Array.Reverse(bHelp);
 
-        // The write is always bracketed by lock and unlock of the same bank. Keep that order.
-        LockMemoryBank((ushort)ValueTable.lb(5), node);
+        // The write is always bracketed by unlock and lock of the same bank. Keep that order.
+        UnlockMemoryBank((ushort)ValueTable.lb(5), node);
 
         WriteMemoryBank((ushort)ValueTable.lb(5), (byte)ValueTable.lb(6), bHelp, node);
 
-        UnlockMemoryBank((ushort)ValueTable.lb(5), node);
+        LockMemoryBank((ushort)ValueTable.lb(5), node);
     }
 
     protected override void OnHoursBankRead(CommunicationMessage message)
