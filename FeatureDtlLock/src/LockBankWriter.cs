@@ -28,10 +28,10 @@ internal class LockBankWriter : FeatureExecuter
     {
         byte[] password = new byte[1];
         password[0] = value;
-        // Same bank 4 and argument 3 that Test reads, so this byte replaces the read flag. The
-        // write comes first, then bank 4 is unlocked and relocked.
-        WriteMemoryBank( (ushort)( 4 ), (byte)( 3 ), password, node );
+        // Same bank 4 and argument 3 that Test reads, so this byte replaces the read flag. Bank 4
+        // is unlocked for the write and locked again after it.
         UnlockMemoryBank( (ushort)( 4 ), node );
+        WriteMemoryBank( (ushort)( 4 ), (byte)( 3 ), password, node );
         LockMemoryBank( (ushort)( 4 ), node );
     }
 
