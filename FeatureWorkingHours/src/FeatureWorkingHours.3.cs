@@ -48,12 +48,11 @@ internal class WorkingHoursFeature : FeatureBase
         //data is inverted, so reverse it
         Array.Reverse(value);
 
-        // The lock is issued immediately before the unlock, and the order is kept so that the bank
-        // is unlocked when the write goes out.
-        LockMemoryBank(BANK_SHARED_MEMORY, node);
+        // The bank is unlocked for the write and locked again after it.
         UnlockMemoryBank(BANK_SHARED_MEMORY, node);
 
         WriteMemoryBank(BANK_SHARED_MEMORY, WORKINGHOURS_START_ADDRESS, value, node);
+        LockMemoryBank(BANK_SHARED_MEMORY, node);
     }
 
     protected override void OnMessageReceived(CommunicationMessage message)
@@ -171,12 +170,12 @@ internal class WorkingHoursRawFeature : WorkingHoursMinutesFeature
     {
         byte[] value = ComputeWorkingHoursParam(workingHours);
 
-        // The same lock-then-unlock order as the shared-memory variant precedes the direct bank
+        // The same unlock, write, lock order as the shared-memory variant wraps the direct bank
         // write.
-        LockMemoryBank(BANK_WORKINGHOURS_MEMBANK3, node);
         UnlockMemoryBank(BANK_WORKINGHOURS_MEMBANK3, node);
 
         WriteMemoryBank(BANK_WORKINGHOURS_MEMBANK3, WORKINGHOURS_MEMBANK_MULTI_ADDRESS, value, node);
+        LockMemoryBank(BANK_WORKINGHOURS_MEMBANK3, node);
     }
 
     private byte[] ComputeWorkingHoursParam(int value)

@@ -24,9 +24,9 @@ namespace FeatureWorkingHours
         protected override void WriteWorkingHours(int value, NetworkNode node)
         {
             byte[] valueToWrite = GetValueAsArray(value);
-            LockMemoryBank(WORKING_HOURS_WRITE_MSM_BANK, node);
-            WriteMemoryBank(WORKING_HOURS_WRITE_MSM_BANK, WH_MSM_OFFSET, valueToWrite, node);
             UnlockMemoryBank(WORKING_HOURS_WRITE_MSM_BANK, node);
+            WriteMemoryBank(WORKING_HOURS_WRITE_MSM_BANK, WH_MSM_OFFSET, valueToWrite, node);
+            LockMemoryBank(WORKING_HOURS_WRITE_MSM_BANK, node);
         }
 
         /// <summary> Converts minutes value to array of bytes </summary>

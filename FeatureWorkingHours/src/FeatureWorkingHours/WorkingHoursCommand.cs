@@ -61,11 +61,11 @@ namespace FeatureWorkingHours
 
             Array.Reverse(valueToWrite);
 
-            // The write sits between lock and unlock of the same bank; the unlock runs only if
+            // The write sits between unlock and lock of the same bank; the lock runs only if
             // WriteMemoryBank returns without throwing.
-            LockMemoryBank(WORKING_HOURS_BANK, node);
-            WriteMemoryBank(WORKING_HOURS_BANK, WH_OFFSET, valueToWrite, node);
             UnlockMemoryBank(WORKING_HOURS_BANK, node);
+            WriteMemoryBank(WORKING_HOURS_BANK, WH_OFFSET, valueToWrite, node);
+            LockMemoryBank(WORKING_HOURS_BANK, node);
         }
         #endregion WorkingHours
 
