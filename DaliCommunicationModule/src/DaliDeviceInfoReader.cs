@@ -61,7 +61,7 @@ static class DaliDeviceInfoReader
         if (!resultsOK)
         {
             node.Name = $"Not Opsrational";
-            node.State = NetworkState.OPERATIONAL;
+            node.State = NetworkState.ERROR;
         }
     }
 }
