@@ -74,13 +74,13 @@ namespace FeaturesHandler.Activity
             // Handlers are attached before the feature info is added and initialised, so no
             // completion or error event is missed.
             _masterFeatureHandler.ActionDone += OnReadFeaturesDone;
-            _masterFeatureHandler.HandleFeatureInfos(ReadWriteStatus.Read, false, false, true, true);
             _viewModel.ViewModelReplaced += OnReadMinDimLevelDone;
             _masterFeatureHandler.SetDataHandlerFacadeEvents(_minDimLevelFeatureInfo, null, OnReadMinDimLevelError);
             _masterFeatureHandler.AddFeatureInfo(_minDimLevelFeatureInfo);
+            _activityContent.FeaturesHandlerInitializers.InitViewModelsAndDataHandlers(_activityContent.ReadDevice, new List<IFeatureInfo> { _minDimLevelFeatureInfo });
             // This starts the read; the result comes back through ViewModelReplaced, the error
             // handler or ActionDone.
-            _activityContent.FeaturesHandlerInitializers.InitViewModelsAndDataHandlers(_activityContent.ReadDevice, new List<IFeatureInfo> { _minDimLevelFeatureInfo });
+            _masterFeatureHandler.HandleFeatureInfos(ReadWriteStatus.Read, false, false, true, true);
         }
 
         private void OnReadMinDimLevelDone(object sender, EventArgs e)
