@@ -121,6 +121,29 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void Dali207MCHandlerWritesTheDali207FeatureBesideAnMCFeatureWithoutAPreRead()
+		{
+			FeaturesHandler.IFeatureInfo dali207 = FeatureScreenTests.BuildFeatureInfos(FeatureSet.Dali207, 1).Single();
+			var mcModel = new FeatureDali207MC.Dali207MCViewModel(FeatureSet.Dali207MC.FeatureId, FeatureSet.Dali207MC.ShortName, 3) { IsPartialWrite = true };
+			// The factory cannot build the MC info (no licence feature code for it), so it is built over its view model alone, as in Dali102MCScreenTests.
+			var dali207MC = (FeaturesHandler.IFeatureInfo)Activator.CreateInstance(typeof(FeaturesHandler.FeatureInfo), BindingFlags.NonPublic | BindingFlags.Instance, null,
+				new object[] { null, FeatureSet.Dali207MC, mcModel, 3, null, false, FeatureType.Custom }, null);
+			var handler = new FeaturesHandler.MasterFeatureHandler.Dali207MCMasterFeatureHandler();
+			FeaturesHandler.MasterFeatureHandler.MasterFeatureHandlerResultEventArgs done = null;
+			handler.ActionDone += (s, e) => done = e;
+			handler.AddFeatureInfo(dali207);
+			handler.AddFeatureInfo(dali207MC);
+			handler.SetDataHandlerFacadeEvents(dali207);
+			dali207.Selected = true;
+			dali207MC.Selected = false;
+
+			handler.HandleFeatureInfos(ReadWriteStatus.Writing, false, false);
+
+			// The stand-in licence grants no writing, so the write is answered with an error.
+			Assert.Equal(FeatureGenerics.CommunicationAction.WritingFeatureToDevice, Assert.Single(done.ResultEventArgs).CommunicationAction);
+		}
+
+		[Fact]
 		public void TraceabilitySessionSendsTheUserIdInSevenBitSegments()
 		{
 			var comm = new FeatureGenericsTests.ReadRecorder();

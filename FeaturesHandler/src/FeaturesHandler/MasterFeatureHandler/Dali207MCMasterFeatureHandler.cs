@@ -40,10 +40,9 @@ namespace FeaturesHandler.MasterFeatureHandler
                 Status == CommLayerInterface.ReadWriteStatus.Writing ||
                 Status == CommLayerInterface.ReadWriteStatus.Resetting)
             {
-                // The partial-write path is taken when the handled feature's id equals
-                // FeatureSet.Dali207 and a Dali207MC feature exists; First below relies on that
-                // Any.
-                if (CurrentFeatureInfoHandled.FeatureSettings.FeatureId == FeatureSet.Dali207.FeatureId && FeatureInfos.Any(f => f.FeatureSettings.FeatureId == FeatureSet.Dali207MC.FeatureId))
+                // The partial-write path is taken when the handled feature is the Dali207MC
+                // feature and a Dali207MC feature exists; First below relies on that Any.
+                if (CurrentFeatureInfoHandled.FeatureSettings.FeatureId == FeatureSet.Dali207MC.FeatureId && FeatureInfos.Any(f => f.FeatureSettings.FeatureId == FeatureSet.Dali207MC.FeatureId))
                 {
                     var data = (Dali207MCViewModel)CurrentFeatureInfoHandled.ViewModel;
 
