@@ -80,7 +80,7 @@ namespace FeaturesHandler.Activity
             _activityContent.FeaturesHandlerInitializers.InitViewModelsAndDataHandlers(_activityContent.ReadDevice, new List<IFeatureInfo> { _minDimLevelFeatureInfo });
             // This starts the read; the result comes back through ViewModelReplaced, the error
             // handler or ActionDone.
-            _masterFeatureHandler.HandleFeatureInfos(ReadWriteStatus.Read, false, false, true, true);
+            _masterFeatureHandler.HandleFeatureInfos(ReadWriteStatus.Reading, false, false, true, true);
         }
 
         private void OnReadMinDimLevelDone(object sender, EventArgs e)
