@@ -144,6 +144,25 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void RetryHandlerAwaitsTheOutcomeOfEachRetryOfAnOperationThatAnswersLater()
+		{
+			int calls = 0;
+			Action read = () =>
+			{
+				int call = ++calls;
+				var sync = Utility.Retry.RetryHandler.GetSync();
+				// Answers later, as a memory bank read's reply does: the first attempt fails, the retry succeeds.
+				new Thread(() => { Thread.Sleep(200); sync.Set(call > 1); }).Start();
+			};
+			var retry = new Utility.Retry.RetryHandler(3);
+			retry.Add(read);
+
+			retry.Execute();
+
+			Assert.Equal(2, calls);
+		}
+
+		[Fact]
 		public void TraceabilitySessionSendsTheUserIdInSevenBitSegments()
 		{
 			var comm = new FeatureGenericsTests.ReadRecorder();

@@ -53,15 +53,15 @@ namespace Utility.Retry
         }
 
         /// <summary>
-        /// The signal is reset once before the loop, not per attempt. With maxRetry 1 the method
-        /// runs at most twice: the first run plus one retry.
+        /// The signal is reset before each attempt, so every wait awaits that attempt's own outcome.
+        /// With maxRetry 1 the method runs at most twice: the first run plus one retry.
         /// </summary>
         void PerformSync(Operation op)
         {
             var counter = 0;
-            op.Sync.Reset();
             do
             {
+                op.Sync.Reset();
                 ((dynamic)op.Method).DynamicInvoke(op.Params);
                 // Blocks with no timeout until the operation calls Set.
                 op.Sync.Wait();
