@@ -470,10 +470,12 @@ internal partial class WorkflowStateMachineFactory : IAbstractStateMachineFactor
             stateMachine.ModifyTransition(TRACEABILITY, TransitionType.Success, WRITE_FEATURE_DATA);
 
         // Reading, short address reset and factory new are kept only in reference device mode, and
-        // are removed from the graph in every other mode.
+        // are removed from the graph in every other mode, where verification leads straight to
+        // resetting the access level.
         if (workflowStorage.ConfigurationMode != ConfigurationMode.ReferenceDevice)
         {
             stateMachine.ModifyTransition(BATCH_COMPLETED_GUARD, TransitionType.Success, DONE_AND_CONNECT_NEXT_DEVICE);
+            stateMachine.ModifyTransition(VERIFY_FEATURE_DATA, TransitionType.Success, RESET_ACCESS_LEVEL);
             stateMachine.RemoveActivity(READ_FEATURE_DATA);
             stateMachine.RemoveActivity(RESET_SHORTADDRESS);
             stateMachine.RemoveActivity(DALI_FACTORY_NEW);
