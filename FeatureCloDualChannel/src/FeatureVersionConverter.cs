@@ -30,14 +30,14 @@ internal class FeatureVersionConverter : IFeatureConversion {
     }
 
     /// <summary>
-    /// Only the same-version pairs are handled. The warnings list is never added to.
+    /// Versions 0 and 1 hold the same items, so a conversion between them only sets the target
+    /// version; same-version pairs are left as they are. The warnings list is never added to.
     /// </summary>
     public void ConvertData(FeatureData data, int targetVersion, List<string> warnings) {
-        // The version is set to the value it already holds, so the data stays unchanged.
-        if (data.FeatureVersion == 0 && targetVersion == 0) {
+        if (data.FeatureVersion == 1 && targetVersion == 0) {
             data.FeatureVersion = 0;
         }
-        else if (data.FeatureVersion == 1 && targetVersion == 1) {
+        else if (data.FeatureVersion == 0 && targetVersion == 1) {
             data.FeatureVersion = 1;
         }
     }

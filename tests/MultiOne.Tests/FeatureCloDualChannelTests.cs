@@ -38,6 +38,18 @@ namespace MultiOne.Tests
 		}
 
 		[Fact]
+		public void AVersionZeroFileLoadedIntoAVersionOneModelIsConvertedToVersionOne()
+		{
+			List<IFeatureInfo> infos = FeatureScreenTests.BuildFeatureInfos(FeatureSet.CloDualChannel, 1);
+			infos[0].ViewModel.Validate();
+			FeatureData saved = infos[0].FileHandler.GetFeatureData(true);
+			saved.FeatureVersion = 0;
+
+			Assert.NotNull(infos[0].FileHandler.SetFeatureData(saved, true, true));
+			Assert.Equal(1, saved.FeatureVersion);
+		}
+
+		[Fact]
 		public void TheSchedulesStayLockedWhenTheModelSwitchesTheFeatureOffWithoutTheRightToConfigure()
 		{
 			FeatureScreenTests.ShowScreen<ZentevikCloDualChannelControl>(FeatureSet.CloDualChannel, 1, model => model.FeatureEnabled = true, (model, control) =>
