@@ -95,12 +95,11 @@ internal class FeatureBankHandler : PwmLanralinScriptBase
 
     protected override void HandlePwmWriteResponse(CommunicationMessage message)
     {
-        byte[] arr = message.Data;
+        byte[] arr = (byte[])message.Data.Clone();
 
         if (BitConverter.IsLittleEndian)
         {
-            // This reverses message.Data in place, so anything else holding the same message sees
-            // the bytes in reversed order afterwards.
+            // A copy of message.Data is reversed, so the message's bytes stay as received.
             Array.Reverse(arr);
         }
 
