@@ -289,5 +289,17 @@ namespace MultiOne.Tests
 				Assert.Equal(5, slider.Value);
 			}, shown: false);
 		}
+
+		[Fact]
+		public void Dali102MCPowerOnLevelReadsBackTheLevelOrNotApplicableItWasGiven()
+		{
+			ShowInForm(() => new ZentevikDali102MCControl(3), control =>
+			{
+				control.PowerOnLevel = 50;
+				Assert.Equal(50, control.PowerOnLevel);
+				control.PowerOnLevel = SpecialConstants.Dali103LogicalLevel.NotApplicable;
+				Assert.Equal(SpecialConstants.Dali103LogicalLevel.NotApplicable, control.PowerOnLevel);
+			}, shown: false);
+		}
 	}
 }

@@ -23,7 +23,7 @@ namespace LordeMex.Features {
                 // A NotApplicable value only changes the box. The slider and the cached
                 // _powerOnLevel are left as they were.
                 if (value == SpecialConstants.Dali103LogicalLevel.NotApplicable) {
-                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel.Checked = false, this);
+                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel.Checked = true, this);
                 } else {
                     // The comparison is against the last value set through this property, not the
                     // slider's current position. If the user has moved the slider since, setting
@@ -34,7 +34,7 @@ namespace LordeMex.Features {
                     }
                     // Runs on every call that is not NotApplicable, even when the level is
                     // unchanged.
-                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel.Checked = true, this);
+                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel.Checked = false, this);
                 }
             }
         }
@@ -90,14 +90,14 @@ namespace LordeMex.Features {
             set {
                 ThrowIfDisposed();
                 if (value == SpecialConstants.Dali103LogicalLevel.NotApplicable) {
-                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel2.Checked = false, this);
+                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel2.Checked = true, this);
                 } else {
                     // Compares against _powerOnLevel2, the last value set here.
                     if (_powerOnLevel2 != value) {
                         _powerOnLevel2 = value;
                         Utility.Threading.ExecuteAction(() => slPowerOnSlider2.Value = value, this);
                     }
-                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel2.Checked = true, this);
+                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel2.Checked = false, this);
                 }
             }
         }
@@ -147,14 +147,14 @@ namespace LordeMex.Features {
             set {
                 ThrowIfDisposed();
                 if (value == SpecialConstants.Dali103LogicalLevel.NotApplicable) {
-                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel3.Checked = false, this);
+                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel3.Checked = true, this);
                 } else {
                     // Compares against _powerOnLevel3, the last value set here.
                     if (_powerOnLevel3 != value) {
                         _powerOnLevel3 = value;
                         Utility.Threading.ExecuteAction(() => slPowerOnSlider3.Value = value, this);
                     }
-                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel3.Checked = true, this);
+                    Utility.Threading.ExecuteAction(() => chkPowerOnLevel3.Checked = false, this);
                 }
             }
         }
