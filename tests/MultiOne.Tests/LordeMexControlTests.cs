@@ -301,5 +301,16 @@ namespace MultiOne.Tests
 				Assert.Equal(SpecialConstants.Dali103LogicalLevel.NotApplicable, control.PowerOnLevel);
 			}, shown: false);
 		}
+
+		[Fact]
+		public void Dali207MC4CControlReportsTheSecondChannelsFastFadeTimeStatus()
+		{
+			ShowInForm(() => new ZentevikDali207MC4CControl(1), control =>
+			{
+				control.FastFadeTimeStatus2 = BorderStatus.Invalid;
+				Assert.NotEqual(IntPtr.Zero, control.Handle);
+				Assert.Equal(BorderStatus.Invalid, control.FastFadeTimeStatus2);
+			}, shown: false);
+		}
 	}
 }

@@ -172,7 +172,7 @@ namespace LordeMex.Features
             get
             {
                 ThrowIfDisposed();
-                return cboFastFadeTime.WidgetStatus;
+                return cboFastFadeTime2.WidgetStatus;
             }
 
             set
