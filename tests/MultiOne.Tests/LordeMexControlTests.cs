@@ -312,5 +312,20 @@ namespace MultiOne.Tests
 				Assert.Equal(BorderStatus.Invalid, control.FastFadeTimeStatus2);
 			}, shown: false);
 		}
+
+		[Fact]
+		public void ActiLumeProlongTimerSetBackAfterTheUserPickedAnotherTakesTheValueSet()
+		{
+			ShowInForm(() => new ZentevikActiLumeModeControl(true), control =>
+			{
+				control.SetProlongTimerValues(new System.Collections.Generic.Dictionary<int, string> { { 5, "5" }, { 10, "10" } });
+				control.ProlongTimer = 5;
+				var combo = (ZentevikComboBox)typeof(ZentevikActiLumeModeControl).GetField("cboProlongTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+				combo.SelectedIndex = 1;
+
+				control.ProlongTimer = 5;
+				Assert.Equal(5, control.ProlongTimer);
+			}, shown: false);
+		}
 	}
 }

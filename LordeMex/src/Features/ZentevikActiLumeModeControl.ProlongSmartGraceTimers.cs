@@ -30,9 +30,9 @@ namespace LordeMex.Features
 			set
 			{
 				ThrowIfDisposed();
-				// Compared with the cached value, not the combo, so re-setting an unchanged value
-				// never re-pushes it to the control even if the user changed the selection.
-				if (_prolongTimerValue != value)
+				// Compared with the cached value and the combo, so a value the user has changed
+				// since is pushed to the control again.
+				if (_prolongTimerValue != value || ProlongTimer != value)
 				{
 					_prolongTimerValue = value;
 					Utility.Threading.ExecuteAction(() => cboProlongTimer.SelectedValue = value, this);
