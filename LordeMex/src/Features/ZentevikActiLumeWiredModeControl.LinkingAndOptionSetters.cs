@@ -98,12 +98,12 @@ namespace LordeMex.Features
 		public void SetOccupancyModes(Dictionary<int, string> occupancyModes)
 		{
 			EnsureNotDisposed();
-			// The three dropdowns are created before _occupancyModes is replaced; only
-			// InstantiateHeaders runs after the new modes are stored.
+			// The new modes are stored first, so the three dropdowns and InstantiateHeaders are
+			// all built from them.
+			Threading.ExecuteAction(new Action(() => _occupancyModes = occupancyModes), this);
 			Threading.ExecuteAction(new Action(() => _modeSection.CreateNemaModeDropdown()), this);
 			Threading.ExecuteAction(new Action(() => _modeSection.CreateNemaModePresetDropdown()), this);
 			Threading.ExecuteAction(new Action(() => _modeSection.CreateGroupLinkingModeDropdown()), this);
-			Threading.ExecuteAction(new Action(() => _occupancyModes = occupancyModes), this);
 			Threading.ExecuteAction(new Action(() => _modeSection.InstantiateHeaders()), this);
 		}
 
