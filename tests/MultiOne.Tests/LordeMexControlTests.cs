@@ -327,5 +327,16 @@ namespace MultiOne.Tests
 				Assert.Equal(5, control.ProlongTimer);
 			}, shown: false);
 		}
+
+		[Fact]
+		public void ActiLumeWiredGroupLinkingOptionsGivenFirstCanBePicked()
+		{
+			ShowInForm(() => new ZentevikActiLumeWiredModeControl(true, new System.Collections.Generic.List<string> { "2" }), control =>
+			{
+				control.SetGroupBasedLinkingOptions(new System.Collections.Generic.Dictionary<int, string> { { 1, "One" }, { 2, "Two" } });
+				control.SetGroupBasedLinkingValue(0, 2);
+				Assert.Equal(2, control.GetGroupBasedLinkingValue(0));
+			}, shown: false);
+		}
 	}
 }

@@ -131,9 +131,9 @@ namespace LordeMex.Features
 		public void SetGroupBasedLinkingOptions(Dictionary<int, string> options)
 		{
 			EnsureNotDisposed();
-			Threading.ExecuteAction(new Action(() => _modeSection.CreateGroupingModeDropdown()), this);
-			// _options is replaced only after CreateGroupingModeDropdown has run.
+			// _options is replaced before CreateGroupingModeDropdown builds the group boxes from it.
 			Threading.ExecuteAction(new Action(() => _options = options), this);
+			Threading.ExecuteAction(new Action(() => _modeSection.CreateGroupingModeDropdown()), this);
 		}
 
 		/// <summary>
