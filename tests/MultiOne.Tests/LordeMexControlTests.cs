@@ -338,5 +338,16 @@ namespace MultiOne.Tests
 				Assert.Equal(2, control.GetGroupBasedLinkingValue(0));
 			}, shown: false);
 		}
+
+		[Fact]
+		public void CloGraphMadeWithoutArgumentsDrawsTheCloValuesSet()
+		{
+			ShowInForm(() => new ZentevikCloGraphControl(), graph =>
+			{
+				graph.CloValues = new System.Collections.Generic.List<PointF> { new PointF(0, 80), new PointF(20000, 90) };
+				var drawn = (GraphControl)graph.Controls.Find("graphPanel", false)[0].Controls[0];
+				Assert.Equal(3, drawn.GraphPoints.Count);
+			});
+		}
 	}
 }

@@ -35,8 +35,13 @@ namespace LordeMex.Features
 
             InitializeComponent();
 
-            // In this constructor _graphControl has not been created, so the decorator receives
-            // null.
+            // The graph is built on the default range, without snapping, so the decorator wraps it.
+            _graphControl = new GraphControl(0, _maxBurningHours / CONVERSION_FACTOR, 0, _maxPowerLevel, 1f, 10f, "Brightness", "CLO Hours", PlotStyle.Dot, true, true, ColorScheme.ZentevikCloColors.BottomColor, ColorScheme.ZentevikCloColors.TopColor);
+            _graphControl.XFixed = true;
+            _graphControl.YFixed = true;
+            _graphControl.Dock = DockStyle.Fill;
+            _graphControl.GraphChanged += CloGraphChanged;
+            graphPanel.Controls.Add(_graphControl);
             _graphDecorator = new ZentevikStatusDecorator(_graphControl);
         }
 
