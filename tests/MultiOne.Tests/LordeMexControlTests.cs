@@ -349,5 +349,18 @@ namespace MultiOne.Tests
 				Assert.Equal(3, drawn.GraphPoints.Count);
 			});
 		}
+
+		[Fact]
+		public void CloLiteWithoutEnabledHidesTheCheckboxRowAndKeepsTheHoursRow()
+		{
+			ShowInForm(() => new ZentevikCloLiteControl(), control =>
+			{
+				control.ShowEnabled = false;
+				var table = (TableLayoutPanel)control.Controls.Find("tableLayoutPanel1", false)[0];
+				int[] rows = table.GetRowHeights();
+				Assert.Equal(0, rows[table.GetRow(control.Controls.Find("enabledCheckBox", true)[0])]);
+				Assert.NotEqual(0, rows[table.GetRow(control.Controls.Find("maximumWorkingHoursSlider", true)[0])]);
+			});
+		}
 	}
 }

@@ -383,9 +383,9 @@ namespace LordeMex.Features
       this.maximumWorkingHoursSlider.Enabled = this.ConfiguringAllowed;
       this.initialPowerLevelSlider.Enabled    = this.ConfiguringAllowed;
 
-      // Row 0 holds the hours slider and label; collapsing it to zero height hides that row while
+      // Row 2 holds the enabled checkbox; collapsing it to zero height hides that row while
       // ShowEnabled is false.
-      this.tableLayoutPanel1.RowStyles[0].Height = this.ShowEnabled ? 23 : 0;
+      this.tableLayoutPanel1.RowStyles[2].Height = this.ShowEnabled ? 16 : 0;
     }
 
     #endregion
