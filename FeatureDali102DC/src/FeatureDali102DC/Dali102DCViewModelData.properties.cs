@@ -792,32 +792,32 @@ namespace FeatureDali102DC
         }
 
         /// <summary>
-        /// This returns Invalid if any scene parameter on either channel is invalid, and Valid
-        /// otherwise.
+        /// This returns Invalid if any scene parameter of the channel whose names end in
+        /// <paramref name="channel"/> ("_1" or "_2") is invalid, and Valid otherwise.
         /// </summary>
-        public ParameterStatus SceneParameterStatus()
+        public ParameterStatus SceneParameterStatus(string channel)
         {
-            // Matching on Name.Contains("Scene") picks up both channels and any other parameter
-            // whose name contains that text. With no scene parameters, or none invalid, Any is
-            // false and the result is Valid.
+            // Matching on Name.Contains("Scene") and the channel's ending picks up that channel's
+            // scenes and any other parameter of it whose name contains that text. With no scene
+            // parameters, or none invalid, Any is false and the result is Valid.
             return
-                Parameters.Where(keyValuePair => keyValuePair.Value.Name.Contains("Scene"))
+                Parameters.Where(keyValuePair => keyValuePair.Value.Name.Contains("Scene") && keyValuePair.Value.Name.EndsWith(channel))
                     .Any(keyValuePair => keyValuePair.Value.Status == ParameterStatus.Invalid)
                     ? ParameterStatus.Invalid
                     : ParameterStatus.Valid;
         }
         /// <summary>
-        /// This joins the status messages of all failed scene parameters on both channels. It
-        /// returns an empty string when none have failed.
+        /// This joins the status messages of the failed scene parameters of the channel whose
+        /// names end in <paramref name="channel"/>. It returns an empty string when none have failed.
         /// </summary>
-        public string SceneStatusMessage()
+        public string SceneStatusMessage(string channel)
         {
             // Each message is prefixed with a newline, starting from an empty string, so a
             // non-empty result always begins with a newline. With two failures "A" and "B" the
             // result is NewLine + "A" + NewLine + "B". Messages follow the dictionary's
             // enumeration order.
             return
-                Parameters.Where(keyValuePair => keyValuePair.Value.Name.Contains("Scene"))
+                Parameters.Where(keyValuePair => keyValuePair.Value.Name.Contains("Scene") && keyValuePair.Value.Name.EndsWith(channel))
                     .Where(keyValuePair => keyValuePair.Value.Status == ParameterStatus.Invalid)
                     .Aggregate(string.Empty,
                         (current, keyValuePair) =>

@@ -477,9 +477,9 @@ namespace MultiOne.Features.View
         {
             // Scene limits are taken from Scene0 alone, so all sixteen scenes share its range.
             _control.InitializeSceneDefaults(_viewModel.Scene0.Max, _viewModel.Scene0.Min);
-            // One combined status and message stands for all scenes, not a status for each one.
-            _control.ScenesStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SceneParameterStatus());
-            _control.ScenesStatusMessage = _viewModel.SceneStatusMessage();
+            // One combined status and message stands for all the channel's scenes, not a status for each one.
+            _control.ScenesStatus = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SceneParameterStatus("_1"));
+            _control.ScenesStatusMessage = _viewModel.SceneStatusMessage("_1");
             _control.Scene0 = _viewModel.Scene0.Value;
             _control.Scene1 = _viewModel.Scene1.Value;
             _control.Scene2 = _viewModel.Scene2.Value;
@@ -503,9 +503,9 @@ namespace MultiOne.Features.View
             // The second channel's limits come from its own Scene0_2, but they are passed to the
             // same initializer the first channel uses.
             _control.InitializeSceneDefaults(_viewModel.Scene0_2.Max, _viewModel.Scene0_2.Min);
-            // The status and message come from the same scene methods the first channel uses.
-            _control.ScenesStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SceneParameterStatus());
-            _control.ScenesStatusMessage2 = _viewModel.SceneStatusMessage();
+            // The status and message come from the second channel's own scenes.
+            _control.ScenesStatus2 = ViewUtility.ParameterStatusToBorderStatus(_viewModel.SceneParameterStatus("_2"));
+            _control.ScenesStatusMessage2 = _viewModel.SceneStatusMessage("_2");
             _control.Scene0_2 = _viewModel.Scene0_2.Value;
             _control.Scene1_2 = _viewModel.Scene1_2.Value;
             _control.Scene2_2 = _viewModel.Scene2_2.Value;
