@@ -85,9 +85,9 @@ namespace MultiOne.Features.View
         {
             if (_control != null)
             {
-                // The edit right is read from the CodedLightRandomize feature, not from a lock
-                // feature; whether the user may toggle this control depends on that entry.
-                _control.EnablingAllowed = _privileges.OperationAllowedOnFeature(Feature.CodedLightRandomize, FeatureOperation.EnabledModify);
+                // The edit right is read from the DtlLock feature, as the unlock screen reads it;
+                // whether the user may toggle this control depends on that entry.
+                _control.EnablingAllowed = _privileges.OperationAllowedOnFeature(Feature.DtlLock, FeatureOperation.EnabledModify);
             }
         }
 
