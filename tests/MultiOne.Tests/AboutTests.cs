@@ -46,5 +46,19 @@ namespace MultiOne.Tests
 				Assert.Contains(SystemInfo.OperatingSystemName, shown);
 			}
 		}
+
+		/// <summary>Actions, as the DALI menu collection builds it: the diagnostics export it enables is on the menu.</summary>
+		[Fact]
+		public void TheDaliActionsMenuOffersTheDiagnosticsExport()
+		{
+			const BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			var actions = new ToolStripMenuItem();
+			object collection = Activator.CreateInstance(typeof(PreferencesManager).Assembly.GetType("MultiOne.MenuStrip.DaliMenuStripCollection"), members, null,
+				new object[] { null, null, null, null, null, null, null, null, new ToolStrip(), actions, null, null, null, null }, null);
+
+			collection.GetType().GetMethod("CreateActionMenu", members).Invoke(collection, null);
+
+			Assert.Contains("Export diagnostics...", actions.DropDownItems.Cast<ToolStripItem>().Select(item => item.Text));
+		}
 	}
 }

@@ -79,6 +79,9 @@ namespace MultiOne.MenuStrip
             ActionsMenu.DropDownItems.Add(_remoteFirmwareUpdateMenu);
             _remoteFirmwareUpdateMenu.Click += RemoteFirmwareUpdateOnClick;
 
+            ActionsMenu.DropDownItems.Add(_diagnosticsExportMenu);
+            _diagnosticsExportMenu.Click += DiagnosticsExportOnClick;
+
             ActionsMenu.DropDownItems.Add(VirtualDeviceMenu);
             VirtualDeviceMenu.Click += VirtualDeviceMenuOnClick;
 
@@ -122,6 +125,11 @@ namespace MultiOne.MenuStrip
         private void RemoteFirmwareUpdateOnClick(object sender, EventArgs eventArgs)
         {
             _daliActionMenuController.ExecuteRemoteFirmwareUpdate();
+        }
+
+        private void DiagnosticsExportOnClick(object sender, EventArgs eventArgs)
+        {
+            _daliActionMenuController.DiagnosticsExport();
         }
 
         private void CommissionMenuOnClick(object sender, EventArgs eventArgs)
